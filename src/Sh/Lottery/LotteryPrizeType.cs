@@ -1,0 +1,11 @@
+namespace Sh.Lottery
+{
+    /// <summary>
+    /// Kind of lottery prize, read through ILotteryPrize.PrizeType.
+    /// </summary>
+    public enum LotteryPrizeType
+    {
+        Reward,
+        Template,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Sh.MultiProject
+{
+    /// <summary>
+    /// Per-project settings; currently only the IronSource app key.
+    /// </summary>
+    public interface IProjectFactory
+    {
+        string GetIronSourceAppKey();
+    }
+}

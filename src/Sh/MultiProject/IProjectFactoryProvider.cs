@@ -1,0 +1,10 @@
+namespace Sh.MultiProject
+{
+    /// <summary>
+    /// Creates the project factory for the running project.
+    /// </summary>
+    public interface IProjectFactoryProvider
+    {
+        IProjectFactory CreateProjectFactory();
+    }
+}

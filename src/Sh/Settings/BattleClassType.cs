@@ -1,0 +1,17 @@
+namespace Sh.Settings
+{
+    /// <summary>
+    /// Battle class of a unit; MOB values are used for monsters.
+    /// </summary>
+    public enum BattleClassType
+    {
+        UNKNOWN_BATTLE_CLASS_TYPE = 0,
+        TANK = 1,
+        RANGER = 2,
+        MAGE = 3,
+        MOBBOSS = 4,
+        MOBTANK = 5,
+        MOBRANGER = 6,
+        MOBMAGE = 7,
+    }
+}

@@ -1,0 +1,20 @@
+using Sh.Chat;
+using Sh.UnityUI.Screens.MainScreen;
+using UnityEngine;
+
+namespace Sh.UnityUI
+{
+    /// <summary>
+    /// The counter value is set from outside the chat.
+    /// </summary>
+    public interface IChatManager
+    {
+        void AddChatTo(Transform parent);
+        void ShowChat();
+        void HideChat();
+        bool IsChatShowNow();
+        ContextButton CreateChatContextButton();
+        
+        void SetChatCounter(int value);
+    }
+}

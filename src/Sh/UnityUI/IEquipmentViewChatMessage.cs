@@ -1,0 +1,9 @@
+using Sh.Settings;
+
+namespace Sh.UnityUI
+{
+    public interface IEquipmentViewChatMessage : ISimpleChatMessage
+    {
+        EquipmentView GetEquipmentView();
+    }
+}

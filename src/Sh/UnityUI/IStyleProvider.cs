@@ -1,0 +1,10 @@
+namespace Sh.UnityUI
+{
+	/// <summary>
+	/// The provider applies a style when the controller asks it to.
+	/// </summary>
+	public interface IStyleProvider
+	{
+		void ApplyStyle(StyleType style);
+	}
+}

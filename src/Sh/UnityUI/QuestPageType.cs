@@ -1,0 +1,9 @@
+namespace Sh.UnityUI
+{
+	public enum QuestPageType
+	{
+		DailyQuestPage,
+		ChapterQuestPage,
+		NewsFeedPage
+	}
+}

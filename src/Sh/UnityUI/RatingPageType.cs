@@ -1,0 +1,8 @@
+namespace Sh.UnityUI
+{
+    public enum RatingPageType
+    {
+        TopRating,
+        FriendsRating
+    }
+}

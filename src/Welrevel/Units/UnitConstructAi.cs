@@ -1,0 +1,6 @@
+namespace Welrevel.Units
+{
+	class UnitConstructAi : UnitIdlerAi
+	{
+	}
+}
