@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Units;
+using Sh.Units;
 
 namespace Units
 {

@@ -1,8 +1,8 @@
-using Welrevel.Battle;
+using Sh.Battle;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel
+namespace Sh
 {
 	public class CasualtiesPanel : MonoBehaviour
 	{

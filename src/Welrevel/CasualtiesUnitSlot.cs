@@ -1,10 +1,10 @@
-using Welrevel.Battle;
-using Welrevel.UnityUI.ProgressBars;
-using Welrevel.Units;
+using Sh.Battle;
+using Sh.UnityUI.ProgressBars;
+using Sh.Units;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel
+namespace Sh
 {
 	/// <summary>
 	/// Slot for one lost unit: its photo, name and health bar, coloured by side.

@@ -1,4 +1,4 @@
-namespace Welrevel {
+namespace Sh {
 namespace ServerInteraction {
   #region Messages
   /// <summary>
@@ -12,7 +12,7 @@ namespace ServerInteraction {
     /// <summary>
     /// The extension handle that attaches this message to BaseRequest under CmdFieldNumber.
     /// </summary>
-    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.PlaceClanWarSquadRequest> Cmd;
+    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.PlaceClanWarSquadRequest> Cmd;
     #endregion
     
     #region Fields
@@ -102,7 +102,7 @@ namespace ServerInteraction {
     static PlaceClanWarSquadRequest() {
       // This only touches ClanWarsRequests.Descriptor, so that type's static initialisation runs
       // before this message is first used. The comparison result is ignored on purpose.
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWarsRequests.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWarsRequests.Descriptor, null);
     }
     
     public override global::Google.ProtocolBuffers.IMessageLite Create(global::Google.ProtocolBuffers.ICodedInputStream input, global::Google.ProtocolBuffers.ExtensionRegistry extensionRegistry) {
@@ -243,7 +243,7 @@ namespace ServerInteraction {
   public sealed class CompleteEditingClanWarMapRequest : global::Google.ProtocolBuffers.GeneratedMessageLite<CompleteEditingClanWarMapRequest> {
     #region Extensions
     public const int CmdFieldNumber = 605;
-    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.CompleteEditingClanWarMapRequest> Cmd;
+    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.CompleteEditingClanWarMapRequest> Cmd;
     #endregion
     
     #region Fields
@@ -308,7 +308,7 @@ namespace ServerInteraction {
     /// </summary>
     private static readonly CompleteEditingClanWarMapRequest defaultInstance = new CompleteEditingClanWarMapRequest((global::System.Collections.Generic.IList<Types.EditedClanWarSquad>)null, (global::System.Collections.Generic.IList<int>)null);
     static CompleteEditingClanWarMapRequest() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWarsRequests.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWarsRequests.Descriptor, null);
     }
     
     public override global::Google.ProtocolBuffers.IMessageLite Create(global::Google.ProtocolBuffers.ICodedInputStream input, global::Google.ProtocolBuffers.ExtensionRegistry extensionRegistry) {
@@ -484,7 +484,7 @@ namespace ServerInteraction {
         #region Lite runtime methods
         private static readonly EditedClanWarSquad defaultInstance = new EditedClanWarSquad(0, 0, 0);
         static EditedClanWarSquad() {
-          object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWarsRequests.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.ClanWarsRequests.Descriptor, null);
         }
         
         public override global::Google.ProtocolBuffers.IMessageLite Create(global::Google.ProtocolBuffers.ICodedInputStream input, global::Google.ProtocolBuffers.ExtensionRegistry extensionRegistry) {
@@ -589,7 +589,7 @@ namespace ServerInteraction {
   public sealed class LockClanWarMapRequest : global::Google.ProtocolBuffers.GeneratedMessageLite<LockClanWarMapRequest> {
     #region Extensions
     public const int CmdFieldNumber = 606;
-    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.LockClanWarMapRequest> Cmd;
+    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.LockClanWarMapRequest> Cmd;
     #endregion
     
     #region Fields
@@ -632,7 +632,7 @@ namespace ServerInteraction {
     #region Lite runtime methods
     private static readonly LockClanWarMapRequest defaultInstance = new LockClanWarMapRequest(0);
     static LockClanWarMapRequest() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWarsRequests.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWarsRequests.Descriptor, null);
     }
     
     public override global::Google.ProtocolBuffers.IMessageLite Create(global::Google.ProtocolBuffers.ICodedInputStream input, global::Google.ProtocolBuffers.ExtensionRegistry extensionRegistry) {
@@ -708,7 +708,7 @@ namespace ServerInteraction {
   public sealed class RemoveClanWarSquadRequest : global::Google.ProtocolBuffers.GeneratedMessageLite<RemoveClanWarSquadRequest> {
     #region Extensions
     public const int CmdFieldNumber = 607;
-    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.RemoveClanWarSquadRequest> Cmd;
+    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.RemoveClanWarSquadRequest> Cmd;
     #endregion
     
     #region Fields
@@ -752,7 +752,7 @@ namespace ServerInteraction {
     #region Lite runtime methods
     private static readonly RemoveClanWarSquadRequest defaultInstance = new RemoveClanWarSquadRequest(0);
     static RemoveClanWarSquadRequest() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWarsRequests.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWarsRequests.Descriptor, null);
     }
     
     public override global::Google.ProtocolBuffers.IMessageLite Create(global::Google.ProtocolBuffers.ICodedInputStream input, global::Google.ProtocolBuffers.ExtensionRegistry extensionRegistry) {
@@ -828,7 +828,7 @@ namespace ServerInteraction {
   public sealed class GiveOutClanWarRewardRequest : global::Google.ProtocolBuffers.GeneratedMessageLite<GiveOutClanWarRewardRequest> {
     #region Extensions
     public const int CmdFieldNumber = 608;
-    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.GiveOutClanWarRewardRequest> Cmd;
+    public static global::Google.ProtocolBuffers.GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.GiveOutClanWarRewardRequest> Cmd;
     #endregion
     
     #region Fields
@@ -881,7 +881,7 @@ namespace ServerInteraction {
     #region Lite runtime methods
     private static readonly GiveOutClanWarRewardRequest defaultInstance = new GiveOutClanWarRewardRequest(0, 0, 0);
     static GiveOutClanWarRewardRequest() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWarsRequests.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWarsRequests.Descriptor, null);
     }
     
     public override global::Google.ProtocolBuffers.IMessageLite Create(global::Google.ProtocolBuffers.ICodedInputStream input, global::Google.ProtocolBuffers.ExtensionRegistry extensionRegistry) {

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Location;
-using Welrevel.Rooms;
-using Welrevel.Settings;
-using Welrevel.Settings.Room;
-using Welrevel.Utils.Log;
+using Sh.Location;
+using Sh.Rooms;
+using Sh.Settings;
+using Sh.Settings.Room;
+using Sh.Utils.Log;
 using UnityEngine;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel
+namespace Sh
 {
 	/// <summary>
 	/// Builds the castle shell to fit location bounds; changes mark it dirty and it is rebuilt at

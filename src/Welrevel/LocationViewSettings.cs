@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Settings;
+using Sh.Settings;
 using UnityEngine;
 
-namespace Welrevel
+namespace Sh
 {
 	public class LocationViewSettings : MonoBehaviour, ICustomizeFlagRendererProvider
 	{
@@ -72,7 +72,7 @@ namespace Welrevel
 				return _roomDummy_9;
 			}
 
-			Welrevel.Utils.Log.Logger.Error("GetRoomDummyPrefab no prefab for " + roomCellSize);
+			Sh.Utils.Log.Logger.Error("GetRoomDummyPrefab no prefab for " + roomCellSize);
 			return _roomDummy_1;
 		}
 

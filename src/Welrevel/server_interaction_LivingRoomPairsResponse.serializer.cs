@@ -6,7 +6,7 @@ using Google.ProtocolBuffers;
 using pb = global::Google.ProtocolBuffers;
 using pbc = global::System.Collections.ObjectModel;
 
-namespace Welrevel {
+namespace Sh {
 namespace ServerInteraction {
   #region Messages
 
@@ -20,7 +20,7 @@ namespace ServerInteraction {
     /// </summary>
     private static readonly LivingRoomPairsResponse defaultInstance =
     (new LivingRoomPairsResponse(
-      /* _pairs = */ (global::System.Collections.Generic.IList<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair>)null
+      /* _pairs = */ (global::System.Collections.Generic.IList<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>)null
     ));
     // This static single instance object is directly publicly available.
     public static LivingRoomPairsResponse DefaultInstance {
@@ -37,14 +37,14 @@ namespace ServerInteraction {
     /// Extension number 226 inside BaseResponse.
     /// </summary>
     public const int CmdFieldNumber = 226;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.LivingRoomPairsResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.LivingRoomPairsResponse> Cmd;
 
     #region Constructors
     public LivingRoomPairsResponse(
-        IList<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair> _pairs) {
+        IList<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> _pairs) {
       // The caller's list is wrapped without copying, so later changes to it show through; null
       // becomes the shared empty list.
-      pairs_ = _pairs != null ? new pbc::ReadOnlyCollection<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair>(_pairs) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair>();
+      pairs_ = _pairs != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>(_pairs) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>();
     }
     public LivingRoomPairsResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
@@ -64,7 +64,7 @@ namespace ServerInteraction {
           // Tag 10 is field 1 as a message (1*8+2). Each occurrence replaces pairs_ with what
           // ReadMessageArray returns.
           case 10: {
-            pairs_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair>(tag, global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair.DefaultInstance, extensionRegistry);
+            pairs_ = input.ReadMessageArray<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>(tag, global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -73,7 +73,7 @@ namespace ServerInteraction {
       // An absent field leaves pairs_ null; it becomes empty so PairsNullOrEmpty and Equals can
       // use Count.
       if (pairs_ == null) {
-        pairs_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair>();
+        pairs_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>();
       }
       input.CheckLastTagZero();
     }
@@ -84,7 +84,7 @@ namespace ServerInteraction {
     /// first use.
     /// </summary>
     static LivingRoomPairsResponse() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.LocationResponses.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.LocationResponses.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -92,13 +92,13 @@ namespace ServerInteraction {
     }
 
     #region Fields
-    private readonly pbc::ReadOnlyCollection<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair> pairs_;
+    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> pairs_;
     public bool PairsNullOrEmpty {
       get {
         return pairs_.Count == 0;
       }
     }
-    public pbc::ReadOnlyCollection<global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair> PairsList {
+    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> PairsList {
       get {
         return pairs_;
       }
@@ -122,7 +122,7 @@ namespace ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       if (pairs_ != null) {
-        foreach (global::Welrevel.ServerInteraction.LivingRoomEntry.Types.Pair element in pairs_) {
+        foreach (global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair element in pairs_) {
           size += pb::CodedOutputStream.ComputeMessageSize(1, element);
         }
       }
@@ -137,7 +137,7 @@ namespace ServerInteraction {
     }
     
     public override bool Equals(object obj) {
-      global::Welrevel.ServerInteraction.LivingRoomPairsResponse other = obj as global::Welrevel.ServerInteraction.LivingRoomPairsResponse;
+      global::Sh.ServerInteraction.LivingRoomPairsResponse other = obj as global::Sh.ServerInteraction.LivingRoomPairsResponse;
       if (other == null) return false;
       // Lists that are the same reference, such as the shared empty one, are equal without a loop;
       // otherwise order matters.

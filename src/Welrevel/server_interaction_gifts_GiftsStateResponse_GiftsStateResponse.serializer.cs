@@ -6,7 +6,7 @@ using Google.ProtocolBuffers;
 using pb = global::Google.ProtocolBuffers;
 using pbc = global::System.Collections.ObjectModel;
 
-namespace Welrevel {
+namespace Sh {
 namespace ServerInteraction {
   #region Messages
 
@@ -29,7 +29,7 @@ namespace ServerInteraction {
       /* _intervalFinishTime = */ 0, 
       /* _sentGiftsGameIds = */ (global::System.Collections.Generic.IList<int>)null, 
       /* _sentRewardThroneLevel = */ 0, 
-      /* _inbound = */ (global::System.Collections.Generic.IList<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift>)null
+      /* _inbound = */ (global::System.Collections.Generic.IList<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>)null
     ));
     // This static single instance object is directly publicly available.
     public static GiftsStateResponse DefaultInstance {
@@ -47,7 +47,7 @@ namespace ServerInteraction {
     /// the server's number or the response is never recognised.
     /// </summary>
     public const int CmdFieldNumber = 224;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.GiftsStateResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.GiftsStateResponse> Cmd;
 
     #region Constructors
     /// <summary>
@@ -56,7 +56,7 @@ namespace ServerInteraction {
     /// </summary>
     private GiftsStateResponse() {
       sentGiftsGameIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
-      inbound_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
+      inbound_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
     }
     public GiftsStateResponse(
         int _sentRewardBonusValue, 
@@ -65,7 +65,7 @@ namespace ServerInteraction {
         int _intervalFinishTime, 
         IList<int> _sentGiftsGameIds, 
         int? _sentRewardThroneLevel, 
-        IList<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift> _inbound) {
+        IList<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> _inbound) {
       // A caller's list is wrapped, not copied, so later changes to that list show through this
       // message.
       sentGiftsGameIds_ = _sentGiftsGameIds != null ? new pbc::ReadOnlyCollection<int>(_sentGiftsGameIds) : pb::ReadOnlyCollectionsCache.Get<int>();
@@ -76,7 +76,7 @@ namespace ServerInteraction {
         hasSentRewardThroneLevel = true;
       }
       sentRewardBonusValue_ = _sentRewardBonusValue;
-      inbound_ = _inbound != null ? new pbc::ReadOnlyCollection<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift>(_inbound) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
+      inbound_ = _inbound != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>(_inbound) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
       leastTakeAmount_ = _leastTakeAmount;
       intervalStartTime_ = _intervalStartTime;
       intervalFinishTime_ = _intervalFinishTime;
@@ -123,7 +123,7 @@ namespace ServerInteraction {
           case 34: {
             // Each occurrence of tag 34 replaces inbound_ with what ReadMessageArray returns at
             // that point.
-            inbound_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift>(tag, global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift.DefaultInstance, extensionRegistry);
+            inbound_ = input.ReadMessageArray<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>(tag, global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift.DefaultInstance, extensionRegistry);
             continue;
           }
           case 40: {
@@ -147,7 +147,7 @@ namespace ServerInteraction {
         sentGiftsGameIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       if (inbound_ == null) {
-        inbound_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
+        inbound_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
       }
       input.CheckLastTagZero();
     }
@@ -158,7 +158,7 @@ namespace ServerInteraction {
     /// before the first use of this type.
     /// </summary>
     static GiftsStateResponse() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.LocationResponses.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.LocationResponses.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -195,13 +195,13 @@ namespace ServerInteraction {
         return sentRewardBonusValue_;
       }
     }
-    private readonly pbc::ReadOnlyCollection<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift> inbound_;
+    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> inbound_;
     public bool InboundNullOrEmpty {
       get {
         return inbound_.Count == 0;
       }
     }
-    public pbc::ReadOnlyCollection<global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift> InboundList {
+    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> InboundList {
       get {
         return inbound_;
       }
@@ -267,7 +267,7 @@ namespace ServerInteraction {
       }
       size += pb::CodedOutputStream.ComputeInt32Size(3, sentRewardBonusValue_);
       if (inbound_ != null) {
-        foreach (global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift element in inbound_) {
+        foreach (global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift element in inbound_) {
           size += pb::CodedOutputStream.ComputeMessageSize(4, element);
         }
       }
@@ -289,7 +289,7 @@ namespace ServerInteraction {
     }
     
     public override bool Equals(object obj) {
-      global::Welrevel.ServerInteraction.GiftsStateResponse other = obj as global::Welrevel.ServerInteraction.GiftsStateResponse;
+      global::Sh.ServerInteraction.GiftsStateResponse other = obj as global::Sh.ServerInteraction.GiftsStateResponse;
       if (other == null) return false;
       // Lists that are the same reference are equal at once, otherwise they are compared element
       // by element in order.
@@ -348,10 +348,10 @@ namespace ServerInteraction {
         /// </summary>
         private static readonly InboundGift defaultInstance =
         (new InboundGift(
-          /* _donor = */ (global::Welrevel.ServerInteraction.CharacterWithClanInfo)null, 
+          /* _donor = */ (global::Sh.ServerInteraction.CharacterWithClanInfo)null, 
           /* _throneLevel = */ 0, 
           /* _facebookAccount = */ (string)null, 
-          /* _donorAccount = */ (global::Welrevel.ServerInteraction.AccountData)null
+          /* _donorAccount = */ (global::Sh.ServerInteraction.AccountData)null
         ));
         // This static single instance object is directly publicly available.
         public static InboundGift DefaultInstance {
@@ -366,10 +366,10 @@ namespace ServerInteraction {
         }
         #region Constructors
         public InboundGift(
-            global::Welrevel.ServerInteraction.CharacterWithClanInfo _donor, 
+            global::Sh.ServerInteraction.CharacterWithClanInfo _donor, 
             int? _throneLevel, 
             string _facebookAccount, 
-            global::Welrevel.ServerInteraction.AccountData _donorAccount) {
+            global::Sh.ServerInteraction.AccountData _donorAccount) {
           donor_ = _donor;
           if (_throneLevel.HasValue) {
             throneLevel_ = _throneLevel.Value;
@@ -398,7 +398,7 @@ namespace ServerInteraction {
                 break;
               }
               case 26: {
-                donor_ = input.ReadMessage(global::Welrevel.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+                donor_ = input.ReadMessage(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
                 break;
               }
               case 32: {
@@ -410,7 +410,7 @@ namespace ServerInteraction {
                 break;
               }
               case 50: {
-                donorAccount_ = input.ReadMessage(global::Welrevel.ServerInteraction.AccountData.DefaultInstance, extensionRegistry);
+                donorAccount_ = input.ReadMessage(global::Sh.ServerInteraction.AccountData.DefaultInstance, extensionRegistry);
                 break;
               }
             }
@@ -421,7 +421,7 @@ namespace ServerInteraction {
         #endregion
         
         static InboundGift() {
-          object.ReferenceEquals(global::Welrevel.ServerInteraction.LocationResponses.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.LocationResponses.Descriptor, null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -429,13 +429,13 @@ namespace ServerInteraction {
         }
 
         #region Fields
-        private readonly global::Welrevel.ServerInteraction.CharacterWithClanInfo donor_;
+        private readonly global::Sh.ServerInteraction.CharacterWithClanInfo donor_;
         public bool HasDonor {
           get {
             return donor_ != null;
           }
         }
-        public global::Welrevel.ServerInteraction.CharacterWithClanInfo Donor {
+        public global::Sh.ServerInteraction.CharacterWithClanInfo Donor {
           get {
             return donor_;
           }
@@ -458,13 +458,13 @@ namespace ServerInteraction {
             return facebookAccount_;
           }
         }
-        private readonly global::Welrevel.ServerInteraction.AccountData donorAccount_;
+        private readonly global::Sh.ServerInteraction.AccountData donorAccount_;
         public bool HasDonorAccount {
           get {
             return donorAccount_ != null;
           }
         }
-        public global::Welrevel.ServerInteraction.AccountData DonorAccount {
+        public global::Sh.ServerInteraction.AccountData DonorAccount {
           get {
             return donorAccount_;
           }
@@ -510,7 +510,7 @@ namespace ServerInteraction {
         }
         
         public override bool Equals(object obj) {
-          global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift other = obj as global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift;
+          global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift other = obj as global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift;
           if (other == null) return false;
           if (donor_ == null) {
             if (other.donor_ != null) return false;

@@ -3,7 +3,7 @@ using System.Text;
 using Google.ProtocolBuffers;
 using pb = global::Google.ProtocolBuffers;
 
-namespace Welrevel {
+namespace Sh {
 namespace ServerInteraction {
   #region Messages
 
@@ -17,7 +17,7 @@ namespace ServerInteraction {
     /// </summary>
     private static readonly NewGiftWasDeliveredResponse defaultInstance =
     (new NewGiftWasDeliveredResponse(
-      /* _inboundGift = */ (global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift)null
+      /* _inboundGift = */ (global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift)null
     ));
     // This static single instance object is directly publicly available.
     public static NewGiftWasDeliveredResponse DefaultInstance {
@@ -34,11 +34,11 @@ namespace ServerInteraction {
     /// Extension number 225 inside BaseResponse, the one after the gift state's 224.
     /// </summary>
     public const int CmdFieldNumber = 225;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.NewGiftWasDeliveredResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.NewGiftWasDeliveredResponse> Cmd;
 
     #region Constructors
     public NewGiftWasDeliveredResponse(
-        global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift _inboundGift) {
+        global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift _inboundGift) {
       inboundGift_ = _inboundGift;
     }
     /// <summary>
@@ -61,7 +61,7 @@ namespace ServerInteraction {
             break;
           }
           case 26: {
-            inboundGift_ = input.ReadMessage(global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift.DefaultInstance, extensionRegistry);
+            inboundGift_ = input.ReadMessage(global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -76,7 +76,7 @@ namespace ServerInteraction {
     /// used.
     /// </summary>
     static NewGiftWasDeliveredResponse() {
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.LocationResponses.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.LocationResponses.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -84,13 +84,13 @@ namespace ServerInteraction {
     }
 
     #region Fields
-    private readonly global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift inboundGift_;
+    private readonly global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift inboundGift_;
     public bool HasInboundGift {
       get {
         return inboundGift_ != null;
       }
     }
-    public global::Welrevel.ServerInteraction.GiftsStateResponse.Types.InboundGift InboundGift {
+    public global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift InboundGift {
       get {
         return inboundGift_;
       }
@@ -125,7 +125,7 @@ namespace ServerInteraction {
     }
     
     public override bool Equals(object obj) {
-      global::Welrevel.ServerInteraction.NewGiftWasDeliveredResponse other = obj as global::Welrevel.ServerInteraction.NewGiftWasDeliveredResponse;
+      global::Sh.ServerInteraction.NewGiftWasDeliveredResponse other = obj as global::Sh.ServerInteraction.NewGiftWasDeliveredResponse;
       if (other == null) return false;
       // Two messages without a gift are equal; if only one has a gift they differ.
       if (inboundGift_ == null) {

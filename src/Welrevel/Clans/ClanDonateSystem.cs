@@ -1,12 +1,12 @@
-using Welrevel.ServerInteraction;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.Settings;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.Utils.Log;
+using Sh.ServerInteraction;
+using Sh.ServerInteraction.Commands;
+using Sh.Settings;
+using Sh.UnityUI.GuiSystem;
+using Sh.Utils.Log;
 using System.Linq;
 using UnityEngine;
 
-namespace Welrevel.Clans
+namespace Sh.Clans
 {
   /// <summary>
   /// Tracks the request cooldown and the per-period count of donated pieces against server time.

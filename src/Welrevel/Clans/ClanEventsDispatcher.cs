@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Welrevel.Clans
+namespace Sh.Clans
 {
   /// <summary>
   /// Outside code can only subscribe here; raising the events goes through the nested subclass,

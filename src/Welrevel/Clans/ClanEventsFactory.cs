@@ -1,14 +1,14 @@
 using System;
 using System.Linq;
 using JetBrains.Annotations;
-using Welrevel.ClientCore.Scripts.Clans.Events;
-using Welrevel.Clans.Events;
-using Welrevel.ServerInteraction;
-using Welrevel.Utils.Log;
+using Sh.ClientCore.Scripts.Clans.Events;
+using Sh.Clans.Events;
+using Sh.ServerInteraction;
+using Sh.Utils.Log;
 using UnityEngine;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.Clans
+namespace Sh.Clans
 {
     /// <summary>
     /// Builds typed client events from raw server clan events. Any missing extension or unresolved
@@ -104,7 +104,7 @@ namespace Welrevel.Clans
         /// </summary>
         private IClanEvent CreateClanRoleAliasChangedEvent(BaseClanEvent serverData, ClanEventsView eventsView, int clanId)
         {
-            ChangeRoleAliasEvent changeRoleAliasEvent = serverData.GetExtension<ChangeRoleAliasEvent>(Welrevel.ServerInteraction.ChangeRoleAliasEvent.Event);
+            ChangeRoleAliasEvent changeRoleAliasEvent = serverData.GetExtension<ChangeRoleAliasEvent>(Sh.ServerInteraction.ChangeRoleAliasEvent.Event);
             if (changeRoleAliasEvent == null)
             {
                 Logger.Error("ChangeRoleAliasEvent no extension");
@@ -140,7 +140,7 @@ namespace Welrevel.Clans
                 
         private static IClanEvent CreateClanGiftEvent(BaseClanEvent serverData, ClanEventsView eventsView)
         {
-            ClanGiftEvent clanGiftEvent = serverData.GetExtension<ClanGiftEvent>(Welrevel.ServerInteraction.ClanGiftEvent.Event);
+            ClanGiftEvent clanGiftEvent = serverData.GetExtension<ClanGiftEvent>(Sh.ServerInteraction.ClanGiftEvent.Event);
             if (clanGiftEvent == null)
             {
                 Logger.Error("CreateClanGiftEvent no extension");
@@ -154,7 +154,7 @@ namespace Welrevel.Clans
 
         private IClanEvent CreateRequestDispatchedEvent(BaseClanEvent serverData, ClanEventsView eventsView)
         {
-            JoinRequestDispatchedEvent dispatchedEvent = serverData.GetExtension<JoinRequestDispatchedEvent>(Welrevel.ServerInteraction.JoinRequestDispatchedEvent.Event);
+            JoinRequestDispatchedEvent dispatchedEvent = serverData.GetExtension<JoinRequestDispatchedEvent>(Sh.ServerInteraction.JoinRequestDispatchedEvent.Event);
             if (dispatchedEvent == null)
             {
                 Logger.Error("CreateRequestDispatchedEvent no extension");
@@ -382,7 +382,7 @@ namespace Welrevel.Clans
             // The membership is rebuilt with the role carried by the event rather than the
             // character's stored one. This way the participant reflects the role at the time of
             // the event.
-            Welrevel.ServerInteraction.ClanMember newClanMember = new Welrevel.ServerInteraction.ClanMember(clanId, membersChangedEvent.Target.Role, joinTime, null);
+            Sh.ServerInteraction.ClanMember newClanMember = new Sh.ServerInteraction.ClanMember(clanId, membersChangedEvent.Target.Role, joinTime, null);
             // A fresh Character is built instead of changing the one in the view, so
             // CharactersList keeps its original data. Optional fields stay unset (null) when the
             // source lacks them.

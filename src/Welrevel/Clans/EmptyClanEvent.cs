@@ -1,7 +1,7 @@
-using Welrevel.Chat;
-using Welrevel.ServerInteraction;
+using Sh.Chat;
+using Sh.ServerInteraction;
 
-namespace Welrevel.Clans
+namespace Sh.Clans
 {
     /// <summary>
     /// Placeholder for events that cannot be built. It does nothing at runtime, and its null chat

@@ -1,4 +1,4 @@
-namespace Welrevel.Clans
+namespace Sh.Clans
 {
     /// <summary>
     /// Pairs the player's role with the id of the clan it applies to.

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
-using Welrevel.Units.Power;
-using Welrevel.Units.Stats;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Units.Power;
+using Sh.Units.Stats;
 
-namespace Welrevel.Crusade
+namespace Sh.Crusade
 {
     /// <summary>
     /// Wraps a BattleUnit with its computed power and live stats for use during the crusade.

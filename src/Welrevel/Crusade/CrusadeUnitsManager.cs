@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.ServerInteraction;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.Settings;
-using Welrevel.UnityUI.Dialogs.Crusade;
-using Welrevel.UnityUI.Dialogs.Crusade.CreateSquad;
-using Welrevel.UnityUI.Screens;
-using Welrevel.Utils.Log;
+using Sh.ServerInteraction;
+using Sh.ServerInteraction.Commands;
+using Sh.Settings;
+using Sh.UnityUI.Dialogs.Crusade;
+using Sh.UnityUI.Dialogs.Crusade.CreateSquad;
+using Sh.UnityUI.Screens;
+using Sh.Utils.Log;
 
 
-namespace Welrevel.Crusade
+namespace Sh.Crusade
 {
     /// <summary>
     /// Manages player's crusade units, both active and reserve

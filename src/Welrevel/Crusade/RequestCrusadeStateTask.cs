@@ -1,9 +1,9 @@
-using Welrevel.Crusade;
-using Welrevel.ServerInteraction;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.UnityUI;
+using Sh.Crusade;
+using Sh.ServerInteraction;
+using Sh.ServerInteraction.Commands;
+using Sh.UnityUI;
 
-namespace Welrevel.Crusade
+namespace Sh.Crusade
 {
     public class RequestCrusadeStateTask : LoadingBaseTask
     {

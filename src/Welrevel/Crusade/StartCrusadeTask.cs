@@ -1,16 +1,16 @@
-using Welrevel.Crusade;
-using Welrevel.ServerInteraction;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.UI;
-using Welrevel.UnityUI.Dialogs;
-using Welrevel.UnityUI.Dialogs.Crusade.CreateSquad;
-using Welrevel.UnityUI.Screens;
-using Welrevel.UnityUI.Screens.Crusade;
-using Welrevel.UnityUI.Screens.Raid;
-using Welrevel.Utils.Log;
-using Welrevel.Utils.Network;
+using Sh.Crusade;
+using Sh.ServerInteraction;
+using Sh.ServerInteraction.Commands;
+using Sh.UI;
+using Sh.UnityUI.Dialogs;
+using Sh.UnityUI.Dialogs.Crusade.CreateSquad;
+using Sh.UnityUI.Screens;
+using Sh.UnityUI.Screens.Crusade;
+using Sh.UnityUI.Screens.Raid;
+using Sh.Utils.Log;
+using Sh.Utils.Network;
 
-namespace Welrevel.Crusade
+namespace Sh.Crusade
 {
     public class StartCrusadeTask : LoadingBaseTask
     {

@@ -1,8 +1,8 @@
-using Welrevel.UnityUI.LocationObjectsElements;
-using Welrevel.UnityUI.ProgressBars;
+using Sh.UnityUI.LocationObjectsElements;
+using Sh.UnityUI.ProgressBars;
 using UnityEngine;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
     public class DefenceObjectLocationUI : MonoBehaviour
     {

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
     public class DefenceObjectSettings : MonoBehaviour
     {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Restrictions;
-using Welrevel.Settings;
+using Sh.Restrictions;
+using Sh.Settings;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
     /// <summary>
     /// Static checks that decide whether a defence type grade or subtype can be used at a given
@@ -38,7 +38,7 @@ namespace Welrevel.Defence
             DefenceType data = DataHelper.DefenceData.GetType(typeId);
             if (data == null)
             {
-                Welrevel.Utils.Log.Logger.Error(string.Format("no type with id {0}", typeId));
+                Sh.Utils.Log.Logger.Error(string.Format("no type with id {0}", typeId));
                 return new CheckResult(false, string.Empty, string.Empty);
             }
 
@@ -50,7 +50,7 @@ namespace Welrevel.Defence
             // The grade must exist for this type; otherwise First below would throw.
             if (DataHelper.DefenceData.ContainsType(type.Id, grade) == false)
             {
-                Welrevel.Utils.Log.Logger.Error(
+                Sh.Utils.Log.Logger.Error(
                     string.Format("DefenceRestrictionsHelper.CheckType room has no type {0}", type.Id));
                 return new CheckResult(false, string.Empty, string.Empty);
             }
@@ -83,7 +83,7 @@ namespace Welrevel.Defence
             DefenceSubtype data = DataHelper.DefenceData.GetSubtype(subtypeId);
             if (data == null)
             {
-                Welrevel.Utils.Log.Logger.Error(string.Format("DefenceRestrictionsHelper.CheckDefenceSubtype npt subtype {0}",
+                Sh.Utils.Log.Logger.Error(string.Format("DefenceRestrictionsHelper.CheckDefenceSubtype npt subtype {0}",
                     subtypeId));
                 return new CheckResult(false, string.Empty, string.Empty);
             }

@@ -1,8 +1,8 @@
 using System.Linq;
-using Welrevel.Restrictions;
-using Welrevel.Settings;
+using Sh.Restrictions;
+using Sh.Settings;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
     /// <summary>
     /// One variant of a defence type; its grade follows the owning type and it is either applied or
@@ -83,7 +83,7 @@ namespace Welrevel.Defence
 
             if (HasGrade(grade) == false)
             {
-                Welrevel.Utils.Log.Logger.Error(string.Format("SetGrade: no defence subtype grade {0} {1}", Id, grade));
+                Sh.Utils.Log.Logger.Error(string.Format("SetGrade: no defence subtype grade {0} {1}", Id, grade));
                 return;
             }
 

@@ -1,11 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Rooms;
-using Welrevel.Settings;
-using UpgradeStateData = Welrevel.Defence.UpgradeState.IUpgradeDataProvider;
+using Sh.Rooms;
+using Sh.Settings;
+using UpgradeStateData = Sh.Defence.UpgradeState.IUpgradeDataProvider;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
     /// <summary>
     /// A defence type in a room, with its grade, unlock flag, timed upgrade state and the subtype
@@ -96,7 +96,7 @@ namespace Welrevel.Defence
         {
             if (HasUpgrade() == false)
             {
-                Welrevel.Utils.Log.Logger.Error("DefenceType CompleteUpgrade no grade");
+                Sh.Utils.Log.Logger.Error("DefenceType CompleteUpgrade no grade");
                 return;
             }
 
@@ -143,7 +143,7 @@ namespace Welrevel.Defence
         {
             if (HasUpgrade() == false)
             {
-                Welrevel.Utils.Log.Logger.Error(string.Format("IsUpgradeUnlocked : defence type {0} is at maximum upgrade", Id));
+                Sh.Utils.Log.Logger.Error(string.Format("IsUpgradeUnlocked : defence type {0} is at maximum upgrade", Id));
                 return new DefenceRestrictionsHelper.CheckResult(false,
                     Localization.Get("LID.ArsenalDialog.MaxLevel"),
                     Localization.Get("LID.ArsenalDialog.MaxLevel"));
@@ -168,7 +168,7 @@ namespace Welrevel.Defence
         {
             if (!HasUpgrade())
             {
-                Welrevel.Utils.Log.Logger.Error("GetUpgradePrice defence has no grade");
+                Sh.Utils.Log.Logger.Error("GetUpgradePrice defence has no grade");
                 // An empty price is returned so callers get a collection, not null, at the top
                 // grade.
                 return new ResourcesCollection(new KeyValuePair<ResourceType, int>[]{});
@@ -224,7 +224,7 @@ namespace Welrevel.Defence
         {
             if (_containingRoom == null)
             {
-                Welrevel.Utils.Log.Logger.Error("GetArsenalRoomGrade no room");
+                Sh.Utils.Log.Logger.Error("GetArsenalRoomGrade no room");
                 // Without a room the armoury grade falls back to 1, so only grades with no armoury
                 // requirement above 1 pass.
                 return 1;

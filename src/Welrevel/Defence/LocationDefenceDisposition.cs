@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
 	public class LocationDefenceDisposition : MonoBehaviour
 	{

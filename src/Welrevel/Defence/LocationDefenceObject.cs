@@ -1,17 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Animations;
-using Welrevel.Audio;
-using Welrevel.Battle.View;
-using Welrevel.Location;
-using Welrevel.Settings;
-using Welrevel.VisualEffects;
+using Sh.Animations;
+using Sh.Audio;
+using Sh.Battle.View;
+using Sh.Location;
+using Sh.Settings;
+using Sh.VisualEffects;
 using UnityEngine;
-using Log = Welrevel.Utils.Log;
+using Log = Sh.Utils.Log;
 using Object = UnityEngine.Object;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
 	/// <summary>
 	/// Scene view of one defensive structure, built from a prefab and configured by Init for one

@@ -1,7 +1,7 @@
 using UnityEngine;
-using Log = Welrevel.Utils.Log;
+using Log = Sh.Utils.Log;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
 	public class LocationDefenceObjectFactory
 	{

@@ -1,9 +1,9 @@
 using System.Text;
-using Welrevel.Settings;
+using Sh.Settings;
 using UnityEngine;
-using Log = Welrevel.Utils.Log;
+using Log = Sh.Utils.Log;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
 	public static class LocationDefenceObjectsNaming
 	{

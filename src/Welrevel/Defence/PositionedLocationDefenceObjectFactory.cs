@@ -1,6 +1,6 @@
 using System;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
 	public class PositionedLocationDefenceObjectFactory : LocationDefenceObjectFactory
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-namespace Welrevel.Defence
+namespace Sh.Defence
 {
     /// <summary>
     /// Tracks a timed upgrade by its server start time; -1 means not upgrading.
@@ -32,7 +32,7 @@ namespace Welrevel.Defence
         {
             if (IsUpgrading() == false)
             {
-                Welrevel.Utils.Log.Logger.Error("IsUpgradeComplete not upgrading");
+                Sh.Utils.Log.Logger.Error("IsUpgradeComplete not upgrading");
                 return false;
             }
 
@@ -65,13 +65,13 @@ namespace Welrevel.Defence
         {
             if (_dataProvider.HasUpgrade() == false)
             {
-                Welrevel.Utils.Log.Logger.Error("FinishUpgrade : no next upgrade");
+                Sh.Utils.Log.Logger.Error("FinishUpgrade : no next upgrade");
                 return;
             }
 
             if (IsUpgrading() == false)
             {
-                Welrevel.Utils.Log.Logger.Error("FinishUpgrade : is not upgrading");
+                Sh.Utils.Log.Logger.Error("FinishUpgrade : is not upgrading");
                 return;
             }
 
@@ -90,7 +90,7 @@ namespace Welrevel.Defence
         {
             if (IsUpgrading() == true)
             {
-                Welrevel.Utils.Log.Logger.Error("StartUpgrade: already under upgrade");
+                Sh.Utils.Log.Logger.Error("StartUpgrade: already under upgrade");
                 return;
             }
 
@@ -108,13 +108,13 @@ namespace Welrevel.Defence
         {
             if (_dataProvider.HasUpgrade() == false)
             {
-                Welrevel.Utils.Log.Logger.Error("InstantUpgrade: no next upgrade");
+                Sh.Utils.Log.Logger.Error("InstantUpgrade: no next upgrade");
                 return;
             }
 
             if (IsUpgrading())
             {
-                Welrevel.Utils.Log.Logger.Error("InstantUpgrade: already under upgrade");
+                Sh.Utils.Log.Logger.Error("InstantUpgrade: already under upgrade");
                 return;
             }
 

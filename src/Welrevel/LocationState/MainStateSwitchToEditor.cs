@@ -1,7 +1,7 @@
-using Welrevel.UnityUI.Screens;
+using Sh.UnityUI.Screens;
 using UnityEngine;
 
-namespace Welrevel.LocationState
+namespace Sh.LocationState
 {
 	/// <summary>
 	/// Entered on a long press; counts down while the editor button shows, then opens the editor,

@@ -1,26 +1,26 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Animals;
-using Welrevel.Battle;
-using Welrevel.Location;
-using Welrevel.LocationEditing;
-using Welrevel.Rooms;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
-using Welrevel.Settings.Room;
-using Welrevel.Tutorial;
-using Welrevel.UnityUI;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.UnityUI.Screens;
-using Welrevel.Units;
-using Welrevel.Utils;
-using Welrevel.Utils.Log;
-using Welrevel.Utils.Log.Tags;
+using Sh.Animals;
+using Sh.Battle;
+using Sh.Location;
+using Sh.LocationEditing;
+using Sh.Rooms;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Settings.Room;
+using Sh.Tutorial;
+using Sh.UnityUI;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.Screens;
+using Sh.Units;
+using Sh.Utils;
+using Sh.Utils.Log;
+using Sh.Utils.Log.Tags;
 using UnityEngine;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.LocationState
+namespace Sh.LocationState
 {
 	/// <summary>
 	/// Read-only base for viewing another castle: input, drag and construction hooks are no-ops,

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.Lottery
+namespace Sh.Lottery
 {
 	public class DestroyOnTargetDestroyed : MonoBehaviour
 	{

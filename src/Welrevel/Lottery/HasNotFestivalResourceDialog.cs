@@ -1,13 +1,13 @@
 using Scripts.UnityUI.Dialogs.AdminMessages;
-using Welrevel.Festivals;
-using Welrevel.UnityUI;
-using Welrevel.UnityUI.Dialogs.Components;
-using Welrevel.UnityUI.GuiSystem;
+using Sh.Festivals;
+using Sh.UnityUI;
+using Sh.UnityUI.Dialogs.Components;
+using Sh.UnityUI.GuiSystem;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.Lottery
+namespace Sh.Lottery
 {
 	public class HasNotFestivalResourceDialog : BaseDialog
 	{

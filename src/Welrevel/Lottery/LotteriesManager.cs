@@ -1,9 +1,9 @@
-using Welrevel.ServerInteraction;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.Utils.Log;
+using Sh.ServerInteraction;
+using Sh.ServerInteraction.Commands;
+using Sh.Utils.Log;
 using System.Collections.Generic;
 
-namespace Welrevel.Lottery
+namespace Sh.Lottery
 {
 	// controller of lotteries for one player
 	public class LotteriesManager

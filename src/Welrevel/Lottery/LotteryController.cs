@@ -1,13 +1,13 @@
-using Welrevel.ServerInteraction;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.Settings;
-using Welrevel.Rewards;
+using Sh.ServerInteraction;
+using Sh.ServerInteraction.Commands;
+using Sh.Settings;
+using Sh.Rewards;
 using System;
-using LotteryConfig = Welrevel.Settings.Lottery;
-using Welrevel.Festivals;
+using LotteryConfig = Sh.Settings.Lottery;
+using Sh.Festivals;
 using System.Collections.Generic;
 
-namespace Welrevel.Lottery
+namespace Sh.Lottery
 {
 	/// <summary>
 	/// Controller of one lottery in current location and for current user.
@@ -45,7 +45,7 @@ namespace Welrevel.Lottery
 			// arrives.
 			if (IsLocked())
 			{
-				Welrevel.Utils.Log.Logger.Error("lottery already locked by request !");
+				Sh.Utils.Log.Logger.Error("lottery already locked by request !");
 				return;
 			}
 			Lock();
@@ -56,7 +56,7 @@ namespace Welrevel.Lottery
 		{
 			if (IsLocked())
 			{
-				Welrevel.Utils.Log.Logger.Error("lottery already locked by request !");
+				Sh.Utils.Log.Logger.Error("lottery already locked by request !");
 				return;
 			}
 			Lock();
@@ -67,7 +67,7 @@ namespace Welrevel.Lottery
 		{
 			if (!Game.IsOurNormalLocation())
 			{
-				Welrevel.Utils.Log.Logger.Warning("LotteryController.ProcessLotteryReward no game");
+				Sh.Utils.Log.Logger.Warning("LotteryController.ProcessLotteryReward no game");
 			}
 			// Unlocks even outside the normal location, so a response that arrives late still
 			// releases the lock.
@@ -108,7 +108,7 @@ namespace Welrevel.Lottery
 			// response is ignored until the re-request answers.
 			if (Main.Instance.Session.Owner.ThroneRoomGrade != state.ThroneGrade)
 			{
-				Welrevel.Utils.Log.Logger.WarningFormat("LotteryController.SetState Lottery for {0} throne grade, our throne is {1} - skip", state.ThroneGrade, Main.Instance.Session.Owner.ThroneRoomGrade);
+				Sh.Utils.Log.Logger.WarningFormat("LotteryController.SetState Lottery for {0} throne grade, our throne is {1} - skip", state.ThroneGrade, Main.Instance.Session.Owner.ThroneRoomGrade);
 				return;
 			}
 			// The model is rebuilt rather than patched so prize settings match the grade in the

@@ -1,19 +1,19 @@
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
-using Welrevel.Utils.Log;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Utils.Log;
 using System;
 using System.Linq;
-using LotteryPrizeEntry = Welrevel.ServerInteraction.LotteryStateResponse.Types.LotteryPrizeEntry;
-using Lottery = Welrevel.Settings.Lottery;
-using LotteryPrize = Welrevel.Settings.Lottery.Types.LotteryPrize;
-using ThroneLotteryPrizes = Welrevel.Settings.Lottery.Types.ThroneLotteryPrizes;
-using Welrevel.Rewards;
-using Logger = Welrevel.Utils.Log.Logger;
+using LotteryPrizeEntry = Sh.ServerInteraction.LotteryStateResponse.Types.LotteryPrizeEntry;
+using Lottery = Sh.Settings.Lottery;
+using LotteryPrize = Sh.Settings.Lottery.Types.LotteryPrize;
+using ThroneLotteryPrizes = Sh.Settings.Lottery.Types.ThroneLotteryPrizes;
+using Sh.Rewards;
+using Logger = Sh.Utils.Log.Logger;
 using UnityEngine;
-using Welrevel.EquipmentItems;
-using Welrevel.Festivals;
+using Sh.EquipmentItems;
+using Sh.Festivals;
 
-namespace Welrevel.Lottery
+namespace Sh.Lottery
 {
 	/// <summary>
 	/// Represent lottery prize entry as our model

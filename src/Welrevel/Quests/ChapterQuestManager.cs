@@ -1,18 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Audio;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
-using Welrevel.Storage;
-using Welrevel.Tutorial;
-using Welrevel.UnityUI;
-using Welrevel.UnityUI.Inventory;
-using Welrevel.Utils.Log;
+using Sh.Audio;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Storage;
+using Sh.Tutorial;
+using Sh.UnityUI;
+using Sh.UnityUI.Inventory;
+using Sh.Utils.Log;
 using UnityEngine;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.Quests
+namespace Sh.Quests
 {
     /// <summary>
     /// Holds the player's place in the chaptered quest lines. QuestEntryList has at most one live

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
+using Sh.ServerInteraction;
+using Sh.Settings;
 
-namespace Welrevel.Quests
+namespace Sh.Quests
 {
     /// <summary>
     /// Per-quest info for daily quests. These have no chapter or quest line, so the members for

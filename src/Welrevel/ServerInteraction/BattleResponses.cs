@@ -3,7 +3,7 @@
 
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-namespace Welrevel.ServerInteraction {
+namespace Sh.ServerInteraction {
   #region Messages
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class AttackResultResponse : pb::GeneratedMessageLite<AttackResultResponse> {
@@ -15,7 +15,7 @@ namespace Welrevel.ServerInteraction {
     public const int CmdFieldNumber = 403;
 
 #pragma warning disable 1591
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.AttackResultResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.AttackResultResponse> Cmd;
 #pragma warning restore 1591
 
     #region Constructors
@@ -27,7 +27,7 @@ namespace Welrevel.ServerInteraction {
     #endregion
     
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    public AttackResultResponse(global::Welrevel.ServerInteraction.BattleInitialState _battle) {
+    public AttackResultResponse(global::Sh.ServerInteraction.BattleInitialState _battle) {
       battle_ = _battle;
     }
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -52,7 +52,7 @@ namespace Welrevel.ServerInteraction {
               break;
             }
             case 10: {
-              battle_ = input.ReadMessage<global::Welrevel.ServerInteraction.BattleInitialState>(global::Welrevel.ServerInteraction.BattleInitialState.DefaultInstance, extensionRegistry);
+              battle_ = input.ReadMessage<global::Sh.ServerInteraction.BattleInitialState>(global::Sh.ServerInteraction.BattleInitialState.DefaultInstance, extensionRegistry);
               break;
             }
           }
@@ -63,10 +63,10 @@ namespace Welrevel.ServerInteraction {
     }
     static AttackResultResponse() {
       // The shared empty message has no battle, so WriteTo on it emits zero bytes.
-      defaultInstance = new AttackResultResponse((global::Welrevel.ServerInteraction.BattleInitialState) null);
+      defaultInstance = new AttackResultResponse((global::Sh.ServerInteraction.BattleInitialState) null);
       // The comparison result is unused. Reading Descriptor runs BattleResponses' static setup
       // before the first instance is used.
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.BattleResponses.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new AttackResultResponse(input, extensionRegistry);
@@ -80,8 +80,8 @@ namespace Welrevel.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly global::Welrevel.ServerInteraction.BattleInitialState battle_;
-    public global::Welrevel.ServerInteraction.BattleInitialState Battle {
+    private readonly global::Sh.ServerInteraction.BattleInitialState battle_;
+    public global::Sh.ServerInteraction.BattleInitialState Battle {
       get { return battle_; }
     }
 
@@ -141,7 +141,7 @@ namespace Welrevel.ServerInteraction {
     public const int CmdFieldNumber = 404;
 
 #pragma warning disable 1591
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.AttackFailResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.AttackFailResponse> Cmd;
 #pragma warning restore 1591
 
     #region Constructors
@@ -150,7 +150,7 @@ namespace Welrevel.ServerInteraction {
     #endregion
     
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    public AttackFailResponse(global::Welrevel.ServerInteraction.EAttackFailReason _reason) {
+    public AttackFailResponse(global::Sh.ServerInteraction.EAttackFailReason _reason) {
       reason_ = _reason;
     }
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -173,7 +173,7 @@ namespace Welrevel.ServerInteraction {
             case 8: {
               // The value is read into the readonly field by ref, which is allowed only inside
               // this constructor.
-              input.ReadEnum<global::Welrevel.ServerInteraction.EAttackFailReason>(ref reason_);
+              input.ReadEnum<global::Sh.ServerInteraction.EAttackFailReason>(ref reason_);
               break;
             }
           }
@@ -183,8 +183,8 @@ namespace Welrevel.ServerInteraction {
     }
     static AttackFailResponse() {
       // The default reason is UNKNOWN_FAIL, and the default instance still writes it.
-      defaultInstance = new AttackFailResponse(global::Welrevel.ServerInteraction.EAttackFailReason.UNKNOWN_FAIL);
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.BattleResponses.Descriptor, null);
+      defaultInstance = new AttackFailResponse(global::Sh.ServerInteraction.EAttackFailReason.UNKNOWN_FAIL);
+      object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new AttackFailResponse(input, extensionRegistry);
@@ -198,8 +198,8 @@ namespace Welrevel.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly global::Welrevel.ServerInteraction.EAttackFailReason reason_;
-    public global::Welrevel.ServerInteraction.EAttackFailReason Reason {
+    private readonly global::Sh.ServerInteraction.EAttackFailReason reason_;
+    public global::Sh.ServerInteraction.EAttackFailReason Reason {
       get { return reason_; }
     }
 
@@ -249,7 +249,7 @@ namespace Welrevel.ServerInteraction {
     public const int CmdFieldNumber = 405;
 
 #pragma warning disable 1591
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.ScoutPlayerResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ScoutPlayerResponse> Cmd;
 #pragma warning restore 1591
 
     #region Constructors
@@ -258,18 +258,18 @@ namespace Welrevel.ServerInteraction {
     /// check.
     /// </summary>
     private ScoutPlayerResponse() {
-      attackerUnits_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.UnitEntry>();
+      attackerUnits_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
     }
     
     #endregion
     
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    public ScoutPlayerResponse(global::Welrevel.ServerInteraction.Location _location, int _currentTime, global::Welrevel.ServerInteraction.PvpPointInfo _pvpPointInfo, scg::IList<global::Welrevel.ServerInteraction.UnitEntry> _attackerUnits, int? _revengedBattleStartTime, global::Welrevel.ServerInteraction.VisitorLocationInfo _attackerInfo, global::Welrevel.ServerInteraction.TrophiesInfo _defenderTrophiesInfo, global::Welrevel.ServerInteraction.CurrentCustomizeItems _customizeItems) {
+    public ScoutPlayerResponse(global::Sh.ServerInteraction.Location _location, int _currentTime, global::Sh.ServerInteraction.PvpPointInfo _pvpPointInfo, scg::IList<global::Sh.ServerInteraction.UnitEntry> _attackerUnits, int? _revengedBattleStartTime, global::Sh.ServerInteraction.VisitorLocationInfo _attackerInfo, global::Sh.ServerInteraction.TrophiesInfo _defenderTrophiesInfo, global::Sh.ServerInteraction.CurrentCustomizeItems _customizeItems) {
       location_ = _location;
       currentTime_ = _currentTime;
       // The caller's list is wrapped, not copied. A null list becomes the shared cached empty
       // collection.
-      attackerUnits_ = _attackerUnits != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.ServerInteraction.UnitEntry>(_attackerUnits) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.UnitEntry>();
+      attackerUnits_ = _attackerUnits != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry>(_attackerUnits) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
       pvpPointInfo_ = _pvpPointInfo;
       // The revenge time counts as present only when a value is passed; otherwise both backing
       // fields stay at their defaults.
@@ -298,7 +298,7 @@ namespace Welrevel.ServerInteraction {
               break;
             }
             case 10: {
-              location_ = input.ReadMessage<global::Welrevel.ServerInteraction.Location>(global::Welrevel.ServerInteraction.Location.DefaultInstance, extensionRegistry);
+              location_ = input.ReadMessage<global::Sh.ServerInteraction.Location>(global::Sh.ServerInteraction.Location.DefaultInstance, extensionRegistry);
               break;
             }
             // Tag 16 is field 2 as a varint.
@@ -308,13 +308,13 @@ namespace Welrevel.ServerInteraction {
             }
             // Tag 26 is field 3, length-delimited, one tag per unit entry.
             case 26: {
-              attackerUnits_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.UnitEntry>(tag, global::Welrevel.ServerInteraction.UnitEntry.DefaultInstance, extensionRegistry);
+              attackerUnits_ = input.ReadMessageArray<global::Sh.ServerInteraction.UnitEntry>(tag, global::Sh.ServerInteraction.UnitEntry.DefaultInstance, extensionRegistry);
               break;
             }
             // Tag 42 is field 5. Field 4 is not read here, so it falls through to the
             // unknown-field skip.
             case 42: {
-              pvpPointInfo_ = input.ReadMessage<global::Welrevel.ServerInteraction.PvpPointInfo>(global::Welrevel.ServerInteraction.PvpPointInfo.DefaultInstance, extensionRegistry);
+              pvpPointInfo_ = input.ReadMessage<global::Sh.ServerInteraction.PvpPointInfo>(global::Sh.ServerInteraction.PvpPointInfo.DefaultInstance, extensionRegistry);
               break;
             }
             // Tag 72 is field 9 as a varint. Presence is taken from whether the read succeeded.
@@ -324,29 +324,29 @@ namespace Welrevel.ServerInteraction {
             }
             // Tags 90, 98 and 106 are fields 11, 12 and 13, each length-delimited.
             case 90: {
-              attackerInfo_ = input.ReadMessage<global::Welrevel.ServerInteraction.VisitorLocationInfo>(global::Welrevel.ServerInteraction.VisitorLocationInfo.DefaultInstance, extensionRegistry);
+              attackerInfo_ = input.ReadMessage<global::Sh.ServerInteraction.VisitorLocationInfo>(global::Sh.ServerInteraction.VisitorLocationInfo.DefaultInstance, extensionRegistry);
               break;
             }
             case 98: {
-              defenderTrophiesInfo_ = input.ReadMessage<global::Welrevel.ServerInteraction.TrophiesInfo>(global::Welrevel.ServerInteraction.TrophiesInfo.DefaultInstance, extensionRegistry);
+              defenderTrophiesInfo_ = input.ReadMessage<global::Sh.ServerInteraction.TrophiesInfo>(global::Sh.ServerInteraction.TrophiesInfo.DefaultInstance, extensionRegistry);
               break;
             }
             case 106: {
-              customizeItems_ = input.ReadMessage<global::Welrevel.ServerInteraction.CurrentCustomizeItems>(global::Welrevel.ServerInteraction.CurrentCustomizeItems.DefaultInstance, extensionRegistry);
+              customizeItems_ = input.ReadMessage<global::Sh.ServerInteraction.CurrentCustomizeItems>(global::Sh.ServerInteraction.CurrentCustomizeItems.DefaultInstance, extensionRegistry);
               break;
             }
           }
         }
         // A stream without any unit entry leaves the list null; the shared empty collection keeps
         // the non-null rule.
-        if (attackerUnits_ == null) { attackerUnits_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.UnitEntry>(); }
+        if (attackerUnits_ == null) { attackerUnits_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>(); }
         input.CheckLastTagZero();
     }
     static ScoutPlayerResponse() {
       // Arguments are location, current time, points, units, revenge time, attacker info, defender
       // trophies and customization.
       defaultInstance = new ScoutPlayerResponse(null, 0, null, null, 0, null, null, null);
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.BattleResponses.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new ScoutPlayerResponse(input, extensionRegistry);
@@ -360,8 +360,8 @@ namespace Welrevel.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly global::Welrevel.ServerInteraction.Location location_;
-    public global::Welrevel.ServerInteraction.Location Location {
+    private readonly global::Sh.ServerInteraction.Location location_;
+    public global::Sh.ServerInteraction.Location Location {
       get { return location_; }
     }
     
@@ -370,19 +370,19 @@ namespace Welrevel.ServerInteraction {
       get { return currentTime_; }
     }
     
-    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.ServerInteraction.UnitEntry> attackerUnits_;
+    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> attackerUnits_;
     /// <summary>
     /// Only emptiness is tested, because the list is never null.
     /// </summary>
     public bool AttackerUnitsNullOrEmpty {
       get { return attackerUnits_.Count == 0; }
     }
-    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.ServerInteraction.UnitEntry> AttackerUnitsList {
+    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> AttackerUnitsList {
       get { return attackerUnits_; }
     }
     
-    private readonly global::Welrevel.ServerInteraction.PvpPointInfo pvpPointInfo_;
-    public global::Welrevel.ServerInteraction.PvpPointInfo PvpPointInfo {
+    private readonly global::Sh.ServerInteraction.PvpPointInfo pvpPointInfo_;
+    public global::Sh.ServerInteraction.PvpPointInfo PvpPointInfo {
       get { return pvpPointInfo_; }
     }
     
@@ -399,30 +399,30 @@ namespace Welrevel.ServerInteraction {
       get { return revengedBattleStartTime_; }
     }
     
-    private readonly global::Welrevel.ServerInteraction.VisitorLocationInfo attackerInfo_;
+    private readonly global::Sh.ServerInteraction.VisitorLocationInfo attackerInfo_;
     /// <summary>
     /// Presence of each message field is just non-null; there is no separate flag.
     /// </summary>
     public bool HasAttackerInfo {
       get { return attackerInfo_ != null; }
     }
-    public global::Welrevel.ServerInteraction.VisitorLocationInfo AttackerInfo {
+    public global::Sh.ServerInteraction.VisitorLocationInfo AttackerInfo {
       get { return attackerInfo_; }
     }
     
-    private readonly global::Welrevel.ServerInteraction.TrophiesInfo defenderTrophiesInfo_;
+    private readonly global::Sh.ServerInteraction.TrophiesInfo defenderTrophiesInfo_;
     public bool HasDefenderTrophiesInfo {
       get { return defenderTrophiesInfo_ != null; }
     }
-    public global::Welrevel.ServerInteraction.TrophiesInfo DefenderTrophiesInfo {
+    public global::Sh.ServerInteraction.TrophiesInfo DefenderTrophiesInfo {
       get { return defenderTrophiesInfo_; }
     }
     
-    private readonly global::Welrevel.ServerInteraction.CurrentCustomizeItems customizeItems_;
+    private readonly global::Sh.ServerInteraction.CurrentCustomizeItems customizeItems_;
     public bool HasCustomizeItems {
       get { return customizeItems_ != null; }
     }
-    public global::Welrevel.ServerInteraction.CurrentCustomizeItems CustomizeItems {
+    public global::Sh.ServerInteraction.CurrentCustomizeItems CustomizeItems {
       get { return customizeItems_; }
     }
     
@@ -470,7 +470,7 @@ namespace Welrevel.ServerInteraction {
       // Each unit entry costs its own tag plus a length prefix and body, because the entries are
       // not packed.
       if (attackerUnits_ != null) {
-        foreach(global::Welrevel.ServerInteraction.UnitEntry element in attackerUnits_) {
+        foreach(global::Sh.ServerInteraction.UnitEntry element in attackerUnits_) {
           size += pb::CodedOutputStream.ComputeMessageSize(3, element);
         }
       }
@@ -574,14 +574,14 @@ namespace Welrevel.ServerInteraction {
     public const int CmdFieldNumber = 406;
 
 #pragma warning disable 1591
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.BattleHistoryResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.BattleHistoryResponse> Cmd;
 #pragma warning restore 1591
 
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    public BattleHistoryResponse(scg::IList<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry> _historyEntries) {
+    public BattleHistoryResponse(scg::IList<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry> _historyEntries) {
       // The caller's list is wrapped, not copied, and a null list becomes the shared empty
       // collection.
-      historyEntries_ = _historyEntries != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>(_historyEntries) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>();
+      historyEntries_ = _historyEntries != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>(_historyEntries) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>();
     }
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     public BattleHistoryResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -601,19 +601,19 @@ namespace Welrevel.ServerInteraction {
             }
             // Tag 10 is field 1, length-delimited, one tag per history entry.
             case 10: {
-              historyEntries_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>(tag, global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry.DefaultInstance, extensionRegistry);
+              historyEntries_ = input.ReadMessageArray<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>(tag, global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry.DefaultInstance, extensionRegistry);
               break;
             }
           }
         }
         // With no entry in the stream the list would stay null; the cached empty collection keeps
         // it non-null.
-        if (historyEntries_ == null) { historyEntries_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>(); }
+        if (historyEntries_ == null) { historyEntries_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>(); }
         input.CheckLastTagZero();
     }
     static BattleHistoryResponse() {
-      defaultInstance = new BattleHistoryResponse((scg::IList<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>) null);
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.BattleResponses.Descriptor, null);
+      defaultInstance = new BattleHistoryResponse((scg::IList<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry>) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
     }
     
 
@@ -642,7 +642,7 @@ namespace Welrevel.ServerInteraction {
         #endregion
         
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-        public HistoryEntry(global::Welrevel.ServerInteraction.BattleEntry _battleEntry, bool _replaySupported, global::Welrevel.ServerInteraction.CopiedLocationChanges _locationChanges) {
+        public HistoryEntry(global::Sh.ServerInteraction.BattleEntry _battleEntry, bool _replaySupported, global::Sh.ServerInteraction.CopiedLocationChanges _locationChanges) {
           battleEntry_ = _battleEntry;
           replaySupported_ = _replaySupported;
           locationChanges_ = _locationChanges;
@@ -664,7 +664,7 @@ namespace Welrevel.ServerInteraction {
                   break;
                 }
                 case 10: {
-                  battleEntry_ = input.ReadMessage<global::Welrevel.ServerInteraction.BattleEntry>(global::Welrevel.ServerInteraction.BattleEntry.DefaultInstance, extensionRegistry);
+                  battleEntry_ = input.ReadMessage<global::Sh.ServerInteraction.BattleEntry>(global::Sh.ServerInteraction.BattleEntry.DefaultInstance, extensionRegistry);
                   break;
                 }
                 // Tag 16 is field 2, a bool encoded as a varint.
@@ -674,7 +674,7 @@ namespace Welrevel.ServerInteraction {
                 }
                 // Tag 26 is field 3, length-delimited.
                 case 26: {
-                  locationChanges_ = input.ReadMessage<global::Welrevel.ServerInteraction.CopiedLocationChanges>(global::Welrevel.ServerInteraction.CopiedLocationChanges.DefaultInstance, extensionRegistry);
+                  locationChanges_ = input.ReadMessage<global::Sh.ServerInteraction.CopiedLocationChanges>(global::Sh.ServerInteraction.CopiedLocationChanges.DefaultInstance, extensionRegistry);
                   break;
                 }
               }
@@ -685,7 +685,7 @@ namespace Welrevel.ServerInteraction {
         static HistoryEntry() {
           // The default entry has no battle or changes and reports no replay.
           defaultInstance = new HistoryEntry(null, false, null);
-          object.ReferenceEquals(global::Welrevel.ServerInteraction.BattleResponses.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
         }
         
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -700,8 +700,8 @@ namespace Welrevel.ServerInteraction {
           get { return DefaultInstance; }
         }
 
-        private readonly global::Welrevel.ServerInteraction.BattleEntry battleEntry_;
-        public global::Welrevel.ServerInteraction.BattleEntry BattleEntry {
+        private readonly global::Sh.ServerInteraction.BattleEntry battleEntry_;
+        public global::Sh.ServerInteraction.BattleEntry BattleEntry {
           get { return battleEntry_; }
         }
         
@@ -710,11 +710,11 @@ namespace Welrevel.ServerInteraction {
           get { return replaySupported_; }
         }
         
-        private readonly global::Welrevel.ServerInteraction.CopiedLocationChanges locationChanges_;
+        private readonly global::Sh.ServerInteraction.CopiedLocationChanges locationChanges_;
         public bool HasLocationChanges {
           get { return locationChanges_ != null; }
         }
-        public global::Welrevel.ServerInteraction.CopiedLocationChanges LocationChanges {
+        public global::Sh.ServerInteraction.CopiedLocationChanges LocationChanges {
           get { return locationChanges_; }
         }
 
@@ -783,14 +783,14 @@ namespace Welrevel.ServerInteraction {
     }
     #endregion
     
-    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry> historyEntries_;
+    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry> historyEntries_;
     /// <summary>
     /// Only emptiness is tested, since the list is never null.
     /// </summary>
     public bool HistoryEntriesNullOrEmpty {
       get { return historyEntries_.Count == 0; }
     }
-    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry> HistoryEntriesList {
+    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry> HistoryEntriesList {
       get { return historyEntries_; }
     }
 
@@ -809,7 +809,7 @@ namespace Welrevel.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       if (historyEntries_ != null) {
-        foreach(global::Welrevel.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry element in historyEntries_) {
+        foreach(global::Sh.ServerInteraction.BattleHistoryResponse.Types.HistoryEntry element in historyEntries_) {
           size += pb::CodedOutputStream.ComputeMessageSize(1, element);
         }
       }
@@ -855,7 +855,7 @@ namespace Welrevel.ServerInteraction {
     public const int CmdFieldNumber = 407;
 
 #pragma warning disable 1591
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseResponse, global::Welrevel.ServerInteraction.PvpPointInfoResponse> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.PvpPointInfoResponse> Cmd;
 #pragma warning restore 1591
 
     #region Constructors
@@ -864,7 +864,7 @@ namespace Welrevel.ServerInteraction {
     #endregion
     
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-    public PvpPointInfoResponse(global::Welrevel.ServerInteraction.PvpPointInfo _pvpPointInfo) {
+    public PvpPointInfoResponse(global::Sh.ServerInteraction.PvpPointInfo _pvpPointInfo) {
       pvpPointInfo_ = _pvpPointInfo;
     }
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -885,7 +885,7 @@ namespace Welrevel.ServerInteraction {
             }
             case 10: {
               // Tag 10 is field 1, length-delimited.
-              pvpPointInfo_ = input.ReadMessage<global::Welrevel.ServerInteraction.PvpPointInfo>(global::Welrevel.ServerInteraction.PvpPointInfo.DefaultInstance, extensionRegistry);
+              pvpPointInfo_ = input.ReadMessage<global::Sh.ServerInteraction.PvpPointInfo>(global::Sh.ServerInteraction.PvpPointInfo.DefaultInstance, extensionRegistry);
               break;
             }
           }
@@ -895,8 +895,8 @@ namespace Welrevel.ServerInteraction {
     }
     static PvpPointInfoResponse() {
       // The default reply has no point info and serializes to zero bytes.
-      defaultInstance = new PvpPointInfoResponse((global::Welrevel.ServerInteraction.PvpPointInfo) null);
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.BattleResponses.Descriptor, null);
+      defaultInstance = new PvpPointInfoResponse((global::Sh.ServerInteraction.PvpPointInfo) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
     }
     
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -911,8 +911,8 @@ namespace Welrevel.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly global::Welrevel.ServerInteraction.PvpPointInfo pvpPointInfo_;
-    public global::Welrevel.ServerInteraction.PvpPointInfo PvpPointInfo {
+    private readonly global::Sh.ServerInteraction.PvpPointInfo pvpPointInfo_;
+    public global::Sh.ServerInteraction.PvpPointInfo PvpPointInfo {
       get { return pvpPointInfo_; }
     }
 

@@ -2,41 +2,41 @@ using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
 using scom = global::System.Collections.ObjectModel;
 
-namespace Welrevel.ServerInteraction {
+namespace Sh.ServerInteraction {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class ClanWarStateChanges : pb::GeneratedMessageLite<ClanWarStateChanges> {
     private static readonly ClanWarStateChanges defaultInstance;
     private readonly long clanWarId_;
-    private readonly scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarSquad> changedSquads_;
-    private readonly scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarBattle> battles_;
+    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad> changedSquads_;
+    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle> battles_;
     private readonly scom::ReadOnlyCollection<int> removedSquadIds_;
-    private readonly scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange> pointBattleStates_;
-    private readonly scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarPointChanges> pointChanges_;
-    private readonly global::Welrevel.ServerInteraction.ClanWarScoresResult clanWarResult_;
-    private readonly global::Welrevel.ServerInteraction.ClanSquadsInfo clanSquadsInfo_;
+    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> pointBattleStates_;
+    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges> pointChanges_;
+    private readonly global::Sh.ServerInteraction.ClanWarScoresResult clanWarResult_;
+    private readonly global::Sh.ServerInteraction.ClanSquadsInfo clanSquadsInfo_;
     private ClanWarStateChanges() {
-      changedSquads_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarSquad>();
-      battles_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarBattle>();
+      changedSquads_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarSquad>();
+      battles_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle>();
       removedSquadIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
-      pointBattleStates_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange>();
-      pointChanges_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarPointChanges>();
+      pointBattleStates_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>();
+      pointChanges_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointChanges>();
     }
     public ClanWarStateChanges(
       long _clanWarId,
-      scg::IList<global::Welrevel.ServerInteraction.ClanWarSquad> _changedSquads,
-      scg::IList<global::Welrevel.ServerInteraction.ClanWarBattle> _battles,
+      scg::IList<global::Sh.ServerInteraction.ClanWarSquad> _changedSquads,
+      scg::IList<global::Sh.ServerInteraction.ClanWarBattle> _battles,
       scg::IList<int> _removedSquadIds,
-      scg::IList<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange> _pointBattleStates,
-      scg::IList<global::Welrevel.ServerInteraction.ClanWarPointChanges> _pointChanges,
-      global::Welrevel.ServerInteraction.ClanWarScoresResult _clanWarResult,
-      global::Welrevel.ServerInteraction.ClanSquadsInfo _clanSquadsInfo
+      scg::IList<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> _pointBattleStates,
+      scg::IList<global::Sh.ServerInteraction.ClanWarPointChanges> _pointChanges,
+      global::Sh.ServerInteraction.ClanWarScoresResult _clanWarResult,
+      global::Sh.ServerInteraction.ClanSquadsInfo _clanSquadsInfo
     ) {
       clanWarId_ = _clanWarId;
-      changedSquads_ = _changedSquads == null ? pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarSquad>() : new scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarSquad>(_changedSquads);
-      battles_ = _battles == null ? pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarBattle>() : new scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarBattle>(_battles);
+      changedSquads_ = _changedSquads == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarSquad>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad>(_changedSquads);
+      battles_ = _battles == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle>(_battles);
       removedSquadIds_ = _removedSquadIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new scom::ReadOnlyCollection<int>(_removedSquadIds);
-      pointBattleStates_ = _pointBattleStates == null ? pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange>() : new scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange>(_pointBattleStates);
-      pointChanges_ = _pointChanges == null ? pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarPointChanges>() : new scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarPointChanges>(_pointChanges);
+      pointBattleStates_ = _pointBattleStates == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>(_pointBattleStates);
+      pointChanges_ = _pointChanges == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointChanges>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges>(_pointChanges);
       clanWarResult_ = _clanWarResult;
       clanSquadsInfo_ = _clanSquadsInfo;
     }
@@ -65,11 +65,11 @@ namespace Welrevel.ServerInteraction {
           case 18: {
             // As with the other repeated fields, a later occurrence of tag 18 replaces the earlier
             // list instead of extending it.
-            changedSquads_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.ClanWarSquad>(tag, global::Welrevel.ServerInteraction.ClanWarSquad.DefaultInstance, extensionRegistry);
+            changedSquads_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanWarSquad>(tag, global::Sh.ServerInteraction.ClanWarSquad.DefaultInstance, extensionRegistry);
             break;
           }
           case 26: {
-            battles_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.ClanWarBattle>(tag, global::Welrevel.ServerInteraction.ClanWarBattle.DefaultInstance, extensionRegistry);
+            battles_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanWarBattle>(tag, global::Sh.ServerInteraction.ClanWarBattle.DefaultInstance, extensionRegistry);
             break;
           }
           // Tag 34 is field 4 in packed form (wire type 2) and tag 32 is the same field as single
@@ -82,19 +82,19 @@ namespace Welrevel.ServerInteraction {
             break;
           }
           case 42: {
-            pointBattleStates_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange>(tag, global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange.DefaultInstance, extensionRegistry);
+            pointBattleStates_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>(tag, global::Sh.ServerInteraction.ClanWarPointBattleStateChange.DefaultInstance, extensionRegistry);
             break;
           }
           case 50: {
-            pointChanges_ = input.ReadMessageArray<global::Welrevel.ServerInteraction.ClanWarPointChanges>(tag, global::Welrevel.ServerInteraction.ClanWarPointChanges.DefaultInstance, extensionRegistry);
+            pointChanges_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanWarPointChanges>(tag, global::Sh.ServerInteraction.ClanWarPointChanges.DefaultInstance, extensionRegistry);
             break;
           }
           case 58: {
-            clanWarResult_ = input.ReadMessage<global::Welrevel.ServerInteraction.ClanWarScoresResult>(global::Welrevel.ServerInteraction.ClanWarScoresResult.DefaultInstance, extensionRegistry);
+            clanWarResult_ = input.ReadMessage<global::Sh.ServerInteraction.ClanWarScoresResult>(global::Sh.ServerInteraction.ClanWarScoresResult.DefaultInstance, extensionRegistry);
             break;
           }
           case 74: {
-            clanSquadsInfo_ = input.ReadMessage<global::Welrevel.ServerInteraction.ClanSquadsInfo>(global::Welrevel.ServerInteraction.ClanSquadsInfo.DefaultInstance, extensionRegistry);
+            clanSquadsInfo_ = input.ReadMessage<global::Sh.ServerInteraction.ClanSquadsInfo>(global::Sh.ServerInteraction.ClanSquadsInfo.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -102,11 +102,11 @@ namespace Welrevel.ServerInteraction {
       // Any list whose tag never appeared is still null here; the shared empty collection is put
       // in its place so the Count checks in the NullOrEmpty properties and in Equals never see
       // null.
-      if (changedSquads_ == null) changedSquads_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarSquad>();
-      if (battles_ == null) battles_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarBattle>();
+      if (changedSquads_ == null) changedSquads_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarSquad>();
+      if (battles_ == null) battles_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle>();
       if (removedSquadIds_ == null) removedSquadIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
-      if (pointBattleStates_ == null) pointBattleStates_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange>();
-      if (pointChanges_ == null) pointChanges_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.ServerInteraction.ClanWarPointChanges>();
+      if (pointBattleStates_ == null) pointBattleStates_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>();
+      if (pointChanges_ == null) pointChanges_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointChanges>();
       // Runs only when the stream ends without an end-group tag; the end-group path returns early
       // and skips the null replacement above, leaving absent lists null.
       input.CheckLastTagZero();
@@ -118,7 +118,7 @@ namespace Welrevel.ServerInteraction {
       defaultInstance = new ClanWarStateChanges(0L, null, null, null, null, null, null, null);
       // The comparison result is discarded; the line only touches ClanWars.Descriptor so that its
       // static initialization runs before this type is used.
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWars.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWars.Descriptor, null);
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new ClanWarStateChanges(input, extensionRegistry);
@@ -135,13 +135,13 @@ namespace Welrevel.ServerInteraction {
     public bool ChangedSquadsNullOrEmpty {
       get { return changedSquads_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarSquad> ChangedSquadsList {
+    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad> ChangedSquadsList {
       get { return changedSquads_; }
     }
     public bool BattlesNullOrEmpty {
       get { return battles_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarBattle> BattlesList {
+    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle> BattlesList {
       get { return battles_; }
     }
     public bool RemovedSquadIdsNullOrEmpty {
@@ -153,25 +153,25 @@ namespace Welrevel.ServerInteraction {
     public bool PointBattleStatesNullOrEmpty {
       get { return pointBattleStates_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange> PointBattleStatesList {
+    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> PointBattleStatesList {
       get { return pointBattleStates_; }
     }
     public bool PointChangesNullOrEmpty {
       get { return pointChanges_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Welrevel.ServerInteraction.ClanWarPointChanges> PointChangesList {
+    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges> PointChangesList {
       get { return pointChanges_; }
     }
     public bool HasClanWarResult {
       get { return clanWarResult_ != null; }
     }
-    public global::Welrevel.ServerInteraction.ClanWarScoresResult ClanWarResult {
+    public global::Sh.ServerInteraction.ClanWarScoresResult ClanWarResult {
       get { return clanWarResult_; }
     }
     public bool HasClanSquadsInfo {
       get { return clanSquadsInfo_ != null; }
     }
-    public global::Welrevel.ServerInteraction.ClanSquadsInfo ClanSquadsInfo {
+    public global::Sh.ServerInteraction.ClanSquadsInfo ClanSquadsInfo {
       get { return clanSquadsInfo_; }
     }
     public override void WriteTo(pb::ICodedOutputStream output) {
@@ -182,20 +182,20 @@ namespace Welrevel.ServerInteraction {
       // few bytes.
       output.WriteInt64(1, (long) ClanWarId);
       if (changedSquads_ != null && changedSquads_.Count > 0) {
-        output.WriteMessageArray<global::Welrevel.ServerInteraction.ClanWarSquad>(2, changedSquads_);
+        output.WriteMessageArray<global::Sh.ServerInteraction.ClanWarSquad>(2, changedSquads_);
       }
       if (battles_ != null && battles_.Count > 0) {
-        output.WriteMessageArray<global::Welrevel.ServerInteraction.ClanWarBattle>(3, battles_);
+        output.WriteMessageArray<global::Sh.ServerInteraction.ClanWarBattle>(3, battles_);
       }
       // An empty or null list writes nothing, which a reader turns back into the empty collection.
       if (removedSquadIds_ != null && removedSquadIds_.Count > 0) {
         output.WriteInt32Array(4, removedSquadIds_);
       }
       if (pointBattleStates_ != null && pointBattleStates_.Count > 0) {
-        output.WriteMessageArray<global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange>(5, pointBattleStates_);
+        output.WriteMessageArray<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>(5, pointBattleStates_);
       }
       if (pointChanges_ != null && pointChanges_.Count > 0) {
-        output.WriteMessageArray<global::Welrevel.ServerInteraction.ClanWarPointChanges>(6, pointChanges_);
+        output.WriteMessageArray<global::Sh.ServerInteraction.ClanWarPointChanges>(6, pointChanges_);
       }
       if (clanWarResult_ != null) {
         output.WriteMessage(7, ClanWarResult);
@@ -215,12 +215,12 @@ namespace Welrevel.ServerInteraction {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt64Size(1, ClanWarId);
       if (changedSquads_ != null) {
-        foreach (global::Welrevel.ServerInteraction.ClanWarSquad element in ChangedSquadsList) {
+        foreach (global::Sh.ServerInteraction.ClanWarSquad element in ChangedSquadsList) {
           size += pb::CodedOutputStream.ComputeMessageSize(2, element);
         }
       }
       if (battles_ != null) {
-        foreach (global::Welrevel.ServerInteraction.ClanWarBattle element in BattlesList) {
+        foreach (global::Sh.ServerInteraction.ClanWarBattle element in BattlesList) {
           size += pb::CodedOutputStream.ComputeMessageSize(3, element);
         }
       }
@@ -236,12 +236,12 @@ namespace Welrevel.ServerInteraction {
         size += 1 * removedSquadIds_.Count;
       }
       if (pointBattleStates_ != null) {
-        foreach (global::Welrevel.ServerInteraction.ClanWarPointBattleStateChange element in PointBattleStatesList) {
+        foreach (global::Sh.ServerInteraction.ClanWarPointBattleStateChange element in PointBattleStatesList) {
           size += pb::CodedOutputStream.ComputeMessageSize(5, element);
         }
       }
       if (pointChanges_ != null) {
-        foreach (global::Welrevel.ServerInteraction.ClanWarPointChanges element in PointChangesList) {
+        foreach (global::Sh.ServerInteraction.ClanWarPointChanges element in PointChangesList) {
           size += pb::CodedOutputStream.ComputeMessageSize(6, element);
         }
       }
@@ -364,7 +364,7 @@ namespace Welrevel.ServerInteraction {
     static ClanWarPointChanges() {
       // The default instance has point id 0 and a null message.
       defaultInstance = new ClanWarPointChanges(0, null);
-      object.ReferenceEquals(global::Welrevel.ServerInteraction.ClanWars.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.ClanWars.Descriptor, null);
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new ClanWarPointChanges(input, extensionRegistry);

@@ -3,7 +3,7 @@ using pbc = global::Google.ProtocolBuffers.Collections;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 
-namespace Welrevel.ServerInteraction {
+namespace Sh.ServerInteraction {
   #region Messages
 
   /// <summary>
@@ -96,7 +96,7 @@ namespace Welrevel.ServerInteraction {
     /// BaseRequest's extensions and agree with the receiving side.
     /// </summary>
     public const int CmdFieldNumber = 207;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.ExtractChildRequest> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ExtractChildRequest> Cmd;
     
     private readonly int motherId_;
     public int MotherId {
@@ -219,7 +219,7 @@ namespace Welrevel.ServerInteraction {
     }
     
     public const int CmdFieldNumber = 208;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.GetUnitTrainResult> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.GetUnitTrainResult> Cmd;
     
     private readonly int unitId_;
     public int UnitId {
@@ -268,7 +268,7 @@ namespace Welrevel.ServerInteraction {
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class MoveEquipmentRequest : pb::GeneratedMessageLite<MoveEquipmentRequest> {
-    private static readonly MoveEquipmentRequest defaultInstance = new MoveEquipmentRequest(0, global::Welrevel.Settings.EquipmentType.UNKNOWN_EQUIPMENT, 0, 0, 1).MakeReadOnly();
+    private static readonly MoveEquipmentRequest defaultInstance = new MoveEquipmentRequest(0, global::Sh.Settings.EquipmentType.UNKNOWN_EQUIPMENT, 0, 0, 1).MakeReadOnly();
 
     private MoveEquipmentRequest() {}
     
@@ -276,7 +276,7 @@ namespace Welrevel.ServerInteraction {
     /// A null count leaves HasCount false and Count at 1. Passing any value, including 1, marks the
     /// field present so that it is written.
     /// </summary>
-    public MoveEquipmentRequest(int _unitId, global::Welrevel.Settings.EquipmentType _equipmentType, int _unitSlotIndex, int _storageIndex, int? _count) {
+    public MoveEquipmentRequest(int _unitId, global::Sh.Settings.EquipmentType _equipmentType, int _unitSlotIndex, int _storageIndex, int? _count) {
       unitId_ = _unitId;
       equipmentType_ = _equipmentType;
       unitSlotIndex_ = _unitSlotIndex;
@@ -308,7 +308,7 @@ namespace Welrevel.ServerInteraction {
           }
           // 16, 24, 32 and 40 are fields 2 to 5 as varints; the enum travels as its integer value.
           case 16: {
-            input.ReadEnum<global::Welrevel.Settings.EquipmentType>(ref equipmentType_);
+            input.ReadEnum<global::Sh.Settings.EquipmentType>(ref equipmentType_);
             break;
           }
           case 24: {
@@ -349,15 +349,15 @@ namespace Welrevel.ServerInteraction {
     }
     
     public const int CmdFieldNumber = 209;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.MoveEquipmentRequest> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.MoveEquipmentRequest> Cmd;
     
     private readonly int unitId_;
     public int UnitId {
       get { return unitId_; }
     }
     
-    private readonly global::Welrevel.Settings.EquipmentType equipmentType_;
-    public global::Welrevel.Settings.EquipmentType EquipmentType {
+    private readonly global::Sh.Settings.EquipmentType equipmentType_;
+    public global::Sh.Settings.EquipmentType EquipmentType {
       get { return equipmentType_; }
     }
     
@@ -513,7 +513,7 @@ namespace Welrevel.ServerInteraction {
     }
     
     public const int CmdFieldNumber = 210;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.UseEquipmentRequest> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.UseEquipmentRequest> Cmd;
     
     private readonly int storageIndex_;
     public int StorageIndex {
@@ -640,7 +640,7 @@ namespace Welrevel.ServerInteraction {
     }
     
     public const int CmdFieldNumber = 211;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.SellStorageItemRequest> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SellStorageItemRequest> Cmd;
     
     private readonly int storageIndex_;
     public int StorageIndex {
@@ -711,7 +711,7 @@ namespace Welrevel.ServerInteraction {
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class SellUnitEquipmentRequest : pb::GeneratedMessageLite<SellUnitEquipmentRequest> {
-    private static readonly SellUnitEquipmentRequest defaultInstance = new SellUnitEquipmentRequest(0, global::Welrevel.Settings.EquipmentType.UNKNOWN_EQUIPMENT, 0, 1).MakeReadOnly();
+    private static readonly SellUnitEquipmentRequest defaultInstance = new SellUnitEquipmentRequest(0, global::Sh.Settings.EquipmentType.UNKNOWN_EQUIPMENT, 0, 1).MakeReadOnly();
 
     private SellUnitEquipmentRequest() {}
     
@@ -719,7 +719,7 @@ namespace Welrevel.ServerInteraction {
     /// Each optional argument is tracked on its own. A null slotIndex leaves SlotIndex at 0 with
     /// HasSlotIndex false, and a null count leaves Count at 1.
     /// </summary>
-    public SellUnitEquipmentRequest(int _unitId, global::Welrevel.Settings.EquipmentType _equipmentType, int? _slotIndex, int? _count) {
+    public SellUnitEquipmentRequest(int _unitId, global::Sh.Settings.EquipmentType _equipmentType, int? _slotIndex, int? _count) {
       unitId_ = _unitId;
       equipmentType_ = _equipmentType;
       if (_slotIndex != null) {
@@ -752,7 +752,7 @@ namespace Welrevel.ServerInteraction {
             break;
           }
           case 16: {
-            input.ReadEnum<global::Welrevel.Settings.EquipmentType>(ref equipmentType_);
+            input.ReadEnum<global::Sh.Settings.EquipmentType>(ref equipmentType_);
             break;
           }
           case 24: {
@@ -788,15 +788,15 @@ namespace Welrevel.ServerInteraction {
     }
     
     public const int CmdFieldNumber = 212;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.SellUnitEquipmentRequest> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SellUnitEquipmentRequest> Cmd;
     
     private readonly int unitId_;
     public int UnitId {
       get { return unitId_; }
     }
     
-    private readonly global::Welrevel.Settings.EquipmentType equipmentType_;
-    public global::Welrevel.Settings.EquipmentType EquipmentType {
+    private readonly global::Sh.Settings.EquipmentType equipmentType_;
+    public global::Sh.Settings.EquipmentType EquipmentType {
       get { return equipmentType_; }
     }
     
@@ -933,7 +933,7 @@ namespace Welrevel.ServerInteraction {
     }
     
     public const int CmdFieldNumber = 215;
-    public static pb::GeneratedExtensionLite<global::Welrevel.ServerInteraction.BaseRequest, global::Welrevel.ServerInteraction.ProcessObstacleRequest> Cmd;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ProcessObstacleRequest> Cmd;
     
     private readonly int obstacleId_;
     public int ObstacleId {

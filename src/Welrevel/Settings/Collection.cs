@@ -1,4 +1,4 @@
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   /// <summary>
   /// Immutable record of one collection: its card ids, reward chest id and name.
   /// </summary>
@@ -11,7 +11,7 @@ namespace Welrevel.Settings {
     
     #region Constructors and default instance
     static Collection() {
-      object.ReferenceEquals(global::Welrevel.Settings.Proto.CollectionSet.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Proto.CollectionSet.Descriptor, null);
     }
     
     private Collection() {

@@ -1,4 +1,4 @@
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   /// <summary>
   /// Immutable record for a group of collections. Fields are set only in constructors, so one
   /// instance can be shared freely.
@@ -7,15 +7,15 @@ namespace Welrevel.Settings {
   public sealed class CollectionGroup : Google.ProtocolBuffers.GeneratedMessageLite<CollectionGroup> {
     private readonly int id_;
     private readonly string name_;
-    private readonly System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.Settings.Collection> collections_;
-    private readonly global::Welrevel.Settings.IntColor textColor_;
-    private readonly global::Welrevel.Settings.IntColor backgroundColor_;
+    private readonly System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Collection> collections_;
+    private readonly global::Sh.Settings.IntColor textColor_;
+    private readonly global::Sh.Settings.IntColor backgroundColor_;
     
     #region Constructors and default instance
     static CollectionGroup() {
       // Reading the static field forces the class that holds it to initialise before this type is
       // first used. The comparison result is discarded.
-      object.ReferenceEquals(global::Welrevel.Settings.Proto.CollectionSet.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Proto.CollectionSet.Descriptor, null);
     }
     
     private CollectionGroup() {
@@ -28,7 +28,7 @@ namespace Welrevel.Settings {
     /// </summary>
     private static readonly CollectionGroup defaultInstance = new CollectionGroup(0, null, null, null, null);
     
-    public CollectionGroup(int _id, string _name, global::Welrevel.Settings.IntColor _textColor, global::Welrevel.Settings.IntColor _backgroundColor, global::System.Collections.Generic.IList<global::Welrevel.Settings.Collection> _collections) {
+    public CollectionGroup(int _id, string _name, global::Sh.Settings.IntColor _textColor, global::Sh.Settings.IntColor _backgroundColor, global::System.Collections.Generic.IList<global::Sh.Settings.Collection> _collections) {
       id_ = _id;
       // ReadOnlyCollection wraps the caller's list rather than copying it, so later changes to
       // that list show through. A null list becomes the cached empty collection.
@@ -83,15 +83,15 @@ namespace Welrevel.Settings {
             break;
           }
           case 26: {
-            collections_ = input.ReadMessageArray<global::Welrevel.Settings.Collection>(tag, global::Welrevel.Settings.Collection.DefaultInstance, extensionRegistry);
+            collections_ = input.ReadMessageArray<global::Sh.Settings.Collection>(tag, global::Sh.Settings.Collection.DefaultInstance, extensionRegistry);
             break;
           }
           case 34: {
-            textColor_ = input.ReadMessage<global::Welrevel.Settings.IntColor>(global::Welrevel.Settings.IntColor.DefaultInstance, extensionRegistry);
+            textColor_ = input.ReadMessage<global::Sh.Settings.IntColor>(global::Sh.Settings.IntColor.DefaultInstance, extensionRegistry);
             break;
           }
           case 42: {
-            backgroundColor_ = input.ReadMessage<global::Welrevel.Settings.IntColor>(global::Welrevel.Settings.IntColor.DefaultInstance, extensionRegistry);
+            backgroundColor_ = input.ReadMessage<global::Sh.Settings.IntColor>(global::Sh.Settings.IntColor.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -119,15 +119,15 @@ namespace Welrevel.Settings {
     public bool CollectionsNullOrEmpty {
       get { return collections_.Count == 0; } 
     }
-    public System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.Settings.Collection> CollectionsList {
+    public System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Collection> CollectionsList {
       get { return collections_; } 
     }
     
-    public global::Welrevel.Settings.IntColor TextColor {
+    public global::Sh.Settings.IntColor TextColor {
       get { return textColor_; }
     }
     
-    public global::Welrevel.Settings.IntColor BackgroundColor {
+    public global::Sh.Settings.IntColor BackgroundColor {
       get { return backgroundColor_; }
     }
     
@@ -156,7 +156,7 @@ namespace Welrevel.Settings {
       size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt32Size(1, id_);
       size += Google.ProtocolBuffers.CodedOutputStream.ComputeStringSize(2, name_);
       if (collections_ != null) {
-        foreach (global::Welrevel.Settings.Collection collection in collections_) {
+        foreach (global::Sh.Settings.Collection collection in collections_) {
           size += Google.ProtocolBuffers.CodedOutputStream.ComputeMessageSize(3, collection);
         }
       }

@@ -1,4 +1,4 @@
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   /// <summary>
   /// Holds the descriptor that the drop message types touch in their static constructors. No
   /// extensions are registered.
@@ -29,12 +29,12 @@ namespace Welrevel.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class CollectionsSmartDropGroup : Google.ProtocolBuffers.GeneratedMessageLite<CollectionsSmartDropGroup> {
     private readonly int id_;
-    private readonly System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.Settings.CardDrop> cardDrops_;
+    private readonly System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.CardDrop> cardDrops_;
     
     #region Constructors and default instance
     static CollectionsSmartDropGroup() {
       // Reading the descriptor makes CollectionsSmartDrop initialise before this type.
-      object.ReferenceEquals(global::Welrevel.Settings.CollectionsSmartDrop.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.CollectionsSmartDrop.Descriptor, null);
     }
     
     private CollectionsSmartDropGroup() {
@@ -46,7 +46,7 @@ namespace Welrevel.Settings {
     /// </summary>
     private static readonly CollectionsSmartDropGroup defaultInstance = new CollectionsSmartDropGroup(0, null);
     
-    public CollectionsSmartDropGroup(int _id, global::System.Collections.Generic.IList<global::Welrevel.Settings.CardDrop> _cardDrops) {
+    public CollectionsSmartDropGroup(int _id, global::System.Collections.Generic.IList<global::Sh.Settings.CardDrop> _cardDrops) {
       id_ = _id;
       // Wraps the caller's list without copying it. A null list becomes the cached empty
       // collection.
@@ -91,7 +91,7 @@ namespace Welrevel.Settings {
             break;
           }
           case 18: {
-            cardDrops_ = input.ReadMessageArray<global::Welrevel.Settings.CardDrop>(tag, global::Welrevel.Settings.CardDrop.DefaultInstance, extensionRegistry);
+            cardDrops_ = input.ReadMessageArray<global::Sh.Settings.CardDrop>(tag, global::Sh.Settings.CardDrop.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -111,7 +111,7 @@ namespace Welrevel.Settings {
     public bool CardDropsNullOrEmpty {
       get { return cardDrops_.Count == 0; } 
     }
-    public System.Collections.ObjectModel.ReadOnlyCollection<global::Welrevel.Settings.CardDrop> CardDropsList {
+    public System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.CardDrop> CardDropsList {
       get { return cardDrops_; } 
     }
     
@@ -133,7 +133,7 @@ namespace Welrevel.Settings {
       size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt32Size(1, id_);
       // ComputeMessageSize counts each drop's tag and length prefix as well as its body.
       if (cardDrops_ != null) {
-        foreach (global::Welrevel.Settings.CardDrop cardDrop in cardDrops_) {
+        foreach (global::Sh.Settings.CardDrop cardDrop in cardDrops_) {
           size += Google.ProtocolBuffers.CodedOutputStream.ComputeMessageSize(2, cardDrop);
         }
       }
@@ -181,7 +181,7 @@ namespace Welrevel.Settings {
     
     #region Constructors and default instance
     static CardDrop() {
-      object.ReferenceEquals(global::Welrevel.Settings.CollectionsSmartDrop.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.CollectionsSmartDrop.Descriptor, null);
     }
     
     private CardDrop() {

@@ -1,4 +1,4 @@
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   /// <summary>
   /// Descriptor and extension holder. It defines no messages and registers no extensions.
   /// </summary>

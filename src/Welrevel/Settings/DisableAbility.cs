@@ -2,7 +2,7 @@ using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
 using sco = global::System.Collections.ObjectModel;
 
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   #region Messages
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -13,16 +13,16 @@ namespace Welrevel.Settings {
     /// 104 on AbilityEntry.
     /// </summary>
     public const int ExtFieldNumber = 104;
-    public static pb::GeneratedExtensionLite<global::Welrevel.Settings.Ability, global::Welrevel.Settings.DisableAbility> Ext;
-    private static readonly DisableAbility defaultInstance = new DisableAbility((scg::IList<global::Welrevel.Settings.FloatRandom>) null, (string) null);
+    public static pb::GeneratedExtensionLite<global::Sh.Settings.Ability, global::Sh.Settings.DisableAbility> Ext;
+    private static readonly DisableAbility defaultInstance = new DisableAbility((scg::IList<global::Sh.Settings.FloatRandom>) null, (string) null);
     static DisableAbility() {
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
-    public DisableAbility(scg::IList<global::Welrevel.Settings.FloatRandom> _disableDurationGrades, string _targetEffectPrefab) {
+    public DisableAbility(scg::IList<global::Sh.Settings.FloatRandom> _disableDurationGrades, string _targetEffectPrefab) {
       // The caller's list is wrapped, not copied, so later changes to that list show through; null
       // becomes a shared empty collection, so the field is never null after construction.
-      disableDurationGrades_ = _disableDurationGrades != null ? new sco::ReadOnlyCollection<global::Welrevel.Settings.FloatRandom>(_disableDurationGrades) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.FloatRandom>();
+      disableDurationGrades_ = _disableDurationGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_disableDurationGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       targetEffectPrefab_ = _targetEffectPrefab;
     }
     public override global::Google.ProtocolBuffers.IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -47,7 +47,7 @@ namespace Welrevel.Settings {
           case 10: {
             // Tag 10 is field 1, length-prefixed; the array read takes the tag so repeated
             // occurrences of field 1 are collected.
-            disableDurationGrades_ = input.ReadMessageArray<global::Welrevel.Settings.FloatRandom>(tag, global::Welrevel.Settings.FloatRandom.DefaultInstance, extensionRegistry);
+            disableDurationGrades_ = input.ReadMessageArray<global::Sh.Settings.FloatRandom>(tag, global::Sh.Settings.FloatRandom.DefaultInstance, extensionRegistry);
             break;
           }
           case 18: {
@@ -60,7 +60,7 @@ namespace Welrevel.Settings {
       // Guarantees a non-null list when field 1 never appeared, which the Count checks in the
       // property and Equals rely on.
       if (disableDurationGrades_ == null) {
-        disableDurationGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.FloatRandom>();
+        disableDurationGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       }
       input.CheckLastTagZero();
     }
@@ -77,8 +77,8 @@ namespace Welrevel.Settings {
       // Never null after either constructor, so this only tests for an empty list.
       get { return disableDurationGrades_.Count == 0; }
     }
-    private readonly sco::ReadOnlyCollection<global::Welrevel.Settings.FloatRandom> disableDurationGrades_;
-    public sco::ReadOnlyCollection<global::Welrevel.Settings.FloatRandom> DisableDurationGradesList {
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom> disableDurationGrades_;
+    public sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom> DisableDurationGradesList {
       get { return disableDurationGrades_; }
     }
     private readonly string targetEffectPrefab_;
@@ -101,7 +101,7 @@ namespace Welrevel.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       if (disableDurationGrades_ != null) {
-        foreach (global::Welrevel.Settings.FloatRandom element in disableDurationGrades_) {
+        foreach (global::Sh.Settings.FloatRandom element in disableDurationGrades_) {
           size += pb::CodedOutputStream.ComputeMessageSize(1, element);
         }
       }
@@ -115,7 +115,7 @@ namespace Welrevel.Settings {
     }
 
     public override bool Equals(object obj) {
-      global::Welrevel.Settings.DisableAbility other = obj as global::Welrevel.Settings.DisableAbility;
+      global::Sh.Settings.DisableAbility other = obj as global::Sh.Settings.DisableAbility;
       if (other == null) {
         return false;
       }

@@ -1,6 +1,6 @@
 using pb = global::Google.ProtocolBuffers;
 
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   #region Messages
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -10,14 +10,14 @@ namespace Welrevel.Settings {
     /// Same number as DisableAbility, but registered on AbilityEntry rather than Ability.
     /// </summary>
     public const int ExtFieldNumber = 104;
-    public static pb::GeneratedExtensionLite<global::Welrevel.Settings.AbilityEntry, global::Welrevel.Settings.DisableAbilityEntry> Ext;
+    public static pb::GeneratedExtensionLite<global::Sh.Settings.AbilityEntry, global::Sh.Settings.DisableAbilityEntry> Ext;
     /// <summary>
     /// The default has a duration of 0 that counts as present, so it writes field 1 and differs in
     /// Equals from an entry built with null.
     /// </summary>
     private static readonly DisableAbilityEntry defaultInstance = new DisableAbilityEntry(0f);
     static DisableAbilityEntry() {
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
     public DisableAbilityEntry(float? _disableDuration) {
@@ -97,7 +97,7 @@ namespace Welrevel.Settings {
     }
 
     public override bool Equals(object obj) {
-      global::Welrevel.Settings.DisableAbilityEntry other = obj as global::Welrevel.Settings.DisableAbilityEntry;
+      global::Sh.Settings.DisableAbilityEntry other = obj as global::Sh.Settings.DisableAbilityEntry;
       if (other == null) {
         return false;
       }

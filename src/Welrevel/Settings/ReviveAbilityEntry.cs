@@ -1,6 +1,6 @@
 using pb = global::Google.ProtocolBuffers;
 
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   #region Messages
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -12,20 +12,20 @@ namespace Welrevel.Settings {
     /// already taken there.
     /// </summary>
     public const int ExtFieldNumber = 103;
-    public static pb::GeneratedExtensionLite<global::Welrevel.Settings.AbilityEntry, global::Welrevel.Settings.ReviveAbilityEntry> Ext;
+    public static pb::GeneratedExtensionLite<global::Sh.Settings.AbilityEntry, global::Sh.Settings.ReviveAbilityEntry> Ext;
     private ReviveAbilityEntry() { }
     /// <summary>
     /// Shared default built with no revive health, so it serializes to zero bytes and ReviveHealth
     /// reads null.
     /// </summary>
-    private static readonly ReviveAbilityEntry defaultInstance = new ReviveAbilityEntry((global::Welrevel.Settings.ValueModifier) null);
+    private static readonly ReviveAbilityEntry defaultInstance = new ReviveAbilityEntry((global::Sh.Settings.ValueModifier) null);
     static ReviveAbilityEntry() {
       // Touching the file descriptor forces the Abilities type to run its static setup before this
       // type is used.
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
-    public ReviveAbilityEntry(global::Welrevel.Settings.ValueModifier _reviveHealth) {
+    public ReviveAbilityEntry(global::Sh.Settings.ValueModifier _reviveHealth) {
       reviveHealth_ = _reviveHealth;
     }
     public override global::Google.ProtocolBuffers.IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -53,7 +53,7 @@ namespace Welrevel.Settings {
           case 10: {
             // A later occurrence of field 1 replaces the earlier value rather than merging into
             // it.
-            reviveHealth_ = input.ReadMessage<global::Welrevel.Settings.ValueModifier>(global::Welrevel.Settings.ValueModifier.DefaultInstance, extensionRegistry);
+            reviveHealth_ = input.ReadMessage<global::Sh.Settings.ValueModifier>(global::Sh.Settings.ValueModifier.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -69,8 +69,8 @@ namespace Welrevel.Settings {
       get { return DefaultInstance; }
     }
 
-    private readonly global::Welrevel.Settings.ValueModifier reviveHealth_;
-    public global::Welrevel.Settings.ValueModifier ReviveHealth {
+    private readonly global::Sh.Settings.ValueModifier reviveHealth_;
+    public global::Sh.Settings.ValueModifier ReviveHealth {
       get { return reviveHealth_; }
     }
 
@@ -102,7 +102,7 @@ namespace Welrevel.Settings {
     }
 
     public override bool Equals(object obj) {
-      global::Welrevel.Settings.ReviveAbilityEntry other = obj as global::Welrevel.Settings.ReviveAbilityEntry;
+      global::Sh.Settings.ReviveAbilityEntry other = obj as global::Sh.Settings.ReviveAbilityEntry;
       if (other == null) {
         return false;
       }

@@ -2,7 +2,7 @@ using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
 using sco = global::System.Collections.ObjectModel;
 
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   #region Messages
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -15,7 +15,7 @@ namespace Welrevel.Settings {
     /// </summary>
     private static readonly SummonInfo defaultInstance = new SummonInfo(0, 0, 1, 0f, false, 0);
     static SummonInfo() {
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
     public SummonInfo(int _mobId, int _mobLevel, int? _mobCount, float? _mobLifetime, bool? _healable, int? _selectWeight) {
@@ -193,7 +193,7 @@ namespace Welrevel.Settings {
     }
 
     public override bool Equals(object obj) {
-      global::Welrevel.Settings.SummonInfo other = obj as global::Welrevel.Settings.SummonInfo;
+      global::Sh.Settings.SummonInfo other = obj as global::Sh.Settings.SummonInfo;
       if (other == null) {
         return false;
       }
@@ -223,15 +223,15 @@ namespace Welrevel.Settings {
     /// <summary>
     /// Empty group; serializes to zero bytes.
     /// </summary>
-    private static readonly SummonGroup defaultInstance = new SummonGroup((scg::IList<global::Welrevel.Settings.SummonInfo>) null);
+    private static readonly SummonGroup defaultInstance = new SummonGroup((scg::IList<global::Sh.Settings.SummonInfo>) null);
     static SummonGroup() {
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
-    public SummonGroup(scg::IList<global::Welrevel.Settings.SummonInfo> _summons) {
+    public SummonGroup(scg::IList<global::Sh.Settings.SummonInfo> _summons) {
       // Wraps the caller's list without copying it; null becomes the shared empty collection, so
       // summons_ is never null.
-      summons_ = _summons != null ? new sco::ReadOnlyCollection<global::Welrevel.Settings.SummonInfo>(_summons) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.SummonInfo>();
+      summons_ = _summons != null ? new sco::ReadOnlyCollection<global::Sh.Settings.SummonInfo>(_summons) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SummonInfo>();
     }
     public override global::Google.ProtocolBuffers.IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new SummonGroup(input, extensionRegistry);
@@ -254,14 +254,14 @@ namespace Welrevel.Settings {
           }
           case 10: {
             // Tag 10 is field 1, length-prefixed; each occurrence adds one SummonInfo.
-            summons_ = input.ReadMessageArray<global::Welrevel.Settings.SummonInfo>(tag, global::Welrevel.Settings.SummonInfo.DefaultInstance, extensionRegistry);
+            summons_ = input.ReadMessageArray<global::Sh.Settings.SummonInfo>(tag, global::Sh.Settings.SummonInfo.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
       // No field 1 in the stream means an empty list, never null.
       if (summons_ == null) {
-        summons_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.SummonInfo>();
+        summons_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SummonInfo>();
       }
       input.CheckLastTagZero();
     }
@@ -277,8 +277,8 @@ namespace Welrevel.Settings {
     public bool SummonsNullOrEmpty {
       get { return summons_.Count == 0; }
     }
-    private readonly sco::ReadOnlyCollection<global::Welrevel.Settings.SummonInfo> summons_;
-    public sco::ReadOnlyCollection<global::Welrevel.Settings.SummonInfo> SummonsList {
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.SummonInfo> summons_;
+    public sco::ReadOnlyCollection<global::Sh.Settings.SummonInfo> SummonsList {
       get { return summons_; }
     }
 
@@ -295,7 +295,7 @@ namespace Welrevel.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       if (summons_ != null) {
-        foreach (global::Welrevel.Settings.SummonInfo element in summons_) {
+        foreach (global::Sh.Settings.SummonInfo element in summons_) {
           size += pb::CodedOutputStream.ComputeMessageSize(1, element);
         }
       }
@@ -308,7 +308,7 @@ namespace Welrevel.Settings {
     }
 
     public override bool Equals(object obj) {
-      global::Welrevel.Settings.SummonGroup other = obj as global::Welrevel.Settings.SummonGroup;
+      global::Sh.Settings.SummonGroup other = obj as global::Sh.Settings.SummonGroup;
       if (other == null) {
         return false;
       }
@@ -334,23 +334,23 @@ namespace Welrevel.Settings {
     /// Extension number 105 on Ability, after DisableAbility's 104.
     /// </summary>
     public const int ExtFieldNumber = 105;
-    public static pb::GeneratedExtensionLite<global::Welrevel.Settings.Ability, global::Welrevel.Settings.SummonAbility> Ext;
+    public static pb::GeneratedExtensionLite<global::Sh.Settings.Ability, global::Sh.Settings.SummonAbility> Ext;
     private SummonAbility() {
       // Private constructor still sets the grades to empty, keeping the non-null rule for the
       // collection.
-      summonGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.SummonGroup>();
+      summonGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SummonGroup>();
     }
     /// <summary>
     /// Default has radius 0, no grades and a null prefab.
     /// </summary>
-    private static readonly SummonAbility defaultInstance = new SummonAbility(0f, (scg::IList<global::Welrevel.Settings.SummonGroup>) null, (string) null);
+    private static readonly SummonAbility defaultInstance = new SummonAbility(0f, (scg::IList<global::Sh.Settings.SummonGroup>) null, (string) null);
     static SummonAbility() {
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
-    public SummonAbility(float _summonRadius, scg::IList<global::Welrevel.Settings.SummonGroup> _summonGrades, string _targetEffectPrefab) {
+    public SummonAbility(float _summonRadius, scg::IList<global::Sh.Settings.SummonGroup> _summonGrades, string _targetEffectPrefab) {
       summonRadius_ = _summonRadius;
-      summonGrades_ = _summonGrades != null ? new sco::ReadOnlyCollection<global::Welrevel.Settings.SummonGroup>(_summonGrades) : pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.SummonGroup>();
+      summonGrades_ = _summonGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.SummonGroup>(_summonGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SummonGroup>();
       targetEffectPrefab_ = _targetEffectPrefab;
     }
     public override global::Google.ProtocolBuffers.IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -379,7 +379,7 @@ namespace Welrevel.Settings {
             break;
           }
           case 18: {
-            summonGrades_ = input.ReadMessageArray<global::Welrevel.Settings.SummonGroup>(tag, global::Welrevel.Settings.SummonGroup.DefaultInstance, extensionRegistry);
+            summonGrades_ = input.ReadMessageArray<global::Sh.Settings.SummonGroup>(tag, global::Sh.Settings.SummonGroup.DefaultInstance, extensionRegistry);
             break;
           }
           case 26: {
@@ -391,7 +391,7 @@ namespace Welrevel.Settings {
       // Keeps summonGrades_ non-null when no group was read, which SummonGradesNullOrEmpty and
       // Equals depend on.
       if (summonGrades_ == null) {
-        summonGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Welrevel.Settings.SummonGroup>();
+        summonGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SummonGroup>();
       }
       input.CheckLastTagZero();
     }
@@ -411,8 +411,8 @@ namespace Welrevel.Settings {
     public bool SummonGradesNullOrEmpty {
       get { return summonGrades_.Count == 0; }
     }
-    private readonly sco::ReadOnlyCollection<global::Welrevel.Settings.SummonGroup> summonGrades_;
-    public sco::ReadOnlyCollection<global::Welrevel.Settings.SummonGroup> SummonGradesList {
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.SummonGroup> summonGrades_;
+    public sco::ReadOnlyCollection<global::Sh.Settings.SummonGroup> SummonGradesList {
       get { return summonGrades_; }
     }
     private readonly string targetEffectPrefab_;
@@ -438,7 +438,7 @@ namespace Welrevel.Settings {
       int size = 0;
       size += pb::CodedOutputStream.ComputeFloatSize(1, SummonRadius);
       if (summonGrades_ != null) {
-        foreach (global::Welrevel.Settings.SummonGroup element in summonGrades_) {
+        foreach (global::Sh.Settings.SummonGroup element in summonGrades_) {
           size += pb::CodedOutputStream.ComputeMessageSize(2, element);
         }
       }
@@ -452,7 +452,7 @@ namespace Welrevel.Settings {
     }
 
     public override bool Equals(object obj) {
-      global::Welrevel.Settings.SummonAbility other = obj as global::Welrevel.Settings.SummonAbility;
+      global::Sh.Settings.SummonAbility other = obj as global::Sh.Settings.SummonAbility;
       if (other == null) {
         return false;
       }

@@ -3,7 +3,7 @@
 
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-namespace Welrevel.Settings {
+namespace Sh.Settings {
   
   #region Messages
   /// <summary>
@@ -24,11 +24,11 @@ namespace Welrevel.Settings {
     /// </summary>
     private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<int> abilityIds_;
     private readonly bool hasType;
-    private readonly global::Welrevel.Settings.Ability.Types.Type type_;
+    private readonly global::Sh.Settings.Ability.Types.Type type_;
     private readonly bool hasSelf;
     private readonly bool self_;
     private readonly bool hasTeam;
-    private readonly global::Welrevel.Settings.TargetTypeTeam team_;
+    private readonly global::Sh.Settings.TargetTypeTeam team_;
 
     private readonly bool hasMinDependedValue;
     private readonly int minDependedValue_;
@@ -45,7 +45,7 @@ namespace Welrevel.Settings {
     /// Defaults to EQUAL when the field is absent, so UnitCountComparer reads EQUAL even while
     /// HasUnitCountComparer is false.
     /// </summary>
-    private readonly global::Welrevel.Settings.CompareType unitCountComparer_ = global::Welrevel.Settings.CompareType.EQUAL;
+    private readonly global::Sh.Settings.CompareType unitCountComparer_ = global::Sh.Settings.CompareType.EQUAL;
     /// <summary>
     /// Used only to satisfy the message base type. It still installs the shared empty list so that
     /// abilityIds_ is never null.
@@ -57,7 +57,7 @@ namespace Welrevel.Settings {
     /// A null argument leaves that field unset: its has-flag stays false and the field initializer
     /// value remains.
     /// </summary>
-    public ActivateAbilityTrigger(ActivateType _activateType, scg::IList<int> _abilityIds, global::System.Nullable<global::Welrevel.Settings.Ability.Types.Type> _type, global::System.Nullable<bool> _self, global::System.Nullable<global::Welrevel.Settings.TargetTypeTeam> _team, global::System.Nullable<int> _minDependedValue, global::System.Nullable<bool> _player, global::System.Nullable<int> _unitCount, global::System.Nullable<global::Welrevel.Settings.CompareType> _unitCountComparer) {
+    public ActivateAbilityTrigger(ActivateType _activateType, scg::IList<int> _abilityIds, global::System.Nullable<global::Sh.Settings.Ability.Types.Type> _type, global::System.Nullable<bool> _self, global::System.Nullable<global::Sh.Settings.TargetTypeTeam> _team, global::System.Nullable<int> _minDependedValue, global::System.Nullable<bool> _player, global::System.Nullable<int> _unitCount, global::System.Nullable<global::Sh.Settings.CompareType> _unitCountComparer) {
       activateType_ = _activateType;
       // ReadOnlyCollection wraps the caller's list rather than copying it, so later changes to
       // that list show through this record.
@@ -175,9 +175,9 @@ namespace Welrevel.Settings {
     static ActivateAbilityTrigger() {
       // Default record: every optional field is set explicitly to its zero-like value, so each
       // has-flag is true except for the ability list, which is empty.
-      defaultInstance = new ActivateAbilityTrigger(global::Welrevel.Settings.ActivateType.DEFAULT_ACTIVATE, null, global::Welrevel.Settings.Ability.Types.Type.DEFAULT_ATTACK, false, global::Welrevel.Settings.TargetTypeTeam.NO_TEAM, 0, false, 0, global::Welrevel.Settings.CompareType.EQUAL);
+      defaultInstance = new ActivateAbilityTrigger(global::Sh.Settings.ActivateType.DEFAULT_ACTIVATE, null, global::Sh.Settings.Ability.Types.Type.DEFAULT_ATTACK, false, global::Sh.Settings.TargetTypeTeam.NO_TEAM, 0, false, 0, global::Sh.Settings.CompareType.EQUAL);
       // Touching the file descriptor forces its static setup to run before this type is used.
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -217,7 +217,7 @@ namespace Welrevel.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return hasType; }
     }
-    public global::Welrevel.Settings.Ability.Types.Type Type {
+    public global::Sh.Settings.Ability.Types.Type Type {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return type_; }
     }
@@ -235,7 +235,7 @@ namespace Welrevel.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return hasTeam; }
     }
-    public global::Welrevel.Settings.TargetTypeTeam Team {
+    public global::Sh.Settings.TargetTypeTeam Team {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return team_; }
     }
@@ -271,7 +271,7 @@ namespace Welrevel.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return hasUnitCountComparer; }
     }
-    public global::Welrevel.Settings.CompareType UnitCountComparer {
+    public global::Sh.Settings.CompareType UnitCountComparer {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return unitCountComparer_; }
     }
@@ -444,7 +444,7 @@ namespace Welrevel.Settings {
       // Default reference: id 0 with grade explicitly set to 1, so HasGrade is true on the default
       // instance.
       defaultInstance = new AbilityRef(0, 1);
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -530,18 +530,18 @@ namespace Welrevel.Settings {
     private static readonly TargetSettings defaultInstance;
     
     private readonly bool self_;
-    private readonly global::Welrevel.Settings.TargetType type_;
-    private readonly global::Welrevel.Settings.TargetTypeTeam team_;
-    private readonly global::Welrevel.Settings.TargetTypeGrade typeGrade_;
+    private readonly global::Sh.Settings.TargetType type_;
+    private readonly global::Sh.Settings.TargetTypeTeam team_;
+    private readonly global::Sh.Settings.TargetTypeGrade typeGrade_;
     private readonly bool hasWeaponRole;
-    private readonly global::Welrevel.Settings.WeaponRole weaponRole_;
+    private readonly global::Sh.Settings.WeaponRole weaponRole_;
     /// <summary>
     /// Position has no separate flag: null means absent, and HasPos checks this directly.
     /// </summary>
-    private readonly global::Welrevel.Settings.Pair pos_;
+    private readonly global::Sh.Settings.Pair pos_;
     private TargetSettings() {
     }
-    public TargetSettings(bool _self, global::Welrevel.Settings.TargetType _type, global::Welrevel.Settings.TargetTypeTeam _team, global::Welrevel.Settings.TargetTypeGrade _typeGrade, global::System.Nullable<global::Welrevel.Settings.WeaponRole> _weaponRole, global::Welrevel.Settings.Pair _pos) {
+    public TargetSettings(bool _self, global::Sh.Settings.TargetType _type, global::Sh.Settings.TargetTypeTeam _team, global::Sh.Settings.TargetTypeGrade _typeGrade, global::System.Nullable<global::Sh.Settings.WeaponRole> _weaponRole, global::Sh.Settings.Pair _pos) {
       self_ = _self;
       type_ = _type;
       team_ = _team;
@@ -595,7 +595,7 @@ namespace Welrevel.Settings {
           // Tag 50 is field 6 with the length-delimited wire type (6*8+2). The nested Pair is
           // parsed against its own default instance.
           case 50: {
-            pos_ = input.ReadMessage<global::Welrevel.Settings.Pair>(global::Welrevel.Settings.Pair.DefaultInstance, extensionRegistry);
+            pos_ = input.ReadMessage<global::Sh.Settings.Pair>(global::Sh.Settings.Pair.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -605,8 +605,8 @@ namespace Welrevel.Settings {
     static TargetSettings() {
       // The default instance sets weapon role explicitly, so HasWeaponRole is true. Its position
       // is null, so HasPos is false.
-      defaultInstance = new TargetSettings(false, global::Welrevel.Settings.TargetType.NO_TARGET, global::Welrevel.Settings.TargetTypeTeam.NO_TEAM, global::Welrevel.Settings.TargetTypeGrade.NO_GRADE, global::Welrevel.Settings.WeaponRole.UNKNOWN_ROLE, null);
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      defaultInstance = new TargetSettings(false, global::Sh.Settings.TargetType.NO_TARGET, global::Sh.Settings.TargetTypeTeam.NO_TEAM, global::Sh.Settings.TargetTypeGrade.NO_GRADE, global::Sh.Settings.WeaponRole.UNKNOWN_ROLE, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -628,15 +628,15 @@ namespace Welrevel.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return self_; }
     }
-    public global::Welrevel.Settings.TargetType Type {
+    public global::Sh.Settings.TargetType Type {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return type_; }
     }
-    public global::Welrevel.Settings.TargetTypeTeam Team {
+    public global::Sh.Settings.TargetTypeTeam Team {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return team_; }
     }
-    public global::Welrevel.Settings.TargetTypeGrade TypeGrade {
+    public global::Sh.Settings.TargetTypeGrade TypeGrade {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return typeGrade_; }
     }
@@ -645,7 +645,7 @@ namespace Welrevel.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return hasWeaponRole; }
     }
-    public global::Welrevel.Settings.WeaponRole WeaponRole {
+    public global::Sh.Settings.WeaponRole WeaponRole {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return weaponRole_; }
     }
@@ -654,7 +654,7 @@ namespace Welrevel.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return pos_ != null; }
     }
-    public global::Welrevel.Settings.Pair Pos {
+    public global::Sh.Settings.Pair Pos {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       get { return pos_; }
     }
@@ -735,7 +735,7 @@ namespace Welrevel.Settings {
   public sealed class AbilityStopTrigger : pb::GeneratedMessageLite<AbilityStopTrigger> {
     private static readonly AbilityStopTrigger defaultInstance;
     
-    private readonly global::Welrevel.Settings.AbilityStopType type_;
+    private readonly global::Sh.Settings.AbilityStopType type_;
     private readonly bool hasCount;
     /// <summary>
     /// An absent count reads as 0. Check HasCount to tell that apart from an explicit 0.
@@ -779,8 +779,8 @@ namespace Welrevel.Settings {
     static AbilityStopTrigger() {
       // Default stop trigger: the count is set explicitly to 0, so HasCount is true on the default
       // instance.
-      defaultInstance = new AbilityStopTrigger(global::Welrevel.Settings.AbilityStopType.APPLY_DEFAULT_ATTACK, 0);
-      object.ReferenceEquals(global::Welrevel.Settings.Abilities.Descriptor, null);
+      defaultInstance = new AbilityStopTrigger(global::Sh.Settings.AbilityStopType.APPLY_DEFAULT_ATTACK, 0);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {

@@ -1,14 +1,14 @@
 using JetBrains.Annotations;
-using Welrevel.Audio;
-using Welrevel.ServerInteraction.Commands;
-using Welrevel.Settings;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.UnityUI.LocationObjectsElements;
-using Welrevel.Utils;
+using Sh.Audio;
+using Sh.ServerInteraction.Commands;
+using Sh.Settings;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.LocationObjectsElements;
+using Sh.Utils;
 using UnityEngine;
 using Units;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	/// <summary>
 	/// Tracks a child unit's growth timer; once the time runs out it shows a grow-up bubble and

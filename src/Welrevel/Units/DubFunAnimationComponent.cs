@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
     /// <summary>
     /// Pauses the unit's movement for the length of its current animation, then resumes it and

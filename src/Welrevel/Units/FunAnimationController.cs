@@ -1,10 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Animations;
+using Sh.Animations;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	/// <summary>
 	/// Picks random leisure animations for a skeleton and can lock a just-played one for a cooldown

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Welrevel.Utils;
+using Sh.Utils;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
     /// <summary>
     /// Reuses GameObjects: items handed out go to _used and returned items are deactivated and

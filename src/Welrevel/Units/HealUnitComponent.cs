@@ -1,9 +1,9 @@
-using Welrevel.Rooms;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
+using Sh.Rooms;
+using Sh.ServerInteraction;
+using Sh.Settings;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	/// <summary>
 	/// Heals a damaged unit by a fixed amount on each full interval of server time and restarts its

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using Welrevel.Animations;
-using Welrevel.Waypoints;
+using Sh.Animations;
+using Sh.Waypoints;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	public abstract class AbstractMoverByPath : MonoBehaviour
 	{

@@ -1,8 +1,8 @@
 using System;
-using Welrevel.Animations;
+using Sh.Animations;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	/// <summary>
 	/// Switches forever between random idle waits of 5–25 s and one leisure animation.

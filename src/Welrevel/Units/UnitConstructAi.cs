@@ -1,4 +1,4 @@
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	class UnitConstructAi : UnitIdlerAi
 	{

@@ -1,8 +1,8 @@
 using System;
-using Welrevel.Animations;
+using Sh.Animations;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	internal class UnitGoToPointAi : UnitMovementAI
 	{

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Welrevel.Rooms;
-using Welrevel.Utils;
-using Welrevel.Waypoints;
+using Sh.Rooms;
+using Sh.Utils;
+using Sh.Waypoints;
 using UnityEngine;
 
-namespace Welrevel.Units
+namespace Sh.Units
 {
 	public class UnitIdlerAi : UnitMovementAI
 	{

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Welrevel.Utils.Log;
+using Sh.Utils.Log;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     /// <summary>
     /// Collects placeholder keys and their values, and swaps them into a description text. Every

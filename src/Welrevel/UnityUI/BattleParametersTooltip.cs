@@ -1,11 +1,11 @@
 using System;
-using Welrevel.GuiManager.Priority;
-using Welrevel.Settings;
-using Welrevel.Storage;
+using Sh.GuiManager.Priority;
+using Sh.Settings;
+using Sh.Storage;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	public class BattleParametersTooltip : BaseTooltip
 	{

@@ -4,10 +4,10 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Welrevel.Extensions;
-using Welrevel.Utils.Log;
+using Sh.Extensions;
+using Sh.Utils.Log;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     /// <summary>
     ///   Carousel based on <see>ScrollRect</see>.
@@ -854,7 +854,7 @@ namespace Welrevel.UnityUI
                 }
             }
 
-            Welrevel.Utils.Log.Logger.WarningFormat("Unknown RefreshStrategy {0}", strategy);
+            Sh.Utils.Log.Logger.WarningFormat("Unknown RefreshStrategy {0}", strategy);
             if (GetVisibleTransformsCount() <= 0)
                 return 0;
             return GetDataIndexOfElement(IsReverse() ? GetEndVisibleTransform() : GetStartVisibleTransform());

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     /// <summary>
     /// Exposes the carousel scroll rect set in the inspector so other components can reach it.

@@ -1,14 +1,14 @@
-using Welrevel.Animations;
-using Welrevel.ServerInteraction;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.UnityUI.ProgressBars;
-using Welrevel.Units;
+using Sh.Animations;
+using Sh.ServerInteraction;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.ProgressBars;
+using Sh.Units;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	public class ChildInfoDialog : BaseDialog
 	{

@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Clans;
-using Welrevel.Clans.ClanWars.MapInfo;
-using Welrevel.Data;
-using Welrevel.ServerInteraction.ClanWarScoresResult.Types;
-using Welrevel.Settings.ClanWarsSettings.Types;
-using Welrevel.UI;
+using Sh.Clans;
+using Sh.Clans.ClanWars.MapInfo;
+using Sh.Data;
+using Sh.ServerInteraction.ClanWarScoresResult.Types;
+using Sh.Settings.ClanWarsSettings.Types;
+using Sh.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 /// <summary>
 /// Lists the clans of one clan war map in one of three modes: short (name and emblem), detailed
 /// (with rating) or results (ranked by score with a place).

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Welrevel;
-using Welrevel.ServerInteraction.ClanInfo.Types;
-using Welrevel.UI;
+using Sh;
+using Sh.ServerInteraction.ClanInfo.Types;
+using Sh.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 /// <summary>
 /// One row of the results list: place number, clan name with emblem, and score.
 /// </summary>

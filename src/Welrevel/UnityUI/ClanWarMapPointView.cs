@@ -2,15 +2,15 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Clans;
-using Welrevel.Clans.ClanWars;
-using Welrevel.Clans.ClanWars.MapInfo;
-using Welrevel.UI;
-using Welrevel.UI.BattleMap;
+using Sh.Clans;
+using Sh.Clans.ClanWars;
+using Sh.Clans.ClanWars.MapInfo;
+using Sh.UI;
+using Sh.UI.BattleMap;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 /// <summary>
 /// A map point marker that shows one of three states: squad management, battles in progress, or the
 /// finished result with its winner.

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using Welrevel.ClientCore.Scripts.UnityUI.Dialogs.ClanWars.Squads;
-using Welrevel.Clans.ClanWars;
-using Welrevel.Clans.ClanWars.MapInfo;
-using Welrevel.Editor.Battle;
-using Welrevel.UnityUI.Dialogs.ClanWars.Squads;
+using Sh.ClientCore.Scripts.UnityUI.Dialogs.ClanWars.Squads;
+using Sh.Clans.ClanWars;
+using Sh.Clans.ClanWars.MapInfo;
+using Sh.Editor.Battle;
+using Sh.UnityUI.Dialogs.ClanWars.Squads;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	/// <summary>
 	/// Carousel panel listing squads extracted from the clan-war map; with a nonzero point id,

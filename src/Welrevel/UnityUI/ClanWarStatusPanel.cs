@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
-using Welrevel.Clans.ClanWars.MapInfo;
-using Welrevel.Game.Core.Services.LocalData;
+using Sh.Clans.ClanWars.MapInfo;
+using Sh.Game.Core.Services.LocalData;
 using UnityEngine;
 using UnityEngine.UI;
-using Welrevel.Library.Scripts.Common;
+using Sh.Library.Scripts.Common;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	/// <summary>
 	/// Header showing the clan-war phase (preparation, editing, battles, complete, loading) along

@@ -1,8 +1,8 @@
-using Welrevel.UnityUI.Tutorial;
+using Sh.UnityUI.Tutorial;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	public class DraggableStorage : DragItemBase
 	{

@@ -1,10 +1,10 @@
-using Welrevel.Activities;
-using Welrevel.UnityUI.ProgressBars;
+using Sh.Activities;
+using Sh.UnityUI.ProgressBars;
 using UnityEngine;
 using UnityEngine.UI;
-using Welrevel.Library.Scripts.Common;
+using Sh.Library.Scripts.Common;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	/// <summary>
 	/// Row for a room being upgraded; Update refreshes it every frame until the remaining time

@@ -1,9 +1,9 @@
 using System;
-using Welrevel.Storage;
-using Welrevel.Units;
+using Sh.Storage;
+using Sh.Units;
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	/// <summary>
 	/// drag-n-drop via GUI legacy

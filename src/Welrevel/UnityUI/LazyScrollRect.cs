@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Welrevel.Utils.Log;
+using Sh.Utils.Log;
 using System;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     /// <summary>
     /// Builds list items through factory methods on demand and destroys them only during

@@ -1,9 +1,9 @@
-using Welrevel.Rooms;
-using Welrevel.Settings.Resources.Types;
+using Sh.Rooms;
+using Sh.Settings.Resources.Types;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	public class PossibleGradeRoomItem : MonoBehaviour
 	{
@@ -49,7 +49,7 @@ namespace Welrevel.UnityUI
 		public void OnShowButtonClick()
 		{
 			Game.Instance.CameraNavigator.TweenTo(_room.GetCenter(), 3f);
-			Game.Instance.Location.SetState(Welrevel.LocationState.MainStateSelectedRoom.Create(_room));
+			Game.Instance.Location.SetState(Sh.LocationState.MainStateSelectedRoom.Create(_room));
 		}
 
 		public int GetHeight()

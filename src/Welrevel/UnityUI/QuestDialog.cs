@@ -2,19 +2,19 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Quests;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
-using Welrevel.UI;
-using Welrevel.UnityUI.Dialogs.Premium;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.UnityUI.ProgressBars;
-using Welrevel.Utils.Log;
+using Sh.Quests;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.UI;
+using Sh.UnityUI.Dialogs.Premium;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.ProgressBars;
+using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;
-using Welrevel.Ad;
+using Sh.Ad;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
 	public class QuestDialog : BaseDialogWithResources
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     [RequireComponent(typeof(ScrollRect))]
     [RequireComponent(typeof(RectTransform))]
@@ -27,7 +27,7 @@ namespace Welrevel.UnityUI
             // Refresh from dereferencing a null arrow.
             if (_arrow == null || _scrollRect == null || _scrollTransform == null)
             {
-                Welrevel.Utils.Log.Logger.Error("ScrollRectArrowDisplay.Start invalid");
+                Sh.Utils.Log.Logger.Error("ScrollRectArrowDisplay.Start invalid");
                 Destroy(this);
                 return;
             }

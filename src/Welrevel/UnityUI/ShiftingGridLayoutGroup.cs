@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     /// <summary>
     /// A grid laid out row by row that spreads the children evenly across the rows and shifts the
@@ -258,7 +258,7 @@ namespace Welrevel.UnityUI
                 }
                 else
                 {
-                    Welrevel.Utils.Log.Logger.Warning("ShoftingGrid vertical layuout not implemented");
+                    Sh.Utils.Log.Logger.Warning("ShoftingGrid vertical layuout not implemented");
                     // Vertical start gives no rows to rowCollection, so no child is positioned;
                     // only the required space is computed.
                     cellsPerMainAxis = cellCountY;

@@ -1,13 +1,13 @@
-using Welrevel.ResourceLoading.Icons;
-using Welrevel.UI;
-using Welrevel.UI.Sound;
+using Sh.ResourceLoading.Icons;
+using Sh.UI;
+using Sh.UI.Sound;
 
 using UnityEngine;
 using UnityEngine.UI;
 using Image = UnityEngine.UI.Image;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
 public class ShopGoodContentGemstoneChests : ShopGoodContent<GemstoneChestsGoodGroupEntity>
 {

@@ -1,12 +1,12 @@
-using Welrevel.ResourceLoading.Icons;
-using Welrevel.UI;
-using Welrevel.UI.Sound;
+using Sh.ResourceLoading.Icons;
+using Sh.UI;
+using Sh.UI.Sound;
 
 using UnityEngine;
 using UnityEngine.UI;
 using Image = UnityEngine.UI.Image;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
 /// <summary>
 /// Misc goods redraw on diamond refreshes, and on any auto-clicker purchase because that changes

@@ -1,15 +1,15 @@
 using System.Collections;
-using Welrevel.ResourceLoading.Icons;
-using Welrevel.Settings;
-using Welrevel.UI;
-using Welrevel.Utils.Log;
+using Sh.ResourceLoading.Icons;
+using Sh.Settings;
+using Sh.UI;
+using Sh.Utils.Log;
 
 using UnityEngine;
 using UnityEngine.UI;
 using Image = UnityEngine.UI.Image;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
 /// <summary>
 /// The tile shows either an open button while the chest can be claimed, or an info button and a

@@ -1,14 +1,14 @@
 using System.Collections;
-using Welrevel.Premium;
-using Welrevel.ResourceLoading.Icons;
-using Welrevel.UI;
-using Welrevel.Utils.Log;
+using Sh.Premium;
+using Sh.ResourceLoading.Icons;
+using Sh.UI;
+using Sh.Utils.Log;
 
 using UnityEngine;
 using UnityEngine.UI;
 using Image = UnityEngine.UI.Image;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
 public class ShopGoodContentPremium : ShopGoodContent<PremiumGoodEntity>
 {

@@ -1,12 +1,12 @@
-using Welrevel.ResourceLoading.Icons;
-using Welrevel.Settings;
-using Welrevel.UI;
-using Welrevel.UI.Sound;
+using Sh.ResourceLoading.Icons;
+using Sh.Settings;
+using Sh.UI;
+using Sh.UI.Sound;
 
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
 /// <summary>
 /// Resource packs show a "full" button instead of the buy button when there is no storage room for
@@ -46,7 +46,7 @@ public class ShopGoodContentRelativeResource : ShopGoodContent<RelativeResourceG
         _chestIcon.sprite = Main.Instance.ResourcesManager.Icons.Get(_relativeResourceGood.Icon);
         if (_chestIcon.sprite == null)
         {
-            Welrevel.Utils.Log.Logger.Warning("icon not found");
+            Sh.Utils.Log.Logger.Warning("icon not found");
             _chestIcon.color = Color.cyan;
         }
 

@@ -1,20 +1,20 @@
 using System.Collections.Generic;
-using Welrevel.Checkers;
-using Welrevel.ResourceLoading.Icons;
-using Welrevel.Rooms;
-using Welrevel.Settings;
-using Welrevel.Settings.LocationFeature.Types;
-using Welrevel.Settings.Rooms.Features;
-using Welrevel.UI;
-using Welrevel.UnityUI.Dialogs.Components;
-using Welrevel.Utils.Log;
+using Sh.Checkers;
+using Sh.ResourceLoading.Icons;
+using Sh.Rooms;
+using Sh.Settings;
+using Sh.Settings.LocationFeature.Types;
+using Sh.Settings.Rooms.Features;
+using Sh.UI;
+using Sh.UnityUI.Dialogs.Components;
+using Sh.Utils.Log;
 
 using UnityEngine;
 using UnityEngine.UI;
 using Image = UnityEngine.UI.Image;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
 /// <summary>
 /// A room can be bought only when its checker case exists and passes; the whole tile and the price

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI {
+namespace Sh.UnityUI {
 
     public class ShopGoodGyroscope : MonoBehaviour
     {

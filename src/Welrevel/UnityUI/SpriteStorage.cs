@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     public class SpriteStorage : MonoBehaviour
     {
@@ -12,7 +12,7 @@ namespace Welrevel.UnityUI
             foreach (SpriteData sprite in sprites)
                 if (sprite.id == id || (string.IsNullOrEmpty(sprite.id) && id == sprite.sprite.name))
                     return sprite.sprite;
-            Welrevel.Utils.Log.Logger.Warning("can't find sprite with id " + id);
+            Sh.Utils.Log.Logger.Warning("can't find sprite with id " + id);
             // When nothing matches, a warning is logged and null is returned, so callers must
             // handle a null sprite.
             return default(Sprite);

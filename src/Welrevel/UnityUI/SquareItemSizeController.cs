@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     [RequireComponent(typeof(RectTransform))]
     [ExecuteInEditMode]

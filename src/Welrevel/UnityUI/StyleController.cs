@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using Welrevel.UI;
+using Sh.UI;
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     public class StyleController : MonoBehaviour, IStyleController
     {

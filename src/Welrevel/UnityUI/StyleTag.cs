@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI
+namespace Sh.UnityUI
 {
     [System.Serializable]
     public class StyleTag

@@ -1,9 +1,9 @@
-using Welrevel.Chat;
-using Welrevel.Game;
-using Welrevel.ServerInteraction;
-using Welrevel.Utils.Log;
+using Sh.Chat;
+using Sh.Game;
+using Sh.ServerInteraction;
+using Sh.Utils.Log;
 
-namespace Welrevel.Clans.Events
+namespace Sh.Clans.Events
 {
     /// <summary>
     /// Announces that the clan began searching for a clan war. The event never expires.

@@ -1,8 +1,8 @@
-using Welrevel.UnityUI;
-using Welrevel.UnityUI.LocationObjectsElements;
+using Sh.UnityUI;
+using Sh.UnityUI.LocationObjectsElements;
 using UnityEngine;
 
-namespace Welrevel.Rooms.Gemstomes
+namespace Sh.Rooms.Gemstomes
 {
     /// <summary>
     /// Shows the dust marker over the room while the gem room's diffuse is finished and waiting to
@@ -41,7 +41,7 @@ namespace Welrevel.Rooms.Gemstomes
             if (_display == null)
             {
                 _display = Main.Instance.GuiFactory.CreateAnchoredUiObject<RoomCompleteCraftGraphicsHolder>();
-                _display.FitInRoom(Welrevel.UI.UIUtils.LocationUICanvas, _room);
+                _display.FitInRoom(Sh.UI.UIUtils.LocationUICanvas, _room);
                 _display.GetComponent().SetIcon(Main.Instance.SpriteStorages.RoomProgressIcons.GetSprite("dust"));
             }
         }

@@ -1,8 +1,8 @@
-using Welrevel.ServerInteraction;
-using Welrevel.UnityUI.Dialogs.Gemstones.CraftPieceProcessing;
-using Welrevel.Settings;
+using Sh.ServerInteraction;
+using Sh.UnityUI.Dialogs.Gemstones.CraftPieceProcessing;
+using Sh.Settings;
 
-namespace Welrevel.Rooms.Gemstomes
+namespace Sh.Rooms.Gemstomes
 {
     /// <summary>
     /// Supplies a room process with the diffuse base time from the craft pieces and a time

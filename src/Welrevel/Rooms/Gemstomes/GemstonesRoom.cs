@@ -1,13 +1,13 @@
-using Welrevel.Units;
-using Welrevel.UnityUI.LocationObjectsElements;
-using Welrevel.ServerInteraction;
-using Welrevel.Rooms.StateListeners;
+using Sh.Units;
+using Sh.UnityUI.LocationObjectsElements;
+using Sh.ServerInteraction;
+using Sh.Rooms.StateListeners;
 using UnityEngine;
 using System.Collections.Generic;
-using Welrevel.Settings;
+using Sh.Settings;
 using System;
 
-namespace Welrevel.Rooms.Gemstomes
+namespace Sh.Rooms.Gemstomes
 {
     /// <summary>
     /// Gem room logic: a single diffuse of craft pieces into rewards, its completion, saving and
@@ -120,7 +120,7 @@ namespace Welrevel.Rooms.Gemstomes
             GemstoneRoomEntry gemstonesRoomEntry = roomEntry.GetExtension(GemstoneRoomEntry.Ext);
             if (gemstonesRoomEntry == null)
             {
-                Welrevel.Utils.Log.Logger.Error("GemstonesRoomEntry is null!");
+                Sh.Utils.Log.Logger.Error("GemstonesRoomEntry is null!");
                 return;
             }
 
@@ -148,7 +148,7 @@ namespace Welrevel.Rooms.Gemstomes
             _workers = GetComponent<RoomBase>().GetWorkers();
             if (_workers == null)
             {
-                Welrevel.Utils.Log.Logger.Error("GemstonesRoom InitWithRoomProto no workers");
+                Sh.Utils.Log.Logger.Error("GemstonesRoom InitWithRoomProto no workers");
             }
         }
 
@@ -233,7 +233,7 @@ namespace Welrevel.Rooms.Gemstomes
         {
             if (!IsDiffusePerformed())
             {
-                Welrevel.Utils.Log.Logger.Error("GemstonesRoom.GetForcePriceInDiamonds no diffuse performed");
+                Sh.Utils.Log.Logger.Error("GemstonesRoom.GetForcePriceInDiamonds no diffuse performed");
                 return 0;
             }
 

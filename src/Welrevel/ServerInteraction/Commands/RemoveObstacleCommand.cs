@@ -1,12 +1,12 @@
 using System;
-using Welrevel.Location;
-using Welrevel.Settings;
-using Welrevel.Settings.Upgrade;
-using Welrevel.Utils;
+using Sh.Location;
+using Sh.Settings;
+using Sh.Settings.Upgrade;
+using Sh.Utils;
 using UnityEngine;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.ServerInteraction.Commands
+namespace Sh.ServerInteraction.Commands
 {
 	public static class RemoveObstacleCommand
 	{

@@ -1,18 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Animations;
-using Welrevel.Extensions;
-using Welrevel.Restrictions.Tags;
-using Welrevel.ServerInteraction.OfflineMode.Generators;
-using Welrevel.Settings;
-using Welrevel.Utils;
-using Welrevel.Units;
-using Welrevel.Units.Stats;
+using Sh.Animations;
+using Sh.Extensions;
+using Sh.Restrictions.Tags;
+using Sh.ServerInteraction.OfflineMode.Generators;
+using Sh.Settings;
+using Sh.Utils;
+using Sh.Units;
+using Sh.Units.Stats;
 
 using UnityEngine;
 
-namespace Welrevel.ServerInteraction.OfflineMode {
+namespace Sh.ServerInteraction.OfflineMode {
     public static class OfflineUnitGenerator {
         public static UnitEntry GenerateEntryFromUnitInfo(UnitInfo unitInfo) {
             // Id -1 and accepted=false mark a unit that has not yet joined the location.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI.Carousel
+namespace Sh.UnityUI.Carousel
 {
     /// <summary>
     /// Drives a CarouselScrollRect's velocity through states: spin up, free stop, or stop on a

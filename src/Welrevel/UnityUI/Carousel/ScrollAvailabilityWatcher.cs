@@ -1,9 +1,9 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Welrevel.Utils.Log;
+using Sh.Utils.Log;
 
-namespace Welrevel.UnityUI.Carousel
+namespace Sh.UnityUI.Carousel
 {
     /// <summary>
     /// Shows the "scroll down" hint while content remains below, for exactly one of a carousel or a

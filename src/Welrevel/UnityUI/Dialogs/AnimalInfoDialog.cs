@@ -1,9 +1,9 @@
 using System;
-using Welrevel.Animals;
+using Sh.Animals;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Dialogs
+namespace Sh.UnityUI.Dialogs
 {
     public class AnimalInfoDialog : BaseDialog
     {

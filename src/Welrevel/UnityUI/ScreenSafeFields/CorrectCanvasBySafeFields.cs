@@ -1,8 +1,8 @@
-using Welrevel.UnityUI;
+using Sh.UnityUI;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.ScreenSafeFields
+namespace Sh.UnityUI.ScreenSafeFields
 {
     [RequireComponent(typeof(CanvasScaler))]
     [DisallowMultipleComponent]

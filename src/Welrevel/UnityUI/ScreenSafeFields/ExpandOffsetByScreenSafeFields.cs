@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI.ScreenSafeFields
+namespace Sh.UnityUI.ScreenSafeFields
 {
     [RequireComponent(typeof(RectTransform))]
     [DisallowMultipleComponent]
@@ -64,7 +64,7 @@ namespace Welrevel.UnityUI.ScreenSafeFields
                 // Any value without a case leaves the offsets at their initial values and logs an
                 // error.
                 default:
-                    Welrevel.Utils.Log.Logger.Error("ScreenSafeFieldComponent.Awake default switch");
+                    Sh.Utils.Log.Logger.Error("ScreenSafeFieldComponent.Awake default switch");
                     break;
             }
 

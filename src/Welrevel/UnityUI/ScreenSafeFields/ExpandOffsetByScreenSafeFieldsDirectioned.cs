@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI.ScreenSafeFields
+namespace Sh.UnityUI.ScreenSafeFields
 {
     [RequireComponent(typeof(RectTransform))]
     [DisallowMultipleComponent]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.ScreenSafeFields
+namespace Sh.UnityUI.ScreenSafeFields
 {
     public class ExpandPaddingByScreenSafeFields : MonoBehaviour
     {
@@ -56,7 +56,7 @@ namespace Welrevel.UnityUI.ScreenSafeFields
                     break;
 
                 default:
-                    Welrevel.Utils.Log.Logger.Error("ScreenSafeFieldComponent.Awake default switch");
+                    Sh.Utils.Log.Logger.Error("ScreenSafeFieldComponent.Awake default switch");
                     break;
             }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Welrevel.UnityUI.ScreenSafeFields
+namespace Sh.UnityUI.ScreenSafeFields
 {
     [RequireComponent(typeof(RectTransform))]
     [DisallowMultipleComponent]
@@ -49,11 +49,11 @@ namespace Welrevel.UnityUI.ScreenSafeFields
                 case ScreenSafeFieldPosition.All:
                     // All has no single size to apply, so sizeDelta is written back with no
                     // change.
-                    Welrevel.Utils.Log.Logger.Error("SetSizeByScreenSafeFields.Refresh ScreenSafeFieldPosition.All is logicaly wrong");
+                    Sh.Utils.Log.Logger.Error("SetSizeByScreenSafeFields.Refresh ScreenSafeFieldPosition.All is logicaly wrong");
                     break;
 
                 default:
-                    Welrevel.Utils.Log.Logger.Error("SetSizeByScreenSafeFields.Refresh default switch");
+                    Sh.Utils.Log.Logger.Error("SetSizeByScreenSafeFields.Refresh default switch");
                     break;
             }
 

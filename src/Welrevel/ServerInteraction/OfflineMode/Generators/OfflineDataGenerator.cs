@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Google.ProtocolBuffers;
-using Welrevel.Extensions;
-using Welrevel.Settings;
-using Welrevel.Utils.Log;
-using Welrevel.Utils.Placeholder;
+using Sh.Extensions;
+using Sh.Settings;
+using Sh.Utils.Log;
+using Sh.Utils.Placeholder;
 
 
-namespace Welrevel.ServerInteraction.OfflineMode.Generators {
+namespace Sh.ServerInteraction.OfflineMode.Generators {
     public static class OfflineParametersGenerator {
         /// <summary>
         /// Copies the stored parameters without rolling. The order is base, then common, then

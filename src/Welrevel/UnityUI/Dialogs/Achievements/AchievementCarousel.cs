@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.UnityUI.Screens;
+using Sh.UnityUI.Screens;
 
-namespace Welrevel.UnityUI.Dialogs.Achievements
+namespace Sh.UnityUI.Dialogs.Achievements
 {
     /// <summary>
     /// Carousel of achievement cards, kept in a fixed order by PlaceInOrder then Id.

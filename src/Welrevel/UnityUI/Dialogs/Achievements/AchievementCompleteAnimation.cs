@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.UnityUI.Screens;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.Screens;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Dialogs.Achievements
+namespace Sh.UnityUI.Dialogs.Achievements
 {
     /// <summary>
     /// Popup that announces each newly claimable achievement level once per account, one at a time,

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Welrevel.Settings.Achievement.Types;
-using Welrevel.Utils.Log;
+using Sh.Settings.Achievement.Types;
+using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI.Dialogs.Achievements
+namespace Sh.UnityUI.Dialogs.Achievements
 {
     /// <summary>
     /// One crown icon of an achievement level, with a sprite pair chosen by level.

@@ -1,9 +1,9 @@
-using Welrevel.Utils.Log;
+using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI.Dialogs.Achievements
+namespace Sh.UnityUI.Dialogs.Achievements
 {
     public class AchievementCrownTooltip : BaseTooltip
     {

@@ -1,8 +1,8 @@
 using System.Collections;
-using Welrevel.UnityUI.ProgressBars;
+using Sh.UnityUI.ProgressBars;
 using UnityEngine;
 
-namespace Welrevel.UnityUI.Dialogs.Achievements
+namespace Sh.UnityUI.Dialogs.Achievements
 {
     public class AchievementDialog : BaseDialogWithResources
     {
@@ -17,7 +17,7 @@ namespace Welrevel.UnityUI.Dialogs.Achievements
         /// <summary>
         /// Resources are shown before the base initialisation runs.
         /// </summary>
-        public override void BaseInit(Welrevel.UnityUI.GuiSystem.DialogsManager manager)
+        public override void BaseInit(Sh.UnityUI.GuiSystem.DialogsManager manager)
         {
             ShowResources();
             base.BaseInit(manager);

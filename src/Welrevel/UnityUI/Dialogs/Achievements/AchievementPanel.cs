@@ -1,19 +1,19 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Audio;
-using Welrevel.ServerInteraction;
-using Welrevel.Settings;
-using Welrevel.Settings.Achievement.Types;
-using Welrevel.UI;
-using Welrevel.UnityUI.GuiSystem;
-using Welrevel.UnityUI.ProgressBars;
-using Welrevel.UnityUI.Toast;
-using Welrevel.Utils.Log;
+using Sh.Audio;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Settings.Achievement.Types;
+using Sh.UI;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.ProgressBars;
+using Sh.UnityUI.Toast;
+using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = Welrevel.Utils.Log.Logger;
+using Logger = Sh.Utils.Log.Logger;
 
-namespace Welrevel.UnityUI.Dialogs.Achievements
+namespace Sh.UnityUI.Dialogs.Achievements
 {
     /// <summary>
     /// One achievement card: crowns, description, rewards, progress bar and claim or go-to buttons.
@@ -85,7 +85,7 @@ namespace Welrevel.UnityUI.Dialogs.Achievements
 
                 ResourcesReward resourcesReward = reward.GetExtension(ResourcesReward.Ext);
 
-                foreach (Welrevel.Settings.Resources.Types.ResourceValue rv in resourcesReward.Resources.ValuesList)
+                foreach (Sh.Settings.Resources.Types.ResourceValue rv in resourcesReward.Resources.ValuesList)
                 {
                     PriceView priceView = Instantiate(_rewardPrefab);
                     priceView.Init(rv.Type, rv.Value, false, true, true);

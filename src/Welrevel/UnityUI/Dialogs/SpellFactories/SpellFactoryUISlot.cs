@@ -1,15 +1,15 @@
-namespace Welrevel.UnityUI.Dialogs.SpellFactories
+namespace Sh.UnityUI.Dialogs.SpellFactories
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Welrevel.Settings;
-    using Welrevel.UI;
-    using Welrevel.Utils.Log;
+    using Sh.Settings;
+    using Sh.UI;
+    using Sh.Utils.Log;
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
-    using Logger = Welrevel.Utils.Log.Logger;
+    using Logger = Sh.Utils.Log.Logger;
 
     /// <summary>
     /// A spell slot widget that can be reused in any state; each InitAs method resets every visual

@@ -1,12 +1,12 @@
-namespace Welrevel.UnityUI.Dialogs.SpellFactories
+namespace Sh.UnityUI.Dialogs.SpellFactories
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Welrevel.Rooms.SpellFactory;
-    using Welrevel.Utils.Log;
+    using Sh.Rooms.SpellFactory;
+    using Sh.Utils.Log;
     using UnityEngine;
-    using Logger = Welrevel.Utils.Log.Logger;
+    using Logger = Sh.Utils.Log.Logger;
 
     /// <summary>
     /// Battle slot row: one slot instance per parent transform, built on first refresh.

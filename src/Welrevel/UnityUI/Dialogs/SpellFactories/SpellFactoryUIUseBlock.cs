@@ -1,7 +1,7 @@
-namespace Welrevel.UnityUI.Dialogs.SpellFactories
+namespace Sh.UnityUI.Dialogs.SpellFactories
 {
     using System;
-    using Welrevel.Settings;
+    using Sh.Settings;
     using UnityEngine;
 
     public class SpellFactoryUIUseBlock : MonoBehaviour

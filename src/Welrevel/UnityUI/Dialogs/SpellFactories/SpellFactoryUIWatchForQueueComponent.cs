@@ -1,6 +1,6 @@
-namespace Welrevel.UnityUI.Dialogs.SpellFactories
+namespace Sh.UnityUI.Dialogs.SpellFactories
 {
-    using Welrevel.Rooms.SpellFactory;
+    using Sh.Rooms.SpellFactory;
     using UnityEngine;
     using UnityEngine.UI;
 

@@ -1,12 +1,12 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Welrevel.Trophy;
-using Welrevel.Trophy.Description;
+using Sh.Trophy;
+using Sh.Trophy.Description;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Dialogs.Trophy
+namespace Sh.UnityUI.Dialogs.Trophy
 {
 	public class TrophySlot : DragItemBase
 	{

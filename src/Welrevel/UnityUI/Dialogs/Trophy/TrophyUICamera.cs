@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace Welrevel.UnityUI.Dialogs.Trophy
+namespace Sh.UnityUI.Dialogs.Trophy
 {
 	public class TrophyUICamera : MonoBehaviour
 	{

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Welrevel.Trophy;
+using Sh.Trophy;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Dialogs.Trophy
+namespace Sh.UnityUI.Dialogs.Trophy
 {
 	public class TrophyUIModelRenderer : MonoBehaviour
 	{

@@ -1,15 +1,15 @@
 using System;
 using GameLogic;
-using Welrevel.ServerInteraction.GuildPanel;
-using Welrevel.Settings.Resources.Types;
-using Welrevel.UnityUI.Dialogs.Components;
-using Welrevel.UnityUI.ProgressBars;
+using Sh.ServerInteraction.GuildPanel;
+using Sh.Settings.Resources.Types;
+using Sh.UnityUI.Dialogs.Components;
+using Sh.UnityUI.ProgressBars;
 using UnityEngine;
 using UnityEngine.UI;
-using Welrevel.Scripts;
-using Welrevel.Library.Scripts.Common;
+using Sh.Scripts;
+using Sh.Library.Scripts.Common;
 
-namespace Welrevel.UnityUI.Screens.BattleMap
+namespace Sh.UnityUI.Screens.BattleMap
 {
 	public class ScreenHUD : MonoBehaviour
 	{
@@ -101,7 +101,7 @@ namespace Welrevel.UnityUI.Screens.BattleMap
 			// The tooltip is anchored half the resource icon's width to the right of its position.
 			var tooltip = Main.Instance.GuiManager.ShowTooltip<Tooltip>(owner, point.position + new Vector3(point.sizeDelta.x / 2, 0));
 			tooltip.SetAlignment(BaseTooltip.TooltipAlignment.Vertical);
-			Welrevel.Settings.ResourceType type = resourceProgressBar.ResourceType;
+			Sh.Settings.ResourceType type = resourceProgressBar.ResourceType;
 			tooltip.Init(type);
 		}
 

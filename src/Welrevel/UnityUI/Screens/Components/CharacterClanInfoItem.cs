@@ -1,10 +1,10 @@
-using Welrevel.Extensions;
-using Welrevel.Scripts.UnityUI.Dialogs.Clans;
-using Welrevel.ServerInteraction.ClanInfo.Types;
+using Sh.Extensions;
+using Sh.Scripts.UnityUI.Dialogs.Clans;
+using Sh.ServerInteraction.ClanInfo.Types;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Screens.Components
+namespace Sh.UnityUI.Screens.Components
 {
 	public class CharacterClanInfoItem : MonoBehaviour
 	{

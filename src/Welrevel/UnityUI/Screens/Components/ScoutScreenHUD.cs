@@ -1,11 +1,11 @@
 using System;
-using Welrevel.Settings.Resources.Types;
-using Welrevel.UnityUI.Screens.BattleMap;
-using Welrevel.UnityUI.Screens.MapUI;
+using Sh.Settings.Resources.Types;
+using Sh.UnityUI.Screens.BattleMap;
+using Sh.UnityUI.Screens.MapUI;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Screens.Components
+namespace Sh.UnityUI.Screens.Components
 {
 	/// <summary>
 	/// Header for a scouted enemy location, adding win rewards and rating changes on top of the

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Welrevel.UnityUI.Screens.Components
+namespace Sh.UnityUI.Screens.Components
 {
 	/// <summary>
 	/// Fills an image over fullTime milliseconds, counted from when Init was called.

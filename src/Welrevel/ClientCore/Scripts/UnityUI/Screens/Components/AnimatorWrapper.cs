@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace Welrevel.ClientCore.Scripts.UnityUI.Screens.Components
+namespace Sh.ClientCore.Scripts.UnityUI.Screens.Components
 {
 
 	/// <summary>

@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Sh.Tests
+{
+    public class ProtocolTests
+    {
+        [Fact]
+        public void Placeholder() { }
+    }
+}
