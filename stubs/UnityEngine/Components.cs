@@ -1,0 +1,812 @@
+// Stand-in for the Unity engine (not the real product): assets and engine components (renderers, camera, canvas, animator, audio, text) that hold their values and draw nothing.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
+    public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32, RGB565 = 7, R16 = 9, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14, ETC_RGB4 = 34, ETC2_RGBA8 = 47 }
+    public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, Shadowmap, RGB565, ARGB4444, ARGB1555, Default }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum HorizontalWrapMode { Wrap, Overflow }
+    public enum VerticalWrapMode { Truncate, Overflow }
+    public enum SpriteDrawMode { Simple, Sliced, Tiled }
+    public enum SpriteMeshType { FullRect, Tight }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; }
+        public int anisoLevel { get; set; }
+        public float mipMapBias { get; set; }
+        public Vector2 texelSize { get { return new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height); } }
+    }
+
+    public class Texture2D : Texture
+    {
+        Color32[] pixels;
+        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            this.width = width; this.height = height; format = textureFormat;
+            pixels = new Color32[Math.Max(0, width * height)];
+        }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain) { }
+        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.white, 16).ToArray()); return t; } }
+        public static Texture2D blackTexture { get { return new Texture2D(4, 4); } }
+        public bool isReadable { get { return true; } }
+        public int mipmapCount { get { return 1; } }
+        /// <summary>Takes the size from a PNG or JPEG header; the pixels stay blank.</summary>
+        public bool LoadImage(byte[] data) { return LoadImage(data, false); }
+        public bool LoadImage(byte[] data, bool markNonReadable)
+        {
+            if (data == null || data.Length < 24) return false;
+            if (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                Resize(data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19], data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]);
+                return true;
+            }
+            if (data[0] == 0xFF && data[1] == 0xD8)
+            {
+                for (int i = 2; i + 9 < data.Length;)
+                {
+                    if (data[i] != 0xFF) { i++; continue; }
+                    byte marker = data[i + 1];
+                    if (marker >= 0xC0 && marker <= 0xC3) { Resize(data[i + 7] << 8 | data[i + 8], data[i + 5] << 8 | data[i + 6]); return true; }
+                    i += 2 + (data[i + 2] << 8 | data[i + 3]);
+                }
+            }
+            return false;
+        }
+        public bool LoadRawTextureData(byte[] data) { return true; }
+        public bool Resize(int w, int h) { width = w; height = h; pixels = new Color32[Math.Max(0, w * h)]; return true; }
+        public bool Reinitialize(int w, int h) { return Resize(w, h); }
+        public void Apply() { }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
+        public void Compress(bool highQuality) { }
+        public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? (Color)pixels[y * width + x] : Color.clear; }
+        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * width), (int)(v * height)); }
+        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+        public Color[] GetPixels() { return pixels.Select(p => (Color)p).ToArray(); }
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var r = new Color[blockWidth * blockHeight];
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
+            return r;
+        }
+        public void SetPixels(Color[] colors) { for (int i = 0; i < colors.Length && i < pixels.Length; i++) pixels[i] = colors[i]; }
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
+        }
+        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
+        public void SetPixels32(Color32[] colors) { for (int i = 0; i < colors.Length && i < pixels.Length; i++) pixels[i] = colors[i]; }
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+        public byte[] GetRawTextureData() { return pixels.SelectMany(p => new[] { p.r, p.g, p.b, p.a }).ToArray(); }
+        public byte[] EncodeToPNG() { return new byte[0]; }
+        public byte[] EncodeToJPG() { return new byte[0]; }
+        public byte[] EncodeToJPG(int quality) { return new byte[0]; }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
+        public static RenderTexture active { get; set; }
+        public int depth { get; set; }
+        public RenderTextureFormat format { get; set; }
+        public int antiAliasing { get; set; } = 1;
+        public bool useMipMap { get; set; }
+        public bool autoGenerateMips { get; set; }
+        public bool IsCreated() { return created; }
+        bool created;
+        public bool Create() { created = true; return true; }
+        public void Release() { created = false; }
+        public void DiscardContents() { }
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
+        public static void ReleaseTemporary(RenderTexture temp) { }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Rect textureRect { get { return rect; } }
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; } = 100f;
+        public Vector4 border { get; private set; }
+        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
+        public bool packed { get { return false; } }
+        public Texture2D associatedAlphaSplitTexture { get { return null; } }
+        public Vector2[] uv { get { return new[] { Vector2.zero, Vector2.up, Vector2.one, Vector2.right }; } }
+        public Vector2[] vertices { get { return new Vector2[4]; } }
+        public ushort[] triangles { get { return new ushort[] { 0, 1, 2, 2, 3, 0 }; } }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero); }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero); }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) { return Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero); }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = Vector2.Scale(pivot, rect.size), pixelsPerUnit = pixelsPerUnit, border = border, name = texture?.name ?? "" };
+        }
+    }
+
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
+        public static Shader Find(string name) { return new Shader { name = name }; }
+        public static int PropertyToID(string name) { lock (ids) { if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1; return id; } }
+        public int renderQueue { get { return 2000; } }
+        public bool isSupported { get { return true; } }
+        public static void EnableKeyword(string keyword) { }
+        public static void DisableKeyword(string keyword) { }
+        public static void SetGlobalFloat(string name, float value) { }
+        public static void SetGlobalColor(string name, Color value) { }
+        public static void SetGlobalTexture(string name, Texture value) { }
+    }
+
+    /// <summary>Holds its shader and the properties set on it, by name.</summary>
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        readonly HashSet<string> keywords = new HashSet<string>();
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source)
+        {
+            shader = source.shader; renderQueue = source.renderQueue;
+            foreach (var p in source.props) props[p.Key] = p.Value;
+            keywords.UnionWith(source.keywords);
+            name = source.name;
+        }
+        public Shader shader { get; set; }
+        public int renderQueue { get; set; } = -1;
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+        public string[] shaderKeywords { get { return keywords.ToArray(); } set { keywords.Clear(); keywords.UnionWith(value ?? new string[0]); } }
+        public int passCount { get { return 1; } }
+        static string Key(int id) { return "#" + id; }
+        T Get<T>(string n, T d) { return props.TryGetValue(n, out object v) && v is T t ? t : d; }
+        public bool HasProperty(string n) { return true; }
+        public bool HasProperty(int id) { return true; }
+        public void SetColor(string n, Color v) { props[n] = v; }
+        public void SetColor(int id, Color v) { props[Key(id)] = v; }
+        public Color GetColor(string n) { return Get(n, Color.white); }
+        public Color GetColor(int id) { return Get(Key(id), Color.white); }
+        public void SetFloat(string n, float v) { props[n] = v; }
+        public void SetFloat(int id, float v) { props[Key(id)] = v; }
+        public float GetFloat(string n) { return Get(n, 0f); }
+        public float GetFloat(int id) { return Get(Key(id), 0f); }
+        public void SetInt(string n, int v) { props[n] = (float)v; }
+        public void SetInt(int id, int v) { props[Key(id)] = (float)v; }
+        public int GetInt(string n) { return (int)Get(n, 0f); }
+        public int GetInt(int id) { return (int)Get(Key(id), 0f); }
+        public void SetVector(string n, Vector4 v) { props[n] = v; }
+        public void SetVector(int id, Vector4 v) { props[Key(id)] = v; }
+        public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
+        public Vector4 GetVector(int id) { return Get(Key(id), Vector4.zero); }
+        public void SetTexture(string n, Texture v) { props[n] = v; }
+        public void SetTexture(int id, Texture v) { props[Key(id)] = v; }
+        public Texture GetTexture(string n) { return Get<Texture>(n, null); }
+        public Texture GetTexture(int id) { return Get<Texture>(Key(id), null); }
+        public void SetTextureOffset(string n, Vector2 v) { props[n + "_ST_offset"] = v; }
+        public Vector2 GetTextureOffset(string n) { return Get(n + "_ST_offset", Vector2.zero); }
+        public void SetTextureScale(string n, Vector2 v) { props[n + "_ST_scale"] = v; }
+        public Vector2 GetTextureScale(string n) { return Get(n + "_ST_scale", Vector2.one); }
+        public void SetMatrix(string n, Matrix4x4 v) { props[n] = v; }
+        public void SetFloatArray(string n, float[] v) { props[n] = v; }
+        public void SetVectorArray(string n, Vector4[] v) { props[n] = v; }
+        public void EnableKeyword(string k) { keywords.Add(k); }
+        public void DisableKeyword(string k) { keywords.Remove(k); }
+        public bool IsKeywordEnabled(string k) { return keywords.Contains(k); }
+        public void CopyPropertiesFromMaterial(Material m) { foreach (var p in m.props) props[p.Key] = p.Value; }
+        public void SetPass(int pass) { }
+    }
+
+    public class MaterialPropertyBlock
+    {
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        public void SetColor(string n, Color v) { props[n] = v; }
+        public void SetFloat(string n, float v) { props[n] = v; }
+        public void SetTexture(string n, Texture v) { props[n] = v; }
+        public void SetVector(string n, Vector4 v) { props[n] = v; }
+        public Color GetColor(string n) { return props.TryGetValue(n, out object v) && v is Color c ? c : Color.white; }
+        public float GetFloat(string n) { return props.TryGetValue(n, out object v) && v is float f ? f : 0f; }
+        public void Clear() { props.Clear(); }
+        public bool isEmpty { get { return props.Count == 0; } }
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Vector4[] tangents { get; set; } = new Vector4[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public Color32[] colors32 { get; set; } = new Color32[0];
+        public int[] triangles { get; set; } = new int[0];
+        public int vertexCount { get { return vertices.Length; } }
+        public int subMeshCount { get; set; } = 1;
+        public Bounds bounds { get; set; }
+        public void Clear() { Clear(true); }
+        public void Clear(bool keepVertexLayout) { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; triangles = new int[0]; }
+        public void SetVertices(List<Vector3> v) { vertices = v.ToArray(); }
+        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
+        public void SetColors(List<Color> c) { colors = c.ToArray(); }
+        public void SetColors(List<Color32> c) { colors32 = c.ToArray(); }
+        public void SetTriangles(int[] t, int submesh) { triangles = t; }
+        public void SetTriangles(List<int> t, int submesh) { triangles = t.ToArray(); }
+        public int[] GetTriangles(int submesh) { return triangles; }
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0) { bounds = new Bounds(); return; }
+            var b = new Bounds(vertices[0], Vector3.zero);
+            foreach (Vector3 v in vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+        public void RecalculateNormals() { }
+        public void MarkDynamic() { }
+        public void UploadMeshData(bool markNoLongerReadable) { }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] _materials = new Material[0];
+        public bool enabled { get; set; } = true;
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+        public Material material { get { return _materials.Length > 0 ? _materials[0] : null; } set { _materials = value == null ? new Material[0] : new[] { value }; } }
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material[] materials { get { return _materials; } set { _materials = value ?? new Material[0]; } }
+        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
+        public int sortingOrder { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public int lightmapIndex { get; set; } = -1;
+        public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1, 1, 0, 0);
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
+        public bool receiveShadows { get; set; }
+        public Rendering.ReflectionProbeUsage reflectionProbeUsage { get; set; }
+        public Rendering.LightProbeUsage lightProbeUsage { get; set; }
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public void SetPropertyBlock(MaterialPropertyBlock properties) { }
+        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
+    }
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+        public SpriteDrawMode drawMode { get; set; }
+        public Vector2 size { get; set; }
+    }
+    public class LineRenderer : Renderer
+    {
+        Vector3[] points = new Vector3[0];
+        public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public bool useWorldSpace { get; set; } = true;
+        public float widthMultiplier { get; set; } = 1f;
+        public void SetPosition(int index, Vector3 position) { points[index] = position; }
+        public Vector3 GetPosition(int index) { return points[index]; }
+        public void SetPositions(Vector3[] positions) { points = (Vector3[])positions.Clone(); }
+        public int GetPositions(Vector3[] positions) { Array.Copy(points, positions, Math.Min(points.Length, positions.Length)); return points.Length; }
+        public void SetVertexCount(int count) { positionCount = count; }
+        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+    }
+    public class TrailRenderer : Renderer
+    {
+        public float time { get; set; } = 5f;
+        public bool emitting { get; set; } = true;
+        public void Clear() { }
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+        public static Camera current { get { return main; } }
+        public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
+        public static int allCamerasCount { get { return allCameras.Length; } }
+        public float orthographicSize { get; set; } = 5f;
+        public bool orthographic { get; set; }
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public RenderTexture targetTexture { get; set; }
+        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+        public bool allowHDR { get; set; }
+        public bool allowMSAA { get; set; }
+        public bool useOcclusionCulling { get; set; }
+        public int pixelWidth { get { return targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); } }
+        public int pixelHeight { get { return targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); } }
+        public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } set { } }
+        public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } set { } }
+        public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1, 1, -1)) * transform.worldToLocalMatrix; } }
+        public Matrix4x4 projectionMatrix
+        {
+            get
+            {
+                if (orthographic) return Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane);
+                float f = 1f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+                var m = new Matrix4x4 { m00 = f / aspect, m11 = f, m22 = -(farClipPlane + nearClipPlane) / (farClipPlane - nearClipPlane), m23 = -2f * farClipPlane * nearClipPlane / (farClipPlane - nearClipPlane), m32 = -1f };
+                return m;
+            }
+            set { }
+        }
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 v = worldToCameraMatrix.MultiplyPoint3x4(position);
+            Vector4 c = projectionMatrix * new Vector4(v.x, v.y, v.z, 1f);
+            float w = c.w == 0 ? 1 : c.w;
+            return new Vector3((c.x / w + 1f) / 2f, (c.y / w + 1f) / 2f, -v.z);
+        }
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = WorldToViewportPoint(position);
+            Rect pr = pixelRect;
+            return new Vector3(pr.x + v.x * pr.width, pr.y + v.y * pr.height, v.z);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            Matrix4x4 inv = (projectionMatrix * worldToCameraMatrix).inverse;
+            Vector3 near = inv.MultiplyPoint(new Vector3(position.x * 2f - 1f, position.y * 2f - 1f, -1f));
+            Vector3 far = inv.MultiplyPoint(new Vector3(position.x * 2f - 1f, position.y * 2f - 1f, 1f));
+            Vector3 dir = (far - near).normalized;
+            Vector3 fwd = transform.forward;
+            float along = Vector3.Dot(dir, fwd);
+            Vector3 origin = orthographic ? near - fwd * nearClipPlane : transform.position;
+            return orthographic ? origin + fwd * position.z : origin + dir * (along == 0 ? 0 : position.z / along);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Rect pr = pixelRect;
+            return ViewportToWorldPoint(new Vector3(pr.width == 0 ? 0 : (position.x - pr.x) / pr.width, pr.height == 0 ? 0 : (position.y - pr.y) / pr.height, position.z));
+        }
+        public Vector3 ScreenToViewportPoint(Vector3 position) { Rect pr = pixelRect; return new Vector3((position.x - pr.x) / pr.width, (position.y - pr.y) / pr.height, position.z); }
+        public Vector3 ViewportToScreenPoint(Vector3 position) { Rect pr = pixelRect; return new Vector3(pr.x + position.x * pr.width, pr.y + position.y * pr.height, position.z); }
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 a = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            Vector3 b = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane + 1f));
+            return new Ray(a, b - a);
+        }
+        public Ray ViewportPointToRay(Vector3 position) { return ScreenPointToRay(ViewportToScreenPoint(position)); }
+        public void Render() { }
+        public void CopyFrom(Camera other)
+        {
+            orthographicSize = other.orthographicSize; orthographic = other.orthographic; fieldOfView = other.fieldOfView; nearClipPlane = other.nearClipPlane;
+            farClipPlane = other.farClipPlane; depth = other.depth; cullingMask = other.cullingMask; backgroundColor = other.backgroundColor;
+            clearFlags = other.clearFlags; targetTexture = other.targetTexture; rect = other.rect;
+            transform.position = other.transform.position; transform.rotation = other.transform.rotation;
+        }
+        public void ResetAspect() { }
+    }
+
+    public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
+
+    public class Canvas : Behaviour
+    {
+        public static event Action willRenderCanvases;
+        public RenderMode renderMode { get; set; }
+        public Camera worldCamera { get; set; }
+        public float scaleFactor { get; set; } = 1f;
+        public float referencePixelsPerUnit { get; set; } = 100f;
+        public float planeDistance { get; set; } = 100f;
+        public bool overrideSorting { get; set; }
+        public int sortingOrder { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public bool pixelPerfect { get; set; }
+        public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
+        public Canvas rootCanvas { get { Canvas c = this; for (Transform t = transform.parent; t != null; t = t.parent) { Canvas p = t.GetComponent<Canvas>(); if (p != null) c = p; } return c; } }
+        public int renderOrder { get { return 0; } }
+        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
+        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
+        public static void ForceUpdateCanvases() { willRenderCanvases?.Invoke(); }
+    }
+    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
+
+    public class CanvasGroup : Behaviour, ICanvasRaycastFilter
+    {
+        public float alpha { get; set; } = 1f;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
+        public bool ignoreParentGroups { get; set; }
+        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
+    }
+
+    public class CanvasRenderer : Component
+    {
+        float alpha = 1f;
+        Color color = Color.white;
+        public bool cull { get; set; }
+        public bool cullTransparentMesh { get; set; }
+        public int materialCount { get; set; }
+        public void SetAlpha(float a) { alpha = a; }
+        public float GetAlpha() { return alpha; }
+        public void SetColor(Color c) { color = c; }
+        public Color GetColor() { return color; }
+        public void SetMaterial(Material material, int index) { }
+        public void SetMaterial(Material material, Texture texture) { }
+        public void SetTexture(Texture texture) { }
+        public void SetMesh(Mesh mesh) { }
+        public void Clear() { }
+    }
+
+    public class Font : Object
+    {
+        public Font() { }
+        public Font(string name) { this.name = name; }
+        public Material material { get; set; }
+        public int fontSize { get { return 14; } }
+        public bool dynamic { get { return true; } }
+        public int lineHeight { get { return 16; } }
+        public bool HasCharacter(char c) { return true; }
+        public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
+        public static Font CreateDynamicFontFromOSFont(string fontname, int size) { return new Font(fontname); }
+        public static string[] GetOSInstalledFontNames() { return new string[0]; }
+    }
+
+    public struct TextGenerationSettings
+    {
+        public Font font;
+        public Color color;
+        public int fontSize;
+        public float lineSpacing;
+        public bool richText;
+        public float scaleFactor;
+        public FontStyle fontStyle;
+        public TextAnchor textAnchor;
+        public bool alignByGeometry;
+        public bool resizeTextForBestFit;
+        public int resizeTextMinSize, resizeTextMaxSize;
+        public bool updateBounds;
+        public VerticalWrapMode verticalOverflow;
+        public HorizontalWrapMode horizontalOverflow;
+        public Vector2 generationExtents;
+        public Vector2 pivot;
+        public bool generateOutOfBounds;
+    }
+
+    public struct UIVertex
+    {
+        public Vector3 position, normal;
+        public Vector4 tangent;
+        public Color32 color;
+        public Vector2 uv0, uv1, uv2, uv3;
+        public static UIVertex simpleVert = new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) };
+    }
+
+    public struct UILineInfo { public int startCharIdx; public int height; public float topY; public float leading; }
+    public struct UICharInfo { public Vector2 cursorPos; public float charWidth; }
+
+    /// <summary>Measures text with a plain estimate: each character half the font size wide, lines 1.15 font sizes high.</summary>
+    public class TextGenerator
+    {
+        readonly List<UILineInfo> lineList = new List<UILineInfo>();
+        string last = "";
+        public int lineCount { get { return lineList.Count; } }
+        public int characterCount { get { return last.Length; } }
+        public int characterCountVisible { get { return last.Length; } }
+        public IList<UILineInfo> lines { get { return lineList; } }
+        public IList<UICharInfo> characters { get { return last.Select((c, i) => new UICharInfo { charWidth = 7 }).ToList(); } }
+        public IList<UIVertex> verts { get { return new List<UIVertex>(); } }
+        public Rect rectExtents { get; private set; }
+        public int fontSizeUsedForBestFit { get; private set; }
+
+        static float CharWidth(TextGenerationSettings s) { return Math.Max(1, s.fontSize) * 0.5f; }
+        static float LineHeight(TextGenerationSettings s) { return Math.Max(1, s.fontSize) * 1.15f * (s.lineSpacing == 0 ? 1 : s.lineSpacing); }
+        static string Plain(string text, bool rich) { return rich ? System.Text.RegularExpressions.Regex.Replace(text ?? "", "<[^>]+>", "") : text ?? ""; }
+
+        static List<string> Wrap(string text, TextGenerationSettings s)
+        {
+            var result = new List<string>();
+            float maxWidth = s.horizontalOverflow == HorizontalWrapMode.Wrap && s.generationExtents.x > 0 ? s.generationExtents.x : float.MaxValue;
+            int perLine = Math.Max(1, (int)(maxWidth / CharWidth(s)));
+            foreach (string line in text.Split('\n'))
+            {
+                string rest = line;
+                while (rest.Length > perLine) { result.Add(rest.Substring(0, perLine)); rest = rest.Substring(perLine); }
+                result.Add(rest);
+            }
+            return result;
+        }
+        public float GetPreferredWidth(string str, TextGenerationSettings settings)
+        {
+            string plain = Plain(str, settings.richText);
+            return plain.Split('\n').Max(l => l.Length) * CharWidth(settings);
+        }
+        public float GetPreferredHeight(string str, TextGenerationSettings settings) { return Wrap(Plain(str, settings.richText), settings).Count * LineHeight(settings); }
+        public bool Populate(string str, TextGenerationSettings settings)
+        {
+            last = Plain(str, settings.richText);
+            lineList.Clear();
+            int start = 0; float y = 0;
+            foreach (string l in Wrap(last, settings))
+            {
+                lineList.Add(new UILineInfo { startCharIdx = start, height = (int)LineHeight(settings), topY = y });
+                start += l.Length; y -= LineHeight(settings);
+            }
+            fontSizeUsedForBestFit = settings.fontSize;
+            rectExtents = new Rect(0, 0, GetPreferredWidth(str, settings), -y);
+            return true;
+        }
+        public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context) { return Populate(str, settings); }
+        public void Invalidate() { }
+    }
+
+    public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, NintendoNetworkAccount, Social, Search }
+    public class TouchScreenKeyboard
+    {
+        public static bool isSupported { get { return false; } }
+        public static bool visible { get { return false; } }
+        public static bool hideInput { get; set; }
+        public static Rect area { get { return Rect.zero; } }
+        public string text { get; set; } = "";
+        public bool active { get; set; }
+        public bool done { get { return true; } }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false)
+        {
+            return new TouchScreenKeyboard { text = text ?? "" };
+        }
+    }
+
+    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time, value, inTangent, outTangent;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0; }
+        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+    }
+
+    /// <summary>Evaluates its keys as a Hermite spline, as the engine does.</summary>
+    [Serializable]
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time)); }
+        public AnimationCurve() : this(new Keyframe[0]) { }
+        public int length { get { return keys.Length; } }
+        public Keyframe this[int index] { get { return keys[index]; } }
+        public WrapMode preWrapMode { get; set; }
+        public WrapMode postWrapMode { get; set; }
+        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
+        public int AddKey(Keyframe key)
+        {
+            var list = keys.ToList(); list.Add(key); list.Sort((a, b) => a.time.CompareTo(b.time));
+            keys = list.ToArray();
+            return Array.IndexOf(keys, key);
+        }
+        public void RemoveKey(int index) { var list = keys.ToList(); list.RemoveAt(index); keys = list.ToArray(); }
+        public float Evaluate(float time)
+        {
+            if (keys.Length == 0) return 0f;
+            if (time <= keys[0].time) return keys[0].value;
+            if (time >= keys[keys.Length - 1].time) return keys[keys.Length - 1].value;
+            int i = 0;
+            while (keys[i + 1].time < time) i++;
+            Keyframe a = keys[i], b = keys[i + 1];
+            float dt = b.time - a.time;
+            if (dt <= 0) return b.value;
+            float t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
+            float m0 = a.outTangent * dt, m1 = b.inTangent * dt;
+            if (float.IsInfinity(m0) || float.IsInfinity(m1)) return a.value;
+            return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * m0 + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * m1;
+        }
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0));
+        }
+        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, 0), new Keyframe(timeEnd, valueEnd, 0, 0));
+        }
+        public static AnimationCurve Constant(float timeStart, float timeEnd, float value) { return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value)); }
+    }
+
+    [Serializable] public struct GradientColorKey { public Color color; public float time; public GradientColorKey(Color col, float time) { color = col; this.time = time; } }
+    [Serializable] public struct GradientAlphaKey { public float alpha; public float time; public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; } }
+    public enum GradientMode { Blend, Fixed }
+
+    [Serializable]
+    public class Gradient
+    {
+        public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.white, 1) };
+        public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) };
+        public GradientMode mode { get; set; }
+        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
+        public Color Evaluate(float time)
+        {
+            Color c = Eval(colorKeys.Select(k => (k.time, (Color)k.color)).ToArray(), time);
+            float a = Eval(alphaKeys.Select(k => (k.time, new Color(k.alpha, 0, 0))).ToArray(), time).r;
+            return new Color(c.r, c.g, c.b, a);
+        }
+        Color Eval((float time, Color c)[] keys, float t)
+        {
+            if (keys.Length == 0) return Color.white;
+            keys = keys.OrderBy(k => k.time).ToArray();
+            if (t <= keys[0].time) return keys[0].c;
+            for (int i = 1; i < keys.Length; i++)
+                if (t <= keys[i].time)
+                    return mode == GradientMode.Fixed ? keys[i].c : Color.Lerp(keys[i - 1].c, keys[i].c, (t - keys[i - 1].time) / (keys[i].time - keys[i - 1].time));
+            return keys[keys.Length - 1].c;
+        }
+    }
+
+    public class LightmapData
+    {
+        public Texture2D lightmapColor { get; set; }
+        public Texture2D lightmapDir { get; set; }
+        public Texture2D shadowMask { get; set; }
+    }
+    public enum LightmapsMode { NonDirectional, CombinedDirectional }
+    public static class LightmapSettings
+    {
+        public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
+        public static LightmapsMode lightmapsMode { get; set; }
+    }
+    public static class RenderSettings
+    {
+        public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f);
+        public static bool fog { get; set; }
+        public static Color fogColor { get; set; } = Color.gray;
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+        public virtual bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+    }
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+    }
+    public class SphereCollider : Collider { public Vector3 center { get; set; } public float radius { get; set; } = 0.5f; }
+    public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } }
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity { get; set; }
+        public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
+        public float mass { get; set; } = 1f;
+    }
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger { get; set; }
+        public Vector2 offset { get; set; }
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public bool OverlapPoint(Vector2 point) { return false; }
+    }
+    public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
+    public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
+    public class PolygonCollider2D : Collider2D { public Vector2[] points { get; set; } = new Vector2[0]; }
+
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Collider collider { get; set; }
+        public Transform transform { get { return collider?.transform; } }
+        public Rigidbody rigidbody { get { return collider?.attachedRigidbody; } }
+    }
+    public struct RaycastHit2D
+    {
+        public Vector2 point { get; set; }
+        public Vector2 normal { get; set; }
+        public float distance { get; set; }
+        public Collider2D collider { get; set; }
+        public Transform transform { get { return collider?.transform; } }
+        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+    }
+
+    /// <summary>No physics scene here: rays hit nothing.</summary>
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = -5;
+        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return false; }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return new RaycastHit[0]; }
+    }
+    public static class Physics2D
+    {
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -5) { return default(RaycastHit2D); }
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask = -5) { return null; }
+    }
+
+    public static class RectTransformUtility
+    {
+        static Vector3 WorldToLocalScreen(Camera cam, Vector3 world) { return cam == null ? world : cam.WorldToScreenPoint(world); }
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) { return WorldToLocalScreen(cam, worldPoint); }
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            if (cam == null) { worldPoint = screenPoint; return true; }
+            Ray ray = cam.ScreenPointToRay(screenPoint);
+            var plane = new Plane(rect.rotation * Vector3.back, rect.position);
+            if (!plane.Raycast(ray, out float enter)) { worldPoint = Vector3.zero; return false; }
+            worldPoint = ray.GetPoint(enter);
+            return true;
+        }
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = Vector2.zero;
+            if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out Vector3 world)) return false;
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
+        }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) { return RectangleContainsScreenPoint(rect, screenPoint, null); }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local) && rect.rect.Contains(local);
+        }
+        public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
+        {
+            var corners = new Vector3[4];
+            var b = new Bounds();
+            bool first = true;
+            foreach (RectTransform rt in child.GetComponentsInChildren<RectTransform>())
+            {
+                rt.GetWorldCorners(corners);
+                foreach (Vector3 c in corners)
+                {
+                    Vector3 p = root.InverseTransformPoint(c);
+                    if (first) { b = new Bounds(p, Vector3.zero); first = false; } else b.Encapsulate(p);
+                }
+            }
+            return b;
+        }
+        public static Bounds CalculateRelativeRectTransformBounds(Transform trans) { return CalculateRelativeRectTransformBounds(trans, trans); }
+        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) { return rectTransform.rect; }
+        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) { return point; }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
+    public enum LightProbeUsage { Off, BlendProbes, UseProxyVolume = 4, CustomProvided = 8 }
+    public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
+    public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
+    public enum StencilOp { Keep, Zero, Replace, IncrementSaturate, DecrementSaturate, Invert, IncrementWrap, DecrementWrap }
+    [Flags] public enum ColorWriteMask { Alpha = 1, Blue = 2, Green = 4, Red = 8, All = 15 }
+}
