@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Sh.Tests
+{
+    public class Placeholder
+    {
+        [Fact]
+        public void Builds() { }
+    }
+}
