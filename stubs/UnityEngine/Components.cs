@@ -125,6 +125,7 @@ namespace UnityEngine
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100f;
         public Vector4 border { get; private set; }
+        public Vector2 textureRectOffset { get { return Vector2.zero; } }
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
         public bool packed { get { return false; } }
         public Texture2D associatedAlphaSplitTexture { get { return null; } }
@@ -508,17 +509,21 @@ namespace UnityEngine
     public struct UILineInfo { public int startCharIdx; public int height; public float topY; public float leading; }
     public struct UICharInfo { public Vector2 cursorPos; public float charWidth; }
 
-    /// <summary>Measures text with a plain estimate: each character half the font size wide, lines 1.15 font sizes high.</summary>
+    /// <summary>Measures text with a plain estimate: each character half the font size wide, lines 1.15 font sizes high; four vertices a character.</summary>
     public class TextGenerator
     {
         readonly List<UILineInfo> lineList = new List<UILineInfo>();
-        string last = "";
+        readonly List<UIVertex> vertList = new List<UIVertex>();
+        readonly List<UICharInfo> charList = new List<UICharInfo>();
+        public TextGenerator() { }
+        public TextGenerator(int initialCapacity) { }
         public int lineCount { get { return lineList.Count; } }
-        public int characterCount { get { return last.Length; } }
-        public int characterCountVisible { get { return last.Length; } }
+        public int characterCount { get { return charList.Count; } }
+        public int characterCountVisible { get { return charList.Count; } }
+        public int vertexCount { get { return vertList.Count; } }
         public IList<UILineInfo> lines { get { return lineList; } }
-        public IList<UICharInfo> characters { get { return last.Select((c, i) => new UICharInfo { charWidth = 7 }).ToList(); } }
-        public IList<UIVertex> verts { get { return new List<UIVertex>(); } }
+        public IList<UICharInfo> characters { get { return charList; } }
+        public IList<UIVertex> verts { get { return vertList; } }
         public Rect rectExtents { get; private set; }
         public int fontSizeUsedForBestFit { get; private set; }
 
@@ -530,7 +535,7 @@ namespace UnityEngine
         {
             var result = new List<string>();
             float maxWidth = s.horizontalOverflow == HorizontalWrapMode.Wrap && s.generationExtents.x > 0 ? s.generationExtents.x : float.MaxValue;
-            int perLine = Math.Max(1, (int)(maxWidth / CharWidth(s)));
+            int perLine = Math.Max(1, (int)Math.Min(int.MaxValue, maxWidth / CharWidth(s)));
             foreach (string line in text.Split('\n'))
             {
                 string rest = line;
@@ -547,20 +552,31 @@ namespace UnityEngine
         public float GetPreferredHeight(string str, TextGenerationSettings settings) { return Wrap(Plain(str, settings.richText), settings).Count * LineHeight(settings); }
         public bool Populate(string str, TextGenerationSettings settings)
         {
-            last = Plain(str, settings.richText);
-            lineList.Clear();
-            int start = 0; float y = 0;
-            foreach (string l in Wrap(last, settings))
+            string text = Plain(str, settings.richText);
+            lineList.Clear(); vertList.Clear(); charList.Clear();
+            float w = CharWidth(settings), h = LineHeight(settings), y = 0;
+            int start = 0;
+            foreach (string l in Wrap(text, settings))
             {
-                lineList.Add(new UILineInfo { startCharIdx = start, height = (int)LineHeight(settings), topY = y });
-                start += l.Length; y -= LineHeight(settings);
+                lineList.Add(new UILineInfo { startCharIdx = start, height = (int)h, topY = y });
+                for (int i = 0; i < l.Length; i++)
+                {
+                    float x = i * w;
+                    charList.Add(new UICharInfo { cursorPos = new Vector2(x, y), charWidth = w });
+                    foreach (Vector2 p in new[] { new Vector2(x, y), new Vector2(x + w, y), new Vector2(x + w, y - h), new Vector2(x, y - h) })
+                        vertList.Add(new UIVertex { position = p, color = settings.color });
+                }
+                start += l.Length; y -= h;
             }
             fontSizeUsedForBestFit = settings.fontSize;
-            rectExtents = new Rect(0, 0, GetPreferredWidth(str, settings), -y);
+            rectExtents = new Rect(0, y, GetPreferredWidth(str, settings), -y);
             return true;
         }
         public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context) { return Populate(str, settings); }
         public void Invalidate() { }
+        public void GetCharacters(List<UICharInfo> characters) { characters.Clear(); characters.AddRange(charList); }
+        public void GetLines(List<UILineInfo> lines) { lines.Clear(); lines.AddRange(lineList); }
+        public void GetVertices(List<UIVertex> vertices) { vertices.Clear(); vertices.AddRange(vertList); }
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, NintendoNetworkAccount, Social, Search }
@@ -809,4 +825,27 @@ namespace UnityEngine.Rendering
     public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
     public enum StencilOp { Keep, Zero, Replace, IncrementSaturate, DecrementSaturate, Invert, IncrementWrap, DecrementWrap }
     [Flags] public enum ColorWriteMask { Alpha = 1, Blue = 2, Green = 4, Red = 8, All = 15 }
+}
+
+namespace UnityEngine.U2D
+{
+    public class SpriteAtlas : Object
+    {
+        public int spriteCount { get { return 0; } }
+        public bool isVariant { get { return false; } }
+        public string tag { get { return name; } }
+        public Sprite GetSprite(string name) { return (Sprite)Resources.Placeholder(name, typeof(Sprite)); }
+        public int GetSprites(Sprite[] sprites) { return 0; }
+        public bool CanBindTo(Sprite sprite) { return true; }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms.Impl
+{
+    public class LocalUser
+    {
+        public bool authenticated { get { return false; } }
+        public string userName { get { return ""; } }
+        public string id { get { return ""; } }
+    }
 }

@@ -222,16 +222,30 @@ namespace UnityEngine
             else if (typeof(Component).IsAssignableFrom(type)) o = type.IsAbstract ? null : GameObject.CreateAsset(name).GetComponent(type);
             else if (type == typeof(Sprite)) o = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
             else if (type == typeof(Texture) || type == typeof(Texture2D)) o = new Texture2D(4, 4);
-            else if (type == typeof(TextAsset)) o = new TextAsset("");
+            else if (type == typeof(TextAsset)) o = LoadText(path) ?? new TextAsset("");
             else if (type == typeof(Shader)) o = new Shader();
             else if (type == typeof(Material)) o = new Material((Shader)null);
             else if (type == typeof(Font)) o = new Font();
             else if (type == typeof(AudioClip)) o = AudioClip.Create(name, 0, 1, 44100, false);
             else if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
                 o = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type);
+            else if (type == typeof(RenderTexture)) o = new RenderTexture(4, 4, 0);
             if (o != null) o.name = name;
             loaded[(path, type)] = o;
             return o;
+        }
+
+        /// <summary>Where text assets are read from: UNITY_RESOURCES_PATH, else a Resources folder beside the program.</summary>
+        public static string root { get; set; } = Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH") ?? Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        /// <summary>A file shipped under the resources root as path.* (.txt, .bytes, .json, ...), as a TextAsset.</summary>
+        static TextAsset LoadText(string path)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string full = Path.Combine(root, path), dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            string file = Directory.GetFiles(dir, Path.GetFileName(full) + ".*").Where(f => !f.EndsWith(".meta")).OrderBy(f => f).FirstOrDefault();
+            return file == null ? null : new TextAsset(File.ReadAllBytes(file));
         }
 
         public static Object Load(string path) { return Placeholder(path, typeof(GameObject)); }
@@ -299,6 +313,7 @@ namespace UnityEngine
         readonly byte[] data;
         public TextAsset() : this("") { }
         public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes) { data = bytes; }
         public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
         public byte[] bytes { get { return data; } }
     }
@@ -436,21 +451,44 @@ namespace UnityEngine
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
     }
 
+    /// <summary>JSON of the engine's kind: public fields and [SerializeField] fields, no properties.</summary>
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
+        static JsonSerializerOptions Options(bool indented)
         {
-            if (obj == null) return "";
-            return JsonSerializer.Serialize(obj, obj.GetType(), new JsonSerializerOptions(options) { WriteIndented = prettyPrint });
+            var resolver = new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver();
+            resolver.Modifiers.Add(info =>
+            {
+                if (info.Kind != System.Text.Json.Serialization.Metadata.JsonTypeInfoKind.Object) return;
+                for (int i = info.Properties.Count - 1; i >= 0; i--)
+                    if (!(info.Properties[i].AttributeProvider is System.Reflection.FieldInfo)) info.Properties.RemoveAt(i);
+                foreach (var f in info.Type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+                {
+                    if (!f.IsDefined(typeof(SerializeField), true)) continue;
+                    var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
+                    FieldInfoHolder h = new FieldInfoHolder(f);
+                    p.Get = h.Get; p.Set = h.Set;
+                    info.Properties.Add(p);
+                }
+            });
+            return new JsonSerializerOptions { IncludeFields = true, WriteIndented = indented, TypeInfoResolver = resolver };
         }
-        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-        public static object FromJson(string json, Type type) { return JsonSerializer.Deserialize(json, type, options); }
+        sealed class FieldInfoHolder
+        {
+            readonly System.Reflection.FieldInfo f;
+            public FieldInfoHolder(System.Reflection.FieldInfo f) { this.f = f; }
+            public object Get(object o) { return f.GetValue(o); }
+            public void Set(object o, object v) { f.SetValue(o, v); }
+        }
+        public static string ToJson(object obj) { return ToJson(obj, false); }
+        public static string ToJson(object obj, bool prettyPrint) { return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), Options(prettyPrint)); }
+        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, Options(false)); }
+        public static object FromJson(string json, Type type) { return JsonSerializer.Deserialize(json, type, Options(false)); }
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
-            object src = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), options);
-            foreach (var f in objectToOverwrite.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)) f.SetValue(objectToOverwrite, f.GetValue(src));
+            object src = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), Options(false));
+            foreach (var f in objectToOverwrite.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) f.SetValue(objectToOverwrite, f.GetValue(src));
         }
     }
 

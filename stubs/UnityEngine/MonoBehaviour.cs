@@ -87,6 +87,7 @@ namespace UnityEngine
         internal string methodName;
         internal object waitingFor;
         internal float resumeAt;
+        internal int yieldFrame;
         public bool done { get; private set; }
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
@@ -102,7 +103,7 @@ namespace UnityEngine
                 case CustomYieldInstruction c: return !c.keepWaiting;
                 case Coroutine c: return c.done;
                 case AsyncOperation a: return a.isDone;
-                default: return !endOfFrame;
+                default: return !endOfFrame && Time.frameCount > yieldFrame;
             }
         }
 
@@ -132,6 +133,7 @@ namespace UnityEngine
                     case AsyncOperation a when a.isDone: continue;
                 }
                 waitingFor = y;
+                yieldFrame = Time.frameCount;
                 return;
             }
         }

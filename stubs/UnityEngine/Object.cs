@@ -168,7 +168,11 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-            if (isPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !destroyed) return AddComponent(type);
+            if (isPlaceholder && !destroyed && typeof(Component).IsAssignableFrom(type))
+            {
+                Type concrete = type.IsAbstract ? Placeholders.Concrete(type) : type;
+                if (concrete != null) return AddComponent(concrete);
+            }
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -602,10 +606,9 @@ namespace UnityEngine
 
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
-            bool engine = src.GetType().Assembly == typeof(Object).Assembly;
             for (Type t = src.GetType(); t != null && t != typeof(Component); t = t.BaseType)
             {
-                bool engineType = t.Assembly == typeof(Object).Assembly;
+                bool engineType = Placeholders.IsEngineType(t);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || f.IsInitOnly && !engineType) continue;
@@ -644,6 +647,17 @@ namespace UnityEngine
     static class Placeholders
     {
         const int MaxDepth = 3;
+
+        /// <summary>The engine component that stands for an abstract engine type asked of a placeholder.</summary>
+        internal static Type Concrete(Type abstractType)
+        {
+            foreach (Type t in new[] { typeof(UI.Image), typeof(UI.Button), typeof(UI.VerticalLayoutGroup), typeof(MeshRenderer), typeof(BoxCollider), typeof(BoxCollider2D), typeof(UI.GraphicRaycaster), typeof(EventSystems.StandaloneInputModule), typeof(UI.Outline) })
+                if (abstractType.IsAssignableFrom(t)) return t;
+            return null;
+        }
+
+        /// <summary>The engine's own classes (in UnityEngine namespaces): copied whole, never filled.</summary>
+        internal static bool IsEngineType(Type t) { return t.Namespace != null && (t.Namespace == "UnityEngine" || t.Namespace.StartsWith("UnityEngine.")); }
         [ThreadStatic] static int depth;
 
         public static void FillFields(Component c)
@@ -657,7 +671,7 @@ namespace UnityEngine
         {
             for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
-                if (t.Assembly == typeof(Object).Assembly) continue;
+                if (IsEngineType(t)) continue;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
@@ -675,14 +689,13 @@ namespace UnityEngine
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                if (depth >= MaxDepth || type.IsAbstract) return null;
+                if (depth >= MaxDepth || type.IsAbstract && Concrete(type) == null) return null;
                 var go = new GameObject(name, true, true);
                 go.transform.SetParent(owner, false);
                 if (type == typeof(GameObject)) return go;
                 return go.GetComponent(type);
             }
-            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
-                return Activator.CreateInstance(type);
+            if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder("placeholder/" + name, type);
             if (type.IsDefined(typeof(SerializableAttribute), false) && type.IsClass && !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
                 return Activator.CreateInstance(type);
             return null;
