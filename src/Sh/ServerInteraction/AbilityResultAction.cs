@@ -14,7 +14,7 @@ namespace Sh.ServerInteraction {
     /// The parameterless constructor also sets the empty list, so any instance it builds keeps the
     /// rule that the list is never null.
     /// </summary>
-    private AbilityResultAction() { damages_ = pb::ReadOnlyCollectionsCache.Get<global::Damage>(); }
+    private AbilityResultAction() { damages_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.Damage>(); }
     /// <summary>
     /// The default instance has no optional fields set, because the three 0 arguments convert to
     /// int? values that carry a value. It also holds the shared empty damage list.
@@ -23,7 +23,7 @@ namespace Sh.ServerInteraction {
         default(int),
         default(int),
         default(global::Sh.ServerInteraction.AbilityResultAction.Types.Result),
-        default(scg::IList<global::Damage>),
+        default(scg::IList<global::Sh.ServerInteraction.Damage>),
         0,
         0,
         0);
@@ -43,7 +43,7 @@ namespace Sh.ServerInteraction {
         int _targetId, 
         int _abilityId, 
         global::Sh.ServerInteraction.AbilityResultAction.Types.Result _result, 
-        scg::IList<global::Damage> _damages, 
+        scg::IList<global::Sh.ServerInteraction.Damage> _damages, 
         int? _healValue, 
         int? _abilityInstanceId, 
         int? _emitterId) {
@@ -52,7 +52,7 @@ namespace Sh.ServerInteraction {
       this.result_ = _result;
       // A null list becomes the shared empty collection. This lets the code skip null checks on
       // damages_.
-      this.damages_ = _damages != null ? new sco::ReadOnlyCollection<global::Damage>(_damages) : pb::ReadOnlyCollectionsCache.Get<global::Damage>();
+      this.damages_ = _damages != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.Damage>(_damages) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.Damage>();
       if (_healValue.HasValue) {
         this.healValue_ = _healValue.Value;
         this.hasHealValue = true;
@@ -107,7 +107,7 @@ namespace Sh.ServerInteraction {
           // Field 4 is length-delimited, with wire type 2, so its tag is (4 << 3) | 2 = 34. Each
           // element of the repeated field is its own embedded Damage message.
           case 34: {
-            damages_ = input.ReadMessageArray<global::Damage>(tag, global::Damage.DefaultInstance, extensionRegistry);
+            damages_ = input.ReadMessageArray<global::Sh.ServerInteraction.Damage>(tag, global::Sh.ServerInteraction.Damage.DefaultInstance, extensionRegistry);
             break;
           }
           case 40: {
@@ -129,7 +129,7 @@ namespace Sh.ServerInteraction {
       
       // When field 4 is absent, the list is set to the shared empty collection, so DamagesList and
       // DamagesNullOrEmpty never see null.
-      if (damages_ == null) { damages_ = pb::ReadOnlyCollectionsCache.Get<global::Damage>(); }
+      if (damages_ == null) { damages_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.Damage>(); }
       input.CheckLastTagZero();
     }
     
@@ -167,6 +167,7 @@ namespace Sh.ServerInteraction {
         HEAL = 3,
         PROJECTILE = 4,
         ABSORB = 5,
+        NONE = APPLY_ON_TARGET,
       }
       
     }
@@ -186,7 +187,7 @@ namespace Sh.ServerInteraction {
       get { return result_; }
     }
     
-    private sco::ReadOnlyCollection<global::Damage> damages_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.Damage> damages_;
     /// <summary>
     /// Despite its name, this property only checks the count. The constructors make sure the list
     /// is never null.
@@ -194,7 +195,7 @@ namespace Sh.ServerInteraction {
     public bool DamagesNullOrEmpty {
       get { return damages_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::Damage> DamagesList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.Damage> DamagesList {
       get { return damages_; }
     }
     
@@ -264,7 +265,7 @@ namespace Sh.ServerInteraction {
       size += pb::CodedOutputStream.ComputeInt32Size(2, abilityId_);
       size += pb::CodedOutputStream.ComputeEnumSize(3, (int) Result);
       if (damages_ != null) {
-        foreach (global::Damage element in damages_) {
+        foreach (global::Sh.ServerInteraction.Damage element in damages_) {
           // Each element adds its own tag, length prefix and body, because the field is not
           // packed.
           size += pb::CodedOutputStream.ComputeMessageSize(4, element);
@@ -467,11 +468,11 @@ namespace Sh.ServerInteraction {
     /// The parameterless constructor starts with the shared empty list, so modifiers_ is never
     /// null.
     /// </summary>
-    private BuffAbilityAction() { modifiers_ = pb::ReadOnlyCollectionsCache.Get<global::BuffModifier>(); }
+    private BuffAbilityAction() { modifiers_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BuffModifier>(); }
     private static readonly BuffAbilityAction defaultInstance = new BuffAbilityAction(
         default(int),
         default(int),
-        default(scg::IList<global::BuffModifier>));
+        default(scg::IList<global::Sh.ServerInteraction.BuffModifier>));
     /// <summary>
     /// This is the extension field number on BaseAction. It must be unique and match the peer.
     /// </summary>
@@ -481,12 +482,12 @@ namespace Sh.ServerInteraction {
     public BuffAbilityAction(
         int _targetId, 
         int _abilityId, 
-        scg::IList<global::BuffModifier> _modifiers) {
+        scg::IList<global::Sh.ServerInteraction.BuffModifier> _modifiers) {
       this.targetId_ = _targetId;
       this.abilityId_ = _abilityId;
       // A null list becomes the shared empty collection. A list that is not null is wrapped, not
       // copied.
-      this.modifiers_ = _modifiers != null ? new sco::ReadOnlyCollection<global::BuffModifier>(_modifiers) : pb::ReadOnlyCollectionsCache.Get<global::BuffModifier>();
+      this.modifiers_ = _modifiers != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.BuffModifier>(_modifiers) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BuffModifier>();
     }
     
     public BuffAbilityAction(
@@ -516,14 +517,14 @@ namespace Sh.ServerInteraction {
           }
           // Field 3 holds embedded messages, with wire type 2, so its tag is (3 << 3) | 2 = 26.
           case 26: {
-            modifiers_ = input.ReadMessageArray<global::BuffModifier>(tag, global::BuffModifier.DefaultInstance, extensionRegistry);
+            modifiers_ = input.ReadMessageArray<global::Sh.ServerInteraction.BuffModifier>(tag, global::Sh.ServerInteraction.BuffModifier.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
       
       // An absent field 3 leaves the shared empty list, keeping modifiers_ non-null.
-      if (modifiers_ == null) { modifiers_ = pb::ReadOnlyCollectionsCache.Get<global::BuffModifier>(); }
+      if (modifiers_ == null) { modifiers_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BuffModifier>(); }
       input.CheckLastTagZero();
     }
     
@@ -554,11 +555,11 @@ namespace Sh.ServerInteraction {
       get { return abilityId_; }
     }
     
-    private sco::ReadOnlyCollection<global::BuffModifier> modifiers_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.BuffModifier> modifiers_;
     public bool ModifiersNullOrEmpty {
       get { return modifiers_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::BuffModifier> ModifiersList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.BuffModifier> ModifiersList {
       get { return modifiers_; }
     }
     
@@ -582,7 +583,7 @@ namespace Sh.ServerInteraction {
       size += pb::CodedOutputStream.ComputeInt32Size(1, targetId_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, abilityId_);
       if (modifiers_ != null) {
-        foreach (global::BuffModifier element in modifiers_) {
+        foreach (global::Sh.ServerInteraction.BuffModifier element in modifiers_) {
           size += pb::CodedOutputStream.ComputeMessageSize(3, element);
         }
       }

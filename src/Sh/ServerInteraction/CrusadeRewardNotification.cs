@@ -59,7 +59,7 @@ namespace Sh.ServerInteraction {
     /// empty.
     /// </summary>
     static CrusadeRewardNotification() {
-      defaultInstance = new CrusadeRewardNotification(null, null);
+      defaultInstance = new CrusadeRewardNotification((global::System.Collections.Generic.IList<global::Sh.Settings.Reward>) null, null);
       // Get a reference to the initialized protocol buffer type to make sure
       // its static constructor is invoked before any types that extend it.
       object.ReferenceEquals(Notifications.Descriptor, null);

@@ -25,26 +25,26 @@ namespace Sh.ServerInteraction {
     /// </summary>
     private FestivalPoint() {
       rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
-      generatedEnemies_ = pb::ReadOnlyCollectionsCache.Get<global::BattleObject>();
+      generatedEnemies_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject>();
       mobIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
-      units_ = pb::ReadOnlyCollectionsCache.Get<global::UnitEntry>();
+      units_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
     }
     
     public FestivalPoint(
         int _pointId, 
         scg::IList<global::Sh.Settings.Reward> _rewards, 
-        scg::IList<global::BattleObject> _generatedEnemies, 
+        scg::IList<global::Sh.ServerInteraction.BattleObject> _generatedEnemies, 
         scg::IList<int> _mobIds, 
-        scg::IList<global::UnitEntry> _units, 
-        global::CharacterWithClanInfo _opponent, 
+        scg::IList<global::Sh.ServerInteraction.UnitEntry> _units, 
+        global::Sh.ServerInteraction.CharacterWithClanInfo _opponent, 
         bool? _enemiesInitialized) {
       pointId_ = _pointId;
       // The caller's list is wrapped, not copied, so later changes to it through the caller's
       // reference show up in this message.
       rewards_ = _rewards == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>() : new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards);
-      generatedEnemies_ = _generatedEnemies == null ? pb::ReadOnlyCollectionsCache.Get<global::BattleObject>() : new sco::ReadOnlyCollection<global::BattleObject>(_generatedEnemies);
+      generatedEnemies_ = _generatedEnemies == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject>() : new sco::ReadOnlyCollection<global::Sh.ServerInteraction.BattleObject>(_generatedEnemies);
       mobIds_ = _mobIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new sco::ReadOnlyCollection<int>(_mobIds);
-      units_ = _units == null ? pb::ReadOnlyCollectionsCache.Get<global::UnitEntry>() : new sco::ReadOnlyCollection<global::UnitEntry>(_units);
+      units_ = _units == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>() : new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry>(_units);
       opponent_ = _opponent;
       // Null means "not set": HasEnemiesInitialized stays false and the field is left out of the
       // output.
@@ -82,7 +82,7 @@ namespace Sh.ServerInteraction {
             break;
           }
           case 26: {
-            generatedEnemies_ = input.ReadMessageArray(tag, global::BattleObject.DefaultInstance, extensionRegistry);
+            generatedEnemies_ = input.ReadMessageArray(tag, global::Sh.ServerInteraction.BattleObject.DefaultInstance, extensionRegistry);
             break;
           }
           // Field 4 is accepted both unpacked (32, varint) and packed (34, length-delimited).
@@ -92,11 +92,11 @@ namespace Sh.ServerInteraction {
             break;
           }
           case 42: {
-            units_ = input.ReadMessageArray(tag, global::UnitEntry.DefaultInstance, extensionRegistry);
+            units_ = input.ReadMessageArray(tag, global::Sh.ServerInteraction.UnitEntry.DefaultInstance, extensionRegistry);
             break;
           }
           case 50: {
-            opponent_ = input.ReadMessage<global::CharacterWithClanInfo>(global::CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+            opponent_ = input.ReadMessage<global::Sh.ServerInteraction.CharacterWithClanInfo>(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
             break;
           }
           case 56: {
@@ -112,13 +112,13 @@ namespace Sh.ServerInteraction {
         rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       }
       if (generatedEnemies_ == null) {
-        generatedEnemies_ = pb::ReadOnlyCollectionsCache.Get<global::BattleObject>();
+        generatedEnemies_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject>();
       }
       if (mobIds_ == null) {
         mobIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       if (units_ == null) {
-        units_ = pb::ReadOnlyCollectionsCache.Get<global::UnitEntry>();
+        units_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
       }
       input.CheckLastTagZero();
     }
@@ -148,11 +148,11 @@ namespace Sh.ServerInteraction {
       get { return rewards_; }
     }
     
-    private readonly sco::ReadOnlyCollection<global::BattleObject> generatedEnemies_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.BattleObject> generatedEnemies_;
     public bool GeneratedEnemiesNullOrEmpty {
       get { return generatedEnemies_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::BattleObject> GeneratedEnemiesList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.BattleObject> GeneratedEnemiesList {
       get { return generatedEnemies_; }
     }
     
@@ -164,19 +164,19 @@ namespace Sh.ServerInteraction {
       get { return mobIds_; }
     }
     
-    private readonly sco::ReadOnlyCollection<global::UnitEntry> units_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> units_;
     public bool UnitsNullOrEmpty {
       get { return units_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::UnitEntry> UnitsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> UnitsList {
       get { return units_; }
     }
     
-    private readonly global::CharacterWithClanInfo opponent_;
+    private readonly global::Sh.ServerInteraction.CharacterWithClanInfo opponent_;
     public bool HasOpponent {
       get { return opponent_ != null; }
     }
-    public global::CharacterWithClanInfo Opponent {
+    public global::Sh.ServerInteraction.CharacterWithClanInfo Opponent {
       get { return opponent_; }
     }
     
@@ -232,7 +232,7 @@ namespace Sh.ServerInteraction {
         }
       }
       if (generatedEnemies_ != null) {
-        foreach (global::BattleObject element in generatedEnemies_) {
+        foreach (global::Sh.ServerInteraction.BattleObject element in generatedEnemies_) {
           size += pb::CodedOutputStream.ComputeMessageSize(3, element);
         }
       }
@@ -245,7 +245,7 @@ namespace Sh.ServerInteraction {
         size += mobIds_.Count;
       }
       if (units_ != null) {
-        foreach (global::UnitEntry element in units_) {
+        foreach (global::Sh.ServerInteraction.UnitEntry element in units_) {
           size += pb::CodedOutputStream.ComputeMessageSize(5, element);
         }
       }

@@ -185,7 +185,7 @@ namespace Sh.ServerInteraction {
     private static readonly BackToCrusadeNotification defaultInstance = new BackToCrusadeNotification(null);
     public BackToCrusadeNotification(
         scg::IList<global::Sh.Settings.Reward> _rewards) {
-      rewards_ = _rewards != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      rewards_ = _rewards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
 
     }
 
@@ -243,7 +243,7 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
     /// <summary>
     /// This only tests Count. It relies on the constructors having replaced a null list with the
     /// empty collection.
@@ -251,7 +251,7 @@ namespace Sh.ServerInteraction {
     public bool RewardsNullOrEmpty {
       get { return rewards_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
       get { return rewards_; }
     }
     
@@ -548,7 +548,7 @@ namespace Sh.ServerInteraction {
         global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.DropSourceType? _sourceType) {
       // A null card list becomes the shared empty read-only collection, so cards_ is never null
       // after construction. A non-null list is wrapped, not copied as far as this code shows.
-      cards_ = _cards != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop>(_cards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop>();
+      cards_ = _cards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop>(_cards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop>();
       if (_sourceType != null) {
         sourceType_ = _sourceType.Value;
         hasSourceType = true;
@@ -760,11 +760,11 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop> cards_;
+    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop> cards_;
     public bool CardsNullOrEmpty {
       get { return cards_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop> CardsList {
+    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.CollectionCardsDropNotification.Types.CardDrop> CardsList {
       get { return cards_; }
     }
     
@@ -869,7 +869,7 @@ namespace Sh.ServerInteraction {
         global::Sh.ServerInteraction.RewardForCollectorsPassNotification.Types.Reason _reason,
         int _collectionSetId,
         scg::IList<global::Sh.Settings.Reward> _rewards) {
-      rewards_ = _rewards != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      rewards_ = _rewards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       reason_ = _reason;
       collectionSetId_ = _collectionSetId;
 
@@ -954,11 +954,11 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+    private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
     public bool RewardsNullOrEmpty {
       get { return rewards_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+    public global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
       get { return rewards_; }
     }
     

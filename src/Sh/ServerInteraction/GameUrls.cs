@@ -13,7 +13,7 @@ namespace Sh.ServerInteraction
     /// </summary>
     public class GameUrls
     {
-        private const string LastServerUrlKey = "GameUrls.LastServerUrlKey";
+        public const string LastServerUrlKey = "GameUrls.LastServerUrlKey";
         [NotNull]
         private readonly ReadOnlyCollection<string> _defaultUrls;
         [CanBeNull]

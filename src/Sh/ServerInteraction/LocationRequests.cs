@@ -453,7 +453,7 @@ namespace   Sh.ServerInteraction {
         #region Default Instance
 
         static StackAction() {
-          defaultInstance = new StackAction(null, null);
+          defaultInstance = new StackAction((global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo) null, null);
           object.ReferenceEquals(Sh.ServerInteraction.LocationRequests.Descriptor, null);
         }
 
@@ -620,7 +620,7 @@ namespace   Sh.ServerInteraction {
         #region Default Instance
 
         static UnstackAction() {
-          defaultInstance = new UnstackAction(null, null);
+          defaultInstance = new UnstackAction((global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo) null, null);
           object.ReferenceEquals(Sh.ServerInteraction.LocationRequests.Descriptor, null);
         }
 

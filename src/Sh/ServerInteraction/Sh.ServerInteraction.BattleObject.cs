@@ -305,6 +305,9 @@ namespace Sh.ServerInteraction {
       NO_SIDE = 0,
       ATTACKER = 1,
       DEFENDER = 2,
+      // A unit shown outside a battle, and a zone change that nobody won.
+      USER = NO_SIDE,
+      NOBODY = NO_SIDE,
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

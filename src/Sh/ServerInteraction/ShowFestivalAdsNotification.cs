@@ -53,7 +53,7 @@ namespace Sh.ServerInteraction {
     }
     
     static ShowFestivalAdsNotification() {
-      defaultInstance = new ShowFestivalAdsNotification(null, null);
+      defaultInstance = new ShowFestivalAdsNotification((string) null, null);
       // Get a reference to the initialized protocol buffer type to make sure
       // its static constructor is invoked before any types that extend it.
       object.ReferenceEquals(Notifications.Descriptor, null);

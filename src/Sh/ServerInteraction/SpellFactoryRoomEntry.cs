@@ -417,7 +417,7 @@ namespace Sh.ServerInteraction {
         /// <summary>
         /// Empty queue and no spell portion.
         /// </summary>
-        private static readonly Production defaultInstance = new Production(null, null);
+        private static readonly Production defaultInstance = new Production((scg::IList<int>) null, null);
         private readonly sco::ReadOnlyCollection<int> queue_;
         private readonly global::Sh.ServerInteraction.RoomProcessPortion spellPortion_;
         

@@ -15,19 +15,19 @@ namespace Sh.Settings {
     /// </summary>
     private static readonly AbililtyFilters defaultInstance = new AbililtyFilters((scg::IList<Ability.Types.Tag>) null, (scg::IList<Ability.Types.Tag>) null);
 
-    private readonly sco::ReadOnlyCollection<global::Ability.Types.Tag> includedTags_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Ability.Types.Tag> includedTags_;
     public bool IncludedTagsNullOrEmpty {
       get { return includedTags_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::Ability.Types.Tag> IncludedTagsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Ability.Types.Tag> IncludedTagsList {
       get { return includedTags_; }
     }
     
-    private readonly sco::ReadOnlyCollection<global::Ability.Types.Tag> excludedTags_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Ability.Types.Tag> excludedTags_;
     public bool ExcludedTagsNullOrEmpty {
       get { return excludedTags_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::Ability.Types.Tag> ExcludedTagsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Ability.Types.Tag> ExcludedTagsList {
       get { return excludedTags_; }
     }
     
@@ -64,13 +64,13 @@ namespace Sh.Settings {
           // length-prefixed run (tag 10). Both are accepted.
           case 8:
           case 10: {
-            includedTags_ = input.ReadEnumArray<global::Ability.Types.Tag>(tag);
+            includedTags_ = input.ReadEnumArray<global::Sh.Settings.Ability.Types.Tag>(tag);
             continue;
           }
           // Field 2 works the same way: tag 16 is the unpacked form and tag 18 is the packed form.
           case 16:
           case 18: {
-            excludedTags_ = input.ReadEnumArray<global::Ability.Types.Tag>(tag);
+            excludedTags_ = input.ReadEnumArray<global::Sh.Settings.Ability.Types.Tag>(tag);
             continue;
           }
         }
@@ -78,10 +78,10 @@ namespace Sh.Settings {
       // A field missing from the stream leaves its list null. Swapping in the shared empty
       // collection means Count is always safe to read.
       if (includedTags_ == null) {
-        includedTags_ = pb::ReadOnlyCollectionsCache.Get<global::Ability.Types.Tag>();
+        includedTags_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Ability.Types.Tag>();
       }
       if (excludedTags_ == null) {
-        excludedTags_ = pb::ReadOnlyCollectionsCache.Get<global::Ability.Types.Tag>();
+        excludedTags_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Ability.Types.Tag>();
       }
       input.CheckLastTagZero();
     }
@@ -98,16 +98,16 @@ namespace Sh.Settings {
     /// Touching the descriptor forces the Abilities type to initialize before this message is used.
     /// </summary>
     static AbililtyFilters() {
-      object.ReferenceEquals(global::Abilities.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
     
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       if (includedTags_.Count > 0) {
-        output.WriteEnumArray<global::Ability.Types.Tag>(1, includedTags_);
+        output.WriteEnumArray<global::Sh.Settings.Ability.Types.Tag>(1, includedTags_);
       }
       if (excludedTags_.Count > 0) {
-        output.WriteEnumArray<global::Ability.Types.Tag>(2, excludedTags_);
+        output.WriteEnumArray<global::Sh.Settings.Ability.Types.Tag>(2, excludedTags_);
       }
     }
 
@@ -126,7 +126,7 @@ namespace Sh.Settings {
       {
         int dataSize = 0;
         if (includedTags_.Count > 0) {
-          foreach (global::Ability.Types.Tag element in includedTags_) {
+          foreach (global::Sh.Settings.Ability.Types.Tag element in includedTags_) {
             dataSize += pb::CodedOutputStream.ComputeEnumSizeNoTag((int) element);
           }
           size += dataSize;
@@ -136,7 +136,7 @@ namespace Sh.Settings {
       {
         int dataSize = 0;
         if (excludedTags_.Count > 0) {
-          foreach (global::Ability.Types.Tag element in excludedTags_) {
+          foreach (global::Sh.Settings.Ability.Types.Tag element in excludedTags_) {
             dataSize += pb::CodedOutputStream.ComputeEnumSizeNoTag((int) element);
           }
           size += dataSize;
@@ -185,8 +185,8 @@ namespace Sh.Settings {
     }
     
     public override void PrintTo(global::System.Text.StringBuilder writer) {
-      PrintField<global::Ability.Types.Tag>("includedTags", includedTags_, writer);
-      PrintField<global::Ability.Types.Tag>("excludedTags", excludedTags_, writer);
+      PrintField<global::Sh.Settings.Ability.Types.Tag>("includedTags", includedTags_, writer);
+      PrintField<global::Sh.Settings.Ability.Types.Tag>("excludedTags", excludedTags_, writer);
     }
 
   }

@@ -440,7 +440,7 @@ namespace Sh.Settings {
     
     static HuntersMarkDamageModifiers() {
       // The default has both modifiers null, so it serializes to zero bytes.
-      defaultInstance = new HuntersMarkDamageModifiers(null, null);
+      defaultInstance = new HuntersMarkDamageModifiers((global::Sh.Settings.ValueModifier) null, null);
       // This runs the Abilities static initializer first, as in BuffAbilityEntry.
       object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
@@ -560,7 +560,7 @@ namespace Sh.Settings {
     
     static ValueModifierRange() {
       // The default has neither bound, and that empty range serializes to zero bytes.
-      defaultInstance = new ValueModifierRange(null, null);
+      defaultInstance = new ValueModifierRange((global::Sh.Settings.ValueModifier) null, null);
       object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
 

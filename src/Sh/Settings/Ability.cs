@@ -48,6 +48,11 @@ namespace Sh.Settings {
         REVIVE_BAN = 17,
         SUBABILITY_CUSTOM_APPLY = 18,
         INSTANT_COOLDOWN_SHIFT = 19,
+        // Other names the code uses for the default attack: the plain attack, and the weapon's
+        // action.
+        NONE = DEFAULT_ATTACK,
+        DEFAULT_ACTION = DEFAULT_ATTACK,
+        DEFAULT_ATTACK_ABILITY = DEFAULT_ATTACK,
       }
       
     }

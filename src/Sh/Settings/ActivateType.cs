@@ -21,5 +21,8 @@ namespace Sh.Settings
         /// Added after the others so existing values keep their numbers.
         /// </summary>
         CAUSE_DEFAULT_ATTACK_DAMAGE_CRIT = 12,
+        CHAIN_PROJECTILE_CREATED = 13,
+        // The default activation is the "not activated by a trigger" value.
+        INVALID_ACT = DEFAULT_ACTIVATE,
     }
 }

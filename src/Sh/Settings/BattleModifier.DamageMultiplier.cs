@@ -27,7 +27,7 @@ namespace Sh.Settings {
 
     static DamageMultiplierModifier() {
       // Forces the BattleModifiers static initialisation before this type is used.
-      object.ReferenceEquals(global::Sh.Settings.Proto.BattleModifiers.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.BattleModifiers.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return new DamageMultiplierModifier(input, extensionRegistry); }

@@ -24,7 +24,7 @@ namespace Sh.Settings {
         public static pb::GeneratedExtensionLite<global::Sh.Settings.BattleModifier,global::Sh.Settings.DisableAbilitiesModifier> Ext;
 
         static DisableAbilitiesModifier() {
-            object.ReferenceEquals(global::Sh.Settings.Proto.BattleModifiers.Descriptor, null);
+            object.ReferenceEquals(global::Sh.Settings.BattleModifiers.Descriptor, null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return new DisableAbilitiesModifier(input, extensionRegistry); }
@@ -37,7 +37,7 @@ namespace Sh.Settings {
         /// collection.
         /// </summary>
         public DisableAbilitiesModifier(scg::IList<int> _abilities) {
-            abilities_ = _abilities != null ? new ReadOnlyCollection<int>(_abilities) : pbc::ReadOnlyCollectionsCache.Get<int>();
+            abilities_ = _abilities != null ? new ReadOnlyCollection<int>(_abilities) : pb::ReadOnlyCollectionsCache.Get<int>();
         }
         public DisableAbilitiesModifier(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
             uint tag;
@@ -69,7 +69,7 @@ namespace Sh.Settings {
             }
             // Fills in an empty list when field 1 never appeared.
             if (abilities_ == null) {
-                abilities_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+                abilities_ = pb::ReadOnlyCollectionsCache.Get<int>();
             }
             input.CheckLastTagZero();
         }

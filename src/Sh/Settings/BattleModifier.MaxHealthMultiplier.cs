@@ -26,7 +26,7 @@ namespace Sh.Settings {
     /// The comparison is discarded. It only triggers BattleModifiers initialisation.
     /// </summary>
     static MaxHealthMultiplierModifier() {
-      object.ReferenceEquals(global::Sh.Settings.Proto.BattleModifiers.Descriptor, null);
+      object.ReferenceEquals(global::Sh.Settings.BattleModifiers.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return new MaxHealthMultiplierModifier(input, extensionRegistry); }

@@ -24,7 +24,7 @@ namespace Sh.Settings {
         public static pb::GeneratedExtensionLite<global::Sh.Settings.BattleModifier,global::Sh.Settings.ValueMultiplierModifier> Ext;
 
         static ValueMultiplierModifier() {
-            object.ReferenceEquals(global::Sh.Settings.Proto.BattleModifiers.Descriptor, null);
+            object.ReferenceEquals(global::Sh.Settings.BattleModifiers.Descriptor, null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return new ValueMultiplierModifier(input, extensionRegistry); }

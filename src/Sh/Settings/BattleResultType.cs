@@ -8,5 +8,7 @@ namespace Sh.Settings
         WIN = 1,
         DEFEAT = 2,
         ALL_DEFEAT = 3,
+        TIMEOUT = 4,
+        DRAW_REPEAT_BATTLE = 5,
     }
 }

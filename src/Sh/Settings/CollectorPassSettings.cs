@@ -253,7 +253,7 @@ public override int GetHashCode() {
           
           input.CheckLastTagZero();
         }
-        private static readonly PurchaseRewardView defaultInstance = new PurchaseRewardView(null, null);
+        private static readonly PurchaseRewardView defaultInstance = new PurchaseRewardView((string) null, null);
         static PurchaseRewardView() { object.ReferenceEquals(global::Sh.Settings.CollectorPass.Descriptor, null); }
 public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return new PurchaseRewardView(input, extensionRegistry); }
 
@@ -349,7 +349,7 @@ public override int GetHashCode() {
           
           input.CheckLastTagZero();
         }
-        private static readonly AdditionalRewardView defaultInstance = new AdditionalRewardView(null, null);
+        private static readonly AdditionalRewardView defaultInstance = new AdditionalRewardView((string) null, null);
         static AdditionalRewardView() { object.ReferenceEquals(global::Sh.Settings.CollectorPass.Descriptor, null); }
 public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return new AdditionalRewardView(input, extensionRegistry); }
 

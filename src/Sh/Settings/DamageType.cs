@@ -8,5 +8,6 @@ namespace Sh.Settings
         UNKNOWN_DAMAGE = 0,
         PHYSICAL = 1,
         MAGICAL = 2,
+        NONE = UNKNOWN_DAMAGE,
     }
 }

@@ -541,7 +541,7 @@ namespace Sh.Settings {
     /// GLOBAL is the fallback when field 1 is missing from the input.
     /// </summary>
     private readonly global::Sh.ServerInteraction.ChatType chatType_ = global::Sh.ServerInteraction.ChatType.GLOBAL;
-    private readonly pbc::ReadOnlyCollection<global::Rarity> rarities_;
+    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Rarity> rarities_;
     private readonly int cooldown_;
 
     static SharingItemsInfoToChat() {
@@ -549,14 +549,14 @@ namespace Sh.Settings {
     }
 
     private SharingItemsInfoToChat() {
-      rarities_ = pb::ReadOnlyCollectionsCache.Get<global::Rarity>();
+      rarities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Rarity>();
     }
 
-    public SharingItemsInfoToChat(global::Sh.ServerInteraction.ChatType _chatType, int _cooldown, IList<global::Rarity> _rarities) {
+    public SharingItemsInfoToChat(global::Sh.ServerInteraction.ChatType _chatType, int _cooldown, IList<global::Sh.Settings.Rarity> _rarities) {
       chatType_ = _chatType;
       // Wraps without copying, like the coefficients list. A null argument gives the shared empty
       // collection.
-      rarities_ = _rarities != null ? new pbc::ReadOnlyCollection<global::Rarity>(_rarities) : pb::ReadOnlyCollectionsCache.Get<global::Rarity>();
+      rarities_ = _rarities != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Rarity>(_rarities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Rarity>();
       cooldown_ = _cooldown;
     }
 
@@ -583,7 +583,7 @@ namespace Sh.Settings {
           // packed length-delimited form (2 << 3 | 2). Data written either way parses.
           case 16:
           case 18: {
-            rarities_ = input.ReadEnumArray<global::Rarity>(tag);
+            rarities_ = input.ReadEnumArray<global::Sh.Settings.Rarity>(tag);
             break;
           }
           case 24: {
@@ -595,7 +595,7 @@ namespace Sh.Settings {
 
       // Covers input with no rarities, so RaritiesList is never null.
       if (rarities_ == null) {
-        rarities_ = pb::ReadOnlyCollectionsCache.Get<global::Rarity>();
+        rarities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Rarity>();
       }
       input.CheckLastTagZero();
     }
@@ -619,7 +619,7 @@ namespace Sh.Settings {
       get { return rarities_.Count == 0; }
     }
 
-    public pbc::ReadOnlyCollection<global::Rarity> RaritiesList {
+    public pbc::ReadOnlyCollection<global::Sh.Settings.Rarity> RaritiesList {
       get { return rarities_; }
     }
 

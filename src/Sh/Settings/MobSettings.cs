@@ -15,7 +15,7 @@ namespace Sh.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class MobSettings : pb::GeneratedMessageLite<MobSettings> {
     private MobSettings() {
-      power_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+      power_ = pb::ReadOnlyCollectionsCache.Get<int>();
     }
     /// <summary>
     /// Description and icon are null in the default instance. WriteTo passes them on as they are.
@@ -43,7 +43,7 @@ namespace Sh.Settings {
       icon_ = _icon;
       // The list wraps the caller's list without copying it, so later changes to the caller's list
       // show through. A null list becomes a shared empty collection.
-      power_ = _power != null ? new ReadOnlyCollection<int>(_power) : pbc::ReadOnlyCollectionsCache.Get<int>();
+      power_ = _power != null ? new ReadOnlyCollection<int>(_power) : pb::ReadOnlyCollectionsCache.Get<int>();
     }
     public MobSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
@@ -89,7 +89,7 @@ namespace Sh.Settings {
       }
       // Ensures PowerList and PowerNullOrEmpty never see null when field 15 was absent.
       if (power_ == null) {
-        power_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+        power_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       input.CheckLastTagZero();
     }

@@ -23,5 +23,7 @@ namespace Sh.Settings
 		PLAYER_OBJECT,
 		PARENT_ABILITY_SUBJECTS,
 		AOE_CASTER,
+		// A target given by its position alone.
+		PLAIN = NO_TARGET,
 	}
 }

@@ -8,6 +8,10 @@ namespace Sh.Settings
 		NO_TEAM,
 		ENEMY,
 		TEAMMATES,
-		ANY_TEAM
+		ANY_TEAM,
+
+		// The same teams as the side relation of a trigger names them.
+		OPPONENTS = ENEMY,
+		ALLIES = TEAMMATES
 	}
 }

@@ -23,7 +23,7 @@ namespace Sh.Settings {
     /// A null argument leaves that field unset and keeps it out of the output. A non-null value,
     /// even zero, is written.
     /// </summary>
-    public TutorialCameraTweenTo(global::System.Nullable<int> _roomId, global::System.Nullable<int> _unitId, global::Pair _coordinate, global::System.Nullable<float> _scale, global::System.Nullable<bool> _alwaysShow) {
+    public TutorialCameraTweenTo(global::System.Nullable<int> _roomId, global::System.Nullable<int> _unitId, global::Sh.Settings.Pair _coordinate, global::System.Nullable<float> _scale, global::System.Nullable<bool> _alwaysShow) {
       if (_roomId != null) { roomId_ = _roomId.Value; hasRoomId = true;}
       if (_unitId != null) { unitId_ = _unitId.Value; hasUnitId = true;}
       this.coordinate_ = _coordinate;
@@ -61,7 +61,7 @@ namespace Sh.Settings {
           }
           case 26: {
             // A repeated field 3 replaces the earlier coordinate rather than merging into it.
-            coordinate_ = input.ReadMessage<global::Pair>(global::Pair.DefaultInstance, extensionRegistry);
+            coordinate_ = input.ReadMessage<global::Sh.Settings.Pair>(global::Sh.Settings.Pair.DefaultInstance, extensionRegistry);
             break;
           }
           case 37: {
@@ -106,11 +106,11 @@ namespace Sh.Settings {
       get { return unitId_; }
     }
     
-    private readonly global::Pair coordinate_;
+    private readonly global::Sh.Settings.Pair coordinate_;
     public bool HasCoordinate {
       get { return coordinate_ != null; }
     }
-    public global::Pair Coordinate {
+    public global::Sh.Settings.Pair Coordinate {
       get { return coordinate_; }
     }
     

@@ -11,7 +11,7 @@ namespace Sh.Settings {
     /// <summary>
     /// The default has a null room and a null info text.
     /// </summary>
-    private static readonly TutorialDragQueuedUnit defaultInstance = new TutorialDragQueuedUnit(null, null);
+    private static readonly TutorialDragQueuedUnit defaultInstance = new TutorialDragQueuedUnit((global::Sh.Settings.TutorialSelectCustomRoom) null, null);
     static TutorialDragQueuedUnit() {
       object.ReferenceEquals(global::Sh.Settings.Proto.Tutorial.Descriptor, null);
     }

@@ -16,7 +16,7 @@ namespace Sh.Settings {
       object.ReferenceEquals(global::Sh.Settings.Proto.Tutorial.Descriptor, null);
     }
     
-    public TutorialShowArrowOnLocationObject(string _nameUI, global::Sh.Settings.ArrowOrientation _orientation, global::Vector3Float _offset) {
+    public TutorialShowArrowOnLocationObject(string _nameUI, global::Sh.Settings.ArrowOrientation _orientation, global::Sh.Settings.Vector3Float _offset) {
       this.nameUI_ = _nameUI;
       this.orientation_ = _orientation;
       this.offset_ = _offset;
@@ -47,7 +47,7 @@ namespace Sh.Settings {
             break;
           }
           case 26: {
-            offset_ = input.ReadMessage<global::Vector3Float>(global::Vector3Float.DefaultInstance, extensionRegistry);
+            offset_ = input.ReadMessage<global::Sh.Settings.Vector3Float>(global::Sh.Settings.Vector3Float.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -79,11 +79,11 @@ namespace Sh.Settings {
       get { return orientation_; }
     }
     
-    private readonly global::Vector3Float offset_;
+    private readonly global::Sh.Settings.Vector3Float offset_;
     public bool HasOffset {
       get { return offset_ != null; }
     }
-    public global::Vector3Float Offset {
+    public global::Sh.Settings.Vector3Float Offset {
       get { return offset_; }
     }
     

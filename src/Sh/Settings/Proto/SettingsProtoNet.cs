@@ -535,7 +535,7 @@ namespace Sh.Settings {
     }
     
     static RewardsOffer() {
-      defaultInstance = new RewardsOffer(/* selectableRewardPackIds: */ null, /* rewardPackIdsGeneratedAfterPurchase: */ null);
+      defaultInstance = new RewardsOffer(/* selectableRewardPackIds: */ (scg::IList<int>) null, /* rewardPackIdsGeneratedAfterPurchase: */ null);
       object.ReferenceEquals(global::Sh.Settings.Proto.Offer.Descriptor, null);
     }
     

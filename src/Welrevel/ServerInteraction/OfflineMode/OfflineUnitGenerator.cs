@@ -13,6 +13,7 @@ using Sh.Units.Stats;
 using UnityEngine;
 
 namespace Sh.ServerInteraction.OfflineMode {
+    using Unit = Sh.Units.Unit;
     public static class OfflineUnitGenerator {
         public static UnitEntry GenerateEntryFromUnitInfo(UnitInfo unitInfo) {
             // Id -1 and accepted=false mark a unit that has not yet joined the location.

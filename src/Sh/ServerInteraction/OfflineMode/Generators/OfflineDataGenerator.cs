@@ -114,7 +114,7 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
 				tierId = tiers[UnityEngine.Random.Range(0, tiers.Count)].Id;
 			}
 
-			return CreateEquipmentEntryByEquipment(equipment, new EquipmentEntry(equipmentId, tierId));
+			return CreateEquipmentEntryByEquipment(equipment, new EquipmentEntry(equipmentId, tierId, null, null, null, null, null, null, null));
 		}
 
 		public static EquipmentEntry CreateDefaultEquipmentEntry (int equipmentId, int tierId = -1) {
@@ -124,7 +124,7 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
 				tierId = tiers[UnityEngine.Random.Range(0, tiers.Count)].Id;
 			}
 
-			return CreateEquipmentEntryByEquipment(equipment, new EquipmentEntry(equipmentId, tierId));
+			return CreateEquipmentEntryByEquipment(equipment, new EquipmentEntry(equipmentId, tierId, null, null, null, null, null, null, null));
 		}
 
 		/// <summary>
@@ -154,14 +154,14 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
 							// The int overload of Random.Range never returns Max. A range of 5..8
 							// yields 5, 6 or 7.
 							int statModifierValue = UnityEngine.Random.Range(statParameterEntry.StatsModifier.StatModifier.AbsoluteRandom.Min, statParameterEntry.StatsModifier.StatModifier.AbsoluteRandom.Max);
-							genParameterEntry.SetExtension(StatParameterEntry.Ext, new StatParameterEntry(new StatValueModifier(statParameterEntry.StatsModifier.Type, new ValueModifier(statModifierValue))));
+							genParameterEntry.SetExtension(StatParameterEntry.Ext, new StatParameterEntry(new StatValueModifier(statParameterEntry.StatsModifier.Type, new ValueModifier(statModifierValue, null, null, null, null))));
 						}
 
 						// Relative for set unique parameters
 						if (statParameterEntry.StatsModifier.StatModifier.HasRelativeRandom && !statParameterEntry.StatsModifier.StatModifier.HasRelative) {
 							// The float overload of Random.Range includes both bounds.
 							float statModifierValue = UnityEngine.Random.Range(statParameterEntry.StatsModifier.StatModifier.RelativeRandom.ValueRange.Min, statParameterEntry.StatsModifier.StatModifier.RelativeRandom.ValueRange.Max);
-							genParameterEntry.SetExtension(StatParameterEntry.Ext, new StatParameterEntry(new StatValueModifier(statParameterEntry.StatsModifier.Type, new ValueModifier(null, statModifierValue))));
+							genParameterEntry.SetExtension(StatParameterEntry.Ext, new StatParameterEntry(new StatValueModifier(statParameterEntry.StatsModifier.Type, new ValueModifier(null, statModifierValue, null, null, null))));
 						}
 					}
 
@@ -174,7 +174,7 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
 							genParameterEntry = new ParameterEntry(ParameterEntry.Types.Type.ABILITY_PARAMETER, parameterEntry.Id);
 							// The grade comes from the template, not from the equipment tier, and
 							// the strategy is always Random here.
-							genParameterEntry.SetExtension(AbilityParameterEntry.Ext, new AbilityParameterEntry(GenerateAbilityEntry(DataHelper.AbilityData.GetAbilityById(abilityParameterEntry.AbilityEntryRandom.Id), abilityParameterEntry.AbilityEntryRandom.Grade, GeneratorStrategy.Random)));
+							genParameterEntry.SetExtension(AbilityParameterEntry.Ext, new AbilityParameterEntry(GenerateAbilityEntry(DataHelper.AbilityData.GetAbilityById(abilityParameterEntry.AbilityEntryRandom.Id), abilityParameterEntry.AbilityEntryRandom.Grade, GeneratorStrategy.Random), null));
 						}
 					}
 
@@ -317,11 +317,11 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
 				foreach (VariableDamage variableDamage in gradeDamage.DamageList) {
 					// Each damage entry keeps its fixed range unless a random range exists. In
 					// that case the strategy turns the random range into a concrete range.
-					resultDamageVariable.Add(new VariableDamage(variableDamage.Type, !variableDamage.HasValueRangeRandom ? variableDamage.ValueRange : OfflineRangeGenerator.IntRangeRandomToIntRange(variableDamage.ValueRangeRandom, strategy)));
+					resultDamageVariable.Add(new VariableDamage(variableDamage.Type, !variableDamage.HasValueRangeRandom ? variableDamage.ValueRange : OfflineRangeGenerator.IntRangeRandomToIntRange(variableDamage.ValueRangeRandom, strategy), null));
 				}
 			}
 
-			abilityEntryBuilder.SetExtension(DefaultAttackAbilityEntry.Ext, new DefaultAttackAbilityEntry(resultDamageVariable));
+			abilityEntryBuilder.SetExtension(DefaultAttackAbilityEntry.Ext, new DefaultAttackAbilityEntry(resultDamageVariable, null));
 		}
 
 		private static void GenerateChangeHealthAbility (Ability ability, AbilityEntry abilityEntryBuilder, int grade, GeneratorStrategy strategy) {

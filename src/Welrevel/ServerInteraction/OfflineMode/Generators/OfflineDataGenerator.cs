@@ -28,7 +28,7 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
             // Tier abilities go first, ahead of the template's own parameters, so the order of the
             // list depends on this.
             foreach (var abilityRef in tier.AbilityRefList) {
-                var ability = new ParameterEntry(ParameterEntry.Types.Type.ABILITY_PARAMETER);
+                var ability = new ParameterEntry(ParameterEntry.Types.Type.ABILITY_PARAMETER, null);
                 // The ability reference is stored next to the rolled ability so that the entry can
                 // be rolled again later.
                 ability.SetExtension(AbilityParameterEntry.Ext, new AbilityParameterEntry(GenerateAbility(abilityRef, strategy), abilityRef));
@@ -59,7 +59,7 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
         }
 
         private static ParameterEntry BuildParameter<T>(ParameterEntry builder, GeneratedExtensionLite<ParameterEntry, T> extension, T extensionValue) {
-            var generated = new ParameterEntry(builder.Type);
+            var generated = new ParameterEntry(builder.Type, null);
             generated.SetExtension(extension, extensionValue);
             return generated;
         }
