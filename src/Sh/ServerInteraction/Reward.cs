@@ -88,7 +88,7 @@ namespace Sh.ServerInteraction {
     /// this type is used; the comparison result itself is thrown away.
     /// </summary>
     static EquipmentReward() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Reward.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Reward.Descriptor, null);
     }
     #endregion
     
@@ -268,7 +268,7 @@ namespace Sh.ServerInteraction {
     
     #region Extensions
     static UnitInfo() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Reward.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Reward.Descriptor, null);
     }
     #endregion
     
@@ -480,7 +480,7 @@ namespace Sh.ServerInteraction {
     
     #region Extensions
     static UnitInfoRandom() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Reward.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Reward.Descriptor, null);
     }
     #endregion
     
@@ -618,7 +618,7 @@ namespace Sh.ServerInteraction {
     
     #region Extensions
     static UnitReward() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Reward.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Reward.Descriptor, null);
     }
     #endregion
     
@@ -782,7 +782,7 @@ namespace Sh.ServerInteraction {
     
     #region Extensions
     static HappinessReward() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Reward.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Reward.Descriptor, null);
     }
     #endregion
     

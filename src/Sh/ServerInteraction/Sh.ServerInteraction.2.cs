@@ -21,7 +21,7 @@ namespace Sh.ServerInteraction {
     /// first used.
     /// </summary>
     static AddUnitCounters() {
-      object.ReferenceEquals(Unit.Descriptor, null);
+      object.ReferenceEquals(Proto.Unit.Descriptor, null);
     }
     
     /// <summary>
@@ -202,7 +202,7 @@ namespace Sh.ServerInteraction {
         /// Forces Unit's static initialization, in the same way as the enclosing message.
         /// </summary>
         static CounterValue() {
-          object.ReferenceEquals(Unit.Descriptor, null);
+          object.ReferenceEquals(Proto.Unit.Descriptor, null);
         }
         
         private CounterValue() {}

@@ -176,7 +176,7 @@ namespace Sh.ServerInteraction {
         defaultInstance = new UnitEntry(0, global::Sh.Settings.Sex.MALE, false, null, 0, null, null, 0, null, null, null, null, 0, null, null, null);
         // The result is discarded. Touching Unit.Descriptor only forces Unit's type initializer to
         // run before this type is used.
-        object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+        object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
     }
     
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -277,7 +277,7 @@ namespace Sh.ServerInteraction {
       static PregnancyState() {
           // In the default instance, fatherInfo and name are null, and sex is MALE.
           defaultInstance = new PregnancyState(0, global::Sh.Settings.Sex.MALE, 0, 0, null, null, null);
-          object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
       }
       
       public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -471,7 +471,7 @@ namespace Sh.ServerInteraction {
       }
       static FatherInfo() {
           defaultInstance = new FatherInfo(0, null, null);
-          object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
       }
       
       public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -611,7 +611,7 @@ namespace Sh.ServerInteraction {
       }
       static QueueState() {
           defaultInstance = new QueueState(0, 0);
-          object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
       }
       
       public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -716,7 +716,7 @@ namespace Sh.ServerInteraction {
       }
       static ChildState() {
           defaultInstance = new ChildState(0, 0);
-          object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
       }
       
       public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -821,7 +821,7 @@ namespace Sh.ServerInteraction {
       }
       static PregnancyCooldown() {
           defaultInstance = new PregnancyCooldown(0, 0);
-          object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
       }
       
       public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -930,7 +930,7 @@ namespace Sh.ServerInteraction {
       static EquipmentSlot() {
           // The default slot type is UNKNOWN_EQUIPMENT with index 0.
           defaultInstance = new EquipmentSlot(global::Sh.Settings.EquipmentType.UNKNOWN_EQUIPMENT, 0);
-          object.ReferenceEquals(global::Sh.ServerInteraction.Unit.Descriptor, null);
+          object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Unit.Descriptor, null);
       }
       
       public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {

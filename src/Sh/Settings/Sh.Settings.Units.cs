@@ -20,7 +20,7 @@ namespace Sh.Settings {
     static UnitStatDescription() {
       // Reads Unit.Descriptor only so that type's static initialization runs before this message
       // is used; the result is discarded.
-      object.ReferenceEquals(Unit.Descriptor, null);
+      object.ReferenceEquals(Proto.Unit.Descriptor, null);
     }
 
     private UnitStatDescription() {}
@@ -295,7 +295,7 @@ namespace Sh.Settings {
     private static readonly UnitStatValue defaultInstance = new UnitStatValue(UnitStat.UNKNOWN_UNIT_STAT, 0F);
 
     static UnitStatValue() {
-      object.ReferenceEquals(Unit.Descriptor, null);
+      object.ReferenceEquals(Proto.Unit.Descriptor, null);
     }
 
     private UnitStatValue() {}
@@ -411,7 +411,7 @@ namespace Sh.Settings {
     private static readonly UnitStatInfluence defaultInstance = new UnitStatInfluence(UnitStat.UNKNOWN_UNIT_STAT, 0F);
 
     static UnitStatInfluence() {
-      object.ReferenceEquals(Unit.Descriptor, null);
+      object.ReferenceEquals(Proto.Unit.Descriptor, null);
     }
 
     private UnitStatInfluence() {}
@@ -524,7 +524,7 @@ namespace Sh.Settings {
     private static readonly UnitStatModifier defaultInstance = new UnitStatModifier(UnitStat.UNKNOWN_UNIT_STAT, 0F, false);
 
     static UnitStatModifier() {
-      object.ReferenceEquals(Unit.Descriptor, null);
+      object.ReferenceEquals(Proto.Unit.Descriptor, null);
     }
 
     private UnitStatModifier() {}

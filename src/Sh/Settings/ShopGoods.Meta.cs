@@ -1504,11 +1504,13 @@ namespace Sh.Settings {
     public static pb::GeneratedExtensionLite<global::Sh.Settings.ShopGood, global::Sh.Settings.SoulModifierGood> Ext;
 
     private readonly int soulModifier_;
+    private readonly string name_;
 
     private SoulModifierGood() { }
 
-    public SoulModifierGood(int _soulModifier) {
+    public SoulModifierGood(int _soulModifier, string _name) {
       soulModifier_ = _soulModifier;
+      name_ = _name;
     }
 
     public SoulModifierGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1531,13 +1533,18 @@ namespace Sh.Settings {
             input.ReadInt32(out soulModifier_);
             break;
           }
+          case 18:
+          {
+            input.ReadString(out name_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static SoulModifierGood() {
-      defaultInstance = new SoulModifierGood(0);
+      defaultInstance = new SoulModifierGood(0, "");
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -1557,9 +1564,19 @@ namespace Sh.Settings {
       get { return soulModifier_; }
     }
 
+    public bool HasName {
+      get { return name_ != null; }
+    }
+    public string Name {
+      get { return name_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, soulModifier_);
+      if (name_ != null) {
+        output.WriteString(2, name_);
+      }
     }
 
     public override int SerializedSize {
@@ -1569,6 +1586,9 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, soulModifier_);
+      if (name_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(2, name_);
+      }
       return size;
     }
 
@@ -1580,11 +1600,13 @@ namespace Sh.Settings {
       SoulModifierGood other = obj as SoulModifierGood;
       if (other == null) return false;
       if (!soulModifier_.Equals(other.soulModifier_)) return false;
+      if (name_ != other.name_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("soulModifier", true, soulModifier_, writer);
+      PrintField("name", name_ != null, name_, writer);
     }
   }
 
@@ -1701,13 +1723,15 @@ namespace Sh.Settings {
     public static pb::GeneratedExtensionLite<global::Sh.Settings.ShopGood, global::Sh.Settings.RelativeResourceGood> Ext;
 
     private readonly global::Sh.Settings.ResourceType resourceType_;
-    private readonly int percentage_;
+    private readonly string icon_;
+    private readonly string title_;
 
     private RelativeResourceGood() { }
 
-    public RelativeResourceGood(global::Sh.Settings.ResourceType _resourceType, int _percentage) {
+    public RelativeResourceGood(global::Sh.Settings.ResourceType _resourceType, string _icon, string _title) {
       resourceType_ = _resourceType;
-      percentage_ = _percentage;
+      icon_ = _icon;
+      title_ = _title;
     }
 
     public RelativeResourceGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1730,9 +1754,14 @@ namespace Sh.Settings {
             input.ReadEnum(ref resourceType_);
             break;
           }
-          case 16:
+          case 18:
           {
-            input.ReadInt32(out percentage_);
+            input.ReadString(out icon_);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out title_);
             break;
           }
         }
@@ -1741,7 +1770,7 @@ namespace Sh.Settings {
     }
 
     static RelativeResourceGood() {
-      defaultInstance = new RelativeResourceGood(default(global::Sh.Settings.ResourceType), 0);
+      defaultInstance = new RelativeResourceGood(default(global::Sh.Settings.ResourceType), "", "");
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -1761,14 +1790,29 @@ namespace Sh.Settings {
       get { return resourceType_; }
     }
 
-    public int Percentage {
-      get { return percentage_; }
+    public bool HasIcon {
+      get { return icon_ != null; }
+    }
+    public string Icon {
+      get { return icon_; }
+    }
+
+    public bool HasTitle {
+      get { return title_ != null; }
+    }
+    public string Title {
+      get { return title_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteEnum(1, (int) resourceType_, resourceType_);
-      output.WriteInt32(2, percentage_);
+      if (icon_ != null) {
+        output.WriteString(2, icon_);
+      }
+      if (title_ != null) {
+        output.WriteString(3, title_);
+      }
     }
 
     public override int SerializedSize {
@@ -1778,7 +1822,12 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeEnumSize(1, (int) resourceType_);
-      size += pb::CodedOutputStream.ComputeInt32Size(2, percentage_);
+      if (icon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(2, icon_);
+      }
+      if (title_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, title_);
+      }
       return size;
     }
 
@@ -1790,14 +1839,28 @@ namespace Sh.Settings {
       RelativeResourceGood other = obj as RelativeResourceGood;
       if (other == null) return false;
       if (!resourceType_.Equals(other.resourceType_)) return false;
-      if (!percentage_.Equals(other.percentage_)) return false;
+      if (icon_ != other.icon_) return false;
+      if (title_ != other.title_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("resourceType", true, resourceType_, writer);
-      PrintField("percentage", true, percentage_, writer);
+      PrintField("icon", icon_ != null, icon_, writer);
+      PrintField("title", title_ != null, title_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      public enum Percentage {
+        TEN = 0,
+        HALF = 1,
+        FULL = 2,
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1807,11 +1870,13 @@ namespace Sh.Settings {
     public static pb::GeneratedExtensionLite<global::Sh.Settings.ShopGood, global::Sh.Settings.AnimalGood> Ext;
 
     private readonly int animalId_;
+    private readonly global::Sh.Settings.RealPurchase realPurchase_;
 
     private AnimalGood() { }
 
-    public AnimalGood(int _animalId) {
+    public AnimalGood(int _animalId, global::Sh.Settings.RealPurchase _realPurchase) {
       animalId_ = _animalId;
+      realPurchase_ = _realPurchase;
     }
 
     public AnimalGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1834,13 +1899,18 @@ namespace Sh.Settings {
             input.ReadInt32(out animalId_);
             break;
           }
+          case 18:
+          {
+            realPurchase_ = input.ReadMessage(global::Sh.Settings.RealPurchase.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AnimalGood() {
-      defaultInstance = new AnimalGood(0);
+      defaultInstance = new AnimalGood(0, (global::Sh.Settings.RealPurchase) null);
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -1860,9 +1930,19 @@ namespace Sh.Settings {
       get { return animalId_; }
     }
 
+    public bool HasRealPurchase {
+      get { return realPurchase_ != null; }
+    }
+    public global::Sh.Settings.RealPurchase RealPurchase {
+      get { return realPurchase_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, animalId_);
+      if (realPurchase_ != null) {
+        output.WriteMessage(2, realPurchase_);
+      }
     }
 
     public override int SerializedSize {
@@ -1872,6 +1952,9 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, animalId_);
+      if (realPurchase_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, realPurchase_);
+      }
       return size;
     }
 
@@ -1883,11 +1966,13 @@ namespace Sh.Settings {
       AnimalGood other = obj as AnimalGood;
       if (other == null) return false;
       if (!animalId_.Equals(other.animalId_)) return false;
+      if (!object.Equals(realPurchase_, other.realPurchase_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("animalId", true, animalId_, writer);
+      PrintField("realPurchase", realPurchase_ != null, realPurchase_, writer);
     }
   }
 
@@ -1898,15 +1983,21 @@ namespace Sh.Settings {
     public static pb::GeneratedExtensionLite<global::Sh.Settings.ShopGood, global::Sh.Settings.PremiumGood> Ext;
 
     private readonly int premiumId_;
-    private readonly int duration_;
-    private readonly global::Sh.Settings.RealPurchase realPurchase_;
+    private readonly global::Sh.Settings.PremiumGood.Types.PremiumPrice smallPremium_;
+    private readonly global::Sh.Settings.PremiumGood.Types.PremiumPrice largePremium_;
+    private readonly string name_;
+    private readonly string longDescription_;
+    private readonly string icon_;
 
     private PremiumGood() { }
 
-    public PremiumGood(int _premiumId, int _duration, global::Sh.Settings.RealPurchase _realPurchase) {
+    public PremiumGood(int _premiumId, global::Sh.Settings.PremiumGood.Types.PremiumPrice _smallPremium, global::Sh.Settings.PremiumGood.Types.PremiumPrice _largePremium, string _name, string _longDescription, string _icon) {
       premiumId_ = _premiumId;
-      duration_ = _duration;
-      realPurchase_ = _realPurchase;
+      smallPremium_ = _smallPremium;
+      largePremium_ = _largePremium;
+      name_ = _name;
+      longDescription_ = _longDescription;
+      icon_ = _icon;
     }
 
     public PremiumGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1929,14 +2020,29 @@ namespace Sh.Settings {
             input.ReadInt32(out premiumId_);
             break;
           }
-          case 16:
+          case 18:
           {
-            input.ReadInt32(out duration_);
+            smallPremium_ = input.ReadMessage(global::Sh.Settings.PremiumGood.Types.PremiumPrice.DefaultInstance, extensionRegistry);
             break;
           }
           case 26:
           {
-            realPurchase_ = input.ReadMessage(global::Sh.Settings.RealPurchase.DefaultInstance, extensionRegistry);
+            largePremium_ = input.ReadMessage(global::Sh.Settings.PremiumGood.Types.PremiumPrice.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 34:
+          {
+            input.ReadString(out name_);
+            break;
+          }
+          case 42:
+          {
+            input.ReadString(out longDescription_);
+            break;
+          }
+          case 50:
+          {
+            input.ReadString(out icon_);
             break;
           }
         }
@@ -1945,7 +2051,7 @@ namespace Sh.Settings {
     }
 
     static PremiumGood() {
-      defaultInstance = new PremiumGood(0, 0, (global::Sh.Settings.RealPurchase) null);
+      defaultInstance = new PremiumGood(0, (global::Sh.Settings.PremiumGood.Types.PremiumPrice) null, (global::Sh.Settings.PremiumGood.Types.PremiumPrice) null, "", "", "");
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -1965,23 +2071,58 @@ namespace Sh.Settings {
       get { return premiumId_; }
     }
 
-    public int Duration {
-      get { return duration_; }
+    public bool HasSmallPremium {
+      get { return smallPremium_ != null; }
+    }
+    public global::Sh.Settings.PremiumGood.Types.PremiumPrice SmallPremium {
+      get { return smallPremium_; }
     }
 
-    public bool HasRealPurchase {
-      get { return realPurchase_ != null; }
+    public bool HasLargePremium {
+      get { return largePremium_ != null; }
     }
-    public global::Sh.Settings.RealPurchase RealPurchase {
-      get { return realPurchase_; }
+    public global::Sh.Settings.PremiumGood.Types.PremiumPrice LargePremium {
+      get { return largePremium_; }
+    }
+
+    public bool HasName {
+      get { return name_ != null; }
+    }
+    public string Name {
+      get { return name_; }
+    }
+
+    public bool HasLongDescription {
+      get { return longDescription_ != null; }
+    }
+    public string LongDescription {
+      get { return longDescription_; }
+    }
+
+    public bool HasIcon {
+      get { return icon_ != null; }
+    }
+    public string Icon {
+      get { return icon_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, premiumId_);
-      output.WriteInt32(2, duration_);
-      if (realPurchase_ != null) {
-        output.WriteMessage(3, realPurchase_);
+      if (smallPremium_ != null) {
+        output.WriteMessage(2, smallPremium_);
+      }
+      if (largePremium_ != null) {
+        output.WriteMessage(3, largePremium_);
+      }
+      if (name_ != null) {
+        output.WriteString(4, name_);
+      }
+      if (longDescription_ != null) {
+        output.WriteString(5, longDescription_);
+      }
+      if (icon_ != null) {
+        output.WriteString(6, icon_);
       }
     }
 
@@ -1992,9 +2133,20 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, premiumId_);
-      size += pb::CodedOutputStream.ComputeInt32Size(2, duration_);
-      if (realPurchase_ != null) {
-        size += pb::CodedOutputStream.ComputeMessageSize(3, realPurchase_);
+      if (smallPremium_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, smallPremium_);
+      }
+      if (largePremium_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, largePremium_);
+      }
+      if (name_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(4, name_);
+      }
+      if (longDescription_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(5, longDescription_);
+      }
+      if (icon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(6, icon_);
       }
       return size;
     }
@@ -2007,16 +2159,145 @@ namespace Sh.Settings {
       PremiumGood other = obj as PremiumGood;
       if (other == null) return false;
       if (!premiumId_.Equals(other.premiumId_)) return false;
-      if (!duration_.Equals(other.duration_)) return false;
-      if (!object.Equals(realPurchase_, other.realPurchase_)) return false;
+      if (!object.Equals(smallPremium_, other.smallPremium_)) return false;
+      if (!object.Equals(largePremium_, other.largePremium_)) return false;
+      if (name_ != other.name_) return false;
+      if (longDescription_ != other.longDescription_) return false;
+      if (icon_ != other.icon_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("premiumId", true, premiumId_, writer);
-      PrintField("duration", true, duration_, writer);
-      PrintField("realPurchase", realPurchase_ != null, realPurchase_, writer);
+      PrintField("smallPremium", smallPremium_ != null, smallPremium_, writer);
+      PrintField("largePremium", largePremium_ != null, largePremium_, writer);
+      PrintField("name", name_ != null, name_, writer);
+      PrintField("longDescription", longDescription_ != null, longDescription_, writer);
+      PrintField("icon", icon_ != null, icon_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class PremiumPrice : pb::GeneratedMessageLite<PremiumPrice> {
+        private static readonly PremiumPrice defaultInstance;
+
+        private readonly global::Sh.Settings.RealPurchase realPurchase_;
+        private readonly global::Sh.Settings.RealPurchase oldPrice_;
+
+        private PremiumPrice() { }
+
+        public PremiumPrice(global::Sh.Settings.RealPurchase _realPurchase, global::Sh.Settings.RealPurchase _oldPrice) {
+          realPurchase_ = _realPurchase;
+          oldPrice_ = _oldPrice;
+        }
+
+        public PremiumPrice(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                realPurchase_ = input.ReadMessage(global::Sh.Settings.RealPurchase.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 18:
+              {
+                oldPrice_ = input.ReadMessage(global::Sh.Settings.RealPurchase.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static PremiumPrice() {
+          defaultInstance = new PremiumPrice((global::Sh.Settings.RealPurchase) null, (global::Sh.Settings.RealPurchase) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new PremiumPrice(input, extensionRegistry);
+        }
+
+        public static PremiumPrice DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override PremiumPrice DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasRealPurchase {
+          get { return realPurchase_ != null; }
+        }
+        public global::Sh.Settings.RealPurchase RealPurchase {
+          get { return realPurchase_; }
+        }
+
+        public bool HasOldPrice {
+          get { return oldPrice_ != null; }
+        }
+        public global::Sh.Settings.RealPurchase OldPrice {
+          get { return oldPrice_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (realPurchase_ != null) {
+            output.WriteMessage(1, realPurchase_);
+          }
+          if (oldPrice_ != null) {
+            output.WriteMessage(2, oldPrice_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (realPurchase_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(1, realPurchase_);
+          }
+          if (oldPrice_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, oldPrice_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          PremiumPrice other = obj as PremiumPrice;
+          if (other == null) return false;
+          if (!object.Equals(realPurchase_, other.realPurchase_)) return false;
+          if (!object.Equals(oldPrice_, other.oldPrice_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("realPurchase", realPurchase_ != null, realPurchase_, writer);
+          PrintField("oldPrice", oldPrice_ != null, oldPrice_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -4,7 +4,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-namespace Sh.Settings {
+namespace Sh.Settings.Proto {
   #region Messages
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
