@@ -5,7 +5,6 @@ using System.Linq;
 using Sh.ServerInteraction;
 using SimpleJSON;
 using Sh;
-using Sh.Locations;
 using Sh.Settings;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
@@ -141,11 +140,11 @@ public class CustomFightDialog : BaseDialog
 			return;
 		}
 
-		TextAsset txt = Resources.Load<TextAsset>("custom_fight_settings");
+		TextAsset txt = UnityEngine.Resources.Load<TextAsset>("custom_fight_settings");
 		if(txt != null)
 		{
 			InitFromJson(txt.text);
-			Resources.UnloadAsset(txt);
+			UnityEngine.Resources.UnloadAsset(txt);
 			Main.Instance.GuiManager.ShowMessage("custom_fight_settings.json loaded from Resources");
 
 			return;

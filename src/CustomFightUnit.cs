@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sh.Locations;
 using Sh.ServerInteraction;
 using SimpleJSON;
 using Sh;

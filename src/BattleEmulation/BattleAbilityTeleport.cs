@@ -1,5 +1,4 @@
 using System;
-using Sh.Math;
 using Sh.Settings;
 
 namespace BattleEmulation

@@ -2,20 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Sh.Colosseum;
-using Sh.Extensions;
-using Sh.Math.Fixed;
 using Sh.ServerInteraction;
 using static Sh.ServerInteraction.BattleInitialState.Types;
 using static Sh.ServerInteraction.BattleObject.Types;
 using static Sh.ServerInteraction.ClientBattleResult.Types;
 using Sh.Settings;
-using Sh.Settings.Selectors;
 using Sh.Units.Power;
 using Sh.Units.Stats;
 using Ability = Sh.Settings.Ability;
 using AbilityDropSettings = Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings;
 using ObjectAbility = Sh.ServerInteraction.BattleObject.Types.ObjectAbility;
+using UnitStatValue = Sh.Settings.UnitStatValue;
 
 namespace BattleEmulation
 {
@@ -593,7 +590,7 @@ namespace BattleEmulation
 		/// to at least 1 second later and no earlier than camera ready. For example, units settle
 		/// at 2.0 and the camera is ready at 4.0, so the fight starts at 4.0.
 		/// </summary>
-		public void OnUnitMoveDone(int id, Vector2d curPos, bool teleport)
+		public void OnUnitMoveDone(int id, Vector2d curPos, bool teleport = false)
 		{
 			BattleEvents.MoveDone(id, curPos, teleport);
 
@@ -674,6 +671,13 @@ namespace BattleEmulation
 				unit.CheckActivateAbilities(activateType, dependedAbilityData,
 					source, target, dependedValue, dependedAbilityTargets, context);
 			}
+		}
+
+		public void CheckActivateAbilities(ActivateType activateType,
+			BattleAbilityData dependedAbilityData, BattleObject source, BattleObject target, int dependedValue)
+		{
+			CheckActivateAbilities(activateType, dependedAbilityData, source, target, dependedValue, null,
+				AbilityCastContext.Default);
 		}
 
 		private void DropAbility(int unitId, int objectAbilityId)
@@ -1074,7 +1078,7 @@ namespace BattleEmulation
 		/// The 4-decimal rounding lets circles that only touch count as overlapping. Pending units
 		/// are included so that two summons in the same frame do not overlap.
 		/// </summary>
-		public List<BattleUnit> GetUnitsInCircle(Vector2d center, double radius, double tolerance)
+		public List<BattleUnit> GetUnitsInCircle(Vector2d center, double radius, double tolerance = 1)
 		{
 			var result = new List<BattleUnit>();
 			foreach (var unit in _allUnitsList)
@@ -1471,8 +1475,8 @@ namespace BattleEmulation
 				if (!unit.IsDead() && !unit.IsDying() && !unit.Initial)
 				{
 					unit.SuddenDeath(
-						deadBodyPos: null,
-						stopAbilities: true);
+						source: null, abilityData: null,
+						immediate: true);
 				}
 				if (unit.IsDead() || unit.IsDying())
 				{
@@ -1851,7 +1855,7 @@ namespace BattleEmulation
 		}
 
 		public static BattleCalculator InitBattleCalculator(BattleInitialState battleState,
-			IBattleDataProvider dataProvider, IList<AbilityUsage> playerAbilityUsages)
+			IBattleDataProvider dataProvider, IList<AbilityUsage> playerAbilityUsages = null)
 		{
 			var preparedState = BattleHelper.PrepareInitialState(battleState, dataProvider);
 			var bc = new BattleCalculator();

@@ -69,7 +69,7 @@ namespace BattleEmulation {
             OnEventAdded?.Invoke(evt);
         }
 
-        public void MoveBegin(int id, Vector2d curPos, Vector2d dir, double speed, bool teleport)
+        public void MoveBegin(int id, Vector2d curPos, Vector2d dir, double speed, bool teleport = false)
         {
             BattleEventMoveBegin e = new BattleEventMoveBegin();
             e.Init(BattleEventType.UnitMoveBegin, _battleTimeProvider.BattleTime, id, curPos, dir, speed, teleport);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using BattleEmulation;
+using AbilityType = Sh.Settings.Ability.Types.Type;
 
 namespace BattleEmulation
 {
@@ -36,13 +37,13 @@ namespace BattleEmulation
             // Change records are left null here because the client result carries no defender or
             // attacker changes.
             var battleResult = new BattleResult(
-                initialState: initialState,
-                result: clientBattleResult.Result,
-                turnsList: clientBattleResult.TurnsList,
-                defenderChanges: null,
-                attackerChanges: null,
-                stats: clientBattleResult.Stats,
-                unitsHealthList: clientBattleResult.UnitsHealthList);
+                _initialState: initialState,
+                _result: clientBattleResult.Result,
+                _turns: clientBattleResult.TurnsList,
+                _defenderChanges: null,
+                _attackerChanges: null,
+                _stats: clientBattleResult.Stats,
+                _unitsHealth: clientBattleResult.UnitsHealthList);
 
             return battleResult;
         }
@@ -67,7 +68,7 @@ namespace BattleEmulation
             return lastWave;
         }
 
-        public static int GetLastWaveNum(IList<BattleObject> objectsList)
+        public static int GetLastWaveNum(IList<Sh.ServerInteraction.BattleObject> objectsList)
         {
             var lastWave = 0;
             // Objects without a wave number are read as WaveNum, which is presumably its default,
@@ -82,10 +83,10 @@ namespace BattleEmulation
         }
 
 
-        private static BattleObject PrepareBattleUnit(BattleObject battleObjectData, IBattleDataProvider battleDataProvider)
+        private static Sh.ServerInteraction.BattleObject PrepareBattleUnit(Sh.ServerInteraction.BattleObject battleObjectData, IBattleDataProvider battleDataProvider)
         {
-            var abilitiesList = new List<BattleObject.Types.ObjectAbility>();
-            BattleObject.Types.ObjectAbility defaultAbility = null;
+            var abilitiesList = new List<Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
+            Sh.ServerInteraction.BattleObject.Types.ObjectAbility defaultAbility = null;
             foreach (var battleObjectAbility in battleObjectData.AbilitiesList)
             {
                 var ability = battleDataProvider.AbilityData.GetAbilityByEntry(battleObjectAbility.Ability);
@@ -109,27 +110,27 @@ namespace BattleEmulation
             if (defaultAbility != null)
                 abilitiesList.Add(defaultAbility);
 
-            var battleUnit = new BattleObject(
-                id: battleObjectData.Id,
-                side: battleObjectData.Side,
-                abilitiesList: abilitiesList,
-                waveNum: battleObjectData.HasWaveNum ? battleObjectData.WaveNum : default(int?),
-                abilitiesDropSettingsList: battleObjectData.AbilitiesDropSettingsList,
-                summonerId: battleObjectData.HasSummonerId ? battleObjectData.SummonerId : default(int?),
-                unit: battleObjectData.Unit,
-                defence: battleObjectData.Defence);
+            var battleUnit = new Sh.ServerInteraction.BattleObject(
+                _id: battleObjectData.Id,
+                _side: battleObjectData.Side,
+                _abilities: abilitiesList,
+                _waveNum: battleObjectData.HasWaveNum ? battleObjectData.WaveNum : default(int?),
+                _abilitiesDropSettings: battleObjectData.AbilitiesDropSettingsList,
+                _summonerId: battleObjectData.HasSummonerId ? battleObjectData.SummonerId : default(int?),
+                _unit: battleObjectData.Unit,
+                _defence: battleObjectData.Defence);
 
             return battleUnit;
         }
 
         public static BattleResult SwitchSides(BattleResult battleResult)
         {
-            var list = new List<BattleObject>();
+            var list = new List<Sh.ServerInteraction.BattleObject>();
             foreach (var battleObject in battleResult.InitialState.ObjectsList)
             {
-                var switchedUnit = new BattleObject(
+                var switchedUnit = new Sh.ServerInteraction.BattleObject(
                     battleObject.Id,
-                    (BattleObject.Types.Side) (battleObject.Side == BattleObject.Types.Side.ATTACKER ? 2 : 1),
+                    (Sh.ServerInteraction.BattleObject.Types.Side) (battleObject.Side == Sh.ServerInteraction.BattleObject.Types.Side.ATTACKER ? 2 : 1),
                     battleObject.AbilitiesList,
                     battleObject.HasWaveNum ? battleObject.WaveNum : default(int?),
                     battleObject.AbilitiesDropSettingsList,
@@ -141,30 +142,30 @@ namespace BattleEmulation
             }
 
             var initialState = new BattleInitialState(
-                battleType: battleResult.InitialState.BattleType,
-                attacker: battleResult.InitialState.Defender,
-                defender: battleResult.InitialState.Attacker,
-                travelPointId: battleResult.InitialState.HasTravelPointId ? battleResult.InitialState.TravelPointId : default(int?),
-                objectsList: list,
-                summonsList: battleResult.InitialState.SummonsList,
-                randomSeed: battleResult.InitialState.HasRandomSeed ? battleResult.InitialState.RandomSeed : default(int?),
-                syncRequired: battleResult.InitialState.HasSyncRequired ? battleResult.InitialState.SyncRequired : default(bool?),
-                backgroundId: battleResult.InitialState.BackgroundId,
-                tourneySettings: !battleResult.InitialState.HasTourneySettings ? null : battleResult.InitialState.TourneySettings,
-                modifiersList: battleResult.InitialState.ModifiersList,
-                clanWarBattleSlots: battleResult.InitialState.HasClanWarBattleSlots ? battleResult.InitialState.ClanWarBattleSlots : default(int?),
-                customizeItems: battleResult.InitialState.CustomizeItems);
+                _battleType: battleResult.InitialState.BattleType,
+                _attacker: battleResult.InitialState.Defender,
+                _defender: battleResult.InitialState.Attacker,
+                _travelPointId: battleResult.InitialState.HasTravelPointId ? battleResult.InitialState.TravelPointId : default(int?),
+                _objects: list,
+                _summons: battleResult.InitialState.SummonsList,
+                _randomSeed: battleResult.InitialState.HasRandomSeed ? battleResult.InitialState.RandomSeed : default(int?),
+                _syncRequired: battleResult.InitialState.HasSyncRequired ? battleResult.InitialState.SyncRequired : default(bool?),
+                _backgroundId: battleResult.InitialState.BackgroundId,
+                _tourneySettings: !battleResult.InitialState.HasTourneySettings ? null : battleResult.InitialState.TourneySettings,
+                _modifiers: battleResult.InitialState.ModifiersList,
+                _clanWarBattleSlots: battleResult.InitialState.HasClanWarBattleSlots ? battleResult.InitialState.ClanWarBattleSlots : default(int?),
+                _customizeItems: battleResult.InitialState.CustomizeItems);
 
             // Turns, stats, health and the attacker/defender change records are reused unchanged.
             // Only the initial state and the outcome are mirrored.
             var result = new BattleResult(
-                initialState: initialState,
-                result: FlipBattleResult(battleResult.Result),
-                turnsList: battleResult.TurnsList,
-                defenderChanges: battleResult.DefenderChanges,
-                attackerChanges: battleResult.AttackerChanges,
-                stats: battleResult.Stats,
-                unitsHealthList: battleResult.UnitsHealthList);
+                _initialState: initialState,
+                _result: FlipBattleResult(battleResult.Result),
+                _turns: battleResult.TurnsList,
+                _defenderChanges: battleResult.DefenderChanges,
+                _attackerChanges: battleResult.AttackerChanges,
+                _stats: battleResult.Stats,
+                _unitsHealth: battleResult.UnitsHealthList);
 
             return result;
         }
@@ -190,7 +191,7 @@ namespace BattleEmulation
 
         public static BattleInitialState PrepareInitialState(BattleInitialState initialState, IBattleDataProvider battleDataProvider)
         {
-            var list = new List<BattleObject>();
+            var list = new List<Sh.ServerInteraction.BattleObject>();
             foreach (var battleObject in initialState.ObjectsList)
             {
                 var unit = PrepareBattleUnit(battleObject, battleDataProvider);
@@ -208,19 +209,19 @@ namespace BattleEmulation
             }
 
             var eventsDescription = new BattleInitialState(
-                battleType: initialState.BattleType,
-                attacker: initialState.Attacker,
-                defender: initialState.Defender,
-                travelPointId: initialState.HasTravelPointId ? initialState.TravelPointId : default(int?),
-                objectsList: list,
-                summonsList: summonList,
-                randomSeed: initialState.HasRandomSeed ? initialState.RandomSeed : default(int?),
-                syncRequired: initialState.HasSyncRequired ? initialState.SyncRequired : default(bool?),
-                backgroundId: initialState.BackgroundId,
-                tourneySettings: initialState.TourneySettings,
-                modifiersList: initialState.ModifiersList,
-                clanWarBattleSlots: initialState.ClanWarBattleSlots,
-                customizeItems: initialState.CustomizeItems
+                _battleType: initialState.BattleType,
+                _attacker: initialState.Attacker,
+                _defender: initialState.Defender,
+                _travelPointId: initialState.HasTravelPointId ? initialState.TravelPointId : default(int?),
+                _objects: list,
+                _summons: summonList,
+                _randomSeed: initialState.HasRandomSeed ? initialState.RandomSeed : default(int?),
+                _syncRequired: initialState.HasSyncRequired ? initialState.SyncRequired : default(bool?),
+                _backgroundId: initialState.BackgroundId,
+                _tourneySettings: initialState.TourneySettings,
+                _modifiers: initialState.ModifiersList,
+                _clanWarBattleSlots: initialState.ClanWarBattleSlots,
+                _customizeItems: initialState.CustomizeItems
             );
 
             return eventsDescription;

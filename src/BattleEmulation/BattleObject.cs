@@ -430,12 +430,12 @@ namespace BattleEmulation
             }
         }
 
-        public List<BattleUnit> EnemyUnits(bool includeNotAdded)
+        public List<BattleUnit> EnemyUnits(bool includeNotAdded = false)
         {
             return BattleCalculator.GetObjectForces(this, BattleCalculator.ForceType.Enemies, includeNotAdded);
         }
 
-        public List<BattleUnit> TeammateUnits(bool includeNotAdded)
+        public List<BattleUnit> TeammateUnits(bool includeNotAdded = false)
         {
             return BattleCalculator.GetObjectForces(this, BattleCalculator.ForceType.Teammates, includeNotAdded);
         }

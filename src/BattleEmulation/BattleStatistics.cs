@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using Sh.Connection;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Units.Power;
 using Sh.Utils;
-using Settings;
 
 namespace BattleEmulation
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Sh.Settings;
-using Utils;
 
 namespace BattleEmulation
 {
@@ -11,7 +10,7 @@ namespace BattleEmulation
         /// Tries each target setting in order and returns the first one that yields a target.
         /// Throws when curObject is null.
         /// </summary>
-        public static BattleTarget FindTarget(BattleCalculator battleCalculator, BattleObject curObject, BattleObject parentAbilityTarget, Ability ability, AbilityEntry abilityEntry, double distanceRestriction, bool mirrorTargetPos, List<int> dependedAbilityTargets) 
+        public static BattleTarget FindTarget(BattleCalculator battleCalculator, BattleObject curObject, BattleObject parentAbilityTarget, Ability ability, AbilityEntry abilityEntry, double distanceRestriction = double.PositiveInfinity, bool mirrorTargetPos = false, List<int> dependedAbilityTargets = null) 
         {
             if (curObject == null) 
             {

@@ -659,7 +659,7 @@ namespace BattleEmulation
             }
 
             var changeHealthAbility = abilityData.Ability.GetExtension(ChangeHealthAbility.Ext);
-            var abilityFeatures = changeHealthAbility != null ? changeHealthAbility.FeaturesList : new List<ChangeHealthAbility.Types.Feature>();
+            var abilityFeatures = changeHealthAbility != null ? (IList<ChangeHealthAbility.Types.Feature>) changeHealthAbility.FeaturesList : new List<ChangeHealthAbility.Types.Feature>();
 
             // Mortal damage is set to the current health and then skips the shield absorption
             // below, so it always empties the health bar.
@@ -1049,7 +1049,7 @@ namespace BattleEmulation
             return (int)Math.Round(curDamage * damageMultiplierBonus + absoluteDamageBonus + magicBonus + huntersMarkBonus + targetHealthDependedDamageBonus, 4);
         }
 
-        public void SuddenDeath(BattleObject source, BattleAbilityData abilityData, bool immediate)
+        public void SuddenDeath(BattleObject source = null, BattleAbilityData abilityData = null, bool immediate = false)
         {
             SetCurStat(UnitStat.HEALTH, 0);
             BeginDeath(source, abilityData);

@@ -1,5 +1,5 @@
 using System;
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using Sh.Settings;
 
 namespace BattleEmulation

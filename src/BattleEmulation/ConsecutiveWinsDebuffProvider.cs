@@ -1,4 +1,4 @@
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using System;
 using System.Collections.Generic;
 using System.Linq;

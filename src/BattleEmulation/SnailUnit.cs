@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Sh;
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using Sh.Settings;
 
 namespace BattleEmulation
@@ -199,7 +199,7 @@ namespace BattleEmulation
             return result;
         }
 
-        public void SuddenDeath(bool immediate)
+        public void SuddenDeath(bool immediate = false)
         {
             // When immediate is false, the unit stays in the dying state until the next
             // ProcessEffectAbilities call completes the death. The ON_DEATH abilities fire in
@@ -226,10 +226,9 @@ namespace BattleEmulation
             if (!immediate)
             {
                 var trigger = new ActivateAbilityTrigger(
-                    ActivateType.ON_DEATH,
-                    targetType: TargetTypeTeam.TEAMMATES,
-                    extraTargetsCanCast: true);
-                ActivateAbilities(trigger, this, context: AbilityCastContext.Default);
+                    ActivateType.ON_DEATH, null, null, null,
+                    TargetTypeTeam.TEAMMATES, null, null, null, null);
+                ActivateAbilities(trigger, this, null, 0, null, AbilityCastContext.Default);
             }
         }
 

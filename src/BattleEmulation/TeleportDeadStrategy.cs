@@ -1,4 +1,4 @@
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using System.Collections.Generic;
 
 namespace BattleEmulation

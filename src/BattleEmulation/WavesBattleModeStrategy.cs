@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using Sh.Settings;
 
 namespace BattleEmulation

@@ -19,6 +19,10 @@ using UseAbilityAction =
     Sh.ServerInteraction.UseAbilityAction;
 using Logger =
     Sh.Utils.Log.Logger;
+using BattleObject =
+    BattleEmulation.BattleObject;
+using BattleUnit =
+    BattleEmulation.BattleUnit;
 
 #endregion
 

@@ -1,6 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.Animals;
 using Sh.Animals.Shop;
 using Sh.UnityUI.Dialogs.AnimalShop;

@@ -1,6 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.Utils.Log;
 
 namespace Sh

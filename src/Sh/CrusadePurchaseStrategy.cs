@@ -1,6 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.UnityUI.Dialogs.Crusade;
 using Sh.UnityUI.GuiSystem;
 

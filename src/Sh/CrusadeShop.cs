@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Sh.Restrictions;
-using Sh.Settings.Shop;
+using static Sh.Settings.Shop;
 using Sh.Settings.ShopGoods;
 using Sh.Shop;
 

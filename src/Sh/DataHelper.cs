@@ -1,28 +1,19 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using ClientCore.Scripts.Data;
-using Data;
 using Sh.Ad;
 using Sh.ClientCore.Scripts.Data;
 using Sh.Data;
-using Sh.Misc.Extensions;
 using Sh.Location;
 using Sh.Portal;
 using Sh.Premium;
 using Sh.Rooms;
-using Sh.Server;
-using Sh.Server.TimeKeeping;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Spells;
 using Sh.Units.Stats;
 using UnityEngine;
 using ClanWarsProto = Sh.Settings.ClanWars;
-using Calendar = Sh.Settings.Calendar;
-using Sh.ServerInteraction.Session;
-using Sh.FakeSocialNetworks;
-using Sh.Api.Messages.Common.Enums;
 using Sh.Utils;
 using Sh.Utils.Log;
 
@@ -52,9 +43,9 @@ namespace Sh
         private static readonly IMessageWrapper<AdminMessageSettings> AdminMessageSettingsData;
         private static readonly IMessagesDictionary<PremiumAccount> PremiumAccountData;
         private static readonly IMessageWrapper<SoundsSettings> SoundsSettingsData;
-        private static readonly IMessageWrapper<Shop> ShopData;
+        private static readonly IMessageWrapper<Settings.Shop> ShopData;
         private static readonly IMessageWrapper<PlayerBackSettings> PlayerBackGroupData;
-        private static readonly IMessagesDictionary<Lottery> LotteryData;
+        private static readonly IMessagesDictionary<Settings.Lottery> LotteryData;
         private static readonly IMessageWrapper<PushNotificationSettings> PushNotificationSettingsData;
         private static readonly IMessagesDictionary<ClanGift> ClanGiftsData;
         private static readonly IMessageWrapper<Settings.LocationBounds> LocationBoundsData;
@@ -102,6 +93,12 @@ namespace Sh
         public static readonly DataHelperDiamonds Diamonds;
         public static readonly DataHelperChests Chests;
         public static readonly DataHelperObstacles Obstacles;
+
+        // A location cell is 2 m wide and a floor 4 m high; the offsets reach a cell's middle.
+        public const float COORD_SCALE_X = 2f;
+        public const float COORD_SCALE_Y = 4f;
+        public const float ROOM_WIDTH_OFFSET = 1f;
+        public const float ROOM_HEIGHT_OFFSET = 2f;
         public static readonly DataHelperTravelMap TravelMap;
         public static readonly DataHelperLevel Levels;
         public static readonly DataHelperTutorial Tutorials;
@@ -890,9 +887,9 @@ namespace Sh
         /// <summary>
         /// Absent lotteries give null without logging.
         /// </summary>
-        public static Lottery GetLottery(int id)
+        public static Settings.Lottery GetLottery(int id)
         {
-            if (!LotteryData.TryGetValue(id, out Lottery value))
+            if (!LotteryData.TryGetValue(id, out Settings.Lottery value))
             {
                 return null;
             }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Sh.ObjectsProtocol;
-using Sh.ObjectsProtocol.Header;
 using Sh.Settings;
 using Sh.Utils.Log;
 

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using Sh.ObjectsProtocol;
-using Sh.ObjectsProtocol.Header;
 using Sh.Settings;
 using Sh.Utils.Log;
 using JetBrains.Annotations;
+using FestivalShop = Sh.Settings.FestivalShop;
 
 namespace Sh
 {

@@ -1,6 +1,4 @@
 using JetBrains.Annotations;
-using Sh.ObjectsProtocol;
-using Sh.ObjectsProtocol.Header;
 using Sh.Settings;
 using Sh.Utils.Log;
 

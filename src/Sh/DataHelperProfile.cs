@@ -3,6 +3,7 @@ using System.Linq;
 using Sh.Settings;
 using Sh.Utils.Log;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh.Settings;
 using Sh.Utils.Log;
+using Log = Sh.Utils.Log;
 
 namespace Sh
 {

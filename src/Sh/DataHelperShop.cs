@@ -12,12 +12,12 @@ namespace Sh
     /// </summary>
     public class DataHelperShop : IDataHelperElement
     {
-        private readonly IMessageWrapper<Shop> _data;
+        private readonly IMessageWrapper<Settings.Shop> _data;
         private readonly IMessagesCollection<ShopGoodView> _groupsData;
         private readonly List<IShopGoodEntity> _goods;
         private readonly List<IShopGoodGroup> _groups;
         
-        public DataHelperShop(IMessageWrapper<Shop> shop)
+        public DataHelperShop(IMessageWrapper<Settings.Shop> shop)
         {
             _data = shop;
             _groupsData = MessagesReaderFactory.CreateForRepeated(ShopGoodView.DefaultInstance,

@@ -38,12 +38,12 @@ namespace Sh
 		/// <summary>
 		/// Linear scan of the tutorial list; returns null when the id is absent.
 		/// </summary>
-		public Tutorial GetTutorial(int id)
+		public Settings.Tutorial GetTutorial(int id)
 		{
 			TutorialSettings message = _data.GetMessage();
 			for ( int i = 0; i < message.TutorialsList.Count; i++ )
 			{
-				Tutorial tutorial = message.TutorialsList[ i ];
+				Settings.Tutorial tutorial = message.TutorialsList[ i ];
 				if ( tutorial.Id == id )
 				{
 					return tutorial;
@@ -52,7 +52,7 @@ namespace Sh
 			return null;
 		}
 
-		public IList< Tutorial > GetAllTutorials()
+		public IList< Settings.Tutorial > GetAllTutorials()
 		{
 			return _data.GetMessage().TutorialsList;
 		}

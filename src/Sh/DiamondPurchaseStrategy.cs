@@ -1,6 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.UnityUI.GuiSystem;
 
 namespace Sh

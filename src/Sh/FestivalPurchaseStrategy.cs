@@ -1,7 +1,4 @@
 using System.Linq;
-using Platform;
-using Platform.Dialogs.Popups;
-using Platform.HardwareAbstraction;
 using Sh.Festivals;
 using Sh.Settings;
 using Sh.UnityUI;

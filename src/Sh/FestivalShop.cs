@@ -15,7 +15,7 @@ using Sh.Shop.UnityUI;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Offer;
-using Sh.UnityUI.Screens.MainScreen;
+using static Sh.UnityUI.Screens.MainScreen;
 using Sh.Utils.Log;
 using UnityEngine;
 using Logger = Sh.Utils.Log.Logger;

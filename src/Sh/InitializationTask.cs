@@ -15,6 +15,8 @@ using Sh.Settings.Proto;
 using Sh.UnityUI;
 using Assets.Scripts.VisualEffects;
 using Scripts.ServerInteraction.Commands;
+using BaseRequest = Sh.ServerInteraction.BaseRequest;
+using BaseResponse = Sh.ServerInteraction.BaseResponse;
 
 namespace Sh
 {
@@ -81,7 +83,7 @@ namespace Sh
             // Fully qualified so that it resolves to the proto file class, not to the Sh.Battle
             // namespace that is also imported.
             Sh.ServerInteraction.Battle.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Location.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.Location.RegisterAllExtensions(SharedProtoRegistry.instance);
             Quest.RegisterAllExtensions(SharedProtoRegistry.instance);
             Achievement.RegisterAllExtensions(SharedProtoRegistry.instance);
             Reward.RegisterAllExtensions(SharedProtoRegistry.instance);
@@ -90,16 +92,16 @@ namespace Sh
             Sh.ServerInteraction.Proto.StoredItem.RegisterAllExtensions(SharedProtoRegistry.instance);
             Unit.RegisterAllExtensions(SharedProtoRegistry.instance);
             FakeSocialNetwork.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Tutorial.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.Settings.Proto.Tutorial.RegisterAllExtensions(SharedProtoRegistry.instance);
             TutorialAssistant.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Chat.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Chat.RegisterAllExtensions(SharedProtoRegistry.instance);
             ClanEvents.RegisterAllExtensions(SharedProtoRegistry.instance);
             Clan.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Notifications.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Notifications.RegisterAllExtensions(SharedProtoRegistry.instance);
             OfferState.RegisterAllExtensions(SharedProtoRegistry.instance);
             Offer.RegisterAllExtensions(SharedProtoRegistry.instance);
             LocationFeature.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Tourney.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Tourney.RegisterAllExtensions(SharedProtoRegistry.instance);
             ClanWarsResponses.RegisterAllExtensions(SharedProtoRegistry.instance);
             CrusadeRequests.RegisterAllExtensions(SharedProtoRegistry.instance);
             CrusadeResponses.RegisterAllExtensions(SharedProtoRegistry.instance);

@@ -13,7 +13,7 @@ namespace Sh
     /// Amounts, storage limits and the protected deposit for one side of a location. The three Init
     /// methods pick whether storage rooms mirror the amounts and whether a deposit is kept.
     /// </summary>
-    public class LocationResourcesCollection
+    public class LocationResourcesCollection : IResourcesSource
     {
         public delegate void ResourceChangedDelegate(ResourceType resource);
 

@@ -1,7 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.Dialogs.Popups;
-using Platform.HardwareAbstraction;
 
 namespace Sh
 {

@@ -1,9 +1,6 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Portal;
-using Localization = Platform.Localization;
 
 namespace Sh
 {

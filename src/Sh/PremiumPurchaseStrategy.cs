@@ -1,6 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.UnityUI.Dialogs.CommanderPath;
 using Sh.UnityUI.Dialogs.Premium;
 using Sh.UnityUI.GuiSystem;

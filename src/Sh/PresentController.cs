@@ -5,6 +5,7 @@ using Sh.ServerInteraction;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Sh {
     /// <summary>

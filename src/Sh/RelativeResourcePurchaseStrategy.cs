@@ -1,6 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.LocationState;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs;

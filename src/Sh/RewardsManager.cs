@@ -9,6 +9,7 @@ using System.Linq;
 using Sh.ServerInteraction;
 using Sh.Storage;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Sh
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using Sh.Rooms;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh
 {

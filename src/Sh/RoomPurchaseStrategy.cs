@@ -1,7 +1,5 @@
 using Sh.Checkers;
 using Sh.UnityUI;
-using Platform;
-using Platform.HardwareAbstraction;
 using Sh.LocationState;
 
 namespace Sh

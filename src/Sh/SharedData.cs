@@ -55,7 +55,7 @@ namespace Sh
             PlayerPrefs.SetFloat(GetFullKey(key), value);
         }
 
-        public int LoadInt(string key, int defaultValue)
+        public int LoadInt(string key, int defaultValue = 0)
         {
             return Contains(key) ? PlayerPrefs.GetInt(GetFullKey(key)) : defaultValue;
         }

@@ -1,7 +1,4 @@
 using Sh.UnityUI;
-using Platform;
-using Platform.Dialogs.Popups;
-using Platform.HardwareAbstraction;
 using Sh.UnityUI.Dialogs.Tourney;
 using Sh.UnityUI.GuiSystem;
 

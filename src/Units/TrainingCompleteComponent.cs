@@ -3,7 +3,6 @@ using Sh.Units;
 using Sh.Settings;
 using Sh.Rooms.HelpingComponents;
 using UnityEngine;
-using Sh.Units.ViewSystem;
 using Sh.Rooms.StateListeners;
 using Sh.Audio;
 using Sh.UnityUI.LocationObjectsElements;

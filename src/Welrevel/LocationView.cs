@@ -3,7 +3,7 @@ using System.Linq;
 using Sh.Location;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.Settings.Room;
+using static Sh.Settings.Room;
 using Sh.Utils.Log;
 using UnityEngine;
 using Logger = Sh.Utils.Log.Logger;

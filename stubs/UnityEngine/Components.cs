@@ -328,7 +328,18 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+        /// <summary>The camera tagged MainCamera; the scenes are not loaded here, so when there is none, one is made (as a new scene has).</summary>
+        public static Camera main
+        {
+            get
+            {
+                Camera cam = allCameras.FirstOrDefault(c => c.CompareTag("MainCamera"));
+                if (cam != null) return cam;
+                var go = new GameObject("Main Camera") { tag = "MainCamera" };
+                go.transform.position = new Vector3(0f, 0f, -10f);
+                return go.AddComponent<Camera>();
+            }
+        }
         public static Camera current { get { return main; } }
         public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
         public static int allCamerasCount { get { return allCameras.Length; } }

@@ -61,7 +61,13 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message?.ToString() ?? "Null", null); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception?.GetType().Name + ": " + exception?.Message, exception?.StackTrace); }
+        public static void LogException(Exception exception)
+        {
+            if (exception == null) { Write(LogType.Exception, "Null", null); return; }
+            string full = exception.ToString();
+            int nl = full.IndexOf('\n');
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, nl < 0 ? "" : full.Substring(nl + 1));
+        }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void LogAssertion(object message) { Write(LogType.Assert, message?.ToString(), null); }
         public static void Assert(bool condition) { if (!condition) LogAssertion("Assertion failed"); }
@@ -264,8 +270,14 @@ namespace UnityEngine
         }
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type); }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray(); }
+        /// <summary>Every live object of the type, inactive ones and loaded assets included.</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            IEnumerable<Object> objects = GameObject.all.Where(g => g).SelectMany(g => new Object[] { g }.Concat(g.components));
+            objects = objects.Concat(loaded.Values.Where(o => o)).Distinct();
+            return objects.Where(type.IsInstanceOfType).ToArray();
+        }
     }
 
     public class AssetBundleRequest : ResourceRequest
@@ -518,58 +530,78 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal string sceneName;
-        internal int index;
         public string name { get { return sceneName; } }
         public string path { get { return "Assets/Scenes/" + sceneName + ".unity"; } }
-        public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return sceneName != null; } }
+        public bool isLoaded { get { return sceneName != null && SceneManager.loaded.Contains(sceneName); } }
         public bool IsValid() { return sceneName != null; }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
-        public GameObject[] GetRootGameObjects() { return GameObject.all.Where(g => g && g.transform.parent == null).ToArray(); }
+        public GameObject[] GetRootGameObjects() { string n = sceneName; return GameObject.all.Where(g => g && g.transform.parent == null && g.sceneName == n).ToArray(); }
         public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
         public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
         public override bool Equals(object o) { return o is Scene s && s == this; }
         public override int GetHashCode() { return sceneName?.GetHashCode() ?? 0; }
     }
 
-    /// <summary>Scenes are engine assets: loading one (Single) destroys the objects not kept by DontDestroyOnLoad and reports it loaded.</summary>
+    /// <summary>
+    /// Scenes are engine assets: loading one gives a blank placeholder scene, whose one root object (a placeholder named after
+    /// the scene) gets the components asked of it. Single mode first destroys the objects not kept by DontDestroyOnLoad.
+    /// The first scene is the host's (UNITY_START_SCENE, else "Main"), holding what the host creates.
+    /// </summary>
     public static class SceneManager
     {
-        static Scene active = new Scene { sceneName = Environment.GetEnvironmentVariable("UNITY_START_SCENE") ?? "Main" };
+        internal const string DontDestroyOnLoadScene = "DontDestroyOnLoad";
+        static string active = Environment.GetEnvironmentVariable("UNITY_START_SCENE") ?? "Main";
+        internal static readonly List<string> loaded = new List<string> { active };
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityEngine.Events.UnityAction<Scene> sceneUnloaded;
         public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return 1; } }
-        public static Scene GetActiveScene() { return active; }
-        public static bool SetActiveScene(Scene scene) { Scene old = active; active = scene; activeSceneChanged?.Invoke(old, scene); return true; }
-        public static Scene GetSceneByName(string name) { return active.sceneName == name ? active : new Scene(); }
-        public static Scene GetSceneAt(int index) { return active; }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene("Scene" + sceneBuildIndex, LoadSceneMode.Single); }
+        public static int sceneCount { get { return loaded.Count; } }
+        public static Scene GetActiveScene() { return new Scene { sceneName = active }; }
+        internal static Scene SceneOf(GameObject root) { return new Scene { sceneName = root.sceneName }; }
+        public static bool SetActiveScene(Scene scene)
+        {
+            if (!scene.isLoaded) return false;
+            Scene old = GetActiveScene(); active = scene.name;
+            activeSceneChanged?.Invoke(old, scene);
+            return true;
+        }
+        public static Scene GetSceneByName(string name) { return loaded.Contains(name) ? new Scene { sceneName = name } : new Scene(); }
+        public static Scene GetSceneAt(int index) { return new Scene { sceneName = loaded[index] }; }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             var scene = new Scene { sceneName = sceneName };
             if (mode == LoadSceneMode.Single)
             {
-                Scene old = active;
-                PlayerLoop.UnloadScene();
-                sceneUnloaded?.Invoke(old);
-                active = scene;
+                Scene old = GetActiveScene();
+                PlayerLoop.UnloadScene(null);
+                foreach (string n in loaded.ToArray()) sceneUnloaded?.Invoke(new Scene { sceneName = n });
+                loaded.Clear();
+                loaded.Add(sceneName);
+                active = sceneName;
                 activeSceneChanged?.Invoke(old, scene);
             }
+            else if (!loaded.Contains(sceneName)) loaded.Add(sceneName);
+            new GameObject(sceneName, true, true) { sceneName = sceneName };
             sceneLoaded?.Invoke(scene, mode);
         }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync("Scene" + sceneBuildIndex, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
             PlayerLoop.Post(() => { LoadScene(sceneName, mode); op.Complete(); });
             return op;
         }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { var op = new AsyncOperation(); op.Complete(); return op; }
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            var op = new AsyncOperation();
+            PlayerLoop.Post(() =>
+            {
+                if (loaded.Remove(sceneName)) { PlayerLoop.UnloadScene(sceneName); sceneUnloaded?.Invoke(new Scene { sceneName = sceneName }); }
+                op.Complete();
+            });
+            return op;
+        }
+        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
     }
 }
 

@@ -44,7 +44,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo m = Lifecycle.Find(GetType(), methodName);
+            MethodInfo m = (value != null ? Lifecycle.Find(GetType(), methodName, 1) : null) ?? Lifecycle.Find(GetType(), methodName);
             var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             Coroutine c = StartCoroutine(e);
             if (c != null) c.methodName = methodName;
@@ -214,26 +214,27 @@ namespace UnityEngine
     /// <summary>Finds and calls the engine messages (Awake, Start, Update, ...) on behaviours, as the engine does.</summary>
     static class Lifecycle
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> cache = new Dictionary<(Type, string, int), MethodInfo>();
 
-        internal static MethodInfo Find(Type type, string name)
+        /// <summary>The instance method of that name taking that many parameters, private ones of base classes included.</summary>
+        internal static MethodInfo Find(Type type, string name, int parameters = 0)
         {
             lock (cache)
             {
-                if (cache.TryGetValue((type, name), out MethodInfo m)) return m;
-                for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+                if (cache.TryGetValue((type, name, parameters), out MethodInfo m)) return m;
+                for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(Object); t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethod)
-                        .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-                return cache[(type, name)] = m;
+                        .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == parameters && !x.IsGenericMethod);
+                return cache[(type, name, parameters)] = m;
             }
         }
 
         internal static bool Has(Object o, string name) { return Find(o.GetType(), name) != null; }
 
-        internal static void Call(Object o, string name, object arg)
+        /// <summary>Calls the message as the engine does: exceptions are logged, a returned IEnumerator runs as a coroutine.</summary>
+        internal static void Call(Object o, string name, object arg, bool hasArg = false)
         {
-            MethodInfo m = Find(o.GetType(), name);
+            MethodInfo m = hasArg ? Find(o.GetType(), name, 1) ?? Find(o.GetType(), name) : Find(o.GetType(), name);
             if (m == null) return;
             try
             {
@@ -431,12 +432,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroys every root object not kept by DontDestroyOnLoad (a scene change).</summary>
-        internal static void UnloadScene()
+        /// <summary>Destroys the root objects of a scene (all scenes but DontDestroyOnLoad when null): a scene change.</summary>
+        internal static void UnloadScene(string sceneName)
         {
             foreach (GameObject go in GameObject.all.ToArray())
-                if (go && go.transform.parent == null && !go.dontDestroyOnLoad) go.DestroyNow();
-            levelLoadTime = Time.time;
+                if (go && go.transform.parent == null && (sceneName == null ? go.sceneName != SceneManagement.SceneManager.DontDestroyOnLoadScene : go.sceneName == sceneName)) go.DestroyNow();
+            if (sceneName == null) levelLoadTime = Time.time;
         }
 
         sealed class FrameContext : SynchronizationContext

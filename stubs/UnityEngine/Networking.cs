@@ -282,7 +282,7 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, Encoding.UTF8.GetBytes(bodyData)); }
         public static UnityWebRequest Post(string uri, string postData)
         {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(EscapeForm(postData))) { contentType = "application/x-www-form-urlencoded" });
+            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(WebUtility.UrlEncode(postData ?? ""))) { contentType = "application/x-www-form-urlencoded" });
             return r;
         }
         public static UnityWebRequest Post(string uri, WWWForm formData)
@@ -291,7 +291,6 @@ namespace UnityEngine.Networking
             foreach (var h in formData.headers) r.SetRequestHeader(h.Key, h.Value);
             return r;
         }
-        static string EscapeForm(string s) { return s ?? ""; }
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
         public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
     }

@@ -47,7 +47,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
+            if (go != null) go.transform.root.gameObject.sceneName = SceneManagement.SceneManager.DontDestroyOnLoadScene;
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false, null, null); }
@@ -81,7 +81,8 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> all = new List<GameObject>();
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
-        [NonSerialized] internal bool dontDestroyOnLoad;
+        /// <summary>The scene a root object belongs to (children belong to their root's).</summary>
+        [NonSerialized] internal string sceneName = SceneManagement.SceneManager.GetActiveScene().name;
         [NonSerialized] bool _activeSelf = true;
         /// <summary>A blank stand-in for an engine asset (prefab): components asked of it are added on first request.</summary>
         [NonSerialized] public bool isPlaceholder;
@@ -91,7 +92,7 @@ namespace UnityEngine
         public bool isStatic { get; set; }
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
-        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
+        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.SceneOf(transform.root.gameObject); } }
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
@@ -170,7 +171,7 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             if (isPlaceholder && !destroyed && typeof(Component).IsAssignableFrom(type))
             {
-                Type concrete = type.IsAbstract ? Placeholders.Concrete(type) : type;
+                Type concrete = type.IsAbstract ? Placeholders.Concrete(type, name) : type;
                 if (concrete != null) return AddComponent(concrete);
             }
             return null;
@@ -235,11 +236,11 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            foreach (Component c in components.ToArray()) Lifecycle.Call(c, methodName, value);
+            foreach (Component c in components.ToArray()) Lifecycle.Call(c, methodName, value, value != null);
         }
         public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            foreach (Component c in GetComponentsInChildren<Component>(true)) Lifecycle.Call(c, methodName, value);
+            foreach (Component c in GetComponentsInChildren<Component>(true)) Lifecycle.Call(c, methodName, value, value != null);
         }
 
         public static GameObject Find(string name)
@@ -412,7 +413,7 @@ namespace UnityEngine
             if (p == parentT || destroyed) return;
             bool wasActive = go.activeInHierarchy;
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
-            if (parentT != null) parentT.children.Remove(this);
+            if (parentT != null) { go.sceneName = root.gameObject.sceneName; parentT.children.Remove(this); }
             parentT = p;
             if (p != null) p.children.Add(this);
             if (worldPositionStays)
@@ -490,6 +491,12 @@ namespace UnityEngine
         {
             get
             {
+                // A root screen-space canvas covers the screen.
+                if (parentT == null && gameObject.components.OfType<Canvas>().FirstOrDefault() is Canvas c && c.renderMode != RenderMode.WorldSpace)
+                {
+                    float f = c.scaleFactor <= 0 ? 1f : c.scaleFactor;
+                    return new Rect(-Screen.width / f * pivot.x, -Screen.height / f * pivot.y, Screen.width / f, Screen.height / f);
+                }
                 Vector2 size = Vector2.Scale(ParentRect.size, anchorMax - anchorMin) + sizeDelta;
                 return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
             }
@@ -571,6 +578,7 @@ namespace UnityEngine
                 parent.children.Add(t);
                 if (worldStays) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
             }
+            else if (srcGo.transform.parent != null) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
             if (position.HasValue) t.position = position.Value;
             if (rotation.HasValue) t.rotation = rotation.Value;
             if (root.isPlaceholder)
@@ -648,12 +656,18 @@ namespace UnityEngine
     {
         const int MaxDepth = 3;
 
-        /// <summary>The engine component that stands for an abstract engine type asked of a placeholder.</summary>
-        internal static Type Concrete(Type abstractType)
+        /// <summary>
+        /// The component that stands for an abstract type (or interface) asked of a placeholder: a plain engine component for an
+        /// engine type, else the class of that type named as the placeholder is (a prefab is named after its class).
+        /// </summary>
+        internal static Type Concrete(Type abstractType, string objectName)
         {
             foreach (Type t in new[] { typeof(UI.Image), typeof(UI.Button), typeof(UI.VerticalLayoutGroup), typeof(MeshRenderer), typeof(BoxCollider), typeof(BoxCollider2D), typeof(UI.GraphicRaycaster), typeof(EventSystems.StandaloneInputModule), typeof(UI.Outline) })
                 if (abstractType.IsAssignableFrom(t)) return t;
-            return null;
+            string baseName = (objectName ?? "").Replace("(Clone)", "").Trim();
+            Type[] types;
+            try { types = abstractType.Assembly.GetTypes(); } catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+            return types.FirstOrDefault(t => t.Name == baseName && !t.IsAbstract && typeof(Component).IsAssignableFrom(t) && abstractType.IsAssignableFrom(t));
         }
 
         /// <summary>The engine's own classes (in UnityEngine namespaces): copied whole, never filled.</summary>
@@ -689,7 +703,7 @@ namespace UnityEngine
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                if (depth >= MaxDepth || type.IsAbstract && Concrete(type) == null) return null;
+                if (depth >= MaxDepth || type.IsAbstract && Concrete(type, name) == null) return null;
                 var go = new GameObject(name, true, true);
                 go.transform.SetParent(owner, false);
                 if (type == typeof(GameObject)) return go;

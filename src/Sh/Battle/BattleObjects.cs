@@ -60,7 +60,7 @@ namespace Sh.Battle {
 				if(baseRecord == null) {
 					continue;
 				}
-				DefenceTypeRecord type = new DefenceTypeRecord(baseRecord, defenceData.Grade, true);
+				DefenceTypeRecord type = new DefenceTypeRecord(baseRecord, defenceData.Grade, true, null);
 
 				// The subtype record is looked up again by id on the record built for this
 				// defence's grade.

@@ -296,7 +296,7 @@ namespace Sh.Battle
             return _abilities[id];
         }
 
-        public void PlayColorEffect(Color startColor, Color targetColor, float duration, bool pingPong, bool primary)
+        public void PlayColorEffect(Color startColor, Color targetColor, float duration, bool pingPong = true, bool primary = false)
         {
             // A primary fade cannot be replaced by a non-primary one while it runs; every other
             // request restarts the fade from now.

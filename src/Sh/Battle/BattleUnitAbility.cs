@@ -19,7 +19,7 @@ namespace Sh.Battle
 
         public Rarity ArtifactRarity { get; private set; }
 
-        public BattleUnitAbility(AbilityEntry abilityEntry, BattleObject.Types.AbilitySourceType sourceType, EquipmentEntry sourceEquipment)
+        public BattleUnitAbility(AbilityEntry abilityEntry, BattleObject.Types.AbilitySourceType sourceType, EquipmentEntry sourceEquipment = null)
         {
             AbilityEntry = abilityEntry;
             Ability = DataHelper.AbilityData.GetAbilityByEntry(AbilityEntry);

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Sh.Battle.LoadingTasks;
-using Sh.ObjectsProtocol;
-using Sh.ObjectsProtocol.Header;
 using Sh.Settings;
 using Sh.Shop;
 using Sh.Spells;

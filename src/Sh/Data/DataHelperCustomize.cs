@@ -3,8 +3,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using Sh.Battle.LoadingTasks;
 using Sh.Location;
-using Sh.ObjectsProtocol;
-using Sh.ObjectsProtocol.Header;
 using Sh.Settings;
 
 namespace Sh.Data

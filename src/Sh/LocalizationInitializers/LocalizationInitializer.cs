@@ -278,7 +278,7 @@ namespace Sh.LocalizationInitializers
         /// </summary>
         private static Locale LoadLocale(List<Locale> locales)
         {
-            var savedLocaleName = SharedData.Common.LoadString(KeySavedLocale);
+            var savedLocaleName = SharedData.Common.LoadString(KeySavedLocale, null);
             if (savedLocaleName == null)
             {
                 var systemLanguage = GetLocaleByName(locales, Application.systemLanguage.ToString());

@@ -106,7 +106,7 @@ namespace Sh.LocationState {
 
 			// Clamping can move the camera, and the ghost then has to be placed again to stay
 			// under the finger.
-			if (_cameraNavigator.ClampCameraPosition()) needUpdate = true;
+			if (_cameraNavigator.ClampCameraPosition(false)) needUpdate = true;
 
 			if (needUpdate) UpdateUnitPosition();
 		}
@@ -193,7 +193,7 @@ namespace Sh.LocationState {
 						int deltaAttribute = getDeltaStatWithLeastAppropriateWorker(attributeStat, targetWorkersContainer, overSourceRoom);
 						// The stat difference is scaled by that stat's production coefficient and
 						// rounded to a whole amount.
-						int coefficient = Mathf.RoundToInt(UnitInfo.UnitStatToProductionCoefficientMap.GetProductionCoefficient(attributeStat).Value * deltaAttribute);
+						int coefficient = Mathf.RoundToInt(UnityUI.Dialogs.UnitInfo.UnitStatToProductionCoefficientMap.GetProductionCoefficient(attributeStat).Value * deltaAttribute);
 						roomStatModifierIcon.InitForResources(resourceType, coefficient, !overSourceRoom && targetWorkersContainer.Full());
 						break;
 					case Types.BARRACKS:

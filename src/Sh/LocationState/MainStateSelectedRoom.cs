@@ -7,7 +7,7 @@ using Sh.Rooms.HelpingComponents;
 using Sh.Rooms.SpellFactory;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.Room.Types;
+using static Sh.Settings.Room.Types;
 using Sh.Tutorial;
 using Sh.UI;
 using Sh.UnityUI;

@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 using Sh.Clans;
 using Sh.ServerInteraction;
+using ClanMember = Sh.ServerInteraction.ClanMember;
 
 namespace Sh.Player
 {

@@ -92,7 +92,7 @@ namespace Sh.ResourceLoading
         
         private IEnumerator LoadCoroutine()
         {
-            _resourceRequest = Main.Instance.ResourcesManager.AssetBundles.GetAssetsFromBundleAsync<Texture2D>("assets/rooms/Atlases/" + _bundleName, OnAssetsExtracted);
+            _resourceRequest = Main.Instance.ResourcesManager.AssetBundles.GetAssetsFromBundleAsync<Texture2D>("assets/rooms/Atlases/" + _bundleName, OnAssetsExtracted, null, false);
             // Polls once per frame until the bundle request ends.
             while (!_resourceRequest.IsFinished())
             {

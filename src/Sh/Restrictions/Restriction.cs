@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Sh.Restrictions.Context;
 using Sh.Settings;
-using Sh.Strategy.Logic;
 using Sh.Utils.Log;
 
 namespace Sh.Restrictions

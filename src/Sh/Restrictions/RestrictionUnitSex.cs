@@ -1,7 +1,5 @@
-using Sh.Gui.Screens;
 using Sh.Restrictions.Context;
 using Sh.Settings;
-using Sh.UI.Map.Travel;
 
 namespace Sh.Restrictions
 {

@@ -1,6 +1,5 @@
 using Sh.Restrictions.Context;
 using Sh.Settings;
-using Sh.Strategy.Logic;
 using UnityEngine;
 
 namespace Sh.Restrictions

@@ -101,7 +101,7 @@ namespace Sh.Rooms
 			// stack 2 gives 4, which loads construction3.
 			_smoke =
 				Instantiate(
-					Resources.Load<GameObject>("Prefabs/Effects/Construction/construction" +
+					UnityEngine.Resources.Load<GameObject>("Prefabs/Effects/Construction/construction" +
 					                           Math.Max(1, Math.Min(3, RoomProto.CellSize/3*RoomProto.StackSize))));
 			_smoke.transform.SetParent(gameObject.transform, false);
 			// Places the smoke at half the room width, since the doubled product is halved again.

@@ -84,7 +84,7 @@ namespace Sh.Rooms
             float best = -2147483647.0f;
             foreach (Unit unit in workers)
             {
-                Stats.UnitStats stats = unit.GetStats();
+                Units.Stats.UnitStats stats = unit.GetStats();
                 float statMax = stats.GetBaseWithModifiers(UnitStat.HEALTH).ExactInt();
                 // Units with zero max health are skipped to avoid dividing by zero; if all are,
                 // the result is null.

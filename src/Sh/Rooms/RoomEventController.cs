@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh.Animations;
 using Sh.Rooms.StateListeners;
-using Sh.Settings.RandomEvents;
-using Sh.Settings.RandomEvents.Types;
+using static Sh.Settings.RandomEvents;
+using static Sh.Settings.RandomEvents.Types;
 using Sh.UnityUI.LocationObjectsElements;
 using Sh.Units;
 using Sh.Utils;
@@ -278,7 +278,7 @@ namespace Sh.Rooms
 			{
 				bossAnimation.SetDirection(bossDirection);
 			}
-			_hero.GetMovement().CurrentStrategy.SetMovementAI<UnitMovePathAI>(_hero).Init(_hero, path, unit => OnMovementComplete(unit, originalCameraPosition, originalVisibleRoomsCount));
+			_hero.GetMovement().CurrentStrategy.SetMovementAI<UnitMovePathAI>(_hero).Init(_hero, path, unit => OnMovementComplete(unit, originalCameraPosition, originalVisibleRoomsCount), 2f);
 
 			// Healing is switched off during the fight and switched on again in FinishDelayed or
 			// FinishImmediate.

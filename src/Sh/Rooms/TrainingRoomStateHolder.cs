@@ -183,7 +183,7 @@ namespace Sh.Rooms {
                 return;
             }
 
-            if (info.Stat == UnitStat.Invalid) {
+            if (info.Stat == UnitStat.UNKNOWN_UNIT_STAT) {
                 return;
             }
 

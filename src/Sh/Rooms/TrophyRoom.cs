@@ -123,7 +123,7 @@ namespace Sh.Rooms
                 }
 
                 string trophyModelName = Game.Instance.Location.TrophyManager.GetTrophyModelName(pedestal.TrophyId.Value);
-                GameObject trophyPrefab = (GameObject) Resources.Load("Prefabs/Trophy/" + trophyModelName);
+                GameObject trophyPrefab = (GameObject) UnityEngine.Resources.Load("Prefabs/Trophy/" + trophyModelName);
 
                 GameObject instance = Instantiate(trophyPrefab);
                 Trophy.TrophyViewSettings settings = instance.GetComponent<Trophy.TrophyViewSettings>();

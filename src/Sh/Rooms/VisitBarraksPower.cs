@@ -29,7 +29,7 @@ namespace Sh.Rooms
                 new Vector3(roomBase.GetWidthInMeters() / 2.0f, 3.4f, -0.2f)
             );
 
-            anchor.SetVisibleContent(display.GetComponent(), angle: -15.0f, drag: Vector2.zero, activeHDFactor: Vector2.zero);
+            anchor.SetVisibleContent(display.GetComponent(), -15.0f, Vector2.zero, Vector2.zero);
 
             display.GetComponent().Init(roomBase);
         }

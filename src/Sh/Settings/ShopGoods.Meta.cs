@@ -864,17 +864,11 @@ namespace Sh.Settings {
     public static pb::GeneratedExtensionLite<global::Sh.Settings.ShopGood, global::Sh.Settings.DiamondGood> Ext;
 
     private readonly int diamondId_;
-    private readonly int count_;
-    private readonly string name_;
-    private readonly string icon_;
 
     private DiamondGood() { }
 
-    public DiamondGood(int _diamondId, int _count, string _name, string _icon) {
+    public DiamondGood(int _diamondId) {
       diamondId_ = _diamondId;
-      count_ = _count;
-      name_ = _name;
-      icon_ = _icon;
     }
 
     public DiamondGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -897,28 +891,13 @@ namespace Sh.Settings {
             input.ReadInt32(out diamondId_);
             break;
           }
-          case 16:
-          {
-            input.ReadInt32(out count_);
-            break;
-          }
-          case 26:
-          {
-            input.ReadString(out name_);
-            break;
-          }
-          case 34:
-          {
-            input.ReadString(out icon_);
-            break;
-          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static DiamondGood() {
-      defaultInstance = new DiamondGood(0, 0, "", "");
+      defaultInstance = new DiamondGood(0);
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -938,34 +917,9 @@ namespace Sh.Settings {
       get { return diamondId_; }
     }
 
-    public int Count {
-      get { return count_; }
-    }
-
-    public bool HasName {
-      get { return name_ != null; }
-    }
-    public string Name {
-      get { return name_; }
-    }
-
-    public bool HasIcon {
-      get { return icon_ != null; }
-    }
-    public string Icon {
-      get { return icon_; }
-    }
-
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, diamondId_);
-      output.WriteInt32(2, count_);
-      if (name_ != null) {
-        output.WriteString(3, name_);
-      }
-      if (icon_ != null) {
-        output.WriteString(4, icon_);
-      }
     }
 
     public override int SerializedSize {
@@ -975,13 +929,6 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, diamondId_);
-      size += pb::CodedOutputStream.ComputeInt32Size(2, count_);
-      if (name_ != null) {
-        size += pb::CodedOutputStream.ComputeStringSize(3, name_);
-      }
-      if (icon_ != null) {
-        size += pb::CodedOutputStream.ComputeStringSize(4, icon_);
-      }
       return size;
     }
 
@@ -993,17 +940,11 @@ namespace Sh.Settings {
       DiamondGood other = obj as DiamondGood;
       if (other == null) return false;
       if (!diamondId_.Equals(other.diamondId_)) return false;
-      if (!count_.Equals(other.count_)) return false;
-      if (name_ != other.name_) return false;
-      if (icon_ != other.icon_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("diamondId", true, diamondId_, writer);
-      PrintField("count", true, count_, writer);
-      PrintField("name", name_ != null, name_, writer);
-      PrintField("icon", icon_ != null, icon_, writer);
     }
   }
 

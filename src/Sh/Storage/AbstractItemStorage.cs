@@ -23,7 +23,7 @@ namespace Sh.Storage
 		/// Materialises the loaded items before clearing, so a failure in LoadConcrete leaves the
 		/// old contents in place.
 		/// </summary>
-		public void Load(Location location)
+		public void Load(ServerInteraction.Location location)
 		{
 			List<TItem> items = LoadConcrete(location).ToList();
 			_items.Clear();
@@ -124,7 +124,7 @@ namespace Sh.Storage
 			return GetEnumerator();
 		}
 
-		public abstract IEnumerable<TItem> LoadConcrete(Location location);
+		public abstract IEnumerable<TItem> LoadConcrete(ServerInteraction.Location location);
 		protected abstract bool IsStackableConcrete(TItem lhs, TItem rhs);
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelper;
+using static Sh.DataHelper;
 using Sh.ServerInteraction;
 using Sh.Settings;
 
@@ -11,7 +11,7 @@ namespace Sh.Storage
 	{
 		public ChestStorage(Func<StoredItemIndex> getNewIndex) : base(getNewIndex) { }
 		
-		public override IEnumerable<StoredChest> LoadConcrete(Location location)
+		public override IEnumerable<StoredChest> LoadConcrete(ServerInteraction.Location location)
 		{
 			List<StoredItemWithEntry> chestStoredItemsWithEntries = location.StoredItemsList
 				.Where(data => data.Item.Type == ItemEntry.Types.Type.CHEST_ITEM)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelper;
 using Sh.ServerInteraction;
 using Sh.Settings;
 
@@ -11,7 +10,7 @@ namespace Sh.Storage
 	{
 		public CraftPieceStorage(Func<StoredItemIndex> getNewIndex) : base(getNewIndex) { }
 		
-		public override IEnumerable<StoredCraftPiece> LoadConcrete(Location location)
+		public override IEnumerable<StoredCraftPiece> LoadConcrete(ServerInteraction.Location location)
 		{
 			List<StoredItemWithEntry> craftPieceStoredItemsWithEntries = location.StoredItemsList
 				.Where(data => data.Item.Type == ItemEntry.Types.Type.CRAFT_PIECE_ITEM)
@@ -24,10 +23,10 @@ namespace Sh.Storage
 			
 			// Preloads each distinct craft piece once so GetCraftPiece below can resolve them; the
 			// ids are collected into a list first so the extension is read once per item.
-			Craft.PreloadCraftPieces(craftPieceStoredItemsWithEntries.Select(e => e.Entry.CraftPieceId).Distinct().ToList());
+			DataHelper.Craft.PreloadCraftPieces(craftPieceStoredItemsWithEntries.Select(e => e.Entry.CraftPieceId).Distinct().ToList());
 
 			IEnumerable<StoredCraftPiece> resultItems = craftPieceStoredItemsWithEntries
-				.Select(e => new StoredCraftPiece(Craft.GetCraftPiece(e.Entry.CraftPieceId), (StoredItemIndex) e.StoredItem.Index, e.StoredItem.Count));
+				.Select(e => new StoredCraftPiece(DataHelper.Craft.GetCraftPiece(e.Entry.CraftPieceId), (StoredItemIndex) e.StoredItem.Index, e.StoredItem.Count));
 			
 			return resultItems;
 		}

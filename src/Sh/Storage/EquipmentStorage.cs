@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelper;
+using static Sh.DataHelper;
 using Sh.ServerInteraction;
 using Sh.Settings;
 
@@ -11,7 +11,7 @@ namespace Sh.Storage
 	{
 		public EquipmentStorage(Func<StoredItemIndex> getNewIndex) : base(getNewIndex) { }
 		
-		public override IEnumerable<StoredEquipment> LoadConcrete(Location location)
+		public override IEnumerable<StoredEquipment> LoadConcrete(ServerInteraction.Location location)
 		{
 			List<StoredItemWithEntry> equipmentStoredItemsWithEntries = location.StoredItemsList
 				.Where(data => data.Item.Type == ItemEntry.Types.Type.EQUIPMENT_ITEM)

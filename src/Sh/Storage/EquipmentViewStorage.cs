@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelper;
+using static Sh.DataHelper;
 using Sh.ServerInteraction;
 using Sh.Settings;
 
@@ -11,7 +11,7 @@ namespace Sh.Storage
 	{
 		public EquipmentViewStorage(Func<StoredItemIndex> getNewIndex) : base(getNewIndex) { }
 
-		public override IEnumerable<StoredEquipmentView> LoadConcrete(Location location)
+		public override IEnumerable<StoredEquipmentView> LoadConcrete(ServerInteraction.Location location)
 		{
 			// No preload step; each view is resolved one by one while the base Load enumerates
 			// this query.

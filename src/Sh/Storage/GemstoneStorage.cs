@@ -10,7 +10,7 @@ namespace Sh.Storage
 	{
 		public GemstoneStorage(Func<StoredItemIndex> getNewIndex) : base(getNewIndex) { }
 
-		public override IEnumerable<StoredGemstone> LoadConcrete(Location location)
+		public override IEnumerable<StoredGemstone> LoadConcrete(ServerInteraction.Location location)
 		{
 			// The gemstone is built straight from the entry data, with no lookup.
 			return location.StoredItemsList

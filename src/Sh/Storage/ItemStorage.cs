@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelper.Tasks;
-using Sh.Garments.Settings;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UnityUI;
 using Sh.Utils.Log;
-using SharedData;
+using static Sh.SharedData;
 
 namespace Sh.Storage
 {
@@ -75,7 +73,7 @@ namespace Sh.Storage
 			return (StoredItemIndex) (this.Select(item => item.Index).DefaultIfEmpty(0).Max() + 1);
 		}
 		
-		public void Load(Location location)
+		public void Load(ServerInteraction.Location location)
 		{
 			// The stored flag starts false, so only the first load for an account marks every
 			// equipment as reviewed.

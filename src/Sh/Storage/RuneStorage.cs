@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelper;
+using static Sh.DataHelper;
 using Sh.ServerInteraction;
 using Sh.Settings;
 
@@ -11,7 +11,7 @@ namespace Sh.Storage
 	{
 		public RuneStorage(Func<StoredItemIndex> getNewIndex) : base(getNewIndex) { }
 		
-		public override IEnumerable<StoredRune> LoadConcrete(Location location)
+		public override IEnumerable<StoredRune> LoadConcrete(ServerInteraction.Location location)
 		{
 			// Each rune is looked up by id while the sequence is enumerated.
 			return location.StoredItemsList

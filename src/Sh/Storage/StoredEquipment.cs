@@ -1,6 +1,6 @@
 using Sh.Restrictions;
 using Sh.Settings;
-using Sh.Settings.ItemEntry.Types;
+using static Sh.Settings.ItemEntry.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Sh.Settings;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.Craft;
 

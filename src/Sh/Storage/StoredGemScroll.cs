@@ -1,6 +1,6 @@
 using Sh.Settings;
 using Sh.Settings.GemstoneSettings.Types;
-using Sh.Settings.ItemEntry.Types;
+using static Sh.Settings.ItemEntry.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Gemstones;
 using Sh.UnityUI.Dialogs.Gemstones.ItemInfo;

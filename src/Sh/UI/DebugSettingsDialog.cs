@@ -1,4 +1,3 @@
-using Sh.UI.DebugForce;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using UnityEngine;

@@ -107,7 +107,7 @@ namespace Sh.UI
         /// </summary>
         public void PreloadGuiForLocation(LocationResponse locationResponse)
         {
-            string[] paths = _pathToResources.GetPathsToPreloadFromLocationResponse(locationResponse);
+            var paths = _pathToResources.GetPathsToPreloadFromLocationResponse(locationResponse);
             _prefabLoader.PreloadGuiForLocation(paths);
         }
         
@@ -115,7 +115,7 @@ namespace Sh.UI
         /// The dialog is shown before it is initialised, so its text is set on a visible instance;
         /// showResetGame only adds the reset option after initialisation.
         /// </summary>
-        public static SimpleDialog ShowMessage(string caption, string message, string okText, Action buttonDelegate, bool showResetGame = false)
+        public static SimpleDialog ShowMessage(string caption, string message, string okText, Action buttonDelegate = null, bool showResetGame = false)
         {
             IDialogsManager dialogsManager = Main.Instance.GuiManager;
             SimpleDialog simpleDialog = dialogsManager.ShowDialog<SimpleDialog>();

@@ -104,7 +104,7 @@ namespace Sh.UI
         /// Accepts RRGGBB or RRGGBBAA with an optional 0x or # prefix, e.g. "#FF8000" gives orange
         /// at full alpha. Fewer than six hex digits throws.
         /// </summary>
-        public static Color HexToColor(string hex)
+        public static Color HexToColor(this string hex)
         {
             hex = hex.Replace ("0x", "");
             hex = hex.Replace ("#", "");
@@ -264,7 +264,7 @@ namespace Sh.UI
         }
 
 
-        public static void SetAnchorsToFullRect(RectTransform rectTransform)
+        public static void SetAnchorsToFullRect(this RectTransform rectTransform)
         {
             rectTransform.anchorMin = Vector2.zero;
             rectTransform.anchorMax = Vector2.one;

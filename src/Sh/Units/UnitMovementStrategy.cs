@@ -1,7 +1,7 @@
 using System;
 using Sh.Rooms;
 using Sh.ServerInteraction;
-using Sh.Settings.Room;
+using static Sh.Settings.Room;
 using Sh.Utils.Log;
 using Sh.Waypoints;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using Sh.Settings.Room.Types;
+using static Sh.Settings.Room.Types;
 
 namespace Sh.Units
 {
@@ -25,7 +25,7 @@ namespace Sh.Units
         /// </summary>
         private void InitInternal(Unit unit, bool fromLoad)
         {
-            LocationItem item = unit.GetWorker().CurrentWorkingRoom;
+            Rooms.WorkersContainer item = unit.GetWorker().CurrentWorkingRoom;
             // Living rooms get their own work AI; every other room type shares the generic one.
             switch(item.Room.Type)
             {

@@ -1,5 +1,5 @@
 using Sh.Rooms.StateListeners;
-using Sh.Settings.Room.Types;
+using static Sh.Settings.Room.Types;
 using Logger = Sh.Utils.Log.Logger;
 using Units;
 using UnityEngine;

@@ -6,7 +6,7 @@ using Sh.Battle;
 using Sh.Checkers;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using Sh.UI;
 using Sh.UnityUI.Base;
 using Sh.UnityUI.BattleInfo;

@@ -56,5 +56,18 @@ namespace Sh.UnityUI
         DecreaseTrainingByWathingAds,
         Captcha,
         CustomizeCastle,
+        // Buttons of a selected room (MainStateSelectedRoom).
+        Info,
+        TrainingInfo,
+        RoomLevelUp,
+        RoomRepair,
+        RoomCancelUpgrade,
+        RoomEditLocation,
+        ArsenalInfo,
+        QuickHospitalHeal,
+        SpellFactoryResurrected,
+        TrophyShopInfo,
+        WorkshopCraft,
+        GemstoneGemstoneActionWindow,
     }
 }

@@ -2,7 +2,7 @@ using System;
 using Sh.Chat;
 using Sh.ResourceLoading.Icons;
 using Sh.ServerInteraction;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,6 +1,6 @@
 using System;
 using Sh.UnityUI.Screens;
-using Sh.UnityUI.Screens.MainScreen;
+using static Sh.UnityUI.Screens.MainScreen;
 using UnityEngine;
 using UnityEngine.UI;
 

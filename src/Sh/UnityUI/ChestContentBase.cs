@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sh.Raids.Companions;
 using Sh.Rewards;
 using Sh.Settings;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sh.Raids.Companions;
 using Sh.Rewards;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
-using Sh.Random;
 using Sh.Settings;
-using Sh.Timing.Timers;
 using Sh.Tutorial;
 using Sh.UnityUI.Dialogs.Crusade.Pages;
 using Sh.UnityUI.Dialogs.Tourney;

@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sh.Battle.Visualizers;
 using Sh.Battle;
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using Sh.UnityUI.ProgressBars;
 using Sh.Units.Power;
 using Sh.Checkers;

@@ -1,4 +1,3 @@
-using Sh.Entries;
 
 namespace Sh.UnityUI
 {

@@ -1,5 +1,5 @@
 using System;
-using Sh.UnityUI.Screens.MainScreen;
+using static Sh.UnityUI.Screens.MainScreen;
 
 namespace Sh.UnityUI
 {

@@ -1,5 +1,5 @@
 using Sh.Chat;
-using Sh.UnityUI.Screens.MainScreen;
+using static Sh.UnityUI.Screens.MainScreen;
 using UnityEngine;
 
 namespace Sh.UnityUI

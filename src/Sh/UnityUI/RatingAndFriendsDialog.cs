@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Scripts.Map;
-using Sh.Server;
 using Sh.Settings;
 using Sh.UnityUI;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using Scripts.Character;
-using Scripts.UnityUI.Dialogs.Crafting;
-using Scripts.Utility.CoroutineStates.Lifespan;
 using Sh.UnityUI.Screens;
 
 namespace Sh.UnityUI

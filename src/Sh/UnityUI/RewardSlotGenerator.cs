@@ -12,7 +12,7 @@ namespace Sh.UnityUI
     /// </summary>
     public static class RewardSlotGenerator
     {
-        public static List<BaseRewardSlot> CreateRewards(IList<Settings.Reward> rewards, bool received)
+        public static List<BaseRewardSlot> CreateRewards(IList<Settings.Reward> rewards, bool received = false)
         {
             return CreateRewards(rewards, SlotVisualOptions.Default.SetBackResource(received ? SlotBackResource.Receive : SlotBackResource.NotReceived));
         }
@@ -122,7 +122,7 @@ namespace Sh.UnityUI
         /// rounded up: a base of 100 at 1.25 gives ceil(25) = 25, and a base of 7 at 1.5 gives
         /// ceil(3.5) = 4.
         /// </summary>
-        public static void AddResourceMultiplier(List<BaseRewardSlot> slots, ResourceType multiplierResourceType, float multiplier, bool received)
+        public static void AddResourceMultiplier(List<BaseRewardSlot> slots, ResourceType multiplierResourceType, float multiplier, bool received = false)
         {
             if (multiplier <= 1f)
             {

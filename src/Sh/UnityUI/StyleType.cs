@@ -6,6 +6,7 @@ namespace Sh.UnityUI
 	public enum StyleType
 	{
 		Default,
+		STANDARD = Default,
 		Portal,
 		Tourney,
 		Crusade,

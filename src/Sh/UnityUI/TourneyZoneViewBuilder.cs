@@ -6,7 +6,6 @@ using Sh.UnityUI.Dialogs.Tourney;
 using Sh.Settings;
 using Sh.UnityUI.Screens.BattleMap;
 using Sh.Tourney;
-using Sh.UnityUI.Messages;
 
 namespace Sh.UnityUI
 {

@@ -439,7 +439,7 @@ namespace Sh.UnityUI
             // The dialog is hidden only if the unit is still queued once the wait ends.
             if (Unit.InQueue)
             {
-                Hide(remove: false);
+                Hide(false);
             }
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sh.Settings;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Components;
-using Sh.UnityUI.RewardSlotCollection;
+using static Sh.UnityUI.RewardSlotCollection;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,7 +8,7 @@ using Sh.LocationEditing;
 using Sh.Rooms;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.Room;
+using static Sh.Settings.Room;
 using Sh.Tutorial;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;

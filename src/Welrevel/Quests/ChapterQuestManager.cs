@@ -122,14 +122,14 @@ namespace Sh.Quests
             {
                 if (element.Id == questInfo.GetQuest().Id)
                 {
-                    return element.Completed ? RewardCollectState.Available : RewardCollectState.Progress;
+                    return element.Completed ? RewardCollectState.Available : RewardCollectState.InProgress;
                 }
                 ChapterQuestInfo chapterQuestInfo = ChapterQuestInfo.CreateWithQuestEntry(element);
                 if (chapterQuestInfo.GetOwnerQuestList().Equals(questInfo.GetOwnerQuestList()))
                 {
                     return chapterQuestInfo.GetIndexInOwnerQuestList() >= questInfo.GetIndexInOwnerQuestList()
                         ? RewardCollectState.Collected
-                        : RewardCollectState.Progress;
+                        : RewardCollectState.InProgress;
                 }
             }
             // No live entry for the quest's line means the whole line is finished.

@@ -1,5 +1,4 @@
 using System;
-using Sh.GuiManager.Priority;
 using Sh.Settings;
 using Sh.Storage;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Sh.Clans.ClanWars.MapInfo;
 using Sh.Game.Core.Services.LocalData;
 using UnityEngine;
 using UnityEngine.UI;
-using Sh.Library.Scripts.Common;
 
 namespace Sh.UnityUI
 {

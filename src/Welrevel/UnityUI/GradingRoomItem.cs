@@ -2,7 +2,6 @@ using Sh.Activities;
 using Sh.UnityUI.ProgressBars;
 using UnityEngine;
 using UnityEngine.UI;
-using Sh.Library.Scripts.Common;
 
 namespace Sh.UnityUI
 {

@@ -1,5 +1,5 @@
 using Sh.Rooms;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using UnityEngine;
 using UnityEngine.UI;
 

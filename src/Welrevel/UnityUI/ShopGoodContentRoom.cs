@@ -3,7 +3,7 @@ using Sh.Checkers;
 using Sh.ResourceLoading.Icons;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.Settings.LocationFeature.Types;
+using static Sh.Settings.LocationFeature.Types;
 using Sh.Settings.Rooms.Features;
 using Sh.UI;
 using Sh.UnityUI.Dialogs.Components;

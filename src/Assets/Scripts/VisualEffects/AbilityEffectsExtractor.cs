@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh;
 using Sh.Battle.Visualizers;
-using Sh.DataHelper;
+using static Sh.DataHelper;
 using Sh.Settings;
 using Sh.Utils;
 

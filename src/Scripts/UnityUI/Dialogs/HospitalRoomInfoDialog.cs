@@ -7,7 +7,7 @@ using Sh.Units;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs;
 using UnityEngine;
-using UnityUI.Dialogs.Components;
+using Sh.UnityUI.Dialogs.Components;
 
 namespace Scripts.UnityUI.Dialogs
 {

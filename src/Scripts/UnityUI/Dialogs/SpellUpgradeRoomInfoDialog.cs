@@ -8,7 +8,7 @@ using Sh.UnityUI.Dialogs;
 using Sh.Units;
 using UnityEngine;
 using UnityUI.Dialogs;
-using UnityUI.Dialogs.Components;
+using Sh.UnityUI.Dialogs.Components;
 
 namespace Scripts.UnityUI.Dialogs
 {

@@ -5,6 +5,7 @@ using Sh.Battle.Visualizers;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using UnityEngine;
+using BattleObject = Sh.ServerInteraction.BattleObject;
 
 
 namespace Sh.Battle.DisplayController
@@ -158,7 +159,7 @@ namespace Sh.Battle.DisplayController
                 var weapon = BattleCalculator.GetCurrentWeapon(unit, DataHelper.AbilityData);
                 var tier = DataHelper.EquipmentData.GetEquipmentTier(weapon.TierId);
                 var position = _battleCalculator.GetUnitBeginBattlePos(BattleObject.Types.Side.DEFENDER, tier.WeaponRole);
-                global::BattleUnit battleUnit = UnitCreateVisualizer.CreateUnit(unit.SourceId, unit,
+                BattleUnit battleUnit = UnitCreateVisualizer.CreateUnit(unit.SourceId, unit,
                     new List<BattleObject.Types.ObjectAbility>(), BattleObject.Types.Side.DEFENDER,
                     true, true);
                 battleUnit.transform.position = CoordinatesConverter.LogicToPhysical((float) position.x, (float) position.y);

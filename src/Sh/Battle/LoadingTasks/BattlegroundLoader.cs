@@ -227,7 +227,7 @@ namespace Sh.Battle.LoadingTasks
 
         private static void OnDungeonLoaded(GameObject battlefieldObject)
         {
-            Object.Instantiate(Resources.Load<GameObject>("Prefabs/Battlegrounds/Scrooge"), battlefieldObject.transform);
+            Object.Instantiate(UnityEngine.Resources.Load<GameObject>("Prefabs/Battlegrounds/Scrooge"), battlefieldObject.transform);
         }
 
 

@@ -2,7 +2,6 @@ using System.Linq;
 using Assets.Scripts.VisualEffects;
 using JetBrains.Annotations;
 using Sh.ServerInteraction;
-using Sh.Utils.Exceptions;
 
 namespace Sh.Battle.LoadingTasks {
     [UsedImplicitly]

@@ -1,5 +1,3 @@
-using Sh.Utils.Exceptions;
-
 namespace Sh.Battle.LoadingTasks {
     public class ShowCrusadeManagementTask : LoadingBaseTask {
 

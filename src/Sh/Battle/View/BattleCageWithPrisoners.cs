@@ -4,6 +4,7 @@ using Sh.ServerInteraction.OfflineMode;
 using Sh.Settings;
 using Sh.Units;
 using UnityEngine;
+using Unit = Sh.Units.Unit;
 
 namespace Sh.Battle.View {
     /// <summary>

@@ -32,7 +32,7 @@ namespace Sh.Battle.View {
             unit.ShowArtifactEffect(icon, rarity);
         }
 
-        public static IVisualEffect ShowEffectOnTarget(IVisualizerTarget target, string effectName, bool attach, bool flipped) {
+        public static IVisualEffect ShowEffectOnTarget(IVisualizerTarget target, string effectName, bool attach, bool flipped = false) {
             var effect = EffectsFactory.Instance.Create(effectName);
 
             // Unattached effects go under the shared holder so they stay in the world rather than

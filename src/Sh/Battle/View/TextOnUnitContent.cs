@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Sh.Settings.GUI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Sh.Utils.Log;
-using Sh.Settings.GUI;
 using Sh.ServerInteraction;
 using Sh.UnityUI;
 using Sh.UnityUI.LocationObjectsElements;

@@ -1,5 +1,5 @@
 using Sh.Rooms;
-using Sh.Settings.CraftRules.Types;
+using static Sh.Settings.CraftRules.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 

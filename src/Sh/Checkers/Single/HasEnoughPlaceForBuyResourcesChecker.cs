@@ -2,7 +2,7 @@ using System.Linq;
 using Sh.LocationState;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.Settings.CraftRules.Types;
+using static Sh.Settings.CraftRules.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using UnityEngine;
@@ -107,7 +107,7 @@ namespace Sh.Checkers.Single
 			    // camera focuses on it instead.
 			    if (roomBase.IsUnderConstruction())
 			    {
-				    Game.Instance.CameraNavigator.TweenTo(roomBase.GetCenter(), time: 2.0f);
+				    Game.Instance.CameraNavigator.TweenTo(roomBase.GetCenter(), 2.0f);
 				    Game.Instance.Location.SetState(MainStateSelectedRoom.Create(roomBase));
 				    return;
 			    }
@@ -130,7 +130,7 @@ namespace Sh.Checkers.Single
 			IShopGoodEntity goodForStorage = DataHelper.Shop.GetRoomShopGoodForStorage(resourceType);
 			if (goodForStorage != null)
 		    {
-			    Game.Instance.Location.SetState(new MainStateShop(categoryToShow: CategoryType.ECONOMY_CATEGORY));
+			    Game.Instance.Location.SetState(new MainStateShop(category: CategoryType.ECONOMY_CATEGORY));
 			    Main.Instance.Session.Tutorial.ScheduleSubtutorial(
 				    Tutorial.TutorialStepBuilder.Create().AddActionBuyShopGood(goodForStorage).Build());
 			}

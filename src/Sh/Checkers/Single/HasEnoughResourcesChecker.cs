@@ -1,6 +1,3 @@
-using Sh.Settings.CraftRules.Configurations;
-using Sh.Settings.Rooms;
-using Sh.Settings.Shop;
 using Sh.UI;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;

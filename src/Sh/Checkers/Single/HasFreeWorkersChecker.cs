@@ -39,7 +39,8 @@ namespace Sh.Checkers.Single
 				    Game.Instance.Location.ActivityManager.ForcePriority();
 				    successCallback?.Invoke();
 			    },
-			    closeCallback: () =>
+			    restoreDialogCallback: null,
+			    purchaseAvaialbleChecker: () =>
 			    {
 				    // Returning true keeps the dialog open while no worker is free; if one frees
 				    // up meanwhile, the action proceeds and the dialog closes.

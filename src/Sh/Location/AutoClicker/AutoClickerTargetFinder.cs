@@ -3,7 +3,7 @@ using System.Linq;
 using Sh.LocationState;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.Settings.AutoClicker.Types;
+using static Sh.Settings.AutoClicker.Types;
 using Sh.Tutorial;
 using Sh.Units;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using Sh.Rooms;
-using Sh.Settings.AutoClicker.Types;
+using static Sh.Settings.AutoClicker.Types;
 using Sh.Tutorial;
 using UnityEngine;
 

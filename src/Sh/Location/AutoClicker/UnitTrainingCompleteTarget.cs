@@ -1,4 +1,4 @@
-using Sh.Settings.AutoClicker.Types;
+using static Sh.Settings.AutoClicker.Types;
 using Sh.Tutorial;
 using Sh.Units;
 using UnityEngine;

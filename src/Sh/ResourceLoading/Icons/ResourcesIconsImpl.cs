@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Sh.Utils;
 using Object = UnityEngine.Object;
+using Log = Sh.Utils.Log;
 
 namespace Sh.ResourceLoading.Icons
 {

@@ -1,6 +1,7 @@
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.Assertions;
+using Log = Sh.Utils.Log;
 
 namespace Sh.ResourceLoading.LoaderFromServer
 {

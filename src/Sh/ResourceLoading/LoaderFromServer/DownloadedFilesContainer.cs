@@ -8,6 +8,7 @@ using System.Security;
 using UnityEngine;
 using UnityEngine.Assertions;
 using Object = UnityEngine.Object;
+using Log = Sh.Utils.Log;
 
 namespace Sh.ResourceLoading.LoaderFromServer
 {

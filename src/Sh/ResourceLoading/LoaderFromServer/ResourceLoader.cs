@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Assertions;
+using Log = Sh.Utils.Log;
 
 namespace Sh.ResourceLoading.LoaderFromServer
 {

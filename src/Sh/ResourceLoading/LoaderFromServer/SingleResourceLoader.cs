@@ -1,6 +1,6 @@
 using Sh.ResourceLoading.Requests;
 using Sh.ServerInteraction;
-using Sh.Statistics;
+using static Sh.Statistics;
 using Sh.UnityUI;
 using Sh.Utils;
 using System;

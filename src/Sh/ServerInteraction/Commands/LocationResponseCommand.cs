@@ -1,16 +1,20 @@
 using System.Collections;
 using Sh.Location;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Logger = Sh.Utils.Log.Logger;
 
 namespace Sh.ServerInteraction.Commands
 {
     /// <summary>
-    /// Loads the location that the server sends: the scene's location object carrying the Game
-    /// and the location's view, then the location built by the factory that fits the response.
+    /// Loads the location that the server sends: the location scene, whose root object carries
+    /// the Game and the location's view, then the location built by the factory that fits the
+    /// response.
     /// </summary>
     public static class LocationResponseCommand
     {
+        private const string LocationSceneName = "Location";
+
         private static GameObject _locationRoot;
 
         public static IServerCommandHandler CreateHandler()
@@ -30,7 +34,7 @@ namespace Sh.ServerInteraction.Commands
 
             Game game = _locationRoot.GetComponent<Game>();
             game.OnBeforeDestruction();
-            Object.Destroy(_locationRoot);
+            SceneManager.UnloadSceneAsync(LocationSceneName);
             _locationRoot = null;
         }
 
@@ -67,10 +71,11 @@ namespace Sh.ServerInteraction.Commands
                 Logger.Log("LocationResponseCommand: loading location of " + response.Type);
 
                 DestroyLocation();
-                _locationRoot = new GameObject("Location");
-                LocationView view = _locationRoot.AddComponent<LocationView>();
-                _locationRoot.AddComponent<Game>();
-                // The location's objects start on the next frame, as after a scene load.
+                yield return Main.Instance.SceneController.SwitchScene(LocationSceneName);
+                _locationRoot = SceneManager.GetSceneByName(LocationSceneName).GetRootGameObjects()[0];
+                LocationView view = _locationRoot.GetComponent<LocationView>();
+                _locationRoot.GetComponent<Game>();
+                // The scene's objects start before the location is built on them.
                 yield return null;
 
                 Game.InitInstance(factory, data, new CustomizeCastleManager(view));

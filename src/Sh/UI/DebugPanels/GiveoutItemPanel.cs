@@ -2,7 +2,6 @@ using System;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UnityUI.GuiSystem;
-using Sh.UnityUI.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

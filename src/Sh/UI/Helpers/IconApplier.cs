@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Sh.ResourceLoading.Icons;
-using Sh.ResourceLoading.SectionsApi;
 
 namespace Sh.UI.Helpers
 {

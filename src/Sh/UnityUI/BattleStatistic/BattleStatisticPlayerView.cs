@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Scripts.UnityUI.Dialogs.Clans;
-using Scripts.UnityUI.Dialogs.Scenes;
 using Sh.Clans;
 using Sh.ServerInteraction;
 using Sh.Settings;

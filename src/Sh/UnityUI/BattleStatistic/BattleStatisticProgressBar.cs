@@ -1,6 +1,6 @@
 using System.Collections;
 using Sh.Session;
-using Sh.Statistics;
+using static Sh.Statistics;
 using Sh.UnityUI.BattleStatistic;
 using UnityEngine;
 using UnityEngine.UI;

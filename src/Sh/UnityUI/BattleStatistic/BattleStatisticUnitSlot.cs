@@ -1,5 +1,4 @@
 using Scripts.UnityUI.Dialogs;
-using Scripts.UnityUI.Miniatures;
 using Sh.ServerInteraction;
 using Sh.Session;
 using Sh.Settings;

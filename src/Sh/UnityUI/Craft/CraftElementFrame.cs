@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Sh.Checkers;
 using Sh.Settings;
-using Sh.Settings.CraftRules.Types;
+using static Sh.Settings.CraftRules.Types;
 using Sh.Storage;
 using Sh.UnityUI.TooltipLogic;
 using Sh.Utils;

@@ -1,6 +1,6 @@
 using System.Linq;
 using Sh.ResourceLoading.Icons;
-using Sh.Settings.CraftRules.Types;
+using static Sh.Settings.CraftRules.Types;
 using Sh.UnityUI.Dialogs.Components;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;

@@ -1,6 +1,6 @@
 using System;
 using Sh.ResourceLoading.Icons;
-using Sh.Settings.CraftRules.Types;
+using static Sh.Settings.CraftRules.Types;
 using UnityEngine;
 using UnityEngine.UI;
 

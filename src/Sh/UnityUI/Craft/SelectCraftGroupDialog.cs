@@ -1,6 +1,6 @@
 using Sh.Rooms;
-using Sh.Settings.CraftRules.Types;
-using Sh.Settings.Room.Types;
+using static Sh.Settings.CraftRules.Types;
+using static Sh.Settings.Room.Types;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;
 using Logger = Sh.Utils.Log.Logger;

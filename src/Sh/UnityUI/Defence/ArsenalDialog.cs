@@ -110,7 +110,7 @@ namespace Sh.UnityUI.Defence
         this._subtypes.SetAvailable();
         // An unlocked type shows its chosen subtype or else its first one; a locked type previews
         // its default subtype with the reason it is locked.
-        this._subtypes.Init(this._selectedDefenceType, (IDefence) this._room, this._selectedDefenceType.GetSelectedSubtype() ?? this._selectedDefenceType.GetSybTypes().FirstOrDefault<IDefenceSubtypeRecord>());
+        this._subtypes.Init(this._selectedDefenceType, this._room, this._selectedDefenceType.GetSelectedSubtype() ?? this._selectedDefenceType.GetSybTypes().FirstOrDefault<IDefenceSubtypeRecord>());
       }
       else
         this._subtypes.SetUnavailable(checkResult.LongDescription, this._selectedDefenceType.GetSybTypes().FirstOrDefault<IDefenceSubtypeRecord>((Func<IDefenceSubtypeRecord, bool>) (record => record.Id == this._selectedDefenceType.Data.DefaultSubtypeId)));

@@ -281,7 +281,7 @@ namespace Sh.UnityUI.Dialogs
 
             chestContent.probablyRewards.Sort(RewardsComparator);
 
-            const SlotVisualOptions gemstoneChestSlotOptions = SlotVisualOptions.GemstoneChests;
+            SlotVisualOptions gemstoneChestSlotOptions = SlotVisualOptions.GemstoneChests;
 
             var definitelyRewards = AddRewardsTo(chestContent.definitelyRewards, gemstoneChestSlotOptions, _definitelyRewardsGrid);
             // Counts slots across both grids; the scroll and title placement below use this total.

@@ -1,7 +1,6 @@
 using System;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.Unit.UI;
 using Sh.UnityUI;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using Sh.Units;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Code._ProjectSH_._Sh_.Time;
 
 namespace Sh.UnityUI.LocationObjectsElements
 {

@@ -1,7 +1,6 @@
 using System;
 using Sh.Settings;
 using Sh.UI.Sprites;
-using Sh.Unit.UI;
 using UnityEngine;
 
 namespace Sh.UnityUI.LocationObjectsElements

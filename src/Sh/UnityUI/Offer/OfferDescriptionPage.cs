@@ -8,7 +8,7 @@ using Sh.Offers;
 using Sh.Rewards;
 using Sh.Rewards.AdditionalViews;
 using Sh.Settings;
-using Sh.Settings.OfferWindowScheme.Types;
+using static Sh.Settings.OfferWindowScheme.Types;
 using Sh.Storage;
 using Sh.Units;
 using Sh.Utils;

@@ -1,6 +1,6 @@
 using BattleEmulation;
 using System;
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using Sh.UnityUI;
 using Sh.UI;
 using UnityEngine;

@@ -21,7 +21,7 @@ using Sh.Rooms;
 using Sh.Scripts.UnityUI.Screens.MainScreenComponents;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.HappinessScaleGrade.Types;
+using static Sh.Settings.HappinessScaleGrade.Types;
 using Sh.Stamps;
 using Sh.Storage;
 using Sh.UI;
@@ -521,7 +521,7 @@ namespace Sh.UnityUI.Screens
 			if (GetContextButton(buttonType) is ContextButton value2 && value2.button.GetComponentInChildren<PriceView>() is PriceView priceView)
 			{
 				// The price is tinted for every resource except diamonds.
-				priceView.Init(resourceType, value, resourceType != ResourceType.DIAMOND, needHighlightPrices: true, needPriceShakingIfNecessary: true);
+				priceView.Init(resourceType, value, resourceType != ResourceType.DIAMOND);
 			}
 		}
 

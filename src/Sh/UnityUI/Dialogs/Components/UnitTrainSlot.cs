@@ -4,7 +4,6 @@ namespace Sh.UnityUI.Dialogs.Components
 {
 	using UnityEngine;
 	using System.Collections;
-	using Sh.Units.HelpingComponents;
 	using Sh.Units.Power;
 	using Settings;
 	using Rooms;
@@ -13,7 +12,6 @@ namespace Sh.UnityUI.Dialogs.Components
 	using Sh.Units;
 	using Sh.UI;
 	using GuiSystem;
-	using Missions;
 
 	public class UnitTrainSlot : UnitSlot
 	{

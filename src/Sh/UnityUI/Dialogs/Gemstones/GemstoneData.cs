@@ -1,5 +1,5 @@
 using Sh.Settings;
-using Sh.Settings.Gemstone.Types;
+using static Sh.Settings.Gemstone.Types;
 using Sh.Storage;
 using Sh.Units;
 using Sh.ServerInteraction;

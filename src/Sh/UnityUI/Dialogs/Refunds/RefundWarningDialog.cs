@@ -1,5 +1,5 @@
 using Sh.ResourceLoading.Icons;
-using Sh.Settings.RefundSettings.Types;
+using static Sh.Settings.RefundSettings.Types;
 using Sh.UI;
 using Sh.ServerInteraction;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System.Linq;
 using Sh.Checkers;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Sh.Settings.Achievement.Types;
+using static Sh.Settings.Achievement.Types;
 using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;

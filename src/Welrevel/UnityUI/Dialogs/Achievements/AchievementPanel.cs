@@ -3,7 +3,7 @@ using System.Linq;
 using Sh.Audio;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.Achievement.Types;
+using static Sh.Settings.Achievement.Types;
 using Sh.UI;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.ProgressBars;

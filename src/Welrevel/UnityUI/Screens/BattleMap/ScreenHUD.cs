@@ -1,13 +1,9 @@
 using System;
-using GameLogic;
-using Sh.ServerInteraction.GuildPanel;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using Sh.UnityUI.Dialogs.Components;
 using Sh.UnityUI.ProgressBars;
 using UnityEngine;
 using UnityEngine.UI;
-using Sh.Scripts;
-using Sh.Library.Scripts.Common;
 
 namespace Sh.UnityUI.Screens.BattleMap
 {

@@ -1,7 +1,6 @@
 using System;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using Sh.UnityUI.Screens.BattleMap;
-using Sh.UnityUI.Screens.MapUI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,0 +1,118 @@
+using System;
+using Sh.Battle.View;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.Screens;
+using Sh.Utils;
+
+namespace Sh.Battle.DisplayController
+{
+    /// <summary>
+    /// What happens once a battle has been played: the result is settled, the units play the
+    /// outcome and the battle end screen shows it.
+    /// </summary>
+    public abstract class BattleFinalizer
+    {
+        /// <summary>
+        /// What the battle controller hands over to the finalizer.
+        /// </summary>
+        public class Context
+        {
+            public Context(BattleData data, BattleScene scene, IMutableScreenManager screenManager, BattleObjects objects,
+                BattleObject.Types.Side friendlySide, Action replay, ResourcesCollection travelPrice)
+            {
+                Data = data;
+                Scene = scene;
+                ScreenManager = screenManager;
+                Objects = objects;
+                FriendlySide = friendlySide;
+                Replay = replay;
+            }
+
+            public BattleData Data { get; private set; }
+            public BattleScene Scene { get; private set; }
+            public IMutableScreenManager ScreenManager { get; private set; }
+            public BattleObjects Objects { get; private set; }
+            public BattleObject.Types.Side FriendlySide { get; private set; }
+            public Action Replay { get; private set; }
+        }
+
+        public BattleResult Result { get; protected set; }
+
+        public abstract void OnEnter(Context context);
+
+        public virtual void Update(float dt)
+        {
+        }
+
+        public virtual void Dispose()
+        {
+        }
+
+        /// <summary>
+        /// Plays the outcome on the scene and opens the end screen.
+        /// </summary>
+        protected void ShowResult(Context context)
+        {
+            if (context.Data.ShouldSetAsLastBattleResult)
+            {
+                Main.Instance.Session.LastBattleResult.Set(Result);
+            }
+
+            var friendlyWin = (Result.Result == BattleResultType.WIN) == (context.FriendlySide == BattleObject.Types.Side.ATTACKER);
+            context.Objects.PlayResult(friendlyWin);
+            context.Scene.OnBattleFinished(friendlyWin);
+
+            var screen = context.ScreenManager.ShowScreen<BattleEndScreen>();
+            screen.Init(Result, context.Objects.GetUnits(), context.FriendlySide, context.Replay, context.Data.IsReplay);
+        }
+
+        /// <summary>
+        /// A battle computed here: its result is built from the client's result.
+        /// </summary>
+        public class WithClientResult : BattleFinalizer
+        {
+            private readonly ClientBattleResult _clientResult;
+
+            public WithClientResult(ClientBattleResult clientResult)
+            {
+                _clientResult = clientResult;
+            }
+
+            public override void OnEnter(Context context)
+            {
+                Result = BattleEmulation.BattleHelper.BuildBattleResult(context.Data.InitialState, _clientResult);
+                ShowResult(context);
+            }
+        }
+
+        /// <summary>
+        /// A battle whose result was known before it was played.
+        /// </summary>
+        public class WithBattleResult : BattleFinalizer
+        {
+            public WithBattleResult(BattleResult result)
+            {
+                Result = result;
+            }
+
+            public override void OnEnter(Context context)
+            {
+                ShowResult(context);
+            }
+        }
+
+        /// <summary>
+        /// A crusade fight ends as any battle computed here does; nothing in the game goes on from
+        /// its displayer.
+        /// </summary>
+        public class CrusadeBattleFinalizer : WithClientResult
+        {
+            public CrusadeBattleFinalizer(ClientBattleResult clientResult, RealtimeCalculatingBattleDisplayer displayer)
+                : base(clientResult)
+            {
+            }
+        }
+    }
+}

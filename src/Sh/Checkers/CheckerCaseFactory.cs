@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using Sh.Checkers.Single;
+using Sh.Rooms;
+using Sh.Settings;
+using static Sh.Settings.CraftRules.Types;
+
+namespace Sh.Checkers
+{
+	/// <summary>
+	/// The checker cases the game's actions run before they start, each a fixed list of single
+	/// checkers in the order they are asked.
+	/// </summary>
+	public static class CheckerCaseFactory
+	{
+		public static CheckerCase CreateForHasEnoughResources(ResourcesCollection price, Action restoreDialogCallback = null)
+		{
+			return CreateForHasEnoughResources(LocationResourcesContext.Instance, price, restoreDialogCallback);
+		}
+
+		public static CheckerCase CreateForHasEnoughResources(ILocationResourcesContext context, ResourcesCollection price, Action restoreDialogCallback)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new HasEnoughResourcesChecker(context, price, restoreDialogCallback)
+			});
+		}
+
+		/// <summary>
+		/// Buying for diamonds: the diamonds must be held and the bought resources must fit.
+		/// </summary>
+		public static CheckerCase CreateForBuyResources(ILocationResourcesContext context, ResourcesCollection diamonds,
+			ResourcesCollection priceToFull, Action restoreDialogCallback)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new HasEnoughResourcesChecker(context, diamonds, restoreDialogCallback),
+				new HasEnoughPlaceForBuyResourcesChecker(context, priceToFull)
+			});
+		}
+
+		public static CheckerCase CreateForChangePvpOpponent(ResourcesCollection price)
+		{
+			return CreateForHasEnoughResources(price);
+		}
+
+		public static CheckerCase CreateForCancelTourney(ResourcesCollection reward)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new HasEnoughPlaceForNewResourcesChecker(reward, new HasEnoughPlaceForNewResourcesChecker.DialogCaptions())
+			});
+		}
+
+		public static CheckerCase CreateForOpenChest(Chest chest)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new HasEnoughPlaceChestRewardsChecker(chest)
+			});
+		}
+
+		public static CheckerCase CreateForStartCraft(WorkshopRoomStateHolder workshop, CraftElement craftElement)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new HasEnoughPiecesForCraftChecker(workshop, craftElement),
+				new HasEnoughResourcesChecker(LocationResourcesContext.Instance,
+					ResourcesCollection.CreateFromData(craftElement.CraftResources), null)
+			});
+		}
+
+		public static CheckerCase CreateForCanUpgradeRoom(RoomBase room, int requiredThroneGrade)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new ThroneRoomGradeChecker(requiredThroneGrade),
+				new SpecificRoomUpgradeLogicChecker(room)
+			});
+		}
+
+		public static CheckerCase CreateForRoomAvailableCheck(Room room, RoomGood roomGood)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new RoomCountLimitChecker(room),
+				new HasFreeSpaceChecker(room)
+			});
+		}
+
+		public static CheckerCase CreateForBuildRoom(IShopGoodEntity shopGood, Room room, RoomGood roomGood)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new RoomCountLimitChecker(room),
+				new HasFreeSpaceChecker(room),
+				new HasFreeWorkersChecker(),
+				new HasEnoughResourcesChecker(LocationResourcesContext.Instance, shopGood.GetPrice(), null)
+			});
+		}
+	}
+}

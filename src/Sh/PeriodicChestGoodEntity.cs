@@ -1,0 +1,50 @@
+using Sh.Settings;
+
+namespace Sh
+{
+	public class PeriodicChestGoodEntity : BaseShopGoodEntity<PeriodicChestGood, PeriodicChestGoodEntity>
+	{
+		protected override PeriodicChestGood GetExtension(ShopGood shopGood)
+		{
+			return shopGood.GetExtension(PeriodicChestGood.Ext);
+		}
+
+		protected override IPurchaseAction CreatePurchaseAction()
+		{
+			return new PurchaseAction(this);
+		}
+
+		public override ShopGoodContentType GetShopGoodType()
+		{
+			return ShopGoodContentType.PeriodicChest;
+		}
+
+		public override int GetCount()
+		{
+			return 1;
+		}
+
+		public override bool ContainsResources(ResourceType resourceType)
+		{
+			return false;
+		}
+
+		private class PurchaseAction : Sh.PurchaseAction
+		{
+			private readonly PeriodicChestGoodEntity _shopGood;
+
+			public PurchaseAction(PeriodicChestGoodEntity shopGood)
+			{
+				_shopGood = shopGood;
+			}
+
+			public override void SendPurchaseToServer()
+			{
+			}
+
+			public override void ApplyChangesAfterPurchase()
+			{
+			}
+		}
+	}
+}

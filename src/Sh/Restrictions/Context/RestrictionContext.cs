@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using Sh.Units;
+using Sh.Units.Stats;
+
+namespace Sh.Restrictions.Context
+{
+	/// <summary>
+	/// What a restriction is checked against; the simple context carries nothing, so only
+	/// restrictions on the player's own progress can pass with it.
+	/// </summary>
+	public class RestrictionContext
+	{
+		public static readonly RestrictionContext Simple = new RestrictionContext ();
+	}
+
+	public abstract class BaseUnitRestrictionContext : RestrictionContext
+	{
+		public abstract Settings.Sex GetSex ();
+
+		public abstract UnitStats GetUnitStats ();
+
+		public abstract IEnumerable<UnitEquipment> GetEquipments ();
+	}
+
+	public class UnitRestrictionContext : BaseUnitRestrictionContext
+	{
+		public Unit Unit { get; private set; }
+
+		public UnitRestrictionContext (Unit unit)
+		{
+			Unit = unit;
+		}
+
+		public override Settings.Sex GetSex ()
+		{
+			return Unit.Sex;
+		}
+
+		public override UnitStats GetUnitStats ()
+		{
+			return Unit.GetStats ();
+		}
+
+		public override IEnumerable<UnitEquipment> GetEquipments ()
+		{
+			return Unit.GetEquipmentContainer ();
+		}
+	}
+
+	public static class UnitRestrictionContextFactory
+	{
+		public static RestrictionContext Create (Unit unit)
+		{
+			return new UnitRestrictionContext (unit);
+		}
+	}
+}

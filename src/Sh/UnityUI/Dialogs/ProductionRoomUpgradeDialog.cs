@@ -1,0 +1,9 @@
+namespace Sh.UnityUI.Dialogs
+{
+    /// <summary>
+    /// Upgrade dialog of a production room: its capacity now, at the next grade and at the top one.
+    /// </summary>
+    public class ProductionRoomUpgradeDialog : ProgressUpgradeRoomDialog
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Sh.UnityUI.Dialogs
+{
+    /// <summary>
+    /// Info dialog of a throne room: its description and its capacity against the top grade's.
+    /// </summary>
+    public class ThroneRoomInfoDialog : RoomCapacityInfoDialog
+    {
+    }
+}

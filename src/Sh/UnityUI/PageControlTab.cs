@@ -1,0 +1,73 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Sh.UnityUI
+{
+    /// <summary>
+    /// One tab of a PageControl: a title and/or an icon, an id and an enum value the owner keys
+    /// its pages by. A click on it makes the owner open its page.
+    /// </summary>
+    public class PageControlTab : MonoBehaviour
+    {
+        [SerializeField] protected Text text;
+        [SerializeField] protected Image icon;
+
+        private PageControl _owner;
+        private int _id;
+        private int _identifierData;
+
+        public bool Active { get; private set; }
+
+        public Image Icon
+        {
+            get { return icon; }
+        }
+
+        internal void Init(PageControl owner, int id, string title, Sprite iconSprite)
+        {
+            _owner = owner;
+            _id = id;
+            if (title != null)
+            {
+                text.text = title;
+            }
+
+            if (iconSprite != null)
+            {
+                icon.sprite = iconSprite;
+            }
+
+            Button button = GetComponent<Button>() ?? gameObject.AddComponent<Button>();
+            button.onClick.AddListener(OnClick);
+        }
+
+        public int GetId()
+        {
+            return _id;
+        }
+
+        public void SetIdentifierData(Enum data)
+        {
+            _identifierData = Convert.ToInt32(data);
+        }
+
+        public int GetIdentifierData()
+        {
+            return _identifierData;
+        }
+
+        public virtual void SwitchActive(bool active)
+        {
+            Active = active;
+        }
+
+        private void OnClick()
+        {
+            if (_owner != null)
+            {
+                _owner.PressTab(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Sh.UnityUI.Screens
+{
+    public enum WavePointState
+    {
+        Next,
+        Current,
+        Passed,
+        Unavailable,
+    }
+}

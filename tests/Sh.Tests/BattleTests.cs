@@ -1,0 +1,307 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BattleEmulation;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Xunit;
+using AbilityType = Sh.Settings.Ability.Types.Type;
+using BattleObject = Sh.ServerInteraction.BattleObject;
+using ModifierType = Sh.Settings.BattleModifier.Types.BattleModifierType;
+using ObjectAbility = Sh.ServerInteraction.BattleObject.Types.ObjectAbility;
+using Side = Sh.ServerInteraction.BattleObject.Types.Side;
+using SourceType = Sh.ServerInteraction.BattleObject.Types.AbilitySourceType;
+
+namespace Sh.Tests
+{
+    /// <summary>
+    /// The battle emulation: battles built from messages, computed by BattleCalculator over the
+    /// settings the data provider reads, checked through the events they raise.
+    /// </summary>
+    public class BattleTests
+    {
+        // Ability ids of the test settings.
+        private const int Walk = 1, Hit = 2, Mend = 3, Blink = 4, Call = 5, Rage = 6, Pick = 7;
+        private const int MobId = 900;
+
+        static BattleTests()
+        {
+            DataHelper.LoadSettings(Settings());
+        }
+
+        // ---- settings and battle builders ----
+
+        private static byte[] Settings()
+        {
+            var stream = new MemoryStream();
+            Write(stream, 130, new Sh.Settings.BattleSettings(120f, null));
+            Write(stream, 210, new HiddenStatsSettings(UnitStat.FIGHTER, new[]
+            {
+                new HiddenStatsSettings.Types.HiddenStatValues(1, null, new[] { new UnitStatValue(UnitStat.PHYSICAL_ARMOR, 100f) })
+            }));
+            foreach (var ability in new[]
+                     {
+                         Ability(Walk, AbilityType.EMPTY, 1.5f, null, Target(TargetType.DISTANCE)),
+                         Ability(Hit, AbilityType.DEFAULT_ATTACK, 1.6f, 1f, Target(TargetType.DISTANCE), a => a.SetExtension(DefaultAttackAbility.Ext, new DefaultAttackAbility(null, null, null, null, null))),
+                         Ability(Mend, AbilityType.CHANGE_HEALTH, 30f, 2f, Target(TargetType.HEALTHY, TargetTypeTeam.TEAMMATES, true), a => a.SetExtension(ChangeHealthAbility.Ext, ChangeHealthAbility.DefaultInstance)),
+                         Ability(Blink, AbilityType.TELEPORT, 30f, 100f, Target(TargetType.AOE_CASTER), a => a.SetExtension(TeleportAbility.Ext, new TeleportAbility(0.5f, new[] { Target(TargetType.DISTANCE, TargetTypeTeam.ENEMY, false, TargetTypeGrade.MOST) }, 3f, null, null))),
+                         Ability(Call, AbilityType.SUMMON, 30f, 100f, Target(TargetType.AOE_CASTER), a => a.SetExtension(SummonAbility.Ext, new SummonAbility(3f, null, null))),
+                         Ability(Rage, AbilityType.BUFF, 30f, 100f, Target(TargetType.AOE_CASTER), a => a.SetExtension(BuffAbility.Ext, new BuffAbility(false, 100f, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null))),
+                         Ability(Pick, AbilityType.DEFAULT_ATTACK, 3f, 1f, Target(TargetType.HEALTHY), a => a.SetExtension(DefaultAttackAbility.Ext, new DefaultAttackAbility(null, null, null, null, null))),
+                     })
+            {
+                Write(stream, 258, ability);
+            }
+            return stream.ToArray();
+        }
+
+        /// <summary>
+        /// One top-level settings entry: the tag the settings readers look for, then the message.
+        /// </summary>
+        private static void Write<T>(Stream stream, uint tag, Google.ProtocolBuffers.GeneratedMessageLite<T> message)
+        {
+            var bytes = message.ToByteArray();
+            WriteVarint(stream, tag);
+            WriteVarint(stream, (uint) bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
+        }
+
+        private static void WriteVarint(Stream stream, uint value)
+        {
+            for (; value >= 0x80; value >>= 7)
+                stream.WriteByte((byte) (value | 0x80));
+            stream.WriteByte((byte) value);
+        }
+
+        private static TargetSettings Target(TargetType type, TargetTypeTeam team = TargetTypeTeam.ENEMY, bool self = false, TargetTypeGrade grade = TargetTypeGrade.LEAST)
+        {
+            return new TargetSettings(self, type, team, grade, null, null);
+        }
+
+        private static Ability Ability(int id, AbilityType type, float distance, float? cooldown, TargetSettings target, System.Action<Ability> extension = null)
+        {
+            var ability = new Ability(id, type, 0, 1f, new[] { target }, distance, null, cooldown, 0.5f, null, null, null, null, null, null, null, null,
+                null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+            if (extension != null)
+                extension(ability);
+            return ability;
+        }
+
+        private static ObjectAbility Use(int objectAbilityId, AbilityEntry entry)
+        {
+            return new ObjectAbility(objectAbilityId, entry, null, null, SourceType.PRIMARY);
+        }
+
+        private static AbilityEntry Damage(int abilityId, int damage)
+        {
+            var entry = new AbilityEntry(abilityId, null, null);
+            entry.SetExtension(DefaultAttackAbilityEntry.Ext, new DefaultAttackAbilityEntry(new[] { new VariableDamage(DamageType.PHYSICAL, new IntRange(damage, damage), null) }, null));
+            return entry;
+        }
+
+        /// <summary>
+        /// A unit placed by its creature behaviour at (x, y) of its zone, walking at speed 4, hitting
+        /// for damage every second; extra abilities are added after its own.
+        /// </summary>
+        private static BattleObject Unit(int id, Side side, float x, float y, int health, int damage, int wave = 0, params ObjectAbility[] extra)
+        {
+            var stats = new[] { new UnitStatValue(UnitStat.HEALTH, health), new UnitStatValue(UnitStat.SPEED, 4f), new UnitStatValue(UnitStat.FIGHTER, 1f) };
+            var unit = new Sh.ServerInteraction.BattleUnit(Sex.MALE, null, 1f, stats, stats, null, null, "unit" + id, null, null,
+                new CreatureBehavior(CreatureBehavior.Types.Type.BOSS, (int) x, (int) y, true), null, MobId, null, null, null, null);
+            var abilities = new List<ObjectAbility> { Use(id * 10, new AbilityEntry(Walk, null, null)), Use(id * 10 + 1, Damage(Hit, damage)) };
+            abilities.AddRange(extra);
+            return new BattleObject(id, side, abilities, wave, null, id, unit, null);
+        }
+
+        private static BattleInitialState State(BattleType type, int seed, IEnumerable<BattleObject> objects, IEnumerable<BattleModifier> modifiers = null,
+            IEnumerable<BattleInitialState.Types.Summon> summons = null)
+        {
+            return new BattleInitialState(type, new OpponentInfo(1, "attacker", null, 1), new OpponentInfo(2, "defender", null, 1), null, objects.ToList(), summons?.ToList(), seed, null, null, null,
+                modifiers?.ToList(), null, null);
+        }
+
+        private static List<BattleEvent> Run(BattleInitialState state, out BattleCalculator calculator)
+        {
+            calculator = BattleCalculator.InitBattleCalculator(state, DataHelper.BattleDataProvider, null);
+            calculator.AutoCalculateFight();
+            var events = new List<BattleEvent>();
+            for (var i = 0; i < calculator.BattleEvents.Count; i++)
+                events.Add(calculator.BattleEvents[i]);
+            return events;
+        }
+
+        private static List<BattleEvent> Run(BattleInitialState state)
+        {
+            BattleCalculator calculator;
+            return Run(state, out calculator);
+        }
+
+        private static BattleResultType Result(List<BattleEvent> events)
+        {
+            return ((BattleEventBattleDone) events.Last()).Result;
+        }
+
+        private static IEnumerable<BattleObject> TwoSides(int attackerDamage, int defenderDamage)
+        {
+            return new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 40, attackerDamage), Unit(2, Side.ATTACKER, 5, 2, 40, attackerDamage), Unit(3, Side.ATTACKER, 5, -2, 40, attackerDamage),
+                Unit(4, Side.DEFENDER, 12, 0, 40, defenderDamage), Unit(5, Side.DEFENDER, 13, 2, 40, defenderDamage), Unit(6, Side.DEFENDER, 13, -2, 40, defenderDamage),
+            };
+        }
+
+        // ---- job 1: a battle is computed ----
+
+        [Fact]
+        public void Battle_RunsToItsEnd_RaisingItsEvents_TheSameForTheSameSeed()
+        {
+            BattleCalculator calculator;
+            var events = Run(State(BattleType.PVP_BATTLE_TYPE, 7, TwoSides(15, 5)), out calculator);
+
+            Assert.Equal(6, events.OfType<BattleEventUnitCreate>().Count());
+            Assert.Contains(events, e => e.Type == BattleEventType.UnitMoveBegin);
+            Assert.Contains(events, e => e.Type == BattleEventType.AbilityUse);
+            Assert.Contains(events, e => e is BattleEventAbilityResult r && r.Result == AbilityResultAction.Types.Result.HIT && r.Damage.Value == 15);
+            Assert.Equal(new[] { 4, 5, 6 }, events.OfType<BattleEventUnitDeath>().Select(e => e.UnitId).OrderBy(id => id));
+            Assert.Equal(BattleResultType.WIN, Result(events));
+            // The result the game reports: the outcome and the events as turns.
+            var result = calculator.GetBattleResult();
+            Assert.Equal(BattleResultType.WIN, result.Result);
+            Assert.Equal(events.Count - 1, result.TurnsList.Count);
+
+            var again = Run(State(BattleType.PVP_BATTLE_TYPE, 7, TwoSides(15, 5)));
+            Assert.Equal(events.Select(Describe), again.Select(Describe));
+            Assert.NotEqual(events.Select(Describe), Run(State(BattleType.PVP_BATTLE_TYPE, 8, TwoSides(15, 5))).Select(Describe));
+        }
+
+        private static string Describe(BattleEvent e)
+        {
+            return e.Type + "@" + e.Time.ToString("F2") + (e is BattleEventAbilityResult r ? ":" + r.UnitId + ">" + r.TargetId : "");
+        }
+
+        // ---- the rules the battle rests on ----
+
+        [Fact]
+        public void Targeting_TakesTheNearestEnemy_OrTheOneTheSettingsRank()
+        {
+            var nearFar = new[] { Unit(1, Side.ATTACKER, 6, 0, 100, 1), Unit(2, Side.DEFENDER, 12, 4, 100, 0), Unit(3, Side.DEFENDER, 12, 0, 100, 0) };
+            var firstHit = Run(State(BattleType.PVP_BATTLE_TYPE, 1, nearFar)).OfType<BattleEventAbilityResult>().First(r => r.UnitId == 1);
+            Assert.Equal(3, firstHit.TargetId);
+
+            var weakest = new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 100, 1, 0, Use(19, Damage(Pick, 1))),
+                Unit(2, Side.DEFENDER, 12, -1, 100, 0), Unit(3, Side.DEFENDER, 12, 1, 30, 0),
+            };
+            var picked = Run(State(BattleType.PVP_BATTLE_TYPE, 1, weakest)).OfType<BattleEventAbilityUse>().First(u => u.UnitId == 1 && u.AbilityId == 19);
+            Assert.Equal(3, picked.Target.TargetObject.Id);
+        }
+
+        [Fact]
+        public void DamageBuffsAndHeals_ChangeHealthAsSet()
+        {
+            var buffEntry = new AbilityEntry(Rage, null, null);
+            buffEntry.SetExtension(BuffAbilityEntry.Ext, new BuffAbilityEntry(null, 1f, null, null, null, null, null, null, null));
+            var healEntry = new AbilityEntry(Mend, null, null);
+            healEntry.SetExtension(ChangeHealthAbilityEntry.Ext, new ChangeHealthAbilityEntry(null, new ValueModifier(7, null, null, null, null), null, null));
+            var events = Run(State(BattleType.PVP_BATTLE_TYPE, 3, new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 200, 10, 0, Use(18, buffEntry)),
+                Unit(2, Side.DEFENDER, 12, 0, 200, 10, 0, Use(28, healEntry)),
+            }));
+
+            var hits = events.OfType<BattleEventAbilityResult>().Where(r => r.Result == AbilityResultAction.Types.Result.HIT).ToList();
+            var buffed = events.OfType<BattleEventAbilityBuff>().First(b => b.UnitId == 1).Time;
+            var attackerHits = hits.Where(h => h.UnitId == 1).ToList();
+            // The buff doubles the attacker's damage from when it lands (the killing blow takes only
+            // the health left); the defender's damage stays as set.
+            Assert.Equal(10, attackerHits.First().Damage.Value);
+            Assert.All(attackerHits.Where(h => h.Time > buffed).Reverse().Skip(1), h => Assert.Equal(20, h.Damage.Value));
+            Assert.All(hits.Where(h => h.UnitId == 2), h => Assert.Equal(10, h.Damage.Value));
+            // The wounded defender heals itself by the entry's 7.
+            Assert.Contains(events, e => e is BattleEventAbilityResult r && r.Result == AbilityResultAction.Types.Result.HEAL && r.UnitId == 2 && r.Heal == 7);
+        }
+
+        [Fact]
+        public void Teleport_And_Summon_PlaceUnitsOnTheField()
+        {
+            var summonEntry = new AbilityEntry(Call, null, null);
+            summonEntry.SetExtension(SummonAbilityEntry.Ext, new SummonAbilityEntry(new[] { new SummonInfo(MobId, 1, 2, null, null, null) }));
+            var summoned = Unit(77, Side.ATTACKER, 0, 0, 10, 3);
+            var teleportEntry = new AbilityEntry(Blink, null, null);
+            teleportEntry.SetExtension(TeleportAbilityEntry.Ext, new TeleportAbilityEntry(null));
+            var events = Run(State(BattleType.PVP_BATTLE_TYPE, 5, new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 300, 5, 0, Use(18, summonEntry), Use(19, teleportEntry)),
+                Unit(2, Side.DEFENDER, 12, 0, 100, 1), Unit(3, Side.DEFENDER, 16, 4, 100, 1),
+            }, null, new[] { new BattleInitialState.Types.Summon(1, 18, summoned) }));
+
+            var summons = events.OfType<BattleEventUnitCreate>().Where(c => c.CasterId == 1).ToList();
+            Assert.Equal(2, summons.Count);
+            Assert.All(summons, s => Assert.True(s.UnitId > 1000));
+            Assert.Contains(events, e => e is BattleEventMoveBegin m && m.UnitId == 1 && m.Teleport);
+            Assert.Contains(events, e => e is BattleEventMoveDone m && m.UnitId == 1 && m.Teleport);
+        }
+
+        [Fact]
+        public void WavesAndTroops_SpawnTheNextWave_AndEndAsTheModeSays()
+        {
+            var waves = Run(State(BattleType.PVE_WITH_WAVES_BATTLE_TYPE, 2, new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 200, 20), Unit(2, Side.DEFENDER, 12, 0, 20, 1), Unit(3, Side.DEFENDER, 12, 0, 20, 1, 1),
+            }));
+            Assert.Single(waves.OfType<BattleEventChangeZone>());
+            Assert.Equal(3, waves.OfType<BattleEventUnitCreate>().Count());
+            Assert.Equal(BattleResultType.WIN, Result(waves));
+
+            // Troops: the defender's one troop beats both attacker troops, so the zone moves back.
+            var troops = Run(State(BattleType.CLAN_BATTLE_TYPE, 2, new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 20, 1), Unit(2, Side.ATTACKER, 6, 0, 20, 1, 1), Unit(3, Side.DEFENDER, 12, 0, 400, 20),
+            }));
+            Assert.Contains(troops, e => e is BattleEventChangeZone z && z.Side == Side.DEFENDER);
+            Assert.Equal(BattleResultType.DEFEAT, Result(troops));
+        }
+
+        [Fact]
+        public void DeadUnits_AreTeleportedWithTheirSide_OrRemoved_WhenTheModifierSaysSo()
+        {
+            IEnumerable<BattleObject> Sides() => new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 2, 300, 20), Unit(2, Side.ATTACKER, 8, 0, 1, 0),
+                Unit(3, Side.DEFENDER, 12, 0, 60, 5), Unit(4, Side.DEFENDER, 12, 0, 20, 1, 1),
+            };
+
+            var teleported = Run(State(BattleType.PVE_WITH_WAVES_BATTLE_TYPE, 4, Sides()));
+            Assert.Contains(teleported, e => e is BattleEventMoveDone m && m.UnitId == 2 && m.Teleport);
+
+            var disable = new BattleModifier(ModifierType.DISABLE_CORPSE_TELEPORTATION, null);
+            var removed = Run(State(BattleType.PVE_WITH_WAVES_BATTLE_TYPE, 4, Sides(), new[] { disable }));
+            Assert.DoesNotContain(removed, e => e is BattleEventMoveDone m && m.UnitId == 2 && m.Teleport);
+            Assert.Contains(removed, e => e is BattleEventUnitDestroy d && d.UnitId == 2);
+        }
+
+        [Fact]
+        public void ConsecutiveWins_DebuffTheStreakingSide()
+        {
+            var debuff = new BattleModifier(ModifierType.CONSECUTIVE_WINS_DEBUFF, null);
+            debuff.SetExtension(ConsecutiveWinsDebuffModifier.Ext, new ConsecutiveWinsDebuffModifier(new[] { 0.1f, 0.3f }));
+            var events = Run(State(BattleType.PVE_WITH_WAVES_BATTLE_TYPE, 6, new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 500, 20), Unit(2, Side.DEFENDER, 12, 0, 20, 1),
+                Unit(3, Side.DEFENDER, 12, 0, 20, 1, 1), Unit(4, Side.DEFENDER, 12, 0, 20, 1, 2),
+            }, new[] { debuff }));
+
+            var steps = events.OfType<BattleEventSetGlobalDebuff>().ToList();
+            Assert.Equal(new[] { Side.ATTACKER, Side.ATTACKER }, steps.Select(s => s.DebuffedSide));
+            Assert.Equal(1.1, steps[0].Multiplier, 3);
+            Assert.Equal(1.3, steps[1].Multiplier, 3);
+            // Damage each side takes is scaled by its multiplier: after the attacker's first and
+            // second straight wins the defenders take 1 - 0.1 and 1 - 0.3 of it.
+            var hits = events.OfType<BattleEventAbilityResult>().Where(r => r.UnitId == 1 && r.Result == AbilityResultAction.Types.Result.HIT).ToList();
+            Assert.Equal(20, hits.First(h => h.TargetId == 2).Damage.Value);
+            Assert.Equal(18, hits.First(h => h.TargetId == 3).Damage.Value);
+            Assert.Equal(14, hits.First(h => h.TargetId == 4).Damage.Value);
+        }
+    }
+}

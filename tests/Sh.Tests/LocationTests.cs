@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Sh.LocationState;
+using Sh.Rooms;
+using Sh.ServerInteraction;
+using UnityEngine;
+using Xunit;
+using RoomType = Sh.Settings.Room.Types.Type;
+
+namespace Sh.Tests
+{
+    /// <summary>
+    /// The player's location: rooms from the server's location placed in the castle, selected by
+    /// a tap, upgraded, sped up and cancelled through the game's own managers; and the timed
+    /// process rule those builds rest on.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class LocationTests
+    {
+        private static Server.GameServer _server;
+
+        // ---- jobs, from the program's start ----
+
+        [Fact]
+        public void LocationPlacesServerRoomsAndATapSelectsOne()
+        {
+            Assert.True(StartGame());
+            RoomsManager rooms = Game.Instance.Location.Rooms;
+
+            Assert.NotNull(rooms.GetThroneRoom());
+            foreach (RoomBase room in rooms)
+            {
+                // Every room stands in the graph where the server put it.
+                Assert.Same(room, rooms.GetInPosition(room.GetCenter()));
+            }
+
+            RoomBase throne = rooms.GetThroneRoom();
+            Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(throne.GetCenter());
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+
+            var selected = Assert.IsType<MainStateSelectedRoom>(Game.Instance.Location.GetState());
+            Assert.Same(throne, selected.GetSelectedRoom());
+            Game.Instance.Location.SetState(MainStateDefault.Instance);
+        }
+
+        [Fact]
+        public void UpgradeRunsAsConstructionAndSpeedingItUpRaisesTheGrade()
+        {
+            Assert.True(StartGame());
+            RoomBase room = Game.Instance.Location.Rooms.FirstOrDefault(item => item.CanGrade());
+            Assert.NotNull(room);
+            int grade = room.Room.Grade;
+
+            Assert.True(new RoomGradeHelper(room).TryGrade());
+            Assert.True(room.IsUnderConstruction());
+            Assert.Equal(RoomEntry.Types.BuildType.UPGRADE, room.GetBuildState().GetBuildType());
+
+            new RoomGradeHelper(room).ForceBuild(false);
+            PlayerLoop.RunFrames(2);
+
+            Assert.False(room.IsUnderConstruction());
+            Assert.Equal(grade + 1, room.Room.Grade);
+        }
+
+        [Fact]
+        public void CancellingAnUpgradeKeepsTheGradeAndRefundsHalfThePrice()
+        {
+            Assert.True(StartGame());
+            RoomBase room = Game.Instance.Location.Rooms.FirstOrDefault(item => item.CanGrade() && item.Room.Type != RoomType.THRONE);
+            Assert.NotNull(room);
+            int grade = room.Room.Grade;
+            Sh.Settings.Resources price = room.Room.UpgradePrice;
+            var before = price.ValuesList.ToDictionary(value => value.Type, value => Game.Instance.Location.OurResources.Current[value.Type]);
+
+            Assert.True(new RoomGradeHelper(room).TryGrade());
+            Game.Instance.Location.Rooms.CancelGrade(room, price);
+            PlayerLoop.RunFrames(2);
+
+            Assert.False(room.IsUnderConstruction());
+            Assert.Equal(grade, room.Room.Grade);
+            foreach (var value in price.ValuesList)
+            {
+                Assert.Equal(before[value.Type] - value.Value + value.Value / 2, Game.Instance.Location.OurResources.Current[value.Type]);
+            }
+        }
+
+        // ---- the timed process under constructions, crafts and spell production ----
+
+        private class Supplier : RoomPortionedProcess.IDataSupplier
+        {
+            public double Reduction;
+            public int GetBaseTime() { return 100; }
+            public double GetReductionCoefficient() { return Reduction; }
+        }
+
+        [Fact]
+        public void ProcessBanksItsProgressBeforeTheSpeedChanges()
+        {
+            int now = GameTime.ServerTime;
+            var supplier = new Supplier();
+            RoomPortionedProcess process = RoomPortionedProcess.StartFromNow(supplier);
+            Assert.Equal(100, process.GetRealFullTime());
+
+            GameTime.UpdateServerTime(now + 40);
+            Assert.Equal(60, process.GetRealLeftTime());
+
+            // A worker joins: the 40% done is banked, the rest runs at half the time.
+            process.RecalculateCompletedPortion();
+            supplier.Reduction = 0.5;
+            Assert.Equal(50, process.GetRealFullTime());
+            Assert.Equal(30, process.GetRealLeftTime());
+            Assert.Equal(60, process.GetBaseLeftTime());
+
+            // What the server keeps gives the same progress back.
+            RoomPortionedProcess loaded = RoomPortionedProcess.CreateFromServer(supplier, process.Save());
+            Assert.Equal(30, loaded.GetRealLeftTime());
+
+            GameTime.UpdateServerTime(now + 200);
+            Assert.Equal(0, loaded.GetRealLeftTime());
+            GameTime.UpdateServerTime(now);
+        }
+
+        // ---- start on the stand-ins ----
+
+        private static bool StartGame()
+        {
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+                return true;
+
+            bool initComplete = false;
+            string url = StartServer();
+            if (Main.Instance == null)
+            {
+                SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
+                new GameObject("Main").AddComponent<Main>();
+            }
+            else
+            {
+                GameSettings.GameUrls.ChangeNode(new List<string> { url });
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            }
+            Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
+            return initComplete;
+        }
+
+        private static string StartServer()
+        {
+            if (_server == null)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+                listener.Stop();
+
+                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                    directory = directory.Parent;
+                _server = new Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server.Start();
+            }
+            return _server.Url;
+        }
+    }
+}
