@@ -80,7 +80,7 @@ public class TutorialScenarioManager
 	private static IEnumerator PlayBurnEffectAsync(System.Action onDestroyUnits, System.Action onBurnComplete)
 	{
 		// Подгружаем префаб с эффектами
-		var effectPrefab = Resources.Load<GameObject>("Prefabs/Effects/TutorialEffect");
+		var effectPrefab = UnityEngine.Resources.Load<GameObject>("Prefabs/Effects/TutorialEffect");
 		var effectObject = Object.Instantiate(effectPrefab);
 
 		Main.Instance.Audio.PlaySound("UI_Bombom", 1f);

@@ -22,9 +22,24 @@ namespace Start
             SharedData.Common.SaveString(GameUrls.LastServerUrlKey, args[0]);
             int frames = args.Length > 1 ? int.Parse(args[1]) : 0;
 
-            new GameObject("Main").AddComponent<Sh.Main>();
+            CreateMainScene();
             PlayerLoop.Run(() => frames > 0 && Time.frameCount >= frames);
             return 0;
+        }
+
+        /// <summary>
+        /// The main scene's content that the game looks up by name (its canvases, the UI camera,
+        /// the holder of the screens), then the root object carrying Main. The scene's objects are
+        /// engine content: placeholders whose components come on first request.
+        /// </summary>
+        public static void CreateMainScene()
+        {
+            foreach (string name in new[] { "MainCanvas", "LocationUICanvas", "TutorialLocationUICanvas", "LocationEditorUICanvas", "GuiHolder" })
+            {
+                new GameObject(name, typeof(RectTransform)).isPlaceholder = true;
+            }
+            new GameObject("MainCanvasCamera").AddComponent<Camera>();
+            new GameObject("Main").AddComponent<Sh.Main>();
         }
     }
 }

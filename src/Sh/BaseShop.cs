@@ -20,6 +20,8 @@ namespace Sh
 		{
 			RotatedGoods = new RotatedGoodShopBehaviour(this, _eventsDispatcher);
 			_behaviours.Add(RotatedGoods);
+			PeriodicChests = new PeriodicChestShopBehaviour(this, _eventsDispatcher);
+			_behaviours.Add(PeriodicChests);
 		}
 
 		public ShopEventsDispatcher Events
@@ -33,6 +35,8 @@ namespace Sh
 		}
 
 		public RotatedGoodShopBehaviour RotatedGoods { get; private set; }
+
+		public PeriodicChestShopBehaviour PeriodicChests { get; private set; }
 
 		public abstract List<IShopGoodEntity> GetShopGoods();
 

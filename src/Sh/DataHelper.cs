@@ -16,6 +16,7 @@ using UnityEngine;
 using ClanWarsProto = Sh.Settings.ClanWars;
 using Sh.Utils;
 using Sh.Utils.Log;
+using UnitStatValue = Sh.Units.Stats.UnitStatValue;
 
 namespace Sh
 {

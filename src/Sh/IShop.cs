@@ -12,6 +12,7 @@ namespace Sh
 	public interface IShop
 	{
 		ShopEventsDispatcher Events { get; }
+		PeriodicChestShopBehaviour PeriodicChests { get; }
 		List<IShopGoodEntity> GetShopGoods();
 		int? GetShopId();
 		void OnRecreateSession();

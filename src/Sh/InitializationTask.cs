@@ -84,28 +84,28 @@ namespace Sh
             // namespace that is also imported.
             Sh.ServerInteraction.Battle.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Proto.Location.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Quest.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.Settings.Proto.Quest.RegisterAllExtensions(SharedProtoRegistry.instance);
             Achievement.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Reward.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.Reward.RegisterAllExtensions(SharedProtoRegistry.instance);
             // Fully qualified so that it picks the proto StoredItem over any other StoredItem
             // brought in by the using directives.
             Sh.ServerInteraction.Proto.StoredItem.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Unit.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.Unit.RegisterAllExtensions(SharedProtoRegistry.instance);
             FakeSocialNetwork.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.Settings.Proto.Tutorial.RegisterAllExtensions(SharedProtoRegistry.instance);
-            TutorialAssistant.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.Settings.Proto.TutorialAssistant.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Chat.RegisterAllExtensions(SharedProtoRegistry.instance);
             ClanEvents.RegisterAllExtensions(SharedProtoRegistry.instance);
             Clan.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Notifications.RegisterAllExtensions(SharedProtoRegistry.instance);
-            OfferState.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Offer.RegisterAllExtensions(SharedProtoRegistry.instance);
-            LocationFeature.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.OfferState.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.Settings.Proto.Offer.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.LocationFeature.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Tourney.RegisterAllExtensions(SharedProtoRegistry.instance);
             ClanWarsResponses.RegisterAllExtensions(SharedProtoRegistry.instance);
             CrusadeRequests.RegisterAllExtensions(SharedProtoRegistry.instance);
             CrusadeResponses.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Festival.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.Festival.RegisterAllExtensions(SharedProtoRegistry.instance);
             RewardPreview.RegisterAllExtensions(SharedProtoRegistry.instance);
             SuperEvents.RegisterAllExtensions(SharedProtoRegistry.instance);
             RewardInfoFromDescription.RegisterAllExtensions(SharedProtoRegistry.instance);

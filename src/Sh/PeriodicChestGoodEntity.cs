@@ -29,6 +29,26 @@ namespace Sh
 			return false;
 		}
 
+		public Chest GetChest()
+		{
+			return DataHelper.Chests.GetChest(ShopGoodExtension.ChestId);
+		}
+
+		public int GetCooldownDuration()
+		{
+			return ShopGoodExtension.Cooldown;
+		}
+
+		public int GetCooldown()
+		{
+			return GetShop().PeriodicChests.GetCooldown(this);
+		}
+
+		public bool IsCanClaimGood()
+		{
+			return GetCooldown() == 0;
+		}
+
 		private class PurchaseAction : Sh.PurchaseAction
 		{
 			private readonly PeriodicChestGoodEntity _shopGood;

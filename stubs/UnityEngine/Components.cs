@@ -6,7 +6,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
     public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32, RGB565 = 7, R16 = 9, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14, ETC_RGB4 = 34, ETC2_RGBA8 = 47 }
     public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, Shadowmap, RGB565, ARGB4444, ARGB1555, Default }
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
@@ -15,18 +14,12 @@ namespace UnityEngine
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum HorizontalWrapMode { Wrap, Overflow }
     public enum VerticalWrapMode { Truncate, Overflow }
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
     public enum SpriteMeshType { FullRect, Tight }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; }
-        public float mipMapBias { get; set; }
-        public Vector2 texelSize { get { return new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height); } }
     }
 
     public class Texture2D : Texture
@@ -40,10 +33,6 @@ namespace UnityEngine
             pixels = new Color32[Math.Max(0, width * height)];
         }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain) { }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.white, 16).ToArray()); return t; } }
-        public static Texture2D blackTexture { get { return new Texture2D(4, 4); } }
-        public bool isReadable { get { return true; } }
-        public int mipmapCount { get { return 1; } }
         /// <summary>Takes the size from a PNG or JPEG header; the pixels stay blank.</summary>
         public bool LoadImage(byte[] data) { return LoadImage(data, false); }
         public bool LoadImage(byte[] data, bool markNonReadable)
@@ -66,33 +55,12 @@ namespace UnityEngine
             }
             return false;
         }
-        public bool LoadRawTextureData(byte[] data) { return true; }
         public bool Resize(int w, int h) { width = w; height = h; pixels = new Color32[Math.Max(0, w * h)]; return true; }
-        public bool Reinitialize(int w, int h) { return Resize(w, h); }
         public void Apply() { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
-        public void Compress(bool highQuality) { }
         public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? (Color)pixels[y * width + x] : Color.clear; }
-        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * width), (int)(v * height)); }
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-        public Color[] GetPixels() { return pixels.Select(p => (Color)p).ToArray(); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
-            return r;
-        }
-        public void SetPixels(Color[] colors) { for (int i = 0; i < colors.Length && i < pixels.Length; i++) pixels[i] = colors[i]; }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
-        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
-        public void SetPixels32(Color32[] colors) { for (int i = 0; i < colors.Length && i < pixels.Length; i++) pixels[i] = colors[i]; }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-        public byte[] GetRawTextureData() { return pixels.SelectMany(p => new[] { p.r, p.g, p.b, p.a }).ToArray(); }
-        public byte[] EncodeToPNG() { return new byte[0]; }
         public byte[] EncodeToJPG() { return new byte[0]; }
         public byte[] EncodeToJPG(int quality) { return new byte[0]; }
     }
@@ -107,11 +75,8 @@ namespace UnityEngine
         public int antiAliasing { get; set; } = 1;
         public bool useMipMap { get; set; }
         public bool autoGenerateMips { get; set; }
-        public bool IsCreated() { return created; }
-        bool created;
-        public bool Create() { created = true; return true; }
-        public void Release() { created = false; }
-        public void DiscardContents() { }
+        public bool Create() { return true; }
+        public void Release() { }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
         public static void ReleaseTemporary(RenderTexture temp) { }
@@ -127,8 +92,6 @@ namespace UnityEngine
         public Vector4 border { get; private set; }
         public Vector2 textureRectOffset { get { return Vector2.zero; } }
         public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
-        public bool packed { get { return false; } }
-        public Texture2D associatedAlphaSplitTexture { get { return null; } }
         public Vector2[] uv { get { return new[] { Vector2.zero, Vector2.up, Vector2.one, Vector2.right }; } }
         public Vector2[] vertices { get { return new Vector2[4]; } }
         public ushort[] triangles { get { return new ushort[] { 0, 1, 2, 2, 3, 0 }; } }
@@ -144,16 +107,12 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name) { lock (ids) { if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1; return id; } }
+        static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
+        public static void SetGlobalVector(string name, Vector4 value) { globals[name] = value; }
+        public static void SetGlobalColor(string name, Color value) { globals[name] = value; }
         public int renderQueue { get { return 2000; } }
         public bool isSupported { get { return true; } }
-        public static void EnableKeyword(string keyword) { }
-        public static void DisableKeyword(string keyword) { }
-        public static void SetGlobalFloat(string name, float value) { }
-        public static void SetGlobalColor(string name, Color value) { }
-        public static void SetGlobalTexture(string name, Texture value) { }
     }
 
     /// <summary>Holds its shader and the properties set on it, by name.</summary>
@@ -173,14 +132,9 @@ namespace UnityEngine
         public int renderQueue { get; set; } = -1;
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
         public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-        public string[] shaderKeywords { get { return keywords.ToArray(); } set { keywords.Clear(); keywords.UnionWith(value ?? new string[0]); } }
-        public int passCount { get { return 1; } }
         static string Key(int id) { return "#" + id; }
         T Get<T>(string n, T d) { return props.TryGetValue(n, out object v) && v is T t ? t : d; }
-        public bool HasProperty(string n) { return true; }
-        public bool HasProperty(int id) { return true; }
         public void SetColor(string n, Color v) { props[n] = v; }
         public void SetColor(int id, Color v) { props[Key(id)] = v; }
         public Color GetColor(string n) { return Get(n, Color.white); }
@@ -193,8 +147,6 @@ namespace UnityEngine
         public void SetInt(int id, int v) { props[Key(id)] = (float)v; }
         public int GetInt(string n) { return (int)Get(n, 0f); }
         public int GetInt(int id) { return (int)Get(Key(id), 0f); }
-        public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public void SetVector(int id, Vector4 v) { props[Key(id)] = v; }
         public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
         public Vector4 GetVector(int id) { return Get(Key(id), Vector4.zero); }
         public void SetTexture(string n, Texture v) { props[n] = v; }
@@ -202,64 +154,24 @@ namespace UnityEngine
         public Texture GetTexture(string n) { return Get<Texture>(n, null); }
         public Texture GetTexture(int id) { return Get<Texture>(Key(id), null); }
         public void SetTextureOffset(string n, Vector2 v) { props[n + "_ST_offset"] = v; }
-        public Vector2 GetTextureOffset(string n) { return Get(n + "_ST_offset", Vector2.zero); }
         public void SetTextureScale(string n, Vector2 v) { props[n + "_ST_scale"] = v; }
         public Vector2 GetTextureScale(string n) { return Get(n + "_ST_scale", Vector2.one); }
-        public void SetMatrix(string n, Matrix4x4 v) { props[n] = v; }
-        public void SetFloatArray(string n, float[] v) { props[n] = v; }
-        public void SetVectorArray(string n, Vector4[] v) { props[n] = v; }
-        public void EnableKeyword(string k) { keywords.Add(k); }
-        public void DisableKeyword(string k) { keywords.Remove(k); }
-        public bool IsKeywordEnabled(string k) { return keywords.Contains(k); }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (var p in m.props) props[p.Key] = p.Value; }
-        public void SetPass(int pass) { }
-    }
-
-    public class MaterialPropertyBlock
-    {
-        readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public void SetColor(string n, Color v) { props[n] = v; }
-        public void SetFloat(string n, float v) { props[n] = v; }
-        public void SetTexture(string n, Texture v) { props[n] = v; }
-        public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public Color GetColor(string n) { return props.TryGetValue(n, out object v) && v is Color c ? c : Color.white; }
-        public float GetFloat(string n) { return props.TryGetValue(n, out object v) && v is float f ? f : 0f; }
-        public void Clear() { props.Clear(); }
-        public bool isEmpty { get { return props.Count == 0; } }
     }
 
     public class Mesh : Object
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public Vector3[] normals { get; set; } = new Vector3[0];
-        public Vector4[] tangents { get; set; } = new Vector4[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
-        public Vector2[] uv2 { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
         public Color32[] colors32 { get; set; } = new Color32[0];
         public int[] triangles { get; set; } = new int[0];
         public int vertexCount { get { return vertices.Length; } }
-        public int subMeshCount { get; set; } = 1;
         public Bounds bounds { get; set; }
         public void Clear() { Clear(true); }
         public void Clear(bool keepVertexLayout) { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0]; triangles = new int[0]; }
-        public void SetVertices(List<Vector3> v) { vertices = v.ToArray(); }
-        public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
         public void SetColors(List<Color> c) { colors = c.ToArray(); }
         public void SetColors(List<Color32> c) { colors32 = c.ToArray(); }
-        public void SetTriangles(int[] t, int submesh) { triangles = t; }
-        public void SetTriangles(List<int> t, int submesh) { triangles = t.ToArray(); }
-        public int[] GetTriangles(int submesh) { return triangles; }
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0) { bounds = new Bounds(); return; }
-            var b = new Bounds(vertices[0], Vector3.zero);
-            foreach (Vector3 v in vertices) b.Encapsulate(v);
-            bounds = b;
-        }
-        public void RecalculateNormals() { }
-        public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
     }
 
     public class MeshFilter : Component
@@ -278,27 +190,18 @@ namespace UnityEngine
         public Material[] materials { get { return _materials; } set { _materials = value ?? new Material[0]; } }
         public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public int lightmapIndex { get; set; } = -1;
         public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1, 1, 0, 0);
         public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
         public bool receiveShadows { get; set; }
         public Rendering.ReflectionProbeUsage reflectionProbeUsage { get; set; }
-        public Rendering.LightProbeUsage lightProbeUsage { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) { }
-        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
-        public SpriteDrawMode drawMode { get; set; }
         public Vector2 size { get; set; }
     }
     public class LineRenderer : Renderer
@@ -314,16 +217,7 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) { return points[index]; }
         public void SetPositions(Vector3[] positions) { points = (Vector3[])positions.Clone(); }
-        public int GetPositions(Vector3[] positions) { Array.Copy(points, positions, Math.Min(points.Length, positions.Length)); return points.Length; }
-        public void SetVertexCount(int count) { positionCount = count; }
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-    }
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; } = 5f;
-        public bool emitting { get; set; } = true;
-        public void Clear() { }
     }
 
     public class Camera : Behaviour
@@ -342,7 +236,6 @@ namespace UnityEngine
         }
         public static Camera current { get { return main; } }
         public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; }
         public float fieldOfView { get; set; } = 60f;
@@ -354,9 +247,6 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
-        public bool useOcclusionCulling { get; set; }
         public int pixelWidth { get { return targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); } }
         public int pixelHeight { get { return targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); } }
         public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } set { } }
@@ -402,15 +292,12 @@ namespace UnityEngine
             Rect pr = pixelRect;
             return ViewportToWorldPoint(new Vector3(pr.width == 0 ? 0 : (position.x - pr.x) / pr.width, pr.height == 0 ? 0 : (position.y - pr.y) / pr.height, position.z));
         }
-        public Vector3 ScreenToViewportPoint(Vector3 position) { Rect pr = pixelRect; return new Vector3((position.x - pr.x) / pr.width, (position.y - pr.y) / pr.height, position.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 position) { Rect pr = pixelRect; return new Vector3(pr.x + position.x * pr.width, pr.y + position.y * pr.height, position.z); }
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector3 a = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
             Vector3 b = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane + 1f));
             return new Ray(a, b - a);
         }
-        public Ray ViewportPointToRay(Vector3 position) { return ScreenPointToRay(ViewportToScreenPoint(position)); }
         public void Render() { }
         public void CopyFrom(Camera other)
         {
@@ -419,7 +306,6 @@ namespace UnityEngine
             clearFlags = other.clearFlags; targetTexture = other.targetTexture; rect = other.rect;
             transform.position = other.transform.position; transform.rotation = other.transform.rotation;
         }
-        public void ResetAspect() { }
     }
 
     public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
@@ -430,21 +316,10 @@ namespace UnityEngine
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
         public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public float planeDistance { get; set; } = 100f;
-        public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool pixelPerfect { get; set; }
-        public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
-        public Canvas rootCanvas { get { Canvas c = this; for (Transform t = transform.parent; t != null; t = t.parent) { Canvas p = t.GetComponent<Canvas>(); if (p != null) c = p; } return c; } }
-        public int renderOrder { get { return 0; } }
         public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
         public static void ForceUpdateCanvases() { willRenderCanvases?.Invoke(); }
     }
-    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
 
     public class CanvasGroup : Behaviour, ICanvasRaycastFilter
     {
@@ -459,17 +334,11 @@ namespace UnityEngine
     {
         float alpha = 1f;
         Color color = Color.white;
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
         public int materialCount { get; set; }
         public void SetAlpha(float a) { alpha = a; }
-        public float GetAlpha() { return alpha; }
         public void SetColor(Color c) { color = c; }
         public Color GetColor() { return color; }
-        public void SetMaterial(Material material, int index) { }
-        public void SetMaterial(Material material, Texture texture) { }
         public void SetTexture(Texture texture) { }
-        public void SetMesh(Mesh mesh) { }
         public void Clear() { }
     }
 
@@ -479,12 +348,7 @@ namespace UnityEngine
         public Font(string name) { this.name = name; }
         public Material material { get; set; }
         public int fontSize { get { return 14; } }
-        public bool dynamic { get { return true; } }
-        public int lineHeight { get { return 16; } }
         public bool HasCharacter(char c) { return true; }
-        public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size) { return new Font(fontname); }
-        public static string[] GetOSInstalledFontNames() { return new string[0]; }
     }
 
     public struct TextGenerationSettings
@@ -497,27 +361,21 @@ namespace UnityEngine
         public float scaleFactor;
         public FontStyle fontStyle;
         public TextAnchor textAnchor;
-        public bool alignByGeometry;
         public bool resizeTextForBestFit;
         public int resizeTextMinSize, resizeTextMaxSize;
-        public bool updateBounds;
         public VerticalWrapMode verticalOverflow;
         public HorizontalWrapMode horizontalOverflow;
         public Vector2 generationExtents;
         public Vector2 pivot;
-        public bool generateOutOfBounds;
     }
 
     public struct UIVertex
     {
         public Vector3 position, normal;
-        public Vector4 tangent;
         public Color32 color;
-        public Vector2 uv0, uv1, uv2, uv3;
-        public static UIVertex simpleVert = new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) };
     }
 
-    public struct UILineInfo { public int startCharIdx; public int height; public float topY; public float leading; }
+    public struct UILineInfo { public int startCharIdx; public int height; public float topY; }
     public struct UICharInfo { public Vector2 cursorPos; public float charWidth; }
 
     /// <summary>Measures text with a plain estimate: each character half the font size wide, lines 1.15 font sizes high; four vertices a character.</summary>
@@ -528,9 +386,6 @@ namespace UnityEngine
         readonly List<UICharInfo> charList = new List<UICharInfo>();
         public TextGenerator() { }
         public TextGenerator(int initialCapacity) { }
-        public int lineCount { get { return lineList.Count; } }
-        public int characterCount { get { return charList.Count; } }
-        public int characterCountVisible { get { return charList.Count; } }
         public int vertexCount { get { return vertList.Count; } }
         public IList<UILineInfo> lines { get { return lineList; } }
         public IList<UICharInfo> characters { get { return charList; } }
@@ -583,11 +438,6 @@ namespace UnityEngine
             rectExtents = new Rect(0, y, GetPreferredWidth(str, settings), -y);
             return true;
         }
-        public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context) { return Populate(str, settings); }
-        public void Invalidate() { }
-        public void GetCharacters(List<UICharInfo> characters) { characters.Clear(); characters.AddRange(charList); }
-        public void GetLines(List<UILineInfo> lines) { lines.Clear(); lines.AddRange(lineList); }
-        public void GetVertices(List<UIVertex> vertices) { vertices.Clear(); vertices.AddRange(vertList); }
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, NintendoNetworkAccount, Social, Search }
@@ -595,7 +445,6 @@ namespace UnityEngine
     {
         public static bool isSupported { get { return false; } }
         public static bool visible { get { return false; } }
-        public static bool hideInput { get; set; }
         public static Rect area { get { return Rect.zero; } }
         public string text { get; set; } = "";
         public bool active { get; set; }
@@ -605,8 +454,6 @@ namespace UnityEngine
             return new TouchScreenKeyboard { text = text ?? "" };
         }
     }
-
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 
     [Serializable]
     public struct Keyframe
@@ -625,8 +472,6 @@ namespace UnityEngine
         public AnimationCurve() : this(new Keyframe[0]) { }
         public int length { get { return keys.Length; } }
         public Keyframe this[int index] { get { return keys[index]; } }
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
         public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
         public int AddKey(Keyframe key)
         {
@@ -634,7 +479,6 @@ namespace UnityEngine
             keys = list.ToArray();
             return Array.IndexOf(keys, key);
         }
-        public void RemoveKey(int index) { var list = keys.ToList(); list.RemoveAt(index); keys = list.ToArray(); }
         public float Evaluate(float time)
         {
             if (keys.Length == 0) return 0f;
@@ -659,7 +503,6 @@ namespace UnityEngine
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, 0), new Keyframe(timeEnd, valueEnd, 0, 0));
         }
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value) { return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value)); }
     }
 
     [Serializable] public struct GradientColorKey { public Color color; public float time; public GradientColorKey(Color col, float time) { color = col; this.time = time; } }
@@ -672,7 +515,6 @@ namespace UnityEngine
         public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.white, 1) };
         public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) };
         public GradientMode mode { get; set; }
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
         public Color Evaluate(float time)
         {
             Color c = Eval(colorKeys.Select(k => (k.time, (Color)k.color)).ToArray(), time);
@@ -694,28 +536,16 @@ namespace UnityEngine
     public class LightmapData
     {
         public Texture2D lightmapColor { get; set; }
-        public Texture2D lightmapDir { get; set; }
-        public Texture2D shadowMask { get; set; }
     }
-    public enum LightmapsMode { NonDirectional, CombinedDirectional }
     public static class LightmapSettings
     {
         public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
-        public static LightmapsMode lightmapsMode { get; set; }
-    }
-    public static class RenderSettings
-    {
-        public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f);
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; } = Color.gray;
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
         public virtual bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
     }
     public class BoxCollider : Collider
@@ -723,25 +553,13 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
     }
-    public class SphereCollider : Collider { public Vector3 center { get; set; } public float radius { get; set; } = 0.5f; }
     public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } }
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
-    }
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public bool OverlapPoint(Vector2 point) { return false; }
     }
     public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
-    public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
-    public class PolygonCollider2D : Collider2D { public Vector2[] points { get; set; } = new Vector2[0]; }
 
     public struct RaycastHit
     {
@@ -750,34 +568,17 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider?.transform; } }
-        public Rigidbody rigidbody { get { return collider?.attachedRigidbody; } }
-    }
-    public struct RaycastHit2D
-    {
-        public Vector2 point { get; set; }
-        public Vector2 normal { get; set; }
-        public float distance { get; set; }
-        public Collider2D collider { get; set; }
-        public Transform transform { get { return collider?.transform; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     /// <summary>No physics scene here: rays hit nothing.</summary>
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return false; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return new RaycastHit[0]; }
-    }
-    public static class Physics2D
-    {
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -5) { return default(RaycastHit2D); }
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = -5) { return null; }
     }
 
     public static class RectTransformUtility
@@ -805,25 +606,6 @@ namespace UnityEngine
         {
             return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local) && rect.rect.Contains(local);
         }
-        public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
-        {
-            var corners = new Vector3[4];
-            var b = new Bounds();
-            bool first = true;
-            foreach (RectTransform rt in child.GetComponentsInChildren<RectTransform>())
-            {
-                rt.GetWorldCorners(corners);
-                foreach (Vector3 c in corners)
-                {
-                    Vector3 p = root.InverseTransformPoint(c);
-                    if (first) { b = new Bounds(p, Vector3.zero); first = false; } else b.Encapsulate(p);
-                }
-            }
-            return b;
-        }
-        public static Bounds CalculateRelativeRectTransformBounds(Transform trans) { return CalculateRelativeRectTransformBounds(trans, trans); }
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) { return rectTransform.rect; }
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) { return point; }
     }
 }
 
@@ -831,32 +613,16 @@ namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
-    public enum LightProbeUsage { Off, BlendProbes, UseProxyVolume = 4, CustomProvided = 8 }
-    public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
-    public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
-    public enum StencilOp { Keep, Zero, Replace, IncrementSaturate, DecrementSaturate, Invert, IncrementWrap, DecrementWrap }
-    [Flags] public enum ColorWriteMask { Alpha = 1, Blue = 2, Green = 4, Red = 8, All = 15 }
 }
 
 namespace UnityEngine.U2D
 {
-    public class SpriteAtlas : Object
-    {
-        public int spriteCount { get { return 0; } }
-        public bool isVariant { get { return false; } }
-        public string tag { get { return name; } }
-        public Sprite GetSprite(string name) { return (Sprite)Resources.Placeholder(name, typeof(Sprite)); }
-        public int GetSprites(Sprite[] sprites) { return 0; }
-        public bool CanBindTo(Sprite sprite) { return true; }
-    }
+    /// <summary>Only named by a using directive of the game.</summary>
+    public class SpriteAtlas : Object { }
 }
 
 namespace UnityEngine.SocialPlatforms.Impl
 {
-    public class LocalUser
-    {
-        public bool authenticated { get { return false; } }
-        public string userName { get { return ""; } }
-        public string id { get { return ""; } }
-    }
+    /// <summary>Only named by a using directive of the game.</summary>
+    public class LocalUser { }
 }

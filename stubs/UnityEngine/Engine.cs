@@ -21,7 +21,6 @@ namespace UnityEngine
     public interface ILogger
     {
         bool logEnabled { get; set; }
-        LogType filterLogType { get; set; }
         void Log(LogType logType, object message);
     }
 
@@ -30,13 +29,11 @@ namespace UnityEngine
         sealed class ConsoleLogger : ILogger
         {
             public bool logEnabled { get; set; } = true;
-            public LogType filterLogType { get; set; } = LogType.Log;
             public void Log(LogType logType, object message) { Write(logType, message?.ToString() ?? "Null", null); }
         }
 
         public static ILogger unityLogger { get; } = new ConsoleLogger();
         public static bool isDebugBuild { get; set; } = true;
-        public static bool developerConsoleVisible { get; set; }
 
         static readonly object gate = new object();
         internal static void Write(LogType type, string message, string stackTrace)
@@ -57,10 +54,8 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message?.ToString() ?? "Null", null); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message?.ToString() ?? "Null", null); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception)
         {
             if (exception == null) { Write(LogType.Exception, "Null", null); return; }
@@ -73,11 +68,6 @@ namespace UnityEngine
         public static void Assert(bool condition) { if (!condition) LogAssertion("Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) LogAssertion(message); }
         public static void Assert(bool condition, string message) { if (!condition) LogAssertion(message); }
-        public static void AssertFormat(bool condition, string format, params object[] args) { if (!condition) LogAssertion(string.Format(format, args)); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
-        public static void Break() { }
     }
 
     public enum RuntimePlatform
@@ -124,27 +114,13 @@ namespace UnityEngine
             }
             set { _dataPath = value; Directory.CreateDirectory(value); }
         }
-        public static string temporaryCachePath { get { string p = Path.Combine(Path.GetTempPath(), "sh-client", "cache"); Directory.CreateDirectory(p); return p; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static string version { get; set; } = Environment.GetEnvironmentVariable("UNITY_APP_VERSION") ?? "1.0.0";
-        public static string unityVersion { get { return "2019.4.0f1"; } }
-        public static string identifier { get; set; } = "com.sh.client";
-        public static string bundleIdentifier { get { return identifier; } }
-        public static string productName { get; set; } = "Sh";
-        public static string companyName { get; set; } = "";
-        public static string installerName { get { return ""; } }
-        public static string absoluteURL { get { return ""; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool isFocused { get { return true; } }
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
 
         public static void Quit() { Quit(0); }
         public static void Quit(int exitCode)
@@ -156,11 +132,7 @@ namespace UnityEngine
             foreach (Behaviour b in PlayerLoop.behaviours.ToArray()) Lifecycle.Call(b, "OnApplicationQuit", null);
             quitting?.Invoke();
         }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
-        public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
     }
-
-    public enum ThreadPriority { Low, BelowNormal, Normal, High = 4 }
 
     /// <summary>Key/value settings kept in memory and saved as JSON to persistentDataPath/PlayerPrefs.json on Save().</summary>
     public static class PlayerPrefs
@@ -257,9 +229,6 @@ namespace UnityEngine
         public static Object Load(string path) { return Placeholder(path, typeof(GameObject)); }
         public static Object Load(string path, Type systemTypeInstance) { return Placeholder(path, systemTypeInstance); }
         public static T Load<T>(string path) where T : Object { return (T)Placeholder(path, typeof(T)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-        public static Object[] LoadAll(string path) { return new Object[0]; }
-        public static Object[] LoadAll(string path, Type systemTypeInstance) { return (Object[])Array.CreateInstance(systemTypeInstance, 0); }
         public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(GameObject)); }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
         public static ResourceRequest LoadAsync(string path, Type type)
@@ -269,7 +238,6 @@ namespace UnityEngine
             return r;
         }
         public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
         public static T[] FindObjectsOfTypeAll<T>() where T : Object { return FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray(); }
         /// <summary>Every live object of the type, inactive ones and loaded assets included.</summary>
         public static Object[] FindObjectsOfTypeAll(Type type)
@@ -295,23 +263,15 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         static readonly List<AssetBundle> loadedBundles = new List<AssetBundle>();
-        public bool isStreamedSceneAssetBundle { get { return false; } }
         public static AssetBundle LoadFromMemory(byte[] binary) { return LoadFromMemory(binary, 0); }
         public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { var b = new AssetBundle(); loadedBundles.Add(b); return b; }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return LoadFromMemoryAsync(binary, 0); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) { var r = new AssetBundleCreateRequest { bundle = LoadFromMemory(binary, crc) }; r.Complete(); return r; }
-        public static AssetBundle LoadFromFile(string path) { return LoadFromMemory(null); }
-        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() { return loadedBundles.ToArray(); }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { loadedBundles.Clear(); }
         public bool Contains(string name) { return true; }
         public string[] GetAllAssetNames() { return new string[0]; }
-        public string[] GetAllScenePaths() { return new string[0]; }
         public Object LoadAsset(string name) { return Resources.Placeholder(name, typeof(GameObject)); }
         public Object LoadAsset(string name, Type type) { return Resources.Placeholder(name, type); }
         public T LoadAsset<T>(string name) where T : Object { return (T)Resources.Placeholder(name, typeof(T)); }
-        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(GameObject)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) { var r = new AssetBundleRequest { result = Resources.Placeholder(name, type) }; r.all = new[] { r.result }; r.Complete(); return r; }
         public Object[] LoadAllAssets() { return new Object[0]; }
         public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
         public Object[] LoadAllAssets(Type type) { return (Object[])Array.CreateInstance(type, 0); }
@@ -331,14 +291,6 @@ namespace UnityEngine
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
-
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-        public int refreshRate { get; set; }
-    }
 
     public static class Screen
     {
@@ -346,54 +298,25 @@ namespace UnityEngine
         public static int height { get; set; } = 1080;
         public static float dpi { get; set; } = 326f;
         public static bool fullScreen { get; set; } = true;
-        public static FullScreenMode fullScreenMode { get; set; }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static int sleepTimeout { get; set; }
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public enum TouchType { Direct, Indirect, Stylus }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
         public TouchType type { get; set; }
-        public float pressure { get; set; }
     }
 
     public class Gyroscope
     {
         public bool enabled { get; set; }
-        public Quaternion attitude { get { return Quaternion.identity; } }
-        public Vector3 gravity { get { return new Vector3(0, -1, 0); } }
-        public Vector3 rotationRate { get { return Vector3.zero; } }
         public Vector3 rotationRateUnbiased { get { return Vector3.zero; } }
-        public Vector3 userAcceleration { get { return Vector3.zero; } }
-        public float updateInterval { get; set; }
-    }
-
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Mouse0 = 323, Mouse1, Mouse2
     }
 
     /// <summary>No device here: no keys, no touches, the mouse at the origin.</summary>
@@ -401,66 +324,19 @@ namespace UnityEngine
     {
         public static Touch[] touches { get { return new Touch[0]; } }
         public static int touchCount { get { return 0; } }
-        public static bool touchSupported { get { return false; } }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
         public static bool mousePresent { get { return false; } }
-        public static bool anyKey { get { return false; } }
-        public static bool anyKeyDown { get { return false; } }
-        public static string inputString { get { return ""; } }
         public static Gyroscope gyro { get; } = new Gyroscope();
-        public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index)); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(string name) { return false; }
-        public static bool GetKeyDown(string name) { return false; }
-        public static bool GetKeyUp(string name) { return false; }
         public static bool GetButton(string name) { return false; }
-        public static bool GetButtonDown(string name) { return false; }
-        public static bool GetButtonUp(string name) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
-        public static float GetAxisRaw(string axisName) { return 0f; }
     }
-
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     public static class SystemInfo
     {
-        public const string unsupportedIdentifier = "n/a";
         public static string deviceUniqueIdentifier { get; set; } = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID") ?? Environment.MachineName;
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
-        public static int graphicsMemorySize { get { return 1024; } }
-        public static string graphicsDeviceName { get { return "none"; } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
         public static bool supportsGyroscope { get { return false; } }
-        public static bool supportsAccelerometer { get { return false; } }
-        public static bool supportsVibration { get { return false; } }
-        public static int maxTextureSize { get { return 4096; } }
-        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
-    }
-
-    public static class Handheld
-    {
-        public static void Vibrate() { }
-    }
-
-    public static class QualitySettings
-    {
-        public static int vSyncCount { get; set; }
-        public static int antiAliasing { get; set; }
-        public static int GetQualityLevel() { return 0; }
-        public static void SetQualityLevel(int index) { }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
     }
 
     /// <summary>JSON of the engine's kind: public fields and [SerializeField] fields, no properties.</summary>
@@ -494,14 +370,6 @@ namespace UnityEngine
         }
         public static string ToJson(object obj) { return ToJson(obj, false); }
         public static string ToJson(object obj, bool prettyPrint) { return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), Options(prettyPrint)); }
-        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, Options(false)); }
-        public static object FromJson(string json, Type type) { return JsonSerializer.Deserialize(json, type, Options(false)); }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            object src = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), Options(false));
-            foreach (var f in objectToOverwrite.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
-                if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) f.SetValue(objectToOverwrite, f.GetValue(src));
-        }
     }
 
     public class AndroidJavaObject : IDisposable
@@ -513,7 +381,6 @@ namespace UnityEngine
         public void Set<T>(string fieldName, T val) { }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
         public void CallStatic(string methodName, params object[] args) { }
-        public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }
     }
     /// <summary>No Android runtime here: Java calls answer default values.</summary>
@@ -554,18 +421,9 @@ namespace UnityEngine.SceneManagement
         public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityEngine.Events.UnityAction<Scene> sceneUnloaded;
         public static event UnityEngine.Events.UnityAction<Scene, Scene> activeSceneChanged;
-        public static int sceneCount { get { return loaded.Count; } }
         public static Scene GetActiveScene() { return new Scene { sceneName = active }; }
         internal static Scene SceneOf(GameObject root) { return new Scene { sceneName = root.sceneName }; }
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            Scene old = GetActiveScene(); active = scene.name;
-            activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
         public static Scene GetSceneByName(string name) { return loaded.Contains(name) ? new Scene { sceneName = name } : new Scene(); }
-        public static Scene GetSceneAt(int index) { return new Scene { sceneName = loaded[index] }; }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
@@ -621,19 +479,8 @@ namespace UnityEngine.Assertions
             if (raiseExceptions) throw new AssertionException(message, userMessage);
             Debug.LogAssertion(message + (userMessage == null ? "" : "\n" + userMessage));
         }
-        public static void IsTrue(bool condition) { IsTrue(condition, null); }
-        public static void IsTrue(bool condition, string message) { if (!condition) Fail("Value was False", message); }
-        public static void IsFalse(bool condition) { IsFalse(condition, null); }
-        public static void IsFalse(bool condition, string message) { if (condition) Fail("Value was True", message); }
-        public static void IsNull<T>(T value) where T : class { IsNull(value, null); }
-        public static void IsNull<T>(T value, string message) where T : class { if (!(value is Object o ? o == null : value == null)) Fail("Value was not Null", message); }
         public static void IsNotNull<T>(T value) where T : class { IsNotNull(value, null); }
         public static void IsNotNull<T>(T value, string message) where T : class { if (value is Object o ? o == null : value == null) Fail("Value was Null", message); }
-        public static void AreEqual<T>(T expected, T actual) { AreEqual(expected, actual, null); }
-        public static void AreEqual<T>(T expected, T actual, string message) { if (!EqualityComparer<T>.Default.Equals(actual, expected)) Fail("Values are not equal. Expected: " + expected + " == " + actual, message); }
-        public static void AreNotEqual<T>(T expected, T actual) { AreNotEqual(expected, actual, null); }
-        public static void AreNotEqual<T>(T expected, T actual, string message) { if (EqualityComparer<T>.Default.Equals(actual, expected)) Fail("Values are equal. Expected: " + expected + " != " + actual, message); }
-        public static void AreApproximatelyEqual(float expected, float actual, float tolerance = 1E-05f, string message = null) { if (Math.Abs(actual - expected) > tolerance) Fail("Values are not close enough: " + expected + " vs " + actual, message); }
     }
 }
 
@@ -642,13 +489,6 @@ namespace UnityEngine.Profiling
     public static class Profiler
     {
         public static bool enabled { get; set; }
-        public static void BeginSample(string name) { }
-        public static void BeginSample(string name, Object targetObject) { }
-        public static void EndSample() { }
         public static long GetRuntimeMemorySizeLong(Object o) { return 0; }
-        public static long GetTotalAllocatedMemoryLong() { return GC.GetTotalMemory(false); }
-        public static long GetTotalReservedMemoryLong() { return GC.GetGCMemoryInfo().HeapSizeBytes; }
-        public static long GetMonoUsedSizeLong() { return GC.GetTotalMemory(false); }
-        public static long GetMonoHeapSizeLong() { return GC.GetGCMemoryInfo().HeapSizeBytes; }
     }
 }

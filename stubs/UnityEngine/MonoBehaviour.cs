@@ -30,7 +30,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-        public bool useGUILayout { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -55,14 +54,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-        public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { PlayerLoop.CancelInvokes(this, null); }
-        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class ScriptableObject : Object
@@ -161,7 +152,6 @@ namespace UnityEngine
         }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -175,23 +165,14 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
     }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
 
     public class AsyncOperation : YieldInstruction
     {
         internal volatile bool done;
-        internal Action<AsyncOperation> completed;
         public virtual bool isDone { get { return done; } }
         public virtual float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completedEvent { add { completed += value; } remove { completed -= value; } }
-        internal void Complete() { done = true; PlayerLoop.Post(() => completed?.Invoke(this)); }
+        internal void Complete() { done = true; }
     }
 
     public static class Time
@@ -201,14 +182,10 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time - PlayerLoop.levelLoadTime; } }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
     }
 
     /// <summary>Finds and calls the engine messages (Awake, Start, Update, ...) on behaviours, as the engine does.</summary>
@@ -308,7 +285,7 @@ namespace UnityEngine
 
     /// <summary>
     /// The player loop: the host program calls <see cref="RunFrame"/> (or <see cref="RunFrames"/>) to run frames over
-    /// all live, active behaviours: Start (once), Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines,
+    /// all live, active behaviours: Start (once), Update, coroutines, LateUpdate, end-of-frame coroutines,
     /// then the objects destroyed during the frame go.
     /// </summary>
     public static class PlayerLoop
@@ -316,12 +293,9 @@ namespace UnityEngine
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<(Object obj, float at)> delayed = new List<(Object, float)>();
-        static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly Queue<Action> posted = new Queue<Action>();
         internal static float levelLoadTime;
         static readonly FrameContext context = new FrameContext();
-
-        class Invocation { public MonoBehaviour target; public string method; public float at; public float repeat; }
 
         /// <summary>Runs one frame of the given length in seconds (scaled by Time.timeScale).</summary>
         public static void RunFrame(float deltaTime)
@@ -345,7 +319,6 @@ namespace UnityEngine
                     }
             }
             ForEachStarted("Update");
-            RunInvokes();
             StepCoroutines(false);
             ForEachStarted("LateUpdate");
             RunPosted();
@@ -388,24 +361,6 @@ namespace UnityEngine
                         if (!c.done && c.Ready(endOfFrame)) c.Step();
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
-        {
-            invokes.Add(new Invocation { target = target, method = method, at = Time.time + time, repeat = repeat });
-        }
-        internal static void CancelInvokes(MonoBehaviour target, string method) { invokes.RemoveAll(i => i.target == target && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour target, string method) { return invokes.Any(i => i.target == target && (method == null || i.method == method)); }
-
-        static void RunInvokes()
-        {
-            foreach (Invocation i in invokes.ToArray())
-            {
-                if (!i.target) { invokes.Remove(i); continue; }
-                if (i.at > Time.time || !i.target.isActiveAndEnabled) continue;
-                if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-                Lifecycle.Call(i.target, i.method, null);
-            }
-        }
-
         internal static void QueueDestroy(Object o) { if (!destroyQueue.Contains(o)) destroyQueue.Add(o); }
         internal static void DestroyLater(Object o, float at) { delayed.Add((o, at)); }
 
@@ -442,7 +397,6 @@ namespace UnityEngine
 
         sealed class FrameContext : SynchronizationContext
         {
-            public override void Post(SendOrPostCallback d, object state) { PlayerLoop.Post(() => d(state)); }
             public override SynchronizationContext CreateCopy() { return this; }
         }
     }

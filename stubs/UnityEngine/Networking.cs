@@ -16,9 +16,6 @@ namespace UnityEngine
     public class WWWForm
     {
         readonly List<(string name, byte[] data, string fileName, string mime)> fields = new List<(string, byte[], string, string)>();
-        public void AddField(string fieldName, string value) { fields.Add((fieldName, Encoding.UTF8.GetBytes(value ?? ""), null, null)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) { fields.Add((fieldName, contents, fileName ?? "file.dat", mimeType ?? "application/octet-stream")); }
         bool Multipart { get { return fields.Any(f => f.fileName != null); } }
         const string Boundary = "----UnityFormBoundary7MA4YWxkTrZu0gW";
         public Dictionary<string, string> headers
@@ -66,11 +63,7 @@ namespace UnityEngine
         public string error { get { return request.isDone ? request.error : null; } }
         public byte[] bytes { get { return request.downloadHandler.data ?? new byte[0]; } }
         public string text { get { return request.downloadHandler.text ?? ""; } }
-        public int bytesDownloaded { get { return (int)request.downloadedBytes; } }
-        public Dictionary<string, string> responseHeaders { get { return request.GetResponseHeaders() ?? new Dictionary<string, string>(); } }
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public Texture2D textureNonReadable { get { return texture; } }
-        public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
         public AudioClip GetAudioClip() { return GetAudioClip(false, false, AudioType.UNKNOWN); }
         public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false, AudioType.UNKNOWN); }
         public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD, stream, AudioType.UNKNOWN); }
@@ -81,8 +74,6 @@ namespace UnityEngine
         }
         public AssetBundle assetBundle { get { return AssetBundle.LoadFromMemory(bytes); } }
         public override bool keepWaiting { get { return !request.isDone; } }
-        public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-        public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
         public void Dispose() { request.Dispose(); }
     }
 }
@@ -107,26 +98,11 @@ namespace UnityEngine.Networking
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www) { return www.downloadHandler?.text; }
     }
     public sealed class DownloadHandlerFile : DownloadHandler
     {
         internal readonly string path;
         public DownloadHandlerFile(string path) { this.path = path; }
-        public bool removeFileOnAbort { get; set; }
-    }
-    public sealed class DownloadHandlerTexture : DownloadHandler
-    {
-        public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
-        public Texture2D texture { get { var t = new Texture2D(2, 2); if (received != null) t.LoadImage(received); return t; } }
-        public static Texture2D GetContent(UnityWebRequest www) { return ((DownloadHandlerTexture)www.downloadHandler).texture; }
-    }
-    public sealed class DownloadHandlerAssetBundle : DownloadHandler
-    {
-        public DownloadHandlerAssetBundle(string url, uint crc) { }
-        public AssetBundle assetBundle { get { return received == null ? null : AssetBundle.LoadFromMemory(received); } }
-        public static AssetBundle GetContent(UnityWebRequest www) { return ((DownloadHandlerAssetBundle)www.downloadHandler).assetBundle; }
     }
 
     public abstract class UploadHandler : IDisposable
@@ -165,27 +141,19 @@ namespace UnityEngine.Networking
         }
 
         public string url { get; set; }
-        public Uri uri { get { return new Uri(url); } set { url = value.ToString(); } }
         public string method { get; set; } = kHttpVerbGET;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public bool isDone { get { return done; } }
-        public bool isModifiable { get { return operation == null; } }
         public Result result { get; private set; }
         public bool isNetworkError { get { return result == Result.ConnectionError; } }
-        public bool isHttpError { get { return result == Result.ProtocolError; } }
         public string error { get; private set; }
         public long responseCode { get; private set; }
         public float downloadProgress { get { return done ? 1f : downloadHandler?.received != null ? 0.5f : 0f; } }
         public float uploadProgress { get { return done || uploadHandler == null ? (done ? 1f : 0f) : uploadHandler.progress; } }
-        public ulong downloadedBytes { get { return (ulong)(downloadHandler?.received?.Length ?? 0); } }
-        public ulong uploadedBytes { get { return done ? (ulong)(uploadHandler?.payload?.Length ?? 0) : 0; } }
 
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
         public string GetRequestHeader(string name) { return requestHeaders.TryGetValue(name, out string v) ? v : null; }
@@ -195,7 +163,6 @@ namespace UnityEngine.Networking
             foreach (var p in responseHeaders) if (string.Equals(p.Key, name, StringComparison.OrdinalIgnoreCase)) return p.Value;
             return null;
         }
-        public Dictionary<string, string> GetResponseHeaders() { return responseHeaders; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -277,31 +244,7 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
         public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE); }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
         public static UnityWebRequest Put(string uri, byte[] bodyData) { return new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData)); }
         public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, Encoding.UTF8.GetBytes(bodyData)); }
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(WebUtility.UrlEncode(postData ?? ""))) { contentType = "application/x-www-form-urlencoded" });
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data));
-            foreach (var h in formData.headers) r.SetRequestHeader(h.Key, h.Value);
-            return r;
-        }
-        public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-        public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
-    }
-
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(), null); }
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) { return GetTexture(uri); }
-    }
-    public static class UnityWebRequestAssetBundle
-    {
-        public static UnityWebRequest GetAssetBundle(string uri, uint crc = 0) { return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null); }
     }
 }

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using Sh.Chat;
 using Sh.ServerInteraction;
+using Sh.UnityUI;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ namespace Sh.Tests
     [Collection("PlayerLoop")]
     public class SocialTests
     {
-        private static Server.GameServer _server;
+        private static global::Server.GameServer _server;
 
         // ---- jobs ----
 
@@ -132,7 +133,7 @@ namespace Sh.Tests
                 DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
                 while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
                     directory = directory.Parent;
-                _server = new Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
                 _server.Start();
             }
             return _server.Url;

@@ -51,7 +51,8 @@ namespace Sh.Tests
             // The server moves the player to a node that does not answer.
             GameSettings.GameUrls.ChangeNode(new List<string> { deadUrl });
             Main.Instance.SceneController.Reload(ReloadReason.Debug);
-            PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<SimpleDialog>() || Time.realtimeSinceStartup > Deadline());
+            float deadline = Deadline();
+            PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<SimpleDialog>() || Time.realtimeSinceStartup > deadline);
 
             Assert.True(Main.Instance.GuiManager.HasDialog<SimpleDialog>());
             Assert.True(((DisconnectDisplay) Main.Instance.GuiManager.DisconnectDisplay).IsShown);
@@ -116,7 +117,7 @@ namespace Sh.Tests
 
         /// <summary>
         /// Points the game at the url and runs frames until its start is complete; the first call
-        /// creates the scene's root object carrying Main, later ones reload.
+        /// creates the main scene as the host does, later ones reload.
         /// </summary>
         private static bool StartGame(string serverUrl)
         {
@@ -125,7 +126,7 @@ namespace Sh.Tests
             GameSettings.GameUrls.ChangeNode(new List<string> { serverUrl });
             if (Main.Instance == null)
             {
-                new GameObject("Main").AddComponent<Main>();
+                global::Start.Program.CreateMainScene();
                 Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
             }
             else

@@ -6,6 +6,7 @@ using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Screens;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle
 {

@@ -3,6 +3,7 @@ using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle
 {

@@ -2,6 +2,7 @@ using JetBrains.Annotations;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle
 {

@@ -7,6 +7,7 @@ using Sh.Settings;
 using Sh.Utils;
 using Sh.VisualEffects;
 using Ability = Sh.Settings.Ability;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle
 {

@@ -3,6 +3,7 @@ using Sh.Defence;
 using Sh.ServerInteraction;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle
 {

@@ -7,6 +7,7 @@ using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Utils.Log;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle {
 

@@ -5,6 +5,7 @@ using Sh.Settings;
 using Sh.Utils.Log;
 using Sh.VisualEffects;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Battle {
 	/// <summary>

@@ -22,6 +22,7 @@ using Sh.Units;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Clans
 {

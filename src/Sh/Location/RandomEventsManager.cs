@@ -5,6 +5,7 @@ using Sh.Rooms;
 using Sh.Rooms.StateListeners;
 using Sh.ServerInteraction;
 using Sh.Tutorial;
+using Sh.Tutorials;
 using Sh.Units;
 
 namespace Sh.Location

@@ -9,6 +9,7 @@ using Sh.UnityUI.Dialogs;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Portal;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Portal
 {

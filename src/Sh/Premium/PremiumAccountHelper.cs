@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Sh.Settings;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Premium
 {

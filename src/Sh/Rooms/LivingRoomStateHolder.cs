@@ -9,6 +9,7 @@ using Sh.UnityUI.LocationObjectsElements;
 using Sh.Units;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Rooms
 {

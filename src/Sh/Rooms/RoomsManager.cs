@@ -66,7 +66,7 @@ namespace Sh.Rooms
 
         public void AddRoomFromEntry(RoomEntry entry)
         {
-            Settings.Room proto = DataHelper.GetRoom(entry.ArticleId, entry.Grade, entry.StackSize);
+            Settings.Room proto = DataHelper.GetRoom(entry.RoomId, entry.Grade, entry.StackSize);
             if (proto == null)
                 return;
 

@@ -143,7 +143,7 @@ namespace Sh.ServerInteraction {
     /// used. The comparison result is discarded.
     /// </summary>
     static FestivalShopContentState() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Festival.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Festival.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {

@@ -841,8 +841,18 @@ namespace Sh.ServerInteraction {
   public sealed class AchievementEntry : pb::GeneratedMessageLite<AchievementEntry> {
     private static readonly AchievementEntry defaultInstance;
 
+    private readonly int id_;
+    private readonly int level_;
+    private readonly int progress_;
+    private readonly int rewardedLevel_;
 
-    public AchievementEntry() {
+    private AchievementEntry() { }
+
+    public AchievementEntry(int _id, int _level, int _progress, int _rewardedLevel) {
+      id_ = _id;
+      level_ = _level;
+      progress_ = _progress;
+      rewardedLevel_ = _rewardedLevel;
     }
 
     public AchievementEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -860,13 +870,33 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out id_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out level_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out progress_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out rewardedLevel_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AchievementEntry() {
-      defaultInstance = new AchievementEntry();
+      defaultInstance = new AchievementEntry(0, 0, 0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -881,8 +911,28 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int Id {
+      get { return id_; }
+    }
+
+    public int Level {
+      get { return level_; }
+    }
+
+    public int Progress {
+      get { return progress_; }
+    }
+
+    public int RewardedLevel {
+      get { return rewardedLevel_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, id_);
+      output.WriteInt32(2, level_);
+      output.WriteInt32(3, progress_);
+      output.WriteInt32(4, rewardedLevel_);
     }
 
     public override int SerializedSize {
@@ -891,6 +941,10 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, level_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, progress_);
+      size += pb::CodedOutputStream.ComputeInt32Size(4, rewardedLevel_);
       return size;
     }
 
@@ -901,10 +955,18 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       AchievementEntry other = obj as AchievementEntry;
       if (other == null) return false;
+      if (!id_.Equals(other.id_)) return false;
+      if (!level_.Equals(other.level_)) return false;
+      if (!progress_.Equals(other.progress_)) return false;
+      if (!rewardedLevel_.Equals(other.rewardedLevel_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("id", true, id_, writer);
+      PrintField("level", true, level_, writer);
+      PrintField("progress", true, progress_, writer);
+      PrintField("rewardedLevel", true, rewardedLevel_, writer);
     }
   }
 
@@ -1686,15 +1748,21 @@ namespace Sh.ServerInteraction {
     private static readonly ClanMember defaultInstance;
 
     private readonly int clanId_;
-    private readonly int joinTime_;
     private readonly global::Sh.ServerInteraction.ClanMemberRole clanMemberRole_;
+    private readonly bool hasJoinTime;
+    private readonly int joinTime_;
+    private readonly global::Sh.ServerInteraction.ClanChestPeriodData chestPeriodData_;
 
     private ClanMember() { }
 
-    public ClanMember(int _clanId, int _joinTime, global::Sh.ServerInteraction.ClanMemberRole _clanMemberRole) {
+    public ClanMember(int _clanId, global::Sh.ServerInteraction.ClanMemberRole _clanMemberRole, int? _joinTime, global::Sh.ServerInteraction.ClanChestPeriodData _chestPeriodData) {
       clanId_ = _clanId;
-      joinTime_ = _joinTime;
       clanMemberRole_ = _clanMemberRole;
+      if (_joinTime != null) {
+        joinTime_ = _joinTime.Value;
+        hasJoinTime = true;
+      }
+      chestPeriodData_ = _chestPeriodData;
     }
 
     public ClanMember(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1717,14 +1785,19 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out clanId_);
             break;
           }
-          case 16:
-          {
-            input.ReadInt32(out joinTime_);
-            break;
-          }
           case 24:
           {
             input.ReadEnum(ref clanMemberRole_);
+            break;
+          }
+          case 16:
+          {
+            hasJoinTime = input.ReadInt32(out joinTime_);
+            break;
+          }
+          case 34:
+          {
+            chestPeriodData_ = input.ReadMessage(global::Sh.ServerInteraction.ClanChestPeriodData.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -1733,7 +1806,7 @@ namespace Sh.ServerInteraction {
     }
 
     static ClanMember() {
-      defaultInstance = new ClanMember(0, 0, default(global::Sh.ServerInteraction.ClanMemberRole));
+      defaultInstance = new ClanMember(0, default(global::Sh.ServerInteraction.ClanMemberRole), (int?) null, (global::Sh.ServerInteraction.ClanChestPeriodData) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1752,19 +1825,34 @@ namespace Sh.ServerInteraction {
       get { return clanId_; }
     }
 
+    public global::Sh.ServerInteraction.ClanMemberRole ClanMemberRole {
+      get { return clanMemberRole_; }
+    }
+
+    public bool HasJoinTime {
+      get { return hasJoinTime; }
+    }
     public int JoinTime {
       get { return joinTime_; }
     }
 
-    public global::Sh.ServerInteraction.ClanMemberRole ClanMemberRole {
-      get { return clanMemberRole_; }
+    public bool HasChestPeriodData {
+      get { return chestPeriodData_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanChestPeriodData ChestPeriodData {
+      get { return chestPeriodData_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, clanId_);
-      output.WriteInt32(2, joinTime_);
       output.WriteEnum(3, (int) clanMemberRole_, clanMemberRole_);
+      if (hasJoinTime) {
+        output.WriteInt32(2, joinTime_);
+      }
+      if (chestPeriodData_ != null) {
+        output.WriteMessage(4, chestPeriodData_);
+      }
     }
 
     public override int SerializedSize {
@@ -1774,8 +1862,13 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, clanId_);
-      size += pb::CodedOutputStream.ComputeInt32Size(2, joinTime_);
       size += pb::CodedOutputStream.ComputeEnumSize(3, (int) clanMemberRole_);
+      if (hasJoinTime) {
+        size += pb::CodedOutputStream.ComputeInt32Size(2, joinTime_);
+      }
+      if (chestPeriodData_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, chestPeriodData_);
+      }
       return size;
     }
 
@@ -1787,15 +1880,120 @@ namespace Sh.ServerInteraction {
       ClanMember other = obj as ClanMember;
       if (other == null) return false;
       if (!clanId_.Equals(other.clanId_)) return false;
-      if (!joinTime_.Equals(other.joinTime_)) return false;
       if (!clanMemberRole_.Equals(other.clanMemberRole_)) return false;
+      if (hasJoinTime != other.hasJoinTime || (hasJoinTime && !joinTime_.Equals(other.joinTime_))) return false;
+      if (!object.Equals(chestPeriodData_, other.chestPeriodData_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("clanId", true, clanId_, writer);
-      PrintField("joinTime", true, joinTime_, writer);
       PrintField("clanMemberRole", true, clanMemberRole_, writer);
+      PrintField("joinTime", hasJoinTime, joinTime_, writer);
+      PrintField("chestPeriodData", chestPeriodData_ != null, chestPeriodData_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ClanChestPeriodData : pb::GeneratedMessageLite<ClanChestPeriodData> {
+    private static readonly ClanChestPeriodData defaultInstance;
+
+    private readonly int donations_;
+    private readonly int clanResources_;
+
+    private ClanChestPeriodData() { }
+
+    public ClanChestPeriodData(int _donations, int _clanResources) {
+      donations_ = _donations;
+      clanResources_ = _clanResources;
+    }
+
+    public ClanChestPeriodData(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out donations_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out clanResources_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ClanChestPeriodData() {
+      defaultInstance = new ClanChestPeriodData(0, 0);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ClanChestPeriodData(input, extensionRegistry);
+    }
+
+    public static ClanChestPeriodData DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ClanChestPeriodData DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Donations {
+      get { return donations_; }
+    }
+
+    public int ClanResources {
+      get { return clanResources_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, donations_);
+      output.WriteInt32(2, clanResources_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, donations_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, clanResources_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ClanChestPeriodData other = obj as ClanChestPeriodData;
+      if (other == null) return false;
+      if (!donations_.Equals(other.donations_)) return false;
+      if (!clanResources_.Equals(other.clanResources_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("donations", true, donations_, writer);
+      PrintField("clanResources", true, clanResources_, writer);
     }
   }
 
@@ -2812,8 +3010,12 @@ namespace Sh.ServerInteraction {
   public sealed class CurrentCustomizeItems : pb::GeneratedMessageLite<CurrentCustomizeItems> {
     private static readonly CurrentCustomizeItems defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.CustomizeCastleItem> items_;
 
-    public CurrentCustomizeItems() {
+    private CurrentCustomizeItems() { }
+
+    public CurrentCustomizeItems(scg::IList<global::Sh.ServerInteraction.CustomizeCastleItem> _items) {
+      items_ = _items != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CustomizeCastleItem>(_items) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CustomizeCastleItem>();
     }
 
     public CurrentCustomizeItems(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2831,13 +3033,19 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            items_ = input.ReadMessageArray<global::Sh.ServerInteraction.CustomizeCastleItem>(tag, global::Sh.ServerInteraction.CustomizeCastleItem.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (items_ == null) items_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CustomizeCastleItem>();
       input.CheckLastTagZero();
     }
 
     static CurrentCustomizeItems() {
-      defaultInstance = new CurrentCustomizeItems();
+      defaultInstance = new CurrentCustomizeItems((scg::IList<global::Sh.ServerInteraction.CustomizeCastleItem>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2852,8 +3060,24 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool ItemsNullOrEmpty {
+      get { return items_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CustomizeCastleItem> ItemsList {
+      get { return items_; }
+    }
+    public int ItemsCount {
+      get { return items_.Count; }
+    }
+    public global::Sh.ServerInteraction.CustomizeCastleItem GetItems(int index) {
+      return items_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (items_.Count > 0) {
+        output.WriteMessageArray(1, items_);
+      }
     }
 
     public override int SerializedSize {
@@ -2862,6 +3086,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.ServerInteraction.CustomizeCastleItem element in items_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
       return size;
     }
 
@@ -2872,10 +3099,120 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       CurrentCustomizeItems other = obj as CurrentCustomizeItems;
       if (other == null) return false;
+      if (items_ != other.items_) {
+        if (items_.Count != other.items_.Count) return false;
+        for (int ix = 0; ix < items_.Count; ix++) {
+          if (!items_[ix].Equals(other.items_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("items", items_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CustomizeCastleItem : pb::GeneratedMessageLite<CustomizeCastleItem> {
+    private static readonly CustomizeCastleItem defaultInstance;
+
+    private readonly global::Sh.Settings.CustomizeCastleType categoryType_;
+    private readonly int itemId_;
+
+    private CustomizeCastleItem() { }
+
+    public CustomizeCastleItem(global::Sh.Settings.CustomizeCastleType _categoryType, int _itemId) {
+      categoryType_ = _categoryType;
+      itemId_ = _itemId;
+    }
+
+    public CustomizeCastleItem(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadEnum(ref categoryType_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out itemId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static CustomizeCastleItem() {
+      defaultInstance = new CustomizeCastleItem(default(global::Sh.Settings.CustomizeCastleType), 0);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CustomizeCastleItem(input, extensionRegistry);
+    }
+
+    public static CustomizeCastleItem DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CustomizeCastleItem DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public global::Sh.Settings.CustomizeCastleType CategoryType {
+      get { return categoryType_; }
+    }
+
+    public int ItemId {
+      get { return itemId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteEnum(1, (int) categoryType_, categoryType_);
+      output.WriteInt32(2, itemId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeEnumSize(1, (int) categoryType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, itemId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CustomizeCastleItem other = obj as CustomizeCastleItem;
+      if (other == null) return false;
+      if (!categoryType_.Equals(other.categoryType_)) return false;
+      if (!itemId_.Equals(other.itemId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("categoryType", true, categoryType_, writer);
+      PrintField("itemId", true, itemId_, writer);
     }
   }
 
@@ -3557,8 +3894,14 @@ namespace Sh.ServerInteraction {
   public sealed class QuestPointsChestProgress : pb::GeneratedMessageLite<QuestPointsChestProgress> {
     private static readonly QuestPointsChestProgress defaultInstance;
 
+    private readonly int chestId_;
+    private readonly int points_;
 
-    public QuestPointsChestProgress() {
+    private QuestPointsChestProgress() { }
+
+    public QuestPointsChestProgress(int _chestId, int _points) {
+      chestId_ = _chestId;
+      points_ = _points;
     }
 
     public QuestPointsChestProgress(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3576,13 +3919,23 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out chestId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out points_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static QuestPointsChestProgress() {
-      defaultInstance = new QuestPointsChestProgress();
+      defaultInstance = new QuestPointsChestProgress(0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3597,8 +3950,18 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int ChestId {
+      get { return chestId_; }
+    }
+
+    public int Points {
+      get { return points_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, chestId_);
+      output.WriteInt32(2, points_);
     }
 
     public override int SerializedSize {
@@ -3607,6 +3970,8 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, chestId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, points_);
       return size;
     }
 
@@ -3617,10 +3982,14 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       QuestPointsChestProgress other = obj as QuestPointsChestProgress;
       if (other == null) return false;
+      if (!chestId_.Equals(other.chestId_)) return false;
+      if (!points_.Equals(other.points_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("chestId", true, chestId_, writer);
+      PrintField("points", true, points_, writer);
     }
   }
 
@@ -4764,8 +5133,14 @@ namespace Sh.ServerInteraction {
   public sealed class CustomizeCastleState : pb::GeneratedMessageLite<CustomizeCastleState> {
     private static readonly CustomizeCastleState defaultInstance;
 
+    private readonly global::Sh.ServerInteraction.CurrentCustomizeItems currentItems_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.CustomizeCastleItem> unlockedItems_;
 
-    public CustomizeCastleState() {
+    private CustomizeCastleState() { }
+
+    public CustomizeCastleState(global::Sh.ServerInteraction.CurrentCustomizeItems _currentItems, scg::IList<global::Sh.ServerInteraction.CustomizeCastleItem> _unlockedItems = null) {
+      currentItems_ = _currentItems;
+      unlockedItems_ = _unlockedItems != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CustomizeCastleItem>(_unlockedItems) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CustomizeCastleItem>();
     }
 
     public CustomizeCastleState(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4783,13 +5158,24 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            currentItems_ = input.ReadMessage(global::Sh.ServerInteraction.CurrentCustomizeItems.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            unlockedItems_ = input.ReadMessageArray<global::Sh.ServerInteraction.CustomizeCastleItem>(tag, global::Sh.ServerInteraction.CustomizeCastleItem.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (unlockedItems_ == null) unlockedItems_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CustomizeCastleItem>();
       input.CheckLastTagZero();
     }
 
     static CustomizeCastleState() {
-      defaultInstance = new CustomizeCastleState();
+      defaultInstance = new CustomizeCastleState((global::Sh.ServerInteraction.CurrentCustomizeItems) null, (scg::IList<global::Sh.ServerInteraction.CustomizeCastleItem>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4804,8 +5190,34 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool HasCurrentItems {
+      get { return currentItems_ != null; }
+    }
+    public global::Sh.ServerInteraction.CurrentCustomizeItems CurrentItems {
+      get { return currentItems_; }
+    }
+
+    public bool UnlockedItemsNullOrEmpty {
+      get { return unlockedItems_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CustomizeCastleItem> UnlockedItemsList {
+      get { return unlockedItems_; }
+    }
+    public int UnlockedItemsCount {
+      get { return unlockedItems_.Count; }
+    }
+    public global::Sh.ServerInteraction.CustomizeCastleItem GetUnlockedItems(int index) {
+      return unlockedItems_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (currentItems_ != null) {
+        output.WriteMessage(1, currentItems_);
+      }
+      if (unlockedItems_.Count > 0) {
+        output.WriteMessageArray(2, unlockedItems_);
+      }
     }
 
     public override int SerializedSize {
@@ -4814,6 +5226,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      if (currentItems_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, currentItems_);
+      }
+      foreach (global::Sh.ServerInteraction.CustomizeCastleItem element in unlockedItems_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -4824,10 +5242,19 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       CustomizeCastleState other = obj as CustomizeCastleState;
       if (other == null) return false;
+      if (!object.Equals(currentItems_, other.currentItems_)) return false;
+      if (unlockedItems_ != other.unlockedItems_) {
+        if (unlockedItems_.Count != other.unlockedItems_.Count) return false;
+        for (int ix = 0; ix < unlockedItems_.Count; ix++) {
+          if (!unlockedItems_[ix].Equals(other.unlockedItems_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("currentItems", currentItems_ != null, currentItems_, writer);
+      PrintField("unlockedItems", unlockedItems_, writer);
     }
   }
 

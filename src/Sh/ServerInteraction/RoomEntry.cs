@@ -12,27 +12,31 @@ namespace Sh.ServerInteraction {
     private static readonly RoomEntry defaultInstance;
 
     private readonly int id_;
-    private readonly int articleId_;
-    private readonly int grade_;
+    private readonly int roomId_;
     private readonly int stackSize_;
+    private readonly int grade_;
     private readonly int x_;
     private readonly int y_;
     private readonly int createTime_;
-    private readonly int deactivationTime_;
     private readonly global::Sh.ServerInteraction.RoomEntry.Types.BuildState buildState_;
+    private readonly bool hasDeactivationTime;
+    private readonly int deactivationTime_;
 
     private RoomEntry() { }
 
-    public RoomEntry(int _id, int _articleId, int _grade, int _stackSize, int _x, int _y, int _createTime, int _deactivationTime, global::Sh.ServerInteraction.RoomEntry.Types.BuildState _buildState) {
+    public RoomEntry(int _id, int _roomId, int _stackSize, int _grade, int _x, int _y, int _createTime, global::Sh.ServerInteraction.RoomEntry.Types.BuildState _buildState, int? _deactivationTime = null) {
       id_ = _id;
-      articleId_ = _articleId;
-      grade_ = _grade;
+      roomId_ = _roomId;
       stackSize_ = _stackSize;
+      grade_ = _grade;
       x_ = _x;
       y_ = _y;
       createTime_ = _createTime;
-      deactivationTime_ = _deactivationTime;
       buildState_ = _buildState;
+      if (_deactivationTime != null) {
+        deactivationTime_ = _deactivationTime.Value;
+        hasDeactivationTime = true;
+      }
     }
 
     public RoomEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -57,17 +61,17 @@ namespace Sh.ServerInteraction {
           }
           case 16:
           {
-            input.ReadInt32(out articleId_);
-            break;
-          }
-          case 24:
-          {
-            input.ReadInt32(out grade_);
+            input.ReadInt32(out roomId_);
             break;
           }
           case 32:
           {
             input.ReadInt32(out stackSize_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out grade_);
             break;
           }
           case 40:
@@ -85,14 +89,14 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out createTime_);
             break;
           }
-          case 64:
-          {
-            input.ReadInt32(out deactivationTime_);
-            break;
-          }
           case 74:
           {
             buildState_ = input.ReadMessage(global::Sh.ServerInteraction.RoomEntry.Types.BuildState.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 64:
+          {
+            hasDeactivationTime = input.ReadInt32(out deactivationTime_);
             break;
           }
         }
@@ -101,7 +105,7 @@ namespace Sh.ServerInteraction {
     }
 
     static RoomEntry() {
-      defaultInstance = new RoomEntry(0, 0, 0, 0, 0, 0, 0, 0, (global::Sh.ServerInteraction.RoomEntry.Types.BuildState) null);
+      defaultInstance = new RoomEntry(0, 0, 0, 0, 0, 0, 0, (global::Sh.ServerInteraction.RoomEntry.Types.BuildState) null, (int?) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -120,16 +124,16 @@ namespace Sh.ServerInteraction {
       get { return id_; }
     }
 
-    public int ArticleId {
-      get { return articleId_; }
-    }
-
-    public int Grade {
-      get { return grade_; }
+    public int RoomId {
+      get { return roomId_; }
     }
 
     public int StackSize {
       get { return stackSize_; }
+    }
+
+    public int Grade {
+      get { return grade_; }
     }
 
     public int X {
@@ -144,10 +148,6 @@ namespace Sh.ServerInteraction {
       get { return createTime_; }
     }
 
-    public int DeactivationTime {
-      get { return deactivationTime_; }
-    }
-
     public bool HasBuildState {
       get { return buildState_ != null; }
     }
@@ -155,19 +155,28 @@ namespace Sh.ServerInteraction {
       get { return buildState_; }
     }
 
+    public bool HasDeactivationTime {
+      get { return hasDeactivationTime; }
+    }
+    public int DeactivationTime {
+      get { return deactivationTime_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       pb::ExtendableMessageLite<RoomEntry>.ExtensionWriter extensionWriter = CreateExtensionWriter(this);
       output.WriteInt32(1, id_);
-      output.WriteInt32(2, articleId_);
-      output.WriteInt32(3, grade_);
+      output.WriteInt32(2, roomId_);
       output.WriteInt32(4, stackSize_);
+      output.WriteInt32(3, grade_);
       output.WriteInt32(5, x_);
       output.WriteInt32(6, y_);
       output.WriteInt32(7, createTime_);
-      output.WriteInt32(8, deactivationTime_);
       if (buildState_ != null) {
         output.WriteMessage(9, buildState_);
+      }
+      if (hasDeactivationTime) {
+        output.WriteInt32(8, deactivationTime_);
       }
       extensionWriter.WriteUntil(536870912, output);
     }
@@ -179,15 +188,17 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
-      size += pb::CodedOutputStream.ComputeInt32Size(2, articleId_);
-      size += pb::CodedOutputStream.ComputeInt32Size(3, grade_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, roomId_);
       size += pb::CodedOutputStream.ComputeInt32Size(4, stackSize_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, grade_);
       size += pb::CodedOutputStream.ComputeInt32Size(5, x_);
       size += pb::CodedOutputStream.ComputeInt32Size(6, y_);
       size += pb::CodedOutputStream.ComputeInt32Size(7, createTime_);
-      size += pb::CodedOutputStream.ComputeInt32Size(8, deactivationTime_);
       if (buildState_ != null) {
         size += pb::CodedOutputStream.ComputeMessageSize(9, buildState_);
+      }
+      if (hasDeactivationTime) {
+        size += pb::CodedOutputStream.ComputeInt32Size(8, deactivationTime_);
       }
       size += ExtensionsSerializedSize;
       return size;
@@ -201,28 +212,28 @@ namespace Sh.ServerInteraction {
       RoomEntry other = obj as RoomEntry;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
-      if (!articleId_.Equals(other.articleId_)) return false;
-      if (!grade_.Equals(other.grade_)) return false;
+      if (!roomId_.Equals(other.roomId_)) return false;
       if (!stackSize_.Equals(other.stackSize_)) return false;
+      if (!grade_.Equals(other.grade_)) return false;
       if (!x_.Equals(other.x_)) return false;
       if (!y_.Equals(other.y_)) return false;
       if (!createTime_.Equals(other.createTime_)) return false;
-      if (!deactivationTime_.Equals(other.deactivationTime_)) return false;
       if (!object.Equals(buildState_, other.buildState_)) return false;
+      if (hasDeactivationTime != other.hasDeactivationTime || (hasDeactivationTime && !deactivationTime_.Equals(other.deactivationTime_))) return false;
       if (!base.Equals(other)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
-      PrintField("articleId", true, articleId_, writer);
-      PrintField("grade", true, grade_, writer);
+      PrintField("roomId", true, roomId_, writer);
       PrintField("stackSize", true, stackSize_, writer);
+      PrintField("grade", true, grade_, writer);
       PrintField("x", true, x_, writer);
       PrintField("y", true, y_, writer);
       PrintField("createTime", true, createTime_, writer);
-      PrintField("deactivationTime", true, deactivationTime_, writer);
       PrintField("buildState", buildState_ != null, buildState_, writer);
+      PrintField("deactivationTime", hasDeactivationTime, deactivationTime_, writer);
       base.PrintTo(writer);
     }
 

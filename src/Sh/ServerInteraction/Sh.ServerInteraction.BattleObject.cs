@@ -310,6 +310,12 @@ namespace Sh.ServerInteraction {
       NOBODY = NO_SIDE,
     }
 
+    // What the object is: a unit (Unit set) or a defence (Defence set).
+    public enum Type {
+      UNIT = 0,
+      DEFENCE = 1,
+    }
+
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public sealed class ObjectAbility : pb::GeneratedMessageLite<ObjectAbility> {
       private static readonly ObjectAbility defaultInstance;

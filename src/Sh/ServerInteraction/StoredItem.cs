@@ -14,13 +14,15 @@ namespace Sh.ServerInteraction {
     private readonly int id_;
     private readonly int index_;
     private readonly int count_;
+    private readonly global::Sh.Settings.ItemEntry item_;
 
     private StoredItem() { }
 
-    public StoredItem(int _id, int _index, int _count) {
+    public StoredItem(int _id, int _index, int _count, global::Sh.Settings.ItemEntry _item = null) {
       id_ = _id;
       index_ = _index;
       count_ = _count;
+      item_ = _item;
     }
 
     public StoredItem(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -53,13 +55,18 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out count_);
             break;
           }
+          case 34:
+          {
+            item_ = input.ReadMessage(global::Sh.Settings.ItemEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static StoredItem() {
-      defaultInstance = new StoredItem(0, 0, 0);
+      defaultInstance = new StoredItem(0, 0, 0, (global::Sh.Settings.ItemEntry) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -86,12 +93,22 @@ namespace Sh.ServerInteraction {
       get { return count_; }
     }
 
+    public bool HasItem {
+      get { return item_ != null; }
+    }
+    public global::Sh.Settings.ItemEntry Item {
+      get { return item_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       pb::ExtendableMessageLite<StoredItem>.ExtensionWriter extensionWriter = CreateExtensionWriter(this);
       output.WriteInt32(1, id_);
       output.WriteInt32(2, index_);
       output.WriteInt32(3, count_);
+      if (item_ != null) {
+        output.WriteMessage(4, item_);
+      }
       extensionWriter.WriteUntil(536870912, output);
     }
 
@@ -104,6 +121,9 @@ namespace Sh.ServerInteraction {
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, index_);
       size += pb::CodedOutputStream.ComputeInt32Size(3, count_);
+      if (item_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, item_);
+      }
       size += ExtensionsSerializedSize;
       return size;
     }
@@ -118,6 +138,7 @@ namespace Sh.ServerInteraction {
       if (!id_.Equals(other.id_)) return false;
       if (!index_.Equals(other.index_)) return false;
       if (!count_.Equals(other.count_)) return false;
+      if (!object.Equals(item_, other.item_)) return false;
       if (!base.Equals(other)) return false;
       return true;
     }
@@ -126,6 +147,7 @@ namespace Sh.ServerInteraction {
       PrintField("id", true, id_, writer);
       PrintField("index", true, index_, writer);
       PrintField("count", true, count_, writer);
+      PrintField("item", item_ != null, item_, writer);
       base.PrintTo(writer);
     }
   }

@@ -2,7 +2,7 @@ using pb = global::Google.ProtocolBuffers;
 using sco = global::System.Collections.ObjectModel;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
-namespace Sh.ServerInteraction {
+namespace Sh.ServerInteraction.Proto {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public static class Trophy {
     #region Extensions
@@ -33,6 +33,8 @@ namespace Sh.ServerInteraction {
       registry.Add(global::Sh.ServerInteraction.TourneySeasonTrophyEntry.Ext);
     }
   }
+}
+namespace Sh.ServerInteraction {
 
   #region Messages
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -43,7 +45,7 @@ namespace Sh.ServerInteraction {
     private static readonly TrophyEntry defaultInstance = new TrophyEntry(0, 0, 0, 0, false, global::Sh.Settings.Trophy.Types.TrophyType.DEFAULT_TROPHY);
     
     static TrophyEntry() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Trophy.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Trophy.Descriptor, null);
     }
     
     private TrophyEntry() {
@@ -279,7 +281,7 @@ namespace Sh.ServerInteraction {
     private static readonly TourneySeasonTrophyEntry defaultInstance = new TourneySeasonTrophyEntry(null);
     
     static TourneySeasonTrophyEntry() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Trophy.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Trophy.Descriptor, null);
     }
     
     /// <summary>
@@ -409,7 +411,7 @@ namespace Sh.ServerInteraction {
     private static readonly PedestalEntry defaultInstance = new PedestalEntry(0, 0);
     
     static PedestalEntry() {
-      object.ReferenceEquals(global::Sh.ServerInteraction.Trophy.Descriptor, null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Trophy.Descriptor, null);
     }
     
     private PedestalEntry() {

@@ -1,4 +1,5 @@
 using Sh.Battle;
+using Sh.ABTesting;
 using Sh.BattleMap;
 using Sh.Chat;
 using Sh.Clans;
@@ -28,6 +29,7 @@ namespace Sh.Session
         public GameSession(AuthorizationResponse authorizationResponse)
         {
             Owner = new SessionOwner(authorizationResponse);
+            Notifications = new global::Sh.Notifications.NotificationsManager(NewsAggregator);
 
             _timedObjects.AddBehaviour(Features);
             _timedObjects.AddBehaviour(Festival);
@@ -43,6 +45,9 @@ namespace Sh.Session
 
         public SessionOwner Owner { get; }
         public AchievementsManager Achievements { get; } = new AchievementsManager();
+        public global::Sh.News.CustomNewsAggregator NewsAggregator { get; } = new global::Sh.News.CustomNewsAggregator();
+        public global::Sh.Notifications.NotificationsManager Notifications { get; }
+        public ABTestingManager ABTesting { get; } = new ABTestingManager();
         public IBackToLocationExecutor BackToLocationExecutor { get; } = new BackToLocationLoadExecutor();
         public CaptchaController Captcha { get; } = new CaptchaController();
         public MutableChatController Chat { get; } = new MutableChatController();
@@ -55,11 +60,14 @@ namespace Sh.Session
         public GiftsManager GiftsManager { get; } = new GiftsManager();
         public LastBattleResultHolder LastBattleResult { get; } = new LastBattleResultHolder();
         public LotteriesManager Lotteries { get; } = new LotteriesManager();
+        public INotificationMessageController NotificationMessages { get; } = new NotificationMessagesController();
         public OffersManager Offers { get; } = new OffersManager();
         public PremiumState PremiumState { get; } = new PremiumState();
         public PresentController Presents { get; } = new PresentController();
+        public ServerStopController ServerStop { get; } = new ServerStopController();
         public ShopManager ShopManager { get; } = new ShopManager();
         public TourneyManager TourneyManager { get; } = new TourneyManager();
+        public Sh.Tutorials.TutorialManager Tutorial { get; } = new Sh.Tutorials.TutorialManager();
         public BattleMapController TravelMap { get; } = new BattleMapController();
         public VoteController Vote { get; } = new VoteController();
         public WishesManager Wishes { get; } = new WishesManager();

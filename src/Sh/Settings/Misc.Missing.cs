@@ -1526,11 +1526,13 @@ namespace Sh.Settings {
     private static readonly GemstoneEntry defaultInstance;
 
     private readonly int gemstoneId_;
+    private readonly int experience_;
 
     private GemstoneEntry() { }
 
-    public GemstoneEntry(int _gemstoneId) {
+    public GemstoneEntry(int _gemstoneId, int _experience) {
       gemstoneId_ = _gemstoneId;
+      experience_ = _experience;
     }
 
     public GemstoneEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1553,13 +1555,18 @@ namespace Sh.Settings {
             input.ReadInt32(out gemstoneId_);
             break;
           }
+          case 16:
+          {
+            input.ReadInt32(out experience_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static GemstoneEntry() {
-      defaultInstance = new GemstoneEntry(0);
+      defaultInstance = new GemstoneEntry(0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1578,9 +1585,14 @@ namespace Sh.Settings {
       get { return gemstoneId_; }
     }
 
+    public int Experience {
+      get { return experience_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, gemstoneId_);
+      output.WriteInt32(2, experience_);
     }
 
     public override int SerializedSize {
@@ -1590,6 +1602,7 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, gemstoneId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, experience_);
       return size;
     }
 
@@ -1601,11 +1614,13 @@ namespace Sh.Settings {
       GemstoneEntry other = obj as GemstoneEntry;
       if (other == null) return false;
       if (!gemstoneId_.Equals(other.gemstoneId_)) return false;
+      if (!experience_.Equals(other.experience_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("gemstoneId", true, gemstoneId_, writer);
+      PrintField("experience", true, experience_, writer);
     }
   }
 

@@ -122,12 +122,14 @@ namespace Sh.Settings {
 
         private readonly global::Sh.Settings.ResourceType type_;
         private readonly int value_;
+        private readonly global::Sh.Settings.IntRange valueRandom_;
 
         private ResourceValue() { }
 
-        public ResourceValue(global::Sh.Settings.ResourceType _type, int _value) {
+        public ResourceValue(global::Sh.Settings.ResourceType _type, int _value, global::Sh.Settings.IntRange _valueRandom = null) {
           type_ = _type;
           value_ = _value;
+          valueRandom_ = _valueRandom;
         }
 
         public ResourceValue(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -155,13 +157,18 @@ namespace Sh.Settings {
                 input.ReadInt32(out value_);
                 break;
               }
+              case 26:
+              {
+                valueRandom_ = input.ReadMessage(global::Sh.Settings.IntRange.DefaultInstance, extensionRegistry);
+                break;
+              }
             }
           }
           input.CheckLastTagZero();
         }
 
         static ResourceValue() {
-          defaultInstance = new ResourceValue(default(global::Sh.Settings.ResourceType), 0);
+          defaultInstance = new ResourceValue(default(global::Sh.Settings.ResourceType), 0, (global::Sh.Settings.IntRange) null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -184,10 +191,20 @@ namespace Sh.Settings {
           get { return value_; }
         }
 
+        public bool HasValueRandom {
+          get { return valueRandom_ != null; }
+        }
+        public global::Sh.Settings.IntRange ValueRandom {
+          get { return valueRandom_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteEnum(1, (int) type_, type_);
           output.WriteInt32(2, value_);
+          if (valueRandom_ != null) {
+            output.WriteMessage(3, valueRandom_);
+          }
         }
 
         public override int SerializedSize {
@@ -198,6 +215,9 @@ namespace Sh.Settings {
           int size = 0;
           size += pb::CodedOutputStream.ComputeEnumSize(1, (int) type_);
           size += pb::CodedOutputStream.ComputeInt32Size(2, value_);
+          if (valueRandom_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, valueRandom_);
+          }
           return size;
         }
 
@@ -210,12 +230,14 @@ namespace Sh.Settings {
           if (other == null) return false;
           if (!type_.Equals(other.type_)) return false;
           if (!value_.Equals(other.value_)) return false;
+          if (!object.Equals(valueRandom_, other.valueRandom_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("type", true, type_, writer);
           PrintField("value", true, value_, writer);
+          PrintField("valueRandom", valueRandom_ != null, valueRandom_, writer);
         }
       }
 

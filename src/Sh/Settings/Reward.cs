@@ -16,7 +16,7 @@ namespace Sh.Settings {
 
     private Reward() { }
 
-    public Reward(global::Sh.Settings.Reward.Types.Type _type, global::Sh.Settings.Resources _resources) {
+    public Reward(global::Sh.Settings.Reward.Types.Type _type, global::Sh.Settings.Resources _resources = null) {
       type_ = _type;
       resources_ = _resources;
     }
@@ -151,6 +151,11 @@ namespace Sh.Settings {
         CARD_PACK_REWARD = 23,
         VOTING_REWARD = 24,
         WORKER_REWARD = 25,
+        CASTLE_CUSTOMIZE = CASTLE_CUSTOMIZE_REWARD,
+        VOTING = VOTING_REWARD,
+        AUTOCLICKER_REWARD = AUTO_CLICKER_REWARD,
+        PRESENT = PRESENT_REWARD,
+        RUNES_GEMS = RUNE_REWARD,
       }
 
     }

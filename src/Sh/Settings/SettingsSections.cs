@@ -11,8 +11,14 @@ namespace Sh.Settings {
   public sealed class Shop : pb::GeneratedMessageLite<Shop> {
     private static readonly Shop defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ShopGood> goods_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CategoryDescription> categories_;
 
-    public Shop() {
+    private Shop() { }
+
+    public Shop(scg::IList<global::Sh.Settings.ShopGood> _goods, scg::IList<global::Sh.Settings.CategoryDescription> _categories) {
+      goods_ = _goods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ShopGood>(_goods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ShopGood>();
+      categories_ = _categories != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CategoryDescription>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CategoryDescription>();
     }
 
     public Shop(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -30,13 +36,25 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            goods_ = input.ReadMessageArray<global::Sh.Settings.ShopGood>(tag, global::Sh.Settings.ShopGood.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            categories_ = input.ReadMessageArray<global::Sh.Settings.CategoryDescription>(tag, global::Sh.Settings.CategoryDescription.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (goods_ == null) goods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ShopGood>();
+      if (categories_ == null) categories_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CategoryDescription>();
       input.CheckLastTagZero();
     }
 
     static Shop() {
-      defaultInstance = new Shop();
+      defaultInstance = new Shop((scg::IList<global::Sh.Settings.ShopGood>) null, (scg::IList<global::Sh.Settings.CategoryDescription>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -51,8 +69,40 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public bool GoodsNullOrEmpty {
+      get { return goods_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ShopGood> GoodsList {
+      get { return goods_; }
+    }
+    public int GoodsCount {
+      get { return goods_.Count; }
+    }
+    public global::Sh.Settings.ShopGood GetGoods(int index) {
+      return goods_[index];
+    }
+
+    public bool CategoriesNullOrEmpty {
+      get { return categories_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CategoryDescription> CategoriesList {
+      get { return categories_; }
+    }
+    public int CategoriesCount {
+      get { return categories_.Count; }
+    }
+    public global::Sh.Settings.CategoryDescription GetCategories(int index) {
+      return categories_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (goods_.Count > 0) {
+        output.WriteMessageArray(1, goods_);
+      }
+      if (categories_.Count > 0) {
+        output.WriteMessageArray(2, categories_);
+      }
     }
 
     public override int SerializedSize {
@@ -61,6 +111,12 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.ShopGood element in goods_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.Settings.CategoryDescription element in categories_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -71,10 +127,24 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       Shop other = obj as Shop;
       if (other == null) return false;
+      if (goods_ != other.goods_) {
+        if (goods_.Count != other.goods_.Count) return false;
+        for (int ix = 0; ix < goods_.Count; ix++) {
+          if (!goods_[ix].Equals(other.goods_[ix])) return false;
+        }
+      }
+      if (categories_ != other.categories_) {
+        if (categories_.Count != other.categories_.Count) return false;
+        for (int ix = 0; ix < categories_.Count; ix++) {
+          if (!categories_[ix].Equals(other.categories_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("goods", goods_, writer);
+      PrintField("categories", categories_, writer);
     }
   }
 

@@ -231,13 +231,17 @@ namespace Sh.Settings {
     private static readonly TutorialStep defaultInstance;
 
     private readonly int id_;
-    private readonly global::Sh.Settings.TutorialActionsContainer actions_;
+    private readonly global::Sh.Settings.TutorialShowUiState showUi_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> substeps_;
+    private readonly global::Sh.Settings.Trigger trigger_;
 
     private TutorialStep() { }
 
-    public TutorialStep(int _id, global::Sh.Settings.TutorialActionsContainer _actions) {
+    public TutorialStep(int _id, global::Sh.Settings.TutorialShowUiState _showUi, scg::IList<global::Sh.Settings.TutorialActionsContainer> _substeps, global::Sh.Settings.Trigger _trigger) {
       id_ = _id;
-      actions_ = _actions;
+      showUi_ = _showUi;
+      substeps_ = _substeps != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_substeps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
+      trigger_ = _trigger;
     }
 
     public TutorialStep(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -260,18 +264,29 @@ namespace Sh.Settings {
             input.ReadInt32(out id_);
             break;
           }
-          case 18:
+          case 16:
           {
-            actions_ = input.ReadMessage(global::Sh.Settings.TutorialActionsContainer.DefaultInstance, extensionRegistry);
+            input.ReadEnum(ref showUi_);
+            break;
+          }
+          case 26:
+          {
+            substeps_ = input.ReadMessageArray<global::Sh.Settings.TutorialActionsContainer>(tag, global::Sh.Settings.TutorialActionsContainer.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 34:
+          {
+            trigger_ = input.ReadMessage(global::Sh.Settings.Trigger.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
+      if (substeps_ == null) substeps_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
       input.CheckLastTagZero();
     }
 
     static TutorialStep() {
-      defaultInstance = new TutorialStep(0, (global::Sh.Settings.TutorialActionsContainer) null);
+      defaultInstance = new TutorialStep(0, default(global::Sh.Settings.TutorialShowUiState), (scg::IList<global::Sh.Settings.TutorialActionsContainer>) null, (global::Sh.Settings.Trigger) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -290,18 +305,39 @@ namespace Sh.Settings {
       get { return id_; }
     }
 
-    public bool HasActions {
-      get { return actions_ != null; }
+    public global::Sh.Settings.TutorialShowUiState ShowUi {
+      get { return showUi_; }
     }
-    public global::Sh.Settings.TutorialActionsContainer Actions {
-      get { return actions_; }
+
+    public bool SubstepsNullOrEmpty {
+      get { return substeps_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> SubstepsList {
+      get { return substeps_; }
+    }
+    public int SubstepsCount {
+      get { return substeps_.Count; }
+    }
+    public global::Sh.Settings.TutorialActionsContainer GetSubsteps(int index) {
+      return substeps_[index];
+    }
+
+    public bool HasTrigger {
+      get { return trigger_ != null; }
+    }
+    public global::Sh.Settings.Trigger Trigger {
+      get { return trigger_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
-      if (actions_ != null) {
-        output.WriteMessage(2, actions_);
+      output.WriteEnum(2, (int) showUi_, showUi_);
+      if (substeps_.Count > 0) {
+        output.WriteMessageArray(3, substeps_);
+      }
+      if (trigger_ != null) {
+        output.WriteMessage(4, trigger_);
       }
     }
 
@@ -312,8 +348,12 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
-      if (actions_ != null) {
-        size += pb::CodedOutputStream.ComputeMessageSize(2, actions_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) showUi_);
+      foreach (global::Sh.Settings.TutorialActionsContainer element in substeps_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
+      if (trigger_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, trigger_);
       }
       return size;
     }
@@ -326,13 +366,22 @@ namespace Sh.Settings {
       TutorialStep other = obj as TutorialStep;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
-      if (!object.Equals(actions_, other.actions_)) return false;
+      if (!showUi_.Equals(other.showUi_)) return false;
+      if (substeps_ != other.substeps_) {
+        if (substeps_.Count != other.substeps_.Count) return false;
+        for (int ix = 0; ix < substeps_.Count; ix++) {
+          if (!substeps_[ix].Equals(other.substeps_[ix])) return false;
+        }
+      }
+      if (!object.Equals(trigger_, other.trigger_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
-      PrintField("actions", actions_ != null, actions_, writer);
+      PrintField("showUi", true, showUi_, writer);
+      PrintField("substeps", substeps_, writer);
+      PrintField("trigger", trigger_ != null, trigger_, writer);
     }
   }
 

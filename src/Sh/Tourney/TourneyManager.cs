@@ -9,6 +9,7 @@ using Sh.Tourney.Seasons;
 using Sh.Tourney.States;
 using Sh.Utils;
 using Sh.Utils.Log;
+using TourneyStateUnavailable = Sh.Tourney.States.TourneyStateUnavailable;
 
 namespace Sh.Tourney
 {

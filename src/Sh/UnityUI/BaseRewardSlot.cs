@@ -20,6 +20,8 @@ namespace Sh
 		[SerializeField] private CanvasGroup _canvasGroup;
 		[SerializeField] private GameObject _receivedMark;
 		[SerializeField] private Button _button;
+		[SerializeField] private Image _icon;
+		[SerializeField] private Text _count;
 
 		private IRewardSlotBuilder _builder;
 
@@ -54,6 +56,29 @@ namespace Sh
 		public IList<Reward> GetAllRewards()
 		{
 			return _builder == null ? new List<Reward>() : _builder.GetAllRewards();
+		}
+
+		/// <summary>
+		/// A null sprite keeps the prefab's own icon.
+		/// </summary>
+		public void SetIcon(Sprite sprite)
+		{
+			if (_icon != null && sprite != null)
+			{
+				_icon.sprite = sprite;
+			}
+		}
+
+		/// <summary>
+		/// An empty text hides the counter.
+		/// </summary>
+		public void SetCount(string count)
+		{
+			if (_count != null)
+			{
+				_count.text = count;
+				_count.gameObject.SetActive(!string.IsNullOrEmpty(count));
+			}
 		}
 
 		public void SetOptions(SlotVisualOptions options)

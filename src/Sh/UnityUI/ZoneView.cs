@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts_Servers.ClientCore.RestrictionsClasses.Restrictions.Context;
 using Scripts.UnityUI.LocationObjectsElements;
 using Sh.Quests;
 using Sh.Restrictions.Travel;

@@ -4,6 +4,7 @@ using System.Text;
 using Sh.Animations;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Waypoints
 {

@@ -7,6 +7,7 @@ using Sh.UnityUI.LocationObjectsElements;
 using Sh.Utils;
 using UnityEngine;
 using Units;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Units
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Units
 {

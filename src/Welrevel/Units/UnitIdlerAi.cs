@@ -4,6 +4,7 @@ using Sh.Rooms;
 using Sh.Utils;
 using Sh.Waypoints;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Units
 {

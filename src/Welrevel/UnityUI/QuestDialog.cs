@@ -13,6 +13,7 @@ using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;
 using Sh.Ad;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI
 {

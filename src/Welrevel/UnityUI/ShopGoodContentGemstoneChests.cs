@@ -1,6 +1,5 @@
 using Sh.ResourceLoading.Icons;
 using Sh.UI;
-using Sh.UI.Sound;
 
 using UnityEngine;
 using UnityEngine.UI;

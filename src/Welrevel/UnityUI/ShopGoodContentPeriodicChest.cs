@@ -45,7 +45,7 @@ public class ShopGoodContentPeriodicChest : ShopGoodContent<PeriodicChestGoodEnt
     {
         return ShopGoodEntity.IsCanClaimGood()
                    ? ShopGoodCommon.BackgroundStateView.Default
-                   : ShopGoodCommon.BackgroundStateView.CaughtByTimer;
+                   : ShopGoodCommon.BackgroundStateView.DisabledChest;
     }
 
     public override void RefreshContent()

@@ -1,7 +1,6 @@
 using Sh.ResourceLoading.Icons;
 using Sh.Settings;
 using Sh.UI;
-using Sh.UI.Sound;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -6,6 +6,7 @@ using Sh.Battle.Visualizers;
 using static Sh.DataHelper;
 using Sh.Settings;
 using Sh.Utils;
+using Log = Sh.Utils.Log;
 
 namespace Assets.Scripts.VisualEffects
 {

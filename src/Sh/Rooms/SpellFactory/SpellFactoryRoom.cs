@@ -11,6 +11,7 @@ using Sh.UnityUI.Dialogs.SpellFactories;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.Rooms.SpellFactory
 {

@@ -3,7 +3,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-namespace Sh.ServerInteraction {
+namespace Sh.ServerInteraction.Proto {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public static class FakeSocialNetwork {

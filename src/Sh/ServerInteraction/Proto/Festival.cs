@@ -4,7 +4,7 @@
 
 using pb = global::Google.ProtocolBuffers;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
-namespace Sh.ServerInteraction {
+namespace Sh.ServerInteraction.Proto {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public static class Festival {

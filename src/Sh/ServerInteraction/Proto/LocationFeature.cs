@@ -3,18 +3,27 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-namespace Sh.ServerInteraction {
+using pbd = global::Google.ProtocolBuffers.Descriptors;
+namespace Sh.ServerInteraction.Proto {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public static class LocationFeature {
-    #region Static variables
+    #region Extensions
     internal static readonly object Descriptor;
-    #endregion
     static LocationFeature() {
       Descriptor = null;
+      global::Sh.Settings.ReductionTimeFeature.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.LocationFeature, global::Sh.Settings.ReductionTimeFeature>("Sh.Settings.ReductionTimeFeature.ext", global::Sh.Settings.LocationFeature.DefaultInstance, null, global::Sh.Settings.ReductionTimeFeature.DefaultInstance, null, global::Sh.Settings.ReductionTimeFeature.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.AdditionalValueFeature.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.LocationFeature, global::Sh.Settings.AdditionalValueFeature>("Sh.Settings.AdditionalValueFeature.ext", global::Sh.Settings.LocationFeature.DefaultInstance, null, global::Sh.Settings.AdditionalValueFeature.DefaultInstance, null, global::Sh.Settings.AdditionalValueFeature.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.BonusResourcesCoefficiensFeature.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.LocationFeature, global::Sh.Settings.BonusResourcesCoefficiensFeature>("Sh.Settings.BonusResourcesCoefficiensFeature.ext", global::Sh.Settings.LocationFeature.DefaultInstance, null, global::Sh.Settings.BonusResourcesCoefficiensFeature.DefaultInstance, null, global::Sh.Settings.BonusResourcesCoefficiensFeature.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.LocationResourcesSafeFeature.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.LocationFeature, global::Sh.Settings.LocationResourcesSafeFeature>("Sh.Settings.LocationResourcesSafeFeature.ext", global::Sh.Settings.LocationFeature.DefaultInstance, null, global::Sh.Settings.LocationResourcesSafeFeature.DefaultInstance, null, global::Sh.Settings.LocationResourcesSafeFeature.ExtFieldNumber, pbd::FieldType.Message);
     }
+    #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.Settings.ReductionTimeFeature.Ext);
+      registry.Add(global::Sh.Settings.AdditionalValueFeature.Ext);
+      registry.Add(global::Sh.Settings.BonusResourcesCoefficiensFeature.Ext);
+      registry.Add(global::Sh.Settings.LocationResourcesSafeFeature.Ext);
     }
   }
 }

@@ -42,6 +42,12 @@ namespace Sh.ServerInteraction {
       global::Sh.ServerInteraction.OpenAdsChestRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.OpenAdsChestRequest>("Sh.ServerInteraction.OpenAdsChestRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.OpenAdsChestRequest.DefaultInstance, null, global::Sh.ServerInteraction.OpenAdsChestRequest.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ValidateCaptchaRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ValidateCaptchaRequest>("Sh.ServerInteraction.ValidateCaptchaRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ValidateCaptchaRequest.DefaultInstance, null, global::Sh.ServerInteraction.ValidateCaptchaRequest.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.CustomizeCastleItemRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.CustomizeCastleItemRequest>("Sh.ServerInteraction.CustomizeCastleItemRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.CustomizeCastleItemRequest.DefaultInstance, null, global::Sh.ServerInteraction.CustomizeCastleItemRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.ProcessRoomRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ProcessRoomRequest>("Sh.ServerInteraction.ProcessRoomRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ProcessRoomRequest.DefaultInstance, null, global::Sh.ServerInteraction.ProcessRoomRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.BuyRoomRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.BuyRoomRequest>("Sh.ServerInteraction.BuyRoomRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.BuyRoomRequest.DefaultInstance, null, global::Sh.ServerInteraction.BuyRoomRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.DefenceActionRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.DefenceActionRequest>("Sh.ServerInteraction.DefenceActionRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.DefenceActionRequest.DefaultInstance, null, global::Sh.ServerInteraction.DefenceActionRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.ResolveRandomEventRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ResolveRandomEventRequest>("Sh.ServerInteraction.ResolveRandomEventRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ResolveRandomEventRequest.DefaultInstance, null, global::Sh.ServerInteraction.ResolveRandomEventRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.AcceptEquipmentSlotRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.AcceptEquipmentSlotRequest>("Sh.ServerInteraction.AcceptEquipmentSlotRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.AcceptEquipmentSlotRequest.DefaultInstance, null, global::Sh.ServerInteraction.AcceptEquipmentSlotRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.DeportationUnitRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.DeportationUnitRequest>("Sh.ServerInteraction.DeportationUnitRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.DeportationUnitRequest.DefaultInstance, null, global::Sh.ServerInteraction.DeportationUnitRequest.CmdFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
@@ -76,6 +82,12 @@ namespace Sh.ServerInteraction {
       registry.Add(global::Sh.ServerInteraction.OpenAdsChestRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.ValidateCaptchaRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.CustomizeCastleItemRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ProcessRoomRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.BuyRoomRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.DefenceActionRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ResolveRandomEventRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.AcceptEquipmentSlotRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.DeportationUnitRequest.Cmd);
     }
   }
 }

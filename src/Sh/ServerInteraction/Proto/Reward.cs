@@ -12,16 +12,52 @@ namespace Sh.ServerInteraction.Proto {
     internal static readonly object Descriptor;
     static Reward() {
       Descriptor = null;
+      global::Sh.ServerInteraction.ResourcesReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.ResourcesReward>("Sh.ServerInteraction.ResourcesReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.ResourcesReward.DefaultInstance, null, global::Sh.ServerInteraction.ResourcesReward.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.EquipmentReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.EquipmentReward>("Sh.ServerInteraction.EquipmentReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.EquipmentReward.DefaultInstance, null, global::Sh.ServerInteraction.EquipmentReward.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.UnitReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.UnitReward>("Sh.ServerInteraction.UnitReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.UnitReward.DefaultInstance, null, global::Sh.ServerInteraction.UnitReward.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.HappinessReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.HappinessReward>("Sh.ServerInteraction.HappinessReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.HappinessReward.DefaultInstance, null, global::Sh.ServerInteraction.HappinessReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.ExperienceReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.ExperienceReward>("Sh.ServerInteraction.ExperienceReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.ExperienceReward.DefaultInstance, null, global::Sh.ServerInteraction.ExperienceReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.ChestReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.ChestReward>("Sh.ServerInteraction.ChestReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.ChestReward.DefaultInstance, null, global::Sh.ServerInteraction.ChestReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.PremiumReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.PremiumReward>("Sh.ServerInteraction.PremiumReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.PremiumReward.DefaultInstance, null, global::Sh.ServerInteraction.PremiumReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.CraftPieceReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.CraftPieceReward>("Sh.ServerInteraction.CraftPieceReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.CraftPieceReward.DefaultInstance, null, global::Sh.ServerInteraction.CraftPieceReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.GemstoneReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.GemstoneReward>("Sh.ServerInteraction.GemstoneReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.GemstoneReward.DefaultInstance, null, global::Sh.ServerInteraction.GemstoneReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.RuneReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.RuneReward>("Sh.ServerInteraction.RuneReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.RuneReward.DefaultInstance, null, global::Sh.ServerInteraction.RuneReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.SpellReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.SpellReward>("Sh.ServerInteraction.SpellReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.SpellReward.DefaultInstance, null, global::Sh.ServerInteraction.SpellReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.AnimalReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.AnimalReward>("Sh.ServerInteraction.AnimalReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.AnimalReward.DefaultInstance, null, global::Sh.ServerInteraction.AnimalReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.AutoClickerReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.AutoClickerReward>("Sh.ServerInteraction.AutoClickerReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.AutoClickerReward.DefaultInstance, null, global::Sh.ServerInteraction.AutoClickerReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.EquipmentViewReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.EquipmentViewReward>("Sh.ServerInteraction.EquipmentViewReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.EquipmentViewReward.DefaultInstance, null, global::Sh.ServerInteraction.EquipmentViewReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.CastleCustomizeReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.CastleCustomizeReward>("Sh.ServerInteraction.CastleCustomizeReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.CastleCustomizeReward.DefaultInstance, null, global::Sh.ServerInteraction.CastleCustomizeReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.TrophyRoomPedestalReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.TrophyRoomPedestalReward>("Sh.ServerInteraction.TrophyRoomPedestalReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.TrophyRoomPedestalReward.DefaultInstance, null, global::Sh.ServerInteraction.TrophyRoomPedestalReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.DailyQuestPointsReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.DailyQuestPointsReward>("Sh.ServerInteraction.DailyQuestPointsReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.DailyQuestPointsReward.DefaultInstance, null, global::Sh.ServerInteraction.DailyQuestPointsReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.RandomVisualReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.RandomVisualReward>("Sh.ServerInteraction.RandomVisualReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.RandomVisualReward.DefaultInstance, null, global::Sh.ServerInteraction.RandomVisualReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.PresentReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.PresentReward>("Sh.ServerInteraction.PresentReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.PresentReward.DefaultInstance, null, global::Sh.ServerInteraction.PresentReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.CollectorPassReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.CollectorPassReward>("Sh.ServerInteraction.CollectorPassReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.CollectorPassReward.DefaultInstance, null, global::Sh.ServerInteraction.CollectorPassReward.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.VotingReward.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.VotingReward>("Sh.ServerInteraction.VotingReward.ext", global::Sh.Settings.Reward.DefaultInstance, null, global::Sh.ServerInteraction.VotingReward.DefaultInstance, null, global::Sh.ServerInteraction.VotingReward.ExtFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.ResourcesReward.Ext);
       registry.Add(global::Sh.ServerInteraction.EquipmentReward.Ext);
       registry.Add(global::Sh.ServerInteraction.UnitReward.Ext);
       registry.Add(global::Sh.ServerInteraction.HappinessReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.ExperienceReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.ChestReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.PremiumReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.CraftPieceReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.GemstoneReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.RuneReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.SpellReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.AnimalReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.AutoClickerReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.EquipmentViewReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.CastleCustomizeReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.TrophyRoomPedestalReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.DailyQuestPointsReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.RandomVisualReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.PresentReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.CollectorPassReward.Ext);
+      registry.Add(global::Sh.ServerInteraction.VotingReward.Ext);
     }
   }
 }

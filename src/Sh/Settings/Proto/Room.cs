@@ -3,18 +3,23 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
+using pbd = global::Google.ProtocolBuffers.Descriptors;
 namespace Sh.Settings.Proto {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public static class Room {
-    #region Static variables
+    #region Extensions
     internal static readonly object Descriptor;
-    #endregion
     static Room() {
       Descriptor = null;
+      global::Sh.Settings.TrainingRoomArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.TrainingRoomArticle>("Sh.Settings.TrainingRoomArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.TrainingRoomArticle.DefaultInstance, null, global::Sh.Settings.TrainingRoomArticle.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.ProductionArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.ProductionArticle>("Sh.Settings.ProductionArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.ProductionArticle.DefaultInstance, null, global::Sh.Settings.ProductionArticle.ExtFieldNumber, pbd::FieldType.Message);
     }
+    #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.Settings.TrainingRoomArticle.Ext);
+      registry.Add(global::Sh.Settings.ProductionArticle.Ext);
     }
   }
 }

@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using Sh.ServerInteraction.Commands;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 namespace Sh.Tourney.Seasons
 {
     /// <summary>

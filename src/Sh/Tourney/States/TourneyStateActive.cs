@@ -5,6 +5,7 @@ using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Utils;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 namespace Sh.Tourney.States
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts_Servers.ClientCore.RestrictionsClasses.Restrictions.Context;
 using Sh.Settings;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Screens.BattleMap;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.AttackLogCommand;
+using static Sh.ServerInteraction.AttackLogCommand;
 using Sh.Settings;
 using Sh.UnityUI.GuiSystem;
 using UnityEngine;

@@ -1,6 +1,7 @@
 using Sh.Clans;
 using Sh.UnityUI.Dialogs.Clans;
 using Sh.Utils.Log;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI.CharacterTooltipButtonLogic
 {

@@ -9,6 +9,7 @@ using Sh.UI;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI.Defence
 {

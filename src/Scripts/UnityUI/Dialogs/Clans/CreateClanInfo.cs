@@ -8,6 +8,7 @@ namespace Scripts.UnityUI.Dialogs.Clans
     using Sh.Utils;
     using UnityEngine;
     using Sh.Clans;
+    using Log = Sh.Utils.Log;
 
     /// <summary>
     /// Editable clan settings used both for creating a clan and for editing an existing one.

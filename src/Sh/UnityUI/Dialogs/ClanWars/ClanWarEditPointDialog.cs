@@ -27,6 +27,7 @@ using Sh.UI;
 using Sh.UnityUI.Dialogs.ClanWars.ResourcePanel;
 using Sh.Units.Power;
 using Sh.Utils.Log;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI.Dialogs.ClanWars
 {

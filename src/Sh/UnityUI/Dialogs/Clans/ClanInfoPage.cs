@@ -10,6 +10,7 @@ namespace Sh.UnityUI.Dialogs.Clans
     using UnityEngine.UI;
     using Image = UnityEngine.UI.Image;
     using Object = UnityEngine.Object;
+    using Log = Sh.Utils.Log;
 
     /// <summary>
     /// Shows one clan with its members; it first draws the brief data from the context and then

@@ -7,6 +7,7 @@ using Sh.Utils;
 using Sh.Utils.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI.Dialogs.Gemstones
 {

@@ -12,6 +12,7 @@ using Sh.Utils;
 using System;
 using System.Linq;
 using UnityEngine;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI.Dialogs.Gemstones
 {

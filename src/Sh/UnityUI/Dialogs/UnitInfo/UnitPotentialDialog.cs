@@ -6,6 +6,7 @@ using Sh.Units;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using Log = Sh.Utils.Log;
 
 namespace Sh.UnityUI.Dialogs.UnitInfo {
 

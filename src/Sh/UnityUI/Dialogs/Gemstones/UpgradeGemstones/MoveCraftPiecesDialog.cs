@@ -5,6 +5,7 @@ using Sh.UnityResources.Sprites;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using Log = Sh.Utils.Log;
  
 namespace Sh.UnityUI.Dialogs.Gemstones.UpgradeGemstones
 {
