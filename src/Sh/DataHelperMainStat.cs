@@ -4,6 +4,7 @@ using System.Linq;
 using Sh.Settings;
 using Sh.Storage;
 using Sh.Units.Stats;
+using AbilityType = Sh.Settings.Ability.Types.Type;
 
 namespace Sh {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Sh.Rooms;
-using Sh.Utils.Extensions;
 using Sh.Utils.Log;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;
 using JetBrains.Annotations;
-using Sh.Map;
 using Sh.ServerInteraction;
 using UnityEngine;
 

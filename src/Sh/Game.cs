@@ -3,11 +3,9 @@ namespace Sh
     using System.Collections;
     using Location;
     using Rooms;
-    using Rooms.EffectSystem;
     using Settings;
     using UnityEngine;
     using UnityUI;
-    using UnityUI.GuiSystem.Base;
     using UnityUI.Screens;
 	using Utils;
 	using Utils.Log;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sh.Map;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UI;

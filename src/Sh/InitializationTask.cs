@@ -1,6 +1,3 @@
-using Scripts.Quests;
-using ServerInteraction;
-using ServerInteraction.Commands;
 using Sh.Battle;
 using Sh.ClientCore;
 using Sh.ClientCore.Scripts.ServerInteraction.Commands;
@@ -9,7 +6,6 @@ using Sh.ServerInteraction.Commands;
 using Sh.ServerInteraction.DefaultHandlers;
 using Sh.ServerInteraction.OfflineMode.Generators;
 using Sh.ServerInteraction.Proto;
-using Sh.ServerInteraction.ServerDataEntities;
 using Sh.Settings;
 using Sh.Settings.Proto;
 using Sh.UnityUI;
@@ -85,7 +81,7 @@ namespace Sh
             Sh.ServerInteraction.Battle.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Proto.Location.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.Settings.Proto.Quest.RegisterAllExtensions(SharedProtoRegistry.instance);
-            Achievement.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.Achievement.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Proto.Reward.RegisterAllExtensions(SharedProtoRegistry.instance);
             // Fully qualified so that it picks the proto StoredItem over any other StoredItem
             // brought in by the using directives.
@@ -106,9 +102,9 @@ namespace Sh
             CrusadeRequests.RegisterAllExtensions(SharedProtoRegistry.instance);
             CrusadeResponses.RegisterAllExtensions(SharedProtoRegistry.instance);
             Sh.ServerInteraction.Proto.Festival.RegisterAllExtensions(SharedProtoRegistry.instance);
-            RewardPreview.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.RewardPreview.RegisterAllExtensions(SharedProtoRegistry.instance);
             SuperEvents.RegisterAllExtensions(SharedProtoRegistry.instance);
-            RewardInfoFromDescription.RegisterAllExtensions(SharedProtoRegistry.instance);
+            Sh.ServerInteraction.Proto.RewardInfoFromDescription.RegisterAllExtensions(SharedProtoRegistry.instance);
 
             // Binds each response type to the code that processes it. A type with no binding here
             // is not processed by any of these methods.

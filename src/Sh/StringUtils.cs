@@ -37,7 +37,7 @@ namespace Sh
         /// Digits are written right to left into a 14-char buffer, which fits 10 digits, 3
         /// separators and a sign. For example, -1234567 gives "-1 234 567".
         /// </summary>
-        public static string FormatInt(int number)
+        public static string FormatInt(this int number)
         {
             if (number == 0)
             {

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Sh.Checkers;
-using Sh.Checkers.Contexts;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.Settings.Room.Types;
+using static Sh.Settings.Room.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;

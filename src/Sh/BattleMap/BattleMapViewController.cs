@@ -34,7 +34,7 @@ namespace Sh.BattleMap
 		{
 			if (_globalMapView == null)
 			{
-				var globalScreen = Resources.Load<GameObject>("Prefabs/BattleMap/GlobalMap");
+				var globalScreen = UnityEngine.Resources.Load<GameObject>("Prefabs/BattleMap/GlobalMap");
 				var globalMapInstance = UnityEngine.Object.Instantiate(globalScreen);
 
 				UIUtils.SetLayerRecursively(globalMapInstance, UnityEngine.LayerMask.NameToLayer(LayersHelper.Map3d));
@@ -44,7 +44,7 @@ namespace Sh.BattleMap
 
 				_globalMapView = globalMapInstance.GetComponent<GlobalMapView>();
 
-                var portalScreen = Resources.Load<GameObject>("Prefabs/BattleMap/PortalSkel");
+                var portalScreen = UnityEngine.Resources.Load<GameObject>("Prefabs/BattleMap/PortalSkel");
                 var portalInstance = UnityEngine.Object.Instantiate(portalScreen);
 
                 UIUtils.SetLayerRecursively(portalInstance, UnityEngine.LayerMask.NameToLayer(LayersHelper.Map3d));
@@ -54,7 +54,7 @@ namespace Sh.BattleMap
 				_portalView = portalInstance.GetComponent<PortalView>();
 
 
-				var tourneyScreen = Resources.Load<GameObject>("Prefabs/BattleMap/MapTournamentFight");
+				var tourneyScreen = UnityEngine.Resources.Load<GameObject>("Prefabs/BattleMap/MapTournamentFight");
 				_tourneyFightAnimation = UnityEngine.Object.Instantiate( tourneyScreen, _globalMapView.torneyAnchor, false);
 				_tourneyFightAnimation.transform.localPosition = Vector3.zero;
 				UIUtils.SetLayerRecursively(_tourneyFightAnimation, UnityEngine.LayerMask.NameToLayer(LayersHelper.Map3d));
@@ -237,7 +237,7 @@ namespace Sh.BattleMap
 
 		private BattleMapView ShowZoneMapView(string mapPrefabName)
 		{
-			var battleMapWindowObject = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/BattleMap/" + mapPrefabName));
+			var battleMapWindowObject = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<GameObject>("Prefabs/BattleMap/" + mapPrefabName));
 			_zoneMapView = battleMapWindowObject.GetComponent<BattleMapView>();
 
 			battleMapWindowObject.transform.SetParent(Main.Instance.transform.parent);
@@ -312,7 +312,7 @@ namespace Sh.BattleMap
 			{
 				// The base "<key>_lm" texture is required; extra ones "<key>_lm_1", "_lm_2"...
 				// load until the first gap.
-				var lightmap = Resources.Load<Texture2D>("Prefabs/BattleMap/" + mapKey + "_lm");
+				var lightmap = UnityEngine.Resources.Load<Texture2D>("Prefabs/BattleMap/" + mapKey + "_lm");
 				if (lightmap == null)
 					throw new System.Exception("Can't find battleMap lights with name " + mapKey + "_lm");
 
@@ -321,7 +321,7 @@ namespace Sh.BattleMap
 				var i = 1;
 				do
 				{
-					lightmap = Resources.Load<Texture2D>("Prefabs/BattleMap/" + mapKey + "_lm_" + i++);
+					lightmap = UnityEngine.Resources.Load<Texture2D>("Prefabs/BattleMap/" + mapKey + "_lm_" + i++);
 					if (lightmap != null)
 						ourIndicesList.Add(UIUtils.AddLightmap(lightmap));
 

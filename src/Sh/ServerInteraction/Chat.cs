@@ -11,6 +11,7 @@ namespace Sh.ServerInteraction {
     internal static readonly object Descriptor;
     static Chat() {
       Descriptor = null;
+      global::Sh.ServerInteraction.SendChatMsgRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SendChatMsgRequest>("Sh.ServerInteraction.SendChatMsgRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.SendChatMsgRequest.DefaultInstance, null, global::Sh.ServerInteraction.SendChatMsgRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       // Body extensions use field numbers 101 to 111 on ChatMsgBody. The same numbers recur on
       // ChatMsgAuthor and ChatStatus, which is allowed because each set belongs to a different
       // extended type.
@@ -141,6 +142,7 @@ namespace Sh.ServerInteraction {
     /// parsing. The registry must be filled before any ChatMsg is parsed with it.
     /// </summary>
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.SendChatMsgRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.SimpleMsgBody.Ext);
       registry.Add(global::Sh.ServerInteraction.ReplayMsgBody.Ext);
       registry.Add(global::Sh.ServerInteraction.SystemMsgBody.Ext);

@@ -1684,15 +1684,15 @@ namespace Sh.ServerInteraction {
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.ChatStatus, global::Sh.ServerInteraction.MsgCooldownStatus> Ext;
 
     private readonly int endTime_;
-    private readonly int configSendCooldown_;
     private readonly global::Sh.ServerInteraction.ChatType chatType_;
+    private readonly int configSendCooldown_;
 
     private MsgCooldownStatus() { }
 
-    public MsgCooldownStatus(int _endTime, int _configSendCooldown, global::Sh.ServerInteraction.ChatType _chatType) {
+    public MsgCooldownStatus(int _endTime, global::Sh.ServerInteraction.ChatType _chatType, int _configSendCooldown) {
       endTime_ = _endTime;
-      configSendCooldown_ = _configSendCooldown;
       chatType_ = _chatType;
+      configSendCooldown_ = _configSendCooldown;
     }
 
     public MsgCooldownStatus(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1717,12 +1717,12 @@ namespace Sh.ServerInteraction {
           }
           case 16:
           {
-            input.ReadInt32(out configSendCooldown_);
+            input.ReadEnum(ref chatType_);
             break;
           }
           case 24:
           {
-            input.ReadEnum(ref chatType_);
+            input.ReadInt32(out configSendCooldown_);
             break;
           }
         }
@@ -1731,7 +1731,7 @@ namespace Sh.ServerInteraction {
     }
 
     static MsgCooldownStatus() {
-      defaultInstance = new MsgCooldownStatus(0, 0, default(global::Sh.ServerInteraction.ChatType));
+      defaultInstance = new MsgCooldownStatus(0, default(global::Sh.ServerInteraction.ChatType), 0);
       object.ReferenceEquals(global::Sh.ServerInteraction.Chat.Descriptor, null);
     }
 
@@ -1751,19 +1751,19 @@ namespace Sh.ServerInteraction {
       get { return endTime_; }
     }
 
-    public int ConfigSendCooldown {
-      get { return configSendCooldown_; }
-    }
-
     public global::Sh.ServerInteraction.ChatType ChatType {
       get { return chatType_; }
+    }
+
+    public int ConfigSendCooldown {
+      get { return configSendCooldown_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, endTime_);
-      output.WriteInt32(2, configSendCooldown_);
-      output.WriteEnum(3, (int) chatType_, chatType_);
+      output.WriteEnum(2, (int) chatType_, chatType_);
+      output.WriteInt32(3, configSendCooldown_);
     }
 
     public override int SerializedSize {
@@ -1773,8 +1773,8 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, endTime_);
-      size += pb::CodedOutputStream.ComputeInt32Size(2, configSendCooldown_);
-      size += pb::CodedOutputStream.ComputeEnumSize(3, (int) chatType_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) chatType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, configSendCooldown_);
       return size;
     }
 
@@ -1786,15 +1786,15 @@ namespace Sh.ServerInteraction {
       MsgCooldownStatus other = obj as MsgCooldownStatus;
       if (other == null) return false;
       if (!endTime_.Equals(other.endTime_)) return false;
-      if (!configSendCooldown_.Equals(other.configSendCooldown_)) return false;
       if (!chatType_.Equals(other.chatType_)) return false;
+      if (!configSendCooldown_.Equals(other.configSendCooldown_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("endTime", true, endTime_, writer);
-      PrintField("configSendCooldown", true, configSendCooldown_, writer);
       PrintField("chatType", true, chatType_, writer);
+      PrintField("configSendCooldown", true, configSendCooldown_, writer);
     }
   }
 

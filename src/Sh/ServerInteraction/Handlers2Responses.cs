@@ -125,14 +125,12 @@ namespace Sh.ServerInteraction {
 
     private readonly int premiumAccountId_;
     private readonly int endTime_;
-    private readonly bool purchased_;
 
     private PremiumAccountStateResponse() { }
 
-    public PremiumAccountStateResponse(int _premiumAccountId, int _endTime, bool _purchased) {
+    public PremiumAccountStateResponse(int _premiumAccountId, int _endTime) {
       premiumAccountId_ = _premiumAccountId;
       endTime_ = _endTime;
-      purchased_ = _purchased;
     }
 
     public PremiumAccountStateResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -160,18 +158,13 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out endTime_);
             break;
           }
-          case 24:
-          {
-            input.ReadBool(out purchased_);
-            break;
-          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static PremiumAccountStateResponse() {
-      defaultInstance = new PremiumAccountStateResponse(0, 0, false);
+      defaultInstance = new PremiumAccountStateResponse(0, 0);
       object.ReferenceEquals(global::Sh.ServerInteraction.SystemResponses.Descriptor, null);
     }
 
@@ -195,15 +188,10 @@ namespace Sh.ServerInteraction {
       get { return endTime_; }
     }
 
-    public bool Purchased {
-      get { return purchased_; }
-    }
-
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, premiumAccountId_);
       output.WriteInt32(2, endTime_);
-      output.WriteBool(3, purchased_);
     }
 
     public override int SerializedSize {
@@ -214,7 +202,6 @@ namespace Sh.ServerInteraction {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, premiumAccountId_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, endTime_);
-      size += pb::CodedOutputStream.ComputeBoolSize(3, purchased_);
       return size;
     }
 
@@ -227,14 +214,12 @@ namespace Sh.ServerInteraction {
       if (other == null) return false;
       if (!premiumAccountId_.Equals(other.premiumAccountId_)) return false;
       if (!endTime_.Equals(other.endTime_)) return false;
-      if (!purchased_.Equals(other.purchased_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("premiumAccountId", true, premiumAccountId_, writer);
       PrintField("endTime", true, endTime_, writer);
-      PrintField("purchased", true, purchased_, writer);
     }
   }
 
@@ -751,12 +736,12 @@ namespace Sh.ServerInteraction {
     public const int CmdFieldNumber = 177;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TutorialAssistantsStateResponse> Cmd;
 
-    private readonly sco::ReadOnlyCollection<int> assistantIds_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState> assistants_;
 
     private TutorialAssistantsStateResponse() { }
 
-    public TutorialAssistantsStateResponse(scg::IList<int> _assistantIds) {
-      assistantIds_ = _assistantIds != null ? new sco::ReadOnlyCollection<int>(_assistantIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+    public TutorialAssistantsStateResponse(scg::IList<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState> _assistants) {
+      assistants_ = _assistants != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState>(_assistants) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState>();
     }
 
     public TutorialAssistantsStateResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -774,20 +759,19 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
-          case 8:
           case 10:
           {
-            assistantIds_ = input.ReadInt32Array(tag);
+            assistants_ = input.ReadMessageArray<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState>(tag, global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
-      if (assistantIds_ == null) assistantIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
+      if (assistants_ == null) assistants_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState>();
       input.CheckLastTagZero();
     }
 
     static TutorialAssistantsStateResponse() {
-      defaultInstance = new TutorialAssistantsStateResponse((scg::IList<int>) null);
+      defaultInstance = new TutorialAssistantsStateResponse((scg::IList<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState>) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.SystemResponses.Descriptor, null);
     }
 
@@ -803,23 +787,23 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
-    public bool AssistantIdsNullOrEmpty {
-      get { return assistantIds_.Count == 0; }
+    public bool AssistantsNullOrEmpty {
+      get { return assistants_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<int> AssistantIdsList {
-      get { return assistantIds_; }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState> AssistantsList {
+      get { return assistants_; }
     }
-    public int AssistantIdsCount {
-      get { return assistantIds_.Count; }
+    public int AssistantsCount {
+      get { return assistants_.Count; }
     }
-    public int GetAssistantIds(int index) {
-      return assistantIds_[index];
+    public global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState GetAssistants(int index) {
+      return assistants_[index];
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
-      if (assistantIds_.Count > 0) {
-        output.WriteInt32Array(1, assistantIds_);
+      if (assistants_.Count > 0) {
+        output.WriteMessageArray(1, assistants_);
       }
     }
 
@@ -829,8 +813,8 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
-      foreach (int element in assistantIds_) {
-        size += pb::CodedOutputStream.ComputeInt32Size(1, element);
+      foreach (global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Types.AssistantState element in assistants_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
       }
       return size;
     }
@@ -842,18 +826,158 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       TutorialAssistantsStateResponse other = obj as TutorialAssistantsStateResponse;
       if (other == null) return false;
-      if (assistantIds_ != other.assistantIds_) {
-        if (assistantIds_.Count != other.assistantIds_.Count) return false;
-        for (int ix = 0; ix < assistantIds_.Count; ix++) {
-          if (!assistantIds_[ix].Equals(other.assistantIds_[ix])) return false;
+      if (assistants_ != other.assistants_) {
+        if (assistants_.Count != other.assistants_.Count) return false;
+        for (int ix = 0; ix < assistants_.Count; ix++) {
+          if (!assistants_[ix].Equals(other.assistants_[ix])) return false;
         }
       }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
-      PrintField("assistantIds", assistantIds_, writer);
+      PrintField("assistants", assistants_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class AssistantState : pb::GeneratedMessageLite<AssistantState> {
+        private static readonly AssistantState defaultInstance;
+
+        private readonly int assistantId_;
+        private readonly int triggeredTime_;
+        private readonly int lastShowTime_;
+        private readonly int showCount_;
+
+        private AssistantState() { }
+
+        public AssistantState(int _assistantId, int _triggeredTime, int _lastShowTime, int _showCount) {
+          assistantId_ = _assistantId;
+          triggeredTime_ = _triggeredTime;
+          lastShowTime_ = _lastShowTime;
+          showCount_ = _showCount;
+        }
+
+        public AssistantState(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out assistantId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out triggeredTime_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out lastShowTime_);
+                break;
+              }
+              case 32:
+              {
+                input.ReadInt32(out showCount_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static AssistantState() {
+          defaultInstance = new AssistantState(0, 0, 0, 0);
+          object.ReferenceEquals(global::Sh.ServerInteraction.SystemResponses.Descriptor, null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new AssistantState(input, extensionRegistry);
+        }
+
+        public static AssistantState DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override AssistantState DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int AssistantId {
+          get { return assistantId_; }
+        }
+
+        public int TriggeredTime {
+          get { return triggeredTime_; }
+        }
+
+        public int LastShowTime {
+          get { return lastShowTime_; }
+        }
+
+        public int ShowCount {
+          get { return showCount_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, assistantId_);
+          output.WriteInt32(2, triggeredTime_);
+          output.WriteInt32(3, lastShowTime_);
+          output.WriteInt32(4, showCount_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, assistantId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, triggeredTime_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, lastShowTime_);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, showCount_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          AssistantState other = obj as AssistantState;
+          if (other == null) return false;
+          if (!assistantId_.Equals(other.assistantId_)) return false;
+          if (!triggeredTime_.Equals(other.triggeredTime_)) return false;
+          if (!lastShowTime_.Equals(other.lastShowTime_)) return false;
+          if (!showCount_.Equals(other.showCount_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("assistantId", true, assistantId_, writer);
+          PrintField("triggeredTime", true, triggeredTime_, writer);
+          PrintField("lastShowTime", true, lastShowTime_, writer);
+          PrintField("showCount", true, showCount_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

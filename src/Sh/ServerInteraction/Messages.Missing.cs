@@ -8,7 +8,7 @@ using sco = global::System.Collections.ObjectModel;
 namespace Sh.ServerInteraction {
   #region Messages
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public sealed class ChatMsgAuthor : pb::GeneratedMessageLite<ChatMsgAuthor> {
+  public sealed class ChatMsgAuthor : pb::ExtendableMessageLite<ChatMsgAuthor> {
     private static readonly ChatMsgAuthor defaultInstance;
 
     private readonly global::Sh.ServerInteraction.ChatMsgAuthor.Types.Type type_;
@@ -66,7 +66,9 @@ namespace Sh.ServerInteraction {
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      pb::ExtendableMessageLite<ChatMsgAuthor>.ExtensionWriter extensionWriter = CreateExtensionWriter(this);
       output.WriteEnum(1, (int) type_, type_);
+      extensionWriter.WriteUntil(536870912, output);
     }
 
     public override int SerializedSize {
@@ -76,6 +78,7 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeEnumSize(1, (int) type_);
+      size += ExtensionsSerializedSize;
       return size;
     }
 
@@ -87,11 +90,13 @@ namespace Sh.ServerInteraction {
       ChatMsgAuthor other = obj as ChatMsgAuthor;
       if (other == null) return false;
       if (!type_.Equals(other.type_)) return false;
+      if (!base.Equals(other)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("type", true, type_, writer);
+      base.PrintTo(writer);
     }
 
     #region Nested types

@@ -10,6 +10,8 @@ namespace Sh.ServerInteraction {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class Notification : pb::ExtendableMessageLite<Notification> {
     private static readonly Notification defaultInstance;
+    public const int CmdFieldNumber = 700;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.Notification> Cmd;
 
     private readonly int id_;
     private readonly global::Sh.ServerInteraction.Notification.Types.NotificationType type_;
@@ -60,6 +62,7 @@ namespace Sh.ServerInteraction {
 
     static Notification() {
       defaultInstance = new Notification(0, default(global::Sh.ServerInteraction.Notification.Types.NotificationType), 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -135,6 +138,35 @@ namespace Sh.ServerInteraction {
       public enum NotificationType {
         PAYMENT_REFUND = 0,
         REFUND_WARNING = 1,
+        ADS_CHEST_SHOW = 2,
+        ADS_WATCH = 3,
+        BONUS = 4,
+        CANCEL_TOURNEY_SUCCESS = 5,
+        CLAN_WAR_PERSONAL_REWARD = 6,
+        CLAN_WAR_PERSONAL_REWARD_FROM_CHEST = 7,
+        CLAN_WAR_RESULT = 8,
+        CRUSADE_REWARD = 9,
+        DIAMOND_PAYMENT = 10,
+        DONATE_WAS_RECEIVED = 11,
+        FRIENDS_GIFTS_REWARD = 12,
+        INVITE_TO_CLAN = 13,
+        JOIN_TO_CLAN_REQUEST_CANCELLED = 14,
+        KICKED_FROM_CLAN = 15,
+        LOSS_RECOVERY = 16,
+        NEW_PVP_POINT = 17,
+        OFFER_PURCHASED = 18,
+        PLAYER_IS_BACK = 19,
+        REAL_SHOP_GOOD_PURCHASED = 20,
+        SEASON_REWARD = 21,
+        SILENT_SERVER_REWARD = 22,
+        TOURNEY_REWARDS = 23,
+        TRAIN_FINISHED = 24,
+        TRAIN_TIME_REDUCTION = 25,
+        SHOW_FESTIVAL_ADS = 33,
+        TOP_AWARD = 35,
+        BACK_TO_CRUSADE = 36,
+        PRESENT_PURCHASED = 37,
+        PRESENT_RECEIVED = 38,
       }
 
     }

@@ -13,5 +13,9 @@ namespace Sh.Settings
         MOBTANK = 5,
         MOBRANGER = 6,
         MOBMAGE = 7,
+        // Names other callers use for the unknown class.
+        NONE = UNKNOWN_BATTLE_CLASS_TYPE,
+        None = UNKNOWN_BATTLE_CLASS_TYPE,
+        FIRST = UNKNOWN_BATTLE_CLASS_TYPE,
     }
 }

@@ -10,5 +10,6 @@ namespace Sh.Settings
         ALL_DEFEAT = 3,
         TIMEOUT = 4,
         DRAW_REPEAT_BATTLE = 5,
+        LOSE = DEFEAT,
     }
 }

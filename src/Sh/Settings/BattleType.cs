@@ -18,5 +18,6 @@ namespace Sh.Settings
         /// PvE battle fought in waves.
         /// </summary>
         PVE_WITH_WAVES_BATTLE_TYPE = 9,
+        NONE = UNKNOWN_BATTLE_TYPE,
     }
 }

@@ -11,5 +11,6 @@ namespace Sh.Settings
         SUPPLY_EQUIPMENT_1 = 3,
         SUPPLY_EQUIPMENT_2 = 4,
         SUPPLY_EQUIPMENT_3 = 5,
+        QUEST_EQUIPMENT = 6,
     }
 }

@@ -443,6 +443,11 @@ namespace Sh.Settings {
     public static class Types {
       public enum ClanWarActivityType {
         PARTICIPATE_CLAN_WAR = 0,
+        ATTACK_CLAN_WAR_POINT = 1,
+        WIN_CLAN_WAR_POINT = 2,
+        CLAN_WAR_PLACE_1 = 3,
+        CLAN_WAR_PLACE_2 = 4,
+        CLAN_WAR_PLACE_3 = 5,
       }
 
     }

@@ -8,7 +8,7 @@ using sco = global::System.Collections.ObjectModel;
 namespace Sh.Settings {
   #region Messages
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-  public sealed class IntRange : pb::GeneratedMessageLite<IntRange> {
+  public sealed partial class IntRange : pb::GeneratedMessageLite<IntRange> {
     private static readonly IntRange defaultInstance;
 
     private readonly int min_;

@@ -35,5 +35,8 @@ namespace Sh.Settings
 		CHINESE_COIN = 24,
 		UNICORN_SIGN = 25,
 		APRIL_FOOLS_CANDY = 26,
+		// No resource (callers use both spellings).
+		NONE = 0,
+		None = NONE,
 	}
 }

@@ -22,6 +22,8 @@ namespace Sh.Tutorials
         public event Action OnStartOrContinueTutorial;
         public event Action OnEndTutorial;
 
+        public Sh.Tutorial.Assistant.TutorialAssistants Assistants { get; } = new Sh.Tutorial.Assistant.TutorialAssistants();
+
         private int _mainTutorialId = -1;
         private ScheduledTutorialEntity _mainTutorial;
 
@@ -99,8 +101,13 @@ namespace Sh.Tutorials
                 }
                 _mainTutorialId = state.TutorialId;
                 IsInvalidate = false;
+                // The entity's own Start waits while a main tutorial runs, so the main one is run
+                // here directly; queued side tutorials start after it.
                 _mainTutorial = new ScheduledTutorialEntity(step, ScheduledTutorialEntity.EnvironmentType.MainTutorial);
-                _mainTutorial.Start();
+                if (Game.Instance != null)
+                {
+                    Game.Instance.StartCoroutine(_mainTutorial.CreateRoutinedProcess());
+                }
                 if (OnStartOrContinueTutorial != null)
                 {
                     OnStartOrContinueTutorial();
@@ -120,15 +127,31 @@ namespace Sh.Tutorials
                 return;
             }
             IsInvalidate = reason != StopTutorialReason.EndTutorial && IsUnderMainTutorial();
-            EndMainTutorial();
+            bool wasUnder = IsUnderMainTutorial();
+            _mainTutorial = null;
+            _mainTutorialId = -1;
+            ScheduledTutorialEntity.ClearAll();
+            NotifyEnd(wasUnder);
         }
 
+        /// <summary>
+        /// The main tutorial is over: the side tutorials queued behind it may start.
+        /// </summary>
         private void EndMainTutorial()
         {
             bool wasUnder = IsUnderMainTutorial();
-            ScheduledTutorialEntity.ClearAll();
+            var mainTutorial = _mainTutorial;
             _mainTutorial = null;
             _mainTutorialId = -1;
+            if (mainTutorial != null)
+            {
+                mainTutorial.Stop();
+            }
+            NotifyEnd(wasUnder);
+        }
+
+        private void NotifyEnd(bool wasUnder)
+        {
             if (wasUnder && OnEndTutorial != null)
             {
                 OnEndTutorial();

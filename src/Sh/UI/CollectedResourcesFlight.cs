@@ -17,7 +17,7 @@ namespace Sh.UI
 	{
 		public static void AddExplosion(Vector3 center)
 		{
-            var res = GameObject.Instantiate<GameObject>(Resources.Load<GameObject>("Prefabs/Effects/ResourceCollect"));
+            var res = GameObject.Instantiate<GameObject>(UnityEngine.Resources.Load<GameObject>("Prefabs/Effects/ResourceCollect"));
 			res.transform.position = center;
 			res.transform.rotation = Quaternion.identity;
 			res.transform.localRotation = Quaternion.identity;

@@ -8,7 +8,6 @@ using Sh.ServerInteraction;
 using Sh.Settings;
 using static Sh.Settings.Resources.Types;
 using Sh.UI;
-using Sh.UnityUI.Base;
 using Sh.UnityUI.BattleInfo;
 using Sh.UnityUI.BattleStatistic;
 using Sh.UnityUI.Dialogs.ShareToChat;
@@ -547,8 +546,8 @@ namespace Sh.UnityUI
         private void OnBackToDialog()
         {
             var dialog = Main.Instance.GuiManager.ShowDialog<AttackLogDialog>();
-            // Reopens the tab the entry came from: attacks in History, defences in Defences.
-            dialog.SelectTab(Data.BattleEntry.Attacker.Character.Id == Game.Id ? AttackLogPageType.History : AttackLogPageType.Defences);
+            // Reopens the tab the entry came from: the attack tab for attacks, the defence tab for defences.
+            dialog.SelectTab(Data.BattleEntry.Attacker.Character.Id == Game.Id ? AttackLogPageType.Attack : AttackLogPageType.Defense);
         }
 
         public override void Clear()

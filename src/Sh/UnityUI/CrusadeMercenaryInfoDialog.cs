@@ -100,7 +100,7 @@ namespace Sh.UnityUI
 
         private void InitializeClasses(UnitStats unitStats)
         {
-            UIUtils.DestroyChildren(_classesContainer.transform);
+            Sh.UI.UIUtils.DestroyChildren(_classesContainer.transform);
             var slot = Instantiate(_classesSlotPrefab, _classesContainer.transform, false);
             var fighterLevel = unitStats.GetBase(UnitStat.FIGHTER).ExactInt();
             slot.Init(null, UnitStat.FIGHTER, fighterLevel);
@@ -108,7 +108,7 @@ namespace Sh.UnityUI
 
         private void InitializeParameters(UnitStats unitStats)
         {
-            UIUtils.DestroyChildren(_parametersContainer.transform);
+            Sh.UI.UIUtils.DestroyChildren(_parametersContainer.transform);
 
             foreach (var param in _parametersBlockBuilder.Build(_shopItem.MercenaryEntry.Unit.DefaultItemsList, unitStats, _shopItem.MercenaryEntry.AbilitiesList))
                 param.transform.SetParent(_parametersContainer.transform, false);

@@ -25,7 +25,7 @@ namespace Sh.UnityUI {
         /// <summary>
         /// Uses the shared location resources context for the affordability check.
         /// </summary>
-        public void Init(ResourceType type, int value, bool checkHasEnough, bool showFreePrice = true, bool usePriceSizeHack = true) {
+        public void Init(ResourceType type, int value, bool checkHasEnough = true, bool showFreePrice = true, bool usePriceSizeHack = true) {
             Init(LocationResourcesContext.Instance, type, value, checkHasEnough, showFreePrice, usePriceSizeHack);
         }
 

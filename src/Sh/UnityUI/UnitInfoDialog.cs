@@ -5,9 +5,7 @@ using Sh.Battle;
 using Sh.Crusade;
 using Sh.Rooms;
 using Sh.Rooms.HelpingComponents;
-using Sh.Rooms.Types;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.State;
 using Sh.Settings;
 using Sh.Storage;
 using Sh.UI;
@@ -28,6 +26,8 @@ using Image = UnityEngine.UI.Image;
 using Logger = Sh.Utils.Log.Logger;
 using Random = System.Random;
 using Text = UnityEngine.UI.Text;
+using BattleUnit = Sh.Battle.BattleUnit;
+using UnitStatValue = Sh.Units.Stats.UnitStatValue;
 
 namespace Sh.UnityUI
 {
@@ -172,26 +172,26 @@ namespace Sh.UnityUI
 
         public void Init(Unit unit, IList<Unit> units)
         {
-            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: false, isEditableUnit: true, destroyOriginal: false, isMercenary: false, resourcesContext: LocationResourcesContext.Instance);
+            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: false, isEditableUnit: true, destroyOriginal: false, hidePotential: false, locationResources: LocationResourcesContext.Instance);
             Init(unit, units, context);
         }
 
         public void InitOnlyView(Unit unit, bool destroyOriginal)
         {
             List<Unit> units = unit.GetWorker().Working ? unit.GetWorker().CurrentWorkingRoom.ToList() : new List<Unit> { unit };
-            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: true, isEditableUnit: false, destroyOriginal: destroyOriginal, isMercenary: false, resourcesContext: LocationResourcesContext.Instance);
+            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: true, isEditableUnit: false, destroyOriginal: destroyOriginal, hidePotential: false, locationResources: LocationResourcesContext.Instance);
             Init(unit, units, context);
         }
 
         public void InitOnlyView(Unit unit, bool destroyOriginal, IList<Unit> units)
         {
-            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: true, isEditableUnit: false, destroyOriginal: destroyOriginal, isMercenary: false, resourcesContext: LocationResourcesContext.Instance);
+            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: true, isEditableUnit: false, destroyOriginal: destroyOriginal, hidePotential: false, locationResources: LocationResourcesContext.Instance);
             Init(unit, units, context);
         }
 
         public void InitForCrusade(CrusadeUnitWrapper unit, IList<CrusadeUnitWrapper> units, UnitsPool unitsPool, BattleUnitsPool battleUnitsPool, ILocationResourcesContext resourcesContext)
         {
-            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: true, isEditableUnit: false, destroyOriginal: false, isMercenary: true, resourcesContext: resourcesContext);
+            Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext context = new Sh.UnityUI.Dialogs.UnitInfo.UnitInfoDialogContext(isOnlyViewMode: true, isEditableUnit: false, destroyOriginal: false, hidePotential: true, locationResources: resourcesContext);
             int idx = units.IndexOf(unit);
             List<IUnitInfoContentInitializer> initializers = units.Select<CrusadeUnitWrapper, IUnitInfoContentInitializer>(u =>
             {
@@ -208,9 +208,9 @@ namespace Sh.UnityUI
                 Unit crusadeUnit = unitsPool.GetUnitOrCreateFor(u);
                 UnitStats unitStats = crusadeUnit.GetStats();
                 int health = unitStats.GetCurrent(UnitStat.HEALTH).ExactInt();
-                // Same alignment for a pooled Unit, with changeExtrema set. Example: current 120,
+                // Same alignment for a pooled Unit, with clamp set. Example: current 120,
                 // wrapper 90, so DeltaCurrent(-30).
-                unitStats.DeltaCurrent(UnitStat.HEALTH, u.Health - health, changeExtrema: true);
+                unitStats.DeltaCurrent(UnitStat.HEALTH, u.Health - health, clamp: true);
                 return (IUnitInfoContentInitializer)new UnitInfoContentInitializer(this, crusadeUnit);
             }).ToList();
             Init(initializers[idx], initializers, context);
@@ -1164,7 +1164,7 @@ namespace Sh.UnityUI
             {
                 _view.gameObject.SetActive(true);
                 _view.gameObject.layer = LayerMask.NameToLayer("Portraits");
-                _view.SkeletonAnimation.ForceUpdateAnimation(playAnimation: false);
+                _view.SkeletonAnimation.ForceUpdateAnimation(false);
                 _view.transform.localScale = new Vector3(0.7f, 0.7f);
                 _view.transform.localPosition = new Vector3(-0.25f, -1.3f);
             }
@@ -1219,7 +1219,7 @@ namespace Sh.UnityUI
                 // The clone's skin and weapon are refreshed by hand, because equipment changes on
                 // the real unit do not update the clone.
                 _clone.VisualController.RefreshSkin();
-                _clone.SkeletonAnimation.ForceUpdateAnimation(playAnimation: false);
+                _clone.SkeletonAnimation.ForceUpdateAnimation(false);
                 _clone.ShowWeapon = !_unit.GetEquipmentContainer().IsWeaponUseless();
             }
 
@@ -1238,7 +1238,7 @@ namespace Sh.UnityUI
                 _clone = UnitsManager.CloneDummy(_unit, onlyVisual: true);
                 _clone.gameObject.layer = LayerMask.NameToLayer("Portraits");
                 _clone.VisualController.RefreshSkin();
-                _clone.SkeletonAnimation.ForceUpdateAnimation(playAnimation: false);
+                _clone.SkeletonAnimation.ForceUpdateAnimation(false);
                 _clone.ShowWeapon = !_unit.GetEquipmentContainer().IsWeaponUseless();
                 _clone.transform.localScale = new Vector3(0.7f, 0.7f);
                 // The offset is added to the clone's current local position, while the mercenary

@@ -1,15 +1,12 @@
 namespace Sh.UnityUI
 {
 	using UnityEngine;
-	using Encyclopedia;
 	using Settings;
 	using Dialogs.Components;
 	using Units;
 	using Units.Photo;
 	using UI;
 	using GuiSystem;
-	using Game.Missions;
-	using Ensure = TinyCore.Ensure;
 
 
 	public class UnitManagementCarouselItem : CarouselItem<Unit>

@@ -10,6 +10,11 @@ namespace Sh.ServerInteraction.Commands
     public static class AuthorizeCommand
     {
         /// <summary>
+        /// The game id of the authorized player, once the session opens.
+        /// </summary>
+        public static event System.Action<int> OnGameIdSet;
+
+        /// <summary>
         /// Asks the server to open a session for this device.
         /// </summary>
         public static ExtendedGameRequest<AuthorizeRequest> CreateRequest(string deviceId)
@@ -31,6 +36,10 @@ namespace Sh.ServerInteraction.Commands
             Game.SetGameId(authorization.GameId);
             ServerConnector.Instance.SetSessionId(authorization.SessionId);
             Main.Instance.StartSession(new GameSession(authorization));
+            if (OnGameIdSet != null)
+            {
+                OnGameIdSet(authorization.GameId);
+            }
         }
 
         public static void ProcessChangeServerUrl(BaseResponse response)

@@ -12,9 +12,17 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
     static Achievement() {
       Descriptor = null;
+      global::Sh.ServerInteraction.FireAchievementEventRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.FireAchievementEventRequest>("Sh.ServerInteraction.FireAchievementEventRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.FireAchievementEventRequest.DefaultInstance, null, global::Sh.ServerInteraction.FireAchievementEventRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ClaimAchievementRewardRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ClaimAchievementRewardRequest>("Sh.ServerInteraction.ClaimAchievementRewardRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ClaimAchievementRewardRequest.DefaultInstance, null, global::Sh.ServerInteraction.ClaimAchievementRewardRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.SelectOfferRewardRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SelectOfferRewardRequest>("Sh.ServerInteraction.SelectOfferRewardRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.SelectOfferRewardRequest.DefaultInstance, null, global::Sh.ServerInteraction.SelectOfferRewardRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ApplyNotificationRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ApplyNotificationRequest>("Sh.ServerInteraction.ApplyNotificationRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ApplyNotificationRequest.DefaultInstance, null, global::Sh.ServerInteraction.ApplyNotificationRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
     }
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.FireAchievementEventRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ClaimAchievementRewardRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.SelectOfferRewardRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ApplyNotificationRequest.Cmd);
     }
   }
 }

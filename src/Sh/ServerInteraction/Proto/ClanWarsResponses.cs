@@ -12,9 +12,23 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
     static ClanWarsResponses() {
       Descriptor = null;
+      global::Sh.ServerInteraction.ShortClanWarStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ShortClanWarStateResponse>("Sh.ServerInteraction.ShortClanWarStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ShortClanWarStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.ShortClanWarStateResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ClanWarStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ClanWarStateResponse>("Sh.ServerInteraction.ClanWarStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarStateResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ClanWarStateChangesResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ClanWarStateChangesResponse>("Sh.ServerInteraction.ClanWarStateChangesResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarStateChangesResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarStateChangesResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ClanWarSquadUnitsInPointResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ClanWarSquadUnitsInPointResponse>("Sh.ServerInteraction.ClanWarSquadUnitsInPointResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarSquadUnitsInPointResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarSquadUnitsInPointResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ClanWarsHistoryResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ClanWarsHistoryResponse>("Sh.ServerInteraction.ClanWarsHistoryResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarsHistoryResponse.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarsHistoryResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ClanWarIdRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ClanWarIdRequest>("Sh.ServerInteraction.ClanWarIdRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarIdRequest.DefaultInstance, null, global::Sh.ServerInteraction.ClanWarIdRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.ReplaceClanWarSquadRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ReplaceClanWarSquadRequest>("Sh.ServerInteraction.ReplaceClanWarSquadRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ReplaceClanWarSquadRequest.DefaultInstance, null, global::Sh.ServerInteraction.ReplaceClanWarSquadRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
     }
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.ShortClanWarStateResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ClanWarStateResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ClanWarStateChangesResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ClanWarSquadUnitsInPointResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ClanWarsHistoryResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ClanWarIdRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ReplaceClanWarSquadRequest.Cmd);
     }
   }
 }

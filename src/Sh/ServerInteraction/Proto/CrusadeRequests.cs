@@ -12,9 +12,15 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
     static CrusadeRequests() {
       Descriptor = null;
+      global::Sh.ServerInteraction.StartCrusadeRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.StartCrusadeRequest>("Sh.ServerInteraction.StartCrusadeRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.StartCrusadeRequest.DefaultInstance, null, global::Sh.ServerInteraction.StartCrusadeRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CrusadePeriodTopRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.CrusadePeriodTopRequest>("Sh.ServerInteraction.CrusadePeriodTopRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.CrusadePeriodTopRequest.DefaultInstance, null, global::Sh.ServerInteraction.CrusadePeriodTopRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.SwapCrusadeSlotsRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SwapCrusadeSlotsRequest>("Sh.ServerInteraction.SwapCrusadeSlotsRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.SwapCrusadeSlotsRequest.DefaultInstance, null, global::Sh.ServerInteraction.SwapCrusadeSlotsRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
     }
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.StartCrusadeRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CrusadePeriodTopRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.SwapCrusadeSlotsRequest.Cmd);
     }
   }
 }

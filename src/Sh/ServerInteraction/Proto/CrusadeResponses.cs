@@ -12,9 +12,21 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
     static CrusadeResponses() {
       Descriptor = null;
+      global::Sh.ServerInteraction.CrusadeShortStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CrusadeShortStateResponse>("Sh.ServerInteraction.CrusadeShortStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeShortStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeShortStateResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CrusadeFullStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CrusadeFullStateResponse>("Sh.ServerInteraction.CrusadeFullStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeFullStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeFullStateResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CrusadeBattleResultResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CrusadeBattleResultResponse>("Sh.ServerInteraction.CrusadeBattleResultResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeBattleResultResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeBattleResultResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CrusadeBuyMercenaryResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CrusadeBuyMercenaryResponse>("Sh.ServerInteraction.CrusadeBuyMercenaryResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeBuyMercenaryResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeBuyMercenaryResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CrusadeBuySpellResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CrusadeBuySpellResponse>("Sh.ServerInteraction.CrusadeBuySpellResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeBuySpellResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadeBuySpellResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CrusadePeriodTopResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CrusadePeriodTopResponse>("Sh.ServerInteraction.CrusadePeriodTopResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadePeriodTopResponse.DefaultInstance, null, global::Sh.ServerInteraction.CrusadePeriodTopResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
     }
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.CrusadeShortStateResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CrusadeFullStateResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CrusadeBattleResultResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CrusadeBuyMercenaryResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CrusadeBuySpellResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CrusadePeriodTopResponse.Cmd);
     }
   }
 }

@@ -15,6 +15,8 @@ namespace Sh.ServerInteraction.Proto {
       global::Sh.ServerInteraction.LivingRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.LivingRoomEntry>("Sh.ServerInteraction.LivingRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.LivingRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.LivingRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ProductionRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.ProductionRoomEntry>("Sh.ServerInteraction.ProductionRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ProductionRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ProductionRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ArsenalRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.ArsenalRoomEntry>("Sh.ServerInteraction.ArsenalRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ArsenalRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ArsenalRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.WorkshopRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.WorkshopRoomEntry>("Sh.ServerInteraction.WorkshopRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.WorkshopRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.WorkshopRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.GemstoneRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.GemstoneRoomEntry>("Sh.ServerInteraction.GemstoneRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.GemstoneRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.GemstoneRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.SpellFactoryRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.SpellFactoryRoomEntry>("Sh.ServerInteraction.SpellFactoryRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.SpellFactoryRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.SpellFactoryRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
     }
     #endregion
@@ -23,6 +25,8 @@ namespace Sh.ServerInteraction.Proto {
       registry.Add(global::Sh.ServerInteraction.LivingRoomEntry.Ext);
       registry.Add(global::Sh.ServerInteraction.ProductionRoomEntry.Ext);
       registry.Add(global::Sh.ServerInteraction.ArsenalRoomEntry.Ext);
+      registry.Add(global::Sh.ServerInteraction.WorkshopRoomEntry.Ext);
+      registry.Add(global::Sh.ServerInteraction.GemstoneRoomEntry.Ext);
       registry.Add(global::Sh.ServerInteraction.SpellFactoryRoomEntry.Ext);
     }
   }

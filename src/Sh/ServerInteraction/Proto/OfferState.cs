@@ -12,11 +12,15 @@ namespace Sh.ServerInteraction.Proto {
     internal static readonly object Descriptor;
     static OfferState() {
       Descriptor = null;
+      global::Sh.ServerInteraction.RewardsOfferState.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.OfferState, global::Sh.ServerInteraction.RewardsOfferState>("Sh.ServerInteraction.RewardsOfferState.ext", global::Sh.ServerInteraction.OfferState.DefaultInstance, null, global::Sh.ServerInteraction.RewardsOfferState.DefaultInstance, null, global::Sh.ServerInteraction.RewardsOfferState.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TrainUnitForEquipmentOfferState.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.OfferState, global::Sh.ServerInteraction.TrainUnitForEquipmentOfferState>("Sh.ServerInteraction.TrainUnitForEquipmentOfferState.ext", global::Sh.ServerInteraction.OfferState.DefaultInstance, null, global::Sh.ServerInteraction.TrainUnitForEquipmentOfferState.DefaultInstance, null, global::Sh.ServerInteraction.TrainUnitForEquipmentOfferState.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.UpgradeSettlerPotentialOfferState.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.OfferState, global::Sh.ServerInteraction.UpgradeSettlerPotentialOfferState>("Sh.ServerInteraction.UpgradeSettlerPotentialOfferState.ext", global::Sh.ServerInteraction.OfferState.DefaultInstance, null, global::Sh.ServerInteraction.UpgradeSettlerPotentialOfferState.DefaultInstance, null, global::Sh.ServerInteraction.UpgradeSettlerPotentialOfferState.ExtFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.RewardsOfferState.Ext);
+      registry.Add(global::Sh.ServerInteraction.TrainUnitForEquipmentOfferState.Ext);
       registry.Add(global::Sh.ServerInteraction.UpgradeSettlerPotentialOfferState.Ext);
     }
   }

@@ -12,9 +12,11 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
     static RewardPreview() {
       Descriptor = null;
+      global::Sh.ServerInteraction.EquipmentRewardPreview.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RewardPreview, global::Sh.ServerInteraction.EquipmentRewardPreview>("Sh.ServerInteraction.EquipmentRewardPreview.ext", global::Sh.ServerInteraction.RewardPreview.DefaultInstance, null, global::Sh.ServerInteraction.EquipmentRewardPreview.DefaultInstance, null, global::Sh.ServerInteraction.EquipmentRewardPreview.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
     }
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.EquipmentRewardPreview.Ext);
     }
   }
 }

@@ -41,6 +41,7 @@ namespace Sh.ServerInteraction {
       global::Sh.ServerInteraction.VoteRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.VoteRequest>("Sh.ServerInteraction.VoteRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.VoteRequest.DefaultInstance, null, global::Sh.ServerInteraction.VoteRequest.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.SendPresentRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SendPresentRequest>("Sh.ServerInteraction.SendPresentRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.SendPresentRequest.DefaultInstance, null, global::Sh.ServerInteraction.SendPresentRequest.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.PresentEntryIdRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.PresentEntryIdRequest>("Sh.ServerInteraction.PresentEntryIdRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.PresentEntryIdRequest.DefaultInstance, null, global::Sh.ServerInteraction.PresentEntryIdRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.ShopGoodIdRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ShopGoodIdRequest>("Sh.ServerInteraction.ShopGoodIdRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.ShopGoodIdRequest.DefaultInstance, null, global::Sh.ServerInteraction.ShopGoodIdRequest.CmdFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
@@ -74,6 +75,7 @@ namespace Sh.ServerInteraction {
       registry.Add(global::Sh.ServerInteraction.VoteRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.SendPresentRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.PresentEntryIdRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.ShopGoodIdRequest.Cmd);
     }
   }
 }

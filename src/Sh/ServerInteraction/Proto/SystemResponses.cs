@@ -43,6 +43,9 @@ namespace Sh.ServerInteraction {
       global::Sh.ServerInteraction.PresentsStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.PresentsStateResponse>("Sh.ServerInteraction.PresentsStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.PresentsStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.PresentsStateResponse.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TutorialAssistantsStateResponse>("Sh.ServerInteraction.TutorialAssistantsStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.TutorialAssistantsStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.TutorialAssistantsStateResponse.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ShowWindowResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ShowWindowResponse>("Sh.ServerInteraction.ShowWindowResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ShowWindowResponse.DefaultInstance, null, global::Sh.ServerInteraction.ShowWindowResponse.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.PlayersTopResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.PlayersTopResponse>("Sh.ServerInteraction.PlayersTopResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.PlayersTopResponse.DefaultInstance, null, global::Sh.ServerInteraction.PlayersTopResponse.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.VotingsResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.VotingsResponse>("Sh.ServerInteraction.VotingsResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.VotingsResponse.DefaultInstance, null, global::Sh.ServerInteraction.VotingsResponse.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.TravelMapResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TravelMapResponse>("Sh.ServerInteraction.TravelMapResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.TravelMapResponse.DefaultInstance, null, global::Sh.ServerInteraction.TravelMapResponse.CmdFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
@@ -78,6 +81,9 @@ namespace Sh.ServerInteraction {
       registry.Add(global::Sh.ServerInteraction.PresentsStateResponse.Cmd);
       registry.Add(global::Sh.ServerInteraction.TutorialAssistantsStateResponse.Cmd);
       registry.Add(global::Sh.ServerInteraction.ShowWindowResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.PlayersTopResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.VotingsResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TravelMapResponse.Cmd);
     }
   }
 }

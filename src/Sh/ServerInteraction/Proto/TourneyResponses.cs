@@ -12,9 +12,25 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
     static TourneyResponses() {
       Descriptor = null;
+      global::Sh.ServerInteraction.FullTourneyInfoResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.FullTourneyInfoResponse>("Sh.ServerInteraction.FullTourneyInfoResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.FullTourneyInfoResponse.DefaultInstance, null, global::Sh.ServerInteraction.FullTourneyInfoResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TourneyStateResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TourneyStateResponse>("Sh.ServerInteraction.TourneyStateResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneyStateResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneyStateResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TourneySeasonTopResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TourneySeasonTopResponse>("Sh.ServerInteraction.TourneySeasonTopResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneySeasonTopResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneySeasonTopResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.CurrentTourneySeasonInfoResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.CurrentTourneySeasonInfoResponse>("Sh.ServerInteraction.CurrentTourneySeasonInfoResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.CurrentTourneySeasonInfoResponse.DefaultInstance, null, global::Sh.ServerInteraction.CurrentTourneySeasonInfoResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TourneySeasonsHistoryResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TourneySeasonsHistoryResponse>("Sh.ServerInteraction.TourneySeasonsHistoryResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneySeasonsHistoryResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneySeasonsHistoryResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TourneyShopResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.TourneyShopResponse>("Sh.ServerInteraction.TourneyShopResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneyShopResponse.DefaultInstance, null, global::Sh.ServerInteraction.TourneyShopResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TourneyVersionRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.TourneyVersionRequest>("Sh.ServerInteraction.TourneyVersionRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.TourneyVersionRequest.DefaultInstance, null, global::Sh.ServerInteraction.TourneyVersionRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.TourneyStateActive.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.TourneyState, global::Sh.ServerInteraction.TourneyStateActive>("Sh.ServerInteraction.TourneyStateActive.ext", global::Sh.ServerInteraction.TourneyState.DefaultInstance, null, global::Sh.ServerInteraction.TourneyStateActive.DefaultInstance, null, global::Sh.ServerInteraction.TourneyStateActive.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
     }
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.FullTourneyInfoResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TourneyStateResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TourneySeasonTopResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.CurrentTourneySeasonInfoResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TourneySeasonsHistoryResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TourneyShopResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TourneyVersionRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.TourneyStateActive.Ext);
     }
   }
 }

@@ -5,7 +5,7 @@ using Sh.UI;
 using Sh.Units;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityUI.Dialogs.Components;
+using Sh.UnityUI.Dialogs.Components;
 
 namespace Sh.UnityUI.Dialogs
 {

@@ -129,7 +129,7 @@ namespace Sh.UnityUI.Dialogs
             return false;
         }
 
-        public CharacterWithClanInfo GetOpponent()
+        public ServerInteraction.CharacterWithClanInfo GetOpponent()
         {
             return null;
         }

@@ -7,7 +7,7 @@ using Sh.UnityUI;
 using Sh.UnityUI.Dialogs;
 using Sh.Units;
 using UnityEngine;
-using UnityUI.Dialogs.Components;
+using Sh.UnityUI.Dialogs.Components;
 
 namespace Sh.UnityUI.Dialogs
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using BattleEmulation;
-using DataHelper;
+using static Sh.DataHelper;
 using Scripts.UnityUI.Dialogs.Clans;
 using Sh.Battle;
 using Sh.ClientCore.Scripts.UnityUI.Screens.Components;
@@ -17,6 +17,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Resources = Sh.Settings.Resources;
 using Logger = Sh.Utils.Log.Logger;
+using BattleObject = Sh.ServerInteraction.BattleObject;
+using BattleUnit = Sh.Battle.BattleUnit;
 
 namespace Sh.UnityUI.Screens
 {

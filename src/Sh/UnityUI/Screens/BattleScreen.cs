@@ -12,6 +12,8 @@ using Sh.UnityUI.ProgressBars;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using BattleObject = Sh.ServerInteraction.BattleObject;
+using BattleUnit = Sh.Battle.BattleUnit;
 
 namespace Sh.UnityUI.Screens
 {

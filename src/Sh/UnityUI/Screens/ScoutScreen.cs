@@ -501,7 +501,7 @@ namespace Sh.UnityUI.Screens
                   item.StackSize == hospitalStack);
                if (hospitalSettings != null)
                {
-                  return hospitalSettings.HealSettings;
+                  return new TimeInterval(hospitalSettings.HealSettings.Interval, hospitalSettings.HealSettings.Value);
                }
             }
          }
