@@ -6,7 +6,6 @@ using Scripts.UnityUI.Dialogs.RateMe;
 using Sh.Activities;
 using Sh.Animals;
 using Sh.BattleMap;
-using Sh.Characteristics;
 using Sh.Defence;
 using Sh.Location;
 using Sh.Location.AutoClicker;
@@ -25,9 +24,9 @@ using Sh.UnityUI.Dialogs.News;
 using Sh.UnityUI.GuiSystem;
 using Sh.UI.BattleMap;
 using Sh.Utils;
-using UI.BattleMap;
 using UnityEngine;
 using Logger = Sh.Utils.Log.Logger;
+using AutoClicker = Sh.Location.AutoClicker.AutoClicker;
 
 namespace Sh
 {

@@ -12,12 +12,14 @@ namespace Sh
         private readonly IMessagesDictionary<Equipment> _equipments;
         private readonly IMessagesDictionary<EquipmentTier> _tiers;
         private readonly IMessagesDictionary<EquipmentView> _views;
+        private readonly IMessagesDictionary<Equipment> _defaultEquipments;
 
         public DataHelperEquipment()
         {
             _equipments = MessagesReaderFactory.CreateForRepeatedWithId(Equipment.DefaultInstance, 1186u);
             _tiers = MessagesReaderFactory.CreateForRepeatedWithId(EquipmentTier.DefaultInstance, 1194u);
             _views = MessagesReaderFactory.CreateForRepeatedWithId(EquipmentView.DefaultInstance, 1202u);
+            _defaultEquipments = MessagesReaderFactory.CreateForRepeatedWithId(Equipment.DefaultInstance, 1226u);
         }
 
         public void SetDataReader(LazyCodedInputStreamReader reader)
@@ -25,6 +27,7 @@ namespace Sh
             _equipments.SetDataReader(reader);
             _tiers.SetDataReader(reader);
             _views.SetDataReader(reader);
+            _defaultEquipments.SetDataReader(reader);
         }
 
         public void Clear()
@@ -32,12 +35,22 @@ namespace Sh
             _equipments.Clear();
             _tiers.Clear();
             _views.Clear();
+            _defaultEquipments.Clear();
         }
 
         public Equipment GetEquipment(int id)
         {
             Equipment result;
             return _equipments.TryGetValue(id, out result) ? result : null;
+        }
+
+        /// <summary>
+        /// The items units wear when nothing is equipped (their own section of the settings).
+        /// </summary>
+        public Equipment GetDefaultEquipment(int id)
+        {
+            Equipment result;
+            return _defaultEquipments.TryGetValue(id, out result) ? result : null;
         }
 
         public bool HasEquipment(int id)
@@ -83,6 +96,47 @@ namespace Sh
         {
             var view = TryExtractEquipmentView(equipment, entry);
             return view == null ? null : GetEquipmentTier(view.TierId);
+        }
+
+        /// <summary>
+        /// The battle class an armour suits: heavy armour the tank, light armour the ranger,
+        /// magic armour the mage.
+        /// </summary>
+        public BattleClassType ExtractBattleClass(ArmorType armorType)
+        {
+            switch (armorType)
+            {
+                case ArmorType.HEAVY_ARMOR: return BattleClassType.TANK;
+                case ArmorType.LIGHT_ARMOR: return BattleClassType.RANGER;
+                case ArmorType.MAGIC_ARMOR: return BattleClassType.MAGE;
+                default: return BattleClassType.UNKNOWN_BATTLE_CLASS_TYPE;
+            }
+        }
+
+        /// <summary>
+        /// The battle class a weapon suits: melee weapons the tank, bows and guns the ranger,
+        /// rods, orbs and sticks the mage.
+        /// </summary>
+        public BattleClassType ExtractBattleClass(WeaponSubRole weaponSubRole)
+        {
+            switch (weaponSubRole)
+            {
+                case WeaponSubRole.DAGGER:
+                case WeaponSubRole.SWORD:
+                case WeaponSubRole.MACE:
+                case WeaponSubRole.AXE:
+                    return BattleClassType.TANK;
+                case WeaponSubRole.BOW:
+                case WeaponSubRole.CROSSBOW:
+                case WeaponSubRole.SHOTGUN:
+                    return BattleClassType.RANGER;
+                case WeaponSubRole.ROD:
+                case WeaponSubRole.ORB:
+                case WeaponSubRole.STICK:
+                    return BattleClassType.MAGE;
+                default:
+                    return BattleClassType.UNKNOWN_BATTLE_CLASS_TYPE;
+            }
         }
     }
 }

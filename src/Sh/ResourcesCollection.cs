@@ -80,6 +80,11 @@ namespace Sh
             return _values.ContainsKey(type);
         }
 
+        public void Remove(ResourceType type)
+        {
+            _values.Remove(type);
+        }
+
         public int Opt(ResourceType type, int defaultValue = 0)
         {
             int value;

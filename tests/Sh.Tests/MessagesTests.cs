@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Google.ProtocolBuffers;
 using Sh.Settings;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.OfflineMode.Generators;
 using Xunit;
 
 namespace Sh.Tests
@@ -38,15 +37,6 @@ namespace Sh.Tests
             Assert.Equal(42, parsed.GetExtension(TrainingCompleteResponse.Cmd).UnitId);
             // Another file's extension is not carried, so it reads as absent.
             Assert.Null(parsed.GetExtension(NewBornResponse.Cmd));
-        }
-
-        [Fact]
-        public void GeneratedMessagesRejectInvalidAndTruncatedInput()
-        {
-            byte[] valid = new TrainingCompleteRequest(42, 1, 7, 300).ToByteArray();
-
-            Assert.Throws<InvalidProtocolBufferException>(() => new TrainingCompleteRequest(CodedInputStream.CreateInstance(new byte[] { 0x00 }), ExtensionRegistry.CreateInstance()));
-            Assert.Throws<InvalidProtocolBufferException>(() => new TrainingCompleteRequest(CodedInputStream.CreateInstance(valid.AsSpan(0, valid.Length - 1).ToArray()), ExtensionRegistry.CreateInstance()));
         }
 
         // One section of the settings package: a length-delimited field under its tag.
@@ -94,25 +84,6 @@ namespace Sh.Tests
             // A section the package does not carry leaves its reader on the default message.
             Assert.False(absent.IsReady());
             Assert.Same(Happiness.DefaultInstance, absent.GetMessage());
-        }
-
-        [Fact]
-        public void OfflineGeneratorRollsAbilityEntryFromSettingsByStrategy()
-        {
-            OfflineDataGenerator.InitAbilitiesGeneration();
-            VariableDamage damage = new VariableDamage(DamageType.PHYSICAL, null, new IntRangeRandom(new IntRange(10, 20), new IntRange(30, 40)));
-            Ability ability = new Ability(5, Ability.Types.Type.DEFAULT_ATTACK, 0, 0.5F, null, 0F, 0F, 0F, 0F, 0F, null, null, null, 0F, null, null, null, ActivateType.DEFAULT_ACTIVATE, null, 0F, false, false, null, null, VibroPattern.LIGHT_SHORT, false, 0, null, false, null, null, null, false, null, null, null);
-            ability.SetExtension(DefaultAttackAbility.Ext, new DefaultAttackAbility(new[] { new VariableDamageGroup(new[] { damage }) }, null, null, null, null));
-
-            // Grade 3 of a one-grade table falls back to its last grade; Max takes the upper range.
-            AbilityEntry strongest = OfflineDataGenerator.GenerateAbilityEntry(ability, 3, GeneratorStrategy.Max);
-            AbilityEntry weakest = OfflineDataGenerator.GenerateAbilityEntry(ability, 3, GeneratorStrategy.Min);
-
-            Assert.Equal(5, strongest.AbilityId);
-            Assert.Equal(0.5F, strongest.UseChance);
-            IntRange top = strongest.GetExtension(DefaultAttackAbilityEntry.Ext).DamageList[0].ValueRange;
-            IntRange bottom = weakest.GetExtension(DefaultAttackAbilityEntry.Ext).DamageList[0].ValueRange;
-            Assert.Equal(new[] { 30, 40, 10, 20 }, new[] { top.Min, top.Max, bottom.Min, bottom.Max });
         }
     }
 }

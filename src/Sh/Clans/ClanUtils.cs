@@ -15,10 +15,10 @@ namespace Sh.Clans
         public static ClanInfo.Types.ClanEmblem CreateRandomEmblem()
         {
             return new ClanInfo.Types.ClanEmblem(
-                PickRandom(DataHelper.Clans.GetEmblemFrames()).Id,
-                PickRandom(DataHelper.Clans.GetEmblemBacks()).Id,
-                PickRandom(DataHelper.Clans.GetEmblemIcons()).Id,
-                PickRandom(DataHelper.Clans.GetEmblemColors()).Id);
+                _frameId: PickRandom(DataHelper.Clans.GetEmblemFrames()).Id,
+                _backId: PickRandom(DataHelper.Clans.GetEmblemBacks()).Id,
+                _iconId: PickRandom(DataHelper.Clans.GetEmblemIcons()).Id,
+                _iconColorId: PickRandom(DataHelper.Clans.GetEmblemColors()).Id);
         }
 
         private static T PickRandom<T>(IList<T> items)

@@ -4,7 +4,7 @@ using Sh.Rooms;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Crusade.CreateSquad;
 using Sh.UnityUI.GuiSystem;

@@ -6,6 +6,8 @@ using Pedestal = Sh.Settings.Pedestal;
 
 namespace Sh.Data
 {
+	using Trophy = Sh.Settings.Trophy;
+
 
 	/// <summary>
 	/// Trophies and pedestals read from one settings message.

@@ -17,7 +17,7 @@ namespace Sh.Festivals
         /// </summary>
         bool ShouldStartOrRestart();
 
-        void StartOrRestart(FestivalEntry festivalEntry);
+        void StartOrRestart(ServerInteraction.FestivalEntry festivalEntry);
 
         void StartOrRestartDeactivated();
 

@@ -2025,14 +2025,24 @@ namespace Sh.ServerInteraction {
       public sealed class ClanWarHistoryEntry : pb::GeneratedMessageLite<ClanWarHistoryEntry> {
         private static readonly ClanWarHistoryEntry defaultInstance;
 
+        private readonly bool hasClanWarId;
         private readonly long clanWarId_;
         private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition> clanPositions_;
+        private readonly int endTime_;
+        private readonly int clanRating_;
+        private readonly int clanResource_;
 
         private ClanWarHistoryEntry() { }
 
-        public ClanWarHistoryEntry(long _clanWarId, scg::IList<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition> _clanPositions) {
-          clanWarId_ = _clanWarId;
+        public ClanWarHistoryEntry(long? _clanWarId, scg::IList<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition> _clanPositions, int _endTime, int _clanRating, int _clanResource) {
+          if (_clanWarId != null) {
+            clanWarId_ = _clanWarId.Value;
+            hasClanWarId = true;
+          }
           clanPositions_ = _clanPositions != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition>(_clanPositions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition>();
+          endTime_ = _endTime;
+          clanRating_ = _clanRating;
+          clanResource_ = _clanResource;
         }
 
         public ClanWarHistoryEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2052,12 +2062,27 @@ namespace Sh.ServerInteraction {
               }
               case 8:
               {
-                input.ReadInt64(out clanWarId_);
+                hasClanWarId = input.ReadInt64(out clanWarId_);
                 break;
               }
               case 18:
               {
                 clanPositions_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition>(tag, global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out endTime_);
+                break;
+              }
+              case 32:
+              {
+                input.ReadInt32(out clanRating_);
+                break;
+              }
+              case 40:
+              {
+                input.ReadInt32(out clanResource_);
                 break;
               }
             }
@@ -2067,7 +2092,7 @@ namespace Sh.ServerInteraction {
         }
 
         static ClanWarHistoryEntry() {
-          defaultInstance = new ClanWarHistoryEntry(0L, (scg::IList<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition>) null);
+          defaultInstance = new ClanWarHistoryEntry((long?) null, (scg::IList<global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition>) null, 0, 0, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2082,6 +2107,9 @@ namespace Sh.ServerInteraction {
           get { return DefaultInstance; }
         }
 
+        public bool HasClanWarId {
+          get { return hasClanWarId; }
+        }
         public long ClanWarId {
           get { return clanWarId_; }
         }
@@ -2099,12 +2127,29 @@ namespace Sh.ServerInteraction {
           return clanPositions_[index];
         }
 
+        public int EndTime {
+          get { return endTime_; }
+        }
+
+        public int ClanRating {
+          get { return clanRating_; }
+        }
+
+        public int ClanResource {
+          get { return clanResource_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
-          output.WriteInt64(1, clanWarId_);
+          if (hasClanWarId) {
+            output.WriteInt64(1, clanWarId_);
+          }
           if (clanPositions_.Count > 0) {
             output.WriteMessageArray(2, clanPositions_);
           }
+          output.WriteInt32(3, endTime_);
+          output.WriteInt32(4, clanRating_);
+          output.WriteInt32(5, clanResource_);
         }
 
         public override int SerializedSize {
@@ -2113,10 +2158,15 @@ namespace Sh.ServerInteraction {
 
         private int CalcSerializedSize() {
           int size = 0;
-          size += pb::CodedOutputStream.ComputeInt64Size(1, clanWarId_);
+          if (hasClanWarId) {
+            size += pb::CodedOutputStream.ComputeInt64Size(1, clanWarId_);
+          }
           foreach (global::Sh.ServerInteraction.ClanWarsHistoryResponse.Types.ClanPosition element in clanPositions_) {
             size += pb::CodedOutputStream.ComputeMessageSize(2, element);
           }
+          size += pb::CodedOutputStream.ComputeInt32Size(3, endTime_);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, clanRating_);
+          size += pb::CodedOutputStream.ComputeInt32Size(5, clanResource_);
           return size;
         }
 
@@ -2127,19 +2177,25 @@ namespace Sh.ServerInteraction {
         public override bool Equals(object obj) {
           ClanWarHistoryEntry other = obj as ClanWarHistoryEntry;
           if (other == null) return false;
-          if (!clanWarId_.Equals(other.clanWarId_)) return false;
+          if (hasClanWarId != other.hasClanWarId || (hasClanWarId && !clanWarId_.Equals(other.clanWarId_))) return false;
           if (clanPositions_ != other.clanPositions_) {
             if (clanPositions_.Count != other.clanPositions_.Count) return false;
             for (int ix = 0; ix < clanPositions_.Count; ix++) {
               if (!clanPositions_[ix].Equals(other.clanPositions_[ix])) return false;
             }
           }
+          if (!endTime_.Equals(other.endTime_)) return false;
+          if (!clanRating_.Equals(other.clanRating_)) return false;
+          if (!clanResource_.Equals(other.clanResource_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
-          PrintField("clanWarId", true, clanWarId_, writer);
+          PrintField("clanWarId", hasClanWarId, clanWarId_, writer);
           PrintField("clanPositions", clanPositions_, writer);
+          PrintField("endTime", true, endTime_, writer);
+          PrintField("clanRating", true, clanRating_, writer);
+          PrintField("clanResource", true, clanResource_, writer);
         }
       }
 
@@ -2148,11 +2204,13 @@ namespace Sh.ServerInteraction {
         private static readonly ClanPosition defaultInstance;
 
         private readonly global::Sh.ServerInteraction.ClanInfo clan_;
+        private readonly int position_;
 
         private ClanPosition() { }
 
-        public ClanPosition(global::Sh.ServerInteraction.ClanInfo _clan) {
+        public ClanPosition(global::Sh.ServerInteraction.ClanInfo _clan, int _position) {
           clan_ = _clan;
+          position_ = _position;
         }
 
         public ClanPosition(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2175,13 +2233,18 @@ namespace Sh.ServerInteraction {
                 clan_ = input.ReadMessage(global::Sh.ServerInteraction.ClanInfo.DefaultInstance, extensionRegistry);
                 break;
               }
+              case 16:
+              {
+                input.ReadInt32(out position_);
+                break;
+              }
             }
           }
           input.CheckLastTagZero();
         }
 
         static ClanPosition() {
-          defaultInstance = new ClanPosition((global::Sh.ServerInteraction.ClanInfo) null);
+          defaultInstance = new ClanPosition((global::Sh.ServerInteraction.ClanInfo) null, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2203,11 +2266,16 @@ namespace Sh.ServerInteraction {
           get { return clan_; }
         }
 
+        public int Position {
+          get { return position_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           if (clan_ != null) {
             output.WriteMessage(1, clan_);
           }
+          output.WriteInt32(2, position_);
         }
 
         public override int SerializedSize {
@@ -2219,6 +2287,7 @@ namespace Sh.ServerInteraction {
           if (clan_ != null) {
             size += pb::CodedOutputStream.ComputeMessageSize(1, clan_);
           }
+          size += pb::CodedOutputStream.ComputeInt32Size(2, position_);
           return size;
         }
 
@@ -2230,11 +2299,13 @@ namespace Sh.ServerInteraction {
           ClanPosition other = obj as ClanPosition;
           if (other == null) return false;
           if (!object.Equals(clan_, other.clan_)) return false;
+          if (!position_.Equals(other.position_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("clan", clan_ != null, clan_, writer);
+          PrintField("position", true, position_, writer);
         }
       }
 
@@ -2616,12 +2687,14 @@ namespace Sh.ServerInteraction {
 
         private readonly global::Sh.ServerInteraction.ClanInfo clan_;
         private readonly int positionDiff_;
+        private readonly int rating_;
 
         private ClanWarTopEntry() { }
 
-        public ClanWarTopEntry(global::Sh.ServerInteraction.ClanInfo _clan, int _positionDiff) {
+        public ClanWarTopEntry(global::Sh.ServerInteraction.ClanInfo _clan, int _positionDiff, int _rating) {
           clan_ = _clan;
           positionDiff_ = _positionDiff;
+          rating_ = _rating;
         }
 
         public ClanWarTopEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2649,13 +2722,18 @@ namespace Sh.ServerInteraction {
                 input.ReadInt32(out positionDiff_);
                 break;
               }
+              case 24:
+              {
+                input.ReadInt32(out rating_);
+                break;
+              }
             }
           }
           input.CheckLastTagZero();
         }
 
         static ClanWarTopEntry() {
-          defaultInstance = new ClanWarTopEntry((global::Sh.ServerInteraction.ClanInfo) null, 0);
+          defaultInstance = new ClanWarTopEntry((global::Sh.ServerInteraction.ClanInfo) null, 0, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2681,12 +2759,17 @@ namespace Sh.ServerInteraction {
           get { return positionDiff_; }
         }
 
+        public int Rating {
+          get { return rating_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           if (clan_ != null) {
             output.WriteMessage(1, clan_);
           }
           output.WriteInt32(2, positionDiff_);
+          output.WriteInt32(3, rating_);
         }
 
         public override int SerializedSize {
@@ -2699,6 +2782,7 @@ namespace Sh.ServerInteraction {
             size += pb::CodedOutputStream.ComputeMessageSize(1, clan_);
           }
           size += pb::CodedOutputStream.ComputeInt32Size(2, positionDiff_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, rating_);
           return size;
         }
 
@@ -2711,12 +2795,14 @@ namespace Sh.ServerInteraction {
           if (other == null) return false;
           if (!object.Equals(clan_, other.clan_)) return false;
           if (!positionDiff_.Equals(other.positionDiff_)) return false;
+          if (!rating_.Equals(other.rating_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("clan", clan_ != null, clan_, writer);
           PrintField("positionDiff", true, positionDiff_, writer);
+          PrintField("rating", true, rating_, writer);
         }
       }
 

@@ -2394,8 +2394,22 @@ namespace Sh.ServerInteraction {
   public sealed class ClanRewardState : pb::GeneratedMessageLite<ClanRewardState> {
     private static readonly ClanRewardState defaultInstance;
 
+    private readonly int clanResources_;
+    private readonly int periodStartTime_;
+    private readonly int periodFinishTime_;
+    private readonly int playerClanResources_;
+    private readonly int neededPlayerClanResources_;
+    private readonly global::Sh.ServerInteraction.ClanRewardState.Types.Period previousPeriod_;
 
-    public ClanRewardState() {
+    private ClanRewardState() { }
+
+    public ClanRewardState(int _clanResources, int _periodStartTime, int _periodFinishTime, int _playerClanResources, int _neededPlayerClanResources, global::Sh.ServerInteraction.ClanRewardState.Types.Period _previousPeriod) {
+      clanResources_ = _clanResources;
+      periodStartTime_ = _periodStartTime;
+      periodFinishTime_ = _periodFinishTime;
+      playerClanResources_ = _playerClanResources;
+      neededPlayerClanResources_ = _neededPlayerClanResources;
+      previousPeriod_ = _previousPeriod;
     }
 
     public ClanRewardState(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2413,13 +2427,43 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out clanResources_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out periodStartTime_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out periodFinishTime_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out playerClanResources_);
+            break;
+          }
+          case 40:
+          {
+            input.ReadInt32(out neededPlayerClanResources_);
+            break;
+          }
+          case 50:
+          {
+            previousPeriod_ = input.ReadMessage(global::Sh.ServerInteraction.ClanRewardState.Types.Period.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static ClanRewardState() {
-      defaultInstance = new ClanRewardState();
+      defaultInstance = new ClanRewardState(0, 0, 0, 0, 0, (global::Sh.ServerInteraction.ClanRewardState.Types.Period) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2434,8 +2478,43 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int ClanResources {
+      get { return clanResources_; }
+    }
+
+    public int PeriodStartTime {
+      get { return periodStartTime_; }
+    }
+
+    public int PeriodFinishTime {
+      get { return periodFinishTime_; }
+    }
+
+    public int PlayerClanResources {
+      get { return playerClanResources_; }
+    }
+
+    public int NeededPlayerClanResources {
+      get { return neededPlayerClanResources_; }
+    }
+
+    public bool HasPreviousPeriod {
+      get { return previousPeriod_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanRewardState.Types.Period PreviousPeriod {
+      get { return previousPeriod_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, clanResources_);
+      output.WriteInt32(2, periodStartTime_);
+      output.WriteInt32(3, periodFinishTime_);
+      output.WriteInt32(4, playerClanResources_);
+      output.WriteInt32(5, neededPlayerClanResources_);
+      if (previousPeriod_ != null) {
+        output.WriteMessage(6, previousPeriod_);
+      }
     }
 
     public override int SerializedSize {
@@ -2444,6 +2523,14 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, clanResources_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, periodStartTime_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, periodFinishTime_);
+      size += pb::CodedOutputStream.ComputeInt32Size(4, playerClanResources_);
+      size += pb::CodedOutputStream.ComputeInt32Size(5, neededPlayerClanResources_);
+      if (previousPeriod_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, previousPeriod_);
+      }
       return size;
     }
 
@@ -2454,11 +2541,435 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       ClanRewardState other = obj as ClanRewardState;
       if (other == null) return false;
+      if (!clanResources_.Equals(other.clanResources_)) return false;
+      if (!periodStartTime_.Equals(other.periodStartTime_)) return false;
+      if (!periodFinishTime_.Equals(other.periodFinishTime_)) return false;
+      if (!playerClanResources_.Equals(other.playerClanResources_)) return false;
+      if (!neededPlayerClanResources_.Equals(other.neededPlayerClanResources_)) return false;
+      if (!object.Equals(previousPeriod_, other.previousPeriod_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("clanResources", true, clanResources_, writer);
+      PrintField("periodStartTime", true, periodStartTime_, writer);
+      PrintField("periodFinishTime", true, periodFinishTime_, writer);
+      PrintField("playerClanResources", true, playerClanResources_, writer);
+      PrintField("neededPlayerClanResources", true, neededPlayerClanResources_, writer);
+      PrintField("previousPeriod", previousPeriod_ != null, previousPeriod_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Period : pb::GeneratedMessageLite<Period> {
+        private static readonly Period defaultInstance;
+
+        private readonly int startTime_;
+        private readonly int chestIndex_;
+        private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem> rewards_;
+        private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender> pretenders_;
+
+        private Period() { }
+
+        public Period(int _startTime, int _chestIndex, scg::IList<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem> _rewards, scg::IList<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender> _pretenders) {
+          startTime_ = _startTime;
+          chestIndex_ = _chestIndex;
+          rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem>();
+          pretenders_ = _pretenders != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender>(_pretenders) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender>();
+        }
+
+        public Period(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out startTime_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out chestIndex_);
+                break;
+              }
+              case 26:
+              {
+                rewards_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem>(tag, global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 34:
+              {
+                pretenders_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender>(tag, global::Sh.ServerInteraction.ClanRewardState.Types.Pretender.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem>();
+          if (pretenders_ == null) pretenders_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender>();
+          input.CheckLastTagZero();
+        }
+
+        static Period() {
+          defaultInstance = new Period(0, 0, (scg::IList<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem>) null, (scg::IList<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Period(input, extensionRegistry);
+        }
+
+        public static Period DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Period DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int StartTime {
+          get { return startTime_; }
+        }
+
+        public int ChestIndex {
+          get { return chestIndex_; }
+        }
+
+        public bool RewardsNullOrEmpty {
+          get { return rewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem> RewardsList {
+          get { return rewards_; }
+        }
+        public int RewardsCount {
+          get { return rewards_.Count; }
+        }
+        public global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem GetRewards(int index) {
+          return rewards_[index];
+        }
+
+        public bool PretendersNullOrEmpty {
+          get { return pretenders_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanRewardState.Types.Pretender> PretendersList {
+          get { return pretenders_; }
+        }
+        public int PretendersCount {
+          get { return pretenders_.Count; }
+        }
+        public global::Sh.ServerInteraction.ClanRewardState.Types.Pretender GetPretenders(int index) {
+          return pretenders_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, startTime_);
+          output.WriteInt32(2, chestIndex_);
+          if (rewards_.Count > 0) {
+            output.WriteMessageArray(3, rewards_);
+          }
+          if (pretenders_.Count > 0) {
+            output.WriteMessageArray(4, pretenders_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, startTime_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, chestIndex_);
+          foreach (global::Sh.ServerInteraction.ClanRewardState.Types.RewardItem element in rewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+          }
+          foreach (global::Sh.ServerInteraction.ClanRewardState.Types.Pretender element in pretenders_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Period other = obj as Period;
+          if (other == null) return false;
+          if (!startTime_.Equals(other.startTime_)) return false;
+          if (!chestIndex_.Equals(other.chestIndex_)) return false;
+          if (rewards_ != other.rewards_) {
+            if (rewards_.Count != other.rewards_.Count) return false;
+            for (int ix = 0; ix < rewards_.Count; ix++) {
+              if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+            }
+          }
+          if (pretenders_ != other.pretenders_) {
+            if (pretenders_.Count != other.pretenders_.Count) return false;
+            for (int ix = 0; ix < pretenders_.Count; ix++) {
+              if (!pretenders_[ix].Equals(other.pretenders_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("startTime", true, startTime_, writer);
+          PrintField("chestIndex", true, chestIndex_, writer);
+          PrintField("rewards", rewards_, writer);
+          PrintField("pretenders", pretenders_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class RewardItem : pb::GeneratedMessageLite<RewardItem> {
+        private static readonly RewardItem defaultInstance;
+
+        private readonly int id_;
+        private readonly global::Sh.Settings.Reward reward_;
+        private readonly global::Sh.ServerInteraction.Character owner_;
+
+        private RewardItem() { }
+
+        public RewardItem(int _id, global::Sh.Settings.Reward _reward, global::Sh.ServerInteraction.Character _owner) {
+          id_ = _id;
+          reward_ = _reward;
+          owner_ = _owner;
+        }
+
+        public RewardItem(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out id_);
+                break;
+              }
+              case 18:
+              {
+                reward_ = input.ReadMessage(global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 26:
+              {
+                owner_ = input.ReadMessage(global::Sh.ServerInteraction.Character.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static RewardItem() {
+          defaultInstance = new RewardItem(0, (global::Sh.Settings.Reward) null, (global::Sh.ServerInteraction.Character) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new RewardItem(input, extensionRegistry);
+        }
+
+        public static RewardItem DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override RewardItem DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Id {
+          get { return id_; }
+        }
+
+        public bool HasReward {
+          get { return reward_ != null; }
+        }
+        public global::Sh.Settings.Reward Reward {
+          get { return reward_; }
+        }
+
+        public bool HasOwner {
+          get { return owner_ != null; }
+        }
+        public global::Sh.ServerInteraction.Character Owner {
+          get { return owner_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, id_);
+          if (reward_ != null) {
+            output.WriteMessage(2, reward_);
+          }
+          if (owner_ != null) {
+            output.WriteMessage(3, owner_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+          if (reward_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, reward_);
+          }
+          if (owner_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, owner_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          RewardItem other = obj as RewardItem;
+          if (other == null) return false;
+          if (!id_.Equals(other.id_)) return false;
+          if (!object.Equals(reward_, other.reward_)) return false;
+          if (!object.Equals(owner_, other.owner_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("id", true, id_, writer);
+          PrintField("reward", reward_ != null, reward_, writer);
+          PrintField("owner", owner_ != null, owner_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Pretender : pb::GeneratedMessageLite<Pretender> {
+        private static readonly Pretender defaultInstance;
+
+        private readonly int gameId_;
+        private readonly global::Sh.ServerInteraction.ClanMemberRewardStatus status_;
+
+        private Pretender() { }
+
+        public Pretender(int _gameId, global::Sh.ServerInteraction.ClanMemberRewardStatus _status) {
+          gameId_ = _gameId;
+          status_ = _status;
+        }
+
+        public Pretender(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out gameId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadEnum(ref status_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Pretender() {
+          defaultInstance = new Pretender(0, default(global::Sh.ServerInteraction.ClanMemberRewardStatus));
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Pretender(input, extensionRegistry);
+        }
+
+        public static Pretender DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Pretender DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int GameId {
+          get { return gameId_; }
+        }
+
+        public global::Sh.ServerInteraction.ClanMemberRewardStatus Status {
+          get { return status_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, gameId_);
+          output.WriteEnum(2, (int) status_, status_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, gameId_);
+          size += pb::CodedOutputStream.ComputeEnumSize(2, (int) status_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Pretender other = obj as Pretender;
+          if (other == null) return false;
+          if (!gameId_.Equals(other.gameId_)) return false;
+          if (!status_.Equals(other.status_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("gameId", true, gameId_, writer);
+          PrintField("status", true, status_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

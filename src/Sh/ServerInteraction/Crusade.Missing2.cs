@@ -14,7 +14,7 @@ namespace Sh.ServerInteraction {
     private readonly bool enabled_;
     private readonly int nextAttempt_;
     private readonly bool hasActiveCrusade_;
-    private readonly global::Sh.Settings.Resources price_;
+    private readonly global::Sh.Settings.Resources.Types.ResourceValue price_;
     private readonly int resetTime_;
     private readonly int battleCount_;
     private readonly int battleWinCount_;
@@ -26,7 +26,7 @@ namespace Sh.ServerInteraction {
 
     private CrusadeShortState() { }
 
-    public CrusadeShortState(bool _enabled, int _nextAttempt, bool _hasActiveCrusade, global::Sh.Settings.Resources _price, int _resetTime, int _battleCount, int _battleWinCount, bool _isPromoAvailable, int _fakeTopRewardsPeriodEnd, global::Sh.ServerInteraction.CrusadePeriodState _currentPeriod, int _prevPeriodStartTime, int _throne) {
+    public CrusadeShortState(bool _enabled, int _nextAttempt, bool _hasActiveCrusade, global::Sh.Settings.Resources.Types.ResourceValue _price, int _resetTime, int _battleCount, int _battleWinCount, bool _isPromoAvailable, int _fakeTopRewardsPeriodEnd, global::Sh.ServerInteraction.CrusadePeriodState _currentPeriod, int _prevPeriodStartTime, int _throne) {
       enabled_ = _enabled;
       nextAttempt_ = _nextAttempt;
       hasActiveCrusade_ = _hasActiveCrusade;
@@ -73,7 +73,7 @@ namespace Sh.ServerInteraction {
           }
           case 34:
           {
-            price_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            price_ = input.ReadMessage(global::Sh.Settings.Resources.Types.ResourceValue.DefaultInstance, extensionRegistry);
             break;
           }
           case 40:
@@ -122,7 +122,7 @@ namespace Sh.ServerInteraction {
     }
 
     static CrusadeShortState() {
-      defaultInstance = new CrusadeShortState(false, 0, false, (global::Sh.Settings.Resources) null, 0, 0, 0, false, 0, (global::Sh.ServerInteraction.CrusadePeriodState) null, 0, 0);
+      defaultInstance = new CrusadeShortState(false, 0, false, (global::Sh.Settings.Resources.Types.ResourceValue) null, 0, 0, 0, false, 0, (global::Sh.ServerInteraction.CrusadePeriodState) null, 0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -152,7 +152,7 @@ namespace Sh.ServerInteraction {
     public bool HasPrice {
       get { return price_ != null; }
     }
-    public global::Sh.Settings.Resources Price {
+    public global::Sh.Settings.Resources.Types.ResourceValue Price {
       get { return price_; }
     }
 

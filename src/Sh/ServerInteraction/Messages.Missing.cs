@@ -313,22 +313,26 @@ namespace Sh.ServerInteraction {
 
     private readonly int entryId_;
     private readonly int presentId_;
+    private readonly global::Sh.ServerInteraction.CharacterWithClanInfo sender_;
+    private readonly global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState senderVisiblity_;
     private readonly int sendTime_;
     private readonly string description_;
-    private readonly global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState senderVisiblity_;
+    private readonly bool hasIgnoreReward;
     private readonly bool ignoreReward_;
-    private readonly global::Sh.ServerInteraction.CharacterWithClanInfo sender_;
 
     private ReceievedPresentEntry() { }
 
-    public ReceievedPresentEntry(int _entryId, int _presentId, int _sendTime, string _description, global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState _senderVisiblity, bool _ignoreReward, global::Sh.ServerInteraction.CharacterWithClanInfo _sender) {
+    public ReceievedPresentEntry(int _entryId, int _presentId, global::Sh.ServerInteraction.CharacterWithClanInfo _sender, global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState _senderVisiblity, int _sendTime, string _description, bool? _ignoreReward) {
       entryId_ = _entryId;
       presentId_ = _presentId;
+      sender_ = _sender;
+      senderVisiblity_ = _senderVisiblity;
       sendTime_ = _sendTime;
       description_ = _description;
-      senderVisiblity_ = _senderVisiblity;
-      ignoreReward_ = _ignoreReward;
-      sender_ = _sender;
+      if (_ignoreReward != null) {
+        ignoreReward_ = _ignoreReward.Value;
+        hasIgnoreReward = true;
+      }
     }
 
     public ReceievedPresentEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -356,6 +360,16 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out presentId_);
             break;
           }
+          case 58:
+          {
+            sender_ = input.ReadMessage(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 40:
+          {
+            input.ReadEnum(ref senderVisiblity_);
+            break;
+          }
           case 24:
           {
             input.ReadInt32(out sendTime_);
@@ -366,19 +380,9 @@ namespace Sh.ServerInteraction {
             input.ReadString(out description_);
             break;
           }
-          case 40:
-          {
-            input.ReadEnum(ref senderVisiblity_);
-            break;
-          }
           case 48:
           {
-            input.ReadBool(out ignoreReward_);
-            break;
-          }
-          case 58:
-          {
-            sender_ = input.ReadMessage(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+            hasIgnoreReward = input.ReadBool(out ignoreReward_);
             break;
           }
         }
@@ -387,7 +391,7 @@ namespace Sh.ServerInteraction {
     }
 
     static ReceievedPresentEntry() {
-      defaultInstance = new ReceievedPresentEntry(0, 0, 0, "", default(global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState), false, (global::Sh.ServerInteraction.CharacterWithClanInfo) null);
+      defaultInstance = new ReceievedPresentEntry(0, 0, (global::Sh.ServerInteraction.CharacterWithClanInfo) null, default(global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState), 0, "", (bool?) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -410,6 +414,17 @@ namespace Sh.ServerInteraction {
       get { return presentId_; }
     }
 
+    public bool HasSender {
+      get { return sender_ != null; }
+    }
+    public global::Sh.ServerInteraction.CharacterWithClanInfo Sender {
+      get { return sender_; }
+    }
+
+    public global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState SenderVisiblity {
+      get { return senderVisiblity_; }
+    }
+
     public int SendTime {
       get { return sendTime_; }
     }
@@ -421,33 +436,27 @@ namespace Sh.ServerInteraction {
       get { return description_; }
     }
 
-    public global::Sh.ServerInteraction.ReceievedPresentEntry.Types.VisibilityState SenderVisiblity {
-      get { return senderVisiblity_; }
+    public bool HasIgnoreReward {
+      get { return hasIgnoreReward; }
     }
-
     public bool IgnoreReward {
       get { return ignoreReward_; }
-    }
-
-    public bool HasSender {
-      get { return sender_ != null; }
-    }
-    public global::Sh.ServerInteraction.CharacterWithClanInfo Sender {
-      get { return sender_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, entryId_);
       output.WriteInt32(2, presentId_);
+      if (sender_ != null) {
+        output.WriteMessage(7, sender_);
+      }
+      output.WriteEnum(5, (int) senderVisiblity_, senderVisiblity_);
       output.WriteInt32(3, sendTime_);
       if (description_ != null) {
         output.WriteString(4, description_);
       }
-      output.WriteEnum(5, (int) senderVisiblity_, senderVisiblity_);
-      output.WriteBool(6, ignoreReward_);
-      if (sender_ != null) {
-        output.WriteMessage(7, sender_);
+      if (hasIgnoreReward) {
+        output.WriteBool(6, ignoreReward_);
       }
     }
 
@@ -459,14 +468,16 @@ namespace Sh.ServerInteraction {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, entryId_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, presentId_);
+      if (sender_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(7, sender_);
+      }
+      size += pb::CodedOutputStream.ComputeEnumSize(5, (int) senderVisiblity_);
       size += pb::CodedOutputStream.ComputeInt32Size(3, sendTime_);
       if (description_ != null) {
         size += pb::CodedOutputStream.ComputeStringSize(4, description_);
       }
-      size += pb::CodedOutputStream.ComputeEnumSize(5, (int) senderVisiblity_);
-      size += pb::CodedOutputStream.ComputeBoolSize(6, ignoreReward_);
-      if (sender_ != null) {
-        size += pb::CodedOutputStream.ComputeMessageSize(7, sender_);
+      if (hasIgnoreReward) {
+        size += pb::CodedOutputStream.ComputeBoolSize(6, ignoreReward_);
       }
       return size;
     }
@@ -480,22 +491,22 @@ namespace Sh.ServerInteraction {
       if (other == null) return false;
       if (!entryId_.Equals(other.entryId_)) return false;
       if (!presentId_.Equals(other.presentId_)) return false;
+      if (!object.Equals(sender_, other.sender_)) return false;
+      if (!senderVisiblity_.Equals(other.senderVisiblity_)) return false;
       if (!sendTime_.Equals(other.sendTime_)) return false;
       if (description_ != other.description_) return false;
-      if (!senderVisiblity_.Equals(other.senderVisiblity_)) return false;
-      if (!ignoreReward_.Equals(other.ignoreReward_)) return false;
-      if (!object.Equals(sender_, other.sender_)) return false;
+      if (hasIgnoreReward != other.hasIgnoreReward || (hasIgnoreReward && !ignoreReward_.Equals(other.ignoreReward_))) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("entryId", true, entryId_, writer);
       PrintField("presentId", true, presentId_, writer);
+      PrintField("sender", sender_ != null, sender_, writer);
+      PrintField("senderVisiblity", true, senderVisiblity_, writer);
       PrintField("sendTime", true, sendTime_, writer);
       PrintField("description", description_ != null, description_, writer);
-      PrintField("senderVisiblity", true, senderVisiblity_, writer);
-      PrintField("ignoreReward", true, ignoreReward_, writer);
-      PrintField("sender", sender_ != null, sender_, writer);
+      PrintField("ignoreReward", hasIgnoreReward, ignoreReward_, writer);
     }
 
     #region Nested types
@@ -2006,8 +2017,14 @@ namespace Sh.ServerInteraction {
   public sealed class ClanSquadsInfo : pb::GeneratedMessageLite<ClanSquadsInfo> {
     private static readonly ClanSquadsInfo defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClansInPoint> clansInPoints_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanSquadsCount> clanSquadsCount_;
 
-    public ClanSquadsInfo() {
+    private ClanSquadsInfo() { }
+
+    public ClanSquadsInfo(scg::IList<global::Sh.ServerInteraction.ClansInPoint> _clansInPoints, scg::IList<global::Sh.ServerInteraction.ClanSquadsCount> _clanSquadsCount) {
+      clansInPoints_ = _clansInPoints != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClansInPoint>(_clansInPoints) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClansInPoint>();
+      clanSquadsCount_ = _clanSquadsCount != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanSquadsCount>(_clanSquadsCount) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanSquadsCount>();
     }
 
     public ClanSquadsInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2025,13 +2042,25 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            clansInPoints_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClansInPoint>(tag, global::Sh.ServerInteraction.ClansInPoint.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            clanSquadsCount_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanSquadsCount>(tag, global::Sh.ServerInteraction.ClanSquadsCount.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (clansInPoints_ == null) clansInPoints_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClansInPoint>();
+      if (clanSquadsCount_ == null) clanSquadsCount_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanSquadsCount>();
       input.CheckLastTagZero();
     }
 
     static ClanSquadsInfo() {
-      defaultInstance = new ClanSquadsInfo();
+      defaultInstance = new ClanSquadsInfo((scg::IList<global::Sh.ServerInteraction.ClansInPoint>) null, (scg::IList<global::Sh.ServerInteraction.ClanSquadsCount>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2046,8 +2075,40 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool ClansInPointsNullOrEmpty {
+      get { return clansInPoints_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClansInPoint> ClansInPointsList {
+      get { return clansInPoints_; }
+    }
+    public int ClansInPointsCount {
+      get { return clansInPoints_.Count; }
+    }
+    public global::Sh.ServerInteraction.ClansInPoint GetClansInPoints(int index) {
+      return clansInPoints_[index];
+    }
+
+    public bool ClanSquadsCountNullOrEmpty {
+      get { return clanSquadsCount_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanSquadsCount> ClanSquadsCountList {
+      get { return clanSquadsCount_; }
+    }
+    public int ClanSquadsCountCount {
+      get { return clanSquadsCount_.Count; }
+    }
+    public global::Sh.ServerInteraction.ClanSquadsCount GetClanSquadsCount(int index) {
+      return clanSquadsCount_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (clansInPoints_.Count > 0) {
+        output.WriteMessageArray(1, clansInPoints_);
+      }
+      if (clanSquadsCount_.Count > 0) {
+        output.WriteMessageArray(2, clanSquadsCount_);
+      }
     }
 
     public override int SerializedSize {
@@ -2056,6 +2117,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.ServerInteraction.ClansInPoint element in clansInPoints_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.ServerInteraction.ClanSquadsCount element in clanSquadsCount_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -2066,10 +2133,24 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       ClanSquadsInfo other = obj as ClanSquadsInfo;
       if (other == null) return false;
+      if (clansInPoints_ != other.clansInPoints_) {
+        if (clansInPoints_.Count != other.clansInPoints_.Count) return false;
+        for (int ix = 0; ix < clansInPoints_.Count; ix++) {
+          if (!clansInPoints_[ix].Equals(other.clansInPoints_[ix])) return false;
+        }
+      }
+      if (clanSquadsCount_ != other.clanSquadsCount_) {
+        if (clanSquadsCount_.Count != other.clanSquadsCount_.Count) return false;
+        for (int ix = 0; ix < clanSquadsCount_.Count; ix++) {
+          if (!clanSquadsCount_[ix].Equals(other.clanSquadsCount_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("clansInPoints", clansInPoints_, writer);
+      PrintField("clanSquadsCount", clanSquadsCount_, writer);
     }
   }
 
@@ -2078,11 +2159,13 @@ namespace Sh.ServerInteraction {
     private static readonly ClanWarBattle defaultInstance;
 
     private readonly int pointId_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo> battleInfos_;
 
     private ClanWarBattle() { }
 
-    public ClanWarBattle(int _pointId) {
+    public ClanWarBattle(int _pointId, scg::IList<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo> _battleInfos) {
       pointId_ = _pointId;
+      battleInfos_ = _battleInfos != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo>(_battleInfos) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo>();
     }
 
     public ClanWarBattle(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2105,13 +2188,19 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out pointId_);
             break;
           }
+          case 18:
+          {
+            battleInfos_ = input.ReadMessageArray<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo>(tag, global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (battleInfos_ == null) battleInfos_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo>();
       input.CheckLastTagZero();
     }
 
     static ClanWarBattle() {
-      defaultInstance = new ClanWarBattle(0);
+      defaultInstance = new ClanWarBattle(0, (scg::IList<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2130,9 +2219,25 @@ namespace Sh.ServerInteraction {
       get { return pointId_; }
     }
 
+    public bool BattleInfosNullOrEmpty {
+      get { return battleInfos_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo> BattleInfosList {
+      get { return battleInfos_; }
+    }
+    public int BattleInfosCount {
+      get { return battleInfos_.Count; }
+    }
+    public global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo GetBattleInfos(int index) {
+      return battleInfos_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, pointId_);
+      if (battleInfos_.Count > 0) {
+        output.WriteMessageArray(2, battleInfos_);
+      }
     }
 
     public override int SerializedSize {
@@ -2142,6 +2247,9 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, pointId_);
+      foreach (global::Sh.ServerInteraction.ClanWarBattle.Types.BattleInfo element in battleInfos_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -2153,12 +2261,143 @@ namespace Sh.ServerInteraction {
       ClanWarBattle other = obj as ClanWarBattle;
       if (other == null) return false;
       if (!pointId_.Equals(other.pointId_)) return false;
+      if (battleInfos_ != other.battleInfos_) {
+        if (battleInfos_.Count != other.battleInfos_.Count) return false;
+        for (int ix = 0; ix < battleInfos_.Count; ix++) {
+          if (!battleInfos_[ix].Equals(other.battleInfos_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("pointId", true, pointId_, writer);
+      PrintField("battleInfos", battleInfos_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class BattleInfo : pb::GeneratedMessageLite<BattleInfo> {
+        private static readonly BattleInfo defaultInstance;
+
+        private readonly int participant1_;
+        private readonly int participant2_;
+        private readonly int startTime_;
+
+        private BattleInfo() { }
+
+        public BattleInfo(int _participant1, int _participant2, int _startTime) {
+          participant1_ = _participant1;
+          participant2_ = _participant2;
+          startTime_ = _startTime;
+        }
+
+        public BattleInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out participant1_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out participant2_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out startTime_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static BattleInfo() {
+          defaultInstance = new BattleInfo(0, 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new BattleInfo(input, extensionRegistry);
+        }
+
+        public static BattleInfo DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override BattleInfo DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Participant1 {
+          get { return participant1_; }
+        }
+
+        public int Participant2 {
+          get { return participant2_; }
+        }
+
+        public int StartTime {
+          get { return startTime_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, participant1_);
+          output.WriteInt32(2, participant2_);
+          output.WriteInt32(3, startTime_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, participant1_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, participant2_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, startTime_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          BattleInfo other = obj as BattleInfo;
+          if (other == null) return false;
+          if (!participant1_.Equals(other.participant1_)) return false;
+          if (!participant2_.Equals(other.participant2_)) return false;
+          if (!startTime_.Equals(other.startTime_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("participant1", true, participant1_, writer);
+          PrintField("participant2", true, participant2_, writer);
+          PrintField("startTime", true, startTime_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3735,16 +3974,20 @@ namespace Sh.ServerInteraction {
     private readonly int id_;
     private readonly int progress_;
     private readonly int limit_;
+    private readonly bool hasCompleted;
     private readonly bool completed_;
     private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
 
     private QuestEntry() { }
 
-    public QuestEntry(int _id, int _progress, int _limit, bool _completed, scg::IList<global::Sh.Settings.Reward> _rewards) {
+    public QuestEntry(int _id, int _progress, int _limit, bool? _completed, scg::IList<global::Sh.Settings.Reward> _rewards) {
       id_ = _id;
       progress_ = _progress;
       limit_ = _limit;
-      completed_ = _completed;
+      if (_completed != null) {
+        completed_ = _completed.Value;
+        hasCompleted = true;
+      }
       rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
 
@@ -3780,7 +4023,7 @@ namespace Sh.ServerInteraction {
           }
           case 32:
           {
-            input.ReadBool(out completed_);
+            hasCompleted = input.ReadBool(out completed_);
             break;
           }
           case 42:
@@ -3795,7 +4038,7 @@ namespace Sh.ServerInteraction {
     }
 
     static QuestEntry() {
-      defaultInstance = new QuestEntry(0, 0, 0, false, (scg::IList<global::Sh.Settings.Reward>) null);
+      defaultInstance = new QuestEntry(0, 0, 0, (bool?) null, (scg::IList<global::Sh.Settings.Reward>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3822,6 +4065,9 @@ namespace Sh.ServerInteraction {
       get { return limit_; }
     }
 
+    public bool HasCompleted {
+      get { return hasCompleted; }
+    }
     public bool Completed {
       get { return completed_; }
     }
@@ -3844,7 +4090,9 @@ namespace Sh.ServerInteraction {
       output.WriteInt32(1, id_);
       output.WriteInt32(2, progress_);
       output.WriteInt32(3, limit_);
-      output.WriteBool(4, completed_);
+      if (hasCompleted) {
+        output.WriteBool(4, completed_);
+      }
       if (rewards_.Count > 0) {
         output.WriteMessageArray(5, rewards_);
       }
@@ -3859,7 +4107,9 @@ namespace Sh.ServerInteraction {
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, progress_);
       size += pb::CodedOutputStream.ComputeInt32Size(3, limit_);
-      size += pb::CodedOutputStream.ComputeBoolSize(4, completed_);
+      if (hasCompleted) {
+        size += pb::CodedOutputStream.ComputeBoolSize(4, completed_);
+      }
       foreach (global::Sh.Settings.Reward element in rewards_) {
         size += pb::CodedOutputStream.ComputeMessageSize(5, element);
       }
@@ -3876,7 +4126,7 @@ namespace Sh.ServerInteraction {
       if (!id_.Equals(other.id_)) return false;
       if (!progress_.Equals(other.progress_)) return false;
       if (!limit_.Equals(other.limit_)) return false;
-      if (!completed_.Equals(other.completed_)) return false;
+      if (hasCompleted != other.hasCompleted || (hasCompleted && !completed_.Equals(other.completed_))) return false;
       if (rewards_ != other.rewards_) {
         if (rewards_.Count != other.rewards_.Count) return false;
         for (int ix = 0; ix < rewards_.Count; ix++) {
@@ -3890,7 +4140,7 @@ namespace Sh.ServerInteraction {
       PrintField("id", true, id_, writer);
       PrintField("progress", true, progress_, writer);
       PrintField("limit", true, limit_, writer);
-      PrintField("completed", true, completed_, writer);
+      PrintField("completed", hasCompleted, completed_, writer);
       PrintField("rewards", rewards_, writer);
     }
   }

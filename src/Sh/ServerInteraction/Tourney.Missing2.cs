@@ -1271,13 +1271,13 @@ namespace Sh.ServerInteraction {
         private static readonly TourneyWithLeaders defaultInstance;
 
         private readonly int seasonNumber_;
-        private readonly global::Sh.ServerInteraction.TourneySeasonLeaders leaders_;
+        private readonly global::Sh.ServerInteraction.TourneySeasonLeaders top3_;
 
         private TourneyWithLeaders() { }
 
-        public TourneyWithLeaders(int _seasonNumber, global::Sh.ServerInteraction.TourneySeasonLeaders _leaders) {
+        public TourneyWithLeaders(int _seasonNumber, global::Sh.ServerInteraction.TourneySeasonLeaders _top3) {
           seasonNumber_ = _seasonNumber;
-          leaders_ = _leaders;
+          top3_ = _top3;
         }
 
         public TourneyWithLeaders(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1302,7 +1302,7 @@ namespace Sh.ServerInteraction {
               }
               case 18:
               {
-                leaders_ = input.ReadMessage(global::Sh.ServerInteraction.TourneySeasonLeaders.DefaultInstance, extensionRegistry);
+                top3_ = input.ReadMessage(global::Sh.ServerInteraction.TourneySeasonLeaders.DefaultInstance, extensionRegistry);
                 break;
               }
             }
@@ -1330,18 +1330,18 @@ namespace Sh.ServerInteraction {
           get { return seasonNumber_; }
         }
 
-        public bool HasLeaders {
-          get { return leaders_ != null; }
+        public bool HasTop3 {
+          get { return top3_ != null; }
         }
-        public global::Sh.ServerInteraction.TourneySeasonLeaders Leaders {
-          get { return leaders_; }
+        public global::Sh.ServerInteraction.TourneySeasonLeaders Top3 {
+          get { return top3_; }
         }
 
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, seasonNumber_);
-          if (leaders_ != null) {
-            output.WriteMessage(2, leaders_);
+          if (top3_ != null) {
+            output.WriteMessage(2, top3_);
           }
         }
 
@@ -1352,8 +1352,8 @@ namespace Sh.ServerInteraction {
         private int CalcSerializedSize() {
           int size = 0;
           size += pb::CodedOutputStream.ComputeInt32Size(1, seasonNumber_);
-          if (leaders_ != null) {
-            size += pb::CodedOutputStream.ComputeMessageSize(2, leaders_);
+          if (top3_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, top3_);
           }
           return size;
         }
@@ -1366,13 +1366,13 @@ namespace Sh.ServerInteraction {
           TourneyWithLeaders other = obj as TourneyWithLeaders;
           if (other == null) return false;
           if (!seasonNumber_.Equals(other.seasonNumber_)) return false;
-          if (!object.Equals(leaders_, other.leaders_)) return false;
+          if (!object.Equals(top3_, other.top3_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("seasonNumber", true, seasonNumber_, writer);
-          PrintField("leaders", leaders_ != null, leaders_, writer);
+          PrintField("top3", top3_ != null, top3_, writer);
         }
       }
 

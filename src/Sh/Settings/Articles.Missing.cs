@@ -629,12 +629,12 @@ namespace Sh.Settings {
         private static readonly GemstoneLevel defaultInstance;
 
         private readonly int level_;
-        private readonly float parameter_;
+        private readonly global::Sh.Settings.UnitStatValue parameter_;
         private readonly int experienceLimit_;
 
         private GemstoneLevel() { }
 
-        public GemstoneLevel(int _level, float _parameter, int _experienceLimit) {
+        public GemstoneLevel(int _level, global::Sh.Settings.UnitStatValue _parameter, int _experienceLimit) {
           level_ = _level;
           parameter_ = _parameter;
           experienceLimit_ = _experienceLimit;
@@ -660,9 +660,9 @@ namespace Sh.Settings {
                 input.ReadInt32(out level_);
                 break;
               }
-              case 21:
+              case 18:
               {
-                input.ReadFloat(out parameter_);
+                parameter_ = input.ReadMessage(global::Sh.Settings.UnitStatValue.DefaultInstance, extensionRegistry);
                 break;
               }
               case 24:
@@ -676,7 +676,7 @@ namespace Sh.Settings {
         }
 
         static GemstoneLevel() {
-          defaultInstance = new GemstoneLevel(0, 0F, 0);
+          defaultInstance = new GemstoneLevel(0, (global::Sh.Settings.UnitStatValue) null, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -695,7 +695,10 @@ namespace Sh.Settings {
           get { return level_; }
         }
 
-        public float Parameter {
+        public bool HasParameter {
+          get { return parameter_ != null; }
+        }
+        public global::Sh.Settings.UnitStatValue Parameter {
           get { return parameter_; }
         }
 
@@ -706,7 +709,9 @@ namespace Sh.Settings {
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, level_);
-          output.WriteFloat(2, parameter_);
+          if (parameter_ != null) {
+            output.WriteMessage(2, parameter_);
+          }
           output.WriteInt32(3, experienceLimit_);
         }
 
@@ -717,7 +722,9 @@ namespace Sh.Settings {
         private int CalcSerializedSize() {
           int size = 0;
           size += pb::CodedOutputStream.ComputeInt32Size(1, level_);
-          size += pb::CodedOutputStream.ComputeFloatSize(2, parameter_);
+          if (parameter_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, parameter_);
+          }
           size += pb::CodedOutputStream.ComputeInt32Size(3, experienceLimit_);
           return size;
         }
@@ -730,16 +737,20 @@ namespace Sh.Settings {
           GemstoneLevel other = obj as GemstoneLevel;
           if (other == null) return false;
           if (!level_.Equals(other.level_)) return false;
-          if (!parameter_.Equals(other.parameter_)) return false;
+          if (!object.Equals(parameter_, other.parameter_)) return false;
           if (!experienceLimit_.Equals(other.experienceLimit_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("level", true, level_, writer);
-          PrintField("parameter", true, parameter_, writer);
+          PrintField("parameter", parameter_ != null, parameter_, writer);
           PrintField("experienceLimit", true, experienceLimit_, writer);
         }
+      }
+
+      public enum GemstoneType {
+        UNKNOWN_GEMSTONE = 0,
       }
 
     }

@@ -22,7 +22,7 @@ namespace Sh.Settings {
       restrictions_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
       parameters_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ParameterEntry>();
       gemstones_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentGemstoneSlot>();
-      gemstoneSlots_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Gemstone.Types.GemstoneType>();
+      gemstoneSlots_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Gemstone.Types.GemstoneType>();
       applyRuneResults_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>();
     }
 
@@ -37,7 +37,7 @@ namespace Sh.Settings {
       scg::IList<global::Sh.Settings.ParameterEntry> _parameters,
       int? _viewId,
       scg::IList<global::Sh.Settings.EquipmentGemstoneSlot> _gemstones,
-      scg::IList<global::Sh.Gemstone.Types.GemstoneType> _gemstoneSlots,
+      scg::IList<global::Sh.Settings.Gemstone.Types.GemstoneType> _gemstoneSlots,
       int? _runeId,
       scg::IList<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult> _applyRuneResults
     ) {
@@ -56,7 +56,7 @@ namespace Sh.Settings {
       this.gemstones_ = _gemstones != null ?
         new pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot>(_gemstones) : (pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentGemstoneSlot>();
       this.gemstoneSlots_ = _gemstoneSlots != null ?
-        new pbc::ReadOnlyCollection<global::Sh.Gemstone.Types.GemstoneType>(_gemstoneSlots) : (pbc::ReadOnlyCollection<global::Sh.Gemstone.Types.GemstoneType>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Gemstone.Types.GemstoneType>();
+        new pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType>(_gemstoneSlots) : (pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Gemstone.Types.GemstoneType>();
       if (_runeId != null) {
         this.runeId_ = _runeId.Value;
         this.hasRuneId = true;
@@ -117,7 +117,7 @@ namespace Sh.Settings {
           // accepted because a writer may emit either.
           case 66:
           case 64: {
-            gemstoneSlots_ = input.ReadEnumArray<global::Sh.Gemstone.Types.GemstoneType>(tag);
+            gemstoneSlots_ = input.ReadEnumArray<global::Sh.Settings.Gemstone.Types.GemstoneType>(tag);
             break;
           }
           case 72: {
@@ -146,7 +146,7 @@ namespace Sh.Settings {
         gemstones_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentGemstoneSlot>();
       }
       if (gemstoneSlots_ == null) {
-        gemstoneSlots_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Gemstone.Types.GemstoneType>();
+        gemstoneSlots_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Gemstone.Types.GemstoneType>();
       }
       if (applyRuneResults_ == null) {
         applyRuneResults_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>();
@@ -363,7 +363,7 @@ namespace Sh.Settings {
     private readonly bool hasViewId;
     private readonly int viewId_;
     private readonly pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot> gemstones_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Gemstone.Types.GemstoneType> gemstoneSlots_;
+    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType> gemstoneSlots_;
     private readonly bool hasRuneId;
     private readonly int runeId_;
     private readonly pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult> applyRuneResults_;
@@ -421,7 +421,7 @@ namespace Sh.Settings {
     public bool GemstoneSlotsNullOrEmpty {
       get { return gemstoneSlots_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Gemstone.Types.GemstoneType> GemstoneSlotsList {
+    public pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType> GemstoneSlotsList {
       get { return gemstoneSlots_; }
     }
     
@@ -466,7 +466,7 @@ namespace Sh.Settings {
       // Gemstone slots are written unpacked, one tag per value, which the size code counts as one
       // tag byte per element.
       if (gemstoneSlots_.Count > 0) {
-        output.WriteEnumArray<global::Sh.Gemstone.Types.GemstoneType>(8, gemstoneSlots_);
+        output.WriteEnumArray<global::Sh.Settings.Gemstone.Types.GemstoneType>(8, gemstoneSlots_);
       }
       if (hasRuneId) {
         output.WriteInt32(9, runeId_);
@@ -508,7 +508,7 @@ namespace Sh.Settings {
       {
         int dataSize = 0;
         if (gemstoneSlots_.Count > 0) {
-          foreach (global::Sh.Gemstone.Types.GemstoneType element in gemstoneSlots_) {
+          foreach (global::Sh.Settings.Gemstone.Types.GemstoneType element in gemstoneSlots_) {
             dataSize += pb::CodedOutputStream.ComputeEnumSizeNoTag((int) element);
           }
           size += dataSize;

@@ -963,6 +963,824 @@ namespace Sh.Settings {
     }
   }
 
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class FestivalTravelZone : pb::GeneratedMessageLite<FestivalTravelZone> {
+    private static readonly FestivalTravelZone defaultInstance;
+
+    private readonly int festivalZoneId_;
+    private readonly global::Sh.Settings.FestivalTravelZone.Types.ResetSettings resetSettings_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone> attackPrices_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.VisualReward> visualRewardsSet_;
+    private readonly global::Sh.Settings.EnemyGenerationSettings enemySettings_;
+
+    private FestivalTravelZone() { }
+
+    public FestivalTravelZone(int _festivalZoneId, global::Sh.Settings.FestivalTravelZone.Types.ResetSettings _resetSettings, scg::IList<global::Sh.Settings.ValueByThrone> _attackPrices, scg::IList<global::Sh.Settings.VisualReward> _visualRewardsSet, global::Sh.Settings.EnemyGenerationSettings _enemySettings) {
+      festivalZoneId_ = _festivalZoneId;
+      resetSettings_ = _resetSettings;
+      attackPrices_ = _attackPrices != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone>(_attackPrices) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueByThrone>();
+      visualRewardsSet_ = _visualRewardsSet != null ? new sco::ReadOnlyCollection<global::Sh.Settings.VisualReward>(_visualRewardsSet) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VisualReward>();
+      enemySettings_ = _enemySettings;
+    }
+
+    public FestivalTravelZone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out festivalZoneId_);
+            break;
+          }
+          case 18:
+          {
+            resetSettings_ = input.ReadMessage(global::Sh.Settings.FestivalTravelZone.Types.ResetSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            attackPrices_ = input.ReadMessageArray<global::Sh.Settings.ValueByThrone>(tag, global::Sh.Settings.ValueByThrone.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 34:
+          {
+            visualRewardsSet_ = input.ReadMessageArray<global::Sh.Settings.VisualReward>(tag, global::Sh.Settings.VisualReward.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 42:
+          {
+            enemySettings_ = input.ReadMessage(global::Sh.Settings.EnemyGenerationSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (attackPrices_ == null) attackPrices_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueByThrone>();
+      if (visualRewardsSet_ == null) visualRewardsSet_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VisualReward>();
+      input.CheckLastTagZero();
+    }
+
+    static FestivalTravelZone() {
+      defaultInstance = new FestivalTravelZone(0, (global::Sh.Settings.FestivalTravelZone.Types.ResetSettings) null, (scg::IList<global::Sh.Settings.ValueByThrone>) null, (scg::IList<global::Sh.Settings.VisualReward>) null, (global::Sh.Settings.EnemyGenerationSettings) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new FestivalTravelZone(input, extensionRegistry);
+    }
+
+    public static FestivalTravelZone DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override FestivalTravelZone DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int FestivalZoneId {
+      get { return festivalZoneId_; }
+    }
+
+    public bool HasResetSettings {
+      get { return resetSettings_ != null; }
+    }
+    public global::Sh.Settings.FestivalTravelZone.Types.ResetSettings ResetSettings {
+      get { return resetSettings_; }
+    }
+
+    public bool AttackPricesNullOrEmpty {
+      get { return attackPrices_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone> AttackPricesList {
+      get { return attackPrices_; }
+    }
+    public int AttackPricesCount {
+      get { return attackPrices_.Count; }
+    }
+    public global::Sh.Settings.ValueByThrone GetAttackPrices(int index) {
+      return attackPrices_[index];
+    }
+
+    public bool VisualRewardsSetNullOrEmpty {
+      get { return visualRewardsSet_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.VisualReward> VisualRewardsSetList {
+      get { return visualRewardsSet_; }
+    }
+    public int VisualRewardsSetCount {
+      get { return visualRewardsSet_.Count; }
+    }
+    public global::Sh.Settings.VisualReward GetVisualRewardsSet(int index) {
+      return visualRewardsSet_[index];
+    }
+
+    public bool HasEnemySettings {
+      get { return enemySettings_ != null; }
+    }
+    public global::Sh.Settings.EnemyGenerationSettings EnemySettings {
+      get { return enemySettings_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, festivalZoneId_);
+      if (resetSettings_ != null) {
+        output.WriteMessage(2, resetSettings_);
+      }
+      if (attackPrices_.Count > 0) {
+        output.WriteMessageArray(3, attackPrices_);
+      }
+      if (visualRewardsSet_.Count > 0) {
+        output.WriteMessageArray(4, visualRewardsSet_);
+      }
+      if (enemySettings_ != null) {
+        output.WriteMessage(5, enemySettings_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, festivalZoneId_);
+      if (resetSettings_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, resetSettings_);
+      }
+      foreach (global::Sh.Settings.ValueByThrone element in attackPrices_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
+      foreach (global::Sh.Settings.VisualReward element in visualRewardsSet_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
+      if (enemySettings_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, enemySettings_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      FestivalTravelZone other = obj as FestivalTravelZone;
+      if (other == null) return false;
+      if (!festivalZoneId_.Equals(other.festivalZoneId_)) return false;
+      if (!object.Equals(resetSettings_, other.resetSettings_)) return false;
+      if (attackPrices_ != other.attackPrices_) {
+        if (attackPrices_.Count != other.attackPrices_.Count) return false;
+        for (int ix = 0; ix < attackPrices_.Count; ix++) {
+          if (!attackPrices_[ix].Equals(other.attackPrices_[ix])) return false;
+        }
+      }
+      if (visualRewardsSet_ != other.visualRewardsSet_) {
+        if (visualRewardsSet_.Count != other.visualRewardsSet_.Count) return false;
+        for (int ix = 0; ix < visualRewardsSet_.Count; ix++) {
+          if (!visualRewardsSet_[ix].Equals(other.visualRewardsSet_[ix])) return false;
+        }
+      }
+      if (!object.Equals(enemySettings_, other.enemySettings_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("festivalZoneId", true, festivalZoneId_, writer);
+      PrintField("resetSettings", resetSettings_ != null, resetSettings_, writer);
+      PrintField("attackPrices", attackPrices_, writer);
+      PrintField("visualRewardsSet", visualRewardsSet_, writer);
+      PrintField("enemySettings", enemySettings_ != null, enemySettings_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ResetSettings : pb::GeneratedMessageLite<ResetSettings> {
+        private static readonly ResetSettings defaultInstance;
+
+        private readonly int resetInterval_;
+        private readonly int timeToForceResetRestricted_;
+        private readonly int timeToForceResetShowWarning_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone> forceResetPrices_;
+
+        private ResetSettings() { }
+
+        public ResetSettings(int _resetInterval, int _timeToForceResetRestricted, int _timeToForceResetShowWarning, scg::IList<global::Sh.Settings.ValueByThrone> _forceResetPrices) {
+          resetInterval_ = _resetInterval;
+          timeToForceResetRestricted_ = _timeToForceResetRestricted;
+          timeToForceResetShowWarning_ = _timeToForceResetShowWarning;
+          forceResetPrices_ = _forceResetPrices != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone>(_forceResetPrices) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueByThrone>();
+        }
+
+        public ResetSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out resetInterval_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out timeToForceResetRestricted_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out timeToForceResetShowWarning_);
+                break;
+              }
+              case 34:
+              {
+                forceResetPrices_ = input.ReadMessageArray<global::Sh.Settings.ValueByThrone>(tag, global::Sh.Settings.ValueByThrone.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (forceResetPrices_ == null) forceResetPrices_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueByThrone>();
+          input.CheckLastTagZero();
+        }
+
+        static ResetSettings() {
+          defaultInstance = new ResetSettings(0, 0, 0, (scg::IList<global::Sh.Settings.ValueByThrone>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ResetSettings(input, extensionRegistry);
+        }
+
+        public static ResetSettings DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ResetSettings DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ResetInterval {
+          get { return resetInterval_; }
+        }
+
+        public int TimeToForceResetRestricted {
+          get { return timeToForceResetRestricted_; }
+        }
+
+        public int TimeToForceResetShowWarning {
+          get { return timeToForceResetShowWarning_; }
+        }
+
+        public bool ForceResetPricesNullOrEmpty {
+          get { return forceResetPrices_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone> ForceResetPricesList {
+          get { return forceResetPrices_; }
+        }
+        public int ForceResetPricesCount {
+          get { return forceResetPrices_.Count; }
+        }
+        public global::Sh.Settings.ValueByThrone GetForceResetPrices(int index) {
+          return forceResetPrices_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, resetInterval_);
+          output.WriteInt32(2, timeToForceResetRestricted_);
+          output.WriteInt32(3, timeToForceResetShowWarning_);
+          if (forceResetPrices_.Count > 0) {
+            output.WriteMessageArray(4, forceResetPrices_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, resetInterval_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, timeToForceResetRestricted_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, timeToForceResetShowWarning_);
+          foreach (global::Sh.Settings.ValueByThrone element in forceResetPrices_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ResetSettings other = obj as ResetSettings;
+          if (other == null) return false;
+          if (!resetInterval_.Equals(other.resetInterval_)) return false;
+          if (!timeToForceResetRestricted_.Equals(other.timeToForceResetRestricted_)) return false;
+          if (!timeToForceResetShowWarning_.Equals(other.timeToForceResetShowWarning_)) return false;
+          if (forceResetPrices_ != other.forceResetPrices_) {
+            if (forceResetPrices_.Count != other.forceResetPrices_.Count) return false;
+            for (int ix = 0; ix < forceResetPrices_.Count; ix++) {
+              if (!forceResetPrices_[ix].Equals(other.forceResetPrices_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("resetInterval", true, resetInterval_, writer);
+          PrintField("timeToForceResetRestricted", true, timeToForceResetRestricted_, writer);
+          PrintField("timeToForceResetShowWarning", true, timeToForceResetShowWarning_, writer);
+          PrintField("forceResetPrices", forceResetPrices_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ValueByThrone : pb::GeneratedMessageLite<ValueByThrone> {
+    private static readonly ValueByThrone defaultInstance;
+
+    private readonly int throne_;
+    private readonly int value_;
+
+    private ValueByThrone() { }
+
+    public ValueByThrone(int _throne, int _value) {
+      throne_ = _throne;
+      value_ = _value;
+    }
+
+    public ValueByThrone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out throne_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out value_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ValueByThrone() {
+      defaultInstance = new ValueByThrone(0, 0);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ValueByThrone(input, extensionRegistry);
+    }
+
+    public static ValueByThrone DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ValueByThrone DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Throne {
+      get { return throne_; }
+    }
+
+    public int Value {
+      get { return value_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, throne_);
+      output.WriteInt32(2, value_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, throne_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, value_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ValueByThrone other = obj as ValueByThrone;
+      if (other == null) return false;
+      if (!throne_.Equals(other.throne_)) return false;
+      if (!value_.Equals(other.value_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("throne", true, throne_, writer);
+      PrintField("value", true, value_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class EnemyGenerationSettings : pb::GeneratedMessageLite<EnemyGenerationSettings> {
+    private static readonly EnemyGenerationSettings defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.MobWavesPoint> mobWavesPoints_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint> crusadePoints_;
+
+    private EnemyGenerationSettings() { }
+
+    public EnemyGenerationSettings(scg::IList<global::Sh.Settings.MobWavesPoint> _mobWavesPoints, scg::IList<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint> _crusadePoints) {
+      mobWavesPoints_ = _mobWavesPoints != null ? new sco::ReadOnlyCollection<global::Sh.Settings.MobWavesPoint>(_mobWavesPoints) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.MobWavesPoint>();
+      crusadePoints_ = _crusadePoints != null ? new sco::ReadOnlyCollection<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint>(_crusadePoints) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint>();
+    }
+
+    public EnemyGenerationSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            mobWavesPoints_ = input.ReadMessageArray<global::Sh.Settings.MobWavesPoint>(tag, global::Sh.Settings.MobWavesPoint.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            crusadePoints_ = input.ReadMessageArray<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint>(tag, global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (mobWavesPoints_ == null) mobWavesPoints_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.MobWavesPoint>();
+      if (crusadePoints_ == null) crusadePoints_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint>();
+      input.CheckLastTagZero();
+    }
+
+    static EnemyGenerationSettings() {
+      defaultInstance = new EnemyGenerationSettings((scg::IList<global::Sh.Settings.MobWavesPoint>) null, (scg::IList<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new EnemyGenerationSettings(input, extensionRegistry);
+    }
+
+    public static EnemyGenerationSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override EnemyGenerationSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool MobWavesPointsNullOrEmpty {
+      get { return mobWavesPoints_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.MobWavesPoint> MobWavesPointsList {
+      get { return mobWavesPoints_; }
+    }
+    public int MobWavesPointsCount {
+      get { return mobWavesPoints_.Count; }
+    }
+    public global::Sh.Settings.MobWavesPoint GetMobWavesPoints(int index) {
+      return mobWavesPoints_[index];
+    }
+
+    public bool CrusadePointsNullOrEmpty {
+      get { return crusadePoints_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint> CrusadePointsList {
+      get { return crusadePoints_; }
+    }
+    public int CrusadePointsCount {
+      get { return crusadePoints_.Count; }
+    }
+    public global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint GetCrusadePoints(int index) {
+      return crusadePoints_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (mobWavesPoints_.Count > 0) {
+        output.WriteMessageArray(1, mobWavesPoints_);
+      }
+      if (crusadePoints_.Count > 0) {
+        output.WriteMessageArray(2, crusadePoints_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.MobWavesPoint element in mobWavesPoints_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.Settings.EnemyGenerationSettings.Types.CrusadePoint element in crusadePoints_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      EnemyGenerationSettings other = obj as EnemyGenerationSettings;
+      if (other == null) return false;
+      if (mobWavesPoints_ != other.mobWavesPoints_) {
+        if (mobWavesPoints_.Count != other.mobWavesPoints_.Count) return false;
+        for (int ix = 0; ix < mobWavesPoints_.Count; ix++) {
+          if (!mobWavesPoints_[ix].Equals(other.mobWavesPoints_[ix])) return false;
+        }
+      }
+      if (crusadePoints_ != other.crusadePoints_) {
+        if (crusadePoints_.Count != other.crusadePoints_.Count) return false;
+        for (int ix = 0; ix < crusadePoints_.Count; ix++) {
+          if (!crusadePoints_[ix].Equals(other.crusadePoints_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("mobWavesPoints", mobWavesPoints_, writer);
+      PrintField("crusadePoints", crusadePoints_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class CrusadePoint : pb::GeneratedMessageLite<CrusadePoint> {
+        private static readonly CrusadePoint defaultInstance;
+
+        private readonly int pointId_;
+
+        private CrusadePoint() { }
+
+        public CrusadePoint(int _pointId) {
+          pointId_ = _pointId;
+        }
+
+        public CrusadePoint(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out pointId_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static CrusadePoint() {
+          defaultInstance = new CrusadePoint(0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new CrusadePoint(input, extensionRegistry);
+        }
+
+        public static CrusadePoint DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override CrusadePoint DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int PointId {
+          get { return pointId_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, pointId_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, pointId_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          CrusadePoint other = obj as CrusadePoint;
+          if (other == null) return false;
+          if (!pointId_.Equals(other.pointId_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("pointId", true, pointId_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class MobWavesPoint : pb::GeneratedMessageLite<MobWavesPoint> {
+    private static readonly MobWavesPoint defaultInstance;
+
+    private readonly int pointId_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone> pointPowerByThrone_;
+
+    private MobWavesPoint() { }
+
+    public MobWavesPoint(int _pointId, scg::IList<global::Sh.Settings.ValueByThrone> _pointPowerByThrone) {
+      pointId_ = _pointId;
+      pointPowerByThrone_ = _pointPowerByThrone != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone>(_pointPowerByThrone) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueByThrone>();
+    }
+
+    public MobWavesPoint(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out pointId_);
+            break;
+          }
+          case 18:
+          {
+            pointPowerByThrone_ = input.ReadMessageArray<global::Sh.Settings.ValueByThrone>(tag, global::Sh.Settings.ValueByThrone.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (pointPowerByThrone_ == null) pointPowerByThrone_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueByThrone>();
+      input.CheckLastTagZero();
+    }
+
+    static MobWavesPoint() {
+      defaultInstance = new MobWavesPoint(0, (scg::IList<global::Sh.Settings.ValueByThrone>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new MobWavesPoint(input, extensionRegistry);
+    }
+
+    public static MobWavesPoint DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override MobWavesPoint DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int PointId {
+      get { return pointId_; }
+    }
+
+    public bool PointPowerByThroneNullOrEmpty {
+      get { return pointPowerByThrone_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ValueByThrone> PointPowerByThroneList {
+      get { return pointPowerByThrone_; }
+    }
+    public int PointPowerByThroneCount {
+      get { return pointPowerByThrone_.Count; }
+    }
+    public global::Sh.Settings.ValueByThrone GetPointPowerByThrone(int index) {
+      return pointPowerByThrone_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, pointId_);
+      if (pointPowerByThrone_.Count > 0) {
+        output.WriteMessageArray(2, pointPowerByThrone_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, pointId_);
+      foreach (global::Sh.Settings.ValueByThrone element in pointPowerByThrone_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      MobWavesPoint other = obj as MobWavesPoint;
+      if (other == null) return false;
+      if (!pointId_.Equals(other.pointId_)) return false;
+      if (pointPowerByThrone_ != other.pointPowerByThrone_) {
+        if (pointPowerByThrone_.Count != other.pointPowerByThrone_.Count) return false;
+        for (int ix = 0; ix < pointPowerByThrone_.Count; ix++) {
+          if (!pointPowerByThrone_[ix].Equals(other.pointPowerByThrone_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("pointId", true, pointId_, writer);
+      PrintField("pointPowerByThrone", pointPowerByThrone_, writer);
+    }
+  }
+
   #endregion
 }
 

@@ -702,12 +702,12 @@ namespace Sh.Settings {
   public sealed class Rational : pb::GeneratedMessageLite<Rational> {
     private static readonly Rational defaultInstance;
 
-    private readonly long numerator_;
-    private readonly long denominator_;
+    private readonly int numerator_;
+    private readonly int denominator_;
 
     private Rational() { }
 
-    public Rational(long _numerator, long _denominator) {
+    public Rational(int _numerator, int _denominator) {
       numerator_ = _numerator;
       denominator_ = _denominator;
     }
@@ -729,12 +729,12 @@ namespace Sh.Settings {
           }
           case 8:
           {
-            input.ReadInt64(out numerator_);
+            input.ReadInt32(out numerator_);
             break;
           }
           case 16:
           {
-            input.ReadInt64(out denominator_);
+            input.ReadInt32(out denominator_);
             break;
           }
         }
@@ -743,7 +743,7 @@ namespace Sh.Settings {
     }
 
     static Rational() {
-      defaultInstance = new Rational(0L, 0L);
+      defaultInstance = new Rational(0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -758,18 +758,18 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
-    public long Numerator {
+    public int Numerator {
       get { return numerator_; }
     }
 
-    public long Denominator {
+    public int Denominator {
       get { return denominator_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
-      output.WriteInt64(1, numerator_);
-      output.WriteInt64(2, denominator_);
+      output.WriteInt32(1, numerator_);
+      output.WriteInt32(2, denominator_);
     }
 
     public override int SerializedSize {
@@ -778,8 +778,8 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
-      size += pb::CodedOutputStream.ComputeInt64Size(1, numerator_);
-      size += pb::CodedOutputStream.ComputeInt64Size(2, denominator_);
+      size += pb::CodedOutputStream.ComputeInt32Size(1, numerator_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, denominator_);
       return size;
     }
 

@@ -962,11 +962,11 @@ namespace Sh.Settings {
 
     private readonly int id_;
     private readonly int level_;
-    private readonly global::Sh.Settings.HealSettings healSettings_;
+    private readonly global::Sh.Settings.TimeInterval healSettings_;
 
     private ThroneRoomRestriction() { }
 
-    public ThroneRoomRestriction(int _id, int _level, global::Sh.Settings.HealSettings _healSettings) {
+    public ThroneRoomRestriction(int _id, int _level, global::Sh.Settings.TimeInterval _healSettings) {
       id_ = _id;
       level_ = _level;
       healSettings_ = _healSettings;
@@ -999,7 +999,7 @@ namespace Sh.Settings {
           }
           case 26:
           {
-            healSettings_ = input.ReadMessage(global::Sh.Settings.HealSettings.DefaultInstance, extensionRegistry);
+            healSettings_ = input.ReadMessage(global::Sh.Settings.TimeInterval.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -1008,7 +1008,7 @@ namespace Sh.Settings {
     }
 
     static ThroneRoomRestriction() {
-      defaultInstance = new ThroneRoomRestriction(0, 0, (global::Sh.Settings.HealSettings) null);
+      defaultInstance = new ThroneRoomRestriction(0, 0, (global::Sh.Settings.TimeInterval) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1034,7 +1034,7 @@ namespace Sh.Settings {
     public bool HasHealSettings {
       get { return healSettings_ != null; }
     }
-    public global::Sh.Settings.HealSettings HealSettings {
+    public global::Sh.Settings.TimeInterval HealSettings {
       get { return healSettings_; }
     }
 

@@ -481,11 +481,13 @@ namespace Sh.Settings {
     private static readonly Locale defaultInstance;
 
     private readonly int id_;
+    private readonly string lid_;
 
     private Locale() { }
 
-    public Locale(int _id) {
+    public Locale(int _id, string _lid) {
       id_ = _id;
+      lid_ = _lid;
     }
 
     public Locale(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -508,13 +510,18 @@ namespace Sh.Settings {
             input.ReadInt32(out id_);
             break;
           }
+          case 18:
+          {
+            input.ReadString(out lid_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static Locale() {
-      defaultInstance = new Locale(0);
+      defaultInstance = new Locale(0, "");
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -533,9 +540,19 @@ namespace Sh.Settings {
       get { return id_; }
     }
 
+    public bool HasLid {
+      get { return lid_ != null; }
+    }
+    public string Lid {
+      get { return lid_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
+      if (lid_ != null) {
+        output.WriteString(2, lid_);
+      }
     }
 
     public override int SerializedSize {
@@ -545,6 +562,9 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      if (lid_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(2, lid_);
+      }
       return size;
     }
 
@@ -556,11 +576,13 @@ namespace Sh.Settings {
       Locale other = obj as Locale;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
+      if (lid_ != other.lid_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
+      PrintField("lid", lid_ != null, lid_, writer);
     }
   }
 

@@ -533,7 +533,7 @@ namespace Sh.Settings {
     /// A null _isRelative leaves the flag absent, which Equals treats as different from a present
     /// false.
     /// </summary>
-    public UnitStatModifier(UnitStat _stat, float _value, bool? _isRelative) {
+    public UnitStatModifier(UnitStat _stat, float _value, bool? _isRelative = null) {
       stat_ = _stat;
       value_ = _value;
       if (_isRelative != null) {

@@ -1,9 +1,6 @@
-using Sh.Meta;
 using Sh.Settings;
-using Sh.Settings.Helpers;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Crusade.Components;
-using Sh.UnityUI.LocationObjectsElements.ElementComponents;
 using UnityEngine;
 using Logger = Sh.Utils.Log.Logger;
 

@@ -97,14 +97,14 @@ namespace Sh.UnityUI
         }
 
         /// <summary>
-        /// Items of type None are not counted.
+        /// Items of type NO_REWARD are not counted.
         /// </summary>
         private static int CountRealRewards(List<BaseChestReward> rewards)
         {
             var count = 0;
             foreach (var reward in rewards)
             {
-                if (reward.GetRewardType() != ResourceType.None)
+                if (reward.GetRewardType() != Sh.Settings.Reward.Types.Type.NO_REWARD)
                 {
                     count += 1;
                 }

@@ -71,7 +71,7 @@ namespace Sh.UnityUI
                 old = _storedEquipment;
                 // The item is removed before being changed and re-added afterwards, since Add
                 // returns the stored instance used as the replacement.
-                Game.Instance.Location.Storage.Remove(_storedEquipment.Index);
+                Game.Instance.Location.Storage.Remove(_storedEquipment.Index, 1);
                 _storedEquipment.RevertEquipmentView();
                 current = (StoredEquipment) Game.Instance.Location.Storage.Add(_storedEquipment);
             }

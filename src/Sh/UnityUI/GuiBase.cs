@@ -8,15 +8,5 @@ namespace Sh.UnityUI
     /// </summary>
     public class GuiBase : MonoBehaviour
     {
-        /// <summary>
-        /// Hides the tooltips open over this GUI (they are its children).
-        /// </summary>
-        protected void HideTooltip()
-        {
-            foreach (BaseTooltip tooltip in GetComponentsInChildren<BaseTooltip>())
-            {
-                tooltip.Hide();
-            }
-        }
     }
 }

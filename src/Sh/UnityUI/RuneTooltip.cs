@@ -50,7 +50,7 @@ namespace Sh.UnityUI
             {
                 ItemCommand.SendExtractRuneFromStorage((int)_equipmentData.ActualEquipment.Index);
                 equipment = _equipmentData.ActualEquipment;
-                Game.Instance.Location.Storage.Remove(equipment.Index);
+                Game.Instance.Location.Storage.Remove(equipment.Index, 1);
                 equipment.ExtractRune();
                 newEquipment = (StoredEquipment) Game.Instance.Location.Storage.Add(equipment);
             }

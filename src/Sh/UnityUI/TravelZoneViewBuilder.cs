@@ -1,7 +1,7 @@
 using Sh.Quests;
 using Sh.Restrictions;
 using Sh.Restrictions.Travel;
-using Sh.ServerInteraction.TravelMapResponse.Types;
+using static Sh.ServerInteraction.TravelMapResponse.Types;
 using Sh.Settings;
 using Sh.UnityUI.Screens.BattleMap;
 using System;

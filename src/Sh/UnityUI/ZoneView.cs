@@ -2,7 +2,7 @@ using System;
 using Scripts.UnityUI.LocationObjectsElements;
 using Sh.Quests;
 using Sh.Restrictions.Travel;
-using Sh.ServerInteraction.TravelMapResponse.Types;
+using static Sh.ServerInteraction.TravelMapResponse.Types;
 using Sh.UI;
 using Sh.UnityUI.Screens.BattleMap;
 using UnityEngine;

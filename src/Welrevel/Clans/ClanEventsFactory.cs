@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using JetBrains.Annotations;
-using Sh.ClientCore.Scripts.Clans.Events;
 using Sh.Clans.Events;
 using Sh.ServerInteraction;
 using Sh.Utils.Log;

@@ -19,6 +19,7 @@ using Sh.Utils.Log;
 using Sh.Utils.Log.Tags;
 using UnityEngine;
 using Logger = Sh.Utils.Log.Logger;
+using Animal = Sh.Animals.Animal;
 
 namespace Sh.LocationState
 {

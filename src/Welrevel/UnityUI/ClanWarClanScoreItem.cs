@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Sh;
-using Sh.ServerInteraction.ClanInfo.Types;
+using static Sh.ServerInteraction.ClanInfo.Types;
 using Sh.UI;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,6 +4,7 @@ using Sh.LocationState;
 using Sh.Rooms;
 using Sh.Settings;
 using static Sh.Settings.AutoClicker.Types;
+using TargetType = Sh.Settings.AutoClicker.Types.TargetType;
 using Sh.Tutorial;
 using Sh.Units;
 using UnityEngine;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Sh.ServerInteraction.GemstoneRoomEntry.Types;
+using static Sh.ServerInteraction.GemstoneRoomEntry.Types;
 using Sh.Settings;
 
 namespace Sh.Rooms.Gemstomes

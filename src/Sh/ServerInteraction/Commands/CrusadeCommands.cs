@@ -1,6 +1,7 @@
 using System;
 using Sh.Crusade;
 using Sh.ServerInteraction;
+using Sh.UnityUI.Dialogs.Crusade.CreateSquad;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;
 

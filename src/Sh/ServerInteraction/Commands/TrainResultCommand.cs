@@ -3,7 +3,8 @@ using Sh.Units;
 namespace Sh.ServerInteraction.Commands
 {
     /// <summary>
-    /// The server's timing of a unit's training cycle replaces the one the client counted.
+    /// The server's timing of a unit's training cycle replaces the one the client counted, for a
+    /// unit that still trains in a training room.
     /// </summary>
     public static class TrainResultCommand
     {
@@ -11,7 +12,7 @@ namespace Sh.ServerInteraction.Commands
         {
             TrainResultResponse result = response.GetExtension(TrainResultResponse.Cmd);
             Unit unit = Game.LocationExists() ? Game.Instance.Location.Units.GetUnitById(result.UnitId) : null;
-            if (unit == null)
+            if (unit == null || unit.TrainInfo.TrainingRoom == null)
             {
                 return;
             }

@@ -3,7 +3,6 @@ using Sh.Quests;
 using Sh.Restrictions.Context;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
-using Sh.Settings.Restrictions;
 using Sh.UnityUI.Screens.BattleMap;
 using UnityEngine;
 using UnityEngine.UI;

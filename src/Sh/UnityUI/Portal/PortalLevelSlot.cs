@@ -4,7 +4,7 @@ using Sh.Portal;
 using Sh.ResourceLoading;
 using Sh.ResourceLoading.Icons;
 using Sh.Settings;
-using Sh.Settings.Reward;
+using static Sh.Settings.Reward;
 using Sh.UI;
 using Sh.UnityUI.GuiSystem;
 using UnityEngine;

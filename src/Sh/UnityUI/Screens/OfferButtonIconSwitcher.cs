@@ -1,7 +1,7 @@
 using System.Linq;
 using Scripts.UnityUI.Dialogs.Clans;
 using Sh.ResourceLoading.Icons;
-using Sh.ServerInteraction.ClanInfo.Types;
+using static Sh.ServerInteraction.ClanInfo.Types;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,5 @@
 using Sh.Chat;
-using Sh.Game;
+using static Sh.Game;
 using Sh.ServerInteraction;
 using Sh.Utils.Log;
 

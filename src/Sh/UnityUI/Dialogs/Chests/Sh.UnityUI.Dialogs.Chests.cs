@@ -3,8 +3,6 @@ namespace Sh.UnityUI.Dialogs.Chests {
 	using System.Linq;
 	using System.Collections;
 	using System.Collections.Generic;
-	using Core;
-	using UnityTools.Utils;
 	using UnityEngine;
 	using Chests;
 	using Components;
@@ -278,7 +276,6 @@ namespace Sh.UnityUI.Dialogs.Chests {
 	using System.Linq;
 	using System.Collections;
 	using System.Collections.Generic;
-	using Core;
 	using UnityEngine;
 	using Components;
 	using Settings;

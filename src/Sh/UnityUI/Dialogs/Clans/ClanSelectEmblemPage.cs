@@ -37,7 +37,7 @@ namespace Sh.UnityUI.Dialogs.Clans
 
         private ClanInfo.Types.ClanEmblem CreateEmblem()
         {
-            return new ClanInfo.Types.ClanEmblem(_frameId, _backId, _iconId, _iconColorId);
+            return new ClanInfo.Types.ClanEmblem(_frameId: _frameId, _backId: _backId, _iconId: _iconId, _iconColorId: _iconColorId);
         }
 
         private void Refresh()

@@ -4,7 +4,6 @@ using Sh.UnityUI.Dialogs.Components;
 using Sh.UnityUI.Dialogs.ShareToChat;
 using Sh.UnityUI.GuiSystem;
 using Sh.Utils;
-using Sh.Utils.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Log = Sh.Utils.Log;

@@ -2,7 +2,6 @@ using Sh.Settings;
 using Sh.Storage;
 using Sh.UnityUI.Dialogs.Components;
 using Sh.Utils;
-using Sh.Utils.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 

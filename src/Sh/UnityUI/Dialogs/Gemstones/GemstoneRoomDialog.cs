@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain;
 using Sh.Rooms;
-using Sh.Settings.Room;
+using static Sh.Settings.Room;
 using Sh.Rooms.Gemstomes;
 
 namespace Sh.UnityUI.Dialogs.Gemstones

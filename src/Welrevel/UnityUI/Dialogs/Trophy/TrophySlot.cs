@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Sh.Trophy;
-using Sh.Trophy.Description;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,6 +1,6 @@
 using Sh.Extensions;
 using Sh.Scripts.UnityUI.Dialogs.Clans;
-using Sh.ServerInteraction.ClanInfo.Types;
+using static Sh.ServerInteraction.ClanInfo.Types;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,7 @@ using Sh.Battle;
 using Sh.Battle.Visualizers;
 using Sh.Crusade;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.BattleObject.Types;
+using static Sh.ServerInteraction.BattleObject.Types;
 using Sh.Utils;
 
 using UnityEngine;

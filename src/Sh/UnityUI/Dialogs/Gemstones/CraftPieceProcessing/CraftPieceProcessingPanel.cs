@@ -4,7 +4,6 @@ using System.Linq;
 using Sh.Rooms.Gemstomes;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.Types;
 using Sh.UnityUI.Dialogs.Gemstones.Carousel;
 using Sh.UnityUI.Dialogs.Gemstones.UpgradeGemstones;
 using UnityEngine;

@@ -146,8 +146,7 @@ namespace Sh.UnityUI.Dialogs.Gemstones.ItemInfo
 		public void AddExtractButton(Action callback, Settings.Resources extractPrice)
 		{
 			SetActiveButton(_extractButton, callback);
-			_extractPrice.Init(extractPrice.ValuesList[0].Type, extractPrice.ValuesList[0].Value, showPanel: true, showIcon: true,
-				showValue: true);
+			_extractPrice.Init(extractPrice.ValuesList[0].Type, extractPrice.ValuesList[0].Value);
 		}
 
 		public void SetCustomContent(Transform content)

@@ -1,7 +1,5 @@
 using Sh.Storage;
 using Sh.UI;
-using Sh.UnityResources.Sprites;
-using Sh.UnityUI.Dialogs.Gemstones.ExtractGemstone;
 using UnityEngine;
 using UnityEngine.UI;
  

@@ -1,7 +1,6 @@
 using System;
 using Sh.Storage;
 using Sh.UI;
-using Sh.UnityResources.Sprites;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;

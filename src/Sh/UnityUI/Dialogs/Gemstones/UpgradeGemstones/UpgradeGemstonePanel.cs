@@ -9,8 +9,6 @@ using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Storage;
 using Sh.UI;
-using Sh.UnityUI.Dialogs.GemstonesManagement.Inventory.Carousel;
-using Sh.UnityUI.Dialogs.GemstonesManagement.Inventory.Carousel.Listeners;
 using Sh.UnityUI.Dialogs.Tourney;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.ProgressBars;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Sh.Crusade
+namespace Sh.UnityUI.Dialogs.Crusade.CreateSquad
 {
     /// <summary>
     /// The squad a crusade starts with, filled in by the squad dialog's pages: unit ids in slot

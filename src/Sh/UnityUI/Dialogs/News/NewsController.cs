@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using Scripts.UnityUI.Dialogs.AdminMessages;
+using Sh.News;
+using Sh.ServerInteraction;
+
+namespace Sh.UnityUI.Dialogs.News
+{
+    /// <summary>
+    /// The location's news: the admin messages the server sent and the session's own news
+    /// (notifications, offers, votes). Counts the unread ones for the main screen's badge and
+    /// opens the news dialog.
+    /// </summary>
+    public class NewsController
+    {
+        public readonly LockableVoidEvent ChangedEvent = new LockableVoidEvent();
+
+        private readonly List<AdminMessagesResponse.Types.AdminMessageEntry> _adminMessages =
+            new List<AdminMessagesResponse.Types.AdminMessageEntry>();
+
+        private readonly CustomNewsAggregator _customNews;
+
+        public NewsController()
+        {
+            _customNews = Main.Instance.Session.NewsAggregator;
+            _customNews.ChangedEvent.Add(ChangedEvent.Call);
+        }
+
+        public void SetAdminMessages(IList<AdminMessagesResponse.Types.AdminMessageEntry> messages)
+        {
+            _adminMessages.Clear();
+            _adminMessages.AddRange(messages);
+            ChangedEvent.Call();
+        }
+
+        public int GetNonReadNewsCount()
+        {
+            return _adminMessages.Count(e => !e.IsRead) + _customNews.Messages.Count(m => !m.WasRead && !m.IsExpired());
+        }
+
+        public void ShowNews()
+        {
+            var dialog = Main.Instance.GuiManager.ShowDialog<NewsDialog>();
+            // The session's own news are personal messages: they go to the mail tab.
+            dialog.Init(new List<INewsMessage>(_customNews.Messages), new List<INewsMessage>(), new List<INewsMessage>(), ChangedEvent.Call);
+        }
+
+        public void Dispose()
+        {
+            _customNews.ChangedEvent.Remove(ChangedEvent.Call);
+        }
+    }
+}
