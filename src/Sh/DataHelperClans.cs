@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Sh.Clans;
+using ClanResource = Sh.Clans.ClanResource;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Utils.Log;

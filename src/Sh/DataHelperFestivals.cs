@@ -16,7 +16,7 @@ namespace Sh
 	{
 		private readonly IMessagesDictionary<Festival> _festivalsData;
 		private readonly IMessagesDictionary<FestivalTravelZone> _festivalTravelZonesData;
-		private readonly IMessagesDictionary<FestivalShop> _shops;
+		private readonly IMessagesDictionary<Settings.FestivalShop> _shops;
 		private readonly IMessagesCollection<ShopGood> _shopGoods;
 		private readonly IMessagesDictionary<FestivalGlobalProgress> _globalProgresses;
 		
@@ -26,7 +26,7 @@ namespace Sh
 		{
 			_festivalsData = MessagesReaderFactory.CreateForRepeatedWithId(Festival.DefaultInstance, 818u);
 			_festivalTravelZonesData = MessagesReaderFactory.CreateForRepeatedWithId(FestivalTravelZone.DefaultInstance, 922u);
-			_shops = MessagesReaderFactory.CreateForRepeatedWithId(FestivalShop.DefaultInstance, 850u);
+			_shops = MessagesReaderFactory.CreateForRepeatedWithId(Settings.FestivalShop.DefaultInstance, 850u);
 			_shopGoods = MessagesReaderFactory.CreateForRepeated(ShopGood.DefaultInstance, 858u);
 			_globalProgresses = MessagesReaderFactory.CreateForRepeatedWithId(FestivalGlobalProgress.DefaultInstance,
 				970u);
@@ -67,9 +67,9 @@ namespace Sh
 		}
 
 		[CanBeNull]
-		public FestivalShop GetShopById(int id)
+		public Settings.FestivalShop GetShopById(int id)
 		{
-			FestivalShop res;
+			Settings.FestivalShop res;
 			if (_shops.TryGetValue(id, out res))
 			{
 				return res;
@@ -98,7 +98,7 @@ namespace Sh
 					ShopFestivalContent shopContent = content.GetExtension(ShopFestivalContent.Ext);
 					if (shopContent != null)
 					{
-						FestivalShop shop = GetShopById(shopContent.ShopId);
+						Settings.FestivalShop shop = GetShopById(shopContent.ShopId);
 						if (shop != null && shop.VisualSettings.Type == shopType)
 						{
 							return shop.Id;
@@ -131,7 +131,7 @@ namespace Sh
 					case ShopGood.Types.Type.PREMIUM_GOOD:
 						purhases.AddRange(PurcahsesFromPremium(shopGood));
 						break;
-					case ShopGood.Types.Type.REWARDS_LIST_GOOD:
+					case ShopGood.Types.Type.REWARD_LIST_GOOD:
 						RealPurchase rewardPurchase = PurchaseFromRewardPack(shopGood);
 						if(rewardPurchase != null)
 							purhases.Add(rewardPurchase);
@@ -148,7 +148,7 @@ namespace Sh
 					case ShopGood.Types.Type.PERIODIC_CHEST_GOOD:
 					case ShopGood.Types.Type.AUTO_CLICKER_GOOD:
 					case ShopGood.Types.Type.GENERATED_EQUIPMENT_GOOD:
-					case ShopGood.Types.Type.ADS_CHEST:
+					case ShopGood.Types.Type.ADS_CHEST_GOOD:
 						break;
 					default:
 						// Each known good type is listed explicitly, so a type added to the enum

@@ -9,10 +9,10 @@ namespace Sh {
     /// Languages kept as a plain list, so lookups by id are linear scans.
     /// </summary>
     public class DataHelperLocales : IDataHelperElement {
-        private readonly IMessagesCollection<Locale> _locales;
+        private readonly IMessagesCollection<Settings.Locale> _locales;
 
         public DataHelperLocales() {
-            _locales = MessagesReaderFactory.CreateForRepeated(Locale.DefaultInstance, 554u);
+            _locales = MessagesReaderFactory.CreateForRepeated(Settings.Locale.DefaultInstance, 554u);
         }
 
         public void SetDataReader(LazyCodedInputStreamReader reader) {
@@ -30,7 +30,7 @@ namespace Sh {
         /// <summary>
         /// An unknown id is logged and answered with the default locale, never null.
         /// </summary>
-        public Locale GetLocale(int localeId) {
+        public Settings.Locale GetLocale(int localeId) {
             var locale = _locales.GetCollection().FirstOrDefault(_ => _.Id == localeId);
             if (locale == null) {
                 Logger.Error("GetLocale no locale with id " + localeId);
@@ -43,11 +43,11 @@ namespace Sh {
         /// The first locale in settings order acts as the default; with none loaded the protobuf
         /// default instance is returned instead.
         /// </summary>
-        public Locale GetDefault() {
-            return _locales.GetCollection().Count > 0 ? _locales.GetCollection()[0] : Locale.DefaultInstance;
+        public Settings.Locale GetDefault() {
+            return _locales.GetCollection().Count > 0 ? _locales.GetCollection()[0] : Settings.Locale.DefaultInstance;
         }
 
-        public IList<Locale> GetAll() {
+        public IList<Settings.Locale> GetAll() {
             return _locales.GetCollection();
         }
     }

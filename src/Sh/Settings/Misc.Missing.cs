@@ -314,14 +314,24 @@ namespace Sh.Settings {
     private readonly int minMembershipTimeToParticipation_;
     private readonly int battleRoundDuration_;
     private readonly int activeMapRefreshInterval_;
+    private readonly global::Sh.Settings.ClanWarsSettings.Types.ClanWarChatSettings clanWarChatSettings_;
+    private readonly global::Sh.Settings.ClanWarsSettings.Types.ClanWarSchedule clanWarSchedule_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone> settingsByThrone_;
+    private readonly global::Sh.Settings.ClanResourceRewardSettings rewardSettings_;
+    private readonly global::Sh.Settings.ClanWarsSettings.Types.RatingSettings ratingSettings_;
 
     private ClanWarsSettings() { }
 
-    public ClanWarsSettings(int _requiredClanMembersForRequestSubmit, int _minMembershipTimeToParticipation, int _battleRoundDuration, int _activeMapRefreshInterval) {
+    public ClanWarsSettings(int _requiredClanMembersForRequestSubmit, int _minMembershipTimeToParticipation, int _battleRoundDuration, int _activeMapRefreshInterval, global::Sh.Settings.ClanWarsSettings.Types.ClanWarChatSettings _clanWarChatSettings, global::Sh.Settings.ClanWarsSettings.Types.ClanWarSchedule _clanWarSchedule, scg::IList<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone> _settingsByThrone, global::Sh.Settings.ClanResourceRewardSettings _rewardSettings, global::Sh.Settings.ClanWarsSettings.Types.RatingSettings _ratingSettings) {
       requiredClanMembersForRequestSubmit_ = _requiredClanMembersForRequestSubmit;
       minMembershipTimeToParticipation_ = _minMembershipTimeToParticipation;
       battleRoundDuration_ = _battleRoundDuration;
       activeMapRefreshInterval_ = _activeMapRefreshInterval;
+      clanWarChatSettings_ = _clanWarChatSettings;
+      clanWarSchedule_ = _clanWarSchedule;
+      settingsByThrone_ = _settingsByThrone != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone>(_settingsByThrone) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone>();
+      rewardSettings_ = _rewardSettings;
+      ratingSettings_ = _ratingSettings;
     }
 
     public ClanWarsSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -359,13 +369,39 @@ namespace Sh.Settings {
             input.ReadInt32(out activeMapRefreshInterval_);
             break;
           }
+          case 42:
+          {
+            clanWarChatSettings_ = input.ReadMessage(global::Sh.Settings.ClanWarsSettings.Types.ClanWarChatSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 50:
+          {
+            clanWarSchedule_ = input.ReadMessage(global::Sh.Settings.ClanWarsSettings.Types.ClanWarSchedule.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 58:
+          {
+            settingsByThrone_ = input.ReadMessageArray<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone>(tag, global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 66:
+          {
+            rewardSettings_ = input.ReadMessage(global::Sh.Settings.ClanResourceRewardSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 74:
+          {
+            ratingSettings_ = input.ReadMessage(global::Sh.Settings.ClanWarsSettings.Types.RatingSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (settingsByThrone_ == null) settingsByThrone_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone>();
       input.CheckLastTagZero();
     }
 
     static ClanWarsSettings() {
-      defaultInstance = new ClanWarsSettings(0, 0, 0, 0);
+      defaultInstance = new ClanWarsSettings(0, 0, 0, 0, (global::Sh.Settings.ClanWarsSettings.Types.ClanWarChatSettings) null, (global::Sh.Settings.ClanWarsSettings.Types.ClanWarSchedule) null, (scg::IList<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone>) null, (global::Sh.Settings.ClanResourceRewardSettings) null, (global::Sh.Settings.ClanWarsSettings.Types.RatingSettings) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -396,12 +432,68 @@ namespace Sh.Settings {
       get { return activeMapRefreshInterval_; }
     }
 
+    public bool HasClanWarChatSettings {
+      get { return clanWarChatSettings_ != null; }
+    }
+    public global::Sh.Settings.ClanWarsSettings.Types.ClanWarChatSettings ClanWarChatSettings {
+      get { return clanWarChatSettings_; }
+    }
+
+    public bool HasClanWarSchedule {
+      get { return clanWarSchedule_ != null; }
+    }
+    public global::Sh.Settings.ClanWarsSettings.Types.ClanWarSchedule ClanWarSchedule {
+      get { return clanWarSchedule_; }
+    }
+
+    public bool SettingsByThroneNullOrEmpty {
+      get { return settingsByThrone_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone> SettingsByThroneList {
+      get { return settingsByThrone_; }
+    }
+    public int SettingsByThroneCount {
+      get { return settingsByThrone_.Count; }
+    }
+    public global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone GetSettingsByThrone(int index) {
+      return settingsByThrone_[index];
+    }
+
+    public bool HasRewardSettings {
+      get { return rewardSettings_ != null; }
+    }
+    public global::Sh.Settings.ClanResourceRewardSettings RewardSettings {
+      get { return rewardSettings_; }
+    }
+
+    public bool HasRatingSettings {
+      get { return ratingSettings_ != null; }
+    }
+    public global::Sh.Settings.ClanWarsSettings.Types.RatingSettings RatingSettings {
+      get { return ratingSettings_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, requiredClanMembersForRequestSubmit_);
       output.WriteInt32(2, minMembershipTimeToParticipation_);
       output.WriteInt32(3, battleRoundDuration_);
       output.WriteInt32(4, activeMapRefreshInterval_);
+      if (clanWarChatSettings_ != null) {
+        output.WriteMessage(5, clanWarChatSettings_);
+      }
+      if (clanWarSchedule_ != null) {
+        output.WriteMessage(6, clanWarSchedule_);
+      }
+      if (settingsByThrone_.Count > 0) {
+        output.WriteMessageArray(7, settingsByThrone_);
+      }
+      if (rewardSettings_ != null) {
+        output.WriteMessage(8, rewardSettings_);
+      }
+      if (ratingSettings_ != null) {
+        output.WriteMessage(9, ratingSettings_);
+      }
     }
 
     public override int SerializedSize {
@@ -414,6 +506,21 @@ namespace Sh.Settings {
       size += pb::CodedOutputStream.ComputeInt32Size(2, minMembershipTimeToParticipation_);
       size += pb::CodedOutputStream.ComputeInt32Size(3, battleRoundDuration_);
       size += pb::CodedOutputStream.ComputeInt32Size(4, activeMapRefreshInterval_);
+      if (clanWarChatSettings_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, clanWarChatSettings_);
+      }
+      if (clanWarSchedule_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, clanWarSchedule_);
+      }
+      foreach (global::Sh.Settings.ClanWarsSettings.Types.SettingsByThrone element in settingsByThrone_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(7, element);
+      }
+      if (rewardSettings_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(8, rewardSettings_);
+      }
+      if (ratingSettings_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(9, ratingSettings_);
+      }
       return size;
     }
 
@@ -428,6 +535,16 @@ namespace Sh.Settings {
       if (!minMembershipTimeToParticipation_.Equals(other.minMembershipTimeToParticipation_)) return false;
       if (!battleRoundDuration_.Equals(other.battleRoundDuration_)) return false;
       if (!activeMapRefreshInterval_.Equals(other.activeMapRefreshInterval_)) return false;
+      if (!object.Equals(clanWarChatSettings_, other.clanWarChatSettings_)) return false;
+      if (!object.Equals(clanWarSchedule_, other.clanWarSchedule_)) return false;
+      if (settingsByThrone_ != other.settingsByThrone_) {
+        if (settingsByThrone_.Count != other.settingsByThrone_.Count) return false;
+        for (int ix = 0; ix < settingsByThrone_.Count; ix++) {
+          if (!settingsByThrone_[ix].Equals(other.settingsByThrone_[ix])) return false;
+        }
+      }
+      if (!object.Equals(rewardSettings_, other.rewardSettings_)) return false;
+      if (!object.Equals(ratingSettings_, other.ratingSettings_)) return false;
       return true;
     }
 
@@ -436,11 +553,520 @@ namespace Sh.Settings {
       PrintField("minMembershipTimeToParticipation", true, minMembershipTimeToParticipation_, writer);
       PrintField("battleRoundDuration", true, battleRoundDuration_, writer);
       PrintField("activeMapRefreshInterval", true, activeMapRefreshInterval_, writer);
+      PrintField("clanWarChatSettings", clanWarChatSettings_ != null, clanWarChatSettings_, writer);
+      PrintField("clanWarSchedule", clanWarSchedule_ != null, clanWarSchedule_, writer);
+      PrintField("settingsByThrone", settingsByThrone_, writer);
+      PrintField("rewardSettings", rewardSettings_ != null, rewardSettings_, writer);
+      PrintField("ratingSettings", ratingSettings_ != null, ratingSettings_, writer);
     }
 
     #region Nested types
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ClanWarChatSettings : pb::GeneratedMessageLite<ClanWarChatSettings> {
+        private static readonly ClanWarChatSettings defaultInstance;
+
+        private readonly int chatFinishTimeSec_;
+        private readonly int messageCooldown_;
+
+        private ClanWarChatSettings() { }
+
+        public ClanWarChatSettings(int _chatFinishTimeSec, int _messageCooldown) {
+          chatFinishTimeSec_ = _chatFinishTimeSec;
+          messageCooldown_ = _messageCooldown;
+        }
+
+        public ClanWarChatSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out chatFinishTimeSec_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out messageCooldown_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static ClanWarChatSettings() {
+          defaultInstance = new ClanWarChatSettings(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ClanWarChatSettings(input, extensionRegistry);
+        }
+
+        public static ClanWarChatSettings DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ClanWarChatSettings DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ChatFinishTimeSec {
+          get { return chatFinishTimeSec_; }
+        }
+
+        public int MessageCooldown {
+          get { return messageCooldown_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, chatFinishTimeSec_);
+          output.WriteInt32(2, messageCooldown_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, chatFinishTimeSec_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, messageCooldown_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ClanWarChatSettings other = obj as ClanWarChatSettings;
+          if (other == null) return false;
+          if (!chatFinishTimeSec_.Equals(other.chatFinishTimeSec_)) return false;
+          if (!messageCooldown_.Equals(other.messageCooldown_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("chatFinishTimeSec", true, chatFinishTimeSec_, writer);
+          PrintField("messageCooldown", true, messageCooldown_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ClanWarSchedule : pb::GeneratedMessageLite<ClanWarSchedule> {
+        private static readonly ClanWarSchedule defaultInstance;
+
+        private readonly int battlesDuration_;
+
+        private ClanWarSchedule() { }
+
+        public ClanWarSchedule(int _battlesDuration) {
+          battlesDuration_ = _battlesDuration;
+        }
+
+        public ClanWarSchedule(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out battlesDuration_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static ClanWarSchedule() {
+          defaultInstance = new ClanWarSchedule(0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ClanWarSchedule(input, extensionRegistry);
+        }
+
+        public static ClanWarSchedule DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ClanWarSchedule DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int BattlesDuration {
+          get { return battlesDuration_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, battlesDuration_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, battlesDuration_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ClanWarSchedule other = obj as ClanWarSchedule;
+          if (other == null) return false;
+          if (!battlesDuration_.Equals(other.battlesDuration_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("battlesDuration", true, battlesDuration_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class SettingsByThrone : pb::GeneratedMessageLite<SettingsByThrone> {
+        private static readonly SettingsByThrone defaultInstance;
+
+        private readonly int throne_;
+        private readonly int placeSquadFoodPrice_;
+
+        private SettingsByThrone() { }
+
+        public SettingsByThrone(int _throne, int _placeSquadFoodPrice) {
+          throne_ = _throne;
+          placeSquadFoodPrice_ = _placeSquadFoodPrice;
+        }
+
+        public SettingsByThrone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out throne_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out placeSquadFoodPrice_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static SettingsByThrone() {
+          defaultInstance = new SettingsByThrone(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new SettingsByThrone(input, extensionRegistry);
+        }
+
+        public static SettingsByThrone DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override SettingsByThrone DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Throne {
+          get { return throne_; }
+        }
+
+        public int PlaceSquadFoodPrice {
+          get { return placeSquadFoodPrice_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, throne_);
+          output.WriteInt32(2, placeSquadFoodPrice_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, throne_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, placeSquadFoodPrice_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          SettingsByThrone other = obj as SettingsByThrone;
+          if (other == null) return false;
+          if (!throne_.Equals(other.throne_)) return false;
+          if (!placeSquadFoodPrice_.Equals(other.placeSquadFoodPrice_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("throne", true, throne_, writer);
+          PrintField("placeSquadFoodPrice", true, placeSquadFoodPrice_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class RatingSettings : pb::GeneratedMessageLite<RatingSettings> {
+        private static readonly RatingSettings defaultInstance;
+
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating> activityRatings_;
+
+        private RatingSettings() { }
+
+        public RatingSettings(scg::IList<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating> _activityRatings) {
+          activityRatings_ = _activityRatings != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating>(_activityRatings) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating>();
+        }
+
+        public RatingSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                activityRatings_ = input.ReadMessageArray<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating>(tag, global::Sh.Settings.ClanWarsSettings.Types.ActivityRating.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (activityRatings_ == null) activityRatings_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating>();
+          input.CheckLastTagZero();
+        }
+
+        static RatingSettings() {
+          defaultInstance = new RatingSettings((scg::IList<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new RatingSettings(input, extensionRegistry);
+        }
+
+        public static RatingSettings DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override RatingSettings DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool ActivityRatingsNullOrEmpty {
+          get { return activityRatings_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.ClanWarsSettings.Types.ActivityRating> ActivityRatingsList {
+          get { return activityRatings_; }
+        }
+        public int ActivityRatingsCount {
+          get { return activityRatings_.Count; }
+        }
+        public global::Sh.Settings.ClanWarsSettings.Types.ActivityRating GetActivityRatings(int index) {
+          return activityRatings_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (activityRatings_.Count > 0) {
+            output.WriteMessageArray(1, activityRatings_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          foreach (global::Sh.Settings.ClanWarsSettings.Types.ActivityRating element in activityRatings_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          RatingSettings other = obj as RatingSettings;
+          if (other == null) return false;
+          if (activityRatings_ != other.activityRatings_) {
+            if (activityRatings_.Count != other.activityRatings_.Count) return false;
+            for (int ix = 0; ix < activityRatings_.Count; ix++) {
+              if (!activityRatings_[ix].Equals(other.activityRatings_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("activityRatings", activityRatings_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ActivityRating : pb::GeneratedMessageLite<ActivityRating> {
+        private static readonly ActivityRating defaultInstance;
+
+        private readonly global::Sh.Settings.ClanWarsSettings.Types.ClanWarActivityType type_;
+        private readonly int rating_;
+
+        private ActivityRating() { }
+
+        public ActivityRating(global::Sh.Settings.ClanWarsSettings.Types.ClanWarActivityType _type, int _rating) {
+          type_ = _type;
+          rating_ = _rating;
+        }
+
+        public ActivityRating(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref type_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out rating_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static ActivityRating() {
+          defaultInstance = new ActivityRating(default(global::Sh.Settings.ClanWarsSettings.Types.ClanWarActivityType), 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ActivityRating(input, extensionRegistry);
+        }
+
+        public static ActivityRating DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ActivityRating DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.ClanWarsSettings.Types.ClanWarActivityType Type {
+          get { return type_; }
+        }
+
+        public int Rating {
+          get { return rating_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) type_, type_);
+          output.WriteInt32(2, rating_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) type_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, rating_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ActivityRating other = obj as ActivityRating;
+          if (other == null) return false;
+          if (!type_.Equals(other.type_)) return false;
+          if (!rating_.Equals(other.rating_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("type", true, type_, writer);
+          PrintField("rating", true, rating_, writer);
+        }
+      }
+
       public enum ClanWarActivityType {
         PARTICIPATE_CLAN_WAR = 0,
         ATTACK_CLAN_WAR_POINT = 1,
@@ -448,6 +1074,222 @@ namespace Sh.Settings {
         CLAN_WAR_PLACE_1 = 3,
         CLAN_WAR_PLACE_2 = 4,
         CLAN_WAR_PLACE_3 = 5,
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ClanResourceRewardSettings : pb::GeneratedMessageLite<ClanResourceRewardSettings> {
+    private static readonly ClanResourceRewardSettings defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress> rewardsProgress_;
+
+    private ClanResourceRewardSettings() { }
+
+    public ClanResourceRewardSettings(scg::IList<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress> _rewardsProgress) {
+      rewardsProgress_ = _rewardsProgress != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress>(_rewardsProgress) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress>();
+    }
+
+    public ClanResourceRewardSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            rewardsProgress_ = input.ReadMessageArray<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress>(tag, global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (rewardsProgress_ == null) rewardsProgress_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress>();
+      input.CheckLastTagZero();
+    }
+
+    static ClanResourceRewardSettings() {
+      defaultInstance = new ClanResourceRewardSettings((scg::IList<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ClanResourceRewardSettings(input, extensionRegistry);
+    }
+
+    public static ClanResourceRewardSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ClanResourceRewardSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool RewardsProgressNullOrEmpty {
+      get { return rewardsProgress_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress> RewardsProgressList {
+      get { return rewardsProgress_; }
+    }
+    public int RewardsProgressCount {
+      get { return rewardsProgress_.Count; }
+    }
+    public global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress GetRewardsProgress(int index) {
+      return rewardsProgress_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (rewardsProgress_.Count > 0) {
+        output.WriteMessageArray(1, rewardsProgress_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.ClanResourceRewardSettings.Types.RewardProgress element in rewardsProgress_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ClanResourceRewardSettings other = obj as ClanResourceRewardSettings;
+      if (other == null) return false;
+      if (rewardsProgress_ != other.rewardsProgress_) {
+        if (rewardsProgress_.Count != other.rewardsProgress_.Count) return false;
+        for (int ix = 0; ix < rewardsProgress_.Count; ix++) {
+          if (!rewardsProgress_[ix].Equals(other.rewardsProgress_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("rewardsProgress", rewardsProgress_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class RewardProgress : pb::GeneratedMessageLite<RewardProgress> {
+        private static readonly RewardProgress defaultInstance;
+
+        private readonly int chestId_;
+        private readonly int requiredClanResources_;
+
+        private RewardProgress() { }
+
+        public RewardProgress(int _chestId, int _requiredClanResources) {
+          chestId_ = _chestId;
+          requiredClanResources_ = _requiredClanResources;
+        }
+
+        public RewardProgress(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out chestId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out requiredClanResources_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static RewardProgress() {
+          defaultInstance = new RewardProgress(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new RewardProgress(input, extensionRegistry);
+        }
+
+        public static RewardProgress DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override RewardProgress DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ChestId {
+          get { return chestId_; }
+        }
+
+        public int RequiredClanResources {
+          get { return requiredClanResources_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, chestId_);
+          output.WriteInt32(2, requiredClanResources_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, chestId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, requiredClanResources_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          RewardProgress other = obj as RewardProgress;
+          if (other == null) return false;
+          if (!chestId_.Equals(other.chestId_)) return false;
+          if (!requiredClanResources_.Equals(other.requiredClanResources_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("chestId", true, chestId_, writer);
+          PrintField("requiredClanResources", true, requiredClanResources_, writer);
+        }
       }
 
     }
@@ -1007,8 +1849,14 @@ namespace Sh.Settings {
   public sealed class Advertising : pb::GeneratedMessageLite<Advertising> {
     private static readonly Advertising defaultInstance;
 
+    private readonly int adsId_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone> watchRewards_;
 
-    public Advertising() {
+    private Advertising() { }
+
+    public Advertising(int _adsId, scg::IList<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone> _watchRewards) {
+      adsId_ = _adsId;
+      watchRewards_ = _watchRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone>(_watchRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone>();
     }
 
     public Advertising(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1026,13 +1874,24 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out adsId_);
+            break;
+          }
+          case 18:
+          {
+            watchRewards_ = input.ReadMessageArray<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone>(tag, global::Sh.Settings.Advertising.Types.WatchRewardsByThrone.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (watchRewards_ == null) watchRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone>();
       input.CheckLastTagZero();
     }
 
     static Advertising() {
-      defaultInstance = new Advertising();
+      defaultInstance = new Advertising(0, (scg::IList<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1047,8 +1906,29 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public int AdsId {
+      get { return adsId_; }
+    }
+
+    public bool WatchRewardsNullOrEmpty {
+      get { return watchRewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Advertising.Types.WatchRewardsByThrone> WatchRewardsList {
+      get { return watchRewards_; }
+    }
+    public int WatchRewardsCount {
+      get { return watchRewards_.Count; }
+    }
+    public global::Sh.Settings.Advertising.Types.WatchRewardsByThrone GetWatchRewards(int index) {
+      return watchRewards_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, adsId_);
+      if (watchRewards_.Count > 0) {
+        output.WriteMessageArray(2, watchRewards_);
+      }
     }
 
     public override int SerializedSize {
@@ -1057,6 +1937,10 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, adsId_);
+      foreach (global::Sh.Settings.Advertising.Types.WatchRewardsByThrone element in watchRewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -1067,11 +1951,114 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       Advertising other = obj as Advertising;
       if (other == null) return false;
+      if (!adsId_.Equals(other.adsId_)) return false;
+      if (watchRewards_ != other.watchRewards_) {
+        if (watchRewards_.Count != other.watchRewards_.Count) return false;
+        for (int ix = 0; ix < watchRewards_.Count; ix++) {
+          if (!watchRewards_[ix].Equals(other.watchRewards_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("adsId", true, adsId_, writer);
+      PrintField("watchRewards", watchRewards_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class WatchRewardsByThrone : pb::GeneratedMessageLite<WatchRewardsByThrone> {
+        private static readonly WatchRewardsByThrone defaultInstance;
+
+        private readonly int fromThrone_;
+
+        private WatchRewardsByThrone() { }
+
+        public WatchRewardsByThrone(int _fromThrone) {
+          fromThrone_ = _fromThrone;
+        }
+
+        public WatchRewardsByThrone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out fromThrone_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static WatchRewardsByThrone() {
+          defaultInstance = new WatchRewardsByThrone(0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new WatchRewardsByThrone(input, extensionRegistry);
+        }
+
+        public static WatchRewardsByThrone DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override WatchRewardsByThrone DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int FromThrone {
+          get { return fromThrone_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, fromThrone_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, fromThrone_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          WatchRewardsByThrone other = obj as WatchRewardsByThrone;
+          if (other == null) return false;
+          if (!fromThrone_.Equals(other.fromThrone_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("fromThrone", true, fromThrone_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2415,12 +3402,14 @@ namespace Sh.Settings {
 
     private readonly int maxDonatePiecesCountPerDay_;
     private readonly int maxDonatePiecesCountPerBid_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade> settingsPerGrade_;
 
     private ClanDonateSettings() { }
 
-    public ClanDonateSettings(int _maxDonatePiecesCountPerDay, int _maxDonatePiecesCountPerBid) {
+    public ClanDonateSettings(int _maxDonatePiecesCountPerDay, int _maxDonatePiecesCountPerBid, scg::IList<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade> _settingsPerGrade) {
       maxDonatePiecesCountPerDay_ = _maxDonatePiecesCountPerDay;
       maxDonatePiecesCountPerBid_ = _maxDonatePiecesCountPerBid;
+      settingsPerGrade_ = _settingsPerGrade != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade>(_settingsPerGrade) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade>();
     }
 
     public ClanDonateSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2448,13 +3437,19 @@ namespace Sh.Settings {
             input.ReadInt32(out maxDonatePiecesCountPerBid_);
             break;
           }
+          case 26:
+          {
+            settingsPerGrade_ = input.ReadMessageArray<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade>(tag, global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (settingsPerGrade_ == null) settingsPerGrade_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade>();
       input.CheckLastTagZero();
     }
 
     static ClanDonateSettings() {
-      defaultInstance = new ClanDonateSettings(0, 0);
+      defaultInstance = new ClanDonateSettings(0, 0, (scg::IList<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2477,10 +3472,26 @@ namespace Sh.Settings {
       get { return maxDonatePiecesCountPerBid_; }
     }
 
+    public bool SettingsPerGradeNullOrEmpty {
+      get { return settingsPerGrade_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade> SettingsPerGradeList {
+      get { return settingsPerGrade_; }
+    }
+    public int SettingsPerGradeCount {
+      get { return settingsPerGrade_.Count; }
+    }
+    public global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade GetSettingsPerGrade(int index) {
+      return settingsPerGrade_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, maxDonatePiecesCountPerDay_);
       output.WriteInt32(2, maxDonatePiecesCountPerBid_);
+      if (settingsPerGrade_.Count > 0) {
+        output.WriteMessageArray(3, settingsPerGrade_);
+      }
     }
 
     public override int SerializedSize {
@@ -2491,6 +3502,9 @@ namespace Sh.Settings {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, maxDonatePiecesCountPerDay_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, maxDonatePiecesCountPerBid_);
+      foreach (global::Sh.Settings.ClanDonateSettings.Types.SettingsPerGrade element in settingsPerGrade_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
       return size;
     }
 
@@ -2503,13 +3517,281 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (!maxDonatePiecesCountPerDay_.Equals(other.maxDonatePiecesCountPerDay_)) return false;
       if (!maxDonatePiecesCountPerBid_.Equals(other.maxDonatePiecesCountPerBid_)) return false;
+      if (settingsPerGrade_ != other.settingsPerGrade_) {
+        if (settingsPerGrade_.Count != other.settingsPerGrade_.Count) return false;
+        for (int ix = 0; ix < settingsPerGrade_.Count; ix++) {
+          if (!settingsPerGrade_[ix].Equals(other.settingsPerGrade_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("maxDonatePiecesCountPerDay", true, maxDonatePiecesCountPerDay_, writer);
       PrintField("maxDonatePiecesCountPerBid", true, maxDonatePiecesCountPerBid_, writer);
+      PrintField("settingsPerGrade", settingsPerGrade_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class SettingsPerGrade : pb::GeneratedMessageLite<SettingsPerGrade> {
+        private static readonly SettingsPerGrade defaultInstance;
+
+        private readonly int grade_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting> resourceDonateSetting_;
+        private readonly int donateBidCdSec_;
+
+        private SettingsPerGrade() { }
+
+        public SettingsPerGrade(int _grade, scg::IList<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting> _resourceDonateSetting, int _donateBidCdSec) {
+          grade_ = _grade;
+          resourceDonateSetting_ = _resourceDonateSetting != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting>(_resourceDonateSetting) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting>();
+          donateBidCdSec_ = _donateBidCdSec;
+        }
+
+        public SettingsPerGrade(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out grade_);
+                break;
+              }
+              case 18:
+              {
+                resourceDonateSetting_ = input.ReadMessageArray<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting>(tag, global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out donateBidCdSec_);
+                break;
+              }
+            }
+          }
+          if (resourceDonateSetting_ == null) resourceDonateSetting_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting>();
+          input.CheckLastTagZero();
+        }
+
+        static SettingsPerGrade() {
+          defaultInstance = new SettingsPerGrade(0, (scg::IList<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting>) null, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new SettingsPerGrade(input, extensionRegistry);
+        }
+
+        public static SettingsPerGrade DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override SettingsPerGrade DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Grade {
+          get { return grade_; }
+        }
+
+        public bool ResourceDonateSettingNullOrEmpty {
+          get { return resourceDonateSetting_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting> ResourceDonateSettingList {
+          get { return resourceDonateSetting_; }
+        }
+        public int ResourceDonateSettingCount {
+          get { return resourceDonateSetting_.Count; }
+        }
+        public global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting GetResourceDonateSetting(int index) {
+          return resourceDonateSetting_[index];
+        }
+
+        public int DonateBidCdSec {
+          get { return donateBidCdSec_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, grade_);
+          if (resourceDonateSetting_.Count > 0) {
+            output.WriteMessageArray(2, resourceDonateSetting_);
+          }
+          output.WriteInt32(3, donateBidCdSec_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, grade_);
+          foreach (global::Sh.Settings.ClanDonateSettings.Types.ResourceDonateSetting element in resourceDonateSetting_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(3, donateBidCdSec_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          SettingsPerGrade other = obj as SettingsPerGrade;
+          if (other == null) return false;
+          if (!grade_.Equals(other.grade_)) return false;
+          if (resourceDonateSetting_ != other.resourceDonateSetting_) {
+            if (resourceDonateSetting_.Count != other.resourceDonateSetting_.Count) return false;
+            for (int ix = 0; ix < resourceDonateSetting_.Count; ix++) {
+              if (!resourceDonateSetting_[ix].Equals(other.resourceDonateSetting_[ix])) return false;
+            }
+          }
+          if (!donateBidCdSec_.Equals(other.donateBidCdSec_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("grade", true, grade_, writer);
+          PrintField("resourceDonateSetting", resourceDonateSetting_, writer);
+          PrintField("donateBidCdSec", true, donateBidCdSec_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ResourceDonateSetting : pb::GeneratedMessageLite<ResourceDonateSetting> {
+        private static readonly ResourceDonateSetting defaultInstance;
+
+        private readonly global::Sh.Settings.ResourceType resourceType_;
+        private readonly int donatePieceSize_;
+        private readonly int donatePiecesCount_;
+
+        private ResourceDonateSetting() { }
+
+        public ResourceDonateSetting(global::Sh.Settings.ResourceType _resourceType, int _donatePieceSize, int _donatePiecesCount) {
+          resourceType_ = _resourceType;
+          donatePieceSize_ = _donatePieceSize;
+          donatePiecesCount_ = _donatePiecesCount;
+        }
+
+        public ResourceDonateSetting(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref resourceType_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out donatePieceSize_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out donatePiecesCount_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static ResourceDonateSetting() {
+          defaultInstance = new ResourceDonateSetting(default(global::Sh.Settings.ResourceType), 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ResourceDonateSetting(input, extensionRegistry);
+        }
+
+        public static ResourceDonateSetting DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ResourceDonateSetting DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.ResourceType ResourceType {
+          get { return resourceType_; }
+        }
+
+        public int DonatePieceSize {
+          get { return donatePieceSize_; }
+        }
+
+        public int DonatePiecesCount {
+          get { return donatePiecesCount_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) resourceType_, resourceType_);
+          output.WriteInt32(2, donatePieceSize_);
+          output.WriteInt32(3, donatePiecesCount_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) resourceType_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, donatePieceSize_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, donatePiecesCount_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ResourceDonateSetting other = obj as ResourceDonateSetting;
+          if (other == null) return false;
+          if (!resourceType_.Equals(other.resourceType_)) return false;
+          if (!donatePieceSize_.Equals(other.donatePieceSize_)) return false;
+          if (!donatePiecesCount_.Equals(other.donatePiecesCount_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("resourceType", true, resourceType_, writer);
+          PrintField("donatePieceSize", true, donatePieceSize_, writer);
+          PrintField("donatePiecesCount", true, donatePiecesCount_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -1400,8 +1400,12 @@ namespace Sh.Settings {
   public sealed class PlayerBackSettings : pb::GeneratedMessageLite<PlayerBackSettings> {
     private static readonly PlayerBackSettings defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.PlayerBackGroup> groups_;
 
-    public PlayerBackSettings() {
+    private PlayerBackSettings() { }
+
+    public PlayerBackSettings(scg::IList<global::Sh.Settings.PlayerBackGroup> _groups) {
+      groups_ = _groups != null ? new sco::ReadOnlyCollection<global::Sh.Settings.PlayerBackGroup>(_groups) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.PlayerBackGroup>();
     }
 
     public PlayerBackSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1419,13 +1423,19 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            groups_ = input.ReadMessageArray<global::Sh.Settings.PlayerBackGroup>(tag, global::Sh.Settings.PlayerBackGroup.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (groups_ == null) groups_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.PlayerBackGroup>();
       input.CheckLastTagZero();
     }
 
     static PlayerBackSettings() {
-      defaultInstance = new PlayerBackSettings();
+      defaultInstance = new PlayerBackSettings((scg::IList<global::Sh.Settings.PlayerBackGroup>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1440,8 +1450,24 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public bool GroupsNullOrEmpty {
+      get { return groups_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.PlayerBackGroup> GroupsList {
+      get { return groups_; }
+    }
+    public int GroupsCount {
+      get { return groups_.Count; }
+    }
+    public global::Sh.Settings.PlayerBackGroup GetGroups(int index) {
+      return groups_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (groups_.Count > 0) {
+        output.WriteMessageArray(1, groups_);
+      }
     }
 
     public override int SerializedSize {
@@ -1450,6 +1476,9 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.PlayerBackGroup element in groups_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
       return size;
     }
 
@@ -1460,10 +1489,17 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       PlayerBackSettings other = obj as PlayerBackSettings;
       if (other == null) return false;
+      if (groups_ != other.groups_) {
+        if (groups_.Count != other.groups_.Count) return false;
+        for (int ix = 0; ix < groups_.Count; ix++) {
+          if (!groups_[ix].Equals(other.groups_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("groups", groups_, writer);
     }
   }
 

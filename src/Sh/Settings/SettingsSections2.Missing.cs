@@ -1280,6 +1280,419 @@ namespace Sh.Settings {
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class RewardsPerParticipationType : pb::GeneratedMessageLite<RewardsPerParticipationType> {
+        private static readonly RewardsPerParticipationType defaultInstance;
+
+        private readonly global::Sh.ServerInteraction.TourneyParticipationType participationType_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace> rankedAwards_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.BattleReward> battleReward_;
+
+        private RewardsPerParticipationType() { }
+
+        public RewardsPerParticipationType(global::Sh.ServerInteraction.TourneyParticipationType _participationType, scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace> _rankedAwards, scg::IList<global::Sh.Settings.TourneySettings.Types.BattleReward> _battleReward) {
+          participationType_ = _participationType;
+          rankedAwards_ = _rankedAwards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>(_rankedAwards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>();
+          battleReward_ = _battleReward != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.BattleReward>(_battleReward) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.BattleReward>();
+        }
+
+        public RewardsPerParticipationType(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref participationType_);
+                break;
+              }
+              case 18:
+              {
+                rankedAwards_ = input.ReadMessageArray<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>(tag, global::Sh.Settings.TourneySettings.Types.RewardsPerPlace.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 26:
+              {
+                battleReward_ = input.ReadMessageArray<global::Sh.Settings.TourneySettings.Types.BattleReward>(tag, global::Sh.Settings.TourneySettings.Types.BattleReward.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (rankedAwards_ == null) rankedAwards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>();
+          if (battleReward_ == null) battleReward_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.BattleReward>();
+          input.CheckLastTagZero();
+        }
+
+        static RewardsPerParticipationType() {
+          defaultInstance = new RewardsPerParticipationType(default(global::Sh.ServerInteraction.TourneyParticipationType), (scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>) null, (scg::IList<global::Sh.Settings.TourneySettings.Types.BattleReward>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new RewardsPerParticipationType(input, extensionRegistry);
+        }
+
+        public static RewardsPerParticipationType DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override RewardsPerParticipationType DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.ServerInteraction.TourneyParticipationType ParticipationType {
+          get { return participationType_; }
+        }
+
+        public bool RankedAwardsNullOrEmpty {
+          get { return rankedAwards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace> RankedAwardsList {
+          get { return rankedAwards_; }
+        }
+        public int RankedAwardsCount {
+          get { return rankedAwards_.Count; }
+        }
+        public global::Sh.Settings.TourneySettings.Types.RewardsPerPlace GetRankedAwards(int index) {
+          return rankedAwards_[index];
+        }
+
+        public bool BattleRewardNullOrEmpty {
+          get { return battleReward_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.BattleReward> BattleRewardList {
+          get { return battleReward_; }
+        }
+        public int BattleRewardCount {
+          get { return battleReward_.Count; }
+        }
+        public global::Sh.Settings.TourneySettings.Types.BattleReward GetBattleReward(int index) {
+          return battleReward_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) participationType_, participationType_);
+          if (rankedAwards_.Count > 0) {
+            output.WriteMessageArray(2, rankedAwards_);
+          }
+          if (battleReward_.Count > 0) {
+            output.WriteMessageArray(3, battleReward_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) participationType_);
+          foreach (global::Sh.Settings.TourneySettings.Types.RewardsPerPlace element in rankedAwards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          foreach (global::Sh.Settings.TourneySettings.Types.BattleReward element in battleReward_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          RewardsPerParticipationType other = obj as RewardsPerParticipationType;
+          if (other == null) return false;
+          if (!participationType_.Equals(other.participationType_)) return false;
+          if (rankedAwards_ != other.rankedAwards_) {
+            if (rankedAwards_.Count != other.rankedAwards_.Count) return false;
+            for (int ix = 0; ix < rankedAwards_.Count; ix++) {
+              if (!rankedAwards_[ix].Equals(other.rankedAwards_[ix])) return false;
+            }
+          }
+          if (battleReward_ != other.battleReward_) {
+            if (battleReward_.Count != other.battleReward_.Count) return false;
+            for (int ix = 0; ix < battleReward_.Count; ix++) {
+              if (!battleReward_[ix].Equals(other.battleReward_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("participationType", true, participationType_, writer);
+          PrintField("rankedAwards", rankedAwards_, writer);
+          PrintField("battleReward", battleReward_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class RewardsPerPlace : pb::GeneratedMessageLite<RewardsPerPlace> {
+        private static readonly RewardsPerPlace defaultInstance;
+
+        private readonly global::Sh.Settings.IntRange places_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> awards_;
+
+        private RewardsPerPlace() { }
+
+        public RewardsPerPlace(global::Sh.Settings.IntRange _places, scg::IList<global::Sh.Settings.Reward> _awards) {
+          places_ = _places;
+          awards_ = _awards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_awards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+        }
+
+        public RewardsPerPlace(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                places_ = input.ReadMessage(global::Sh.Settings.IntRange.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 18:
+              {
+                awards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (awards_ == null) awards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          input.CheckLastTagZero();
+        }
+
+        static RewardsPerPlace() {
+          defaultInstance = new RewardsPerPlace((global::Sh.Settings.IntRange) null, (scg::IList<global::Sh.Settings.Reward>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new RewardsPerPlace(input, extensionRegistry);
+        }
+
+        public static RewardsPerPlace DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override RewardsPerPlace DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasPlaces {
+          get { return places_ != null; }
+        }
+        public global::Sh.Settings.IntRange Places {
+          get { return places_; }
+        }
+
+        public bool AwardsNullOrEmpty {
+          get { return awards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> AwardsList {
+          get { return awards_; }
+        }
+        public int AwardsCount {
+          get { return awards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetAwards(int index) {
+          return awards_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (places_ != null) {
+            output.WriteMessage(1, places_);
+          }
+          if (awards_.Count > 0) {
+            output.WriteMessageArray(2, awards_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (places_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(1, places_);
+          }
+          foreach (global::Sh.Settings.Reward element in awards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          RewardsPerPlace other = obj as RewardsPerPlace;
+          if (other == null) return false;
+          if (!object.Equals(places_, other.places_)) return false;
+          if (awards_ != other.awards_) {
+            if (awards_.Count != other.awards_.Count) return false;
+            for (int ix = 0; ix < awards_.Count; ix++) {
+              if (!awards_[ix].Equals(other.awards_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("places", places_ != null, places_, writer);
+          PrintField("awards", awards_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class BattleReward : pb::GeneratedMessageLite<BattleReward> {
+        private static readonly BattleReward defaultInstance;
+
+        private readonly int battleNum_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+
+        private BattleReward() { }
+
+        public BattleReward(int _battleNum, scg::IList<global::Sh.Settings.Reward> _rewards) {
+          battleNum_ = _battleNum;
+          rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+        }
+
+        public BattleReward(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out battleNum_);
+                break;
+              }
+              case 18:
+              {
+                rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          input.CheckLastTagZero();
+        }
+
+        static BattleReward() {
+          defaultInstance = new BattleReward(0, (scg::IList<global::Sh.Settings.Reward>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new BattleReward(input, extensionRegistry);
+        }
+
+        public static BattleReward DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override BattleReward DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int BattleNum {
+          get { return battleNum_; }
+        }
+
+        public bool RewardsNullOrEmpty {
+          get { return rewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+          get { return rewards_; }
+        }
+        public int RewardsCount {
+          get { return rewards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetRewards(int index) {
+          return rewards_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, battleNum_);
+          if (rewards_.Count > 0) {
+            output.WriteMessageArray(2, rewards_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, battleNum_);
+          foreach (global::Sh.Settings.Reward element in rewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          BattleReward other = obj as BattleReward;
+          if (other == null) return false;
+          if (!battleNum_.Equals(other.battleNum_)) return false;
+          if (rewards_ != other.rewards_) {
+            if (rewards_.Count != other.rewards_.Count) return false;
+            for (int ix = 0; ix < rewards_.Count; ix++) {
+              if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("battleNum", true, battleNum_, writer);
+          PrintField("rewards", rewards_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1611,12 +2024,14 @@ namespace Sh.Settings {
 
     private readonly string icon_;
     private readonly string description_;
+    private readonly float toRatio_;
 
     private Aggression() { }
 
-    public Aggression(string _icon, string _description) {
+    public Aggression(string _icon, string _description, float _toRatio) {
       icon_ = _icon;
       description_ = _description;
+      toRatio_ = _toRatio;
     }
 
     public Aggression(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1644,13 +2059,18 @@ namespace Sh.Settings {
             input.ReadString(out description_);
             break;
           }
+          case 29:
+          {
+            input.ReadFloat(out toRatio_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static Aggression() {
-      defaultInstance = new Aggression("", "");
+      defaultInstance = new Aggression("", "", 0F);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1679,6 +2099,10 @@ namespace Sh.Settings {
       get { return description_; }
     }
 
+    public float ToRatio {
+      get { return toRatio_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       if (icon_ != null) {
@@ -1687,6 +2111,7 @@ namespace Sh.Settings {
       if (description_ != null) {
         output.WriteString(2, description_);
       }
+      output.WriteFloat(3, toRatio_);
     }
 
     public override int SerializedSize {
@@ -1701,6 +2126,7 @@ namespace Sh.Settings {
       if (description_ != null) {
         size += pb::CodedOutputStream.ComputeStringSize(2, description_);
       }
+      size += pb::CodedOutputStream.ComputeFloatSize(3, toRatio_);
       return size;
     }
 
@@ -1713,12 +2139,14 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (icon_ != other.icon_) return false;
       if (description_ != other.description_) return false;
+      if (!toRatio_.Equals(other.toRatio_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("icon", icon_ != null, icon_, writer);
       PrintField("description", description_ != null, description_, writer);
+      PrintField("toRatio", true, toRatio_, writer);
     }
   }
 
