@@ -419,7 +419,9 @@ public static class Palette
 		Disabled,
 		Toggle,
 		Alternative,
-		ToggleDisabled
+		ToggleDisabled,
+		Selected,
+		SelectedAndDisabled
 	}
 
 	public static Color GetColor(this Button type)
@@ -433,10 +435,12 @@ public static class Palette
 			case Button.Disabled:
 				return UIUtils.HexToColor(SonicSilver);
 			case Button.Toggle:
+			case Button.Selected:
 				return UIUtils.HexToColor(TigersEye);
 			case Button.Alternative:
 				return UIUtils.HexToColor(YellowMunsell);
 			case Button.ToggleDisabled:
+			case Button.SelectedAndDisabled:
 				return UIUtils.HexToColor(FrenchBistre);
 			default:
 				return Color.black;

@@ -8,6 +8,8 @@ namespace Start
     /// Plays the Unity player's part for the game: keeps the server url the game is to reach,
     /// creates the scene's root object carrying Main, then runs frames.
     /// Usage: Start &lt;server url&gt; [frames]; without a frame count it runs until the game quits.
+    /// Start &lt;server url&gt; --battle-tests plays the engine editor's part for the battle test cases:
+    /// once the game has started, each case runs and its description and result are printed.
     /// </summary>
     public static class Program
     {
@@ -20,10 +22,25 @@ namespace Start
             }
 
             SharedData.Common.SaveString(GameUrls.LastServerUrlKey, args[0]);
+            if (args.Length > 1 && args[1] == "--battle-tests")
+            {
+                return RunBattleTests();
+            }
+
             int frames = args.Length > 1 ? int.Parse(args[1]) : 0;
 
             CreateMainScene();
             PlayerLoop.Run(() => frames > 0 && Time.frameCount >= frames);
+            return 0;
+        }
+
+        private static int RunBattleTests()
+        {
+            bool done = false;
+            CreateMainScene();
+            Sh.Main.Instance.SceneController.OnGameInitComplete += () =>
+                BattleTest.BattleTestRunner.RunAll(System.Console.WriteLine, () => done = true);
+            PlayerLoop.Run(() => done);
             return 0;
         }
 

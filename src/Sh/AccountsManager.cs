@@ -129,7 +129,7 @@ namespace Sh
 					if (linkedAccount.Nick == null || linkedAccount.Nick != alias)
 					{
 						_linkedAccounts.Remove(linkedAccount);
-						_linkedAccounts.Add(new AccountData(linkedAccount.Account, linkedAccount.Type, alias));
+						_linkedAccounts.Add(new AccountData(linkedAccount.Type, linkedAccount.Identifier, alias, linkedAccount.Account));
 						AfterLocationLoadedCommands.Do(() => { SetAccountDataCommand.Send(accountIdentifier, accountType, alias); });
 					}
 				}

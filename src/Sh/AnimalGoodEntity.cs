@@ -1,8 +1,10 @@
+using Sh.Restrictions;
+using Sh.Restrictions.Context;
 using Sh.Settings;
 
 namespace Sh
 {
-	public class AnimalGoodEntity : BaseShopGoodEntity<AnimalGood, AnimalGoodEntity>
+	public class AnimalGoodEntity : BaseShopGoodEntity<AnimalGood, AnimalGoodEntity>, IAnimalGoodEntity
 	{
 		protected override AnimalGood GetExtension(ShopGood shopGood)
 		{
@@ -27,6 +29,29 @@ namespace Sh
 		public override bool ContainsResources(ResourceType resourceType)
 		{
 			return false;
+		}
+
+		public Animal GetAnimal()
+		{
+			return DataHelper.Animals.GetById(ShopGoodExtension.AnimalId);
+		}
+
+		public override RealPurchase GetRealPurchase()
+		{
+			return ShopGoodExtension.HasRealPurchase ? new RealPurchase(ShopGoodExtension.RealPurchase) : null;
+		}
+
+		public string PurchaseButtonLid()
+		{
+			return "LID.Shop.Buy";
+		}
+
+		/// <summary>
+		/// Null (all met) when the good has no visibility restrictions.
+		/// </summary>
+		public RestrictionsResult<string> CheckRestrictions()
+		{
+			return VisibilityRestrictions == null ? null : VisibilityRestrictions.CheckOrGetNotCompletedDescriptions(RestrictionContext.Simple);
 		}
 
 		private class PurchaseAction : Sh.PurchaseAction

@@ -1,8 +1,5 @@
 using Sh.UnityUI;
 using Sh.Animals;
-using Sh.Animals.Shop;
-using Sh.UnityUI.Dialogs.AnimalShop;
-using Sh.UnityUI.Dialogs.AnimalShop.Tooltips;
 using Sh.Utils.Log;
 
 namespace Sh

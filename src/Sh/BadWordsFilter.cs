@@ -20,7 +20,7 @@ namespace Sh
 		/// Two passes: fuzzy match on whole normalized words, then substring search on the text
 		/// with spaces and doubled letters stripped.
 		/// </summary>
-		public static string ReplaceBadWords(string text)
+		public static string ReplaceBadWords(this string text)
 		{
 			if (string.IsNullOrEmpty(text)) return string.Empty;
 			if (!_initialized)

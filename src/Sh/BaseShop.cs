@@ -22,6 +22,13 @@ namespace Sh
 			_behaviours.Add(RotatedGoods);
 			PeriodicChests = new PeriodicChestShopBehaviour(this, _eventsDispatcher);
 			_behaviours.Add(PeriodicChests);
+			LimitedGoods = new LimitedGoodShopBehaviour(this, _eventsDispatcher);
+			_behaviours.Add(LimitedGoods);
+		}
+
+		protected void AddBehaviour(BaseShopBehaviour behaviour)
+		{
+			_behaviours.Add(behaviour);
 		}
 
 		public ShopEventsDispatcher Events
@@ -37,6 +44,8 @@ namespace Sh
 		public RotatedGoodShopBehaviour RotatedGoods { get; private set; }
 
 		public PeriodicChestShopBehaviour PeriodicChests { get; private set; }
+
+		public LimitedGoodShopBehaviour LimitedGoods { get; private set; }
 
 		public abstract List<IShopGoodEntity> GetShopGoods();
 

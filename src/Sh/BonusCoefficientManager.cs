@@ -6,6 +6,7 @@ using Sh.Settings;
 using Sh.Units;
 using UnityEngine;
 using Math = System.Math;
+using StatsConstraint = Sh.Units.ParameterValue;
 
 namespace Sh {
 

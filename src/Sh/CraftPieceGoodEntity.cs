@@ -29,6 +29,14 @@ namespace Sh
 			return false;
 		}
 
+		/// <summary>
+		/// The pieces this good sells, as a stored item that is not in storage yet.
+		/// </summary>
+		public Storage.StoredCraftPiece GetStoredCraftPieceCandidate()
+		{
+			return Storage.StoredItemFactory.CreateCraftPieceCandidate(DataHelper.Craft.GetCraftPiece(ShopGoodExtension.CraftPieceId), GetCount());
+		}
+
 		private class PurchaseAction : Sh.PurchaseAction
 		{
 			private readonly CraftPieceGoodEntity _shopGood;

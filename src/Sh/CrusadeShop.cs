@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Sh.Restrictions;
 using static Sh.Settings.Shop;
-using Sh.Settings.ShopGoods;
 using Sh.Shop;
 
 namespace Sh

@@ -69,6 +69,66 @@ namespace Sh
             return _tiers.TryGetValue(tierId, out result) ? result : null;
         }
 
+        /// <summary>
+        /// The tiers carrying the tag an item names as its TierTag.
+        /// </summary>
+        public List<EquipmentTier> GetTiers(string tag)
+        {
+            var result = new List<EquipmentTier>();
+            foreach (var tier in _tiers.GetValues())
+            {
+                if (tier.TagsList.Contains(tag))
+                {
+                    result.Add(tier);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The item's own parameters followed by the stat each gemstone set in it adds at the
+        /// gemstone's level. Gemstones unknown to the settings add nothing.
+        /// </summary>
+        public static List<ParameterEntry> GetFullEquipmentParameters(EquipmentEntry entry, DataHelperGemstones gemstonesData)
+        {
+            var result = new List<ParameterEntry>(entry.ParametersList);
+            foreach (var slot in entry.GemstonesList)
+            {
+                if (slot.Gemstone == null)
+                {
+                    continue;
+                }
+                var gemstone = gemstonesData.GetGemstone(slot.Gemstone.GemstoneId);
+                var level = gemstone == null ? null : gemstone.GetGemstoneLevel(slot.Gemstone.Experience);
+                if (level == null || !level.HasParameter)
+                {
+                    continue;
+                }
+                var modifier = new StatValueModifier(level.Parameter.Type,
+                    new ValueModifier((int) System.Math.Round(level.Parameter.Value), null, null, null, null));
+                var parameter = new ParameterEntry(ParameterEntry.Types.Type.STAT_PARAMETER, null);
+                parameter.SetExtension(StatParameterEntry.Ext, new StatParameterEntry(modifier));
+                result.Add(parameter);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The damage the parameters add to the attack, one entry per damage parameter.
+        /// </summary>
+        public static List<VariableDamage> GetAdditionalDamages(IList<ParameterEntry> parameters)
+        {
+            var result = new List<VariableDamage>();
+            foreach (var parameter in parameters)
+            {
+                if (parameter.Type == ParameterEntry.Types.Type.DAMAGE_PARAMETER)
+                {
+                    result.Add(parameter.GetExtension(DamageParameterEntry.Ext).DamageModifier);
+                }
+            }
+            return result;
+        }
+
         public EquipmentView GetEquipmentView(int viewId)
         {
             EquipmentView result;

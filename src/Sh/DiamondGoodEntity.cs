@@ -52,6 +52,20 @@ namespace Sh
 			return DiamondPurchaseStrategy.Instance;
 		}
 
+		public UI.Helpers.IIconApplier GetIconApplier()
+		{
+			return new UI.Helpers.DynamicIconApplier(GetDiamond().Icon);
+		}
+
+		/// <summary>
+		/// Diamonds an offer adds to this pack (its first-payment bonus); 0 without one.
+		/// </summary>
+		public int GetBonusDiamonds()
+		{
+			var modifier = Main.Instance.Session.Offers.GetShopDiamondModifier(GetDiamondId());
+			return modifier == null ? 0 : modifier.GetBonusDiamonds();
+		}
+
 		public string GetLocalizedName()
 		{
 			return Localization.Get(GetDiamond().Name);

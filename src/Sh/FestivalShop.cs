@@ -5,13 +5,10 @@ using JetBrains.Annotations;
 using Metrica.Common;
 using Sh.Data;
 using Sh.Festivals;
-using Sh.PushNotifications;
-using Sh.Purchases;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
 using Sh.Shop.ShopGoods;
-using Sh.Shop.UnityUI;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Offer;
@@ -48,7 +45,34 @@ namespace Sh
             _allGroups = new Dictionary<FestivalShopAndGroupKey, AdditionalShopWrapper>();
             _allExclusiveGoods = new Dictionary<FestivalShopAndGroupKey, List<IShopGoodEntity>>();
             _allRotatedGoods = new List<IShopGoodEntity>();
+            FestivalGoods = new FestivalGoodsShopBehaviour(this, EventsDispatcher, RotatedGoods);
+            AddBehaviour(FestivalGoods);
             InitShopGoods();
+        }
+
+        public FestivalGoodsShopBehaviour FestivalGoods { get; private set; }
+
+        public IShopGoodEntity GetFirstShopGood(Func<IShopGoodEntity, bool> predicate)
+        {
+            return GetShopGoods().FirstOrDefault(predicate);
+        }
+
+        /// <summary>
+        /// The ads chests the server offers in this shop now; they come with the shop's state.
+        /// </summary>
+        public IList<AdsChestGoodEntry> AdsChests { get; private set; } = new List<AdsChestGoodEntry>();
+
+        private void SetAdsChests(IList<AdsChestGoodEntry> adsChests)
+        {
+            AdsChests = adsChests;
+            foreach (var entry in adsChests)
+            {
+                var good = GetShopGoods().FirstOrDefault(g => g.GetId().AsInt() == entry.ShopGoodId) as AdsChestGoodEntity;
+                if (good != null)
+                {
+                    good.SetState(entry);
+                }
+            }
         }
 
         public LockableVoidEvent OnChanged

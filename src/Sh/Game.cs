@@ -205,6 +205,8 @@ namespace Sh
             game.Location = factory.CreateLocation(customizeCastle);
             ILocationState state = factory.CreateDefaultState( locationData );
             game.Location.Init( state, locationData, game.TimedGameObjectsCollection );
+            // The castle's look (its customization items) goes on the location once it is built.
+            customizeCastle.Init( locationData.Customize );
             // Touches are enabled only after the location is fully initialized.
             game.EnableTouches();
         }

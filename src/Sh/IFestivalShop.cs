@@ -1,3 +1,4 @@
+using System;
 using Sh.ServerInteraction;
 
 namespace Sh
@@ -13,5 +14,6 @@ namespace Sh
         Settings.FestivalShopVisual VisualSettings { get; }
         Settings.FestivalShopVisual.Types.Type VisualSettingsType { get; }
         void SetState(FestivalShopContentState state, int endTime);
+        IShopGoodEntity GetFirstShopGood(Func<IShopGoodEntity, bool> predicate);
     }
 }

@@ -13,5 +13,10 @@ namespace Sh
         string GetPurchaseDescriptionLid();
         int GetGrade();
         int GetTotalSpellsCount();
+
+        /// <summary>
+        /// A reward's spells join the ones the player holds.
+        /// </summary>
+        void AddToStorage(int count);
     }
 }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Sh.CleanRequest;
 using Sh.ServerInteraction;
 using Sh.UI.BattleMap;
 using Sh.Utils;
-using UI.BattleMap;
 
 namespace Sh
 {

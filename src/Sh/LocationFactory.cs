@@ -1,10 +1,6 @@
 using System;
-using Sh.Attack;
-using Sh.Attack.Battle;
-using Sh.CleanRequest;
 using Sh.Defence;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.ClientTrainState;
 using Sh.Settings;
 using Sh.Tutorial;
 using Sh.UnityUI;

@@ -57,6 +57,19 @@ namespace Sh
                 .ToList();
         }
 
+        public List<IShopGoodEntity> GetShopGoods(Func<IShopGoodEntity, bool> predicate)
+        {
+            return GetShopGoods().Where(predicate).ToList();
+        }
+
+        /// <summary>
+        /// Null when no good matches.
+        /// </summary>
+        public IShopGoodEntity GetFirstShopGood(Func<IShopGoodEntity, bool> predicate)
+        {
+            return GetShopGoods().FirstOrDefault(predicate);
+        }
+
         public IList<IShopGoodEntity> GetAllVisibleGoods()
         {
             var goods = DataHelper.Shop.GetGoods(good => good.IsVisibleGood()).ToList();

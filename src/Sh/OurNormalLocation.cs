@@ -10,14 +10,10 @@ using Sh.Units;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Dialogs;
-using Sh.Utils.WWWUtils;
-using Sh.Utils.Extensions;
-using Sh.Effects;
 using Sh.BattleMap;
 using Sh.Defence;
 using Sh.LocationState;
 using Sh.Location;
-using Sh.GUISpace.LocationScreen;
 using Sh.Portal;
 using Sh.Settings;
 

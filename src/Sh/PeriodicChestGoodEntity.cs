@@ -1,3 +1,4 @@
+using Sh.ServerInteraction;
 using Sh.Settings;
 
 namespace Sh
@@ -27,6 +28,16 @@ namespace Sh
 		public override bool ContainsResources(ResourceType resourceType)
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// The chest's content and chances, with the buy button.
+		/// </summary>
+		protected override UnityUI.IPurchaseInfoDialog ShowDefaultPurchaseInfo()
+		{
+			var dialog = Main.Instance.GuiManager.ShowDialog<UnityUI.ChestContentInfoDialog>();
+			dialog.Init(this);
+			return dialog;
 		}
 
 		public Chest GetChest()
@@ -60,10 +71,15 @@ namespace Sh
 
 			public override void SendPurchaseToServer()
 			{
+				OpenChestCommand.SendPeriodic(_shopGood.GetId().AsInt());
 			}
 
+			/// <summary>
+			/// The price is paid at once; the server opens the chest and its answer brings the rewards.
+			/// </summary>
 			public override void ApplyChangesAfterPurchase()
 			{
+				Game.Instance.Location.OurResources.DeltaResources(_shopGood.GetPrice().Invert());
 			}
 		}
 	}

@@ -29,6 +29,24 @@ namespace Sh
 			return false;
 		}
 
+		public PortalSpell GetSpell()
+		{
+			return DataHelper.Portal.GetSpell(ShopGoodExtension.SpellId);
+		}
+
+		/// <summary>
+		/// How many of the spell the portal already holds.
+		/// </summary>
+		public int GetStoredSpellCount()
+		{
+			return DataHelper.Spells.GetSpellProvider(ShopGoodExtension.SpellId).GetTotalSpellsCount();
+		}
+
+		public int GetSpellAbilityGrade()
+		{
+			return DataHelper.Spells.GetSpellProvider(ShopGoodExtension.SpellId).GetGrade();
+		}
+
 		private class PurchaseAction : Sh.PurchaseAction
 		{
 			private readonly PortalSpellGoodEntity _shopGood;

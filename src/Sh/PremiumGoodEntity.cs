@@ -50,6 +50,15 @@ namespace Sh
 		}
 
 		/// <summary>
+		/// The store price of the short or the long premium; null when the good has none.
+		/// </summary>
+		public RealPurchase GetRealPurchase(bool large)
+		{
+			var price = large ? ShopGoodExtension.LargePremium : ShopGoodExtension.SmallPremium;
+			return price != null && price.HasRealPurchase ? new RealPurchase(price.RealPurchase) : null;
+		}
+
+		/// <summary>
 		/// The slot shows the bonus background while the player's premium runs.
 		/// </summary>
 		public UnityUI.ShopGoodCommon.BackgroundStateView GetBackgroundState()

@@ -3,8 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sh.Common.Extensions;
-using Sh.Common.Helpers;
 using Sh.Rewards;
 using Sh.ServerInteraction;
 using Sh.Settings;

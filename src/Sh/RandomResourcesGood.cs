@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sh.Restrictions;
 using Sh.Restrictions.Context;
 using Sh.Settings;
-using Sh.Settings.Resources.Types;
+using static Sh.Settings.Resources.Types;
 using Sh.ServerInteraction;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Sh.Clans;
 using Sh.ServerInteraction;
-using Sh.UnityUI.ClansRatingPage;
+using static Sh.UnityUI.ClansRatingPage;
 
 namespace Sh {
 	public class RatingTopClanContainer : RatingTopContainer<RatingTopEntry<RatingTopClanContainer.Extension>, RatingTopClanContainer.Extension> {

@@ -164,5 +164,14 @@ namespace Sh
         {
             return string.Join(", ", _values.Select(pair => pair.Key + ":" + pair.Value));
         }
+
+        /// <summary>
+        /// The amounts with their resources' localized names, one entry per resource, joined by the
+        /// separator.
+        /// </summary>
+        public string ToString(string separator)
+        {
+            return string.Join(separator, _values.Select(pair => StringUtils.FormatInt(pair.Value) + " " + Localization.Get(DataHelper.GetResourceDescription(pair.Key).Name)).ToArray());
+        }
     }
 }

@@ -3,18 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Client.Main;
-using Client.Main.Constants;
-using Client.Main.Helpers;
-using Client.ResourcesLoadingSystem;
-using Client.ResourcesLoadingSystem.Requests;
 using Sh;
 using Sh.ResourceLoading.Requests;
 using Sh.Rooms;
 using Sh.Settings;
-using Sh.UnityUI.GuiManager;
 using Sh.Utils.Log;
-using Sh.Utils.Unity;
 using UnityEngine;
 
 namespace Sh

@@ -57,7 +57,7 @@ namespace Sh
                      {
                              new InitializationTask(),
                              new CheckGDPRTask(),
-                             new AuthorizationTask(),
+                             new AuthorizeTask(),
                              new LoadSettingsTask(),
                              new LoadLocationTask(),
                              new ShowMainScreenTask()
@@ -146,6 +146,17 @@ namespace Sh
                      });
         }
 
+        /// <summary>
+        /// The next crusade battle is played in the crusade's own battle scene (already loaded under
+        /// its management screen): the enemies' skeletons are warmed, the server is asked for the
+        /// battle, and its initial state is shown there.
+        /// </summary>
+        public void StartCrusadeBattle(IBattleSceneProvider battleSceneProvider, IList<ServerInteraction.BattleUnit> enemyUnits)
+        {
+            ShowLoadingScene();
+            RunTasks(new LoadingBaseTask[] { new StartCrusadeBattleTask(battleSceneProvider, enemyUnits) });
+        }
+
         public void ShowMaintenance()
         {
             RunTasks(new LoadingBaseTask[] { new ShowMaintenanceDialogTask() });
@@ -206,6 +217,47 @@ namespace Sh
             if (_loadingScreen != null)
             {
                 _loadingScreen.SetProgress(value);
+            }
+        }
+
+        private class StartCrusadeBattleTask : LoadingBaseTask
+        {
+            private readonly IBattleSceneProvider _battleSceneProvider;
+            private readonly IList<ServerInteraction.BattleUnit> _enemyUnits;
+
+            public StartCrusadeBattleTask(IBattleSceneProvider battleSceneProvider, IList<ServerInteraction.BattleUnit> enemyUnits)
+            {
+                _battleSceneProvider = battleSceneProvider;
+                _enemyUnits = enemyUnits;
+            }
+
+            protected override void Perform()
+            {
+                foreach (ServerInteraction.BattleUnit unit in _enemyUnits)
+                {
+                    if (!string.IsNullOrEmpty(unit.Skeleton))
+                    {
+                        Sh.Animations.AnimationUtils.GetSkeleton(unit.Skeleton).GetSkeletonData(false);
+                    }
+                }
+
+                var request = new ServerInteraction.EmptyGameRequest(ServerInteraction.BaseRequest.Types.Type.START_CRUSADE_BATTLE);
+                request.SetCustomCompleteDelegate(ServerInteraction.AttackResultResponse.Cmd, OnBattle, OnError, response => OnError("no battle: " + response.Type));
+                ServerInteraction.ServerConnector.Instance.Send(request);
+            }
+
+            private void OnBattle(ServerInteraction.AttackResultResponse response)
+            {
+                Main.Instance.BattleState.ShowBattle(BattleData.CreateWithInitialState(response.Battle), _battleSceneProvider.GetBattleScene(),
+                    Main.Instance.ScreenManager, ResourcesCollection.CreateEmpty());
+                Finished();
+            }
+
+            private void OnError(string error)
+            {
+                Logger.Warning("StartCrusadeBattleTask: " + error);
+                Main.Instance.Session.CrusadeManager.Active.ShowManagementUi();
+                Finished();
             }
         }
 

@@ -6,8 +6,6 @@ using Sh.Rooms;
 using Sh.ServerInteraction;
 using Sh.Units;
 using Sh.UnityUI.GuiSystem;
-using Sh.Utils.WWWUtils;
-using Sh.Utils.Extensions;
 using Sh.Location;
 
 namespace Sh

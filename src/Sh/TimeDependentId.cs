@@ -8,5 +8,7 @@ namespace Sh
 	{
 		PremiumState = 15,
 		PresentController = 16,
+		Portal = 17,
+		PveActivityProgress = 18,
 	}
 }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Tourney;
 using Sh.ServerInteraction.Commands;
 
 namespace Sh
@@ -14,6 +17,15 @@ namespace Sh
         /// True from a refresh request until OnResponse is called. No timeout resets it.
         /// </summary>
         public bool IsWaitForUpdate { get; private set; }
+
+        public GeneratedEquipmentGoods GeneratedEquipmentGoods { get; } = new GeneratedEquipmentGoods();
+
+        public ReplaceableGoods ReplaceableGoods { get; } = new ReplaceableGoods();
+
+        public bool ContainsAvailableShopGoodWithResource(ResourceType resourceType)
+        {
+            return GetShopGoods().Any(good => good.IsVisibleGood() && good.ContainsResources(resourceType));
+        }
         
         public void OnResponse()
         {

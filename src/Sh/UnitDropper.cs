@@ -2,14 +2,12 @@ using UnityEngine;
 
 namespace Sh
 {
-	using Sh.Quests.HelperLinks;
 	using Sh.Rooms;
 	using Sh.Settings;
 	using Sh.UnityUI;
 	using Sh.UnityUI.GuiSystem;
 	using Sh.UnityUI.Screens;
 	using Sh.Units;
-	using Sh.Utils.Localization;
 	using Sh.Utils.Log;
 
     public static class UnitDropper

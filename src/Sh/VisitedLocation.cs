@@ -2,7 +2,6 @@ using Sh.Defence;
 using Sh.Rooms;
 using Sh.ServerInteraction;
 using Sh.UnityUI.GuiSystem;
-using Sh.Utils.Extensions;
 using Sh.Location;
 
 namespace Sh

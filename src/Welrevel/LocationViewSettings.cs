@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Sh.Settings;
+using Sh.Location;
 using UnityEngine;
 
 namespace Sh

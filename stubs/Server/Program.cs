@@ -18,9 +18,15 @@ namespace Server
     {
         public static int Main(string[] args)
         {
+            if (args.Length == 2 && args[0] == "--write-settings")
+            {
+                File.WriteAllBytes(args[1], SettingsFile.Build());
+                return 0;
+            }
+
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: Server <port> <settings file>");
+                Console.Error.WriteLine("usage: Server <port> <settings file> | Server --write-settings <file>");
                 return 2;
             }
 
@@ -32,7 +38,7 @@ namespace Server
         }
     }
 
-    public class GameServer
+    public partial class GameServer
     {
         // BaseRequest.Types.Type
         private const int RequestPing = 1;
@@ -44,6 +50,7 @@ namespace Server
         private const int ResponseAuthorize = 4;
         private const int ResponseAuthorizeFail = 5;
         private const int ResponseLocation = 6;
+        private const int ResponseEmpty = 200;
         // Extension fields
         private const int AuthorizeRequestField = 101;
         private const int AuthorizationResponseField = 101;
@@ -138,6 +145,11 @@ namespace Server
                 return ClientError(request);
             }
 
+            if (request.HttpMethod == "GET" && path == ClansTopPath)
+            {
+                return new WireWriter().Message(1, ClansTop(request.QueryString["locale"])).ToArray();
+            }
+
             if (request.HttpMethod != "POST" || path != string.Empty)
             {
                 throw new InvalidDataException("no such resource: " + request.HttpMethod + " " + request.Url.AbsolutePath);
@@ -165,7 +177,19 @@ namespace Server
                 }
                 else if (type == RequestLocation)
                 {
-                    response = Location(player, number);
+                    // The location's command pack: after the location come the states the client
+                    // takes once the location is loaded (they go to the default handlers).
+                    WireWriter pack = new WireWriter();
+                    foreach (WireWriter answer in ProgressAfterLocation(player, 0))
+                    {
+                        pack.Message(1, answer);
+                    }
+                    byte[] location = LocationWithFestivals(player, number);
+                    byte[] rest = pack.ToArray();
+                    byte[] all = new byte[location.Length + rest.Length];
+                    Buffer.BlockCopy(location, 0, all, 0, location.Length);
+                    Buffer.BlockCopy(rest, 0, all, location.Length, rest.Length);
+                    return all;
                 }
                 else if (type == RequestPing)
                 {
@@ -173,7 +197,20 @@ namespace Server
                 }
                 else
                 {
-                    response = Error(number, "request type " + type + " is not served");
+                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message);
+                    if (answers != null)
+                    {
+                        WireWriter all = new WireWriter();
+                        foreach (WireWriter answer in answers)
+                        {
+                            all.Message(1, answer);
+                        }
+                        return all.ToArray();
+                    }
+                    // A request this stand-in does not know yet is logged and answered EMPTY (which the
+                    // client accepts and ignores), so that the game goes on; an error would stop it.
+                    Console.WriteLine("Server: request type " + type + " is not served, answered EMPTY");
+                    response = Header(ResponseEmpty, number);
                 }
             }
 
@@ -233,6 +270,7 @@ namespace Server
                     .Int(7, player.Experience)
                     .Int(8, 1)
                     .Int(10, player.WorkersCount);
+            AddLocationContent(player, location);
             WireWriter character = new WireWriter()
                     .Int(1, player.GameId)
                     .String(2, player.Name)

@@ -41,6 +41,7 @@ namespace Server
                         message._fields.Add(new KeyValuePair<int, object>(field, bytes));
                         break;
                     case 5:
+                        message._fields.Add(new KeyValuePair<int, object>(field, BitConverter.ToSingle(data, position)));
                         position += 4;
                         break;
                     default:
@@ -64,6 +65,67 @@ namespace Server
             return defaultValue;
         }
 
+        public float GetFloat(int field, float defaultValue = 0)
+        {
+            foreach (KeyValuePair<int, object> pair in _fields)
+            {
+                if (pair.Key == field && pair.Value is float)
+                {
+                    return (float) pair.Value;
+                }
+            }
+
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// Every occurrence of a repeated message field, in order.
+        /// </summary>
+        public List<WireMessage> GetMessages(int field)
+        {
+            List<WireMessage> result = new List<WireMessage>();
+            foreach (KeyValuePair<int, object> pair in _fields)
+            {
+                if (pair.Key == field && pair.Value is byte[])
+                {
+                    result.Add(Parse((byte[]) pair.Value));
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Every value of a repeated integer field, packed or not.
+        /// </summary>
+        public List<long> GetInts(int field)
+        {
+            List<long> result = new List<long>();
+            foreach (KeyValuePair<int, object> pair in _fields)
+            {
+                if (pair.Key != field)
+                {
+                    continue;
+                }
+
+                if (pair.Value is ulong)
+                {
+                    result.Add((long) (ulong) pair.Value);
+                }
+                else if (pair.Value is byte[])
+                {
+                    byte[] packed = (byte[]) pair.Value;
+                    int position = 0;
+                    while (position < packed.Length)
+                    {
+                        result.Add((long) ReadVarint(packed, ref position));
+                    }
+                }
+            }
+
+            return result;
+        }
+
         public string GetString(int field)
         {
             byte[] bytes = GetBytes(field);
@@ -76,7 +138,7 @@ namespace Server
             return bytes == null ? null : Parse(bytes);
         }
 
-        private byte[] GetBytes(int field)
+        public byte[] GetBytes(int field)
         {
             foreach (KeyValuePair<int, object> pair in _fields)
             {
@@ -119,6 +181,13 @@ namespace Server
         {
             WriteVarint((ulong) field << 3);
             WriteVarint((ulong) value);
+            return this;
+        }
+
+        public WireWriter Float(int field, float value)
+        {
+            WriteVarint((ulong) (field << 3 | 5));
+            _stream.Write(BitConverter.GetBytes(value), 0, 4);
             return this;
         }
 

@@ -12,6 +12,13 @@ namespace UnityEngine
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    [Flags] public enum DrivenTransformProperties { None = 0, AnchoredPositionX = 2, AnchoredPositionY = 4, AnchoredPosition = 6, AnchorMinX = 128, AnchorMinY = 256, AnchorMaxX = 512, AnchorMaxY = 1024, Anchors = 1920, SizeDeltaX = 4096, SizeDeltaY = 8192, SizeDelta = 12288 }
+    /// <summary>Marks which properties of a RectTransform a layout drives (an editor lock); the stand-in has no editor, so Add and Clear do nothing.</summary>
+    public struct DrivenRectTransformTracker
+    {
+        public void Add(Object driver, RectTransform rectTransform, DrivenTransformProperties drivenProperties) { }
+        public void Clear() { }
+    }
     public enum HorizontalWrapMode { Wrap, Overflow }
     public enum VerticalWrapMode { Truncate, Overflow }
     public enum SpriteMeshType { FullRect, Tight }
@@ -111,6 +118,7 @@ namespace UnityEngine
         static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
         public static void SetGlobalVector(string name, Vector4 value) { globals[name] = value; }
         public static void SetGlobalColor(string name, Color value) { globals[name] = value; }
+        public static void SetGlobalFloat(string name, float value) { globals[name] = value; }
         public int renderQueue { get { return 2000; } }
         public bool isSupported { get { return true; } }
     }
@@ -554,6 +562,12 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
     }
     public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } }
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+    }
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not the real product): Animator, Animation, AudioSource, ParticleSystem — they hold their state and play nothing.
+// Stand-in for the Unity engine (not the real product): Animator, Animation, AudioSource, ParticleSystem, Video.VideoPlayer — they hold their state and play nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -237,5 +237,31 @@ namespace UnityEngine
     {
         public ParticleSystemRenderMode renderMode { get; set; }
         public Mesh mesh { get; set; }
+    }
+}
+
+namespace UnityEngine.Video
+{
+    /// <summary>Plays a video into its target. The stand-in decodes no video: Play reports an error at once.</summary>
+    public class VideoPlayer : Behaviour
+    {
+        public delegate void EventHandler(VideoPlayer source);
+        public delegate void ErrorEventHandler(VideoPlayer source, string message);
+
+        public string url { get; set; }
+        public bool isPlaying { get; private set; }
+        public event EventHandler loopPointReached;
+        public event ErrorEventHandler errorReceived;
+
+        public void Play()
+        {
+            isPlaying = false;
+            if (errorReceived != null) errorReceived(this, "no video decoding in the engine stand-in: " + url);
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
     }
 }

@@ -154,16 +154,49 @@ namespace UnityEngine.EventSystems
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
+    /// <summary>Device input as the modules read it: here the stand-in's Input (no device).</summary>
+    public class BaseInput : UIBehaviour
+    {
+        public virtual bool mousePresent { get { return Input.mousePresent; } }
+    }
+
     public abstract class BaseInputModule : UIBehaviour
     {
+        BaseInput _input;
         public abstract void Process();
+        protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
+        public BaseInput input { get { return _input ?? (_input = GetComponent<BaseInput>() ?? gameObject.AddComponent<BaseInput>()); } }
     }
+    /// <summary>Keeps one PointerEventData per pointer; nothing is raycast (no scene is drawn), so presses hit nothing.</summary>
     public abstract class PointerInputModule : BaseInputModule
     {
+        readonly Dictionary<int, PointerEventData> _pointerData = new Dictionary<int, PointerEventData>();
+        protected PointerEventData GetTouchPointerEventData(Touch input, out bool pressed, out bool released)
+        {
+            pressed = input.phase == TouchPhase.Began;
+            released = input.phase == TouchPhase.Canceled || input.phase == TouchPhase.Ended;
+            if (!_pointerData.TryGetValue(0, out var data)) _pointerData[0] = data = new PointerEventData(eventSystem) { pointerId = 0 };
+            if (pressed) data.position = input.position;
+            data.delta = pressed ? Vector2.zero : input.position - data.position;
+            data.position = input.position;
+            return data;
+        }
+        protected void ProcessTouchPress(PointerEventData pointerEvent, bool pressed, bool released)
+        {
+            if (pressed) { pointerEvent.eligibleForClick = true; pointerEvent.pressPosition = pointerEvent.position; }
+            if (released) { pointerEvent.eligibleForClick = false; pointerEvent.pointerPress = null; pointerEvent.dragging = false; }
+        }
+        protected virtual void ProcessMove(PointerEventData pointerEvent) { }
+        protected virtual void ProcessDrag(PointerEventData pointerEvent) { }
+        protected void RemovePointerData(PointerEventData data) { _pointerData.Remove(data.pointerId); }
     }
     public class StandaloneInputModule : PointerInputModule
     {
         public override void Process() { }
+        protected bool SendUpdateEventToSelectedObject() { return false; }
+        protected bool SendMoveEventToSelectedObject() { return false; }
+        protected bool SendSubmitEventToSelectedObject() { return false; }
+        protected void ProcessMouseEvent() { }
     }
 
     public class EventSystem : UIBehaviour
@@ -777,6 +810,13 @@ namespace UnityEngine.UI
         public abstract void SetLayoutHorizontal();
         public abstract void SetLayoutVertical();
         protected void SetDirty() { }
+        protected DrivenRectTransformTracker m_Tracker;
+        protected void SetProperty<T>(ref T currentValue, T newValue)
+        {
+            if (EqualityComparer<T>.Default.Equals(currentValue, newValue)) return;
+            currentValue = newValue;
+            SetDirty();
+        }
         protected void SetLayoutInputForAxis(float totalMin, float totalPreferred, float totalFlexible, int axis)
         {
             if (axis == 0) { minWidth = totalMin; preferredWidth = totalPreferred; flexibleWidth = totalFlexible; }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Sh.LocationState;
+using Sh.Obstacles;
 using Sh.Rooms;
 using Sh.ServerInteraction;
 using UnityEngine;
@@ -15,8 +16,8 @@ namespace Sh.Tests
 {
     /// <summary>
     /// The player's location: rooms from the server's location placed in the castle, selected by
-    /// a tap, upgraded, sped up and cancelled through the game's own managers; and the timed
-    /// process rule those builds rest on.
+    /// a tap, upgraded, sped up and cancelled through the game's own managers, the server's stone
+    /// cleared; and the timed process rule those builds rest on.
     /// </summary>
     [Collection("PlayerLoop")]
     public class LocationTests
@@ -86,6 +87,32 @@ namespace Sh.Tests
             {
                 Assert.Equal(before[value.Type] - value.Value + value.Value / 2, Game.Instance.Location.OurResources.Current[value.Type]);
             }
+        }
+
+        [Fact]
+        public void ClearingTheStoneCostsItsPriceAndTakesItsRemovalTime()
+        {
+            Assert.True(StartGame());
+            GameObject stone = Game.Instance.Location.Obstacles.GetById(1);
+            Assert.NotNull(stone);
+            Sh.Settings.Obstacle article = stone.GetComponent<ObstacleBase>().Obstacle;
+            Sh.Settings.ResourceType type = article.RemovePrice.ValuesList[0].Type;
+            int before = Game.Instance.Location.OurResources.Current[type];
+
+            new ObstacleWorkHelper(stone).RemoveObstacle();
+            Assert.NotNull(stone.GetComponent<RemoveStateHolder>());
+            Assert.Equal(before - article.RemovePrice.ValuesList[0].Value, Game.Instance.Location.OurResources.Current[type]);
+            // The server's answer brings the reward the removal gives when it ends.
+            float wait = Time.realtimeSinceStartup + 2f;
+            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+
+            int now = GameTime.ServerTime;
+            GameTime.UpdateServerTime(now + article.RemoveTime);
+            PlayerLoop.RunFrames(2);
+
+            Assert.Null(Game.Instance.Location.Obstacles.GetById(1));
+            Assert.True(Game.Instance.Location.OurResources.Current[type] > before - article.RemovePrice.ValuesList[0].Value);
+            GameTime.UpdateServerTime(now);
         }
 
         // ---- the timed process under constructions, crafts and spell production ----

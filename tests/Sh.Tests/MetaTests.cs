@@ -10,7 +10,8 @@ using Xunit;
 namespace Sh.Tests
 {
     /// <summary>
-    /// Shop, restrictions and checkers: the rules purchases and locked features rest on.
+    /// Shop, restrictions and checkers: the rules purchases and locked features rest on; chest
+    /// content and trophies.
     /// </summary>
     public class MetaTests
     {
@@ -78,6 +79,41 @@ namespace Sh.Tests
             Assert.Equal(-25, price.Invert()[ResourceType.DIAMOND]);
             Assert.Equal(0, price.Opt(ResourceType.FOOD, 0));
             Assert.True((price - price).IsEmpty());
+        }
+
+        [Fact]
+        public void ChestContentMergesAmountsOfTheSameResourceOnly()
+        {
+            var diamonds = new Sh.Rewards.ResourcesChestReward(new Settings.Resources.Types.ResourceValue(ResourceType.DIAMOND, 10));
+            var moreDiamonds = new Sh.Rewards.ResourcesChestReward(new Settings.Resources.Types.ResourceValue(ResourceType.DIAMOND, 20));
+            var food = new Sh.Rewards.ResourcesChestReward(new Settings.Resources.Types.ResourceValue(ResourceType.FOOD, 5));
+
+            Assert.True(diamonds.TryMerge(moreDiamonds));
+            Assert.Equal(30, diamonds.range.From);
+            Assert.Equal(30, diamonds.range.To);
+            Assert.False(diamonds.TryMerge(food));
+        }
+
+        [Fact]
+        public void TrophyStateFromServerFillsPedestalsAndNewTrophies()
+        {
+            var manager = new Sh.Trophy.TrophyManager();
+            manager.Init(new Sh.ServerInteraction.TrophiesInfo(
+                new[]
+                {
+                    new Sh.ServerInteraction.TrophyEntry(7, 1, 100, 3, false, null),
+                    new Sh.ServerInteraction.TrophyEntry(8, 2, 90, 10, true, null),
+                },
+                new[]
+                {
+                    new Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry(1, 8, true),
+                    new Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry(2, null, false),
+                }));
+
+            Assert.True(manager.HasTrophyOnPedestal(8));
+            Assert.False(manager.Pedestals[2].IsOpen);
+            Assert.True(manager.HasNewTrophies());
+            Assert.Equal(new[] { 7 }, manager.GetTrophiesToOpen().Select(t => t.Id).ToArray());
         }
 
         [Fact]

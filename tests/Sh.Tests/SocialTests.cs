@@ -33,10 +33,143 @@ namespace Sh.Tests
             global.ProcessNewMessages(new List<ChatMsg> { SystemMessage(501, 100, "first"), SystemMessage(502, 200, "second") });
 
             IList<IChatMessage> messages = Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList();
-            Assert.Equal(new long[] { 502, 501 }, messages.Where(m => m.GetId() > 0).Select(m => m.GetId()).Take(2));
+            Assert.Equal(new long[] { 502, 501 }, messages.Select(m => m.GetId()).Where(id => id == 501 || id == 502));
             Assert.Equal("second", ((ISimpleChatMessage) messages.First(m => m.GetId() == 502)).GetText());
             Assert.Contains(messages, m => m is WelcomeChatMessage);
             Assert.Equal(unread + 2, global.GetNewMessages().GetCount());
+        }
+
+        [Fact]
+        public void GlobalChatMessageSentComesBackFromTheServerWithItsAuthor()
+        {
+            Assert.True(StartGame());
+            string text = "hello " + Guid.NewGuid().ToString("N");
+
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.GLOBAL));
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+
+            IChatMessage sent = Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .First(m => m is ISimpleChatMessage && ((ISimpleChatMessage) m).GetText() == text);
+            Assert.True(sent.GetAuthor().IsSessionOwner());
+        }
+
+        [Fact]
+        public void ResourcesSharedThroughTheShareDialogReachTheGlobalChat()
+        {
+            Assert.True(StartGame());
+            int count = 1000 + new System.Random().Next(1000);
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.ShareToChat.ShareToChatDialog>();
+            dialog.Init(new Sh.UnityUI.Dialogs.ShareToChat.ShareResourceController(Sh.Settings.ResourceType.GOLD, count,
+                Sh.UnityUI.Dialogs.ShareToChat.ShareToChatDialogButtons.All));
+
+            dialog.OnShareToGlobalClick();
+
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<IResourceChatMessage>().Any(m => m.GetCount() == count && m.GetResourceType() == Sh.Settings.ResourceType.GOLD)));
+        }
+
+        [Fact]
+        public void ClanCreatedOnTheServerBecomesThePlayersClanAndASecondIsRefused()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+            }
+            var results = new List<ClanOperationResult.Types.Type>();
+            var info = new ClanInfo(0, "Wolves", 0, ClanInvitePolicy.OPEN, ClanInfo.Types.ClanEmblem.DefaultInstance, "pack", 0, null, 1, null,
+                new List<ClanInfo.Types.RoleAlias>());
+
+            Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => results.Add(result.Result));
+            Assert.True(RunUntil(() => results.Count == 1));
+
+            Assert.Equal(ClanOperationResult.Types.Type.SUCCESS, results[0]);
+            Assert.True(clans.IsPlayerInClan());
+            Assert.Equal("Wolves", clans.GetPlayerClan().Name);
+            Assert.True(clans.GetPlayerClan().Id > 0);
+
+            Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => results.Add(result.Result));
+            Assert.True(RunUntil(() => results.Count == 2));
+            Assert.Equal(ClanOperationResult.Types.Type.PLAYER_ALREADY_AT_ANOTHER_CLAN, results[1]);
+        }
+
+        [Fact]
+        public void PlayersClanIsFoundBySearchShowsItsMembersAndIsLeft()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            Assert.True(EnsureInClan("Ravens"));
+            string name = clans.GetPlayerClan().Name;
+
+            List<Sh.Clans.IClanData> found = null;
+            Action<IEnumerable<Sh.Clans.IClanData>> onFound = result => found = result.ToList();
+            clans.EventDispatcher.ClanSearchResult += onFound;
+            clans.RequestSearch(name);
+            Assert.True(RunUntil(() => found != null));
+            clans.EventDispatcher.ClanSearchResult -= onFound;
+            Assert.Contains(found, clan => clan.Name == name);
+
+            Sh.Clans.IClanDataFull info = null;
+            Action<Sh.Clans.IClanDataFull> onInfo = clan => info = clan;
+            clans.EventDispatcher.ClanDataChanged += onInfo;
+            clans.RequestClanInfo(found.First(clan => clan.Name == name).Id);
+            Assert.True(RunUntil(() => info != null));
+            clans.EventDispatcher.ClanDataChanged -= onInfo;
+            Assert.True(info.ContainsMember(Game.Id));
+
+            int entersOrLeaves = 0;
+            Action onEntersOrLeaves = () => entersOrLeaves++;
+            clans.EventDispatcher.PlayerEntersOrLeavesClan += onEntersOrLeaves;
+            clans.LeaveClan();
+            Assert.False(clans.IsPlayerInClan());
+            Assert.True(RunUntil(() => entersOrLeaves == 2));
+            clans.EventDispatcher.PlayerEntersOrLeavesClan -= onEntersOrLeaves;
+            Assert.False(clans.IsPlayerInClan());
+        }
+
+        [Fact]
+        public void ClanChatMessageSentComesBackAsAClanEvent()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Owls"));
+            string text = "clan " + Guid.NewGuid().ToString("N");
+
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.CLAN));
+
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.CLAN).AsList()
+                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+        }
+
+        [Fact]
+        public void ClansTopOfTheWorldListsThePlayersClan()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Foxes"));
+            int clanId = Main.Instance.Session.ClanManager.GetPlayerClan().Id;
+            ClansTopResponse top = null;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.OnRatingTopProcess onTop = response => top = response;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onRatingTopProcess += onTop;
+
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.GetRating(Scripts.ServerInteraction.Commands.ClansTopRatingCommand.globalLocaleId);
+            bool answered = RunUntil(() => top != null);
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onRatingTopProcess -= onTop;
+
+            Assert.True(answered);
+            var container = new RatingTopClanContainer(top.Locale, top.EntriesList);
+            Assert.Contains(container.GetRatingEntriesList(), entry => entry.GetId() == clanId);
+        }
+
+        [Fact]
+        public void WarMapOfAWarTheServerDoesNotKnowGoesBackToTheLocation()
+        {
+            Assert.True(StartGame());
+
+            Game.Instance.Location.SetState(new Sh.LocationState.MainStateClanWarMap(987654));
+            Assert.IsType<Sh.LocationState.MainStateClanWarMap>(Game.Instance.Location.GetState());
+
+            Assert.True(RunUntil(() => Game.Instance.Location.GetState() is Sh.LocationState.MainStateDefault));
         }
 
         [Fact]
@@ -52,7 +185,45 @@ namespace Sh.Tests
             Assert.True(DataHelper.Clans.IsValidName(new string('a', max)));
             Assert.False(DataHelper.Clans.IsValidName(new string('a', max + 1)));
             Assert.NotEmpty(DataHelper.Clans.GetCreateClanPrice());
-            Assert.False(Main.Instance.Session.ClanManager.IsPlayerInClan());
+        }
+
+        [Fact]
+        public void ClanWarMapPointsTakeTheServerStateAndThenTheirSquads()
+        {
+            Assert.True(StartGame());
+            var points = new List<ClanWarPoint>
+            {
+                new ClanWarPoint(1, "LID.Point1", "point1", 30, 3, null, new List<Sh.Settings.BattleModifier>(), new ClanWarPointBattleState(5, true)),
+                new ClanWarPoint(2, "LID.Point2", "point2", 50, 2, null, new List<Sh.Settings.BattleModifier>(), new ClanWarPointBattleState(0, false))
+            };
+            var clansInPoints = new ClanSquadsInfo(new List<ClansInPoint> { new ClansInPoint(1, new List<int> { 5, 6 }) }, new List<ClanSquadsCount>());
+            var state = new ClanWarState(77, points, new List<ClanInfo>(), null,
+                new ClanWarState.Types.BattleState(new List<ClanWarSquad>(), new List<ClanWarBattle>(), clansInPoints), null);
+            var map = new Sh.Clans.ClanWars.MapInfo.ClanWarMapInfo(77);
+
+            map.InitFinished(state);
+
+            Assert.True(map.IsLoaded());
+            Sh.Clans.ClanWars.ClanWarPointInfo point = map.Points[1];
+            Assert.Equal(3, point.MaxSlotsCount);
+            Assert.Equal(30, point.ActivityResource);
+            Assert.True(point.HasClanInBattle(6));
+            Assert.False(map.Points[2].HasClanInBattle(6));
+            Assert.True(map.IsBattlesInPointFinished(1));
+            Assert.False(map.IsBattlesInPointFinished(2));
+
+            bool received = false;
+            point.SquadsReceived += () => received = true;
+            Assert.True(point.IsSquadsDirty);
+            var squad = new ClanWarSquadUnits(Character.DefaultInstance, 0, new List<UnitEntry>());
+            map.UpdateUnits(1, new List<ClanWarSquadUnitsInPointResponse.Types.SquadsForClan>
+            {
+                new ClanWarSquadUnitsInPointResponse.Types.SquadsForClan(6, new List<ClanWarSquadUnits> { squad })
+            });
+            Assert.True(received);
+            Assert.False(point.IsSquadsDirty);
+            Assert.Single(point.GetUnitsForClan(6));
+            Assert.Empty(point.GetUnitsForClan(5));
         }
 
         // ---- rules ----
@@ -95,6 +266,25 @@ namespace Sh.Tests
             ChatMsgAuthor author = new ChatMsgAuthor(ChatMsgAuthor.Types.Type.SERVER);
             author.SetExtension(SystemChatMsgAuthor.Ext, new SystemChatMsgAuthor("server"));
             return new ChatMsg(id, time, body, author);
+        }
+
+        private static bool EnsureInClan(string name)
+        {
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (!clans.IsPlayerInClan())
+            {
+                var info = new ClanInfo(0, name, 0, ClanInvitePolicy.OPEN, ClanInfo.Types.ClanEmblem.DefaultInstance, name, 0, null, 1, null,
+                    new List<ClanInfo.Types.RoleAlias>());
+                Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => { });
+            }
+            return RunUntil(() => clans.IsPlayerInClan());
+        }
+
+        private static bool RunUntil(Func<bool> done)
+        {
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
+            return done();
         }
 
         private static bool StartGame()

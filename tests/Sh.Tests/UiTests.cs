@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Tutorial;
 using Sh.UI;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
@@ -11,7 +13,8 @@ namespace Sh.Tests
     /// <summary>
     /// The GUI framework as the game's code uses it: dialogs opened through Main's GuiManager
     /// (from blank placeholder prefabs), their closing, the dialogs queue and tooltips; then the
-    /// rules of the UI pieces: tweens, ability description placeholders, character tooltip buttons.
+    /// rules of the UI pieces: tweens, ability description placeholders, character tooltip buttons,
+    /// tutorial steps built on the client.
     /// </summary>
     [Collection("PlayerLoop")]
     public class UiTests
@@ -134,6 +137,28 @@ namespace Sh.Tests
 
             var self = new Character(Game.Id, "Me", 3, 1200, null, null, null);
             Assert.False(CharacterTooltipContext.CreateWithCopyChangesAndType(self, null, CharacterTooltipContext.Type.FakeVisit).HasButtons());
+        }
+
+        [Fact]
+        public void BuiltTutorialStepKeepsItsSubstepsAndEachActionIsMadeFromItsExtension()
+        {
+            TutorialStep step = TutorialStepBuilder.Create()
+                .AddActionScrollToUiElement("ShopButton")
+                .AddSubstep()
+                .AddActionShowNpc("npc_knight", "LID.Tutorial.Hello")
+                .Build();
+
+            Assert.Equal(2, step.SubstepsList.Count);
+            TutorialAction scroll = step.SubstepsList[0].ActionsList[0];
+            BaseTutorialAction scrollAction = BaseTutorialAction.Create(scroll, null, false, false);
+            Assert.IsType<TutorialActionScrollToUiElement>(scrollAction);
+            Assert.Equal(TutorialAction.Types.Type.TUTORIAL_SCROLL_TO_UI_ELEMENT, scrollAction.Type);
+            Assert.False(scrollAction.IsComplete());
+
+            // A kind this client has no action for (the NPC's bubble) completes at once.
+            BaseTutorialAction npc = BaseTutorialAction.Create(step.SubstepsList[1].ActionsList[0], null, false, false);
+            Assert.Equal(TutorialAction.Types.Type.TUTORIAL_SHOW_NPC, npc.Type);
+            Assert.True(npc.IsComplete());
         }
     }
 }

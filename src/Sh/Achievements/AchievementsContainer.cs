@@ -19,6 +19,14 @@ namespace Sh
 			return new AchievementsContainer(Main.Instance.Session.Achievements, true);
 		}
 
+		/// <summary>
+		/// Another player's achievements, as their profile lists them.
+		/// </summary>
+		public static AchievementsContainer CreateForProfile(IEnumerable<ServerInteraction.AchievementEntry> entries)
+		{
+			return new AchievementsContainer(entries.Select(entry => new AchievementData(DataHelper.Achievements.GetAchievement(entry.Id), entry, false)), false);
+		}
+
 		public bool IsOurAchievements { get; private set; }
 
 		public int TotalProgress

@@ -20,7 +20,7 @@ namespace Sh.Animations
 
         public string Name { get; private set; }
         public AnimationData Next { get; set; }
-        public bool Essential { get; private set; }
+        public bool Essential { get; set; }
 
         public AnimationData(string name, bool loop)
         {

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Sh.Checkers.Single;
+using Sh.Crusade;
 using Sh.Rooms;
+using Sh.Rooms.SpellFactory;
 using Sh.Settings;
+using Sh.Units.Stats;
 using static Sh.Settings.CraftRules.Types;
 
 namespace Sh.Checkers
@@ -96,6 +100,42 @@ namespace Sh.Checkers
 				new HasFreeSpaceChecker(room),
 				new HasFreeWorkersChecker(),
 				new HasEnoughResourcesChecker(LocationResourcesContext.Instance, shopGood.GetPrice(), null)
+			});
+		}
+
+		public static CheckerCase CreateForGoToPvp(List<UnitStats> attackerUnitStats, int attackerMaxSquadSize, ResourcesCollection price)
+		{
+			return CreateForHasEnoughResources(price);
+		}
+
+		/// <summary>
+		/// Before a battle from the map: ready spells of the spell factory should fill its free
+		/// battle slots. beforeDialog hides what is open; onDecline brings it back.
+		/// </summary>
+		public static CheckerCase CreateForAllReadySpellsInUse(Action beforeDialog, Action onDecline)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new AllReadySpellsInUseChecker(() =>
+				{
+					RoomBase room = Game.Instance.Location.Rooms.GetRoomByType(Room.Types.Type.SPELL_FACTORY);
+					SpellFactoryRoom spellFactory = room != null ? room.GetSpellFactory() : null;
+					return spellFactory != null && spellFactory.HasFreeSlots() && spellFactory.GetReadySpells().Any();
+				}, beforeDialog, onDecline)
+			});
+		}
+
+		/// <summary>
+		/// Before a crusade battle: reserve spells should fill the squad's free spell slots.
+		/// onDecline shows the squad's spells.
+		/// </summary>
+		public static CheckerCase CreateForGoToCrusadeBattle(CrusadeUnitsManager units, CrusadeSpellsManager spells, Action onDecline)
+		{
+			return new CheckerCase(new List<BaseSingleChecker>
+			{
+				new AllReadySpellsInUseChecker(() =>
+					spells.GetActiveCrusadeSpells().Count < spells.PreparedSpellSlotCount + spells.PurchasedSpellSlotCount
+					&& spells.GetReserveCrusadeSpells().Count > 0, null, onDecline)
 			});
 		}
 	}

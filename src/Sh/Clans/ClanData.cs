@@ -105,7 +105,7 @@ namespace Sh.Clans
             get { return Info.Standard; }
         }
 
-        public Locale Locale
+        public Settings.Locale Locale
         {
             get { return DataHelper.Locales.GetLocale(Info.Locale); }
         }

@@ -1,4 +1,3 @@
-using Sh.Battle.Timeline;
 using Sh.Chat;
 using Sh.ServerInteraction;
 

@@ -758,7 +758,7 @@ namespace Sh.Clans
         /// The three duel bid conflicts show plain messages. Other results are only logged as
         /// warnings when they are not SUCCESS. No error window is shown for them.
         /// </summary>
-        private void OnDuelOperationResult(ClanOperationResult result)
+        internal void OnDuelOperationResult(ClanOperationResult result)
         {
             Unlock();
             switch (result.Result)

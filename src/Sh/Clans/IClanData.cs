@@ -27,7 +27,7 @@ namespace Sh.Clans
 
         ClanInfo.Types.ClanEmblem Emblem { get; }
 
-        Locale Locale { get; }
+        Settings.Locale Locale { get; }
 
         int MaxMembersCount { get; }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Sh.Collections.Data;
 using Sh.Checkers;
+using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Utils.Log;
 using UnityEngine;

@@ -12,6 +12,7 @@ using Sh.ServerInteraction.Commands;
 using Sh.Settings;
 using Sh.Shop.ShopGoods;
 using Sh.Utils.Log;
+using CollectionSet = Sh.Collections.Data.CollectionSet;
 
 
 namespace Sh.Collections

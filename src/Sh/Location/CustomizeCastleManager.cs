@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Sh.Clans;
-using Sh.GuiEffects;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
@@ -42,8 +41,8 @@ namespace Sh.Location
         {
             // A null state or null lists become empty lists, so every category still gets data and
             // falls back to item 1.
-            var current = customize?.CurrentItems?.ItemsList ?? new List<CustomizeCastleItem>();
-            var unlocked = customize?.UnlockedItemsList ?? new List<CustomizeCastleItem>();
+            var current = customize?.CurrentItems?.ItemsList ?? (IList<CustomizeCastleItem>) new List<CustomizeCastleItem>();
+            var unlocked = customize?.UnlockedItemsList ?? (IList<CustomizeCastleItem>) new List<CustomizeCastleItem>();
             Init(current, unlocked);
         }
         

@@ -6,14 +6,12 @@ namespace Sh.LocationState
 {
     #region
 
-    using ClientCommon;
 
     using ServerInteraction;
 
     using Sh.Audio;
     using Sh.ServerInteraction;
     using Sh.UnityUI.Screens;
-    using Sh.Utils.Animation;
 
     #endregion
 

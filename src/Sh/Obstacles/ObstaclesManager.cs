@@ -3,6 +3,7 @@ using Sh.Rooms;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using UnityEngine;
+using Resources = UnityEngine.Resources;
 
 namespace Sh
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Sh.Rooms;
-using Sh.Rooms.Decorators;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs;
@@ -444,7 +443,7 @@ namespace Sh.Portal
 
         public int GetTimeDependentId()
         {
-            return (int) TimerDependentIdAll.Portal;
+            return (int) TimeDependentId.Portal;
         }
 
         private void OnResourcesChanged(ResourceType type)

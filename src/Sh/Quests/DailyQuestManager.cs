@@ -128,6 +128,35 @@ namespace Sh.Quests
 			return _progress == null ? null : DataHelper.Quests.GetDailyQuestReward(_progress.ChestId);
 		}
 
+		public int GetCurrentPoints()
+		{
+			return _progress == null ? 0 : _progress.Points;
+		}
+
+		/// <summary>
+		/// The points the current chest asks for.
+		/// </summary>
+		public int GetMaxPoints()
+		{
+			var pointsChest = GetCurrentPointsChest();
+			return pointsChest == null ? 0 : pointsChest.Points;
+		}
+
+		public int GetRefreshTime()
+		{
+			return _refreshTime;
+		}
+
+		/// <summary>
+		/// The daily quests in the order of their reward state (see QuestsManager).
+		/// </summary>
+		public IList<IQuestInfo> GetSortedQuestInfoList()
+		{
+			List<IQuestInfo> result = QuestEntryList.Select(x => (IQuestInfo)DailyQuestInfo.Create(x)).ToList();
+			result.Sort(QuestsManager.QuestInfoComparatorWithCollectRewardState);
+			return result;
+		}
+
 		public Chest GetCurrentChestReward()
 		{
 			var pointsChest = GetCurrentPointsChest();

@@ -18,8 +18,9 @@ namespace Sh.Rewards
         /// Recursive: each nested pack or pack reference is processed with the same premium flag
         /// and context. A pack that refers back to itself would recurse without end.
         /// </summary>
-        public static RewardsInfoData ProcessPack(RewardPack rewardPack, bool premiumEnabled, ChestContentLogicContext context)
+        public static RewardsInfoData ProcessPack(RewardPack rewardPack, bool premiumEnabled = false, ChestContentLogicContext logicContext = null)
         {
+            ChestContentLogicContext context = logicContext ?? ChestContentLogicContext.Default;
             List<RewardElement> rewards = GetRewards(rewardPack, premiumEnabled, context);
             List<KeyValuePair<RewardElement, RewardsInfoData>> infos = new List<KeyValuePair<RewardElement, RewardsInfoData>>();
             foreach (RewardElement element in rewards)

@@ -1,4 +1,4 @@
-using Sh.CommanderPath.CommanderPathController;
+using Sh.CommanderPath;
 using Sh.Festivals.GlobalProgress;
 using Sh.Lottery;
 using Sh.Settings;

@@ -7,9 +7,7 @@ using Sh.Rooms.SpellFactory;
 using Sh.Rooms.StateListeners;
 using Sh.ServerInteraction;
 using Sh.Utils.Log;
-using ShUtility;
 using UnityEngine;
-using Assert = Sh.Utils.Asserts.Assert;
 using Object = UnityEngine.Object;
 
 namespace Sh.Rooms

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ShUtility;
-using Assert = Sh.Utils.Asserts.Assert;
 using Object = UnityEngine.Object;
 using Logger = Sh.Utils.Log.Logger;
 

@@ -88,7 +88,7 @@ namespace Sh.Rooms {
                     return 0;
                 }
                 var items = DecreaseTimeByAdsSettings.TrainTimeReductionList;
-                TrainTimeReductionByThrone reduction = items.FirstOrDefault(item => item.Throne == Main.Instance.Session.Owner.ThroneRoomGrade);
+                TrainingAdsSettings.Types.TrainTimeReduction reduction = items.FirstOrDefault(item => item.Throne == Main.Instance.Session.Owner.ThroneRoomGrade);
                 if (reduction == null) {
                     return 0;
                 }

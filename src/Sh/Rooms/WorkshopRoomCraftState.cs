@@ -1,6 +1,6 @@
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.WorkshopRoomEntry.Types;
-using Sh.Settings.CraftRules.Types;
+using static Sh.ServerInteraction.WorkshopRoomEntry.Types;
+using static Sh.Settings.CraftRules.Types;
 using Sh.Units;
 using Sh.Utils.Log;
 using UnityEngine;

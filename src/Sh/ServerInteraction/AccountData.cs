@@ -161,6 +161,4045 @@ namespace Sh.ServerInteraction {
     }
   }
 
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CheckAccountResponse : pb::GeneratedMessageLite<CheckAccountResponse> {
+    private static readonly CheckAccountResponse defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt> accounts_;
+
+    private CheckAccountResponse() { }
+
+    public CheckAccountResponse(scg::IList<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt> _accounts) {
+      accounts_ = _accounts != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt>(_accounts) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt>();
+    }
+
+    public CheckAccountResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            accounts_ = input.ReadMessageArray<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt>(tag, global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (accounts_ == null) accounts_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt>();
+      input.CheckLastTagZero();
+    }
+
+    static CheckAccountResponse() {
+      defaultInstance = new CheckAccountResponse((scg::IList<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CheckAccountResponse(input, extensionRegistry);
+    }
+
+    public static CheckAccountResponse DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CheckAccountResponse DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool AccountsNullOrEmpty {
+      get { return accounts_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt> AccountsList {
+      get { return accounts_; }
+    }
+    public int AccountsCount {
+      get { return accounts_.Count; }
+    }
+    public global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt GetAccounts(int index) {
+      return accounts_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (accounts_.Count > 0) {
+        output.WriteMessageArray(1, accounts_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.ServerInteraction.CheckAccountResponse.Types.AccountDataExt element in accounts_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CheckAccountResponse other = obj as CheckAccountResponse;
+      if (other == null) return false;
+      if (accounts_ != other.accounts_) {
+        if (accounts_.Count != other.accounts_.Count) return false;
+        for (int ix = 0; ix < accounts_.Count; ix++) {
+          if (!accounts_[ix].Equals(other.accounts_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("accounts", accounts_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class AccountDataExt : pb::GeneratedMessageLite<AccountDataExt> {
+        private static readonly AccountDataExt defaultInstance;
+
+        private readonly global::Sh.ServerInteraction.AccountData accountData_;
+        private readonly bool hasLevel;
+        private readonly int level_;
+        private readonly bool hasRating;
+        private readonly int rating_;
+        private readonly string name_;
+        private readonly bool hasLastLoginTime;
+        private readonly int lastLoginTime_;
+
+        private AccountDataExt() { }
+
+        public AccountDataExt(global::Sh.ServerInteraction.AccountData _accountData, int? _level, int? _rating, string _name, int? _lastLoginTime) {
+          accountData_ = _accountData;
+          if (_level != null) {
+            level_ = _level.Value;
+            hasLevel = true;
+          }
+          if (_rating != null) {
+            rating_ = _rating.Value;
+            hasRating = true;
+          }
+          name_ = _name;
+          if (_lastLoginTime != null) {
+            lastLoginTime_ = _lastLoginTime.Value;
+            hasLastLoginTime = true;
+          }
+        }
+
+        public AccountDataExt(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                accountData_ = input.ReadMessage(global::Sh.ServerInteraction.AccountData.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 16:
+              {
+                hasLevel = input.ReadInt32(out level_);
+                break;
+              }
+              case 24:
+              {
+                hasRating = input.ReadInt32(out rating_);
+                break;
+              }
+              case 34:
+              {
+                input.ReadString(out name_);
+                break;
+              }
+              case 40:
+              {
+                hasLastLoginTime = input.ReadInt32(out lastLoginTime_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static AccountDataExt() {
+          defaultInstance = new AccountDataExt((global::Sh.ServerInteraction.AccountData) null, (int?) null, (int?) null, "", (int?) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new AccountDataExt(input, extensionRegistry);
+        }
+
+        public static AccountDataExt DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override AccountDataExt DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasAccountData {
+          get { return accountData_ != null; }
+        }
+        public global::Sh.ServerInteraction.AccountData AccountData {
+          get { return accountData_; }
+        }
+
+        public bool HasLevel {
+          get { return hasLevel; }
+        }
+        public int Level {
+          get { return level_; }
+        }
+
+        public bool HasRating {
+          get { return hasRating; }
+        }
+        public int Rating {
+          get { return rating_; }
+        }
+
+        public bool HasName {
+          get { return name_ != null; }
+        }
+        public string Name {
+          get { return name_; }
+        }
+
+        public bool HasLastLoginTime {
+          get { return hasLastLoginTime; }
+        }
+        public int LastLoginTime {
+          get { return lastLoginTime_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (accountData_ != null) {
+            output.WriteMessage(1, accountData_);
+          }
+          if (hasLevel) {
+            output.WriteInt32(2, level_);
+          }
+          if (hasRating) {
+            output.WriteInt32(3, rating_);
+          }
+          if (name_ != null) {
+            output.WriteString(4, name_);
+          }
+          if (hasLastLoginTime) {
+            output.WriteInt32(5, lastLoginTime_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (accountData_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(1, accountData_);
+          }
+          if (hasLevel) {
+            size += pb::CodedOutputStream.ComputeInt32Size(2, level_);
+          }
+          if (hasRating) {
+            size += pb::CodedOutputStream.ComputeInt32Size(3, rating_);
+          }
+          if (name_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(4, name_);
+          }
+          if (hasLastLoginTime) {
+            size += pb::CodedOutputStream.ComputeInt32Size(5, lastLoginTime_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          AccountDataExt other = obj as AccountDataExt;
+          if (other == null) return false;
+          if (!object.Equals(accountData_, other.accountData_)) return false;
+          if (hasLevel != other.hasLevel || (hasLevel && !level_.Equals(other.level_))) return false;
+          if (hasRating != other.hasRating || (hasRating && !rating_.Equals(other.rating_))) return false;
+          if (name_ != other.name_) return false;
+          if (hasLastLoginTime != other.hasLastLoginTime || (hasLastLoginTime && !lastLoginTime_.Equals(other.lastLoginTime_))) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("accountData", accountData_ != null, accountData_, writer);
+          PrintField("level", hasLevel, level_, writer);
+          PrintField("rating", hasRating, rating_, writer);
+          PrintField("name", name_ != null, name_, writer);
+          PrintField("lastLoginTime", hasLastLoginTime, lastLoginTime_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class InsertRuneResponse : pb::GeneratedMessageLite<InsertRuneResponse> {
+    private static readonly InsertRuneResponse defaultInstance;
+    public const int CmdFieldNumber = 980;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.InsertRuneResponse> Cmd;
+
+    private readonly global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult applyResult_;
+
+    private InsertRuneResponse() { }
+
+    public InsertRuneResponse(global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult _applyResult) {
+      applyResult_ = _applyResult;
+    }
+
+    public InsertRuneResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            applyResult_ = input.ReadMessage(global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static InsertRuneResponse() {
+      defaultInstance = new InsertRuneResponse((global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemResponses.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new InsertRuneResponse(input, extensionRegistry);
+    }
+
+    public static InsertRuneResponse DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override InsertRuneResponse DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasApplyResult {
+      get { return applyResult_ != null; }
+    }
+    public global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult ApplyResult {
+      get { return applyResult_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (applyResult_ != null) {
+        output.WriteMessage(1, applyResult_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (applyResult_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, applyResult_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      InsertRuneResponse other = obj as InsertRuneResponse;
+      if (other == null) return false;
+      if (!object.Equals(applyResult_, other.applyResult_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("applyResult", applyResult_ != null, applyResult_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class PutTrophyOnPedestalRequest : pb::GeneratedMessageLite<PutTrophyOnPedestalRequest> {
+    private static readonly PutTrophyOnPedestalRequest defaultInstance;
+    public const int CmdFieldNumber = 981;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.PutTrophyOnPedestalRequest> Cmd;
+
+    private readonly int trophyId_;
+    private readonly int pedestalId_;
+
+    private PutTrophyOnPedestalRequest() { }
+
+    public PutTrophyOnPedestalRequest(int _trophyId, int _pedestalId) {
+      trophyId_ = _trophyId;
+      pedestalId_ = _pedestalId;
+    }
+
+    public PutTrophyOnPedestalRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out trophyId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out pedestalId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static PutTrophyOnPedestalRequest() {
+      defaultInstance = new PutTrophyOnPedestalRequest(0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new PutTrophyOnPedestalRequest(input, extensionRegistry);
+    }
+
+    public static PutTrophyOnPedestalRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override PutTrophyOnPedestalRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int TrophyId {
+      get { return trophyId_; }
+    }
+
+    public int PedestalId {
+      get { return pedestalId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, trophyId_);
+      output.WriteInt32(2, pedestalId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, trophyId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, pedestalId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      PutTrophyOnPedestalRequest other = obj as PutTrophyOnPedestalRequest;
+      if (other == null) return false;
+      if (!trophyId_.Equals(other.trophyId_)) return false;
+      if (!pedestalId_.Equals(other.pedestalId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("trophyId", true, trophyId_, writer);
+      PrintField("pedestalId", true, pedestalId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class RemoveTrophyFromPedestalRequest : pb::GeneratedMessageLite<RemoveTrophyFromPedestalRequest> {
+    private static readonly RemoveTrophyFromPedestalRequest defaultInstance;
+    public const int CmdFieldNumber = 982;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.RemoveTrophyFromPedestalRequest> Cmd;
+
+    private readonly int trophyId_;
+
+    private RemoveTrophyFromPedestalRequest() { }
+
+    public RemoveTrophyFromPedestalRequest(int _trophyId) {
+      trophyId_ = _trophyId;
+    }
+
+    public RemoveTrophyFromPedestalRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out trophyId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static RemoveTrophyFromPedestalRequest() {
+      defaultInstance = new RemoveTrophyFromPedestalRequest(0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new RemoveTrophyFromPedestalRequest(input, extensionRegistry);
+    }
+
+    public static RemoveTrophyFromPedestalRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override RemoveTrophyFromPedestalRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int TrophyId {
+      get { return trophyId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, trophyId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, trophyId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      RemoveTrophyFromPedestalRequest other = obj as RemoveTrophyFromPedestalRequest;
+      if (other == null) return false;
+      if (!trophyId_.Equals(other.trophyId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("trophyId", true, trophyId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class GemstonePlacement : pb::GeneratedMessageLite<GemstonePlacement> {
+    private static readonly GemstonePlacement defaultInstance;
+
+    private readonly bool hasGemstoneIndex;
+    private readonly int gemstoneIndex_;
+    private readonly global::Sh.ServerInteraction.GemstonePlacement.Types.EquippedItemSlot equippedItemSlot_;
+    private readonly global::Sh.ServerInteraction.GemstonePlacement.Types.StorageItemSlot storageItemSlot_;
+
+    private GemstonePlacement() { }
+
+    public GemstonePlacement(int? _gemstoneIndex, global::Sh.ServerInteraction.GemstonePlacement.Types.EquippedItemSlot _equippedItemSlot, global::Sh.ServerInteraction.GemstonePlacement.Types.StorageItemSlot _storageItemSlot) {
+      if (_gemstoneIndex != null) {
+        gemstoneIndex_ = _gemstoneIndex.Value;
+        hasGemstoneIndex = true;
+      }
+      equippedItemSlot_ = _equippedItemSlot;
+      storageItemSlot_ = _storageItemSlot;
+    }
+
+    public GemstonePlacement(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            hasGemstoneIndex = input.ReadInt32(out gemstoneIndex_);
+            break;
+          }
+          case 18:
+          {
+            equippedItemSlot_ = input.ReadMessage(global::Sh.ServerInteraction.GemstonePlacement.Types.EquippedItemSlot.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            storageItemSlot_ = input.ReadMessage(global::Sh.ServerInteraction.GemstonePlacement.Types.StorageItemSlot.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static GemstonePlacement() {
+      defaultInstance = new GemstonePlacement((int?) null, (global::Sh.ServerInteraction.GemstonePlacement.Types.EquippedItemSlot) null, (global::Sh.ServerInteraction.GemstonePlacement.Types.StorageItemSlot) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new GemstonePlacement(input, extensionRegistry);
+    }
+
+    public static GemstonePlacement DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override GemstonePlacement DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasGemstoneIndex {
+      get { return hasGemstoneIndex; }
+    }
+    public int GemstoneIndex {
+      get { return gemstoneIndex_; }
+    }
+
+    public bool HasEquippedItemSlot {
+      get { return equippedItemSlot_ != null; }
+    }
+    public global::Sh.ServerInteraction.GemstonePlacement.Types.EquippedItemSlot EquippedItemSlot {
+      get { return equippedItemSlot_; }
+    }
+
+    public bool HasStorageItemSlot {
+      get { return storageItemSlot_ != null; }
+    }
+    public global::Sh.ServerInteraction.GemstonePlacement.Types.StorageItemSlot StorageItemSlot {
+      get { return storageItemSlot_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (hasGemstoneIndex) {
+        output.WriteInt32(1, gemstoneIndex_);
+      }
+      if (equippedItemSlot_ != null) {
+        output.WriteMessage(2, equippedItemSlot_);
+      }
+      if (storageItemSlot_ != null) {
+        output.WriteMessage(3, storageItemSlot_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (hasGemstoneIndex) {
+        size += pb::CodedOutputStream.ComputeInt32Size(1, gemstoneIndex_);
+      }
+      if (equippedItemSlot_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, equippedItemSlot_);
+      }
+      if (storageItemSlot_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, storageItemSlot_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      GemstonePlacement other = obj as GemstonePlacement;
+      if (other == null) return false;
+      if (hasGemstoneIndex != other.hasGemstoneIndex || (hasGemstoneIndex && !gemstoneIndex_.Equals(other.gemstoneIndex_))) return false;
+      if (!object.Equals(equippedItemSlot_, other.equippedItemSlot_)) return false;
+      if (!object.Equals(storageItemSlot_, other.storageItemSlot_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("gemstoneIndex", hasGemstoneIndex, gemstoneIndex_, writer);
+      PrintField("equippedItemSlot", equippedItemSlot_ != null, equippedItemSlot_, writer);
+      PrintField("storageItemSlot", storageItemSlot_ != null, storageItemSlot_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class EquippedItemSlot : pb::GeneratedMessageLite<EquippedItemSlot> {
+        private static readonly EquippedItemSlot defaultInstance;
+
+        private readonly int unitId_;
+        private readonly global::Sh.Settings.EquipmentType equipmentType_;
+        private readonly int slotIndex_;
+
+        private EquippedItemSlot() { }
+
+        public EquippedItemSlot(int _unitId, global::Sh.Settings.EquipmentType _equipmentType, int _slotIndex) {
+          unitId_ = _unitId;
+          equipmentType_ = _equipmentType;
+          slotIndex_ = _slotIndex;
+        }
+
+        public EquippedItemSlot(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out unitId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadEnum(ref equipmentType_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out slotIndex_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static EquippedItemSlot() {
+          defaultInstance = new EquippedItemSlot(0, default(global::Sh.Settings.EquipmentType), 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new EquippedItemSlot(input, extensionRegistry);
+        }
+
+        public static EquippedItemSlot DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override EquippedItemSlot DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int UnitId {
+          get { return unitId_; }
+        }
+
+        public global::Sh.Settings.EquipmentType EquipmentType {
+          get { return equipmentType_; }
+        }
+
+        public int SlotIndex {
+          get { return slotIndex_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, unitId_);
+          output.WriteEnum(2, (int) equipmentType_, equipmentType_);
+          output.WriteInt32(3, slotIndex_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+          size += pb::CodedOutputStream.ComputeEnumSize(2, (int) equipmentType_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, slotIndex_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          EquippedItemSlot other = obj as EquippedItemSlot;
+          if (other == null) return false;
+          if (!unitId_.Equals(other.unitId_)) return false;
+          if (!equipmentType_.Equals(other.equipmentType_)) return false;
+          if (!slotIndex_.Equals(other.slotIndex_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("unitId", true, unitId_, writer);
+          PrintField("equipmentType", true, equipmentType_, writer);
+          PrintField("slotIndex", true, slotIndex_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class StorageItemSlot : pb::GeneratedMessageLite<StorageItemSlot> {
+        private static readonly StorageItemSlot defaultInstance;
+
+        private readonly int itemIndex_;
+        private readonly int slotIndex_;
+
+        private StorageItemSlot() { }
+
+        public StorageItemSlot(int _itemIndex, int _slotIndex) {
+          itemIndex_ = _itemIndex;
+          slotIndex_ = _slotIndex;
+        }
+
+        public StorageItemSlot(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out itemIndex_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out slotIndex_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static StorageItemSlot() {
+          defaultInstance = new StorageItemSlot(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new StorageItemSlot(input, extensionRegistry);
+        }
+
+        public static StorageItemSlot DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override StorageItemSlot DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ItemIndex {
+          get { return itemIndex_; }
+        }
+
+        public int SlotIndex {
+          get { return slotIndex_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, itemIndex_);
+          output.WriteInt32(2, slotIndex_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, itemIndex_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, slotIndex_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          StorageItemSlot other = obj as StorageItemSlot;
+          if (other == null) return false;
+          if (!itemIndex_.Equals(other.itemIndex_)) return false;
+          if (!slotIndex_.Equals(other.slotIndex_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("itemIndex", true, itemIndex_, writer);
+          PrintField("slotIndex", true, slotIndex_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class DiffuseCraftPiecesRequest : pb::GeneratedMessageLite<DiffuseCraftPiecesRequest> {
+    private static readonly DiffuseCraftPiecesRequest defaultInstance;
+    public const int CmdFieldNumber = 983;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.DiffuseCraftPiecesRequest> Cmd;
+
+    private readonly int roomId_;
+    private readonly global::Sh.Settings.Resources price_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex> craftPieces_;
+
+    private DiffuseCraftPiecesRequest() { }
+
+    public DiffuseCraftPiecesRequest(int _roomId, global::Sh.Settings.Resources _price, scg::IList<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex> _craftPieces) {
+      roomId_ = _roomId;
+      price_ = _price;
+      craftPieces_ = _craftPieces != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex>(_craftPieces) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex>();
+    }
+
+    public DiffuseCraftPiecesRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out roomId_);
+            break;
+          }
+          case 18:
+          {
+            price_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            craftPieces_ = input.ReadMessageArray<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex>(tag, global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (craftPieces_ == null) craftPieces_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex>();
+      input.CheckLastTagZero();
+    }
+
+    static DiffuseCraftPiecesRequest() {
+      defaultInstance = new DiffuseCraftPiecesRequest(0, (global::Sh.Settings.Resources) null, (scg::IList<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex>) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new DiffuseCraftPiecesRequest(input, extensionRegistry);
+    }
+
+    public static DiffuseCraftPiecesRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override DiffuseCraftPiecesRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int RoomId {
+      get { return roomId_; }
+    }
+
+    public bool HasPrice {
+      get { return price_ != null; }
+    }
+    public global::Sh.Settings.Resources Price {
+      get { return price_; }
+    }
+
+    public bool CraftPiecesNullOrEmpty {
+      get { return craftPieces_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex> CraftPiecesList {
+      get { return craftPieces_; }
+    }
+    public int CraftPiecesCount {
+      get { return craftPieces_.Count; }
+    }
+    public global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex GetCraftPieces(int index) {
+      return craftPieces_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, roomId_);
+      if (price_ != null) {
+        output.WriteMessage(2, price_);
+      }
+      if (craftPieces_.Count > 0) {
+        output.WriteMessageArray(3, craftPieces_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, roomId_);
+      if (price_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, price_);
+      }
+      foreach (global::Sh.ServerInteraction.DiffuseCraftPiecesRequest.Types.CraftPieceIndex element in craftPieces_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      DiffuseCraftPiecesRequest other = obj as DiffuseCraftPiecesRequest;
+      if (other == null) return false;
+      if (!roomId_.Equals(other.roomId_)) return false;
+      if (!object.Equals(price_, other.price_)) return false;
+      if (craftPieces_ != other.craftPieces_) {
+        if (craftPieces_.Count != other.craftPieces_.Count) return false;
+        for (int ix = 0; ix < craftPieces_.Count; ix++) {
+          if (!craftPieces_[ix].Equals(other.craftPieces_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("roomId", true, roomId_, writer);
+      PrintField("price", price_ != null, price_, writer);
+      PrintField("craftPieces", craftPieces_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class CraftPieceIndex : pb::GeneratedMessageLite<CraftPieceIndex> {
+        private static readonly CraftPieceIndex defaultInstance;
+
+        private readonly int index_;
+        private readonly int count_;
+
+        private CraftPieceIndex() { }
+
+        public CraftPieceIndex(int _index, int _count) {
+          index_ = _index;
+          count_ = _count;
+        }
+
+        public CraftPieceIndex(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out index_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out count_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static CraftPieceIndex() {
+          defaultInstance = new CraftPieceIndex(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new CraftPieceIndex(input, extensionRegistry);
+        }
+
+        public static CraftPieceIndex DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override CraftPieceIndex DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Index {
+          get { return index_; }
+        }
+
+        public int Count {
+          get { return count_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, index_);
+          output.WriteInt32(2, count_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, index_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, count_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          CraftPieceIndex other = obj as CraftPieceIndex;
+          if (other == null) return false;
+          if (!index_.Equals(other.index_)) return false;
+          if (!count_.Equals(other.count_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("index", true, index_, writer);
+          PrintField("count", true, count_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CompleteCraftPieceDiffuseRequest : pb::GeneratedMessageLite<CompleteCraftPieceDiffuseRequest> {
+    private static readonly CompleteCraftPieceDiffuseRequest defaultInstance;
+    public const int CmdFieldNumber = 984;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.CompleteCraftPieceDiffuseRequest> Cmd;
+
+    private readonly int roomId_;
+    private readonly bool hasForcePrice;
+    private readonly int forcePrice_;
+
+    private CompleteCraftPieceDiffuseRequest() { }
+
+    public CompleteCraftPieceDiffuseRequest(int _roomId, int? _forcePrice) {
+      roomId_ = _roomId;
+      if (_forcePrice != null) {
+        forcePrice_ = _forcePrice.Value;
+        hasForcePrice = true;
+      }
+    }
+
+    public CompleteCraftPieceDiffuseRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out roomId_);
+            break;
+          }
+          case 16:
+          {
+            hasForcePrice = input.ReadInt32(out forcePrice_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static CompleteCraftPieceDiffuseRequest() {
+      defaultInstance = new CompleteCraftPieceDiffuseRequest(0, (int?) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CompleteCraftPieceDiffuseRequest(input, extensionRegistry);
+    }
+
+    public static CompleteCraftPieceDiffuseRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CompleteCraftPieceDiffuseRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int RoomId {
+      get { return roomId_; }
+    }
+
+    public bool HasForcePrice {
+      get { return hasForcePrice; }
+    }
+    public int ForcePrice {
+      get { return forcePrice_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, roomId_);
+      if (hasForcePrice) {
+        output.WriteInt32(2, forcePrice_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, roomId_);
+      if (hasForcePrice) {
+        size += pb::CodedOutputStream.ComputeInt32Size(2, forcePrice_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CompleteCraftPieceDiffuseRequest other = obj as CompleteCraftPieceDiffuseRequest;
+      if (other == null) return false;
+      if (!roomId_.Equals(other.roomId_)) return false;
+      if (hasForcePrice != other.hasForcePrice || (hasForcePrice && !forcePrice_.Equals(other.forcePrice_))) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("roomId", true, roomId_, writer);
+      PrintField("forcePrice", hasForcePrice, forcePrice_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class AddGemstoneExperienceRequest : pb::GeneratedMessageLite<AddGemstoneExperienceRequest> {
+    private static readonly AddGemstoneExperienceRequest defaultInstance;
+    public const int CmdFieldNumber = 985;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.AddGemstoneExperienceRequest> Cmd;
+
+    private readonly global::Sh.ServerInteraction.GemstonePlacement placement_;
+    private readonly global::Sh.Settings.Resources dustResources_;
+    private readonly global::Sh.Settings.Resources additionalPrice_;
+
+    private AddGemstoneExperienceRequest() { }
+
+    public AddGemstoneExperienceRequest(global::Sh.ServerInteraction.GemstonePlacement _placement, global::Sh.Settings.Resources _dustResources, global::Sh.Settings.Resources _additionalPrice) {
+      placement_ = _placement;
+      dustResources_ = _dustResources;
+      additionalPrice_ = _additionalPrice;
+    }
+
+    public AddGemstoneExperienceRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            placement_ = input.ReadMessage(global::Sh.ServerInteraction.GemstonePlacement.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            dustResources_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            additionalPrice_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static AddGemstoneExperienceRequest() {
+      defaultInstance = new AddGemstoneExperienceRequest((global::Sh.ServerInteraction.GemstonePlacement) null, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new AddGemstoneExperienceRequest(input, extensionRegistry);
+    }
+
+    public static AddGemstoneExperienceRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override AddGemstoneExperienceRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasPlacement {
+      get { return placement_ != null; }
+    }
+    public global::Sh.ServerInteraction.GemstonePlacement Placement {
+      get { return placement_; }
+    }
+
+    public bool HasDustResources {
+      get { return dustResources_ != null; }
+    }
+    public global::Sh.Settings.Resources DustResources {
+      get { return dustResources_; }
+    }
+
+    public bool HasAdditionalPrice {
+      get { return additionalPrice_ != null; }
+    }
+    public global::Sh.Settings.Resources AdditionalPrice {
+      get { return additionalPrice_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (placement_ != null) {
+        output.WriteMessage(1, placement_);
+      }
+      if (dustResources_ != null) {
+        output.WriteMessage(2, dustResources_);
+      }
+      if (additionalPrice_ != null) {
+        output.WriteMessage(3, additionalPrice_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (placement_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, placement_);
+      }
+      if (dustResources_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, dustResources_);
+      }
+      if (additionalPrice_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, additionalPrice_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      AddGemstoneExperienceRequest other = obj as AddGemstoneExperienceRequest;
+      if (other == null) return false;
+      if (!object.Equals(placement_, other.placement_)) return false;
+      if (!object.Equals(dustResources_, other.dustResources_)) return false;
+      if (!object.Equals(additionalPrice_, other.additionalPrice_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("placement", placement_ != null, placement_, writer);
+      PrintField("dustResources", dustResources_ != null, dustResources_, writer);
+      PrintField("additionalPrice", additionalPrice_ != null, additionalPrice_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class GemstoneModificationRequest : pb::GeneratedMessageLite<GemstoneModificationRequest> {
+    private static readonly GemstoneModificationRequest defaultInstance;
+    public const int CmdFieldNumber = 986;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.GemstoneModificationRequest> Cmd;
+
+    private readonly global::Sh.ServerInteraction.GemstonePlacement placement_;
+    private readonly int secondGemstoneIndex_;
+    private readonly bool hasGemScroll;
+    private readonly global::Sh.Settings.ResourceType gemScroll_;
+
+    private GemstoneModificationRequest() { }
+
+    public GemstoneModificationRequest(global::Sh.ServerInteraction.GemstonePlacement _placement, int _secondGemstoneIndex, global::Sh.Settings.ResourceType? _gemScroll) {
+      placement_ = _placement;
+      secondGemstoneIndex_ = _secondGemstoneIndex;
+      if (_gemScroll != null) {
+        gemScroll_ = _gemScroll.Value;
+        hasGemScroll = true;
+      }
+    }
+
+    public GemstoneModificationRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            placement_ = input.ReadMessage(global::Sh.ServerInteraction.GemstonePlacement.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out secondGemstoneIndex_);
+            break;
+          }
+          case 24:
+          {
+            hasGemScroll = input.ReadEnum(ref gemScroll_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static GemstoneModificationRequest() {
+      defaultInstance = new GemstoneModificationRequest((global::Sh.ServerInteraction.GemstonePlacement) null, 0, (global::Sh.Settings.ResourceType?) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new GemstoneModificationRequest(input, extensionRegistry);
+    }
+
+    public static GemstoneModificationRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override GemstoneModificationRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasPlacement {
+      get { return placement_ != null; }
+    }
+    public global::Sh.ServerInteraction.GemstonePlacement Placement {
+      get { return placement_; }
+    }
+
+    public int SecondGemstoneIndex {
+      get { return secondGemstoneIndex_; }
+    }
+
+    public bool HasGemScroll {
+      get { return hasGemScroll; }
+    }
+    public global::Sh.Settings.ResourceType GemScroll {
+      get { return gemScroll_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (placement_ != null) {
+        output.WriteMessage(1, placement_);
+      }
+      output.WriteInt32(2, secondGemstoneIndex_);
+      if (hasGemScroll) {
+        output.WriteEnum(3, (int) gemScroll_, gemScroll_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (placement_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, placement_);
+      }
+      size += pb::CodedOutputStream.ComputeInt32Size(2, secondGemstoneIndex_);
+      if (hasGemScroll) {
+        size += pb::CodedOutputStream.ComputeEnumSize(3, (int) gemScroll_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      GemstoneModificationRequest other = obj as GemstoneModificationRequest;
+      if (other == null) return false;
+      if (!object.Equals(placement_, other.placement_)) return false;
+      if (!secondGemstoneIndex_.Equals(other.secondGemstoneIndex_)) return false;
+      if (hasGemScroll != other.hasGemScroll || (hasGemScroll && !gemScroll_.Equals(other.gemScroll_))) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("placement", placement_ != null, placement_, writer);
+      PrintField("secondGemstoneIndex", true, secondGemstoneIndex_, writer);
+      PrintField("gemScroll", hasGemScroll, gemScroll_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class GemstoneModificationResponce : pb::GeneratedMessageLite<GemstoneModificationResponce> {
+    private static readonly GemstoneModificationResponce defaultInstance;
+    public const int CmdFieldNumber = 981;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.GemstoneModificationResponce> Cmd;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.GemstoneEntry> gemstones_;
+
+    private GemstoneModificationResponce() { }
+
+    public GemstoneModificationResponce(scg::IList<global::Sh.Settings.GemstoneEntry> _gemstones) {
+      gemstones_ = _gemstones != null ? new sco::ReadOnlyCollection<global::Sh.Settings.GemstoneEntry>(_gemstones) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneEntry>();
+    }
+
+    public GemstoneModificationResponce(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            gemstones_ = input.ReadMessageArray<global::Sh.Settings.GemstoneEntry>(tag, global::Sh.Settings.GemstoneEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (gemstones_ == null) gemstones_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneEntry>();
+      input.CheckLastTagZero();
+    }
+
+    static GemstoneModificationResponce() {
+      defaultInstance = new GemstoneModificationResponce((scg::IList<global::Sh.Settings.GemstoneEntry>) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemResponses.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new GemstoneModificationResponce(input, extensionRegistry);
+    }
+
+    public static GemstoneModificationResponce DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override GemstoneModificationResponce DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool GemstonesNullOrEmpty {
+      get { return gemstones_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.GemstoneEntry> GemstonesList {
+      get { return gemstones_; }
+    }
+    public int GemstonesCount {
+      get { return gemstones_.Count; }
+    }
+    public global::Sh.Settings.GemstoneEntry GetGemstones(int index) {
+      return gemstones_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (gemstones_.Count > 0) {
+        output.WriteMessageArray(1, gemstones_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.GemstoneEntry element in gemstones_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      GemstoneModificationResponce other = obj as GemstoneModificationResponce;
+      if (other == null) return false;
+      if (gemstones_ != other.gemstones_) {
+        if (gemstones_.Count != other.gemstones_.Count) return false;
+        for (int ix = 0; ix < gemstones_.Count; ix++) {
+          if (!gemstones_[ix].Equals(other.gemstones_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("gemstones", gemstones_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class SetAccountDataRequest : pb::GeneratedMessageLite<SetAccountDataRequest> {
+    private static readonly SetAccountDataRequest defaultInstance;
+    public const int CmdFieldNumber = 987;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SetAccountDataRequest> Cmd;
+
+    private readonly string identifier_;
+    private readonly global::Sh.ServerInteraction.AccountType type_;
+    private readonly string nick_;
+
+    private SetAccountDataRequest() { }
+
+    public SetAccountDataRequest(string _identifier, global::Sh.ServerInteraction.AccountType _type, string _nick) {
+      identifier_ = _identifier;
+      type_ = _type;
+      nick_ = _nick;
+    }
+
+    public SetAccountDataRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            input.ReadString(out identifier_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref type_);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out nick_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static SetAccountDataRequest() {
+      defaultInstance = new SetAccountDataRequest("", default(global::Sh.ServerInteraction.AccountType), "");
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new SetAccountDataRequest(input, extensionRegistry);
+    }
+
+    public static SetAccountDataRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override SetAccountDataRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasIdentifier {
+      get { return identifier_ != null; }
+    }
+    public string Identifier {
+      get { return identifier_; }
+    }
+
+    public global::Sh.ServerInteraction.AccountType Type {
+      get { return type_; }
+    }
+
+    public bool HasNick {
+      get { return nick_ != null; }
+    }
+    public string Nick {
+      get { return nick_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (identifier_ != null) {
+        output.WriteString(1, identifier_);
+      }
+      output.WriteEnum(2, (int) type_, type_);
+      if (nick_ != null) {
+        output.WriteString(3, nick_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (identifier_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(1, identifier_);
+      }
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) type_);
+      if (nick_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, nick_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      SetAccountDataRequest other = obj as SetAccountDataRequest;
+      if (other == null) return false;
+      if (identifier_ != other.identifier_) return false;
+      if (!type_.Equals(other.type_)) return false;
+      if (nick_ != other.nick_) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("identifier", identifier_ != null, identifier_, writer);
+      PrintField("type", true, type_, writer);
+      PrintField("nick", nick_ != null, nick_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class SetAdvertisingIdRequest : pb::GeneratedMessageLite<SetAdvertisingIdRequest> {
+    private static readonly SetAdvertisingIdRequest defaultInstance;
+    public const int CmdFieldNumber = 988;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SetAdvertisingIdRequest> Cmd;
+
+    private readonly string advertisingId_;
+
+    private SetAdvertisingIdRequest() { }
+
+    public SetAdvertisingIdRequest(string _advertisingId) {
+      advertisingId_ = _advertisingId;
+    }
+
+    public SetAdvertisingIdRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            input.ReadString(out advertisingId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static SetAdvertisingIdRequest() {
+      defaultInstance = new SetAdvertisingIdRequest("");
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new SetAdvertisingIdRequest(input, extensionRegistry);
+    }
+
+    public static SetAdvertisingIdRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override SetAdvertisingIdRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasAdvertisingId {
+      get { return advertisingId_ != null; }
+    }
+    public string AdvertisingId {
+      get { return advertisingId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (advertisingId_ != null) {
+        output.WriteString(1, advertisingId_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (advertisingId_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(1, advertisingId_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      SetAdvertisingIdRequest other = obj as SetAdvertisingIdRequest;
+      if (other == null) return false;
+      if (advertisingId_ != other.advertisingId_) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("advertisingId", advertisingId_ != null, advertisingId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class SetOpenUdidRequest : pb::GeneratedMessageLite<SetOpenUdidRequest> {
+    private static readonly SetOpenUdidRequest defaultInstance;
+    public const int CmdFieldNumber = 989;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SetOpenUdidRequest> Cmd;
+
+    private readonly string openUdid_;
+
+    private SetOpenUdidRequest() { }
+
+    public SetOpenUdidRequest(string _openUdid) {
+      openUdid_ = _openUdid;
+    }
+
+    public SetOpenUdidRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            input.ReadString(out openUdid_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static SetOpenUdidRequest() {
+      defaultInstance = new SetOpenUdidRequest("");
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new SetOpenUdidRequest(input, extensionRegistry);
+    }
+
+    public static SetOpenUdidRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override SetOpenUdidRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasOpenUdid {
+      get { return openUdid_ != null; }
+    }
+    public string OpenUdid {
+      get { return openUdid_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (openUdid_ != null) {
+        output.WriteString(1, openUdid_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (openUdid_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(1, openUdid_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      SetOpenUdidRequest other = obj as SetOpenUdidRequest;
+      if (other == null) return false;
+      if (openUdid_ != other.openUdid_) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("openUdid", openUdid_ != null, openUdid_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ClientHappinessStateRequest : pb::GeneratedMessageLite<ClientHappinessStateRequest> {
+    private static readonly ClientHappinessStateRequest defaultInstance;
+    public const int CmdFieldNumber = 990;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ClientHappinessStateRequest> Cmd;
+
+    private readonly int value_;
+    private readonly int lastDecreaseTime_;
+
+    private ClientHappinessStateRequest() { }
+
+    public ClientHappinessStateRequest(int _value, int _lastDecreaseTime) {
+      value_ = _value;
+      lastDecreaseTime_ = _lastDecreaseTime;
+    }
+
+    public ClientHappinessStateRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out value_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out lastDecreaseTime_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ClientHappinessStateRequest() {
+      defaultInstance = new ClientHappinessStateRequest(0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ClientHappinessStateRequest(input, extensionRegistry);
+    }
+
+    public static ClientHappinessStateRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ClientHappinessStateRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Value {
+      get { return value_; }
+    }
+
+    public int LastDecreaseTime {
+      get { return lastDecreaseTime_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, value_);
+      output.WriteInt32(2, lastDecreaseTime_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, value_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, lastDecreaseTime_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ClientHappinessStateRequest other = obj as ClientHappinessStateRequest;
+      if (other == null) return false;
+      if (!value_.Equals(other.value_)) return false;
+      if (!lastDecreaseTime_.Equals(other.lastDecreaseTime_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("value", true, value_, writer);
+      PrintField("lastDecreaseTime", true, lastDecreaseTime_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class VisitPlayerResponse : pb::GeneratedMessageLite<VisitPlayerResponse> {
+    private static readonly VisitPlayerResponse defaultInstance;
+    public const int CmdFieldNumber = 982;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.VisitPlayerResponse> Cmd;
+
+    private readonly global::Sh.ServerInteraction.Location location_;
+    private readonly global::Sh.ServerInteraction.CharacterWithClanInfo characterWithClanInfo_;
+    private readonly global::Sh.ServerInteraction.CurrentCustomizeItems customizeItems_;
+    private readonly global::Sh.ServerInteraction.VisitorLocationInfo visitorInfo_;
+    private readonly global::Sh.ServerInteraction.TrophiesInfo trophiesInfo_;
+    private readonly global::Sh.ServerInteraction.CopiedLocationChanges locationChanges_;
+
+    private VisitPlayerResponse() { }
+
+    public VisitPlayerResponse(global::Sh.ServerInteraction.Location _location, global::Sh.ServerInteraction.CharacterWithClanInfo _characterWithClanInfo, global::Sh.ServerInteraction.CurrentCustomizeItems _customizeItems, global::Sh.ServerInteraction.VisitorLocationInfo _visitorInfo, global::Sh.ServerInteraction.TrophiesInfo _trophiesInfo, global::Sh.ServerInteraction.CopiedLocationChanges _locationChanges) {
+      location_ = _location;
+      characterWithClanInfo_ = _characterWithClanInfo;
+      customizeItems_ = _customizeItems;
+      visitorInfo_ = _visitorInfo;
+      trophiesInfo_ = _trophiesInfo;
+      locationChanges_ = _locationChanges;
+    }
+
+    public VisitPlayerResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            location_ = input.ReadMessage(global::Sh.ServerInteraction.Location.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            characterWithClanInfo_ = input.ReadMessage(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            customizeItems_ = input.ReadMessage(global::Sh.ServerInteraction.CurrentCustomizeItems.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 34:
+          {
+            visitorInfo_ = input.ReadMessage(global::Sh.ServerInteraction.VisitorLocationInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 42:
+          {
+            trophiesInfo_ = input.ReadMessage(global::Sh.ServerInteraction.TrophiesInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 50:
+          {
+            locationChanges_ = input.ReadMessage(global::Sh.ServerInteraction.CopiedLocationChanges.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static VisitPlayerResponse() {
+      defaultInstance = new VisitPlayerResponse((global::Sh.ServerInteraction.Location) null, (global::Sh.ServerInteraction.CharacterWithClanInfo) null, (global::Sh.ServerInteraction.CurrentCustomizeItems) null, (global::Sh.ServerInteraction.VisitorLocationInfo) null, (global::Sh.ServerInteraction.TrophiesInfo) null, (global::Sh.ServerInteraction.CopiedLocationChanges) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemResponses.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new VisitPlayerResponse(input, extensionRegistry);
+    }
+
+    public static VisitPlayerResponse DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override VisitPlayerResponse DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasLocation {
+      get { return location_ != null; }
+    }
+    public global::Sh.ServerInteraction.Location Location {
+      get { return location_; }
+    }
+
+    public bool HasCharacterWithClanInfo {
+      get { return characterWithClanInfo_ != null; }
+    }
+    public global::Sh.ServerInteraction.CharacterWithClanInfo CharacterWithClanInfo {
+      get { return characterWithClanInfo_; }
+    }
+
+    public bool HasCustomizeItems {
+      get { return customizeItems_ != null; }
+    }
+    public global::Sh.ServerInteraction.CurrentCustomizeItems CustomizeItems {
+      get { return customizeItems_; }
+    }
+
+    public bool HasVisitorInfo {
+      get { return visitorInfo_ != null; }
+    }
+    public global::Sh.ServerInteraction.VisitorLocationInfo VisitorInfo {
+      get { return visitorInfo_; }
+    }
+
+    public bool HasTrophiesInfo {
+      get { return trophiesInfo_ != null; }
+    }
+    public global::Sh.ServerInteraction.TrophiesInfo TrophiesInfo {
+      get { return trophiesInfo_; }
+    }
+
+    public bool HasLocationChanges {
+      get { return locationChanges_ != null; }
+    }
+    public global::Sh.ServerInteraction.CopiedLocationChanges LocationChanges {
+      get { return locationChanges_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (location_ != null) {
+        output.WriteMessage(1, location_);
+      }
+      if (characterWithClanInfo_ != null) {
+        output.WriteMessage(2, characterWithClanInfo_);
+      }
+      if (customizeItems_ != null) {
+        output.WriteMessage(3, customizeItems_);
+      }
+      if (visitorInfo_ != null) {
+        output.WriteMessage(4, visitorInfo_);
+      }
+      if (trophiesInfo_ != null) {
+        output.WriteMessage(5, trophiesInfo_);
+      }
+      if (locationChanges_ != null) {
+        output.WriteMessage(6, locationChanges_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (location_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, location_);
+      }
+      if (characterWithClanInfo_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, characterWithClanInfo_);
+      }
+      if (customizeItems_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, customizeItems_);
+      }
+      if (visitorInfo_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, visitorInfo_);
+      }
+      if (trophiesInfo_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, trophiesInfo_);
+      }
+      if (locationChanges_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, locationChanges_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      VisitPlayerResponse other = obj as VisitPlayerResponse;
+      if (other == null) return false;
+      if (!object.Equals(location_, other.location_)) return false;
+      if (!object.Equals(characterWithClanInfo_, other.characterWithClanInfo_)) return false;
+      if (!object.Equals(customizeItems_, other.customizeItems_)) return false;
+      if (!object.Equals(visitorInfo_, other.visitorInfo_)) return false;
+      if (!object.Equals(trophiesInfo_, other.trophiesInfo_)) return false;
+      if (!object.Equals(locationChanges_, other.locationChanges_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("location", location_ != null, location_, writer);
+      PrintField("characterWithClanInfo", characterWithClanInfo_ != null, characterWithClanInfo_, writer);
+      PrintField("customizeItems", customizeItems_ != null, customizeItems_, writer);
+      PrintField("visitorInfo", visitorInfo_ != null, visitorInfo_, writer);
+      PrintField("trophiesInfo", trophiesInfo_ != null, trophiesInfo_, writer);
+      PrintField("locationChanges", locationChanges_ != null, locationChanges_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class AdminMessageIdRequest : pb::GeneratedMessageLite<AdminMessageIdRequest> {
+    private static readonly AdminMessageIdRequest defaultInstance;
+    public const int CmdFieldNumber = 991;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.AdminMessageIdRequest> Cmd;
+
+    private readonly int messageId_;
+
+    private AdminMessageIdRequest() { }
+
+    public AdminMessageIdRequest(int _messageId) {
+      messageId_ = _messageId;
+    }
+
+    public AdminMessageIdRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out messageId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static AdminMessageIdRequest() {
+      defaultInstance = new AdminMessageIdRequest(0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new AdminMessageIdRequest(input, extensionRegistry);
+    }
+
+    public static AdminMessageIdRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override AdminMessageIdRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int MessageId {
+      get { return messageId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, messageId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, messageId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      AdminMessageIdRequest other = obj as AdminMessageIdRequest;
+      if (other == null) return false;
+      if (!messageId_.Equals(other.messageId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("messageId", true, messageId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class HarvestCollectionRequest : pb::GeneratedMessageLite<HarvestCollectionRequest> {
+    private static readonly HarvestCollectionRequest defaultInstance;
+    public const int CmdFieldNumber = 992;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.HarvestCollectionRequest> Cmd;
+
+    private readonly int collectionId_;
+
+    private HarvestCollectionRequest() { }
+
+    public HarvestCollectionRequest(int _collectionId) {
+      collectionId_ = _collectionId;
+    }
+
+    public HarvestCollectionRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out collectionId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static HarvestCollectionRequest() {
+      defaultInstance = new HarvestCollectionRequest(0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new HarvestCollectionRequest(input, extensionRegistry);
+    }
+
+    public static HarvestCollectionRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override HarvestCollectionRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int CollectionId {
+      get { return collectionId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, collectionId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, collectionId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      HarvestCollectionRequest other = obj as HarvestCollectionRequest;
+      if (other == null) return false;
+      if (!collectionId_.Equals(other.collectionId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("collectionId", true, collectionId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class HarvestCollectionGroupRewardRequest : pb::GeneratedMessageLite<HarvestCollectionGroupRewardRequest> {
+    private static readonly HarvestCollectionGroupRewardRequest defaultInstance;
+    public const int CmdFieldNumber = 993;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.HarvestCollectionGroupRewardRequest> Cmd;
+
+    private readonly int groupRewardId_;
+
+    private HarvestCollectionGroupRewardRequest() { }
+
+    public HarvestCollectionGroupRewardRequest(int _groupRewardId) {
+      groupRewardId_ = _groupRewardId;
+    }
+
+    public HarvestCollectionGroupRewardRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out groupRewardId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static HarvestCollectionGroupRewardRequest() {
+      defaultInstance = new HarvestCollectionGroupRewardRequest(0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new HarvestCollectionGroupRewardRequest(input, extensionRegistry);
+    }
+
+    public static HarvestCollectionGroupRewardRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override HarvestCollectionGroupRewardRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int GroupRewardId {
+      get { return groupRewardId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, groupRewardId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, groupRewardId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      HarvestCollectionGroupRewardRequest other = obj as HarvestCollectionGroupRewardRequest;
+      if (other == null) return false;
+      if (!groupRewardId_.Equals(other.groupRewardId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("groupRewardId", true, groupRewardId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class HarvestCollectionMainRewardRequest : pb::GeneratedMessageLite<HarvestCollectionMainRewardRequest> {
+    private static readonly HarvestCollectionMainRewardRequest defaultInstance;
+    public const int CmdFieldNumber = 994;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.HarvestCollectionMainRewardRequest> Cmd;
+
+    private readonly int collectionSetId_;
+
+    private HarvestCollectionMainRewardRequest() { }
+
+    public HarvestCollectionMainRewardRequest(int _collectionSetId) {
+      collectionSetId_ = _collectionSetId;
+    }
+
+    public HarvestCollectionMainRewardRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out collectionSetId_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static HarvestCollectionMainRewardRequest() {
+      defaultInstance = new HarvestCollectionMainRewardRequest(0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new HarvestCollectionMainRewardRequest(input, extensionRegistry);
+    }
+
+    public static HarvestCollectionMainRewardRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override HarvestCollectionMainRewardRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int CollectionSetId {
+      get { return collectionSetId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, collectionSetId_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, collectionSetId_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      HarvestCollectionMainRewardRequest other = obj as HarvestCollectionMainRewardRequest;
+      if (other == null) return false;
+      if (!collectionSetId_.Equals(other.collectionSetId_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("collectionSetId", true, collectionSetId_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class AttackTourneyParticipantRequest : pb::GeneratedMessageLite<AttackTourneyParticipantRequest> {
+    private static readonly AttackTourneyParticipantRequest defaultInstance;
+    public const int CmdFieldNumber = 995;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.AttackTourneyParticipantRequest> Cmd;
+
+    private readonly int participantId_;
+    private readonly int phaseNumber_;
+
+    private AttackTourneyParticipantRequest() { }
+
+    public AttackTourneyParticipantRequest(int _participantId, int _phaseNumber) {
+      participantId_ = _participantId;
+      phaseNumber_ = _phaseNumber;
+    }
+
+    public AttackTourneyParticipantRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out participantId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out phaseNumber_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static AttackTourneyParticipantRequest() {
+      defaultInstance = new AttackTourneyParticipantRequest(0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new AttackTourneyParticipantRequest(input, extensionRegistry);
+    }
+
+    public static AttackTourneyParticipantRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override AttackTourneyParticipantRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int ParticipantId {
+      get { return participantId_; }
+    }
+
+    public int PhaseNumber {
+      get { return phaseNumber_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, participantId_);
+      output.WriteInt32(2, phaseNumber_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, participantId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, phaseNumber_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      AttackTourneyParticipantRequest other = obj as AttackTourneyParticipantRequest;
+      if (other == null) return false;
+      if (!participantId_.Equals(other.participantId_)) return false;
+      if (!phaseNumber_.Equals(other.phaseNumber_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("participantId", true, participantId_, writer);
+      PrintField("phaseNumber", true, phaseNumber_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ApplyEquipmentViewRequest : pb::GeneratedMessageLite<ApplyEquipmentViewRequest> {
+    private static readonly ApplyEquipmentViewRequest defaultInstance;
+    public const int CmdFieldNumber = 996;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ApplyEquipmentViewRequest> Cmd;
+
+    private readonly int unitId_;
+    private readonly global::Sh.Settings.EquipmentType equipmentType_;
+    private readonly int slotIndex_;
+    private readonly int viewStorageIndex_;
+
+    private ApplyEquipmentViewRequest() { }
+
+    public ApplyEquipmentViewRequest(int _unitId, global::Sh.Settings.EquipmentType _equipmentType, int _slotIndex, int _viewStorageIndex) {
+      unitId_ = _unitId;
+      equipmentType_ = _equipmentType;
+      slotIndex_ = _slotIndex;
+      viewStorageIndex_ = _viewStorageIndex;
+    }
+
+    public ApplyEquipmentViewRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref equipmentType_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out slotIndex_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out viewStorageIndex_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ApplyEquipmentViewRequest() {
+      defaultInstance = new ApplyEquipmentViewRequest(0, default(global::Sh.Settings.EquipmentType), 0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ApplyEquipmentViewRequest(input, extensionRegistry);
+    }
+
+    public static ApplyEquipmentViewRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ApplyEquipmentViewRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public global::Sh.Settings.EquipmentType EquipmentType {
+      get { return equipmentType_; }
+    }
+
+    public int SlotIndex {
+      get { return slotIndex_; }
+    }
+
+    public int ViewStorageIndex {
+      get { return viewStorageIndex_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, unitId_);
+      output.WriteEnum(2, (int) equipmentType_, equipmentType_);
+      output.WriteInt32(3, slotIndex_);
+      output.WriteInt32(4, viewStorageIndex_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) equipmentType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, slotIndex_);
+      size += pb::CodedOutputStream.ComputeInt32Size(4, viewStorageIndex_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ApplyEquipmentViewRequest other = obj as ApplyEquipmentViewRequest;
+      if (other == null) return false;
+      if (!unitId_.Equals(other.unitId_)) return false;
+      if (!equipmentType_.Equals(other.equipmentType_)) return false;
+      if (!slotIndex_.Equals(other.slotIndex_)) return false;
+      if (!viewStorageIndex_.Equals(other.viewStorageIndex_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", true, unitId_, writer);
+      PrintField("equipmentType", true, equipmentType_, writer);
+      PrintField("slotIndex", true, slotIndex_, writer);
+      PrintField("viewStorageIndex", true, viewStorageIndex_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class RevertEquipmentViewFromUnitRequest : pb::GeneratedMessageLite<RevertEquipmentViewFromUnitRequest> {
+    private static readonly RevertEquipmentViewFromUnitRequest defaultInstance;
+    public const int CmdFieldNumber = 997;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.RevertEquipmentViewFromUnitRequest> Cmd;
+
+    private readonly int unitId_;
+    private readonly global::Sh.Settings.EquipmentType equipmentType_;
+    private readonly int slotIndex_;
+
+    private RevertEquipmentViewFromUnitRequest() { }
+
+    public RevertEquipmentViewFromUnitRequest(int _unitId, global::Sh.Settings.EquipmentType _equipmentType, int _slotIndex) {
+      unitId_ = _unitId;
+      equipmentType_ = _equipmentType;
+      slotIndex_ = _slotIndex;
+    }
+
+    public RevertEquipmentViewFromUnitRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref equipmentType_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out slotIndex_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static RevertEquipmentViewFromUnitRequest() {
+      defaultInstance = new RevertEquipmentViewFromUnitRequest(0, default(global::Sh.Settings.EquipmentType), 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new RevertEquipmentViewFromUnitRequest(input, extensionRegistry);
+    }
+
+    public static RevertEquipmentViewFromUnitRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override RevertEquipmentViewFromUnitRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public global::Sh.Settings.EquipmentType EquipmentType {
+      get { return equipmentType_; }
+    }
+
+    public int SlotIndex {
+      get { return slotIndex_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, unitId_);
+      output.WriteEnum(2, (int) equipmentType_, equipmentType_);
+      output.WriteInt32(3, slotIndex_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) equipmentType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, slotIndex_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      RevertEquipmentViewFromUnitRequest other = obj as RevertEquipmentViewFromUnitRequest;
+      if (other == null) return false;
+      if (!unitId_.Equals(other.unitId_)) return false;
+      if (!equipmentType_.Equals(other.equipmentType_)) return false;
+      if (!slotIndex_.Equals(other.slotIndex_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", true, unitId_, writer);
+      PrintField("equipmentType", true, equipmentType_, writer);
+      PrintField("slotIndex", true, slotIndex_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class StorageItemIndexRequest : pb::GeneratedMessageLite<StorageItemIndexRequest> {
+    private static readonly StorageItemIndexRequest defaultInstance;
+    public const int CmdFieldNumber = 998;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.StorageItemIndexRequest> Cmd;
+
+    private readonly int storageIndex_;
+
+    private StorageItemIndexRequest() { }
+
+    public StorageItemIndexRequest(int _storageIndex) {
+      storageIndex_ = _storageIndex;
+    }
+
+    public StorageItemIndexRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out storageIndex_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static StorageItemIndexRequest() {
+      defaultInstance = new StorageItemIndexRequest(0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new StorageItemIndexRequest(input, extensionRegistry);
+    }
+
+    public static StorageItemIndexRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override StorageItemIndexRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int StorageIndex {
+      get { return storageIndex_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, storageIndex_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, storageIndex_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      StorageItemIndexRequest other = obj as StorageItemIndexRequest;
+      if (other == null) return false;
+      if (!storageIndex_.Equals(other.storageIndex_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("storageIndex", true, storageIndex_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class InsertRuneRequest : pb::GeneratedMessageLite<InsertRuneRequest> {
+    private static readonly InsertRuneRequest defaultInstance;
+    public const int CmdFieldNumber = 999;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.InsertRuneRequest> Cmd;
+
+    private readonly int unitId_;
+    private readonly int runeStorageIndex_;
+
+    private InsertRuneRequest() { }
+
+    public InsertRuneRequest(int _unitId, int _runeStorageIndex) {
+      unitId_ = _unitId;
+      runeStorageIndex_ = _runeStorageIndex;
+    }
+
+    public InsertRuneRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out runeStorageIndex_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static InsertRuneRequest() {
+      defaultInstance = new InsertRuneRequest(0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new InsertRuneRequest(input, extensionRegistry);
+    }
+
+    public static InsertRuneRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override InsertRuneRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public int RuneStorageIndex {
+      get { return runeStorageIndex_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, unitId_);
+      output.WriteInt32(2, runeStorageIndex_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, runeStorageIndex_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      InsertRuneRequest other = obj as InsertRuneRequest;
+      if (other == null) return false;
+      if (!unitId_.Equals(other.unitId_)) return false;
+      if (!runeStorageIndex_.Equals(other.runeStorageIndex_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", true, unitId_, writer);
+      PrintField("runeStorageIndex", true, runeStorageIndex_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ExtractRuneRequest : pb::GeneratedMessageLite<ExtractRuneRequest> {
+    private static readonly ExtractRuneRequest defaultInstance;
+    public const int CmdFieldNumber = 1000;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.ExtractRuneRequest> Cmd;
+
+    private readonly bool hasUnitId;
+    private readonly int unitId_;
+    private readonly bool hasStorageIndex;
+    private readonly int storageIndex_;
+
+    private ExtractRuneRequest() { }
+
+    public ExtractRuneRequest(int? _unitId, int? _storageIndex) {
+      if (_unitId != null) {
+        unitId_ = _unitId.Value;
+        hasUnitId = true;
+      }
+      if (_storageIndex != null) {
+        storageIndex_ = _storageIndex.Value;
+        hasStorageIndex = true;
+      }
+    }
+
+    public ExtractRuneRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            hasUnitId = input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            hasStorageIndex = input.ReadInt32(out storageIndex_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ExtractRuneRequest() {
+      defaultInstance = new ExtractRuneRequest((int?) null, (int?) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ExtractRuneRequest(input, extensionRegistry);
+    }
+
+    public static ExtractRuneRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ExtractRuneRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasUnitId {
+      get { return hasUnitId; }
+    }
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public bool HasStorageIndex {
+      get { return hasStorageIndex; }
+    }
+    public int StorageIndex {
+      get { return storageIndex_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (hasUnitId) {
+        output.WriteInt32(1, unitId_);
+      }
+      if (hasStorageIndex) {
+        output.WriteInt32(2, storageIndex_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (hasUnitId) {
+        size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      }
+      if (hasStorageIndex) {
+        size += pb::CodedOutputStream.ComputeInt32Size(2, storageIndex_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ExtractRuneRequest other = obj as ExtractRuneRequest;
+      if (other == null) return false;
+      if (hasUnitId != other.hasUnitId || (hasUnitId && !unitId_.Equals(other.unitId_))) return false;
+      if (hasStorageIndex != other.hasStorageIndex || (hasStorageIndex && !storageIndex_.Equals(other.storageIndex_))) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", hasUnitId, unitId_, writer);
+      PrintField("storageIndex", hasStorageIndex, storageIndex_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class BuyRelativeResourceRequest : pb::GeneratedMessageLite<BuyRelativeResourceRequest> {
+    private static readonly BuyRelativeResourceRequest defaultInstance;
+    public const int CmdFieldNumber = 1001;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.BuyRelativeResourceRequest> Cmd;
+
+    private readonly int shopGoodId_;
+    private readonly global::Sh.Settings.RelativeResourceGood.Types.Percentage percentage_;
+    private readonly int resourceCount_;
+
+    private BuyRelativeResourceRequest() { }
+
+    public BuyRelativeResourceRequest(int _shopGoodId, global::Sh.Settings.RelativeResourceGood.Types.Percentage _percentage, int _resourceCount) {
+      shopGoodId_ = _shopGoodId;
+      percentage_ = _percentage;
+      resourceCount_ = _resourceCount;
+    }
+
+    public BuyRelativeResourceRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out shopGoodId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref percentage_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out resourceCount_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static BuyRelativeResourceRequest() {
+      defaultInstance = new BuyRelativeResourceRequest(0, default(global::Sh.Settings.RelativeResourceGood.Types.Percentage), 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new BuyRelativeResourceRequest(input, extensionRegistry);
+    }
+
+    public static BuyRelativeResourceRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override BuyRelativeResourceRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int ShopGoodId {
+      get { return shopGoodId_; }
+    }
+
+    public global::Sh.Settings.RelativeResourceGood.Types.Percentage Percentage {
+      get { return percentage_; }
+    }
+
+    public int ResourceCount {
+      get { return resourceCount_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, shopGoodId_);
+      output.WriteEnum(2, (int) percentage_, percentage_);
+      output.WriteInt32(3, resourceCount_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, shopGoodId_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) percentage_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, resourceCount_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      BuyRelativeResourceRequest other = obj as BuyRelativeResourceRequest;
+      if (other == null) return false;
+      if (!shopGoodId_.Equals(other.shopGoodId_)) return false;
+      if (!percentage_.Equals(other.percentage_)) return false;
+      if (!resourceCount_.Equals(other.resourceCount_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("shopGoodId", true, shopGoodId_, writer);
+      PrintField("percentage", true, percentage_, writer);
+      PrintField("resourceCount", true, resourceCount_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class SetUnitStatRequest : pb::GeneratedMessageLite<SetUnitStatRequest> {
+    private static readonly SetUnitStatRequest defaultInstance;
+    public const int CmdFieldNumber = 1002;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SetUnitStatRequest> Cmd;
+
+    private readonly int unitId_;
+    private readonly global::Sh.Settings.UnitStat stat_;
+    private readonly int value_;
+
+    private SetUnitStatRequest() { }
+
+    public SetUnitStatRequest(int _unitId, global::Sh.Settings.UnitStat _stat, int _value) {
+      unitId_ = _unitId;
+      stat_ = _stat;
+      value_ = _value;
+    }
+
+    public SetUnitStatRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref stat_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out value_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static SetUnitStatRequest() {
+      defaultInstance = new SetUnitStatRequest(0, default(global::Sh.Settings.UnitStat), 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new SetUnitStatRequest(input, extensionRegistry);
+    }
+
+    public static SetUnitStatRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override SetUnitStatRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public global::Sh.Settings.UnitStat Stat {
+      get { return stat_; }
+    }
+
+    public int Value {
+      get { return value_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, unitId_);
+      output.WriteEnum(2, (int) stat_, stat_);
+      output.WriteInt32(3, value_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) stat_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, value_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      SetUnitStatRequest other = obj as SetUnitStatRequest;
+      if (other == null) return false;
+      if (!unitId_.Equals(other.unitId_)) return false;
+      if (!stat_.Equals(other.stat_)) return false;
+      if (!value_.Equals(other.value_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", true, unitId_, writer);
+      PrintField("stat", true, stat_, writer);
+      PrintField("value", true, value_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class AddItemRequest : pb::GeneratedMessageLite<AddItemRequest> {
+    private static readonly AddItemRequest defaultInstance;
+    public const int CmdFieldNumber = 1003;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.AddItemRequest> Cmd;
+
+    private readonly global::Sh.Settings.ItemEntry.Types.Type itemType_;
+    private readonly int id_;
+
+    private AddItemRequest() { }
+
+    public AddItemRequest(global::Sh.Settings.ItemEntry.Types.Type _itemType, int _id) {
+      itemType_ = _itemType;
+      id_ = _id;
+    }
+
+    public AddItemRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadEnum(ref itemType_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out id_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static AddItemRequest() {
+      defaultInstance = new AddItemRequest(default(global::Sh.Settings.ItemEntry.Types.Type), 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new AddItemRequest(input, extensionRegistry);
+    }
+
+    public static AddItemRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override AddItemRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public global::Sh.Settings.ItemEntry.Types.Type ItemType {
+      get { return itemType_; }
+    }
+
+    public int Id {
+      get { return id_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteEnum(1, (int) itemType_, itemType_);
+      output.WriteInt32(2, id_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeEnumSize(1, (int) itemType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, id_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      AddItemRequest other = obj as AddItemRequest;
+      if (other == null) return false;
+      if (!itemType_.Equals(other.itemType_)) return false;
+      if (!id_.Equals(other.id_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("itemType", true, itemType_, writer);
+      PrintField("id", true, id_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class EquipUnitRequest : pb::GeneratedMessageLite<EquipUnitRequest> {
+    private static readonly EquipUnitRequest defaultInstance;
+    public const int CmdFieldNumber = 1005;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.EquipUnitRequest> Cmd;
+
+    private readonly int unitId_;
+    private readonly int storageIndex_;
+    private readonly int count_;
+
+    private EquipUnitRequest() { }
+
+    public EquipUnitRequest(int _unitId, int _storageIndex, int _count) {
+      unitId_ = _unitId;
+      storageIndex_ = _storageIndex;
+      count_ = _count;
+    }
+
+    public EquipUnitRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out storageIndex_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out count_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static EquipUnitRequest() {
+      defaultInstance = new EquipUnitRequest(0, 0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new EquipUnitRequest(input, extensionRegistry);
+    }
+
+    public static EquipUnitRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override EquipUnitRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public int StorageIndex {
+      get { return storageIndex_; }
+    }
+
+    public int Count {
+      get { return count_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, unitId_);
+      output.WriteInt32(2, storageIndex_);
+      output.WriteInt32(3, count_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, storageIndex_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, count_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      EquipUnitRequest other = obj as EquipUnitRequest;
+      if (other == null) return false;
+      if (!unitId_.Equals(other.unitId_)) return false;
+      if (!storageIndex_.Equals(other.storageIndex_)) return false;
+      if (!count_.Equals(other.count_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", true, unitId_, writer);
+      PrintField("storageIndex", true, storageIndex_, writer);
+      PrintField("count", true, count_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class UnequipUnitRequest : pb::GeneratedMessageLite<UnequipUnitRequest> {
+    private static readonly UnequipUnitRequest defaultInstance;
+    public const int CmdFieldNumber = 1006;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.UnequipUnitRequest> Cmd;
+
+    private readonly int unitId_;
+    private readonly global::Sh.Settings.EquipmentType equipmentType_;
+    private readonly int slotIndex_;
+    private readonly int count_;
+
+    private UnequipUnitRequest() { }
+
+    public UnequipUnitRequest(int _unitId, global::Sh.Settings.EquipmentType _equipmentType, int _slotIndex, int _count) {
+      unitId_ = _unitId;
+      equipmentType_ = _equipmentType;
+      slotIndex_ = _slotIndex;
+      count_ = _count;
+    }
+
+    public UnequipUnitRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out unitId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref equipmentType_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out slotIndex_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out count_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static UnequipUnitRequest() {
+      defaultInstance = new UnequipUnitRequest(0, default(global::Sh.Settings.EquipmentType), 0, 0);
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new UnequipUnitRequest(input, extensionRegistry);
+    }
+
+    public static UnequipUnitRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override UnequipUnitRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int UnitId {
+      get { return unitId_; }
+    }
+
+    public global::Sh.Settings.EquipmentType EquipmentType {
+      get { return equipmentType_; }
+    }
+
+    public int SlotIndex {
+      get { return slotIndex_; }
+    }
+
+    public int Count {
+      get { return count_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, unitId_);
+      output.WriteEnum(2, (int) equipmentType_, equipmentType_);
+      output.WriteInt32(3, slotIndex_);
+      output.WriteInt32(4, count_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, unitId_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) equipmentType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, slotIndex_);
+      size += pb::CodedOutputStream.ComputeInt32Size(4, count_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      UnequipUnitRequest other = obj as UnequipUnitRequest;
+      if (other == null) return false;
+      if (!unitId_.Equals(other.unitId_)) return false;
+      if (!equipmentType_.Equals(other.equipmentType_)) return false;
+      if (!slotIndex_.Equals(other.slotIndex_)) return false;
+      if (!count_.Equals(other.count_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("unitId", true, unitId_, writer);
+      PrintField("equipmentType", true, equipmentType_, writer);
+      PrintField("slotIndex", true, slotIndex_, writer);
+      PrintField("count", true, count_, writer);
+    }
+  }
+
   #endregion
 }
 

@@ -123,14 +123,14 @@ namespace Sh.ServerInteraction {
       public sealed class Defend : pb::GeneratedMessageLite<Defend> {
         private static readonly Defend defaultInstance;
 
-        private readonly global::Sh.ServerInteraction.CharacterWithClanInfo attacker_;
+        private readonly global::Sh.ServerInteraction.Character attacker_;
         private readonly int ratingDelta_;
         private readonly global::Sh.Settings.BattleResultType result_;
         private readonly int battleTime_;
 
         private Defend() { }
 
-        public Defend(global::Sh.ServerInteraction.CharacterWithClanInfo _attacker, int _ratingDelta, global::Sh.Settings.BattleResultType _result, int _battleTime) {
+        public Defend(global::Sh.ServerInteraction.Character _attacker, int _ratingDelta, global::Sh.Settings.BattleResultType _result, int _battleTime) {
           attacker_ = _attacker;
           ratingDelta_ = _ratingDelta;
           result_ = _result;
@@ -154,7 +154,7 @@ namespace Sh.ServerInteraction {
               }
               case 10:
               {
-                attacker_ = input.ReadMessage(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+                attacker_ = input.ReadMessage(global::Sh.ServerInteraction.Character.DefaultInstance, extensionRegistry);
                 break;
               }
               case 16:
@@ -178,7 +178,7 @@ namespace Sh.ServerInteraction {
         }
 
         static Defend() {
-          defaultInstance = new Defend((global::Sh.ServerInteraction.CharacterWithClanInfo) null, 0, default(global::Sh.Settings.BattleResultType), 0);
+          defaultInstance = new Defend((global::Sh.ServerInteraction.Character) null, 0, default(global::Sh.Settings.BattleResultType), 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -196,7 +196,7 @@ namespace Sh.ServerInteraction {
         public bool HasAttacker {
           get { return attacker_ != null; }
         }
-        public global::Sh.ServerInteraction.CharacterWithClanInfo Attacker {
+        public global::Sh.ServerInteraction.Character Attacker {
           get { return attacker_; }
         }
 

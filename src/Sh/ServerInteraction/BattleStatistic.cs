@@ -133,14 +133,16 @@ namespace Sh.ServerInteraction {
     private readonly string name_;
     private readonly global::Sh.ServerInteraction.ClanInfo clan_;
     private readonly int level_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo> waveInfos_;
 
     private OpponentInfo() { }
 
-    public OpponentInfo(int _id, string _name, global::Sh.ServerInteraction.ClanInfo _clan, int _level) {
+    public OpponentInfo(int _id, string _name, global::Sh.ServerInteraction.ClanInfo _clan, int _level, scg::IList<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo> _waveInfos = null) {
       id_ = _id;
       name_ = _name;
       clan_ = _clan;
       level_ = _level;
+      waveInfos_ = _waveInfos != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo>(_waveInfos) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo>();
     }
 
     public OpponentInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -178,13 +180,19 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out level_);
             break;
           }
+          case 42:
+          {
+            waveInfos_ = input.ReadMessageArray<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo>(tag, global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (waveInfos_ == null) waveInfos_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo>();
       input.CheckLastTagZero();
     }
 
     static OpponentInfo() {
-      defaultInstance = new OpponentInfo(0, "", (global::Sh.ServerInteraction.ClanInfo) null, 0);
+      defaultInstance = new OpponentInfo(0, "", (global::Sh.ServerInteraction.ClanInfo) null, 0, (scg::IList<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -221,6 +229,19 @@ namespace Sh.ServerInteraction {
       get { return level_; }
     }
 
+    public bool WaveInfosNullOrEmpty {
+      get { return waveInfos_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo> WaveInfosList {
+      get { return waveInfos_; }
+    }
+    public int WaveInfosCount {
+      get { return waveInfos_.Count; }
+    }
+    public global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo GetWaveInfos(int index) {
+      return waveInfos_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
@@ -231,6 +252,9 @@ namespace Sh.ServerInteraction {
         output.WriteMessage(3, clan_);
       }
       output.WriteInt32(4, level_);
+      if (waveInfos_.Count > 0) {
+        output.WriteMessageArray(5, waveInfos_);
+      }
     }
 
     public override int SerializedSize {
@@ -247,6 +271,9 @@ namespace Sh.ServerInteraction {
         size += pb::CodedOutputStream.ComputeMessageSize(3, clan_);
       }
       size += pb::CodedOutputStream.ComputeInt32Size(4, level_);
+      foreach (global::Sh.ServerInteraction.OpponentInfo.Types.WaveInfo element in waveInfos_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, element);
+      }
       return size;
     }
 
@@ -261,6 +288,12 @@ namespace Sh.ServerInteraction {
       if (name_ != other.name_) return false;
       if (!object.Equals(clan_, other.clan_)) return false;
       if (!level_.Equals(other.level_)) return false;
+      if (waveInfos_ != other.waveInfos_) {
+        if (waveInfos_.Count != other.waveInfos_.Count) return false;
+        for (int ix = 0; ix < waveInfos_.Count; ix++) {
+          if (!waveInfos_[ix].Equals(other.waveInfos_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -269,7 +302,154 @@ namespace Sh.ServerInteraction {
       PrintField("name", name_ != null, name_, writer);
       PrintField("clan", clan_ != null, clan_, writer);
       PrintField("level", true, level_, writer);
+      PrintField("waveInfos", waveInfos_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class WaveInfo : pb::GeneratedMessageLite<WaveInfo> {
+        private static readonly WaveInfo defaultInstance;
+
+        private readonly int waveNum_;
+        private readonly string name_;
+        private readonly int level_;
+        private readonly int rating_;
+
+        private WaveInfo() { }
+
+        public WaveInfo(int _waveNum, string _name, int _level, int _rating) {
+          waveNum_ = _waveNum;
+          name_ = _name;
+          level_ = _level;
+          rating_ = _rating;
+        }
+
+        public WaveInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out waveNum_);
+                break;
+              }
+              case 18:
+              {
+                input.ReadString(out name_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out level_);
+                break;
+              }
+              case 32:
+              {
+                input.ReadInt32(out rating_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static WaveInfo() {
+          defaultInstance = new WaveInfo(0, "", 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new WaveInfo(input, extensionRegistry);
+        }
+
+        public static WaveInfo DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override WaveInfo DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int WaveNum {
+          get { return waveNum_; }
+        }
+
+        public bool HasName {
+          get { return name_ != null; }
+        }
+        public string Name {
+          get { return name_; }
+        }
+
+        public int Level {
+          get { return level_; }
+        }
+
+        public int Rating {
+          get { return rating_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, waveNum_);
+          if (name_ != null) {
+            output.WriteString(2, name_);
+          }
+          output.WriteInt32(3, level_);
+          output.WriteInt32(4, rating_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, waveNum_);
+          if (name_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(2, name_);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(3, level_);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, rating_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          WaveInfo other = obj as WaveInfo;
+          if (other == null) return false;
+          if (!waveNum_.Equals(other.waveNum_)) return false;
+          if (name_ != other.name_) return false;
+          if (!level_.Equals(other.level_)) return false;
+          if (!rating_.Equals(other.rating_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("waveNum", true, waveNum_, writer);
+          PrintField("name", name_ != null, name_, writer);
+          PrintField("level", true, level_, writer);
+          PrintField("rating", true, rating_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

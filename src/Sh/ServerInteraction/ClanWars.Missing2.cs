@@ -1032,11 +1032,25 @@ namespace Sh.ServerInteraction {
     private static readonly ClanWarPoint defaultInstance;
 
     private readonly int id_;
+    private readonly string name_;
+    private readonly string icon_;
+    private readonly int activityResource_;
+    private readonly int maxSlotsCount_;
+    private readonly global::Sh.Settings.PointRestrictions restrictions_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.BattleModifier> modifiers_;
+    private readonly global::Sh.ServerInteraction.ClanWarPointBattleState battleState_;
 
     private ClanWarPoint() { }
 
-    public ClanWarPoint(int _id) {
+    public ClanWarPoint(int _id, string _name, string _icon, int _activityResource, int _maxSlotsCount, global::Sh.Settings.PointRestrictions _restrictions, scg::IList<global::Sh.Settings.BattleModifier> _modifiers, global::Sh.ServerInteraction.ClanWarPointBattleState _battleState) {
       id_ = _id;
+      name_ = _name;
+      icon_ = _icon;
+      activityResource_ = _activityResource;
+      maxSlotsCount_ = _maxSlotsCount;
+      restrictions_ = _restrictions;
+      modifiers_ = _modifiers != null ? new sco::ReadOnlyCollection<global::Sh.Settings.BattleModifier>(_modifiers) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BattleModifier>();
+      battleState_ = _battleState;
     }
 
     public ClanWarPoint(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1059,13 +1073,49 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out id_);
             break;
           }
+          case 18:
+          {
+            input.ReadString(out name_);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out icon_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out activityResource_);
+            break;
+          }
+          case 40:
+          {
+            input.ReadInt32(out maxSlotsCount_);
+            break;
+          }
+          case 50:
+          {
+            restrictions_ = input.ReadMessage(global::Sh.Settings.PointRestrictions.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 58:
+          {
+            modifiers_ = input.ReadMessageArray<global::Sh.Settings.BattleModifier>(tag, global::Sh.Settings.BattleModifier.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 66:
+          {
+            battleState_ = input.ReadMessage(global::Sh.ServerInteraction.ClanWarPointBattleState.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (modifiers_ == null) modifiers_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BattleModifier>();
       input.CheckLastTagZero();
     }
 
     static ClanWarPoint() {
-      defaultInstance = new ClanWarPoint(0);
+      defaultInstance = new ClanWarPoint(0, "", "", 0, 0, (global::Sh.Settings.PointRestrictions) null, (scg::IList<global::Sh.Settings.BattleModifier>) null, (global::Sh.ServerInteraction.ClanWarPointBattleState) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1084,9 +1134,75 @@ namespace Sh.ServerInteraction {
       get { return id_; }
     }
 
+    public bool HasName {
+      get { return name_ != null; }
+    }
+    public string Name {
+      get { return name_; }
+    }
+
+    public bool HasIcon {
+      get { return icon_ != null; }
+    }
+    public string Icon {
+      get { return icon_; }
+    }
+
+    public int ActivityResource {
+      get { return activityResource_; }
+    }
+
+    public int MaxSlotsCount {
+      get { return maxSlotsCount_; }
+    }
+
+    public bool HasRestrictions {
+      get { return restrictions_ != null; }
+    }
+    public global::Sh.Settings.PointRestrictions Restrictions {
+      get { return restrictions_; }
+    }
+
+    public bool ModifiersNullOrEmpty {
+      get { return modifiers_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.BattleModifier> ModifiersList {
+      get { return modifiers_; }
+    }
+    public int ModifiersCount {
+      get { return modifiers_.Count; }
+    }
+    public global::Sh.Settings.BattleModifier GetModifiers(int index) {
+      return modifiers_[index];
+    }
+
+    public bool HasBattleState {
+      get { return battleState_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanWarPointBattleState BattleState {
+      get { return battleState_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
+      if (name_ != null) {
+        output.WriteString(2, name_);
+      }
+      if (icon_ != null) {
+        output.WriteString(3, icon_);
+      }
+      output.WriteInt32(4, activityResource_);
+      output.WriteInt32(5, maxSlotsCount_);
+      if (restrictions_ != null) {
+        output.WriteMessage(6, restrictions_);
+      }
+      if (modifiers_.Count > 0) {
+        output.WriteMessageArray(7, modifiers_);
+      }
+      if (battleState_ != null) {
+        output.WriteMessage(8, battleState_);
+      }
     }
 
     public override int SerializedSize {
@@ -1096,6 +1212,23 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      if (name_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(2, name_);
+      }
+      if (icon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, icon_);
+      }
+      size += pb::CodedOutputStream.ComputeInt32Size(4, activityResource_);
+      size += pb::CodedOutputStream.ComputeInt32Size(5, maxSlotsCount_);
+      if (restrictions_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, restrictions_);
+      }
+      foreach (global::Sh.Settings.BattleModifier element in modifiers_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(7, element);
+      }
+      if (battleState_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(8, battleState_);
+      }
       return size;
     }
 
@@ -1107,11 +1240,133 @@ namespace Sh.ServerInteraction {
       ClanWarPoint other = obj as ClanWarPoint;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
+      if (name_ != other.name_) return false;
+      if (icon_ != other.icon_) return false;
+      if (!activityResource_.Equals(other.activityResource_)) return false;
+      if (!maxSlotsCount_.Equals(other.maxSlotsCount_)) return false;
+      if (!object.Equals(restrictions_, other.restrictions_)) return false;
+      if (modifiers_ != other.modifiers_) {
+        if (modifiers_.Count != other.modifiers_.Count) return false;
+        for (int ix = 0; ix < modifiers_.Count; ix++) {
+          if (!modifiers_[ix].Equals(other.modifiers_[ix])) return false;
+        }
+      }
+      if (!object.Equals(battleState_, other.battleState_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
+      PrintField("name", name_ != null, name_, writer);
+      PrintField("icon", icon_ != null, icon_, writer);
+      PrintField("activityResource", true, activityResource_, writer);
+      PrintField("maxSlotsCount", true, maxSlotsCount_, writer);
+      PrintField("restrictions", restrictions_ != null, restrictions_, writer);
+      PrintField("modifiers", modifiers_, writer);
+      PrintField("battleState", battleState_ != null, battleState_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ClanWarPointBattleState : pb::GeneratedMessageLite<ClanWarPointBattleState> {
+    private static readonly ClanWarPointBattleState defaultInstance;
+
+    private readonly int winner_;
+    private readonly bool finished_;
+
+    private ClanWarPointBattleState() { }
+
+    public ClanWarPointBattleState(int _winner, bool _finished) {
+      winner_ = _winner;
+      finished_ = _finished;
+    }
+
+    public ClanWarPointBattleState(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out winner_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadBool(out finished_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ClanWarPointBattleState() {
+      defaultInstance = new ClanWarPointBattleState(0, false);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ClanWarPointBattleState(input, extensionRegistry);
+    }
+
+    public static ClanWarPointBattleState DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ClanWarPointBattleState DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Winner {
+      get { return winner_; }
+    }
+
+    public bool Finished {
+      get { return finished_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, winner_);
+      output.WriteBool(2, finished_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, winner_);
+      size += pb::CodedOutputStream.ComputeBoolSize(2, finished_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ClanWarPointBattleState other = obj as ClanWarPointBattleState;
+      if (other == null) return false;
+      if (!winner_.Equals(other.winner_)) return false;
+      if (!finished_.Equals(other.finished_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("winner", true, winner_, writer);
+      PrintField("finished", true, finished_, writer);
     }
   }
 

@@ -2224,8 +2224,14 @@ namespace Sh.ServerInteraction {
     public const int CmdFieldNumber = 905;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.DuelBidInfoResponse> Cmd;
 
+    private readonly global::Sh.ServerInteraction.CharacterWithClanInfo opponent_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> units_;
 
-    public DuelBidInfoResponse() {
+    private DuelBidInfoResponse() { }
+
+    public DuelBidInfoResponse(global::Sh.ServerInteraction.CharacterWithClanInfo _opponent, scg::IList<global::Sh.ServerInteraction.UnitEntry> _units) {
+      opponent_ = _opponent;
+      units_ = _units != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry>(_units) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
     }
 
     public DuelBidInfoResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2243,13 +2249,24 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            opponent_ = input.ReadMessage(global::Sh.ServerInteraction.CharacterWithClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            units_ = input.ReadMessageArray<global::Sh.ServerInteraction.UnitEntry>(tag, global::Sh.ServerInteraction.UnitEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (units_ == null) units_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
       input.CheckLastTagZero();
     }
 
     static DuelBidInfoResponse() {
-      defaultInstance = new DuelBidInfoResponse();
+      defaultInstance = new DuelBidInfoResponse((global::Sh.ServerInteraction.CharacterWithClanInfo) null, (scg::IList<global::Sh.ServerInteraction.UnitEntry>) null);
       object.ReferenceEquals(global::Sh.Settings.Clan.Descriptor, null);
     }
 
@@ -2265,8 +2282,34 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool HasOpponent {
+      get { return opponent_ != null; }
+    }
+    public global::Sh.ServerInteraction.CharacterWithClanInfo Opponent {
+      get { return opponent_; }
+    }
+
+    public bool UnitsNullOrEmpty {
+      get { return units_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> UnitsList {
+      get { return units_; }
+    }
+    public int UnitsCount {
+      get { return units_.Count; }
+    }
+    public global::Sh.ServerInteraction.UnitEntry GetUnits(int index) {
+      return units_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (opponent_ != null) {
+        output.WriteMessage(1, opponent_);
+      }
+      if (units_.Count > 0) {
+        output.WriteMessageArray(2, units_);
+      }
     }
 
     public override int SerializedSize {
@@ -2275,6 +2318,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      if (opponent_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, opponent_);
+      }
+      foreach (global::Sh.ServerInteraction.UnitEntry element in units_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -2285,10 +2334,19 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       DuelBidInfoResponse other = obj as DuelBidInfoResponse;
       if (other == null) return false;
+      if (!object.Equals(opponent_, other.opponent_)) return false;
+      if (units_ != other.units_) {
+        if (units_.Count != other.units_.Count) return false;
+        for (int ix = 0; ix < units_.Count; ix++) {
+          if (!units_[ix].Equals(other.units_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("opponent", opponent_ != null, opponent_, writer);
+      PrintField("units", units_, writer);
     }
   }
 

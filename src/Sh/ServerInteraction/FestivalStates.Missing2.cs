@@ -137,11 +137,13 @@ namespace Sh.ServerInteraction {
     private static readonly FestivalAdsEntry defaultInstance;
 
     private readonly string adsPlacement_;
+    private readonly int nextWatchTime_;
 
     private FestivalAdsEntry() { }
 
-    public FestivalAdsEntry(string _adsPlacement) {
+    public FestivalAdsEntry(string _adsPlacement, int _nextWatchTime) {
       adsPlacement_ = _adsPlacement;
+      nextWatchTime_ = _nextWatchTime;
     }
 
     public FestivalAdsEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -164,13 +166,18 @@ namespace Sh.ServerInteraction {
             input.ReadString(out adsPlacement_);
             break;
           }
+          case 16:
+          {
+            input.ReadInt32(out nextWatchTime_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static FestivalAdsEntry() {
-      defaultInstance = new FestivalAdsEntry("");
+      defaultInstance = new FestivalAdsEntry("", 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -192,11 +199,16 @@ namespace Sh.ServerInteraction {
       get { return adsPlacement_; }
     }
 
+    public int NextWatchTime {
+      get { return nextWatchTime_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       if (adsPlacement_ != null) {
         output.WriteString(1, adsPlacement_);
       }
+      output.WriteInt32(2, nextWatchTime_);
     }
 
     public override int SerializedSize {
@@ -208,6 +220,7 @@ namespace Sh.ServerInteraction {
       if (adsPlacement_ != null) {
         size += pb::CodedOutputStream.ComputeStringSize(1, adsPlacement_);
       }
+      size += pb::CodedOutputStream.ComputeInt32Size(2, nextWatchTime_);
       return size;
     }
 
@@ -219,11 +232,126 @@ namespace Sh.ServerInteraction {
       FestivalAdsEntry other = obj as FestivalAdsEntry;
       if (other == null) return false;
       if (adsPlacement_ != other.adsPlacement_) return false;
+      if (!nextWatchTime_.Equals(other.nextWatchTime_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("adsPlacement", adsPlacement_ != null, adsPlacement_, writer);
+      PrintField("nextWatchTime", true, nextWatchTime_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class FestivalCollectionState : pb::GeneratedMessageLite<FestivalCollectionState> {
+    private static readonly FestivalCollectionState defaultInstance;
+    public const int ExtFieldNumber = 106;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.FestivalContentState, global::Sh.ServerInteraction.FestivalCollectionState> Ext;
+
+    private readonly int collectionSetId_;
+    private readonly global::Sh.ServerInteraction.CollectionsEntry entry_;
+
+    private FestivalCollectionState() { }
+
+    public FestivalCollectionState(int _collectionSetId, global::Sh.ServerInteraction.CollectionsEntry _entry) {
+      collectionSetId_ = _collectionSetId;
+      entry_ = _entry;
+    }
+
+    public FestivalCollectionState(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out collectionSetId_);
+            break;
+          }
+          case 18:
+          {
+            entry_ = input.ReadMessage(global::Sh.ServerInteraction.CollectionsEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static FestivalCollectionState() {
+      defaultInstance = new FestivalCollectionState(0, (global::Sh.ServerInteraction.CollectionsEntry) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Festival.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new FestivalCollectionState(input, extensionRegistry);
+    }
+
+    public static FestivalCollectionState DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override FestivalCollectionState DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int CollectionSetId {
+      get { return collectionSetId_; }
+    }
+
+    public bool HasEntry {
+      get { return entry_ != null; }
+    }
+    public global::Sh.ServerInteraction.CollectionsEntry Entry {
+      get { return entry_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, collectionSetId_);
+      if (entry_ != null) {
+        output.WriteMessage(2, entry_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, collectionSetId_);
+      if (entry_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, entry_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      FestivalCollectionState other = obj as FestivalCollectionState;
+      if (other == null) return false;
+      if (!collectionSetId_.Equals(other.collectionSetId_)) return false;
+      if (!object.Equals(entry_, other.entry_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("collectionSetId", true, collectionSetId_, writer);
+      PrintField("entry", entry_ != null, entry_, writer);
     }
   }
 

@@ -14,13 +14,13 @@ namespace Sh.ServerInteraction {
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.FestivalStateResponse> Cmd;
 
     private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.FestivalEntry> festivals_;
-    private readonly sco::ReadOnlyCollection<int> disabledFestivals_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.FestivalEntry> disabledFestivals_;
 
     private FestivalStateResponse() { }
 
-    public FestivalStateResponse(scg::IList<global::Sh.ServerInteraction.FestivalEntry> _festivals, scg::IList<int> _disabledFestivals) {
+    public FestivalStateResponse(scg::IList<global::Sh.ServerInteraction.FestivalEntry> _festivals, scg::IList<global::Sh.ServerInteraction.FestivalEntry> _disabledFestivals) {
       festivals_ = _festivals != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.FestivalEntry>(_festivals) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.FestivalEntry>();
-      disabledFestivals_ = _disabledFestivals != null ? new sco::ReadOnlyCollection<int>(_disabledFestivals) : pb::ReadOnlyCollectionsCache.Get<int>();
+      disabledFestivals_ = _disabledFestivals != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.FestivalEntry>(_disabledFestivals) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.FestivalEntry>();
     }
 
     public FestivalStateResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -43,21 +43,20 @@ namespace Sh.ServerInteraction {
             festivals_ = input.ReadMessageArray<global::Sh.ServerInteraction.FestivalEntry>(tag, global::Sh.ServerInteraction.FestivalEntry.DefaultInstance, extensionRegistry);
             break;
           }
-          case 16:
           case 18:
           {
-            disabledFestivals_ = input.ReadInt32Array(tag);
+            disabledFestivals_ = input.ReadMessageArray<global::Sh.ServerInteraction.FestivalEntry>(tag, global::Sh.ServerInteraction.FestivalEntry.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
       if (festivals_ == null) festivals_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.FestivalEntry>();
-      if (disabledFestivals_ == null) disabledFestivals_ = pb::ReadOnlyCollectionsCache.Get<int>();
+      if (disabledFestivals_ == null) disabledFestivals_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.FestivalEntry>();
       input.CheckLastTagZero();
     }
 
     static FestivalStateResponse() {
-      defaultInstance = new FestivalStateResponse((scg::IList<global::Sh.ServerInteraction.FestivalEntry>) null, (scg::IList<int>) null);
+      defaultInstance = new FestivalStateResponse((scg::IList<global::Sh.ServerInteraction.FestivalEntry>) null, (scg::IList<global::Sh.ServerInteraction.FestivalEntry>) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Festival.Descriptor, null);
     }
 
@@ -89,13 +88,13 @@ namespace Sh.ServerInteraction {
     public bool DisabledFestivalsNullOrEmpty {
       get { return disabledFestivals_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<int> DisabledFestivalsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.FestivalEntry> DisabledFestivalsList {
       get { return disabledFestivals_; }
     }
     public int DisabledFestivalsCount {
       get { return disabledFestivals_.Count; }
     }
-    public int GetDisabledFestivals(int index) {
+    public global::Sh.ServerInteraction.FestivalEntry GetDisabledFestivals(int index) {
       return disabledFestivals_[index];
     }
 
@@ -105,7 +104,7 @@ namespace Sh.ServerInteraction {
         output.WriteMessageArray(1, festivals_);
       }
       if (disabledFestivals_.Count > 0) {
-        output.WriteInt32Array(2, disabledFestivals_);
+        output.WriteMessageArray(2, disabledFestivals_);
       }
     }
 
@@ -118,8 +117,8 @@ namespace Sh.ServerInteraction {
       foreach (global::Sh.ServerInteraction.FestivalEntry element in festivals_) {
         size += pb::CodedOutputStream.ComputeMessageSize(1, element);
       }
-      foreach (int element in disabledFestivals_) {
-        size += pb::CodedOutputStream.ComputeInt32Size(2, element);
+      foreach (global::Sh.ServerInteraction.FestivalEntry element in disabledFestivals_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
       }
       return size;
     }

@@ -306,8 +306,14 @@ namespace Sh.ServerInteraction {
     public const int CmdFieldNumber = 941;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.SpinLotteryRewardResponse> Cmd;
 
+    private readonly int prizeId_;
+    private readonly global::Sh.Settings.Reward reward_;
 
-    public SpinLotteryRewardResponse() {
+    private SpinLotteryRewardResponse() { }
+
+    public SpinLotteryRewardResponse(int _prizeId, global::Sh.Settings.Reward _reward) {
+      prizeId_ = _prizeId;
+      reward_ = _reward;
     }
 
     public SpinLotteryRewardResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -325,13 +331,23 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out prizeId_);
+            break;
+          }
+          case 18:
+          {
+            reward_ = input.ReadMessage(global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static SpinLotteryRewardResponse() {
-      defaultInstance = new SpinLotteryRewardResponse();
+      defaultInstance = new SpinLotteryRewardResponse(0, (global::Sh.Settings.Reward) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Festival.Descriptor, null);
     }
 
@@ -347,8 +363,23 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int PrizeId {
+      get { return prizeId_; }
+    }
+
+    public bool HasReward {
+      get { return reward_ != null; }
+    }
+    public global::Sh.Settings.Reward Reward {
+      get { return reward_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, prizeId_);
+      if (reward_ != null) {
+        output.WriteMessage(2, reward_);
+      }
     }
 
     public override int SerializedSize {
@@ -357,6 +388,10 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, prizeId_);
+      if (reward_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, reward_);
+      }
       return size;
     }
 
@@ -367,10 +402,14 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       SpinLotteryRewardResponse other = obj as SpinLotteryRewardResponse;
       if (other == null) return false;
+      if (!prizeId_.Equals(other.prizeId_)) return false;
+      if (!object.Equals(reward_, other.reward_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("prizeId", true, prizeId_, writer);
+      PrintField("reward", reward_ != null, reward_, writer);
     }
   }
 

@@ -228,8 +228,20 @@ namespace Sh.ServerInteraction {
   public sealed class AdminMessage : pb::GeneratedMessageLite<AdminMessage> {
     private static readonly AdminMessage defaultInstance;
 
+    private readonly int id_;
+    private readonly global::Sh.ServerInteraction.AdminMessage.Types.Category category_;
+    private readonly string title_;
+    private readonly string text_;
+    private readonly string image_;
 
-    public AdminMessage() {
+    private AdminMessage() { }
+
+    public AdminMessage(int _id, global::Sh.ServerInteraction.AdminMessage.Types.Category _category, string _title, string _text, string _image) {
+      id_ = _id;
+      category_ = _category;
+      title_ = _title;
+      text_ = _text;
+      image_ = _image;
     }
 
     public AdminMessage(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -247,13 +259,38 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out id_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref category_);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out title_);
+            break;
+          }
+          case 34:
+          {
+            input.ReadString(out text_);
+            break;
+          }
+          case 42:
+          {
+            input.ReadString(out image_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AdminMessage() {
-      defaultInstance = new AdminMessage();
+      defaultInstance = new AdminMessage(0, default(global::Sh.ServerInteraction.AdminMessage.Types.Category), "", "", "");
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -268,8 +305,48 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int Id {
+      get { return id_; }
+    }
+
+    public global::Sh.ServerInteraction.AdminMessage.Types.Category Category {
+      get { return category_; }
+    }
+
+    public bool HasTitle {
+      get { return title_ != null; }
+    }
+    public string Title {
+      get { return title_; }
+    }
+
+    public bool HasText {
+      get { return text_ != null; }
+    }
+    public string Text {
+      get { return text_; }
+    }
+
+    public bool HasImage {
+      get { return image_ != null; }
+    }
+    public string Image {
+      get { return image_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, id_);
+      output.WriteEnum(2, (int) category_, category_);
+      if (title_ != null) {
+        output.WriteString(3, title_);
+      }
+      if (text_ != null) {
+        output.WriteString(4, text_);
+      }
+      if (image_ != null) {
+        output.WriteString(5, image_);
+      }
     }
 
     public override int SerializedSize {
@@ -278,6 +355,17 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) category_);
+      if (title_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, title_);
+      }
+      if (text_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(4, text_);
+      }
+      if (image_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(5, image_);
+      }
       return size;
     }
 
@@ -288,19 +376,29 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       AdminMessage other = obj as AdminMessage;
       if (other == null) return false;
+      if (!id_.Equals(other.id_)) return false;
+      if (!category_.Equals(other.category_)) return false;
+      if (title_ != other.title_) return false;
+      if (text_ != other.text_) return false;
+      if (image_ != other.image_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("id", true, id_, writer);
+      PrintField("category", true, category_, writer);
+      PrintField("title", title_ != null, title_, writer);
+      PrintField("text", text_ != null, text_, writer);
+      PrintField("image", image_ != null, image_, writer);
     }
 
     #region Nested types
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static class Types {
       public enum Category {
-        MESSAGE = 0,
-        NEWS = 1,
-        FEATURE = 2,
+        MESSAGE = 1,
+        NEWS = 2,
+        FEATURE = 3,
       }
 
     }
@@ -990,8 +1088,16 @@ namespace Sh.ServerInteraction {
   public sealed class AdsChestGoodEntry : pb::GeneratedMessageLite<AdsChestGoodEntry> {
     private static readonly AdsChestGoodEntry defaultInstance;
 
+    private readonly int shopGoodId_;
+    private readonly int watchedCount_;
+    private readonly int lastWatchTime_;
 
-    public AdsChestGoodEntry() {
+    private AdsChestGoodEntry() { }
+
+    public AdsChestGoodEntry(int _shopGoodId, int _watchedCount, int _lastWatchTime) {
+      shopGoodId_ = _shopGoodId;
+      watchedCount_ = _watchedCount;
+      lastWatchTime_ = _lastWatchTime;
     }
 
     public AdsChestGoodEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1009,13 +1115,28 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out shopGoodId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out watchedCount_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out lastWatchTime_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AdsChestGoodEntry() {
-      defaultInstance = new AdsChestGoodEntry();
+      defaultInstance = new AdsChestGoodEntry(0, 0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1030,8 +1151,23 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int ShopGoodId {
+      get { return shopGoodId_; }
+    }
+
+    public int WatchedCount {
+      get { return watchedCount_; }
+    }
+
+    public int LastWatchTime {
+      get { return lastWatchTime_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, shopGoodId_);
+      output.WriteInt32(2, watchedCount_);
+      output.WriteInt32(3, lastWatchTime_);
     }
 
     public override int SerializedSize {
@@ -1040,6 +1176,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, shopGoodId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, watchedCount_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, lastWatchTime_);
       return size;
     }
 
@@ -1050,10 +1189,16 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       AdsChestGoodEntry other = obj as AdsChestGoodEntry;
       if (other == null) return false;
+      if (!shopGoodId_.Equals(other.shopGoodId_)) return false;
+      if (!watchedCount_.Equals(other.watchedCount_)) return false;
+      if (!lastWatchTime_.Equals(other.lastWatchTime_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("shopGoodId", true, shopGoodId_, writer);
+      PrintField("watchedCount", true, watchedCount_, writer);
+      PrintField("lastWatchTime", true, lastWatchTime_, writer);
     }
   }
 
@@ -1061,8 +1206,12 @@ namespace Sh.ServerInteraction {
   public sealed class AnimalEntry : pb::GeneratedMessageLite<AnimalEntry> {
     private static readonly AnimalEntry defaultInstance;
 
+    private readonly int animalId_;
 
-    public AnimalEntry() {
+    private AnimalEntry() { }
+
+    public AnimalEntry(int _animalId) {
+      animalId_ = _animalId;
     }
 
     public AnimalEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1080,13 +1229,18 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out animalId_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AnimalEntry() {
-      defaultInstance = new AnimalEntry();
+      defaultInstance = new AnimalEntry(0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1101,8 +1255,13 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int AnimalId {
+      get { return animalId_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, animalId_);
     }
 
     public override int SerializedSize {
@@ -1111,6 +1270,7 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, animalId_);
       return size;
     }
 
@@ -1121,10 +1281,12 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       AnimalEntry other = obj as AnimalEntry;
       if (other == null) return false;
+      if (!animalId_.Equals(other.animalId_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("animalId", true, animalId_, writer);
     }
   }
 
@@ -1132,8 +1294,14 @@ namespace Sh.ServerInteraction {
   public sealed class AutoClickerEntry : pb::GeneratedMessageLite<AutoClickerEntry> {
     private static readonly AutoClickerEntry defaultInstance;
 
+    private readonly int autoClickerId_;
+    private readonly int endTime_;
 
-    public AutoClickerEntry() {
+    private AutoClickerEntry() { }
+
+    public AutoClickerEntry(int _autoClickerId, int _endTime) {
+      autoClickerId_ = _autoClickerId;
+      endTime_ = _endTime;
     }
 
     public AutoClickerEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1151,13 +1319,23 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out autoClickerId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out endTime_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AutoClickerEntry() {
-      defaultInstance = new AutoClickerEntry();
+      defaultInstance = new AutoClickerEntry(0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1172,8 +1350,18 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int AutoClickerId {
+      get { return autoClickerId_; }
+    }
+
+    public int EndTime {
+      get { return endTime_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, autoClickerId_);
+      output.WriteInt32(2, endTime_);
     }
 
     public override int SerializedSize {
@@ -1182,6 +1370,8 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, autoClickerId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, endTime_);
       return size;
     }
 
@@ -1192,10 +1382,14 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       AutoClickerEntry other = obj as AutoClickerEntry;
       if (other == null) return false;
+      if (!autoClickerId_.Equals(other.autoClickerId_)) return false;
+      if (!endTime_.Equals(other.endTime_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("autoClickerId", true, autoClickerId_, writer);
+      PrintField("endTime", true, endTime_, writer);
     }
   }
 
@@ -2405,11 +2599,13 @@ namespace Sh.ServerInteraction {
     private static readonly ClanWarPointBattleStateChange defaultInstance;
 
     private readonly int id_;
+    private readonly global::Sh.ServerInteraction.ClanWarPointBattleState battleState_;
 
     private ClanWarPointBattleStateChange() { }
 
-    public ClanWarPointBattleStateChange(int _id) {
+    public ClanWarPointBattleStateChange(int _id, global::Sh.ServerInteraction.ClanWarPointBattleState _battleState) {
       id_ = _id;
+      battleState_ = _battleState;
     }
 
     public ClanWarPointBattleStateChange(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2432,13 +2628,18 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out id_);
             break;
           }
+          case 18:
+          {
+            battleState_ = input.ReadMessage(global::Sh.ServerInteraction.ClanWarPointBattleState.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static ClanWarPointBattleStateChange() {
-      defaultInstance = new ClanWarPointBattleStateChange(0);
+      defaultInstance = new ClanWarPointBattleStateChange(0, (global::Sh.ServerInteraction.ClanWarPointBattleState) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2457,9 +2658,19 @@ namespace Sh.ServerInteraction {
       get { return id_; }
     }
 
+    public bool HasBattleState {
+      get { return battleState_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanWarPointBattleState BattleState {
+      get { return battleState_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
+      if (battleState_ != null) {
+        output.WriteMessage(2, battleState_);
+      }
     }
 
     public override int SerializedSize {
@@ -2469,6 +2680,9 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      if (battleState_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, battleState_);
+      }
       return size;
     }
 
@@ -2480,11 +2694,13 @@ namespace Sh.ServerInteraction {
       ClanWarPointBattleStateChange other = obj as ClanWarPointBattleStateChange;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
+      if (!object.Equals(battleState_, other.battleState_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
+      PrintField("battleState", battleState_ != null, battleState_, writer);
     }
   }
 
@@ -2763,8 +2979,14 @@ namespace Sh.ServerInteraction {
   public sealed class CrusadeBattleShop : pb::GeneratedMessageLite<CrusadeBattleShop> {
     private static readonly CrusadeBattleShop defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary> mercenaries_;
+    private readonly sco::ReadOnlyCollection<int> boughtSpellGoodIds_;
 
-    public CrusadeBattleShop() {
+    private CrusadeBattleShop() { }
+
+    public CrusadeBattleShop(scg::IList<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary> _mercenaries, scg::IList<int> _boughtSpellGoodIds) {
+      mercenaries_ = _mercenaries != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary>(_mercenaries) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary>();
+      boughtSpellGoodIds_ = _boughtSpellGoodIds != null ? new sco::ReadOnlyCollection<int>(_boughtSpellGoodIds) : pb::ReadOnlyCollectionsCache.Get<int>();
     }
 
     public CrusadeBattleShop(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2782,13 +3004,26 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            mercenaries_ = input.ReadMessageArray<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary>(tag, global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 16:
+          case 18:
+          {
+            boughtSpellGoodIds_ = input.ReadInt32Array(tag);
+            break;
+          }
         }
       }
+      if (mercenaries_ == null) mercenaries_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary>();
+      if (boughtSpellGoodIds_ == null) boughtSpellGoodIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
       input.CheckLastTagZero();
     }
 
     static CrusadeBattleShop() {
-      defaultInstance = new CrusadeBattleShop();
+      defaultInstance = new CrusadeBattleShop((scg::IList<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary>) null, (scg::IList<int>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2803,8 +3038,40 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool MercenariesNullOrEmpty {
+      get { return mercenaries_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary> MercenariesList {
+      get { return mercenaries_; }
+    }
+    public int MercenariesCount {
+      get { return mercenaries_.Count; }
+    }
+    public global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary GetMercenaries(int index) {
+      return mercenaries_[index];
+    }
+
+    public bool BoughtSpellGoodIdsNullOrEmpty {
+      get { return boughtSpellGoodIds_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<int> BoughtSpellGoodIdsList {
+      get { return boughtSpellGoodIds_; }
+    }
+    public int BoughtSpellGoodIdsCount {
+      get { return boughtSpellGoodIds_.Count; }
+    }
+    public int GetBoughtSpellGoodIds(int index) {
+      return boughtSpellGoodIds_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (mercenaries_.Count > 0) {
+        output.WriteMessageArray(1, mercenaries_);
+      }
+      if (boughtSpellGoodIds_.Count > 0) {
+        output.WriteInt32Array(2, boughtSpellGoodIds_);
+      }
     }
 
     public override int SerializedSize {
@@ -2813,6 +3080,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.ServerInteraction.CrusadeBattleShop.Types.Mercenary element in mercenaries_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (int element in boughtSpellGoodIds_) {
+        size += pb::CodedOutputStream.ComputeInt32Size(2, element);
+      }
       return size;
     }
 
@@ -2823,11 +3096,156 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       CrusadeBattleShop other = obj as CrusadeBattleShop;
       if (other == null) return false;
+      if (mercenaries_ != other.mercenaries_) {
+        if (mercenaries_.Count != other.mercenaries_.Count) return false;
+        for (int ix = 0; ix < mercenaries_.Count; ix++) {
+          if (!mercenaries_[ix].Equals(other.mercenaries_[ix])) return false;
+        }
+      }
+      if (boughtSpellGoodIds_ != other.boughtSpellGoodIds_) {
+        if (boughtSpellGoodIds_.Count != other.boughtSpellGoodIds_.Count) return false;
+        for (int ix = 0; ix < boughtSpellGoodIds_.Count; ix++) {
+          if (!boughtSpellGoodIds_[ix].Equals(other.boughtSpellGoodIds_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("mercenaries", mercenaries_, writer);
+      PrintField("boughtSpellGoodIds", boughtSpellGoodIds_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Mercenary : pb::GeneratedMessageLite<Mercenary> {
+        private static readonly Mercenary defaultInstance;
+
+        private readonly int slotId_;
+        private readonly global::Sh.ServerInteraction.CrusadeUnit unit_;
+        private readonly bool isBought_;
+
+        private Mercenary() { }
+
+        public Mercenary(int _slotId, global::Sh.ServerInteraction.CrusadeUnit _unit, bool _isBought) {
+          slotId_ = _slotId;
+          unit_ = _unit;
+          isBought_ = _isBought;
+        }
+
+        public Mercenary(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out slotId_);
+                break;
+              }
+              case 18:
+              {
+                unit_ = input.ReadMessage(global::Sh.ServerInteraction.CrusadeUnit.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 24:
+              {
+                input.ReadBool(out isBought_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Mercenary() {
+          defaultInstance = new Mercenary(0, (global::Sh.ServerInteraction.CrusadeUnit) null, false);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Mercenary(input, extensionRegistry);
+        }
+
+        public static Mercenary DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Mercenary DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int SlotId {
+          get { return slotId_; }
+        }
+
+        public bool HasUnit {
+          get { return unit_ != null; }
+        }
+        public global::Sh.ServerInteraction.CrusadeUnit Unit {
+          get { return unit_; }
+        }
+
+        public bool IsBought {
+          get { return isBought_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, slotId_);
+          if (unit_ != null) {
+            output.WriteMessage(2, unit_);
+          }
+          output.WriteBool(3, isBought_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, slotId_);
+          if (unit_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, unit_);
+          }
+          size += pb::CodedOutputStream.ComputeBoolSize(3, isBought_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Mercenary other = obj as Mercenary;
+          if (other == null) return false;
+          if (!slotId_.Equals(other.slotId_)) return false;
+          if (!object.Equals(unit_, other.unit_)) return false;
+          if (!isBought_.Equals(other.isBought_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("slotId", true, slotId_, writer);
+          PrintField("unit", unit_ != null, unit_, writer);
+          PrintField("isBought", true, isBought_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2835,11 +3253,19 @@ namespace Sh.ServerInteraction {
     private static readonly CrusadeOpponent defaultInstance;
 
     private readonly int index_;
+    private readonly string name_;
+    private readonly int level_;
+    private readonly global::Sh.ServerInteraction.ClanInfo clan_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit> units_;
 
     private CrusadeOpponent() { }
 
-    public CrusadeOpponent(int _index) {
+    public CrusadeOpponent(int _index, string _name, int _level, global::Sh.ServerInteraction.ClanInfo _clan, scg::IList<global::Sh.ServerInteraction.CrusadeUnit> _units) {
       index_ = _index;
+      name_ = _name;
+      level_ = _level;
+      clan_ = _clan;
+      units_ = _units != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit>(_units) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnit>();
     }
 
     public CrusadeOpponent(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2862,13 +3288,34 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out index_);
             break;
           }
+          case 18:
+          {
+            input.ReadString(out name_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out level_);
+            break;
+          }
+          case 34:
+          {
+            clan_ = input.ReadMessage(global::Sh.ServerInteraction.ClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 42:
+          {
+            units_ = input.ReadMessageArray<global::Sh.ServerInteraction.CrusadeUnit>(tag, global::Sh.ServerInteraction.CrusadeUnit.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (units_ == null) units_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnit>();
       input.CheckLastTagZero();
     }
 
     static CrusadeOpponent() {
-      defaultInstance = new CrusadeOpponent(0);
+      defaultInstance = new CrusadeOpponent(0, "", 0, (global::Sh.ServerInteraction.ClanInfo) null, (scg::IList<global::Sh.ServerInteraction.CrusadeUnit>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2887,9 +3334,50 @@ namespace Sh.ServerInteraction {
       get { return index_; }
     }
 
+    public bool HasName {
+      get { return name_ != null; }
+    }
+    public string Name {
+      get { return name_; }
+    }
+
+    public int Level {
+      get { return level_; }
+    }
+
+    public bool HasClan {
+      get { return clan_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanInfo Clan {
+      get { return clan_; }
+    }
+
+    public bool UnitsNullOrEmpty {
+      get { return units_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit> UnitsList {
+      get { return units_; }
+    }
+    public int UnitsCount {
+      get { return units_.Count; }
+    }
+    public global::Sh.ServerInteraction.CrusadeUnit GetUnits(int index) {
+      return units_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, index_);
+      if (name_ != null) {
+        output.WriteString(2, name_);
+      }
+      output.WriteInt32(3, level_);
+      if (clan_ != null) {
+        output.WriteMessage(4, clan_);
+      }
+      if (units_.Count > 0) {
+        output.WriteMessageArray(5, units_);
+      }
     }
 
     public override int SerializedSize {
@@ -2899,6 +3387,16 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, index_);
+      if (name_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(2, name_);
+      }
+      size += pb::CodedOutputStream.ComputeInt32Size(3, level_);
+      if (clan_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, clan_);
+      }
+      foreach (global::Sh.ServerInteraction.CrusadeUnit element in units_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, element);
+      }
       return size;
     }
 
@@ -2910,11 +3408,24 @@ namespace Sh.ServerInteraction {
       CrusadeOpponent other = obj as CrusadeOpponent;
       if (other == null) return false;
       if (!index_.Equals(other.index_)) return false;
+      if (name_ != other.name_) return false;
+      if (!level_.Equals(other.level_)) return false;
+      if (!object.Equals(clan_, other.clan_)) return false;
+      if (units_ != other.units_) {
+        if (units_.Count != other.units_.Count) return false;
+        for (int ix = 0; ix < units_.Count; ix++) {
+          if (!units_[ix].Equals(other.units_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("index", true, index_, writer);
+      PrintField("name", name_ != null, name_, writer);
+      PrintField("level", true, level_, writer);
+      PrintField("clan", clan_ != null, clan_, writer);
+      PrintField("units", units_, writer);
     }
   }
 
@@ -3130,15 +3641,17 @@ namespace Sh.ServerInteraction {
     private static readonly CrusadeUnit defaultInstance;
 
     private readonly int id_;
-    private readonly global::Sh.ServerInteraction.UnitEntry unit_;
+    private readonly global::Sh.ServerInteraction.BattleUnit unit_;
     private readonly bool mercenary_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry> abilities_;
 
     private CrusadeUnit() { }
 
-    public CrusadeUnit(int _id, global::Sh.ServerInteraction.UnitEntry _unit, bool _mercenary) {
+    public CrusadeUnit(int _id, global::Sh.ServerInteraction.BattleUnit _unit, bool _mercenary, scg::IList<global::Sh.Settings.AbilityEntry> _abilities) {
       id_ = _id;
       unit_ = _unit;
       mercenary_ = _mercenary;
+      abilities_ = _abilities != null ? new sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry>(_abilities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
     }
 
     public CrusadeUnit(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3163,7 +3676,7 @@ namespace Sh.ServerInteraction {
           }
           case 18:
           {
-            unit_ = input.ReadMessage(global::Sh.ServerInteraction.UnitEntry.DefaultInstance, extensionRegistry);
+            unit_ = input.ReadMessage(global::Sh.ServerInteraction.BattleUnit.DefaultInstance, extensionRegistry);
             break;
           }
           case 24:
@@ -3171,13 +3684,19 @@ namespace Sh.ServerInteraction {
             input.ReadBool(out mercenary_);
             break;
           }
+          case 34:
+          {
+            abilities_ = input.ReadMessageArray<global::Sh.Settings.AbilityEntry>(tag, global::Sh.Settings.AbilityEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (abilities_ == null) abilities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
       input.CheckLastTagZero();
     }
 
     static CrusadeUnit() {
-      defaultInstance = new CrusadeUnit(0, (global::Sh.ServerInteraction.UnitEntry) null, false);
+      defaultInstance = new CrusadeUnit(0, (global::Sh.ServerInteraction.BattleUnit) null, false, (scg::IList<global::Sh.Settings.AbilityEntry>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3199,12 +3718,25 @@ namespace Sh.ServerInteraction {
     public bool HasUnit {
       get { return unit_ != null; }
     }
-    public global::Sh.ServerInteraction.UnitEntry Unit {
+    public global::Sh.ServerInteraction.BattleUnit Unit {
       get { return unit_; }
     }
 
     public bool Mercenary {
       get { return mercenary_; }
+    }
+
+    public bool AbilitiesNullOrEmpty {
+      get { return abilities_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry> AbilitiesList {
+      get { return abilities_; }
+    }
+    public int AbilitiesCount {
+      get { return abilities_.Count; }
+    }
+    public global::Sh.Settings.AbilityEntry GetAbilities(int index) {
+      return abilities_[index];
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
@@ -3214,6 +3746,9 @@ namespace Sh.ServerInteraction {
         output.WriteMessage(2, unit_);
       }
       output.WriteBool(3, mercenary_);
+      if (abilities_.Count > 0) {
+        output.WriteMessageArray(4, abilities_);
+      }
     }
 
     public override int SerializedSize {
@@ -3227,6 +3762,9 @@ namespace Sh.ServerInteraction {
         size += pb::CodedOutputStream.ComputeMessageSize(2, unit_);
       }
       size += pb::CodedOutputStream.ComputeBoolSize(3, mercenary_);
+      foreach (global::Sh.Settings.AbilityEntry element in abilities_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
       return size;
     }
 
@@ -3240,6 +3778,12 @@ namespace Sh.ServerInteraction {
       if (!id_.Equals(other.id_)) return false;
       if (!object.Equals(unit_, other.unit_)) return false;
       if (!mercenary_.Equals(other.mercenary_)) return false;
+      if (abilities_ != other.abilities_) {
+        if (abilities_.Count != other.abilities_.Count) return false;
+        for (int ix = 0; ix < abilities_.Count; ix++) {
+          if (!abilities_[ix].Equals(other.abilities_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -3247,6 +3791,7 @@ namespace Sh.ServerInteraction {
       PrintField("id", true, id_, writer);
       PrintField("unit", unit_ != null, unit_, writer);
       PrintField("mercenary", true, mercenary_, writer);
+      PrintField("abilities", abilities_, writer);
     }
   }
 
@@ -3900,8 +4445,14 @@ namespace Sh.ServerInteraction {
   public sealed class PortalShopEntry : pb::GeneratedMessageLite<PortalShopEntry> {
     private static readonly PortalShopEntry defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry> globalLimitedGoodCounts_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry> playerLimitedGoodCounts_;
 
-    public PortalShopEntry() {
+    private PortalShopEntry() { }
+
+    public PortalShopEntry(scg::IList<global::Sh.ServerInteraction.ShopGoodCountEntry> _globalLimitedGoodCounts, scg::IList<global::Sh.ServerInteraction.ShopGoodCountEntry> _playerLimitedGoodCounts) {
+      globalLimitedGoodCounts_ = _globalLimitedGoodCounts != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry>(_globalLimitedGoodCounts) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
+      playerLimitedGoodCounts_ = _playerLimitedGoodCounts != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry>(_playerLimitedGoodCounts) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
     }
 
     public PortalShopEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3919,13 +4470,25 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            globalLimitedGoodCounts_ = input.ReadMessageArray<global::Sh.ServerInteraction.ShopGoodCountEntry>(tag, global::Sh.ServerInteraction.ShopGoodCountEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            playerLimitedGoodCounts_ = input.ReadMessageArray<global::Sh.ServerInteraction.ShopGoodCountEntry>(tag, global::Sh.ServerInteraction.ShopGoodCountEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (globalLimitedGoodCounts_ == null) globalLimitedGoodCounts_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
+      if (playerLimitedGoodCounts_ == null) playerLimitedGoodCounts_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
       input.CheckLastTagZero();
     }
 
     static PortalShopEntry() {
-      defaultInstance = new PortalShopEntry();
+      defaultInstance = new PortalShopEntry((scg::IList<global::Sh.ServerInteraction.ShopGoodCountEntry>) null, (scg::IList<global::Sh.ServerInteraction.ShopGoodCountEntry>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3940,8 +4503,40 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool GlobalLimitedGoodCountsNullOrEmpty {
+      get { return globalLimitedGoodCounts_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry> GlobalLimitedGoodCountsList {
+      get { return globalLimitedGoodCounts_; }
+    }
+    public int GlobalLimitedGoodCountsCount {
+      get { return globalLimitedGoodCounts_.Count; }
+    }
+    public global::Sh.ServerInteraction.ShopGoodCountEntry GetGlobalLimitedGoodCounts(int index) {
+      return globalLimitedGoodCounts_[index];
+    }
+
+    public bool PlayerLimitedGoodCountsNullOrEmpty {
+      get { return playerLimitedGoodCounts_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry> PlayerLimitedGoodCountsList {
+      get { return playerLimitedGoodCounts_; }
+    }
+    public int PlayerLimitedGoodCountsCount {
+      get { return playerLimitedGoodCounts_.Count; }
+    }
+    public global::Sh.ServerInteraction.ShopGoodCountEntry GetPlayerLimitedGoodCounts(int index) {
+      return playerLimitedGoodCounts_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (globalLimitedGoodCounts_.Count > 0) {
+        output.WriteMessageArray(1, globalLimitedGoodCounts_);
+      }
+      if (playerLimitedGoodCounts_.Count > 0) {
+        output.WriteMessageArray(2, playerLimitedGoodCounts_);
+      }
     }
 
     public override int SerializedSize {
@@ -3950,6 +4545,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.ServerInteraction.ShopGoodCountEntry element in globalLimitedGoodCounts_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.ServerInteraction.ShopGoodCountEntry element in playerLimitedGoodCounts_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -3960,10 +4561,24 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       PortalShopEntry other = obj as PortalShopEntry;
       if (other == null) return false;
+      if (globalLimitedGoodCounts_ != other.globalLimitedGoodCounts_) {
+        if (globalLimitedGoodCounts_.Count != other.globalLimitedGoodCounts_.Count) return false;
+        for (int ix = 0; ix < globalLimitedGoodCounts_.Count; ix++) {
+          if (!globalLimitedGoodCounts_[ix].Equals(other.globalLimitedGoodCounts_[ix])) return false;
+        }
+      }
+      if (playerLimitedGoodCounts_ != other.playerLimitedGoodCounts_) {
+        if (playerLimitedGoodCounts_.Count != other.playerLimitedGoodCounts_.Count) return false;
+        for (int ix = 0; ix < playerLimitedGoodCounts_.Count; ix++) {
+          if (!playerLimitedGoodCounts_[ix].Equals(other.playerLimitedGoodCounts_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("globalLimitedGoodCounts", globalLimitedGoodCounts_, writer);
+      PrintField("playerLimitedGoodCounts", playerLimitedGoodCounts_, writer);
     }
   }
 
@@ -4355,8 +4970,14 @@ namespace Sh.ServerInteraction {
   public sealed class ShopGoodCountEntry : pb::GeneratedMessageLite<ShopGoodCountEntry> {
     private static readonly ShopGoodCountEntry defaultInstance;
 
+    private readonly int shopGoodId_;
+    private readonly int count_;
 
-    public ShopGoodCountEntry() {
+    private ShopGoodCountEntry() { }
+
+    public ShopGoodCountEntry(int _shopGoodId, int _count) {
+      shopGoodId_ = _shopGoodId;
+      count_ = _count;
     }
 
     public ShopGoodCountEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4374,13 +4995,23 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out shopGoodId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out count_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static ShopGoodCountEntry() {
-      defaultInstance = new ShopGoodCountEntry();
+      defaultInstance = new ShopGoodCountEntry(0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4395,8 +5026,18 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int ShopGoodId {
+      get { return shopGoodId_; }
+    }
+
+    public int Count {
+      get { return count_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, shopGoodId_);
+      output.WriteInt32(2, count_);
     }
 
     public override int SerializedSize {
@@ -4405,6 +5046,8 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, shopGoodId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, count_);
       return size;
     }
 
@@ -4415,10 +5058,14 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       ShopGoodCountEntry other = obj as ShopGoodCountEntry;
       if (other == null) return false;
+      if (!shopGoodId_.Equals(other.shopGoodId_)) return false;
+      if (!count_.Equals(other.count_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("shopGoodId", true, shopGoodId_, writer);
+      PrintField("count", true, count_, writer);
     }
   }
 
@@ -4585,8 +5232,12 @@ namespace Sh.ServerInteraction {
   public sealed class TourneySeasonLeaders : pb::GeneratedMessageLite<TourneySeasonLeaders> {
     private static readonly TourneySeasonLeaders defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.TopEntry> leaders_;
 
-    public TourneySeasonLeaders() {
+    private TourneySeasonLeaders() { }
+
+    public TourneySeasonLeaders(scg::IList<global::Sh.ServerInteraction.TopEntry> _leaders) {
+      leaders_ = _leaders != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.TopEntry>(_leaders) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TopEntry>();
     }
 
     public TourneySeasonLeaders(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4604,13 +5255,19 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            leaders_ = input.ReadMessageArray<global::Sh.ServerInteraction.TopEntry>(tag, global::Sh.ServerInteraction.TopEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (leaders_ == null) leaders_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TopEntry>();
       input.CheckLastTagZero();
     }
 
     static TourneySeasonLeaders() {
-      defaultInstance = new TourneySeasonLeaders();
+      defaultInstance = new TourneySeasonLeaders((scg::IList<global::Sh.ServerInteraction.TopEntry>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4625,8 +5282,24 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool LeadersNullOrEmpty {
+      get { return leaders_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.TopEntry> LeadersList {
+      get { return leaders_; }
+    }
+    public int LeadersCount {
+      get { return leaders_.Count; }
+    }
+    public global::Sh.ServerInteraction.TopEntry GetLeaders(int index) {
+      return leaders_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (leaders_.Count > 0) {
+        output.WriteMessageArray(1, leaders_);
+      }
     }
 
     public override int SerializedSize {
@@ -4635,6 +5308,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.ServerInteraction.TopEntry element in leaders_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
       return size;
     }
 
@@ -4645,10 +5321,17 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       TourneySeasonLeaders other = obj as TourneySeasonLeaders;
       if (other == null) return false;
+      if (leaders_ != other.leaders_) {
+        if (leaders_.Count != other.leaders_.Count) return false;
+        for (int ix = 0; ix < leaders_.Count; ix++) {
+          if (!leaders_[ix].Equals(other.leaders_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("leaders", leaders_, writer);
     }
   }
 
@@ -4656,8 +5339,14 @@ namespace Sh.ServerInteraction {
   public sealed class TrophiesInfo : pb::GeneratedMessageLite<TrophiesInfo> {
     private static readonly TrophiesInfo defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.TrophyEntry> trophies_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry> pedestals_;
 
-    public TrophiesInfo() {
+    private TrophiesInfo() { }
+
+    public TrophiesInfo(scg::IList<global::Sh.ServerInteraction.TrophyEntry> _trophies, scg::IList<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry> _pedestals) {
+      trophies_ = _trophies != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.TrophyEntry>(_trophies) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TrophyEntry>();
+      pedestals_ = _pedestals != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry>(_pedestals) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry>();
     }
 
     public TrophiesInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4675,13 +5364,25 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            trophies_ = input.ReadMessageArray<global::Sh.ServerInteraction.TrophyEntry>(tag, global::Sh.ServerInteraction.TrophyEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            pedestals_ = input.ReadMessageArray<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry>(tag, global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (trophies_ == null) trophies_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TrophyEntry>();
+      if (pedestals_ == null) pedestals_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry>();
       input.CheckLastTagZero();
     }
 
     static TrophiesInfo() {
-      defaultInstance = new TrophiesInfo();
+      defaultInstance = new TrophiesInfo((scg::IList<global::Sh.ServerInteraction.TrophyEntry>) null, (scg::IList<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4696,8 +5397,40 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool TrophiesNullOrEmpty {
+      get { return trophies_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.TrophyEntry> TrophiesList {
+      get { return trophies_; }
+    }
+    public int TrophiesCount {
+      get { return trophies_.Count; }
+    }
+    public global::Sh.ServerInteraction.TrophyEntry GetTrophies(int index) {
+      return trophies_[index];
+    }
+
+    public bool PedestalsNullOrEmpty {
+      get { return pedestals_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry> PedestalsList {
+      get { return pedestals_; }
+    }
+    public int PedestalsCount {
+      get { return pedestals_.Count; }
+    }
+    public global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry GetPedestals(int index) {
+      return pedestals_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (trophies_.Count > 0) {
+        output.WriteMessageArray(1, trophies_);
+      }
+      if (pedestals_.Count > 0) {
+        output.WriteMessageArray(2, pedestals_);
+      }
     }
 
     public override int SerializedSize {
@@ -4706,6 +5439,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.ServerInteraction.TrophyEntry element in trophies_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.ServerInteraction.TrophiesInfo.Types.PedestalEntry element in pedestals_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -4716,11 +5455,160 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       TrophiesInfo other = obj as TrophiesInfo;
       if (other == null) return false;
+      if (trophies_ != other.trophies_) {
+        if (trophies_.Count != other.trophies_.Count) return false;
+        for (int ix = 0; ix < trophies_.Count; ix++) {
+          if (!trophies_[ix].Equals(other.trophies_[ix])) return false;
+        }
+      }
+      if (pedestals_ != other.pedestals_) {
+        if (pedestals_.Count != other.pedestals_.Count) return false;
+        for (int ix = 0; ix < pedestals_.Count; ix++) {
+          if (!pedestals_[ix].Equals(other.pedestals_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("trophies", trophies_, writer);
+      PrintField("pedestals", pedestals_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class PedestalEntry : pb::GeneratedMessageLite<PedestalEntry> {
+        private static readonly PedestalEntry defaultInstance;
+
+        private readonly int pedestalId_;
+        private readonly bool hasTrophyId;
+        private readonly int trophyId_;
+        private readonly bool isOpen_;
+
+        private PedestalEntry() { }
+
+        public PedestalEntry(int _pedestalId, int? _trophyId, bool _isOpen) {
+          pedestalId_ = _pedestalId;
+          if (_trophyId != null) {
+            trophyId_ = _trophyId.Value;
+            hasTrophyId = true;
+          }
+          isOpen_ = _isOpen;
+        }
+
+        public PedestalEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out pedestalId_);
+                break;
+              }
+              case 16:
+              {
+                hasTrophyId = input.ReadInt32(out trophyId_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadBool(out isOpen_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static PedestalEntry() {
+          defaultInstance = new PedestalEntry(0, (int?) null, false);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new PedestalEntry(input, extensionRegistry);
+        }
+
+        public static PedestalEntry DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override PedestalEntry DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int PedestalId {
+          get { return pedestalId_; }
+        }
+
+        public bool HasTrophyId {
+          get { return hasTrophyId; }
+        }
+        public int TrophyId {
+          get { return trophyId_; }
+        }
+
+        public bool IsOpen {
+          get { return isOpen_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, pedestalId_);
+          if (hasTrophyId) {
+            output.WriteInt32(2, trophyId_);
+          }
+          output.WriteBool(3, isOpen_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, pedestalId_);
+          if (hasTrophyId) {
+            size += pb::CodedOutputStream.ComputeInt32Size(2, trophyId_);
+          }
+          size += pb::CodedOutputStream.ComputeBoolSize(3, isOpen_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          PedestalEntry other = obj as PedestalEntry;
+          if (other == null) return false;
+          if (!pedestalId_.Equals(other.pedestalId_)) return false;
+          if (hasTrophyId != other.hasTrophyId || (hasTrophyId && !trophyId_.Equals(other.trophyId_))) return false;
+          if (!isOpen_.Equals(other.isOpen_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("pedestalId", true, pedestalId_, writer);
+          PrintField("trophyId", hasTrophyId, trophyId_, writer);
+          PrintField("isOpen", true, isOpen_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -4729,16 +5617,16 @@ namespace Sh.ServerInteraction {
 
     private readonly string name_;
     private readonly global::Sh.Settings.Sex sex_;
-    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> slotEquipments_;
-    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> baseEquipments_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry> slotEquipments_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry> baseEquipments_;
 
     private UnitViewEntry() { }
 
-    public UnitViewEntry(string _name, global::Sh.Settings.Sex _sex, scg::IList<global::Sh.Settings.EquipmentEntry> _slotEquipments, scg::IList<global::Sh.Settings.EquipmentEntry> _baseEquipments) {
+    public UnitViewEntry(string _name, global::Sh.Settings.Sex _sex, scg::IList<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry> _slotEquipments, scg::IList<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry> _baseEquipments) {
       name_ = _name;
       sex_ = _sex;
-      slotEquipments_ = _slotEquipments != null ? new sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry>(_slotEquipments) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
-      baseEquipments_ = _baseEquipments != null ? new sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry>(_baseEquipments) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
+      slotEquipments_ = _slotEquipments != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>(_slotEquipments) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>();
+      baseEquipments_ = _baseEquipments != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>(_baseEquipments) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>();
     }
 
     public UnitViewEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4768,23 +5656,23 @@ namespace Sh.ServerInteraction {
           }
           case 26:
           {
-            slotEquipments_ = input.ReadMessageArray<global::Sh.Settings.EquipmentEntry>(tag, global::Sh.Settings.EquipmentEntry.DefaultInstance, extensionRegistry);
+            slotEquipments_ = input.ReadMessageArray<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>(tag, global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry.DefaultInstance, extensionRegistry);
             break;
           }
           case 34:
           {
-            baseEquipments_ = input.ReadMessageArray<global::Sh.Settings.EquipmentEntry>(tag, global::Sh.Settings.EquipmentEntry.DefaultInstance, extensionRegistry);
+            baseEquipments_ = input.ReadMessageArray<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>(tag, global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
-      if (slotEquipments_ == null) slotEquipments_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
-      if (baseEquipments_ == null) baseEquipments_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
+      if (slotEquipments_ == null) slotEquipments_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>();
+      if (baseEquipments_ == null) baseEquipments_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>();
       input.CheckLastTagZero();
     }
 
     static UnitViewEntry() {
-      defaultInstance = new UnitViewEntry("", default(global::Sh.Settings.Sex), (scg::IList<global::Sh.Settings.EquipmentEntry>) null, (scg::IList<global::Sh.Settings.EquipmentEntry>) null);
+      defaultInstance = new UnitViewEntry("", default(global::Sh.Settings.Sex), (scg::IList<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>) null, (scg::IList<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4813,26 +5701,26 @@ namespace Sh.ServerInteraction {
     public bool SlotEquipmentsNullOrEmpty {
       get { return slotEquipments_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> SlotEquipmentsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry> SlotEquipmentsList {
       get { return slotEquipments_; }
     }
     public int SlotEquipmentsCount {
       get { return slotEquipments_.Count; }
     }
-    public global::Sh.Settings.EquipmentEntry GetSlotEquipments(int index) {
+    public global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry GetSlotEquipments(int index) {
       return slotEquipments_[index];
     }
 
     public bool BaseEquipmentsNullOrEmpty {
       get { return baseEquipments_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> BaseEquipmentsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry> BaseEquipmentsList {
       get { return baseEquipments_; }
     }
     public int BaseEquipmentsCount {
       get { return baseEquipments_.Count; }
     }
-    public global::Sh.Settings.EquipmentEntry GetBaseEquipments(int index) {
+    public global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry GetBaseEquipments(int index) {
       return baseEquipments_[index];
     }
 
@@ -4860,10 +5748,10 @@ namespace Sh.ServerInteraction {
         size += pb::CodedOutputStream.ComputeStringSize(1, name_);
       }
       size += pb::CodedOutputStream.ComputeEnumSize(2, (int) sex_);
-      foreach (global::Sh.Settings.EquipmentEntry element in slotEquipments_) {
+      foreach (global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry element in slotEquipments_) {
         size += pb::CodedOutputStream.ComputeMessageSize(3, element);
       }
-      foreach (global::Sh.Settings.EquipmentEntry element in baseEquipments_) {
+      foreach (global::Sh.ServerInteraction.UnitViewEntry.Types.EquipmentViewEntry element in baseEquipments_) {
         size += pb::CodedOutputStream.ComputeMessageSize(4, element);
       }
       return size;
@@ -4899,6 +5787,115 @@ namespace Sh.ServerInteraction {
       PrintField("slotEquipments", slotEquipments_, writer);
       PrintField("baseEquipments", baseEquipments_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class EquipmentViewEntry : pb::GeneratedMessageLite<EquipmentViewEntry> {
+        private static readonly EquipmentViewEntry defaultInstance;
+
+        private readonly int equipmentId_;
+        private readonly int tierId_;
+
+        private EquipmentViewEntry() { }
+
+        public EquipmentViewEntry(int _equipmentId, int _tierId) {
+          equipmentId_ = _equipmentId;
+          tierId_ = _tierId;
+        }
+
+        public EquipmentViewEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out equipmentId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out tierId_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static EquipmentViewEntry() {
+          defaultInstance = new EquipmentViewEntry(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new EquipmentViewEntry(input, extensionRegistry);
+        }
+
+        public static EquipmentViewEntry DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override EquipmentViewEntry DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int EquipmentId {
+          get { return equipmentId_; }
+        }
+
+        public int TierId {
+          get { return tierId_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, equipmentId_);
+          output.WriteInt32(2, tierId_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, equipmentId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, tierId_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          EquipmentViewEntry other = obj as EquipmentViewEntry;
+          if (other == null) return false;
+          if (!equipmentId_.Equals(other.equipmentId_)) return false;
+          if (!tierId_.Equals(other.tierId_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("equipmentId", true, equipmentId_, writer);
+          PrintField("tierId", true, tierId_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

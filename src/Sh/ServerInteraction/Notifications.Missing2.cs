@@ -13,8 +13,12 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 60;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.JoinClanRequestDeclinedNotification> Ext;
 
+    private readonly global::Sh.ServerInteraction.ClanInfo clan_;
 
-    public JoinClanRequestDeclinedNotification() {
+    private JoinClanRequestDeclinedNotification() { }
+
+    public JoinClanRequestDeclinedNotification(global::Sh.ServerInteraction.ClanInfo _clan) {
+      clan_ = _clan;
     }
 
     public JoinClanRequestDeclinedNotification(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -32,13 +36,18 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            clan_ = input.ReadMessage(global::Sh.ServerInteraction.ClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static JoinClanRequestDeclinedNotification() {
-      defaultInstance = new JoinClanRequestDeclinedNotification();
+      defaultInstance = new JoinClanRequestDeclinedNotification((global::Sh.ServerInteraction.ClanInfo) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -54,8 +63,18 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool HasClan {
+      get { return clan_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanInfo Clan {
+      get { return clan_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (clan_ != null) {
+        output.WriteMessage(1, clan_);
+      }
     }
 
     public override int SerializedSize {
@@ -64,6 +83,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      if (clan_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, clan_);
+      }
       return size;
     }
 
@@ -74,10 +96,12 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       JoinClanRequestDeclinedNotification other = obj as JoinClanRequestDeclinedNotification;
       if (other == null) return false;
+      if (!object.Equals(clan_, other.clan_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("clan", clan_ != null, clan_, writer);
     }
   }
 
@@ -87,8 +111,12 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 61;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.KickedFromClanNotification> Ext;
 
+    private readonly global::Sh.ServerInteraction.ClanInfo clan_;
 
-    public KickedFromClanNotification() {
+    private KickedFromClanNotification() { }
+
+    public KickedFromClanNotification(global::Sh.ServerInteraction.ClanInfo _clan) {
+      clan_ = _clan;
     }
 
     public KickedFromClanNotification(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -106,13 +134,18 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            clan_ = input.ReadMessage(global::Sh.ServerInteraction.ClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static KickedFromClanNotification() {
-      defaultInstance = new KickedFromClanNotification();
+      defaultInstance = new KickedFromClanNotification((global::Sh.ServerInteraction.ClanInfo) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -128,8 +161,18 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool HasClan {
+      get { return clan_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanInfo Clan {
+      get { return clan_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (clan_ != null) {
+        output.WriteMessage(1, clan_);
+      }
     }
 
     public override int SerializedSize {
@@ -138,6 +181,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      if (clan_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, clan_);
+      }
       return size;
     }
 
@@ -148,10 +194,12 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       KickedFromClanNotification other = obj as KickedFromClanNotification;
       if (other == null) return false;
+      if (!object.Equals(clan_, other.clan_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("clan", clan_ != null, clan_, writer);
     }
   }
 
@@ -161,8 +209,14 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 62;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.InviteToClanNotification> Ext;
 
+    private readonly global::Sh.ServerInteraction.ClanInfo clan_;
+    private readonly global::Sh.ServerInteraction.Character inviter_;
 
-    public InviteToClanNotification() {
+    private InviteToClanNotification() { }
+
+    public InviteToClanNotification(global::Sh.ServerInteraction.ClanInfo _clan, global::Sh.ServerInteraction.Character _inviter) {
+      clan_ = _clan;
+      inviter_ = _inviter;
     }
 
     public InviteToClanNotification(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -180,13 +234,23 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            clan_ = input.ReadMessage(global::Sh.ServerInteraction.ClanInfo.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            inviter_ = input.ReadMessage(global::Sh.ServerInteraction.Character.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static InviteToClanNotification() {
-      defaultInstance = new InviteToClanNotification();
+      defaultInstance = new InviteToClanNotification((global::Sh.ServerInteraction.ClanInfo) null, (global::Sh.ServerInteraction.Character) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -202,8 +266,28 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool HasClan {
+      get { return clan_ != null; }
+    }
+    public global::Sh.ServerInteraction.ClanInfo Clan {
+      get { return clan_; }
+    }
+
+    public bool HasInviter {
+      get { return inviter_ != null; }
+    }
+    public global::Sh.ServerInteraction.Character Inviter {
+      get { return inviter_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (clan_ != null) {
+        output.WriteMessage(1, clan_);
+      }
+      if (inviter_ != null) {
+        output.WriteMessage(2, inviter_);
+      }
     }
 
     public override int SerializedSize {
@@ -212,6 +296,12 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      if (clan_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, clan_);
+      }
+      if (inviter_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, inviter_);
+      }
       return size;
     }
 
@@ -222,10 +312,14 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       InviteToClanNotification other = obj as InviteToClanNotification;
       if (other == null) return false;
+      if (!object.Equals(clan_, other.clan_)) return false;
+      if (!object.Equals(inviter_, other.inviter_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("clan", clan_ != null, clan_, writer);
+      PrintField("inviter", inviter_ != null, inviter_, writer);
     }
   }
 
@@ -235,8 +329,14 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 63;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.PlayerBackNotification> Ext;
 
+    private readonly int groupId_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
 
-    public PlayerBackNotification() {
+    private PlayerBackNotification() { }
+
+    public PlayerBackNotification(int _groupId, scg::IList<global::Sh.Settings.Reward> _rewards) {
+      groupId_ = _groupId;
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
 
     public PlayerBackNotification(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -254,13 +354,24 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out groupId_);
+            break;
+          }
+          case 18:
+          {
+            rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       input.CheckLastTagZero();
     }
 
     static PlayerBackNotification() {
-      defaultInstance = new PlayerBackNotification();
+      defaultInstance = new PlayerBackNotification(0, (scg::IList<global::Sh.Settings.Reward>) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -276,8 +387,29 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public int GroupId {
+      get { return groupId_; }
+    }
+
+    public bool RewardsNullOrEmpty {
+      get { return rewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+      get { return rewards_; }
+    }
+    public int RewardsCount {
+      get { return rewards_.Count; }
+    }
+    public global::Sh.Settings.Reward GetRewards(int index) {
+      return rewards_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, groupId_);
+      if (rewards_.Count > 0) {
+        output.WriteMessageArray(2, rewards_);
+      }
     }
 
     public override int SerializedSize {
@@ -286,6 +418,10 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, groupId_);
+      foreach (global::Sh.Settings.Reward element in rewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -296,10 +432,19 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       PlayerBackNotification other = obj as PlayerBackNotification;
       if (other == null) return false;
+      if (!groupId_.Equals(other.groupId_)) return false;
+      if (rewards_ != other.rewards_) {
+        if (rewards_.Count != other.rewards_.Count) return false;
+        for (int ix = 0; ix < rewards_.Count; ix++) {
+          if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("groupId", true, groupId_, writer);
+      PrintField("rewards", rewards_, writer);
     }
   }
 
@@ -600,8 +745,12 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 66;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.ClanWarResult> Ext;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
 
-    public ClanWarResult() {
+    private ClanWarResult() { }
+
+    public ClanWarResult(scg::IList<global::Sh.Settings.Reward> _rewards) {
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
 
     public ClanWarResult(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -619,13 +768,19 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       input.CheckLastTagZero();
     }
 
     static ClanWarResult() {
-      defaultInstance = new ClanWarResult();
+      defaultInstance = new ClanWarResult((scg::IList<global::Sh.Settings.Reward>) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -641,8 +796,24 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool RewardsNullOrEmpty {
+      get { return rewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+      get { return rewards_; }
+    }
+    public int RewardsCount {
+      get { return rewards_.Count; }
+    }
+    public global::Sh.Settings.Reward GetRewards(int index) {
+      return rewards_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (rewards_.Count > 0) {
+        output.WriteMessageArray(1, rewards_);
+      }
     }
 
     public override int SerializedSize {
@@ -651,6 +822,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.Reward element in rewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
       return size;
     }
 
@@ -661,10 +835,17 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       ClanWarResult other = obj as ClanWarResult;
       if (other == null) return false;
+      if (rewards_ != other.rewards_) {
+        if (rewards_.Count != other.rewards_.Count) return false;
+        for (int ix = 0; ix < rewards_.Count; ix++) {
+          if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("rewards", rewards_, writer);
     }
   }
 
@@ -674,8 +855,12 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 67;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.ClanWarPersonalReward> Ext;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
 
-    public ClanWarPersonalReward() {
+    private ClanWarPersonalReward() { }
+
+    public ClanWarPersonalReward(scg::IList<global::Sh.Settings.Reward> _rewards) {
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
 
     public ClanWarPersonalReward(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -693,13 +878,19 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       input.CheckLastTagZero();
     }
 
     static ClanWarPersonalReward() {
-      defaultInstance = new ClanWarPersonalReward();
+      defaultInstance = new ClanWarPersonalReward((scg::IList<global::Sh.Settings.Reward>) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -715,8 +906,24 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool RewardsNullOrEmpty {
+      get { return rewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+      get { return rewards_; }
+    }
+    public int RewardsCount {
+      get { return rewards_.Count; }
+    }
+    public global::Sh.Settings.Reward GetRewards(int index) {
+      return rewards_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (rewards_.Count > 0) {
+        output.WriteMessageArray(1, rewards_);
+      }
     }
 
     public override int SerializedSize {
@@ -725,6 +932,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.Reward element in rewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
       return size;
     }
 
@@ -735,10 +945,17 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       ClanWarPersonalReward other = obj as ClanWarPersonalReward;
       if (other == null) return false;
+      if (rewards_ != other.rewards_) {
+        if (rewards_.Count != other.rewards_.Count) return false;
+        for (int ix = 0; ix < rewards_.Count; ix++) {
+          if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("rewards", rewards_, writer);
     }
   }
 
@@ -748,8 +965,12 @@ namespace Sh.ServerInteraction {
     public const int ExtFieldNumber = 68;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.ClanWarRewardFromChest> Ext;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
 
-    public ClanWarRewardFromChest() {
+    private ClanWarRewardFromChest() { }
+
+    public ClanWarRewardFromChest(scg::IList<global::Sh.Settings.Reward> _rewards) {
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
 
     public ClanWarRewardFromChest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -767,13 +988,19 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       input.CheckLastTagZero();
     }
 
     static ClanWarRewardFromChest() {
-      defaultInstance = new ClanWarRewardFromChest();
+      defaultInstance = new ClanWarRewardFromChest((scg::IList<global::Sh.Settings.Reward>) null);
       object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
     }
 
@@ -789,8 +1016,24 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool RewardsNullOrEmpty {
+      get { return rewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+      get { return rewards_; }
+    }
+    public int RewardsCount {
+      get { return rewards_.Count; }
+    }
+    public global::Sh.Settings.Reward GetRewards(int index) {
+      return rewards_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (rewards_.Count > 0) {
+        output.WriteMessageArray(1, rewards_);
+      }
     }
 
     public override int SerializedSize {
@@ -799,6 +1042,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.Reward element in rewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
       return size;
     }
 
@@ -809,10 +1055,153 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       ClanWarRewardFromChest other = obj as ClanWarRewardFromChest;
       if (other == null) return false;
+      if (rewards_ != other.rewards_) {
+        if (rewards_.Count != other.rewards_.Count) return false;
+        for (int ix = 0; ix < rewards_.Count; ix++) {
+          if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("rewards", rewards_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class PaymentNotification : pb::GeneratedMessageLite<PaymentNotification> {
+    private static readonly PaymentNotification defaultInstance;
+    public const int ExtFieldNumber = 71;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.PaymentNotification> Ext;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+    private readonly bool hasShopGoodId;
+    private readonly int shopGoodId_;
+
+    private PaymentNotification() { }
+
+    public PaymentNotification(scg::IList<global::Sh.Settings.Reward> _rewards, int? _shopGoodId) {
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      if (_shopGoodId != null) {
+        shopGoodId_ = _shopGoodId.Value;
+        hasShopGoodId = true;
+      }
+    }
+
+    public PaymentNotification(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 16:
+          {
+            hasShopGoodId = input.ReadInt32(out shopGoodId_);
+            break;
+          }
+        }
+      }
+      if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      input.CheckLastTagZero();
+    }
+
+    static PaymentNotification() {
+      defaultInstance = new PaymentNotification((scg::IList<global::Sh.Settings.Reward>) null, (int?) null);
+      object.ReferenceEquals(global::Sh.ServerInteraction.Notifications.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new PaymentNotification(input, extensionRegistry);
+    }
+
+    public static PaymentNotification DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override PaymentNotification DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool RewardsNullOrEmpty {
+      get { return rewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+      get { return rewards_; }
+    }
+    public int RewardsCount {
+      get { return rewards_.Count; }
+    }
+    public global::Sh.Settings.Reward GetRewards(int index) {
+      return rewards_[index];
+    }
+
+    public bool HasShopGoodId {
+      get { return hasShopGoodId; }
+    }
+    public int ShopGoodId {
+      get { return shopGoodId_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (rewards_.Count > 0) {
+        output.WriteMessageArray(1, rewards_);
+      }
+      if (hasShopGoodId) {
+        output.WriteInt32(2, shopGoodId_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.Reward element in rewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      if (hasShopGoodId) {
+        size += pb::CodedOutputStream.ComputeInt32Size(2, shopGoodId_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      PaymentNotification other = obj as PaymentNotification;
+      if (other == null) return false;
+      if (rewards_ != other.rewards_) {
+        if (rewards_.Count != other.rewards_.Count) return false;
+        for (int ix = 0; ix < rewards_.Count; ix++) {
+          if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+        }
+      }
+      if (hasShopGoodId != other.hasShopGoodId || (hasShopGoodId && !shopGoodId_.Equals(other.shopGoodId_))) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("rewards", rewards_, writer);
+      PrintField("shopGoodId", hasShopGoodId, shopGoodId_, writer);
     }
   }
 

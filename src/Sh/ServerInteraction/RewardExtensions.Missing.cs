@@ -1564,11 +1564,13 @@ namespace Sh.ServerInteraction {
     public static pb::GeneratedExtensionLite<global::Sh.Settings.Reward, global::Sh.ServerInteraction.PresentReward> Ext;
 
     private readonly int presentId_;
+    private readonly int count_;
 
     private PresentReward() { }
 
-    public PresentReward(int _presentId) {
+    public PresentReward(int _presentId, int _count) {
       presentId_ = _presentId;
+      count_ = _count;
     }
 
     public PresentReward(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1591,13 +1593,18 @@ namespace Sh.ServerInteraction {
             input.ReadInt32(out presentId_);
             break;
           }
+          case 16:
+          {
+            input.ReadInt32(out count_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static PresentReward() {
-      defaultInstance = new PresentReward(0);
+      defaultInstance = new PresentReward(0, 0);
       object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Reward.Descriptor, null);
     }
 
@@ -1617,9 +1624,14 @@ namespace Sh.ServerInteraction {
       get { return presentId_; }
     }
 
+    public int Count {
+      get { return count_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, presentId_);
+      output.WriteInt32(2, count_);
     }
 
     public override int SerializedSize {
@@ -1629,6 +1641,7 @@ namespace Sh.ServerInteraction {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, presentId_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, count_);
       return size;
     }
 
@@ -1640,11 +1653,13 @@ namespace Sh.ServerInteraction {
       PresentReward other = obj as PresentReward;
       if (other == null) return false;
       if (!presentId_.Equals(other.presentId_)) return false;
+      if (!count_.Equals(other.count_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("presentId", true, presentId_, writer);
+      PrintField("count", true, count_, writer);
     }
   }
 

@@ -585,13 +585,13 @@ namespace Sh.ServerInteraction {
   public sealed class TourneyShopEntry : pb::GeneratedMessageLite<TourneyShopEntry> {
     private static readonly TourneyShopEntry defaultInstance;
 
-    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> generatedEquipments_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry> generatedEquipments_;
     private readonly int cdFinishTime_;
 
     private TourneyShopEntry() { }
 
-    public TourneyShopEntry(scg::IList<global::Sh.Settings.EquipmentEntry> _generatedEquipments, int _cdFinishTime) {
-      generatedEquipments_ = _generatedEquipments != null ? new sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry>(_generatedEquipments) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
+    public TourneyShopEntry(scg::IList<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry> _generatedEquipments, int _cdFinishTime) {
+      generatedEquipments_ = _generatedEquipments != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry>(_generatedEquipments) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry>();
       cdFinishTime_ = _cdFinishTime;
     }
 
@@ -612,7 +612,7 @@ namespace Sh.ServerInteraction {
           }
           case 10:
           {
-            generatedEquipments_ = input.ReadMessageArray<global::Sh.Settings.EquipmentEntry>(tag, global::Sh.Settings.EquipmentEntry.DefaultInstance, extensionRegistry);
+            generatedEquipments_ = input.ReadMessageArray<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry>(tag, global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry.DefaultInstance, extensionRegistry);
             break;
           }
           case 16:
@@ -622,12 +622,12 @@ namespace Sh.ServerInteraction {
           }
         }
       }
-      if (generatedEquipments_ == null) generatedEquipments_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
+      if (generatedEquipments_ == null) generatedEquipments_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry>();
       input.CheckLastTagZero();
     }
 
     static TourneyShopEntry() {
-      defaultInstance = new TourneyShopEntry((scg::IList<global::Sh.Settings.EquipmentEntry>) null, 0);
+      defaultInstance = new TourneyShopEntry((scg::IList<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry>) null, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -645,13 +645,13 @@ namespace Sh.ServerInteraction {
     public bool GeneratedEquipmentsNullOrEmpty {
       get { return generatedEquipments_.Count == 0; }
     }
-    public sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> GeneratedEquipmentsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry> GeneratedEquipmentsList {
       get { return generatedEquipments_; }
     }
     public int GeneratedEquipmentsCount {
       get { return generatedEquipments_.Count; }
     }
-    public global::Sh.Settings.EquipmentEntry GetGeneratedEquipments(int index) {
+    public global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry GetGeneratedEquipments(int index) {
       return generatedEquipments_[index];
     }
 
@@ -673,7 +673,7 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
-      foreach (global::Sh.Settings.EquipmentEntry element in generatedEquipments_) {
+      foreach (global::Sh.ServerInteraction.GeneratedEquipmentGoodEntry element in generatedEquipments_) {
         size += pb::CodedOutputStream.ComputeMessageSize(1, element);
       }
       size += pb::CodedOutputStream.ComputeInt32Size(2, cdFinishTime_);
@@ -700,6 +700,116 @@ namespace Sh.ServerInteraction {
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("generatedEquipments", generatedEquipments_, writer);
       PrintField("cdFinishTime", true, cdFinishTime_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class GeneratedEquipmentGoodEntry : pb::GeneratedMessageLite<GeneratedEquipmentGoodEntry> {
+    private static readonly GeneratedEquipmentGoodEntry defaultInstance;
+
+    private readonly int shopGoodId_;
+    private readonly global::Sh.Settings.EquipmentEntry equipment_;
+
+    private GeneratedEquipmentGoodEntry() { }
+
+    public GeneratedEquipmentGoodEntry(int _shopGoodId, global::Sh.Settings.EquipmentEntry _equipment) {
+      shopGoodId_ = _shopGoodId;
+      equipment_ = _equipment;
+    }
+
+    public GeneratedEquipmentGoodEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out shopGoodId_);
+            break;
+          }
+          case 18:
+          {
+            equipment_ = input.ReadMessage(global::Sh.Settings.EquipmentEntry.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static GeneratedEquipmentGoodEntry() {
+      defaultInstance = new GeneratedEquipmentGoodEntry(0, (global::Sh.Settings.EquipmentEntry) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new GeneratedEquipmentGoodEntry(input, extensionRegistry);
+    }
+
+    public static GeneratedEquipmentGoodEntry DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override GeneratedEquipmentGoodEntry DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int ShopGoodId {
+      get { return shopGoodId_; }
+    }
+
+    public bool HasEquipment {
+      get { return equipment_ != null; }
+    }
+    public global::Sh.Settings.EquipmentEntry Equipment {
+      get { return equipment_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, shopGoodId_);
+      if (equipment_ != null) {
+        output.WriteMessage(2, equipment_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, shopGoodId_);
+      if (equipment_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, equipment_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      GeneratedEquipmentGoodEntry other = obj as GeneratedEquipmentGoodEntry;
+      if (other == null) return false;
+      if (!shopGoodId_.Equals(other.shopGoodId_)) return false;
+      if (!object.Equals(equipment_, other.equipment_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("shopGoodId", true, shopGoodId_, writer);
+      PrintField("equipment", equipment_ != null, equipment_, writer);
     }
   }
 

@@ -55,6 +55,14 @@ namespace Sh.ServerInteraction {
       pregnancyCooldown_ = _pregnancyCooldown;
     }
     /// <summary>
+    /// The short form the unit generators call: fields after the base stats are optional and
+    /// named as they name them (locationId is the working room, equipmentSlots the slots). A unit
+    /// built this way is not queued, so queueCount leaves the queue state unset.
+    /// </summary>
+    public UnitEntry(int id, global::Sh.Settings.Sex sex, bool accepted, string name, int potentialId, scg::IList<global::Sh.Settings.UnitStatValue> baseStats, global::Sh.ServerInteraction.UnitEntry.Types.ChildState childState = null, int? locationId = null, global::Sh.ServerInteraction.UnitEntry.Types.PregnancyState pregnancy = null, scg::IList<global::Sh.Settings.UnitStatValue> currentStats = null, scg::IList<global::Sh.ServerInteraction.UnitEquipmentSlot> equipmentSlots = null, scg::IList<global::Sh.Settings.EquipmentEntry> baseEquipments = null, int? lastHealTimeStamp = null, int queueCount = 0, scg::IList<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot> acceptedSlots = null, global::Sh.ServerInteraction.UnitEntry.Types.PregnancyCooldown pregnancyCooldown = null)
+        : this(id, sex, accepted, name, potentialId, baseStats, childState, locationId, pregnancy, currentStats, equipmentSlots, baseEquipments, lastHealTimeStamp, null, acceptedSlots, pregnancyCooldown) {
+    }
+    /// <summary>
     /// Each tag is (field number &lt;&lt; 3) | wire type. Wire type 0 is a varint and 2 is
     /// length-delimited. For example, 8 = field 1 varint, 18 = field 2 length-delimited, 130 =
     /// field 16 length-delimited, 138 = field 17.

@@ -52,6 +52,7 @@ namespace Sh.Session
         public CaptchaController Captcha { get; } = new CaptchaController();
         public MutableChatController Chat { get; } = new MutableChatController();
         public ClanManager ClanManager { get; } = new ClanManager();
+        public global::Sh.Collections.CollectionsFestivalContentProvider Collections { get; } = new global::Sh.Collections.CollectionsFestivalContentProvider();
         public CommanderPathsManager CommanderPaths { get; } = new CommanderPathsManager();
         public CrusadeManager CrusadeManager { get; } = new CrusadeManager();
         public LocationFeatures Features { get; } = new LocationFeatures();

@@ -236,14 +236,16 @@ namespace Sh.Settings {
         private readonly string googlePlayId_;
         private readonly string description_;
         private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+        private readonly int level_;
 
         private LevelInfo() { }
 
-        public LevelInfo(int _limit, string _googlePlayId, string _description, scg::IList<global::Sh.Settings.Reward> _rewards) {
+        public LevelInfo(int _limit, string _googlePlayId, string _description, scg::IList<global::Sh.Settings.Reward> _rewards, int _level) {
           limit_ = _limit;
           googlePlayId_ = _googlePlayId;
           description_ = _description;
           rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          level_ = _level;
         }
 
         public LevelInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -281,6 +283,11 @@ namespace Sh.Settings {
                 rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
                 break;
               }
+              case 40:
+              {
+                input.ReadInt32(out level_);
+                break;
+              }
             }
           }
           if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
@@ -288,7 +295,7 @@ namespace Sh.Settings {
         }
 
         static LevelInfo() {
-          defaultInstance = new LevelInfo(0, "", "", (scg::IList<global::Sh.Settings.Reward>) null);
+          defaultInstance = new LevelInfo(0, "", "", (scg::IList<global::Sh.Settings.Reward>) null, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -334,6 +341,10 @@ namespace Sh.Settings {
           return rewards_[index];
         }
 
+        public int Level {
+          get { return level_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, limit_);
@@ -346,6 +357,7 @@ namespace Sh.Settings {
           if (rewards_.Count > 0) {
             output.WriteMessageArray(4, rewards_);
           }
+          output.WriteInt32(5, level_);
         }
 
         public override int SerializedSize {
@@ -364,6 +376,7 @@ namespace Sh.Settings {
           foreach (global::Sh.Settings.Reward element in rewards_) {
             size += pb::CodedOutputStream.ComputeMessageSize(4, element);
           }
+          size += pb::CodedOutputStream.ComputeInt32Size(5, level_);
           return size;
         }
 
@@ -383,6 +396,7 @@ namespace Sh.Settings {
               if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
             }
           }
+          if (!level_.Equals(other.level_)) return false;
           return true;
         }
 
@@ -391,6 +405,7 @@ namespace Sh.Settings {
           PrintField("googlePlayId", googlePlayId_ != null, googlePlayId_, writer);
           PrintField("description", description_ != null, description_, writer);
           PrintField("rewards", rewards_, writer);
+          PrintField("level", true, level_, writer);
         }
       }
 

@@ -163,15 +163,17 @@ namespace Sh.Settings {
     private readonly string icon_;
     private readonly global::Sh.Settings.Rarity rarity_;
     private readonly int groupId_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Restriction> restrictions_;
 
     private Rune() { }
 
-    public Rune(int _id, string _name, string _icon, global::Sh.Settings.Rarity _rarity, int _groupId) {
+    public Rune(int _id, string _name, string _icon, global::Sh.Settings.Rarity _rarity, int _groupId, scg::IList<global::Sh.Settings.Restriction> _restrictions = null) {
       id_ = _id;
       name_ = _name;
       icon_ = _icon;
       rarity_ = _rarity;
       groupId_ = _groupId;
+      restrictions_ = _restrictions != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Restriction>(_restrictions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
     }
 
     public Rune(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -214,13 +216,19 @@ namespace Sh.Settings {
             input.ReadInt32(out groupId_);
             break;
           }
+          case 50:
+          {
+            restrictions_ = input.ReadMessageArray<global::Sh.Settings.Restriction>(tag, global::Sh.Settings.Restriction.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (restrictions_ == null) restrictions_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
       input.CheckLastTagZero();
     }
 
     static Rune() {
-      defaultInstance = new Rune(0, "", "", default(global::Sh.Settings.Rarity), 0);
+      defaultInstance = new Rune(0, "", "", default(global::Sh.Settings.Rarity), 0, (scg::IList<global::Sh.Settings.Restriction>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -261,6 +269,19 @@ namespace Sh.Settings {
       get { return groupId_; }
     }
 
+    public bool RestrictionsNullOrEmpty {
+      get { return restrictions_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Restriction> RestrictionsList {
+      get { return restrictions_; }
+    }
+    public int RestrictionsCount {
+      get { return restrictions_.Count; }
+    }
+    public global::Sh.Settings.Restriction GetRestrictions(int index) {
+      return restrictions_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
@@ -272,6 +293,9 @@ namespace Sh.Settings {
       }
       output.WriteEnum(4, (int) rarity_, rarity_);
       output.WriteInt32(5, groupId_);
+      if (restrictions_.Count > 0) {
+        output.WriteMessageArray(6, restrictions_);
+      }
     }
 
     public override int SerializedSize {
@@ -289,6 +313,9 @@ namespace Sh.Settings {
       }
       size += pb::CodedOutputStream.ComputeEnumSize(4, (int) rarity_);
       size += pb::CodedOutputStream.ComputeInt32Size(5, groupId_);
+      foreach (global::Sh.Settings.Restriction element in restrictions_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, element);
+      }
       return size;
     }
 
@@ -304,6 +331,12 @@ namespace Sh.Settings {
       if (icon_ != other.icon_) return false;
       if (!rarity_.Equals(other.rarity_)) return false;
       if (!groupId_.Equals(other.groupId_)) return false;
+      if (restrictions_ != other.restrictions_) {
+        if (restrictions_.Count != other.restrictions_.Count) return false;
+        for (int ix = 0; ix < restrictions_.Count; ix++) {
+          if (!restrictions_[ix].Equals(other.restrictions_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -313,6 +346,7 @@ namespace Sh.Settings {
       PrintField("icon", icon_ != null, icon_, writer);
       PrintField("rarity", true, rarity_, writer);
       PrintField("groupId", true, groupId_, writer);
+      PrintField("restrictions", restrictions_, writer);
     }
   }
 
@@ -331,10 +365,11 @@ namespace Sh.Settings {
     private readonly float baseModifyChance_;
     private readonly string iconBlick_;
     private readonly string shortDescription_;
+    private readonly global::Sh.Settings.Gemstone.Types.GemstoneType type_;
 
     private Gemstone() { }
 
-    public Gemstone(int _id, string _name, string _icon, global::Sh.Settings.Rarity _rarity, scg::IList<global::Sh.Settings.Gemstone.Types.GemstoneLevel> _levels, global::Sh.Settings.Resources _extractPrice, global::Sh.Settings.Resources _modifyPrice, global::Sh.Settings.Resources _experiencePrice, float _baseModifyChance, string _iconBlick, string _shortDescription) {
+    public Gemstone(int _id, string _name, string _icon, global::Sh.Settings.Rarity _rarity, scg::IList<global::Sh.Settings.Gemstone.Types.GemstoneLevel> _levels, global::Sh.Settings.Resources _extractPrice, global::Sh.Settings.Resources _modifyPrice, global::Sh.Settings.Resources _experiencePrice, float _baseModifyChance, string _iconBlick, string _shortDescription, global::Sh.Settings.Gemstone.Types.GemstoneType _type) {
       id_ = _id;
       name_ = _name;
       icon_ = _icon;
@@ -346,6 +381,7 @@ namespace Sh.Settings {
       baseModifyChance_ = _baseModifyChance;
       iconBlick_ = _iconBlick;
       shortDescription_ = _shortDescription;
+      type_ = _type;
     }
 
     public Gemstone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -418,6 +454,11 @@ namespace Sh.Settings {
             input.ReadString(out shortDescription_);
             break;
           }
+          case 96:
+          {
+            input.ReadEnum(ref type_);
+            break;
+          }
         }
       }
       if (levels_ == null) levels_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Gemstone.Types.GemstoneLevel>();
@@ -425,7 +466,7 @@ namespace Sh.Settings {
     }
 
     static Gemstone() {
-      defaultInstance = new Gemstone(0, "", "", default(global::Sh.Settings.Rarity), (scg::IList<global::Sh.Settings.Gemstone.Types.GemstoneLevel>) null, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null, 0F, "", "");
+      defaultInstance = new Gemstone(0, "", "", default(global::Sh.Settings.Rarity), (scg::IList<global::Sh.Settings.Gemstone.Types.GemstoneLevel>) null, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null, 0F, "", "", default(global::Sh.Settings.Gemstone.Types.GemstoneType));
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -514,6 +555,10 @@ namespace Sh.Settings {
       get { return shortDescription_; }
     }
 
+    public global::Sh.Settings.Gemstone.Types.GemstoneType Type {
+      get { return type_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
@@ -543,6 +588,7 @@ namespace Sh.Settings {
       if (shortDescription_ != null) {
         output.WriteString(11, shortDescription_);
       }
+      output.WriteEnum(12, (int) type_, type_);
     }
 
     public override int SerializedSize {
@@ -578,6 +624,7 @@ namespace Sh.Settings {
       if (shortDescription_ != null) {
         size += pb::CodedOutputStream.ComputeStringSize(11, shortDescription_);
       }
+      size += pb::CodedOutputStream.ComputeEnumSize(12, (int) type_);
       return size;
     }
 
@@ -604,6 +651,7 @@ namespace Sh.Settings {
       if (!baseModifyChance_.Equals(other.baseModifyChance_)) return false;
       if (iconBlick_ != other.iconBlick_) return false;
       if (shortDescription_ != other.shortDescription_) return false;
+      if (!type_.Equals(other.type_)) return false;
       return true;
     }
 
@@ -619,6 +667,7 @@ namespace Sh.Settings {
       PrintField("baseModifyChance", true, baseModifyChance_, writer);
       PrintField("iconBlick", iconBlick_ != null, iconBlick_, writer);
       PrintField("shortDescription", shortDescription_ != null, shortDescription_, writer);
+      PrintField("type", true, type_, writer);
     }
 
     #region Nested types
@@ -631,13 +680,15 @@ namespace Sh.Settings {
         private readonly int level_;
         private readonly global::Sh.Settings.UnitStatValue parameter_;
         private readonly int experienceLimit_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> disenchantRewards_;
 
         private GemstoneLevel() { }
 
-        public GemstoneLevel(int _level, global::Sh.Settings.UnitStatValue _parameter, int _experienceLimit) {
+        public GemstoneLevel(int _level, global::Sh.Settings.UnitStatValue _parameter, int _experienceLimit, scg::IList<global::Sh.Settings.Reward> _disenchantRewards) {
           level_ = _level;
           parameter_ = _parameter;
           experienceLimit_ = _experienceLimit;
+          disenchantRewards_ = _disenchantRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_disenchantRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
         }
 
         public GemstoneLevel(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -670,13 +721,19 @@ namespace Sh.Settings {
                 input.ReadInt32(out experienceLimit_);
                 break;
               }
+              case 34:
+              {
+                disenchantRewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
             }
           }
+          if (disenchantRewards_ == null) disenchantRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
           input.CheckLastTagZero();
         }
 
         static GemstoneLevel() {
-          defaultInstance = new GemstoneLevel(0, (global::Sh.Settings.UnitStatValue) null, 0);
+          defaultInstance = new GemstoneLevel(0, (global::Sh.Settings.UnitStatValue) null, 0, (scg::IList<global::Sh.Settings.Reward>) null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -706,6 +763,19 @@ namespace Sh.Settings {
           get { return experienceLimit_; }
         }
 
+        public bool DisenchantRewardsNullOrEmpty {
+          get { return disenchantRewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> DisenchantRewardsList {
+          get { return disenchantRewards_; }
+        }
+        public int DisenchantRewardsCount {
+          get { return disenchantRewards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetDisenchantRewards(int index) {
+          return disenchantRewards_[index];
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, level_);
@@ -713,6 +783,9 @@ namespace Sh.Settings {
             output.WriteMessage(2, parameter_);
           }
           output.WriteInt32(3, experienceLimit_);
+          if (disenchantRewards_.Count > 0) {
+            output.WriteMessageArray(4, disenchantRewards_);
+          }
         }
 
         public override int SerializedSize {
@@ -726,6 +799,9 @@ namespace Sh.Settings {
             size += pb::CodedOutputStream.ComputeMessageSize(2, parameter_);
           }
           size += pb::CodedOutputStream.ComputeInt32Size(3, experienceLimit_);
+          foreach (global::Sh.Settings.Reward element in disenchantRewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+          }
           return size;
         }
 
@@ -739,6 +815,12 @@ namespace Sh.Settings {
           if (!level_.Equals(other.level_)) return false;
           if (!object.Equals(parameter_, other.parameter_)) return false;
           if (!experienceLimit_.Equals(other.experienceLimit_)) return false;
+          if (disenchantRewards_ != other.disenchantRewards_) {
+            if (disenchantRewards_.Count != other.disenchantRewards_.Count) return false;
+            for (int ix = 0; ix < disenchantRewards_.Count; ix++) {
+              if (!disenchantRewards_[ix].Equals(other.disenchantRewards_[ix])) return false;
+            }
+          }
           return true;
         }
 
@@ -746,6 +828,7 @@ namespace Sh.Settings {
           PrintField("level", true, level_, writer);
           PrintField("parameter", parameter_ != null, parameter_, writer);
           PrintField("experienceLimit", true, experienceLimit_, writer);
+          PrintField("disenchantRewards", disenchantRewards_, writer);
         }
       }
 
@@ -755,6 +838,725 @@ namespace Sh.Settings {
 
     }
     #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class GemstoneSettings : pb::GeneratedMessageLite<GemstoneSettings> {
+    private static readonly GemstoneSettings defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience> gemDustExperiences_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance> gemScrollChances_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CraftPieceDiffuseSettings> craftPieceDiffuseSettings_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueCost> pieceCountTimes_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule> slotGenerationRules_;
+
+    private GemstoneSettings() { }
+
+    public GemstoneSettings(scg::IList<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience> _gemDustExperiences, scg::IList<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance> _gemScrollChances, scg::IList<global::Sh.Settings.CraftPieceDiffuseSettings> _craftPieceDiffuseSettings, scg::IList<global::Sh.Settings.ValueCost> _pieceCountTimes, scg::IList<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule> _slotGenerationRules) {
+      gemDustExperiences_ = _gemDustExperiences != null ? new sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience>(_gemDustExperiences) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience>();
+      gemScrollChances_ = _gemScrollChances != null ? new sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance>(_gemScrollChances) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance>();
+      craftPieceDiffuseSettings_ = _craftPieceDiffuseSettings != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CraftPieceDiffuseSettings>(_craftPieceDiffuseSettings) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CraftPieceDiffuseSettings>();
+      pieceCountTimes_ = _pieceCountTimes != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueCost>(_pieceCountTimes) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueCost>();
+      slotGenerationRules_ = _slotGenerationRules != null ? new sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule>(_slotGenerationRules) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule>();
+    }
+
+    public GemstoneSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            gemDustExperiences_ = input.ReadMessageArray<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience>(tag, global::Sh.Settings.GemstoneSettings.Types.GemDustExperience.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            gemScrollChances_ = input.ReadMessageArray<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance>(tag, global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            craftPieceDiffuseSettings_ = input.ReadMessageArray<global::Sh.Settings.CraftPieceDiffuseSettings>(tag, global::Sh.Settings.CraftPieceDiffuseSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 34:
+          {
+            pieceCountTimes_ = input.ReadMessageArray<global::Sh.Settings.ValueCost>(tag, global::Sh.Settings.ValueCost.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 42:
+          {
+            slotGenerationRules_ = input.ReadMessageArray<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule>(tag, global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (gemDustExperiences_ == null) gemDustExperiences_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience>();
+      if (gemScrollChances_ == null) gemScrollChances_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance>();
+      if (craftPieceDiffuseSettings_ == null) craftPieceDiffuseSettings_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CraftPieceDiffuseSettings>();
+      if (pieceCountTimes_ == null) pieceCountTimes_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueCost>();
+      if (slotGenerationRules_ == null) slotGenerationRules_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule>();
+      input.CheckLastTagZero();
+    }
+
+    static GemstoneSettings() {
+      defaultInstance = new GemstoneSettings((scg::IList<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience>) null, (scg::IList<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance>) null, (scg::IList<global::Sh.Settings.CraftPieceDiffuseSettings>) null, (scg::IList<global::Sh.Settings.ValueCost>) null, (scg::IList<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new GemstoneSettings(input, extensionRegistry);
+    }
+
+    public static GemstoneSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override GemstoneSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool GemDustExperiencesNullOrEmpty {
+      get { return gemDustExperiences_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.GemDustExperience> GemDustExperiencesList {
+      get { return gemDustExperiences_; }
+    }
+    public int GemDustExperiencesCount {
+      get { return gemDustExperiences_.Count; }
+    }
+    public global::Sh.Settings.GemstoneSettings.Types.GemDustExperience GetGemDustExperiences(int index) {
+      return gemDustExperiences_[index];
+    }
+
+    public bool GemScrollChancesNullOrEmpty {
+      get { return gemScrollChances_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance> GemScrollChancesList {
+      get { return gemScrollChances_; }
+    }
+    public int GemScrollChancesCount {
+      get { return gemScrollChances_.Count; }
+    }
+    public global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance GetGemScrollChances(int index) {
+      return gemScrollChances_[index];
+    }
+
+    public bool CraftPieceDiffuseSettingsNullOrEmpty {
+      get { return craftPieceDiffuseSettings_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CraftPieceDiffuseSettings> CraftPieceDiffuseSettingsList {
+      get { return craftPieceDiffuseSettings_; }
+    }
+    public int CraftPieceDiffuseSettingsCount {
+      get { return craftPieceDiffuseSettings_.Count; }
+    }
+    public global::Sh.Settings.CraftPieceDiffuseSettings GetCraftPieceDiffuseSettings(int index) {
+      return craftPieceDiffuseSettings_[index];
+    }
+
+    public bool PieceCountTimesNullOrEmpty {
+      get { return pieceCountTimes_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ValueCost> PieceCountTimesList {
+      get { return pieceCountTimes_; }
+    }
+    public int PieceCountTimesCount {
+      get { return pieceCountTimes_.Count; }
+    }
+    public global::Sh.Settings.ValueCost GetPieceCountTimes(int index) {
+      return pieceCountTimes_[index];
+    }
+
+    public bool SlotGenerationRulesNullOrEmpty {
+      get { return slotGenerationRules_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule> SlotGenerationRulesList {
+      get { return slotGenerationRules_; }
+    }
+    public int SlotGenerationRulesCount {
+      get { return slotGenerationRules_.Count; }
+    }
+    public global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule GetSlotGenerationRules(int index) {
+      return slotGenerationRules_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (gemDustExperiences_.Count > 0) {
+        output.WriteMessageArray(1, gemDustExperiences_);
+      }
+      if (gemScrollChances_.Count > 0) {
+        output.WriteMessageArray(2, gemScrollChances_);
+      }
+      if (craftPieceDiffuseSettings_.Count > 0) {
+        output.WriteMessageArray(3, craftPieceDiffuseSettings_);
+      }
+      if (pieceCountTimes_.Count > 0) {
+        output.WriteMessageArray(4, pieceCountTimes_);
+      }
+      if (slotGenerationRules_.Count > 0) {
+        output.WriteMessageArray(5, slotGenerationRules_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.GemstoneSettings.Types.GemDustExperience element in gemDustExperiences_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.Settings.GemstoneSettings.Types.ResourceGemScrollChance element in gemScrollChances_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      foreach (global::Sh.Settings.CraftPieceDiffuseSettings element in craftPieceDiffuseSettings_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
+      foreach (global::Sh.Settings.ValueCost element in pieceCountTimes_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
+      foreach (global::Sh.Settings.GemstoneSettings.Types.GemstoneSlotGenerationRule element in slotGenerationRules_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      GemstoneSettings other = obj as GemstoneSettings;
+      if (other == null) return false;
+      if (gemDustExperiences_ != other.gemDustExperiences_) {
+        if (gemDustExperiences_.Count != other.gemDustExperiences_.Count) return false;
+        for (int ix = 0; ix < gemDustExperiences_.Count; ix++) {
+          if (!gemDustExperiences_[ix].Equals(other.gemDustExperiences_[ix])) return false;
+        }
+      }
+      if (gemScrollChances_ != other.gemScrollChances_) {
+        if (gemScrollChances_.Count != other.gemScrollChances_.Count) return false;
+        for (int ix = 0; ix < gemScrollChances_.Count; ix++) {
+          if (!gemScrollChances_[ix].Equals(other.gemScrollChances_[ix])) return false;
+        }
+      }
+      if (craftPieceDiffuseSettings_ != other.craftPieceDiffuseSettings_) {
+        if (craftPieceDiffuseSettings_.Count != other.craftPieceDiffuseSettings_.Count) return false;
+        for (int ix = 0; ix < craftPieceDiffuseSettings_.Count; ix++) {
+          if (!craftPieceDiffuseSettings_[ix].Equals(other.craftPieceDiffuseSettings_[ix])) return false;
+        }
+      }
+      if (pieceCountTimes_ != other.pieceCountTimes_) {
+        if (pieceCountTimes_.Count != other.pieceCountTimes_.Count) return false;
+        for (int ix = 0; ix < pieceCountTimes_.Count; ix++) {
+          if (!pieceCountTimes_[ix].Equals(other.pieceCountTimes_[ix])) return false;
+        }
+      }
+      if (slotGenerationRules_ != other.slotGenerationRules_) {
+        if (slotGenerationRules_.Count != other.slotGenerationRules_.Count) return false;
+        for (int ix = 0; ix < slotGenerationRules_.Count; ix++) {
+          if (!slotGenerationRules_[ix].Equals(other.slotGenerationRules_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("gemDustExperiences", gemDustExperiences_, writer);
+      PrintField("gemScrollChances", gemScrollChances_, writer);
+      PrintField("craftPieceDiffuseSettings", craftPieceDiffuseSettings_, writer);
+      PrintField("pieceCountTimes", pieceCountTimes_, writer);
+      PrintField("slotGenerationRules", slotGenerationRules_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class GemDustExperience : pb::GeneratedMessageLite<GemDustExperience> {
+        private static readonly GemDustExperience defaultInstance;
+
+        private readonly global::Sh.Settings.ResourceType dustType_;
+        private readonly int experience_;
+
+        private GemDustExperience() { }
+
+        public GemDustExperience(global::Sh.Settings.ResourceType _dustType, int _experience) {
+          dustType_ = _dustType;
+          experience_ = _experience;
+        }
+
+        public GemDustExperience(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref dustType_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out experience_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static GemDustExperience() {
+          defaultInstance = new GemDustExperience(default(global::Sh.Settings.ResourceType), 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new GemDustExperience(input, extensionRegistry);
+        }
+
+        public static GemDustExperience DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override GemDustExperience DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.ResourceType DustType {
+          get { return dustType_; }
+        }
+
+        public int Experience {
+          get { return experience_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) dustType_, dustType_);
+          output.WriteInt32(2, experience_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) dustType_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, experience_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          GemDustExperience other = obj as GemDustExperience;
+          if (other == null) return false;
+          if (!dustType_.Equals(other.dustType_)) return false;
+          if (!experience_.Equals(other.experience_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("dustType", true, dustType_, writer);
+          PrintField("experience", true, experience_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ResourceGemScrollChance : pb::GeneratedMessageLite<ResourceGemScrollChance> {
+        private static readonly ResourceGemScrollChance defaultInstance;
+
+        private readonly global::Sh.Settings.ResourceType type_;
+        private readonly float chance_;
+
+        private ResourceGemScrollChance() { }
+
+        public ResourceGemScrollChance(global::Sh.Settings.ResourceType _type, float _chance) {
+          type_ = _type;
+          chance_ = _chance;
+        }
+
+        public ResourceGemScrollChance(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref type_);
+                break;
+              }
+              case 21:
+              {
+                input.ReadFloat(out chance_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static ResourceGemScrollChance() {
+          defaultInstance = new ResourceGemScrollChance(default(global::Sh.Settings.ResourceType), 0F);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ResourceGemScrollChance(input, extensionRegistry);
+        }
+
+        public static ResourceGemScrollChance DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ResourceGemScrollChance DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.ResourceType Type {
+          get { return type_; }
+        }
+
+        public float Chance {
+          get { return chance_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) type_, type_);
+          output.WriteFloat(2, chance_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) type_);
+          size += pb::CodedOutputStream.ComputeFloatSize(2, chance_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ResourceGemScrollChance other = obj as ResourceGemScrollChance;
+          if (other == null) return false;
+          if (!type_.Equals(other.type_)) return false;
+          if (!chance_.Equals(other.chance_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("type", true, type_, writer);
+          PrintField("chance", true, chance_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class GemstoneSlotGenerationRule : pb::GeneratedMessageLite<GemstoneSlotGenerationRule> {
+        private static readonly GemstoneSlotGenerationRule defaultInstance;
+
+        private readonly int id_;
+        private readonly global::Sh.Settings.IntRange slotsCount_;
+
+        private GemstoneSlotGenerationRule() { }
+
+        public GemstoneSlotGenerationRule(int _id, global::Sh.Settings.IntRange _slotsCount) {
+          id_ = _id;
+          slotsCount_ = _slotsCount;
+        }
+
+        public GemstoneSlotGenerationRule(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out id_);
+                break;
+              }
+              case 18:
+              {
+                slotsCount_ = input.ReadMessage(global::Sh.Settings.IntRange.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static GemstoneSlotGenerationRule() {
+          defaultInstance = new GemstoneSlotGenerationRule(0, (global::Sh.Settings.IntRange) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new GemstoneSlotGenerationRule(input, extensionRegistry);
+        }
+
+        public static GemstoneSlotGenerationRule DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override GemstoneSlotGenerationRule DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Id {
+          get { return id_; }
+        }
+
+        public bool HasSlotsCount {
+          get { return slotsCount_ != null; }
+        }
+        public global::Sh.Settings.IntRange SlotsCount {
+          get { return slotsCount_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, id_);
+          if (slotsCount_ != null) {
+            output.WriteMessage(2, slotsCount_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+          if (slotsCount_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, slotsCount_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          GemstoneSlotGenerationRule other = obj as GemstoneSlotGenerationRule;
+          if (other == null) return false;
+          if (!id_.Equals(other.id_)) return false;
+          if (!object.Equals(slotsCount_, other.slotsCount_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("id", true, id_, writer);
+          PrintField("slotsCount", slotsCount_ != null, slotsCount_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CraftPieceDiffuseSettings : pb::GeneratedMessageLite<CraftPieceDiffuseSettings> {
+    private static readonly CraftPieceDiffuseSettings defaultInstance;
+
+    private readonly int craftPieceId_;
+    private readonly global::Sh.Settings.Resources diffuseResources_;
+    private readonly global::Sh.Settings.Resources diffusePrice_;
+    private readonly global::Sh.Settings.ConvertCoefficient timeCoef_;
+
+    private CraftPieceDiffuseSettings() { }
+
+    public CraftPieceDiffuseSettings(int _craftPieceId, global::Sh.Settings.Resources _diffuseResources, global::Sh.Settings.Resources _diffusePrice, global::Sh.Settings.ConvertCoefficient _timeCoef) {
+      craftPieceId_ = _craftPieceId;
+      diffuseResources_ = _diffuseResources;
+      diffusePrice_ = _diffusePrice;
+      timeCoef_ = _timeCoef;
+    }
+
+    public CraftPieceDiffuseSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out craftPieceId_);
+            break;
+          }
+          case 18:
+          {
+            diffuseResources_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            diffusePrice_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 34:
+          {
+            timeCoef_ = input.ReadMessage(global::Sh.Settings.ConvertCoefficient.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static CraftPieceDiffuseSettings() {
+      defaultInstance = new CraftPieceDiffuseSettings(0, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null, (global::Sh.Settings.ConvertCoefficient) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CraftPieceDiffuseSettings(input, extensionRegistry);
+    }
+
+    public static CraftPieceDiffuseSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CraftPieceDiffuseSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int CraftPieceId {
+      get { return craftPieceId_; }
+    }
+
+    public bool HasDiffuseResources {
+      get { return diffuseResources_ != null; }
+    }
+    public global::Sh.Settings.Resources DiffuseResources {
+      get { return diffuseResources_; }
+    }
+
+    public bool HasDiffusePrice {
+      get { return diffusePrice_ != null; }
+    }
+    public global::Sh.Settings.Resources DiffusePrice {
+      get { return diffusePrice_; }
+    }
+
+    public bool HasTimeCoef {
+      get { return timeCoef_ != null; }
+    }
+    public global::Sh.Settings.ConvertCoefficient TimeCoef {
+      get { return timeCoef_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, craftPieceId_);
+      if (diffuseResources_ != null) {
+        output.WriteMessage(2, diffuseResources_);
+      }
+      if (diffusePrice_ != null) {
+        output.WriteMessage(3, diffusePrice_);
+      }
+      if (timeCoef_ != null) {
+        output.WriteMessage(4, timeCoef_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, craftPieceId_);
+      if (diffuseResources_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, diffuseResources_);
+      }
+      if (diffusePrice_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, diffusePrice_);
+      }
+      if (timeCoef_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, timeCoef_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CraftPieceDiffuseSettings other = obj as CraftPieceDiffuseSettings;
+      if (other == null) return false;
+      if (!craftPieceId_.Equals(other.craftPieceId_)) return false;
+      if (!object.Equals(diffuseResources_, other.diffuseResources_)) return false;
+      if (!object.Equals(diffusePrice_, other.diffusePrice_)) return false;
+      if (!object.Equals(timeCoef_, other.timeCoef_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("craftPieceId", true, craftPieceId_, writer);
+      PrintField("diffuseResources", diffuseResources_ != null, diffuseResources_, writer);
+      PrintField("diffusePrice", diffusePrice_ != null, diffusePrice_, writer);
+      PrintField("timeCoef", timeCoef_ != null, timeCoef_, writer);
+    }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1021,12 +1823,20 @@ namespace Sh.Settings {
 
         private readonly int grade__;
         private readonly int upgradeRoomGrade_;
+        private readonly int productionTime_;
+        private readonly global::Sh.Settings.Resources buyPrice_;
+        private readonly global::Sh.Settings.Resources upgradePrice_;
+        private readonly int upgradeTime_;
 
         private Grade() { }
 
-        public Grade(int _grade_, int _upgradeRoomGrade) {
+        public Grade(int _grade_, int _upgradeRoomGrade, int _productionTime, global::Sh.Settings.Resources _buyPrice, global::Sh.Settings.Resources _upgradePrice, int _upgradeTime) {
           grade__ = _grade_;
           upgradeRoomGrade_ = _upgradeRoomGrade;
+          productionTime_ = _productionTime;
+          buyPrice_ = _buyPrice;
+          upgradePrice_ = _upgradePrice;
+          upgradeTime_ = _upgradeTime;
         }
 
         public Grade(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1054,13 +1864,33 @@ namespace Sh.Settings {
                 input.ReadInt32(out upgradeRoomGrade_);
                 break;
               }
+              case 24:
+              {
+                input.ReadInt32(out productionTime_);
+                break;
+              }
+              case 34:
+              {
+                buyPrice_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 42:
+              {
+                upgradePrice_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 48:
+              {
+                input.ReadInt32(out upgradeTime_);
+                break;
+              }
             }
           }
           input.CheckLastTagZero();
         }
 
         static Grade() {
-          defaultInstance = new Grade(0, 0);
+          defaultInstance = new Grade(0, 0, 0, (global::Sh.Settings.Resources) null, (global::Sh.Settings.Resources) null, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1083,10 +1913,40 @@ namespace Sh.Settings {
           get { return upgradeRoomGrade_; }
         }
 
+        public int ProductionTime {
+          get { return productionTime_; }
+        }
+
+        public bool HasBuyPrice {
+          get { return buyPrice_ != null; }
+        }
+        public global::Sh.Settings.Resources BuyPrice {
+          get { return buyPrice_; }
+        }
+
+        public bool HasUpgradePrice {
+          get { return upgradePrice_ != null; }
+        }
+        public global::Sh.Settings.Resources UpgradePrice {
+          get { return upgradePrice_; }
+        }
+
+        public int UpgradeTime {
+          get { return upgradeTime_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, grade__);
           output.WriteInt32(2, upgradeRoomGrade_);
+          output.WriteInt32(3, productionTime_);
+          if (buyPrice_ != null) {
+            output.WriteMessage(4, buyPrice_);
+          }
+          if (upgradePrice_ != null) {
+            output.WriteMessage(5, upgradePrice_);
+          }
+          output.WriteInt32(6, upgradeTime_);
         }
 
         public override int SerializedSize {
@@ -1097,6 +1957,14 @@ namespace Sh.Settings {
           int size = 0;
           size += pb::CodedOutputStream.ComputeInt32Size(1, grade__);
           size += pb::CodedOutputStream.ComputeInt32Size(2, upgradeRoomGrade_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, productionTime_);
+          if (buyPrice_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, buyPrice_);
+          }
+          if (upgradePrice_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(5, upgradePrice_);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(6, upgradeTime_);
           return size;
         }
 
@@ -1109,12 +1977,20 @@ namespace Sh.Settings {
           if (other == null) return false;
           if (!grade__.Equals(other.grade__)) return false;
           if (!upgradeRoomGrade_.Equals(other.upgradeRoomGrade_)) return false;
+          if (!productionTime_.Equals(other.productionTime_)) return false;
+          if (!object.Equals(buyPrice_, other.buyPrice_)) return false;
+          if (!object.Equals(upgradePrice_, other.upgradePrice_)) return false;
+          if (!upgradeTime_.Equals(other.upgradeTime_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("grade_", true, grade__, writer);
           PrintField("upgradeRoomGrade", true, upgradeRoomGrade_, writer);
+          PrintField("productionTime", true, productionTime_, writer);
+          PrintField("buyPrice", buyPrice_ != null, buyPrice_, writer);
+          PrintField("upgradePrice", upgradePrice_ != null, upgradePrice_, writer);
+          PrintField("upgradeTime", true, upgradeTime_, writer);
         }
       }
 
@@ -1277,14 +2153,16 @@ namespace Sh.Settings {
     private readonly int abilityId_;
     private readonly string icon_;
     private readonly string name_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CrusadeSpell.Types.Grade> grades_;
 
     private CrusadeSpell() { }
 
-    public CrusadeSpell(int _id, int _abilityId, string _icon, string _name) {
+    public CrusadeSpell(int _id, int _abilityId, string _icon, string _name, scg::IList<global::Sh.Settings.CrusadeSpell.Types.Grade> _grades) {
       id_ = _id;
       abilityId_ = _abilityId;
       icon_ = _icon;
       name_ = _name;
+      grades_ = _grades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CrusadeSpell.Types.Grade>(_grades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CrusadeSpell.Types.Grade>();
     }
 
     public CrusadeSpell(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1322,13 +2200,19 @@ namespace Sh.Settings {
             input.ReadString(out name_);
             break;
           }
+          case 42:
+          {
+            grades_ = input.ReadMessageArray<global::Sh.Settings.CrusadeSpell.Types.Grade>(tag, global::Sh.Settings.CrusadeSpell.Types.Grade.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (grades_ == null) grades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CrusadeSpell.Types.Grade>();
       input.CheckLastTagZero();
     }
 
     static CrusadeSpell() {
-      defaultInstance = new CrusadeSpell(0, 0, "", "");
+      defaultInstance = new CrusadeSpell(0, 0, "", "", (scg::IList<global::Sh.Settings.CrusadeSpell.Types.Grade>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1365,6 +2249,19 @@ namespace Sh.Settings {
       get { return name_; }
     }
 
+    public bool GradesNullOrEmpty {
+      get { return grades_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CrusadeSpell.Types.Grade> GradesList {
+      get { return grades_; }
+    }
+    public int GradesCount {
+      get { return grades_.Count; }
+    }
+    public global::Sh.Settings.CrusadeSpell.Types.Grade GetGrades(int index) {
+      return grades_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
@@ -1374,6 +2271,9 @@ namespace Sh.Settings {
       }
       if (name_ != null) {
         output.WriteString(4, name_);
+      }
+      if (grades_.Count > 0) {
+        output.WriteMessageArray(5, grades_);
       }
     }
 
@@ -1391,6 +2291,9 @@ namespace Sh.Settings {
       if (name_ != null) {
         size += pb::CodedOutputStream.ComputeStringSize(4, name_);
       }
+      foreach (global::Sh.Settings.CrusadeSpell.Types.Grade element in grades_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, element);
+      }
       return size;
     }
 
@@ -1405,6 +2308,12 @@ namespace Sh.Settings {
       if (!abilityId_.Equals(other.abilityId_)) return false;
       if (icon_ != other.icon_) return false;
       if (name_ != other.name_) return false;
+      if (grades_ != other.grades_) {
+        if (grades_.Count != other.grades_.Count) return false;
+        for (int ix = 0; ix < grades_.Count; ix++) {
+          if (!grades_[ix].Equals(other.grades_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -1413,7 +2322,117 @@ namespace Sh.Settings {
       PrintField("abilityId", true, abilityId_, writer);
       PrintField("icon", icon_ != null, icon_, writer);
       PrintField("name", name_ != null, name_, writer);
+      PrintField("grades", grades_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Grade : pb::GeneratedMessageLite<Grade> {
+        private static readonly Grade defaultInstance;
+
+        private readonly int throne_;
+        private readonly int grade__;
+
+        private Grade() { }
+
+        public Grade(int _throne, int _grade_) {
+          throne_ = _throne;
+          grade__ = _grade_;
+        }
+
+        public Grade(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out throne_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out grade__);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Grade() {
+          defaultInstance = new Grade(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Grade(input, extensionRegistry);
+        }
+
+        public static Grade DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Grade DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Throne {
+          get { return throne_; }
+        }
+
+        public int Grade_ {
+          get { return grade__; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, throne_);
+          output.WriteInt32(2, grade__);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, throne_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, grade__);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Grade other = obj as Grade;
+          if (other == null) return false;
+          if (!throne_.Equals(other.throne_)) return false;
+          if (!grade__.Equals(other.grade__)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("throne", true, throne_, writer);
+          PrintField("grade_", true, grade__, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -16,15 +16,17 @@ namespace Sh.Settings {
     private readonly sco::ReadOnlyCollection<global::Sh.Settings.CollectionGroupReward> groupRewards_;
     private readonly global::Sh.Settings.NewsMessage messageForHarvestWithCollectorsPass_;
     private readonly global::Sh.Settings.NewsMessage messageForPurchaseCollectorsPass_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CollectionGroup> groups_;
 
     private CollectionSet() { }
 
-    public CollectionSet(int _id, global::Sh.Settings.CollectionSet.Types.ProgressRewardInfo _progressReward, scg::IList<global::Sh.Settings.CollectionGroupReward> _groupRewards, global::Sh.Settings.NewsMessage _messageForHarvestWithCollectorsPass, global::Sh.Settings.NewsMessage _messageForPurchaseCollectorsPass) {
+    public CollectionSet(int _id, global::Sh.Settings.CollectionSet.Types.ProgressRewardInfo _progressReward, scg::IList<global::Sh.Settings.CollectionGroupReward> _groupRewards, global::Sh.Settings.NewsMessage _messageForHarvestWithCollectorsPass, global::Sh.Settings.NewsMessage _messageForPurchaseCollectorsPass, scg::IList<global::Sh.Settings.CollectionGroup> _groups) {
       id_ = _id;
       progressReward_ = _progressReward;
       groupRewards_ = _groupRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CollectionGroupReward>(_groupRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CollectionGroupReward>();
       messageForHarvestWithCollectorsPass_ = _messageForHarvestWithCollectorsPass;
       messageForPurchaseCollectorsPass_ = _messageForPurchaseCollectorsPass;
+      groups_ = _groups != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CollectionGroup>(_groups) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CollectionGroup>();
     }
 
     public CollectionSet(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -67,14 +69,20 @@ namespace Sh.Settings {
             messageForPurchaseCollectorsPass_ = input.ReadMessage(global::Sh.Settings.NewsMessage.DefaultInstance, extensionRegistry);
             break;
           }
+          case 50:
+          {
+            groups_ = input.ReadMessageArray<global::Sh.Settings.CollectionGroup>(tag, global::Sh.Settings.CollectionGroup.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       if (groupRewards_ == null) groupRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CollectionGroupReward>();
+      if (groups_ == null) groups_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CollectionGroup>();
       input.CheckLastTagZero();
     }
 
     static CollectionSet() {
-      defaultInstance = new CollectionSet(0, (global::Sh.Settings.CollectionSet.Types.ProgressRewardInfo) null, (scg::IList<global::Sh.Settings.CollectionGroupReward>) null, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.NewsMessage) null);
+      defaultInstance = new CollectionSet(0, (global::Sh.Settings.CollectionSet.Types.ProgressRewardInfo) null, (scg::IList<global::Sh.Settings.CollectionGroupReward>) null, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.NewsMessage) null, (scg::IList<global::Sh.Settings.CollectionGroup>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -127,6 +135,19 @@ namespace Sh.Settings {
       get { return messageForPurchaseCollectorsPass_; }
     }
 
+    public bool GroupsNullOrEmpty {
+      get { return groups_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CollectionGroup> GroupsList {
+      get { return groups_; }
+    }
+    public int GroupsCount {
+      get { return groups_.Count; }
+    }
+    public global::Sh.Settings.CollectionGroup GetGroups(int index) {
+      return groups_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
@@ -141,6 +162,9 @@ namespace Sh.Settings {
       }
       if (messageForPurchaseCollectorsPass_ != null) {
         output.WriteMessage(5, messageForPurchaseCollectorsPass_);
+      }
+      if (groups_.Count > 0) {
+        output.WriteMessageArray(6, groups_);
       }
     }
 
@@ -163,6 +187,9 @@ namespace Sh.Settings {
       if (messageForPurchaseCollectorsPass_ != null) {
         size += pb::CodedOutputStream.ComputeMessageSize(5, messageForPurchaseCollectorsPass_);
       }
+      foreach (global::Sh.Settings.CollectionGroup element in groups_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, element);
+      }
       return size;
     }
 
@@ -183,6 +210,12 @@ namespace Sh.Settings {
       }
       if (!object.Equals(messageForHarvestWithCollectorsPass_, other.messageForHarvestWithCollectorsPass_)) return false;
       if (!object.Equals(messageForPurchaseCollectorsPass_, other.messageForPurchaseCollectorsPass_)) return false;
+      if (groups_ != other.groups_) {
+        if (groups_.Count != other.groups_.Count) return false;
+        for (int ix = 0; ix < groups_.Count; ix++) {
+          if (!groups_[ix].Equals(other.groups_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -192,6 +225,7 @@ namespace Sh.Settings {
       PrintField("groupRewards", groupRewards_, writer);
       PrintField("messageForHarvestWithCollectorsPass", messageForHarvestWithCollectorsPass_ != null, messageForHarvestWithCollectorsPass_, writer);
       PrintField("messageForPurchaseCollectorsPass", messageForPurchaseCollectorsPass_ != null, messageForPurchaseCollectorsPass_, writer);
+      PrintField("groups", groups_, writer);
     }
 
     #region Nested types
@@ -309,6 +343,383 @@ namespace Sh.Settings {
 
     }
     #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CollectionCardSettings : pb::GeneratedMessageLite<CollectionCardSettings> {
+    private static readonly CollectionCardSettings defaultInstance;
+
+    private readonly int id_;
+    private readonly string name_;
+    private readonly string icon_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CollectionCardSettings.Types.Source> sources_;
+
+    private CollectionCardSettings() { }
+
+    public CollectionCardSettings(int _id, string _name, string _icon, scg::IList<global::Sh.Settings.CollectionCardSettings.Types.Source> _sources) {
+      id_ = _id;
+      name_ = _name;
+      icon_ = _icon;
+      sources_ = _sources != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CollectionCardSettings.Types.Source>(_sources) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CollectionCardSettings.Types.Source>();
+    }
+
+    public CollectionCardSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out id_);
+            break;
+          }
+          case 18:
+          {
+            input.ReadString(out name_);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out icon_);
+            break;
+          }
+          case 34:
+          {
+            sources_ = input.ReadMessageArray<global::Sh.Settings.CollectionCardSettings.Types.Source>(tag, global::Sh.Settings.CollectionCardSettings.Types.Source.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (sources_ == null) sources_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CollectionCardSettings.Types.Source>();
+      input.CheckLastTagZero();
+    }
+
+    static CollectionCardSettings() {
+      defaultInstance = new CollectionCardSettings(0, "", "", (scg::IList<global::Sh.Settings.CollectionCardSettings.Types.Source>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CollectionCardSettings(input, extensionRegistry);
+    }
+
+    public static CollectionCardSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CollectionCardSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Id {
+      get { return id_; }
+    }
+
+    public bool HasName {
+      get { return name_ != null; }
+    }
+    public string Name {
+      get { return name_; }
+    }
+
+    public bool HasIcon {
+      get { return icon_ != null; }
+    }
+    public string Icon {
+      get { return icon_; }
+    }
+
+    public bool SourcesNullOrEmpty {
+      get { return sources_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CollectionCardSettings.Types.Source> SourcesList {
+      get { return sources_; }
+    }
+    public int SourcesCount {
+      get { return sources_.Count; }
+    }
+    public global::Sh.Settings.CollectionCardSettings.Types.Source GetSources(int index) {
+      return sources_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, id_);
+      if (name_ != null) {
+        output.WriteString(2, name_);
+      }
+      if (icon_ != null) {
+        output.WriteString(3, icon_);
+      }
+      if (sources_.Count > 0) {
+        output.WriteMessageArray(4, sources_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      if (name_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(2, name_);
+      }
+      if (icon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, icon_);
+      }
+      foreach (global::Sh.Settings.CollectionCardSettings.Types.Source element in sources_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CollectionCardSettings other = obj as CollectionCardSettings;
+      if (other == null) return false;
+      if (!id_.Equals(other.id_)) return false;
+      if (name_ != other.name_) return false;
+      if (icon_ != other.icon_) return false;
+      if (sources_ != other.sources_) {
+        if (sources_.Count != other.sources_.Count) return false;
+        for (int ix = 0; ix < sources_.Count; ix++) {
+          if (!sources_[ix].Equals(other.sources_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("id", true, id_, writer);
+      PrintField("name", name_ != null, name_, writer);
+      PrintField("icon", icon_ != null, icon_, writer);
+      PrintField("sources", sources_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Source : pb::GeneratedMessageLite<Source> {
+        private static readonly Source defaultInstance;
+
+        private readonly string icon_;
+        private readonly string caption_;
+
+        private Source() { }
+
+        public Source(string _icon, string _caption) {
+          icon_ = _icon;
+          caption_ = _caption;
+        }
+
+        public Source(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out icon_);
+                break;
+              }
+              case 18:
+              {
+                input.ReadString(out caption_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Source() {
+          defaultInstance = new Source("", "");
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Source(input, extensionRegistry);
+        }
+
+        public static Source DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Source DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasIcon {
+          get { return icon_ != null; }
+        }
+        public string Icon {
+          get { return icon_; }
+        }
+
+        public bool HasCaption {
+          get { return caption_ != null; }
+        }
+        public string Caption {
+          get { return caption_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (icon_ != null) {
+            output.WriteString(1, icon_);
+          }
+          if (caption_ != null) {
+            output.WriteString(2, caption_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (icon_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, icon_);
+          }
+          if (caption_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(2, caption_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Source other = obj as Source;
+          if (other == null) return false;
+          if (icon_ != other.icon_) return false;
+          if (caption_ != other.caption_) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("icon", icon_ != null, icon_, writer);
+          PrintField("caption", caption_ != null, caption_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class LongNews : pb::GeneratedMessageLite<LongNews> {
+    private static readonly LongNews defaultInstance;
+
+    private readonly int id_;
+
+    private LongNews() { }
+
+    public LongNews(int _id) {
+      id_ = _id;
+    }
+
+    public LongNews(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out id_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static LongNews() {
+      defaultInstance = new LongNews(0);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new LongNews(input, extensionRegistry);
+    }
+
+    public static LongNews DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override LongNews DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Id {
+      get { return id_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, id_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      LongNews other = obj as LongNews;
+      if (other == null) return false;
+      if (!id_.Equals(other.id_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("id", true, id_, writer);
+    }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -533,6 +533,400 @@ namespace Sh.Settings {
     #endregion
   }
 
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CraftSettings : pb::GeneratedMessageLite<CraftSettings> {
+    private static readonly CraftSettings defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules> workshopRules_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings> equipmentDisenchants_;
+
+    private CraftSettings() { }
+
+    public CraftSettings(scg::IList<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules> _workshopRules, scg::IList<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings> _equipmentDisenchants) {
+      workshopRules_ = _workshopRules != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules>(_workshopRules) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules>();
+      equipmentDisenchants_ = _equipmentDisenchants != null ? new sco::ReadOnlyCollection<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings>(_equipmentDisenchants) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings>();
+    }
+
+    public CraftSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            workshopRules_ = input.ReadMessageArray<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules>(tag, global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            equipmentDisenchants_ = input.ReadMessageArray<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings>(tag, global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (workshopRules_ == null) workshopRules_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules>();
+      if (equipmentDisenchants_ == null) equipmentDisenchants_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings>();
+      input.CheckLastTagZero();
+    }
+
+    static CraftSettings() {
+      defaultInstance = new CraftSettings((scg::IList<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules>) null, (scg::IList<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CraftSettings(input, extensionRegistry);
+    }
+
+    public static CraftSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CraftSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool WorkshopRulesNullOrEmpty {
+      get { return workshopRules_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules> WorkshopRulesList {
+      get { return workshopRules_; }
+    }
+    public int WorkshopRulesCount {
+      get { return workshopRules_.Count; }
+    }
+    public global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules GetWorkshopRules(int index) {
+      return workshopRules_[index];
+    }
+
+    public bool EquipmentDisenchantsNullOrEmpty {
+      get { return equipmentDisenchants_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings> EquipmentDisenchantsList {
+      get { return equipmentDisenchants_; }
+    }
+    public int EquipmentDisenchantsCount {
+      get { return equipmentDisenchants_.Count; }
+    }
+    public global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings GetEquipmentDisenchants(int index) {
+      return equipmentDisenchants_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (workshopRules_.Count > 0) {
+        output.WriteMessageArray(1, workshopRules_);
+      }
+      if (equipmentDisenchants_.Count > 0) {
+        output.WriteMessageArray(2, equipmentDisenchants_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.CraftSettings.Types.WorkshopCraftRules element in workshopRules_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.Settings.CraftSettings.Types.EquipmentDisenchantSettings element in equipmentDisenchants_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CraftSettings other = obj as CraftSettings;
+      if (other == null) return false;
+      if (workshopRules_ != other.workshopRules_) {
+        if (workshopRules_.Count != other.workshopRules_.Count) return false;
+        for (int ix = 0; ix < workshopRules_.Count; ix++) {
+          if (!workshopRules_[ix].Equals(other.workshopRules_[ix])) return false;
+        }
+      }
+      if (equipmentDisenchants_ != other.equipmentDisenchants_) {
+        if (equipmentDisenchants_.Count != other.equipmentDisenchants_.Count) return false;
+        for (int ix = 0; ix < equipmentDisenchants_.Count; ix++) {
+          if (!equipmentDisenchants_[ix].Equals(other.equipmentDisenchants_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("workshopRules", workshopRules_, writer);
+      PrintField("equipmentDisenchants", equipmentDisenchants_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class WorkshopCraftRules : pb::GeneratedMessageLite<WorkshopCraftRules> {
+        private static readonly WorkshopCraftRules defaultInstance;
+
+        private readonly int roomId_;
+        private readonly int grade_;
+        private readonly global::Sh.Settings.CraftRules rules_;
+
+        private WorkshopCraftRules() { }
+
+        public WorkshopCraftRules(int _roomId, int _grade, global::Sh.Settings.CraftRules _rules) {
+          roomId_ = _roomId;
+          grade_ = _grade;
+          rules_ = _rules;
+        }
+
+        public WorkshopCraftRules(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out roomId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out grade_);
+                break;
+              }
+              case 26:
+              {
+                rules_ = input.ReadMessage(global::Sh.Settings.CraftRules.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static WorkshopCraftRules() {
+          defaultInstance = new WorkshopCraftRules(0, 0, (global::Sh.Settings.CraftRules) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new WorkshopCraftRules(input, extensionRegistry);
+        }
+
+        public static WorkshopCraftRules DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override WorkshopCraftRules DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int RoomId {
+          get { return roomId_; }
+        }
+
+        public int Grade {
+          get { return grade_; }
+        }
+
+        public bool HasRules {
+          get { return rules_ != null; }
+        }
+        public global::Sh.Settings.CraftRules Rules {
+          get { return rules_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, roomId_);
+          output.WriteInt32(2, grade_);
+          if (rules_ != null) {
+            output.WriteMessage(3, rules_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, roomId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, grade_);
+          if (rules_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, rules_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          WorkshopCraftRules other = obj as WorkshopCraftRules;
+          if (other == null) return false;
+          if (!roomId_.Equals(other.roomId_)) return false;
+          if (!grade_.Equals(other.grade_)) return false;
+          if (!object.Equals(rules_, other.rules_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("roomId", true, roomId_, writer);
+          PrintField("grade", true, grade_, writer);
+          PrintField("rules", rules_ != null, rules_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class EquipmentDisenchantSettings : pb::GeneratedMessageLite<EquipmentDisenchantSettings> {
+        private static readonly EquipmentDisenchantSettings defaultInstance;
+
+        private readonly global::Sh.Settings.Rarity rarity_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.PiecePack> pieces_;
+
+        private EquipmentDisenchantSettings() { }
+
+        public EquipmentDisenchantSettings(global::Sh.Settings.Rarity _rarity, scg::IList<global::Sh.Settings.PiecePack> _pieces) {
+          rarity_ = _rarity;
+          pieces_ = _pieces != null ? new sco::ReadOnlyCollection<global::Sh.Settings.PiecePack>(_pieces) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.PiecePack>();
+        }
+
+        public EquipmentDisenchantSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref rarity_);
+                break;
+              }
+              case 18:
+              {
+                pieces_ = input.ReadMessageArray<global::Sh.Settings.PiecePack>(tag, global::Sh.Settings.PiecePack.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (pieces_ == null) pieces_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.PiecePack>();
+          input.CheckLastTagZero();
+        }
+
+        static EquipmentDisenchantSettings() {
+          defaultInstance = new EquipmentDisenchantSettings(default(global::Sh.Settings.Rarity), (scg::IList<global::Sh.Settings.PiecePack>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new EquipmentDisenchantSettings(input, extensionRegistry);
+        }
+
+        public static EquipmentDisenchantSettings DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override EquipmentDisenchantSettings DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.Rarity Rarity {
+          get { return rarity_; }
+        }
+
+        public bool PiecesNullOrEmpty {
+          get { return pieces_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.PiecePack> PiecesList {
+          get { return pieces_; }
+        }
+        public int PiecesCount {
+          get { return pieces_.Count; }
+        }
+        public global::Sh.Settings.PiecePack GetPieces(int index) {
+          return pieces_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) rarity_, rarity_);
+          if (pieces_.Count > 0) {
+            output.WriteMessageArray(2, pieces_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) rarity_);
+          foreach (global::Sh.Settings.PiecePack element in pieces_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          EquipmentDisenchantSettings other = obj as EquipmentDisenchantSettings;
+          if (other == null) return false;
+          if (!rarity_.Equals(other.rarity_)) return false;
+          if (pieces_ != other.pieces_) {
+            if (pieces_.Count != other.pieces_.Count) return false;
+            for (int ix = 0; ix < pieces_.Count; ix++) {
+              if (!pieces_[ix].Equals(other.pieces_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("rarity", true, rarity_, writer);
+          PrintField("pieces", pieces_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
   #endregion
 }
 

@@ -1500,11 +1500,13 @@ namespace Sh.Settings {
     private static readonly SpellsByThrone defaultInstance;
 
     private readonly int throne_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.SpellsByThrone.Types.SpellCategory> categories_;
 
     private SpellsByThrone() { }
 
-    public SpellsByThrone(int _throne) {
+    public SpellsByThrone(int _throne, scg::IList<global::Sh.Settings.SpellsByThrone.Types.SpellCategory> _categories) {
       throne_ = _throne;
+      categories_ = _categories != null ? new sco::ReadOnlyCollection<global::Sh.Settings.SpellsByThrone.Types.SpellCategory>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SpellsByThrone.Types.SpellCategory>();
     }
 
     public SpellsByThrone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1527,13 +1529,19 @@ namespace Sh.Settings {
             input.ReadInt32(out throne_);
             break;
           }
+          case 18:
+          {
+            categories_ = input.ReadMessageArray<global::Sh.Settings.SpellsByThrone.Types.SpellCategory>(tag, global::Sh.Settings.SpellsByThrone.Types.SpellCategory.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (categories_ == null) categories_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SpellsByThrone.Types.SpellCategory>();
       input.CheckLastTagZero();
     }
 
     static SpellsByThrone() {
-      defaultInstance = new SpellsByThrone(0);
+      defaultInstance = new SpellsByThrone(0, (scg::IList<global::Sh.Settings.SpellsByThrone.Types.SpellCategory>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1552,9 +1560,25 @@ namespace Sh.Settings {
       get { return throne_; }
     }
 
+    public bool CategoriesNullOrEmpty {
+      get { return categories_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.SpellsByThrone.Types.SpellCategory> CategoriesList {
+      get { return categories_; }
+    }
+    public int CategoriesCount {
+      get { return categories_.Count; }
+    }
+    public global::Sh.Settings.SpellsByThrone.Types.SpellCategory GetCategories(int index) {
+      return categories_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, throne_);
+      if (categories_.Count > 0) {
+        output.WriteMessageArray(2, categories_);
+      }
     }
 
     public override int SerializedSize {
@@ -1564,6 +1588,9 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, throne_);
+      foreach (global::Sh.Settings.SpellsByThrone.Types.SpellCategory element in categories_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -1575,12 +1602,287 @@ namespace Sh.Settings {
       SpellsByThrone other = obj as SpellsByThrone;
       if (other == null) return false;
       if (!throne_.Equals(other.throne_)) return false;
+      if (categories_ != other.categories_) {
+        if (categories_.Count != other.categories_.Count) return false;
+        for (int ix = 0; ix < categories_.Count; ix++) {
+          if (!categories_[ix].Equals(other.categories_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("throne", true, throne_, writer);
+      PrintField("categories", categories_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class SpellCategory : pb::GeneratedMessageLite<SpellCategory> {
+        private static readonly SpellCategory defaultInstance;
+
+        private readonly string categoryName_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.SpellsByThrone.Types.SpellSlot> spells_;
+
+        private SpellCategory() { }
+
+        public SpellCategory(string _categoryName, scg::IList<global::Sh.Settings.SpellsByThrone.Types.SpellSlot> _spells) {
+          categoryName_ = _categoryName;
+          spells_ = _spells != null ? new sco::ReadOnlyCollection<global::Sh.Settings.SpellsByThrone.Types.SpellSlot>(_spells) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SpellsByThrone.Types.SpellSlot>();
+        }
+
+        public SpellCategory(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out categoryName_);
+                break;
+              }
+              case 18:
+              {
+                spells_ = input.ReadMessageArray<global::Sh.Settings.SpellsByThrone.Types.SpellSlot>(tag, global::Sh.Settings.SpellsByThrone.Types.SpellSlot.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (spells_ == null) spells_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.SpellsByThrone.Types.SpellSlot>();
+          input.CheckLastTagZero();
+        }
+
+        static SpellCategory() {
+          defaultInstance = new SpellCategory("", (scg::IList<global::Sh.Settings.SpellsByThrone.Types.SpellSlot>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new SpellCategory(input, extensionRegistry);
+        }
+
+        public static SpellCategory DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override SpellCategory DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasCategoryName {
+          get { return categoryName_ != null; }
+        }
+        public string CategoryName {
+          get { return categoryName_; }
+        }
+
+        public bool SpellsNullOrEmpty {
+          get { return spells_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.SpellsByThrone.Types.SpellSlot> SpellsList {
+          get { return spells_; }
+        }
+        public int SpellsCount {
+          get { return spells_.Count; }
+        }
+        public global::Sh.Settings.SpellsByThrone.Types.SpellSlot GetSpells(int index) {
+          return spells_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (categoryName_ != null) {
+            output.WriteString(1, categoryName_);
+          }
+          if (spells_.Count > 0) {
+            output.WriteMessageArray(2, spells_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (categoryName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, categoryName_);
+          }
+          foreach (global::Sh.Settings.SpellsByThrone.Types.SpellSlot element in spells_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          SpellCategory other = obj as SpellCategory;
+          if (other == null) return false;
+          if (categoryName_ != other.categoryName_) return false;
+          if (spells_ != other.spells_) {
+            if (spells_.Count != other.spells_.Count) return false;
+            for (int ix = 0; ix < spells_.Count; ix++) {
+              if (!spells_[ix].Equals(other.spells_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("categoryName", categoryName_ != null, categoryName_, writer);
+          PrintField("spells", spells_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class SpellSlot : pb::GeneratedMessageLite<SpellSlot> {
+        private static readonly SpellSlot defaultInstance;
+
+        private readonly int id_;
+        private readonly int spellId_;
+        private readonly int diamonds_;
+        private readonly int count_;
+
+        private SpellSlot() { }
+
+        public SpellSlot(int _id, int _spellId, int _diamonds, int _count) {
+          id_ = _id;
+          spellId_ = _spellId;
+          diamonds_ = _diamonds;
+          count_ = _count;
+        }
+
+        public SpellSlot(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out id_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out spellId_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out diamonds_);
+                break;
+              }
+              case 32:
+              {
+                input.ReadInt32(out count_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static SpellSlot() {
+          defaultInstance = new SpellSlot(0, 0, 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new SpellSlot(input, extensionRegistry);
+        }
+
+        public static SpellSlot DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override SpellSlot DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Id {
+          get { return id_; }
+        }
+
+        public int SpellId {
+          get { return spellId_; }
+        }
+
+        public int Diamonds {
+          get { return diamonds_; }
+        }
+
+        public int Count {
+          get { return count_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, id_);
+          output.WriteInt32(2, spellId_);
+          output.WriteInt32(3, diamonds_);
+          output.WriteInt32(4, count_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, spellId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, diamonds_);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, count_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          SpellSlot other = obj as SpellSlot;
+          if (other == null) return false;
+          if (!id_.Equals(other.id_)) return false;
+          if (!spellId_.Equals(other.spellId_)) return false;
+          if (!diamonds_.Equals(other.diamonds_)) return false;
+          if (!count_.Equals(other.count_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("id", true, id_, writer);
+          PrintField("spellId", true, spellId_, writer);
+          PrintField("diamonds", true, diamonds_, writer);
+          PrintField("count", true, count_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   #endregion

@@ -13,12 +13,14 @@ namespace Sh.Settings {
 
     private readonly int id_;
     private readonly global::Sh.Settings.FestivalShopVisual visualSettings_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Group> groups_;
 
     private FestivalShop() { }
 
-    public FestivalShop(int _id, global::Sh.Settings.FestivalShopVisual _visualSettings) {
+    public FestivalShop(int _id, global::Sh.Settings.FestivalShopVisual _visualSettings, scg::IList<global::Sh.Settings.Group> _groups) {
       id_ = _id;
       visualSettings_ = _visualSettings;
+      groups_ = _groups != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Group>(_groups) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group>();
     }
 
     public FestivalShop(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -46,13 +48,19 @@ namespace Sh.Settings {
             visualSettings_ = input.ReadMessage(global::Sh.Settings.FestivalShopVisual.DefaultInstance, extensionRegistry);
             break;
           }
+          case 26:
+          {
+            groups_ = input.ReadMessageArray<global::Sh.Settings.Group>(tag, global::Sh.Settings.Group.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (groups_ == null) groups_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group>();
       input.CheckLastTagZero();
     }
 
     static FestivalShop() {
-      defaultInstance = new FestivalShop(0, (global::Sh.Settings.FestivalShopVisual) null);
+      defaultInstance = new FestivalShop(0, (global::Sh.Settings.FestivalShopVisual) null, (scg::IList<global::Sh.Settings.Group>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -78,11 +86,27 @@ namespace Sh.Settings {
       get { return visualSettings_; }
     }
 
+    public bool GroupsNullOrEmpty {
+      get { return groups_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Group> GroupsList {
+      get { return groups_; }
+    }
+    public int GroupsCount {
+      get { return groups_.Count; }
+    }
+    public global::Sh.Settings.Group GetGroups(int index) {
+      return groups_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
       if (visualSettings_ != null) {
         output.WriteMessage(2, visualSettings_);
+      }
+      if (groups_.Count > 0) {
+        output.WriteMessageArray(3, groups_);
       }
     }
 
@@ -96,6 +120,9 @@ namespace Sh.Settings {
       if (visualSettings_ != null) {
         size += pb::CodedOutputStream.ComputeMessageSize(2, visualSettings_);
       }
+      foreach (global::Sh.Settings.Group element in groups_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
       return size;
     }
 
@@ -108,12 +135,122 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
       if (!object.Equals(visualSettings_, other.visualSettings_)) return false;
+      if (groups_ != other.groups_) {
+        if (groups_.Count != other.groups_.Count) return false;
+        for (int ix = 0; ix < groups_.Count; ix++) {
+          if (!groups_[ix].Equals(other.groups_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
       PrintField("visualSettings", visualSettings_ != null, visualSettings_, writer);
+      PrintField("groups", groups_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class CurrencyShopSettings : pb::GeneratedMessageLite<CurrencyShopSettings> {
+    private static readonly CurrencyShopSettings defaultInstance;
+
+    private readonly int commanderPathId_;
+    private readonly global::Sh.Settings.ResourceType shopResourceType_;
+
+    private CurrencyShopSettings() { }
+
+    public CurrencyShopSettings(int _commanderPathId, global::Sh.Settings.ResourceType _shopResourceType) {
+      commanderPathId_ = _commanderPathId;
+      shopResourceType_ = _shopResourceType;
+    }
+
+    public CurrencyShopSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out commanderPathId_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadEnum(ref shopResourceType_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static CurrencyShopSettings() {
+      defaultInstance = new CurrencyShopSettings(0, default(global::Sh.Settings.ResourceType));
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new CurrencyShopSettings(input, extensionRegistry);
+    }
+
+    public static CurrencyShopSettings DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override CurrencyShopSettings DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int CommanderPathId {
+      get { return commanderPathId_; }
+    }
+
+    public global::Sh.Settings.ResourceType ShopResourceType {
+      get { return shopResourceType_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, commanderPathId_);
+      output.WriteEnum(2, (int) shopResourceType_, shopResourceType_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, commanderPathId_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) shopResourceType_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      CurrencyShopSettings other = obj as CurrencyShopSettings;
+      if (other == null) return false;
+      if (!commanderPathId_.Equals(other.commanderPathId_)) return false;
+      if (!shopResourceType_.Equals(other.shopResourceType_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("commanderPathId", true, commanderPathId_, writer);
+      PrintField("shopResourceType", true, shopResourceType_, writer);
     }
   }
 
@@ -3832,12 +3969,14 @@ namespace Sh.Settings {
 
         private readonly int throneGrade_;
         private readonly int foodPrice_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount> completedZonesPointCounts_;
 
         private InvasionSettingsForThroneGrade() { }
 
-        public InvasionSettingsForThroneGrade(int _throneGrade, int _foodPrice) {
+        public InvasionSettingsForThroneGrade(int _throneGrade, int _foodPrice, scg::IList<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount> _completedZonesPointCounts) {
           throneGrade_ = _throneGrade;
           foodPrice_ = _foodPrice;
+          completedZonesPointCounts_ = _completedZonesPointCounts != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount>(_completedZonesPointCounts) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount>();
         }
 
         public InvasionSettingsForThroneGrade(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3865,13 +4004,19 @@ namespace Sh.Settings {
                 input.ReadInt32(out foodPrice_);
                 break;
               }
+              case 26:
+              {
+                completedZonesPointCounts_ = input.ReadMessageArray<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount>(tag, global::Sh.Settings.Invasion.Types.CompletedZonesPointCount.DefaultInstance, extensionRegistry);
+                break;
+              }
             }
           }
+          if (completedZonesPointCounts_ == null) completedZonesPointCounts_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount>();
           input.CheckLastTagZero();
         }
 
         static InvasionSettingsForThroneGrade() {
-          defaultInstance = new InvasionSettingsForThroneGrade(0, 0);
+          defaultInstance = new InvasionSettingsForThroneGrade(0, 0, (scg::IList<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount>) null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3894,10 +4039,26 @@ namespace Sh.Settings {
           get { return foodPrice_; }
         }
 
+        public bool CompletedZonesPointCountsNullOrEmpty {
+          get { return completedZonesPointCounts_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Invasion.Types.CompletedZonesPointCount> CompletedZonesPointCountsList {
+          get { return completedZonesPointCounts_; }
+        }
+        public int CompletedZonesPointCountsCount {
+          get { return completedZonesPointCounts_.Count; }
+        }
+        public global::Sh.Settings.Invasion.Types.CompletedZonesPointCount GetCompletedZonesPointCounts(int index) {
+          return completedZonesPointCounts_[index];
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, throneGrade_);
           output.WriteInt32(2, foodPrice_);
+          if (completedZonesPointCounts_.Count > 0) {
+            output.WriteMessageArray(3, completedZonesPointCounts_);
+          }
         }
 
         public override int SerializedSize {
@@ -3908,6 +4069,9 @@ namespace Sh.Settings {
           int size = 0;
           size += pb::CodedOutputStream.ComputeInt32Size(1, throneGrade_);
           size += pb::CodedOutputStream.ComputeInt32Size(2, foodPrice_);
+          foreach (global::Sh.Settings.Invasion.Types.CompletedZonesPointCount element in completedZonesPointCounts_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+          }
           return size;
         }
 
@@ -3920,12 +4084,278 @@ namespace Sh.Settings {
           if (other == null) return false;
           if (!throneGrade_.Equals(other.throneGrade_)) return false;
           if (!foodPrice_.Equals(other.foodPrice_)) return false;
+          if (completedZonesPointCounts_ != other.completedZonesPointCounts_) {
+            if (completedZonesPointCounts_.Count != other.completedZonesPointCounts_.Count) return false;
+            for (int ix = 0; ix < completedZonesPointCounts_.Count; ix++) {
+              if (!completedZonesPointCounts_[ix].Equals(other.completedZonesPointCounts_[ix])) return false;
+            }
+          }
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("throneGrade", true, throneGrade_, writer);
           PrintField("foodPrice", true, foodPrice_, writer);
+          PrintField("completedZonesPointCounts", completedZonesPointCounts_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class CompletedZonesPointCount : pb::GeneratedMessageLite<CompletedZonesPointCount> {
+        private static readonly CompletedZonesPointCount defaultInstance;
+
+        private readonly int completedZonesCount_;
+        private readonly int totalPointCount_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Invasion.Types.BonusReward> bonusRewards_;
+
+        private CompletedZonesPointCount() { }
+
+        public CompletedZonesPointCount(int _completedZonesCount, int _totalPointCount, scg::IList<global::Sh.Settings.Invasion.Types.BonusReward> _bonusRewards) {
+          completedZonesCount_ = _completedZonesCount;
+          totalPointCount_ = _totalPointCount;
+          bonusRewards_ = _bonusRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Invasion.Types.BonusReward>(_bonusRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Invasion.Types.BonusReward>();
+        }
+
+        public CompletedZonesPointCount(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out completedZonesCount_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out totalPointCount_);
+                break;
+              }
+              case 26:
+              {
+                bonusRewards_ = input.ReadMessageArray<global::Sh.Settings.Invasion.Types.BonusReward>(tag, global::Sh.Settings.Invasion.Types.BonusReward.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (bonusRewards_ == null) bonusRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Invasion.Types.BonusReward>();
+          input.CheckLastTagZero();
+        }
+
+        static CompletedZonesPointCount() {
+          defaultInstance = new CompletedZonesPointCount(0, 0, (scg::IList<global::Sh.Settings.Invasion.Types.BonusReward>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new CompletedZonesPointCount(input, extensionRegistry);
+        }
+
+        public static CompletedZonesPointCount DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override CompletedZonesPointCount DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int CompletedZonesCount {
+          get { return completedZonesCount_; }
+        }
+
+        public int TotalPointCount {
+          get { return totalPointCount_; }
+        }
+
+        public bool BonusRewardsNullOrEmpty {
+          get { return bonusRewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Invasion.Types.BonusReward> BonusRewardsList {
+          get { return bonusRewards_; }
+        }
+        public int BonusRewardsCount {
+          get { return bonusRewards_.Count; }
+        }
+        public global::Sh.Settings.Invasion.Types.BonusReward GetBonusRewards(int index) {
+          return bonusRewards_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, completedZonesCount_);
+          output.WriteInt32(2, totalPointCount_);
+          if (bonusRewards_.Count > 0) {
+            output.WriteMessageArray(3, bonusRewards_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, completedZonesCount_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, totalPointCount_);
+          foreach (global::Sh.Settings.Invasion.Types.BonusReward element in bonusRewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          CompletedZonesPointCount other = obj as CompletedZonesPointCount;
+          if (other == null) return false;
+          if (!completedZonesCount_.Equals(other.completedZonesCount_)) return false;
+          if (!totalPointCount_.Equals(other.totalPointCount_)) return false;
+          if (bonusRewards_ != other.bonusRewards_) {
+            if (bonusRewards_.Count != other.bonusRewards_.Count) return false;
+            for (int ix = 0; ix < bonusRewards_.Count; ix++) {
+              if (!bonusRewards_[ix].Equals(other.bonusRewards_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("completedZonesCount", true, completedZonesCount_, writer);
+          PrintField("totalPointCount", true, totalPointCount_, writer);
+          PrintField("bonusRewards", bonusRewards_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class BonusReward : pb::GeneratedMessageLite<BonusReward> {
+        private static readonly BonusReward defaultInstance;
+
+        private readonly int completedCount_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+
+        private BonusReward() { }
+
+        public BonusReward(int _completedCount, scg::IList<global::Sh.Settings.Reward> _rewards) {
+          completedCount_ = _completedCount;
+          rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+        }
+
+        public BonusReward(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out completedCount_);
+                break;
+              }
+              case 18:
+              {
+                rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          input.CheckLastTagZero();
+        }
+
+        static BonusReward() {
+          defaultInstance = new BonusReward(0, (scg::IList<global::Sh.Settings.Reward>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new BonusReward(input, extensionRegistry);
+        }
+
+        public static BonusReward DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override BonusReward DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int CompletedCount {
+          get { return completedCount_; }
+        }
+
+        public bool RewardsNullOrEmpty {
+          get { return rewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+          get { return rewards_; }
+        }
+        public int RewardsCount {
+          get { return rewards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetRewards(int index) {
+          return rewards_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, completedCount_);
+          if (rewards_.Count > 0) {
+            output.WriteMessageArray(2, rewards_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, completedCount_);
+          foreach (global::Sh.Settings.Reward element in rewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          BonusReward other = obj as BonusReward;
+          if (other == null) return false;
+          if (!completedCount_.Equals(other.completedCount_)) return false;
+          if (rewards_ != other.rewards_) {
+            if (rewards_.Count != other.rewards_.Count) return false;
+            for (int ix = 0; ix < rewards_.Count; ix++) {
+              if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("completedCount", true, completedCount_, writer);
+          PrintField("rewards", rewards_, writer);
         }
       }
 

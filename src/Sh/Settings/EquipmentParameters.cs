@@ -201,10 +201,11 @@ namespace Sh.Settings {
     private readonly sco::ReadOnlyCollection<string> startAttackSounds_;
     private readonly sco::ReadOnlyCollection<string> resultAttackSounds_;
     private readonly sco::ReadOnlyCollection<string> unitSkin_;
+    private readonly sco::ReadOnlyCollection<string> tags_;
 
     private EquipmentTier() { }
 
-    public EquipmentTier(int _id, scg::IList<global::Sh.Settings.AbilityRef> _abilityRef, string _skinColor, string _name, string _icon, global::Sh.Settings.ArmorType? _armorType, global::Sh.Settings.WeaponSubRole? _weaponSubRole, global::Sh.Settings.WeaponRole? _weaponRole, string _weaponAnimation, scg::IList<string> _startAttackSounds, scg::IList<string> _resultAttackSounds, scg::IList<string> _unitSkin) {
+    public EquipmentTier(int _id, scg::IList<global::Sh.Settings.AbilityRef> _abilityRef, string _skinColor, string _name, string _icon, global::Sh.Settings.ArmorType? _armorType, global::Sh.Settings.WeaponSubRole? _weaponSubRole, global::Sh.Settings.WeaponRole? _weaponRole, string _weaponAnimation, scg::IList<string> _startAttackSounds, scg::IList<string> _resultAttackSounds, scg::IList<string> _unitSkin, scg::IList<string> _tags = null) {
       id_ = _id;
       abilityRef_ = _abilityRef != null ? new sco::ReadOnlyCollection<global::Sh.Settings.AbilityRef>(_abilityRef) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityRef>();
       skinColor_ = _skinColor;
@@ -226,6 +227,7 @@ namespace Sh.Settings {
       startAttackSounds_ = _startAttackSounds != null ? new sco::ReadOnlyCollection<string>(_startAttackSounds) : pb::ReadOnlyCollectionsCache.Get<string>();
       resultAttackSounds_ = _resultAttackSounds != null ? new sco::ReadOnlyCollection<string>(_resultAttackSounds) : pb::ReadOnlyCollectionsCache.Get<string>();
       unitSkin_ = _unitSkin != null ? new sco::ReadOnlyCollection<string>(_unitSkin) : pb::ReadOnlyCollectionsCache.Get<string>();
+      tags_ = _tags != null ? new sco::ReadOnlyCollection<string>(_tags) : pb::ReadOnlyCollectionsCache.Get<string>();
     }
 
     public EquipmentTier(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -303,17 +305,23 @@ namespace Sh.Settings {
             unitSkin_ = input.ReadStringArray(tag);
             break;
           }
+          case 106:
+          {
+            tags_ = input.ReadStringArray(tag);
+            break;
+          }
         }
       }
       if (abilityRef_ == null) abilityRef_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityRef>();
       if (startAttackSounds_ == null) startAttackSounds_ = pb::ReadOnlyCollectionsCache.Get<string>();
       if (resultAttackSounds_ == null) resultAttackSounds_ = pb::ReadOnlyCollectionsCache.Get<string>();
       if (unitSkin_ == null) unitSkin_ = pb::ReadOnlyCollectionsCache.Get<string>();
+      if (tags_ == null) tags_ = pb::ReadOnlyCollectionsCache.Get<string>();
       input.CheckLastTagZero();
     }
 
     static EquipmentTier() {
-      defaultInstance = new EquipmentTier(0, (scg::IList<global::Sh.Settings.AbilityRef>) null, "", "", "", (global::Sh.Settings.ArmorType?) null, (global::Sh.Settings.WeaponSubRole?) null, (global::Sh.Settings.WeaponRole?) null, "", (scg::IList<string>) null, (scg::IList<string>) null, (scg::IList<string>) null);
+      defaultInstance = new EquipmentTier(0, (scg::IList<global::Sh.Settings.AbilityRef>) null, "", "", "", (global::Sh.Settings.ArmorType?) null, (global::Sh.Settings.WeaponSubRole?) null, (global::Sh.Settings.WeaponRole?) null, "", (scg::IList<string>) null, (scg::IList<string>) null, (scg::IList<string>) null, (scg::IList<string>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -433,6 +441,19 @@ namespace Sh.Settings {
       return unitSkin_[index];
     }
 
+    public bool TagsNullOrEmpty {
+      get { return tags_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<string> TagsList {
+      get { return tags_; }
+    }
+    public int TagsCount {
+      get { return tags_.Count; }
+    }
+    public string GetTags(int index) {
+      return tags_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
@@ -468,6 +489,9 @@ namespace Sh.Settings {
       }
       if (unitSkin_.Count > 0) {
         output.WriteStringArray(12, unitSkin_);
+      }
+      if (tags_.Count > 0) {
+        output.WriteStringArray(13, tags_);
       }
     }
 
@@ -511,6 +535,9 @@ namespace Sh.Settings {
       foreach (string element in unitSkin_) {
         size += pb::CodedOutputStream.ComputeStringSize(12, element);
       }
+      foreach (string element in tags_) {
+        size += pb::CodedOutputStream.ComputeStringSize(13, element);
+      }
       return size;
     }
 
@@ -553,6 +580,12 @@ namespace Sh.Settings {
           if (!unitSkin_[ix].Equals(other.unitSkin_[ix])) return false;
         }
       }
+      if (tags_ != other.tags_) {
+        if (tags_.Count != other.tags_.Count) return false;
+        for (int ix = 0; ix < tags_.Count; ix++) {
+          if (!tags_[ix].Equals(other.tags_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -569,6 +602,7 @@ namespace Sh.Settings {
       PrintField("startAttackSounds", startAttackSounds_, writer);
       PrintField("resultAttackSounds", resultAttackSounds_, writer);
       PrintField("unitSkin", unitSkin_, writer);
+      PrintField("tags", tags_, writer);
     }
   }
 

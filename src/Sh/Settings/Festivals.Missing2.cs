@@ -622,12 +622,18 @@ namespace Sh.Settings {
 
     private readonly string adsPlacement_;
     private readonly global::Sh.Settings.ShowAdsFestivalContent.Types.GuiType guiDependency_;
+    private readonly global::Sh.Settings.ResourceType rewardType_;
+    private readonly int rewardValue_;
+    private readonly int cooldown_;
 
     private ShowAdsFestivalContent() { }
 
-    public ShowAdsFestivalContent(string _adsPlacement, global::Sh.Settings.ShowAdsFestivalContent.Types.GuiType _guiDependency) {
+    public ShowAdsFestivalContent(string _adsPlacement, global::Sh.Settings.ShowAdsFestivalContent.Types.GuiType _guiDependency, global::Sh.Settings.ResourceType _rewardType, int _rewardValue, int _cooldown) {
       adsPlacement_ = _adsPlacement;
       guiDependency_ = _guiDependency;
+      rewardType_ = _rewardType;
+      rewardValue_ = _rewardValue;
+      cooldown_ = _cooldown;
     }
 
     public ShowAdsFestivalContent(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -655,13 +661,28 @@ namespace Sh.Settings {
             input.ReadEnum(ref guiDependency_);
             break;
           }
+          case 24:
+          {
+            input.ReadEnum(ref rewardType_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out rewardValue_);
+            break;
+          }
+          case 40:
+          {
+            input.ReadInt32(out cooldown_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static ShowAdsFestivalContent() {
-      defaultInstance = new ShowAdsFestivalContent("", default(global::Sh.Settings.ShowAdsFestivalContent.Types.GuiType));
+      defaultInstance = new ShowAdsFestivalContent("", default(global::Sh.Settings.ShowAdsFestivalContent.Types.GuiType), default(global::Sh.Settings.ResourceType), 0, 0);
       object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Festival.Descriptor, null);
     }
 
@@ -688,12 +709,27 @@ namespace Sh.Settings {
       get { return guiDependency_; }
     }
 
+    public global::Sh.Settings.ResourceType RewardType {
+      get { return rewardType_; }
+    }
+
+    public int RewardValue {
+      get { return rewardValue_; }
+    }
+
+    public int Cooldown {
+      get { return cooldown_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       if (adsPlacement_ != null) {
         output.WriteString(1, adsPlacement_);
       }
       output.WriteEnum(2, (int) guiDependency_, guiDependency_);
+      output.WriteEnum(3, (int) rewardType_, rewardType_);
+      output.WriteInt32(4, rewardValue_);
+      output.WriteInt32(5, cooldown_);
     }
 
     public override int SerializedSize {
@@ -706,6 +742,9 @@ namespace Sh.Settings {
         size += pb::CodedOutputStream.ComputeStringSize(1, adsPlacement_);
       }
       size += pb::CodedOutputStream.ComputeEnumSize(2, (int) guiDependency_);
+      size += pb::CodedOutputStream.ComputeEnumSize(3, (int) rewardType_);
+      size += pb::CodedOutputStream.ComputeInt32Size(4, rewardValue_);
+      size += pb::CodedOutputStream.ComputeInt32Size(5, cooldown_);
       return size;
     }
 
@@ -718,12 +757,18 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (adsPlacement_ != other.adsPlacement_) return false;
       if (!guiDependency_.Equals(other.guiDependency_)) return false;
+      if (!rewardType_.Equals(other.rewardType_)) return false;
+      if (!rewardValue_.Equals(other.rewardValue_)) return false;
+      if (!cooldown_.Equals(other.cooldown_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("adsPlacement", adsPlacement_ != null, adsPlacement_, writer);
       PrintField("guiDependency", true, guiDependency_, writer);
+      PrintField("rewardType", true, rewardType_, writer);
+      PrintField("rewardValue", true, rewardValue_, writer);
+      PrintField("cooldown", true, cooldown_, writer);
     }
 
     #region Nested types
@@ -839,6 +884,101 @@ namespace Sh.Settings {
 
     }
     #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class FestivalShopVisualMerchant : pb::GeneratedMessageLite<FestivalShopVisualMerchant> {
+    private static readonly FestivalShopVisualMerchant defaultInstance;
+
+    private readonly string dialogAnimationPrefab_;
+
+    private FestivalShopVisualMerchant() { }
+
+    public FestivalShopVisualMerchant(string _dialogAnimationPrefab) {
+      dialogAnimationPrefab_ = _dialogAnimationPrefab;
+    }
+
+    public FestivalShopVisualMerchant(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            input.ReadString(out dialogAnimationPrefab_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static FestivalShopVisualMerchant() {
+      defaultInstance = new FestivalShopVisualMerchant("");
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new FestivalShopVisualMerchant(input, extensionRegistry);
+    }
+
+    public static FestivalShopVisualMerchant DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override FestivalShopVisualMerchant DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool HasDialogAnimationPrefab {
+      get { return dialogAnimationPrefab_ != null; }
+    }
+    public string DialogAnimationPrefab {
+      get { return dialogAnimationPrefab_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (dialogAnimationPrefab_ != null) {
+        output.WriteString(1, dialogAnimationPrefab_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      if (dialogAnimationPrefab_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(1, dialogAnimationPrefab_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      FestivalShopVisualMerchant other = obj as FestivalShopVisualMerchant;
+      if (other == null) return false;
+      if (dialogAnimationPrefab_ != other.dialogAnimationPrefab_) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("dialogAnimationPrefab", dialogAnimationPrefab_ != null, dialogAnimationPrefab_, writer);
+    }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

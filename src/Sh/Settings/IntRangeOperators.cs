@@ -6,5 +6,12 @@ namespace Sh.Settings {
     public static IntRange operator +(IntRange a, IntRange b) {
       return new IntRange(a.Min + b.Min, a.Max + b.Max);
     }
+
+    /// <summary>
+    /// The width of the range: 2..7 gives 5.
+    /// </summary>
+    public int Delta() {
+      return Max - Min;
+    }
   }
 }

@@ -196,13 +196,29 @@ namespace Sh.Settings {
         private static readonly TrophyGrade defaultInstance;
 
         private readonly int grade_;
+        private readonly bool hasCounterLimit;
         private readonly int counterLimit_;
+        private readonly string name_;
+        private readonly string description_;
+        private readonly string icon_;
+        private readonly string modelName_;
+        private readonly global::Sh.Settings.Rarity rarity_;
+        private readonly string condition_;
 
         private TrophyGrade() { }
 
-        public TrophyGrade(int _grade, int _counterLimit) {
+        public TrophyGrade(int _grade, int? _counterLimit, string _name, string _description, string _icon, string _modelName, global::Sh.Settings.Rarity _rarity, string _condition) {
           grade_ = _grade;
-          counterLimit_ = _counterLimit;
+          if (_counterLimit != null) {
+            counterLimit_ = _counterLimit.Value;
+            hasCounterLimit = true;
+          }
+          name_ = _name;
+          description_ = _description;
+          icon_ = _icon;
+          modelName_ = _modelName;
+          rarity_ = _rarity;
+          condition_ = _condition;
         }
 
         public TrophyGrade(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -227,7 +243,37 @@ namespace Sh.Settings {
               }
               case 16:
               {
-                input.ReadInt32(out counterLimit_);
+                hasCounterLimit = input.ReadInt32(out counterLimit_);
+                break;
+              }
+              case 26:
+              {
+                input.ReadString(out name_);
+                break;
+              }
+              case 34:
+              {
+                input.ReadString(out description_);
+                break;
+              }
+              case 42:
+              {
+                input.ReadString(out icon_);
+                break;
+              }
+              case 50:
+              {
+                input.ReadString(out modelName_);
+                break;
+              }
+              case 56:
+              {
+                input.ReadEnum(ref rarity_);
+                break;
+              }
+              case 66:
+              {
+                input.ReadString(out condition_);
                 break;
               }
             }
@@ -236,7 +282,7 @@ namespace Sh.Settings {
         }
 
         static TrophyGrade() {
-          defaultInstance = new TrophyGrade(0, 0);
+          defaultInstance = new TrophyGrade(0, (int?) null, "", "", "", "", default(global::Sh.Settings.Rarity), "");
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -255,14 +301,74 @@ namespace Sh.Settings {
           get { return grade_; }
         }
 
+        public bool HasCounterLimit {
+          get { return hasCounterLimit; }
+        }
         public int CounterLimit {
           get { return counterLimit_; }
+        }
+
+        public bool HasName {
+          get { return name_ != null; }
+        }
+        public string Name {
+          get { return name_; }
+        }
+
+        public bool HasDescription {
+          get { return description_ != null; }
+        }
+        public string Description {
+          get { return description_; }
+        }
+
+        public bool HasIcon {
+          get { return icon_ != null; }
+        }
+        public string Icon {
+          get { return icon_; }
+        }
+
+        public bool HasModelName {
+          get { return modelName_ != null; }
+        }
+        public string ModelName {
+          get { return modelName_; }
+        }
+
+        public global::Sh.Settings.Rarity Rarity {
+          get { return rarity_; }
+        }
+
+        public bool HasCondition {
+          get { return condition_ != null; }
+        }
+        public string Condition {
+          get { return condition_; }
         }
 
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, grade_);
-          output.WriteInt32(2, counterLimit_);
+          if (hasCounterLimit) {
+            output.WriteInt32(2, counterLimit_);
+          }
+          if (name_ != null) {
+            output.WriteString(3, name_);
+          }
+          if (description_ != null) {
+            output.WriteString(4, description_);
+          }
+          if (icon_ != null) {
+            output.WriteString(5, icon_);
+          }
+          if (modelName_ != null) {
+            output.WriteString(6, modelName_);
+          }
+          output.WriteEnum(7, (int) rarity_, rarity_);
+          if (condition_ != null) {
+            output.WriteString(8, condition_);
+          }
         }
 
         public override int SerializedSize {
@@ -272,7 +378,25 @@ namespace Sh.Settings {
         private int CalcSerializedSize() {
           int size = 0;
           size += pb::CodedOutputStream.ComputeInt32Size(1, grade_);
-          size += pb::CodedOutputStream.ComputeInt32Size(2, counterLimit_);
+          if (hasCounterLimit) {
+            size += pb::CodedOutputStream.ComputeInt32Size(2, counterLimit_);
+          }
+          if (name_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(3, name_);
+          }
+          if (description_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(4, description_);
+          }
+          if (icon_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(5, icon_);
+          }
+          if (modelName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(6, modelName_);
+          }
+          size += pb::CodedOutputStream.ComputeEnumSize(7, (int) rarity_);
+          if (condition_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(8, condition_);
+          }
           return size;
         }
 
@@ -284,13 +408,25 @@ namespace Sh.Settings {
           TrophyGrade other = obj as TrophyGrade;
           if (other == null) return false;
           if (!grade_.Equals(other.grade_)) return false;
-          if (!counterLimit_.Equals(other.counterLimit_)) return false;
+          if (hasCounterLimit != other.hasCounterLimit || (hasCounterLimit && !counterLimit_.Equals(other.counterLimit_))) return false;
+          if (name_ != other.name_) return false;
+          if (description_ != other.description_) return false;
+          if (icon_ != other.icon_) return false;
+          if (modelName_ != other.modelName_) return false;
+          if (!rarity_.Equals(other.rarity_)) return false;
+          if (condition_ != other.condition_) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("grade", true, grade_, writer);
-          PrintField("counterLimit", true, counterLimit_, writer);
+          PrintField("counterLimit", hasCounterLimit, counterLimit_, writer);
+          PrintField("name", name_ != null, name_, writer);
+          PrintField("description", description_ != null, description_, writer);
+          PrintField("icon", icon_ != null, icon_, writer);
+          PrintField("modelName", modelName_ != null, modelName_, writer);
+          PrintField("rarity", true, rarity_, writer);
+          PrintField("condition", condition_ != null, condition_, writer);
         }
       }
 
@@ -1565,10 +1701,14 @@ namespace Sh.Settings {
     private readonly int replacedDiamondId_;
     private readonly global::Sh.Settings.NewsMessage newsMessage_;
     private readonly global::Sh.Settings.OfferDisplay.Types.Type customSchemeType_;
+    private readonly global::Sh.Settings.ShopGood shopGood_;
+    private readonly global::Sh.Settings.OfferWindowScheme offerWindowScheme_;
+    private readonly string screenIcon_;
+    private readonly string closeConfirmIcon_;
 
     private OfferDisplay() { }
 
-    public OfferDisplay(global::Sh.Settings.OfferDisplay.Types.Type _type, int? _replacedDiamondId, global::Sh.Settings.NewsMessage _newsMessage, global::Sh.Settings.OfferDisplay.Types.Type _customSchemeType) {
+    public OfferDisplay(global::Sh.Settings.OfferDisplay.Types.Type _type, int? _replacedDiamondId, global::Sh.Settings.NewsMessage _newsMessage, global::Sh.Settings.OfferDisplay.Types.Type _customSchemeType, global::Sh.Settings.ShopGood _shopGood, global::Sh.Settings.OfferWindowScheme _offerWindowScheme, string _screenIcon, string _closeConfirmIcon) {
       type_ = _type;
       if (_replacedDiamondId != null) {
         replacedDiamondId_ = _replacedDiamondId.Value;
@@ -1576,6 +1716,10 @@ namespace Sh.Settings {
       }
       newsMessage_ = _newsMessage;
       customSchemeType_ = _customSchemeType;
+      shopGood_ = _shopGood;
+      offerWindowScheme_ = _offerWindowScheme;
+      screenIcon_ = _screenIcon;
+      closeConfirmIcon_ = _closeConfirmIcon;
     }
 
     public OfferDisplay(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1613,13 +1757,33 @@ namespace Sh.Settings {
             input.ReadEnum(ref customSchemeType_);
             break;
           }
+          case 42:
+          {
+            shopGood_ = input.ReadMessage(global::Sh.Settings.ShopGood.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 50:
+          {
+            offerWindowScheme_ = input.ReadMessage(global::Sh.Settings.OfferWindowScheme.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 58:
+          {
+            input.ReadString(out screenIcon_);
+            break;
+          }
+          case 66:
+          {
+            input.ReadString(out closeConfirmIcon_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static OfferDisplay() {
-      defaultInstance = new OfferDisplay(default(global::Sh.Settings.OfferDisplay.Types.Type), (int?) null, (global::Sh.Settings.NewsMessage) null, default(global::Sh.Settings.OfferDisplay.Types.Type));
+      defaultInstance = new OfferDisplay(default(global::Sh.Settings.OfferDisplay.Types.Type), (int?) null, (global::Sh.Settings.NewsMessage) null, default(global::Sh.Settings.OfferDisplay.Types.Type), (global::Sh.Settings.ShopGood) null, (global::Sh.Settings.OfferWindowScheme) null, "", "");
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1656,6 +1820,34 @@ namespace Sh.Settings {
       get { return customSchemeType_; }
     }
 
+    public bool HasShopGood {
+      get { return shopGood_ != null; }
+    }
+    public global::Sh.Settings.ShopGood ShopGood {
+      get { return shopGood_; }
+    }
+
+    public bool HasOfferWindowScheme {
+      get { return offerWindowScheme_ != null; }
+    }
+    public global::Sh.Settings.OfferWindowScheme OfferWindowScheme {
+      get { return offerWindowScheme_; }
+    }
+
+    public bool HasScreenIcon {
+      get { return screenIcon_ != null; }
+    }
+    public string ScreenIcon {
+      get { return screenIcon_; }
+    }
+
+    public bool HasCloseConfirmIcon {
+      get { return closeConfirmIcon_ != null; }
+    }
+    public string CloseConfirmIcon {
+      get { return closeConfirmIcon_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       pb::ExtendableMessageLite<OfferDisplay>.ExtensionWriter extensionWriter = CreateExtensionWriter(this);
@@ -1667,6 +1859,18 @@ namespace Sh.Settings {
         output.WriteMessage(3, newsMessage_);
       }
       output.WriteEnum(4, (int) customSchemeType_, customSchemeType_);
+      if (shopGood_ != null) {
+        output.WriteMessage(5, shopGood_);
+      }
+      if (offerWindowScheme_ != null) {
+        output.WriteMessage(6, offerWindowScheme_);
+      }
+      if (screenIcon_ != null) {
+        output.WriteString(7, screenIcon_);
+      }
+      if (closeConfirmIcon_ != null) {
+        output.WriteString(8, closeConfirmIcon_);
+      }
       extensionWriter.WriteUntil(536870912, output);
     }
 
@@ -1684,6 +1888,18 @@ namespace Sh.Settings {
         size += pb::CodedOutputStream.ComputeMessageSize(3, newsMessage_);
       }
       size += pb::CodedOutputStream.ComputeEnumSize(4, (int) customSchemeType_);
+      if (shopGood_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(5, shopGood_);
+      }
+      if (offerWindowScheme_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, offerWindowScheme_);
+      }
+      if (screenIcon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(7, screenIcon_);
+      }
+      if (closeConfirmIcon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(8, closeConfirmIcon_);
+      }
       size += ExtensionsSerializedSize;
       return size;
     }
@@ -1699,6 +1915,10 @@ namespace Sh.Settings {
       if (hasReplacedDiamondId != other.hasReplacedDiamondId || (hasReplacedDiamondId && !replacedDiamondId_.Equals(other.replacedDiamondId_))) return false;
       if (!object.Equals(newsMessage_, other.newsMessage_)) return false;
       if (!customSchemeType_.Equals(other.customSchemeType_)) return false;
+      if (!object.Equals(shopGood_, other.shopGood_)) return false;
+      if (!object.Equals(offerWindowScheme_, other.offerWindowScheme_)) return false;
+      if (screenIcon_ != other.screenIcon_) return false;
+      if (closeConfirmIcon_ != other.closeConfirmIcon_) return false;
       if (!base.Equals(other)) return false;
       return true;
     }
@@ -1708,6 +1928,10 @@ namespace Sh.Settings {
       PrintField("replacedDiamondId", hasReplacedDiamondId, replacedDiamondId_, writer);
       PrintField("newsMessage", newsMessage_ != null, newsMessage_, writer);
       PrintField("customSchemeType", true, customSchemeType_, writer);
+      PrintField("shopGood", shopGood_ != null, shopGood_, writer);
+      PrintField("offerWindowScheme", offerWindowScheme_ != null, offerWindowScheme_, writer);
+      PrintField("screenIcon", screenIcon_ != null, screenIcon_, writer);
+      PrintField("closeConfirmIcon", closeConfirmIcon_ != null, closeConfirmIcon_, writer);
       base.PrintTo(writer);
     }
 
@@ -1716,6 +1940,662 @@ namespace Sh.Settings {
     public static class Types {
       public enum Type {
         SPECIAL_PREMIUM_DISPLAY = 0,
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class OfferWindowScheme : pb::GeneratedMessageLite<OfferWindowScheme> {
+    private static readonly OfferWindowScheme defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.OfferWindowScheme.Types.TextScheme> description_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.OfferWindowScheme.Types.Cell> rewardCells_;
+
+    private OfferWindowScheme() { }
+
+    public OfferWindowScheme(scg::IList<global::Sh.Settings.OfferWindowScheme.Types.TextScheme> _description, scg::IList<global::Sh.Settings.OfferWindowScheme.Types.Cell> _rewardCells) {
+      description_ = _description != null ? new sco::ReadOnlyCollection<global::Sh.Settings.OfferWindowScheme.Types.TextScheme>(_description) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.OfferWindowScheme.Types.TextScheme>();
+      rewardCells_ = _rewardCells != null ? new sco::ReadOnlyCollection<global::Sh.Settings.OfferWindowScheme.Types.Cell>(_rewardCells) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.OfferWindowScheme.Types.Cell>();
+    }
+
+    public OfferWindowScheme(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            description_ = input.ReadMessageArray<global::Sh.Settings.OfferWindowScheme.Types.TextScheme>(tag, global::Sh.Settings.OfferWindowScheme.Types.TextScheme.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            rewardCells_ = input.ReadMessageArray<global::Sh.Settings.OfferWindowScheme.Types.Cell>(tag, global::Sh.Settings.OfferWindowScheme.Types.Cell.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (description_ == null) description_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.OfferWindowScheme.Types.TextScheme>();
+      if (rewardCells_ == null) rewardCells_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.OfferWindowScheme.Types.Cell>();
+      input.CheckLastTagZero();
+    }
+
+    static OfferWindowScheme() {
+      defaultInstance = new OfferWindowScheme((scg::IList<global::Sh.Settings.OfferWindowScheme.Types.TextScheme>) null, (scg::IList<global::Sh.Settings.OfferWindowScheme.Types.Cell>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new OfferWindowScheme(input, extensionRegistry);
+    }
+
+    public static OfferWindowScheme DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override OfferWindowScheme DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool DescriptionNullOrEmpty {
+      get { return description_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.OfferWindowScheme.Types.TextScheme> DescriptionList {
+      get { return description_; }
+    }
+    public int DescriptionCount {
+      get { return description_.Count; }
+    }
+    public global::Sh.Settings.OfferWindowScheme.Types.TextScheme GetDescription(int index) {
+      return description_[index];
+    }
+
+    public bool RewardCellsNullOrEmpty {
+      get { return rewardCells_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.OfferWindowScheme.Types.Cell> RewardCellsList {
+      get { return rewardCells_; }
+    }
+    public int RewardCellsCount {
+      get { return rewardCells_.Count; }
+    }
+    public global::Sh.Settings.OfferWindowScheme.Types.Cell GetRewardCells(int index) {
+      return rewardCells_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (description_.Count > 0) {
+        output.WriteMessageArray(1, description_);
+      }
+      if (rewardCells_.Count > 0) {
+        output.WriteMessageArray(2, rewardCells_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.OfferWindowScheme.Types.TextScheme element in description_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.Settings.OfferWindowScheme.Types.Cell element in rewardCells_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      OfferWindowScheme other = obj as OfferWindowScheme;
+      if (other == null) return false;
+      if (description_ != other.description_) {
+        if (description_.Count != other.description_.Count) return false;
+        for (int ix = 0; ix < description_.Count; ix++) {
+          if (!description_[ix].Equals(other.description_[ix])) return false;
+        }
+      }
+      if (rewardCells_ != other.rewardCells_) {
+        if (rewardCells_.Count != other.rewardCells_.Count) return false;
+        for (int ix = 0; ix < rewardCells_.Count; ix++) {
+          if (!rewardCells_[ix].Equals(other.rewardCells_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("description", description_, writer);
+      PrintField("rewardCells", rewardCells_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class TextScheme : pb::GeneratedMessageLite<TextScheme> {
+        private static readonly TextScheme defaultInstance;
+
+        private readonly string text_;
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.TextAnchor anchor_;
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.TextPlace place_;
+
+        private TextScheme() { }
+
+        public TextScheme(string _text, global::Sh.Settings.OfferWindowScheme.Types.TextAnchor _anchor, global::Sh.Settings.OfferWindowScheme.Types.TextPlace _place) {
+          text_ = _text;
+          anchor_ = _anchor;
+          place_ = _place;
+        }
+
+        public TextScheme(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out text_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadEnum(ref anchor_);
+                break;
+              }
+              case 26:
+              {
+                place_ = input.ReadMessage(global::Sh.Settings.OfferWindowScheme.Types.TextPlace.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static TextScheme() {
+          defaultInstance = new TextScheme("", default(global::Sh.Settings.OfferWindowScheme.Types.TextAnchor), (global::Sh.Settings.OfferWindowScheme.Types.TextPlace) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new TextScheme(input, extensionRegistry);
+        }
+
+        public static TextScheme DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override TextScheme DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasText {
+          get { return text_ != null; }
+        }
+        public string Text {
+          get { return text_; }
+        }
+
+        public global::Sh.Settings.OfferWindowScheme.Types.TextAnchor Anchor {
+          get { return anchor_; }
+        }
+
+        public bool HasPlace {
+          get { return place_ != null; }
+        }
+        public global::Sh.Settings.OfferWindowScheme.Types.TextPlace Place {
+          get { return place_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (text_ != null) {
+            output.WriteString(1, text_);
+          }
+          output.WriteEnum(2, (int) anchor_, anchor_);
+          if (place_ != null) {
+            output.WriteMessage(3, place_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (text_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, text_);
+          }
+          size += pb::CodedOutputStream.ComputeEnumSize(2, (int) anchor_);
+          if (place_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, place_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          TextScheme other = obj as TextScheme;
+          if (other == null) return false;
+          if (text_ != other.text_) return false;
+          if (!anchor_.Equals(other.anchor_)) return false;
+          if (!object.Equals(place_, other.place_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("text", text_ != null, text_, writer);
+          PrintField("anchor", true, anchor_, writer);
+          PrintField("place", place_ != null, place_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class TextPlace : pb::GeneratedMessageLite<TextPlace> {
+        private static readonly TextPlace defaultInstance;
+
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.CellSize size_;
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.CellPosition upperLeftPosition_;
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.CellPosition lowerRightPosition_;
+
+        private TextPlace() { }
+
+        public TextPlace(global::Sh.Settings.OfferWindowScheme.Types.CellSize _size, global::Sh.Settings.OfferWindowScheme.Types.CellPosition _upperLeftPosition, global::Sh.Settings.OfferWindowScheme.Types.CellPosition _lowerRightPosition) {
+          size_ = _size;
+          upperLeftPosition_ = _upperLeftPosition;
+          lowerRightPosition_ = _lowerRightPosition;
+        }
+
+        public TextPlace(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref size_);
+                break;
+              }
+              case 18:
+              {
+                upperLeftPosition_ = input.ReadMessage(global::Sh.Settings.OfferWindowScheme.Types.CellPosition.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 26:
+              {
+                lowerRightPosition_ = input.ReadMessage(global::Sh.Settings.OfferWindowScheme.Types.CellPosition.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static TextPlace() {
+          defaultInstance = new TextPlace(default(global::Sh.Settings.OfferWindowScheme.Types.CellSize), (global::Sh.Settings.OfferWindowScheme.Types.CellPosition) null, (global::Sh.Settings.OfferWindowScheme.Types.CellPosition) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new TextPlace(input, extensionRegistry);
+        }
+
+        public static TextPlace DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override TextPlace DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.OfferWindowScheme.Types.CellSize Size {
+          get { return size_; }
+        }
+
+        public bool HasUpperLeftPosition {
+          get { return upperLeftPosition_ != null; }
+        }
+        public global::Sh.Settings.OfferWindowScheme.Types.CellPosition UpperLeftPosition {
+          get { return upperLeftPosition_; }
+        }
+
+        public bool HasLowerRightPosition {
+          get { return lowerRightPosition_ != null; }
+        }
+        public global::Sh.Settings.OfferWindowScheme.Types.CellPosition LowerRightPosition {
+          get { return lowerRightPosition_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) size_, size_);
+          if (upperLeftPosition_ != null) {
+            output.WriteMessage(2, upperLeftPosition_);
+          }
+          if (lowerRightPosition_ != null) {
+            output.WriteMessage(3, lowerRightPosition_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) size_);
+          if (upperLeftPosition_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, upperLeftPosition_);
+          }
+          if (lowerRightPosition_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, lowerRightPosition_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          TextPlace other = obj as TextPlace;
+          if (other == null) return false;
+          if (!size_.Equals(other.size_)) return false;
+          if (!object.Equals(upperLeftPosition_, other.upperLeftPosition_)) return false;
+          if (!object.Equals(lowerRightPosition_, other.lowerRightPosition_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("size", true, size_, writer);
+          PrintField("upperLeftPosition", upperLeftPosition_ != null, upperLeftPosition_, writer);
+          PrintField("lowerRightPosition", lowerRightPosition_ != null, lowerRightPosition_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class CellPosition : pb::GeneratedMessageLite<CellPosition> {
+        private static readonly CellPosition defaultInstance;
+
+        private readonly int row_;
+        private readonly int column_;
+
+        private CellPosition() { }
+
+        public CellPosition(int _row, int _column) {
+          row_ = _row;
+          column_ = _column;
+        }
+
+        public CellPosition(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out row_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out column_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static CellPosition() {
+          defaultInstance = new CellPosition(0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new CellPosition(input, extensionRegistry);
+        }
+
+        public static CellPosition DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override CellPosition DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Row {
+          get { return row_; }
+        }
+
+        public int Column {
+          get { return column_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, row_);
+          output.WriteInt32(2, column_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, row_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, column_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          CellPosition other = obj as CellPosition;
+          if (other == null) return false;
+          if (!row_.Equals(other.row_)) return false;
+          if (!column_.Equals(other.column_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("row", true, row_, writer);
+          PrintField("column", true, column_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Cell : pb::GeneratedMessageLite<Cell> {
+        private static readonly Cell defaultInstance;
+
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.CellSize size_;
+        private readonly global::Sh.Settings.OfferWindowScheme.Types.CellPosition position_;
+        private readonly bool showAsRandomReward_;
+
+        private Cell() { }
+
+        public Cell(global::Sh.Settings.OfferWindowScheme.Types.CellSize _size, global::Sh.Settings.OfferWindowScheme.Types.CellPosition _position, bool _showAsRandomReward) {
+          size_ = _size;
+          position_ = _position;
+          showAsRandomReward_ = _showAsRandomReward;
+        }
+
+        public Cell(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadEnum(ref size_);
+                break;
+              }
+              case 18:
+              {
+                position_ = input.ReadMessage(global::Sh.Settings.OfferWindowScheme.Types.CellPosition.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 24:
+              {
+                input.ReadBool(out showAsRandomReward_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Cell() {
+          defaultInstance = new Cell(default(global::Sh.Settings.OfferWindowScheme.Types.CellSize), (global::Sh.Settings.OfferWindowScheme.Types.CellPosition) null, false);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Cell(input, extensionRegistry);
+        }
+
+        public static Cell DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Cell DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public global::Sh.Settings.OfferWindowScheme.Types.CellSize Size {
+          get { return size_; }
+        }
+
+        public bool HasPosition {
+          get { return position_ != null; }
+        }
+        public global::Sh.Settings.OfferWindowScheme.Types.CellPosition Position {
+          get { return position_; }
+        }
+
+        public bool ShowAsRandomReward {
+          get { return showAsRandomReward_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteEnum(1, (int) size_, size_);
+          if (position_ != null) {
+            output.WriteMessage(2, position_);
+          }
+          output.WriteBool(3, showAsRandomReward_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeEnumSize(1, (int) size_);
+          if (position_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, position_);
+          }
+          size += pb::CodedOutputStream.ComputeBoolSize(3, showAsRandomReward_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Cell other = obj as Cell;
+          if (other == null) return false;
+          if (!size_.Equals(other.size_)) return false;
+          if (!object.Equals(position_, other.position_)) return false;
+          if (!showAsRandomReward_.Equals(other.showAsRandomReward_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("size", true, size_, writer);
+          PrintField("position", position_ != null, position_, writer);
+          PrintField("showAsRandomReward", true, showAsRandomReward_, writer);
+        }
+      }
+
+      public enum TextAnchor {
+        UPPER_LEFT = 0,
+        UPPER_CENTER = 1,
+        UPPER_RIGHT = 2,
+        MIDDLE_LEFT = 3,
+        MIDDLE_CENTER = 4,
+        MIDDLE_RIGHT = 5,
+        LOWER_LEFT = 6,
+        LOWER_CENTER = 7,
+        LOWER_RIGHT = 8,
+      }
+
+      public enum CellSize {
+        CELL_SIZE_SMALL = 0,
+        CELL_SIZE_BIG = 1,
       }
 
     }
@@ -2446,8 +3326,12 @@ namespace Sh.Settings {
   public sealed class EquipmentEntryRandom : pb::GeneratedMessageLite<EquipmentEntryRandom> {
     private static readonly EquipmentEntryRandom defaultInstance;
 
+    private readonly int equipmentId_;
 
-    public EquipmentEntryRandom() {
+    private EquipmentEntryRandom() { }
+
+    public EquipmentEntryRandom(int _equipmentId) {
+      equipmentId_ = _equipmentId;
     }
 
     public EquipmentEntryRandom(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2465,13 +3349,18 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out equipmentId_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static EquipmentEntryRandom() {
-      defaultInstance = new EquipmentEntryRandom();
+      defaultInstance = new EquipmentEntryRandom(0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2486,8 +3375,13 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public int EquipmentId {
+      get { return equipmentId_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, equipmentId_);
     }
 
     public override int SerializedSize {
@@ -2496,6 +3390,7 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, equipmentId_);
       return size;
     }
 
@@ -2506,10 +3401,12 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       EquipmentEntryRandom other = obj as EquipmentEntryRandom;
       if (other == null) return false;
+      if (!equipmentId_.Equals(other.equipmentId_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("equipmentId", true, equipmentId_, writer);
     }
   }
 
@@ -2622,12 +3519,14 @@ namespace Sh.Settings {
 
     private readonly int throneLevel_;
     private readonly sco::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness> increaseHappiness_;
+    private readonly global::Sh.Settings.IntervalValue onlineDecrease_;
 
     private HappinessByThroneLevel() { }
 
-    public HappinessByThroneLevel(int _throneLevel, scg::IList<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness> _increaseHappiness) {
+    public HappinessByThroneLevel(int _throneLevel, scg::IList<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness> _increaseHappiness, global::Sh.Settings.IntervalValue _onlineDecrease) {
       throneLevel_ = _throneLevel;
       increaseHappiness_ = _increaseHappiness != null ? new sco::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness>(_increaseHappiness) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness>();
+      onlineDecrease_ = _onlineDecrease;
     }
 
     public HappinessByThroneLevel(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2655,6 +3554,11 @@ namespace Sh.Settings {
             increaseHappiness_ = input.ReadMessageArray<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness>(tag, global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness.DefaultInstance, extensionRegistry);
             break;
           }
+          case 26:
+          {
+            onlineDecrease_ = input.ReadMessage(global::Sh.Settings.IntervalValue.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       if (increaseHappiness_ == null) increaseHappiness_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness>();
@@ -2662,7 +3566,7 @@ namespace Sh.Settings {
     }
 
     static HappinessByThroneLevel() {
-      defaultInstance = new HappinessByThroneLevel(0, (scg::IList<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness>) null);
+      defaultInstance = new HappinessByThroneLevel(0, (scg::IList<global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness>) null, (global::Sh.Settings.IntervalValue) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2694,11 +3598,21 @@ namespace Sh.Settings {
       return increaseHappiness_[index];
     }
 
+    public bool HasOnlineDecrease {
+      get { return onlineDecrease_ != null; }
+    }
+    public global::Sh.Settings.IntervalValue OnlineDecrease {
+      get { return onlineDecrease_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, throneLevel_);
       if (increaseHappiness_.Count > 0) {
         output.WriteMessageArray(2, increaseHappiness_);
+      }
+      if (onlineDecrease_ != null) {
+        output.WriteMessage(3, onlineDecrease_);
       }
     }
 
@@ -2711,6 +3625,9 @@ namespace Sh.Settings {
       size += pb::CodedOutputStream.ComputeInt32Size(1, throneLevel_);
       foreach (global::Sh.Settings.HappinessByThroneLevel.Types.IncreaseHappiness element in increaseHappiness_) {
         size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      if (onlineDecrease_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, onlineDecrease_);
       }
       return size;
     }
@@ -2729,12 +3646,14 @@ namespace Sh.Settings {
           if (!increaseHappiness_[ix].Equals(other.increaseHappiness_[ix])) return false;
         }
       }
+      if (!object.Equals(onlineDecrease_, other.onlineDecrease_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("throneLevel", true, throneLevel_, writer);
       PrintField("increaseHappiness", increaseHappiness_, writer);
+      PrintField("onlineDecrease", onlineDecrease_ != null, onlineDecrease_, writer);
     }
 
     #region Nested types
@@ -2845,6 +3764,109 @@ namespace Sh.Settings {
 
     }
     #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class IntervalValue : pb::GeneratedMessageLite<IntervalValue> {
+    private static readonly IntervalValue defaultInstance;
+
+    private readonly int time_;
+    private readonly int value_;
+
+    private IntervalValue() { }
+
+    public IntervalValue(int _time, int _value) {
+      time_ = _time;
+      value_ = _value;
+    }
+
+    public IntervalValue(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out time_);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out value_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static IntervalValue() {
+      defaultInstance = new IntervalValue(0, 0);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new IntervalValue(input, extensionRegistry);
+    }
+
+    public static IntervalValue DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override IntervalValue DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Time {
+      get { return time_; }
+    }
+
+    public int Value {
+      get { return value_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, time_);
+      output.WriteInt32(2, value_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, time_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, value_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      IntervalValue other = obj as IntervalValue;
+      if (other == null) return false;
+      if (!time_.Equals(other.time_)) return false;
+      if (!value_.Equals(other.value_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("time", true, time_, writer);
+      PrintField("value", true, value_, writer);
+    }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3150,11 +4172,13 @@ namespace Sh.Settings {
         private static readonly EquipmentInfo defaultInstance;
 
         private readonly int equipmentId_;
+        private readonly int tierId_;
 
         private EquipmentInfo() { }
 
-        public EquipmentInfo(int _equipmentId) {
+        public EquipmentInfo(int _equipmentId, int _tierId) {
           equipmentId_ = _equipmentId;
+          tierId_ = _tierId;
         }
 
         public EquipmentInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3177,13 +4201,18 @@ namespace Sh.Settings {
                 input.ReadInt32(out equipmentId_);
                 break;
               }
+              case 16:
+              {
+                input.ReadInt32(out tierId_);
+                break;
+              }
             }
           }
           input.CheckLastTagZero();
         }
 
         static EquipmentInfo() {
-          defaultInstance = new EquipmentInfo(0);
+          defaultInstance = new EquipmentInfo(0, 0);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3202,9 +4231,14 @@ namespace Sh.Settings {
           get { return equipmentId_; }
         }
 
+        public int TierId {
+          get { return tierId_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, equipmentId_);
+          output.WriteInt32(2, tierId_);
         }
 
         public override int SerializedSize {
@@ -3214,6 +4248,7 @@ namespace Sh.Settings {
         private int CalcSerializedSize() {
           int size = 0;
           size += pb::CodedOutputStream.ComputeInt32Size(1, equipmentId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, tierId_);
           return size;
         }
 
@@ -3225,11 +4260,13 @@ namespace Sh.Settings {
           EquipmentInfo other = obj as EquipmentInfo;
           if (other == null) return false;
           if (!equipmentId_.Equals(other.equipmentId_)) return false;
+          if (!tierId_.Equals(other.tierId_)) return false;
           return true;
         }
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("equipmentId", true, equipmentId_, writer);
+          PrintField("tierId", true, tierId_, writer);
         }
       }
 
@@ -3241,8 +4278,14 @@ namespace Sh.Settings {
   public sealed class OfferAbTestElement : pb::GeneratedMessageLite<OfferAbTestElement> {
     private static readonly OfferAbTestElement defaultInstance;
 
+    private readonly int clientValue_;
+    private readonly global::Sh.Settings.OfferAbTestElement.Types.Changes changes_;
 
-    public OfferAbTestElement() {
+    private OfferAbTestElement() { }
+
+    public OfferAbTestElement(int _clientValue, global::Sh.Settings.OfferAbTestElement.Types.Changes _changes) {
+      clientValue_ = _clientValue;
+      changes_ = _changes;
     }
 
     public OfferAbTestElement(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3260,13 +4303,23 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            input.ReadInt32(out clientValue_);
+            break;
+          }
+          case 18:
+          {
+            changes_ = input.ReadMessage(global::Sh.Settings.OfferAbTestElement.Types.Changes.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static OfferAbTestElement() {
-      defaultInstance = new OfferAbTestElement();
+      defaultInstance = new OfferAbTestElement(0, (global::Sh.Settings.OfferAbTestElement.Types.Changes) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3281,8 +4334,23 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public int ClientValue {
+      get { return clientValue_; }
+    }
+
+    public bool HasChanges {
+      get { return changes_ != null; }
+    }
+    public global::Sh.Settings.OfferAbTestElement.Types.Changes Changes {
+      get { return changes_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      output.WriteInt32(1, clientValue_);
+      if (changes_ != null) {
+        output.WriteMessage(2, changes_);
+      }
     }
 
     public override int SerializedSize {
@@ -3291,6 +4359,10 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, clientValue_);
+      if (changes_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, changes_);
+      }
       return size;
     }
 
@@ -3301,11 +4373,92 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       OfferAbTestElement other = obj as OfferAbTestElement;
       if (other == null) return false;
+      if (!clientValue_.Equals(other.clientValue_)) return false;
+      if (!object.Equals(changes_, other.changes_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("clientValue", true, clientValue_, writer);
+      PrintField("changes", changes_ != null, changes_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Changes : pb::GeneratedMessageLite<Changes> {
+        private static readonly Changes defaultInstance;
+
+
+        public Changes() {
+        }
+
+        public Changes(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Changes() {
+          defaultInstance = new Changes();
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Changes(input, extensionRegistry);
+        }
+
+        public static Changes DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Changes DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Changes other = obj as Changes;
+          if (other == null) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3313,11 +4466,15 @@ namespace Sh.Settings {
     private static readonly Potential defaultInstance;
 
     private readonly int id_;
+    private readonly int cap_;
+    private readonly int diamondCost_;
 
     private Potential() { }
 
-    public Potential(int _id) {
+    public Potential(int _id, int _cap, int _diamondCost) {
       id_ = _id;
+      cap_ = _cap;
+      diamondCost_ = _diamondCost;
     }
 
     public Potential(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3340,13 +4497,23 @@ namespace Sh.Settings {
             input.ReadInt32(out id_);
             break;
           }
+          case 16:
+          {
+            input.ReadInt32(out cap_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out diamondCost_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static Potential() {
-      defaultInstance = new Potential(0);
+      defaultInstance = new Potential(0, 0, 0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -3365,9 +4532,19 @@ namespace Sh.Settings {
       get { return id_; }
     }
 
+    public int Cap {
+      get { return cap_; }
+    }
+
+    public int DiamondCost {
+      get { return diamondCost_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
+      output.WriteInt32(2, cap_);
+      output.WriteInt32(3, diamondCost_);
     }
 
     public override int SerializedSize {
@@ -3377,6 +4554,8 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, cap_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, diamondCost_);
       return size;
     }
 
@@ -3388,11 +4567,15 @@ namespace Sh.Settings {
       Potential other = obj as Potential;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
+      if (!cap_.Equals(other.cap_)) return false;
+      if (!diamondCost_.Equals(other.diamondCost_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
+      PrintField("cap", true, cap_, writer);
+      PrintField("diamondCost", true, diamondCost_, writer);
     }
   }
 

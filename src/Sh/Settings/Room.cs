@@ -27,11 +27,11 @@ namespace Sh.Settings {
     private readonly string icon_;
     private readonly string zoomSound_;
     private readonly string selectSound_;
-    private readonly global::Sh.Settings.HealSettings healSettings_;
+    private readonly global::Sh.Settings.TimeInterval healSettings_;
 
     private Room() { }
 
-    public Room(int _id, global::Sh.Settings.Room.Types.Type _type, int _grade, int _stackSize, string _name, global::Sh.Settings.Resources _upgradePrice, int? _maxWorkers, int _cellSize, int _buildTime, string _longDescription, string _shortDescription, string _prefabName, string _icon, string _zoomSound, string _selectSound, global::Sh.Settings.HealSettings _healSettings) {
+    public Room(int _id, global::Sh.Settings.Room.Types.Type _type, int _grade, int _stackSize, string _name, global::Sh.Settings.Resources _upgradePrice, int? _maxWorkers, int _cellSize, int _buildTime, string _longDescription, string _shortDescription, string _prefabName, string _icon, string _zoomSound, string _selectSound, global::Sh.Settings.TimeInterval _healSettings) {
       id_ = _id;
       type_ = _type;
       grade_ = _grade;
@@ -145,7 +145,7 @@ namespace Sh.Settings {
           }
           case 130:
           {
-            healSettings_ = input.ReadMessage(global::Sh.Settings.HealSettings.DefaultInstance, extensionRegistry);
+            healSettings_ = input.ReadMessage(global::Sh.Settings.TimeInterval.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -154,7 +154,7 @@ namespace Sh.Settings {
     }
 
     static Room() {
-      defaultInstance = new Room(0, default(global::Sh.Settings.Room.Types.Type), 0, 0, "", (global::Sh.Settings.Resources) null, (int?) null, 0, 0, "", "", "", "", "", "", (global::Sh.Settings.HealSettings) null);
+      defaultInstance = new Room(0, default(global::Sh.Settings.Room.Types.Type), 0, 0, "", (global::Sh.Settings.Resources) null, (int?) null, 0, 0, "", "", "", "", "", "", (global::Sh.Settings.TimeInterval) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -259,7 +259,7 @@ namespace Sh.Settings {
     public bool HasHealSettings {
       get { return healSettings_ != null; }
     }
-    public global::Sh.Settings.HealSettings HealSettings {
+    public global::Sh.Settings.TimeInterval HealSettings {
       get { return healSettings_; }
     }
 

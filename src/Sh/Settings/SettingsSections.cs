@@ -712,11 +712,13 @@ namespace Sh.Settings {
     private static readonly WeaponAnimationData defaultInstance;
 
     private readonly string weaponAnimation_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone> animationNameToProjectileBoneName_;
 
     private WeaponAnimationData() { }
 
-    public WeaponAnimationData(string _weaponAnimation) {
+    public WeaponAnimationData(string _weaponAnimation, scg::IList<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone> _animationNameToProjectileBoneName) {
       weaponAnimation_ = _weaponAnimation;
+      animationNameToProjectileBoneName_ = _animationNameToProjectileBoneName != null ? new sco::ReadOnlyCollection<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone>(_animationNameToProjectileBoneName) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone>();
     }
 
     public WeaponAnimationData(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -739,13 +741,19 @@ namespace Sh.Settings {
             input.ReadString(out weaponAnimation_);
             break;
           }
+          case 18:
+          {
+            animationNameToProjectileBoneName_ = input.ReadMessageArray<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone>(tag, global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (animationNameToProjectileBoneName_ == null) animationNameToProjectileBoneName_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone>();
       input.CheckLastTagZero();
     }
 
     static WeaponAnimationData() {
-      defaultInstance = new WeaponAnimationData("");
+      defaultInstance = new WeaponAnimationData("", (scg::IList<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -767,10 +775,26 @@ namespace Sh.Settings {
       get { return weaponAnimation_; }
     }
 
+    public bool AnimationNameToProjectileBoneNameNullOrEmpty {
+      get { return animationNameToProjectileBoneName_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone> AnimationNameToProjectileBoneNameList {
+      get { return animationNameToProjectileBoneName_; }
+    }
+    public int AnimationNameToProjectileBoneNameCount {
+      get { return animationNameToProjectileBoneName_.Count; }
+    }
+    public global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone GetAnimationNameToProjectileBoneName(int index) {
+      return animationNameToProjectileBoneName_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       if (weaponAnimation_ != null) {
         output.WriteString(1, weaponAnimation_);
+      }
+      if (animationNameToProjectileBoneName_.Count > 0) {
+        output.WriteMessageArray(2, animationNameToProjectileBoneName_);
       }
     }
 
@@ -783,6 +807,9 @@ namespace Sh.Settings {
       if (weaponAnimation_ != null) {
         size += pb::CodedOutputStream.ComputeStringSize(1, weaponAnimation_);
       }
+      foreach (global::Sh.Settings.WeaponAnimationData.Types.AnimationAndBone element in animationNameToProjectileBoneName_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
       return size;
     }
 
@@ -794,12 +821,142 @@ namespace Sh.Settings {
       WeaponAnimationData other = obj as WeaponAnimationData;
       if (other == null) return false;
       if (weaponAnimation_ != other.weaponAnimation_) return false;
+      if (animationNameToProjectileBoneName_ != other.animationNameToProjectileBoneName_) {
+        if (animationNameToProjectileBoneName_.Count != other.animationNameToProjectileBoneName_.Count) return false;
+        for (int ix = 0; ix < animationNameToProjectileBoneName_.Count; ix++) {
+          if (!animationNameToProjectileBoneName_[ix].Equals(other.animationNameToProjectileBoneName_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("weaponAnimation", weaponAnimation_ != null, weaponAnimation_, writer);
+      PrintField("animationNameToProjectileBoneName", animationNameToProjectileBoneName_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class AnimationAndBone : pb::GeneratedMessageLite<AnimationAndBone> {
+        private static readonly AnimationAndBone defaultInstance;
+
+        private readonly string animationName_;
+        private readonly string boneName_;
+
+        private AnimationAndBone() { }
+
+        public AnimationAndBone(string _animationName, string _boneName) {
+          animationName_ = _animationName;
+          boneName_ = _boneName;
+        }
+
+        public AnimationAndBone(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out animationName_);
+                break;
+              }
+              case 18:
+              {
+                input.ReadString(out boneName_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static AnimationAndBone() {
+          defaultInstance = new AnimationAndBone("", "");
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new AnimationAndBone(input, extensionRegistry);
+        }
+
+        public static AnimationAndBone DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override AnimationAndBone DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasAnimationName {
+          get { return animationName_ != null; }
+        }
+        public string AnimationName {
+          get { return animationName_; }
+        }
+
+        public bool HasBoneName {
+          get { return boneName_ != null; }
+        }
+        public string BoneName {
+          get { return boneName_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (animationName_ != null) {
+            output.WriteString(1, animationName_);
+          }
+          if (boneName_ != null) {
+            output.WriteString(2, boneName_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (animationName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, animationName_);
+          }
+          if (boneName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(2, boneName_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          AnimationAndBone other = obj as AnimationAndBone;
+          if (other == null) return false;
+          if (animationName_ != other.animationName_) return false;
+          if (boneName_ != other.boneName_) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("animationName", animationName_ != null, animationName_, writer);
+          PrintField("boneName", boneName_ != null, boneName_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -963,13 +1120,15 @@ namespace Sh.Settings {
     private readonly int id_;
     private readonly int level_;
     private readonly global::Sh.Settings.TimeInterval healSettings_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ThroneRoomRestriction.Types.Limit> limits_;
 
     private ThroneRoomRestriction() { }
 
-    public ThroneRoomRestriction(int _id, int _level, global::Sh.Settings.TimeInterval _healSettings) {
+    public ThroneRoomRestriction(int _id, int _level, global::Sh.Settings.TimeInterval _healSettings, scg::IList<global::Sh.Settings.ThroneRoomRestriction.Types.Limit> _limits = null) {
       id_ = _id;
       level_ = _level;
       healSettings_ = _healSettings;
+      limits_ = _limits != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ThroneRoomRestriction.Types.Limit>(_limits) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ThroneRoomRestriction.Types.Limit>();
     }
 
     public ThroneRoomRestriction(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1002,13 +1161,19 @@ namespace Sh.Settings {
             healSettings_ = input.ReadMessage(global::Sh.Settings.TimeInterval.DefaultInstance, extensionRegistry);
             break;
           }
+          case 34:
+          {
+            limits_ = input.ReadMessageArray<global::Sh.Settings.ThroneRoomRestriction.Types.Limit>(tag, global::Sh.Settings.ThroneRoomRestriction.Types.Limit.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (limits_ == null) limits_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ThroneRoomRestriction.Types.Limit>();
       input.CheckLastTagZero();
     }
 
     static ThroneRoomRestriction() {
-      defaultInstance = new ThroneRoomRestriction(0, 0, (global::Sh.Settings.TimeInterval) null);
+      defaultInstance = new ThroneRoomRestriction(0, 0, (global::Sh.Settings.TimeInterval) null, (scg::IList<global::Sh.Settings.ThroneRoomRestriction.Types.Limit>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1038,12 +1203,28 @@ namespace Sh.Settings {
       get { return healSettings_; }
     }
 
+    public bool LimitsNullOrEmpty {
+      get { return limits_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.ThroneRoomRestriction.Types.Limit> LimitsList {
+      get { return limits_; }
+    }
+    public int LimitsCount {
+      get { return limits_.Count; }
+    }
+    public global::Sh.Settings.ThroneRoomRestriction.Types.Limit GetLimits(int index) {
+      return limits_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
       output.WriteInt32(2, level_);
       if (healSettings_ != null) {
         output.WriteMessage(3, healSettings_);
+      }
+      if (limits_.Count > 0) {
+        output.WriteMessageArray(4, limits_);
       }
     }
 
@@ -1058,6 +1239,9 @@ namespace Sh.Settings {
       if (healSettings_ != null) {
         size += pb::CodedOutputStream.ComputeMessageSize(3, healSettings_);
       }
+      foreach (global::Sh.Settings.ThroneRoomRestriction.Types.Limit element in limits_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
       return size;
     }
 
@@ -1071,6 +1255,12 @@ namespace Sh.Settings {
       if (!id_.Equals(other.id_)) return false;
       if (!level_.Equals(other.level_)) return false;
       if (!object.Equals(healSettings_, other.healSettings_)) return false;
+      if (limits_ != other.limits_) {
+        if (limits_.Count != other.limits_.Count) return false;
+        for (int ix = 0; ix < limits_.Count; ix++) {
+          if (!limits_[ix].Equals(other.limits_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -1078,7 +1268,132 @@ namespace Sh.Settings {
       PrintField("id", true, id_, writer);
       PrintField("level", true, level_, writer);
       PrintField("healSettings", healSettings_ != null, healSettings_, writer);
+      PrintField("limits", limits_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Limit : pb::GeneratedMessageLite<Limit> {
+        private static readonly Limit defaultInstance;
+
+        private readonly int articleId_;
+        private readonly int count_;
+        private readonly int maxGrade_;
+
+        private Limit() { }
+
+        public Limit(int _articleId, int _count, int _maxGrade) {
+          articleId_ = _articleId;
+          count_ = _count;
+          maxGrade_ = _maxGrade;
+        }
+
+        public Limit(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out articleId_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out count_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out maxGrade_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static Limit() {
+          defaultInstance = new Limit(0, 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Limit(input, extensionRegistry);
+        }
+
+        public static Limit DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Limit DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ArticleId {
+          get { return articleId_; }
+        }
+
+        public int Count {
+          get { return count_; }
+        }
+
+        public int MaxGrade {
+          get { return maxGrade_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, articleId_);
+          output.WriteInt32(2, count_);
+          output.WriteInt32(3, maxGrade_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, articleId_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, count_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, maxGrade_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Limit other = obj as Limit;
+          if (other == null) return false;
+          if (!articleId_.Equals(other.articleId_)) return false;
+          if (!count_.Equals(other.count_)) return false;
+          if (!maxGrade_.Equals(other.maxGrade_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("articleId", true, articleId_, writer);
+          PrintField("count", true, count_, writer);
+          PrintField("maxGrade", true, maxGrade_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1158,12 +1473,14 @@ namespace Sh.Settings {
 
     private readonly int id_;
     private readonly int restTimeShowHintToBuy_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.LocationFeature> features_;
 
     private PremiumAccount() { }
 
-    public PremiumAccount(int _id, int _restTimeShowHintToBuy) {
+    public PremiumAccount(int _id, int _restTimeShowHintToBuy, scg::IList<global::Sh.Settings.LocationFeature> _features) {
       id_ = _id;
       restTimeShowHintToBuy_ = _restTimeShowHintToBuy;
+      features_ = _features != null ? new sco::ReadOnlyCollection<global::Sh.Settings.LocationFeature>(_features) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.LocationFeature>();
     }
 
     public PremiumAccount(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1191,13 +1508,19 @@ namespace Sh.Settings {
             input.ReadInt32(out restTimeShowHintToBuy_);
             break;
           }
+          case 26:
+          {
+            features_ = input.ReadMessageArray<global::Sh.Settings.LocationFeature>(tag, global::Sh.Settings.LocationFeature.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (features_ == null) features_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.LocationFeature>();
       input.CheckLastTagZero();
     }
 
     static PremiumAccount() {
-      defaultInstance = new PremiumAccount(0, 0);
+      defaultInstance = new PremiumAccount(0, 0, (scg::IList<global::Sh.Settings.LocationFeature>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1220,10 +1543,26 @@ namespace Sh.Settings {
       get { return restTimeShowHintToBuy_; }
     }
 
+    public bool FeaturesNullOrEmpty {
+      get { return features_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.LocationFeature> FeaturesList {
+      get { return features_; }
+    }
+    public int FeaturesCount {
+      get { return features_.Count; }
+    }
+    public global::Sh.Settings.LocationFeature GetFeatures(int index) {
+      return features_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
       output.WriteInt32(2, restTimeShowHintToBuy_);
+      if (features_.Count > 0) {
+        output.WriteMessageArray(3, features_);
+      }
     }
 
     public override int SerializedSize {
@@ -1234,6 +1573,9 @@ namespace Sh.Settings {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, restTimeShowHintToBuy_);
+      foreach (global::Sh.Settings.LocationFeature element in features_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+      }
       return size;
     }
 
@@ -1246,12 +1588,19 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
       if (!restTimeShowHintToBuy_.Equals(other.restTimeShowHintToBuy_)) return false;
+      if (features_ != other.features_) {
+        if (features_.Count != other.features_.Count) return false;
+        for (int ix = 0; ix < features_.Count; ix++) {
+          if (!features_[ix].Equals(other.features_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
       PrintField("restTimeShowHintToBuy", true, restTimeShowHintToBuy_, writer);
+      PrintField("features", features_, writer);
     }
   }
 
@@ -1508,11 +1857,17 @@ namespace Sh.Settings {
     private static readonly Lottery defaultInstance;
 
     private readonly int id_;
+    private readonly global::Sh.Settings.ResourceType eventResourceType_;
+    private readonly string dialogIcon_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes> throneGradePrizes_;
 
     private Lottery() { }
 
-    public Lottery(int _id) {
+    public Lottery(int _id, global::Sh.Settings.ResourceType _eventResourceType, string _dialogIcon, scg::IList<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes> _throneGradePrizes) {
       id_ = _id;
+      eventResourceType_ = _eventResourceType;
+      dialogIcon_ = _dialogIcon;
+      throneGradePrizes_ = _throneGradePrizes != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes>(_throneGradePrizes) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes>();
     }
 
     public Lottery(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1535,13 +1890,29 @@ namespace Sh.Settings {
             input.ReadInt32(out id_);
             break;
           }
+          case 16:
+          {
+            input.ReadEnum(ref eventResourceType_);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out dialogIcon_);
+            break;
+          }
+          case 34:
+          {
+            throneGradePrizes_ = input.ReadMessageArray<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes>(tag, global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (throneGradePrizes_ == null) throneGradePrizes_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes>();
       input.CheckLastTagZero();
     }
 
     static Lottery() {
-      defaultInstance = new Lottery(0);
+      defaultInstance = new Lottery(0, default(global::Sh.Settings.ResourceType), "", (scg::IList<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1560,9 +1931,40 @@ namespace Sh.Settings {
       get { return id_; }
     }
 
+    public global::Sh.Settings.ResourceType EventResourceType {
+      get { return eventResourceType_; }
+    }
+
+    public bool HasDialogIcon {
+      get { return dialogIcon_ != null; }
+    }
+    public string DialogIcon {
+      get { return dialogIcon_; }
+    }
+
+    public bool ThroneGradePrizesNullOrEmpty {
+      get { return throneGradePrizes_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes> ThroneGradePrizesList {
+      get { return throneGradePrizes_; }
+    }
+    public int ThroneGradePrizesCount {
+      get { return throneGradePrizes_.Count; }
+    }
+    public global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes GetThroneGradePrizes(int index) {
+      return throneGradePrizes_[index];
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, id_);
+      output.WriteEnum(2, (int) eventResourceType_, eventResourceType_);
+      if (dialogIcon_ != null) {
+        output.WriteString(3, dialogIcon_);
+      }
+      if (throneGradePrizes_.Count > 0) {
+        output.WriteMessageArray(4, throneGradePrizes_);
+      }
     }
 
     public override int SerializedSize {
@@ -1572,6 +1974,13 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      size += pb::CodedOutputStream.ComputeEnumSize(2, (int) eventResourceType_);
+      if (dialogIcon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, dialogIcon_);
+      }
+      foreach (global::Sh.Settings.Lottery.Types.ThroneLotteryPrizes element in throneGradePrizes_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
       return size;
     }
 
@@ -1583,12 +1992,354 @@ namespace Sh.Settings {
       Lottery other = obj as Lottery;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
+      if (!eventResourceType_.Equals(other.eventResourceType_)) return false;
+      if (dialogIcon_ != other.dialogIcon_) return false;
+      if (throneGradePrizes_ != other.throneGradePrizes_) {
+        if (throneGradePrizes_.Count != other.throneGradePrizes_.Count) return false;
+        for (int ix = 0; ix < throneGradePrizes_.Count; ix++) {
+          if (!throneGradePrizes_[ix].Equals(other.throneGradePrizes_[ix])) return false;
+        }
+      }
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
+      PrintField("eventResourceType", true, eventResourceType_, writer);
+      PrintField("dialogIcon", dialogIcon_ != null, dialogIcon_, writer);
+      PrintField("throneGradePrizes", throneGradePrizes_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ThroneLotteryPrizes : pb::GeneratedMessageLite<ThroneLotteryPrizes> {
+        private static readonly ThroneLotteryPrizes defaultInstance;
+
+        private readonly int throneGrade_;
+        private readonly int resourcesSpinPrice_;
+        private readonly int diamondsSpinPrice_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Lottery.Types.LotteryPrize> prizes_;
+
+        private ThroneLotteryPrizes() { }
+
+        public ThroneLotteryPrizes(int _throneGrade, int _resourcesSpinPrice, int _diamondsSpinPrice, scg::IList<global::Sh.Settings.Lottery.Types.LotteryPrize> _prizes) {
+          throneGrade_ = _throneGrade;
+          resourcesSpinPrice_ = _resourcesSpinPrice;
+          diamondsSpinPrice_ = _diamondsSpinPrice;
+          prizes_ = _prizes != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Lottery.Types.LotteryPrize>(_prizes) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Lottery.Types.LotteryPrize>();
+        }
+
+        public ThroneLotteryPrizes(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out throneGrade_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out resourcesSpinPrice_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out diamondsSpinPrice_);
+                break;
+              }
+              case 34:
+              {
+                prizes_ = input.ReadMessageArray<global::Sh.Settings.Lottery.Types.LotteryPrize>(tag, global::Sh.Settings.Lottery.Types.LotteryPrize.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (prizes_ == null) prizes_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Lottery.Types.LotteryPrize>();
+          input.CheckLastTagZero();
+        }
+
+        static ThroneLotteryPrizes() {
+          defaultInstance = new ThroneLotteryPrizes(0, 0, 0, (scg::IList<global::Sh.Settings.Lottery.Types.LotteryPrize>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ThroneLotteryPrizes(input, extensionRegistry);
+        }
+
+        public static ThroneLotteryPrizes DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ThroneLotteryPrizes DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ThroneGrade {
+          get { return throneGrade_; }
+        }
+
+        public int ResourcesSpinPrice {
+          get { return resourcesSpinPrice_; }
+        }
+
+        public int DiamondsSpinPrice {
+          get { return diamondsSpinPrice_; }
+        }
+
+        public bool PrizesNullOrEmpty {
+          get { return prizes_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Lottery.Types.LotteryPrize> PrizesList {
+          get { return prizes_; }
+        }
+        public int PrizesCount {
+          get { return prizes_.Count; }
+        }
+        public global::Sh.Settings.Lottery.Types.LotteryPrize GetPrizes(int index) {
+          return prizes_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, throneGrade_);
+          output.WriteInt32(2, resourcesSpinPrice_);
+          output.WriteInt32(3, diamondsSpinPrice_);
+          if (prizes_.Count > 0) {
+            output.WriteMessageArray(4, prizes_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, throneGrade_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, resourcesSpinPrice_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, diamondsSpinPrice_);
+          foreach (global::Sh.Settings.Lottery.Types.LotteryPrize element in prizes_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ThroneLotteryPrizes other = obj as ThroneLotteryPrizes;
+          if (other == null) return false;
+          if (!throneGrade_.Equals(other.throneGrade_)) return false;
+          if (!resourcesSpinPrice_.Equals(other.resourcesSpinPrice_)) return false;
+          if (!diamondsSpinPrice_.Equals(other.diamondsSpinPrice_)) return false;
+          if (prizes_ != other.prizes_) {
+            if (prizes_.Count != other.prizes_.Count) return false;
+            for (int ix = 0; ix < prizes_.Count; ix++) {
+              if (!prizes_[ix].Equals(other.prizes_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("throneGrade", true, throneGrade_, writer);
+          PrintField("resourcesSpinPrice", true, resourcesSpinPrice_, writer);
+          PrintField("diamondsSpinPrice", true, diamondsSpinPrice_, writer);
+          PrintField("prizes", prizes_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class LotteryPrize : pb::GeneratedMessageLite<LotteryPrize> {
+        private static readonly LotteryPrize defaultInstance;
+
+        private readonly int id_;
+        private readonly bool hasSortIndex;
+        private readonly int sortIndex_;
+        private readonly int maxReceiveCount_;
+        private readonly global::Sh.Settings.UniqueCustomizeView uniqueCustomizeView_;
+        private readonly global::Sh.Settings.UniqueItemView uniqueItemView_;
+
+        private LotteryPrize() { }
+
+        public LotteryPrize(int _id, int? _sortIndex, int _maxReceiveCount, global::Sh.Settings.UniqueCustomizeView _uniqueCustomizeView, global::Sh.Settings.UniqueItemView _uniqueItemView) {
+          id_ = _id;
+          if (_sortIndex != null) {
+            sortIndex_ = _sortIndex.Value;
+            hasSortIndex = true;
+          }
+          maxReceiveCount_ = _maxReceiveCount;
+          uniqueCustomizeView_ = _uniqueCustomizeView;
+          uniqueItemView_ = _uniqueItemView;
+        }
+
+        public LotteryPrize(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out id_);
+                break;
+              }
+              case 16:
+              {
+                hasSortIndex = input.ReadInt32(out sortIndex_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out maxReceiveCount_);
+                break;
+              }
+              case 34:
+              {
+                uniqueCustomizeView_ = input.ReadMessage(global::Sh.Settings.UniqueCustomizeView.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 42:
+              {
+                uniqueItemView_ = input.ReadMessage(global::Sh.Settings.UniqueItemView.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static LotteryPrize() {
+          defaultInstance = new LotteryPrize(0, (int?) null, 0, (global::Sh.Settings.UniqueCustomizeView) null, (global::Sh.Settings.UniqueItemView) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new LotteryPrize(input, extensionRegistry);
+        }
+
+        public static LotteryPrize DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override LotteryPrize DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Id {
+          get { return id_; }
+        }
+
+        public bool HasSortIndex {
+          get { return hasSortIndex; }
+        }
+        public int SortIndex {
+          get { return sortIndex_; }
+        }
+
+        public int MaxReceiveCount {
+          get { return maxReceiveCount_; }
+        }
+
+        public bool HasUniqueCustomizeView {
+          get { return uniqueCustomizeView_ != null; }
+        }
+        public global::Sh.Settings.UniqueCustomizeView UniqueCustomizeView {
+          get { return uniqueCustomizeView_; }
+        }
+
+        public bool HasUniqueItemView {
+          get { return uniqueItemView_ != null; }
+        }
+        public global::Sh.Settings.UniqueItemView UniqueItemView {
+          get { return uniqueItemView_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, id_);
+          if (hasSortIndex) {
+            output.WriteInt32(2, sortIndex_);
+          }
+          output.WriteInt32(3, maxReceiveCount_);
+          if (uniqueCustomizeView_ != null) {
+            output.WriteMessage(4, uniqueCustomizeView_);
+          }
+          if (uniqueItemView_ != null) {
+            output.WriteMessage(5, uniqueItemView_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+          if (hasSortIndex) {
+            size += pb::CodedOutputStream.ComputeInt32Size(2, sortIndex_);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(3, maxReceiveCount_);
+          if (uniqueCustomizeView_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, uniqueCustomizeView_);
+          }
+          if (uniqueItemView_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(5, uniqueItemView_);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          LotteryPrize other = obj as LotteryPrize;
+          if (other == null) return false;
+          if (!id_.Equals(other.id_)) return false;
+          if (hasSortIndex != other.hasSortIndex || (hasSortIndex && !sortIndex_.Equals(other.sortIndex_))) return false;
+          if (!maxReceiveCount_.Equals(other.maxReceiveCount_)) return false;
+          if (!object.Equals(uniqueCustomizeView_, other.uniqueCustomizeView_)) return false;
+          if (!object.Equals(uniqueItemView_, other.uniqueItemView_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("id", true, id_, writer);
+          PrintField("sortIndex", hasSortIndex, sortIndex_, writer);
+          PrintField("maxReceiveCount", true, maxReceiveCount_, writer);
+          PrintField("uniqueCustomizeView", uniqueCustomizeView_ != null, uniqueCustomizeView_, writer);
+          PrintField("uniqueItemView", uniqueItemView_ != null, uniqueItemView_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1699,14 +2450,146 @@ namespace Sh.Settings {
     private static readonly ClanGift defaultInstance;
 
     private readonly int id_;
+    private readonly global::Sh.Settings.Resources resources_;
+    private readonly string icon_;
 
     private ClanGift() { }
 
-    public ClanGift(int _id) {
+    public ClanGift(int _id, global::Sh.Settings.Resources _resources, string _icon) {
       id_ = _id;
+      resources_ = _resources;
+      icon_ = _icon;
     }
 
     public ClanGift(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadInt32(out id_);
+            break;
+          }
+          case 18:
+          {
+            resources_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            input.ReadString(out icon_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static ClanGift() {
+      defaultInstance = new ClanGift(0, (global::Sh.Settings.Resources) null, "");
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new ClanGift(input, extensionRegistry);
+    }
+
+    public static ClanGift DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override ClanGift DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public int Id {
+      get { return id_; }
+    }
+
+    public bool HasResources {
+      get { return resources_ != null; }
+    }
+    public global::Sh.Settings.Resources Resources {
+      get { return resources_; }
+    }
+
+    public bool HasIcon {
+      get { return icon_ != null; }
+    }
+    public string Icon {
+      get { return icon_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteInt32(1, id_);
+      if (resources_ != null) {
+        output.WriteMessage(2, resources_);
+      }
+      if (icon_ != null) {
+        output.WriteString(3, icon_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+      if (resources_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, resources_);
+      }
+      if (icon_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(3, icon_);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      ClanGift other = obj as ClanGift;
+      if (other == null) return false;
+      if (!id_.Equals(other.id_)) return false;
+      if (!object.Equals(resources_, other.resources_)) return false;
+      if (icon_ != other.icon_) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("id", true, id_, writer);
+      PrintField("resources", resources_ != null, resources_, writer);
+      PrintField("icon", icon_ != null, icon_, writer);
+    }
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class RewardVisualizer : pb::GeneratedMessageLite<RewardVisualizer> {
+    private static readonly RewardVisualizer defaultInstance;
+
+    private readonly int id_;
+
+    private RewardVisualizer() { }
+
+    public RewardVisualizer(int _id) {
+      id_ = _id;
+    }
+
+    public RewardVisualizer(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch (tag) {
@@ -1731,19 +2614,19 @@ namespace Sh.Settings {
       input.CheckLastTagZero();
     }
 
-    static ClanGift() {
-      defaultInstance = new ClanGift(0);
+    static RewardVisualizer() {
+      defaultInstance = new RewardVisualizer(0);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
-      return new ClanGift(input, extensionRegistry);
+      return new RewardVisualizer(input, extensionRegistry);
     }
 
-    public static ClanGift DefaultInstance {
+    public static RewardVisualizer DefaultInstance {
       get { return defaultInstance; }
     }
 
-    public override ClanGift DefaultInstanceForType {
+    public override RewardVisualizer DefaultInstanceForType {
       get { return DefaultInstance; }
     }
 
@@ -1771,7 +2654,7 @@ namespace Sh.Settings {
     }
 
     public override bool Equals(object obj) {
-      ClanGift other = obj as ClanGift;
+      RewardVisualizer other = obj as RewardVisualizer;
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
       return true;
@@ -1786,16 +2669,18 @@ namespace Sh.Settings {
   public sealed class LocationBounds : pb::GeneratedMessageLite<LocationBounds> {
     private static readonly LocationBounds defaultInstance;
 
-    private readonly float topMinX_;
-    private readonly float bottomMinX_;
-    private readonly float minY_;
+    private readonly int topMinX_;
+    private readonly int bottomMinX_;
+    private readonly int minY_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency> sizes_;
 
     private LocationBounds() { }
 
-    public LocationBounds(float _topMinX, float _bottomMinX, float _minY) {
+    public LocationBounds(int _topMinX, int _bottomMinX, int _minY, scg::IList<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency> _sizes) {
       topMinX_ = _topMinX;
       bottomMinX_ = _bottomMinX;
       minY_ = _minY;
+      sizes_ = _sizes != null ? new sco::ReadOnlyCollection<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency>(_sizes) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency>();
     }
 
     public LocationBounds(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1813,28 +2698,34 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
-          case 13:
+          case 8:
           {
-            input.ReadFloat(out topMinX_);
+            input.ReadInt32(out topMinX_);
             break;
           }
-          case 21:
+          case 16:
           {
-            input.ReadFloat(out bottomMinX_);
+            input.ReadInt32(out bottomMinX_);
             break;
           }
-          case 29:
+          case 24:
           {
-            input.ReadFloat(out minY_);
+            input.ReadInt32(out minY_);
+            break;
+          }
+          case 34:
+          {
+            sizes_ = input.ReadMessageArray<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency>(tag, global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency.DefaultInstance, extensionRegistry);
             break;
           }
         }
       }
+      if (sizes_ == null) sizes_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency>();
       input.CheckLastTagZero();
     }
 
     static LocationBounds() {
-      defaultInstance = new LocationBounds(0F, 0F, 0F);
+      defaultInstance = new LocationBounds(0, 0, 0, (scg::IList<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency>) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1849,23 +2740,39 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
-    public float TopMinX {
+    public int TopMinX {
       get { return topMinX_; }
     }
 
-    public float BottomMinX {
+    public int BottomMinX {
       get { return bottomMinX_; }
     }
 
-    public float MinY {
+    public int MinY {
       get { return minY_; }
+    }
+
+    public bool SizesNullOrEmpty {
+      get { return sizes_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency> SizesList {
+      get { return sizes_; }
+    }
+    public int SizesCount {
+      get { return sizes_.Count; }
+    }
+    public global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency GetSizes(int index) {
+      return sizes_[index];
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
-      output.WriteFloat(1, topMinX_);
-      output.WriteFloat(2, bottomMinX_);
-      output.WriteFloat(3, minY_);
+      output.WriteInt32(1, topMinX_);
+      output.WriteInt32(2, bottomMinX_);
+      output.WriteInt32(3, minY_);
+      if (sizes_.Count > 0) {
+        output.WriteMessageArray(4, sizes_);
+      }
     }
 
     public override int SerializedSize {
@@ -1874,9 +2781,12 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
-      size += pb::CodedOutputStream.ComputeFloatSize(1, topMinX_);
-      size += pb::CodedOutputStream.ComputeFloatSize(2, bottomMinX_);
-      size += pb::CodedOutputStream.ComputeFloatSize(3, minY_);
+      size += pb::CodedOutputStream.ComputeInt32Size(1, topMinX_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, bottomMinX_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, minY_);
+      foreach (global::Sh.Settings.LocationBounds.Types.SizesFromThroneDependency element in sizes_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+      }
       return size;
     }
 
@@ -1890,6 +2800,12 @@ namespace Sh.Settings {
       if (!topMinX_.Equals(other.topMinX_)) return false;
       if (!bottomMinX_.Equals(other.bottomMinX_)) return false;
       if (!minY_.Equals(other.minY_)) return false;
+      if (sizes_ != other.sizes_) {
+        if (sizes_.Count != other.sizes_.Count) return false;
+        for (int ix = 0; ix < sizes_.Count; ix++) {
+          if (!sizes_[ix].Equals(other.sizes_[ix])) return false;
+        }
+      }
       return true;
     }
 
@@ -1897,7 +2813,132 @@ namespace Sh.Settings {
       PrintField("topMinX", true, topMinX_, writer);
       PrintField("bottomMinX", true, bottomMinX_, writer);
       PrintField("minY", true, minY_, writer);
+      PrintField("sizes", sizes_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class SizesFromThroneDependency : pb::GeneratedMessageLite<SizesFromThroneDependency> {
+        private static readonly SizesFromThroneDependency defaultInstance;
+
+        private readonly int throneGrade_;
+        private readonly int maxX_;
+        private readonly int maxY_;
+
+        private SizesFromThroneDependency() { }
+
+        public SizesFromThroneDependency(int _throneGrade, int _maxX, int _maxY) {
+          throneGrade_ = _throneGrade;
+          maxX_ = _maxX;
+          maxY_ = _maxY;
+        }
+
+        public SizesFromThroneDependency(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out throneGrade_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out maxX_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out maxY_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static SizesFromThroneDependency() {
+          defaultInstance = new SizesFromThroneDependency(0, 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new SizesFromThroneDependency(input, extensionRegistry);
+        }
+
+        public static SizesFromThroneDependency DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override SizesFromThroneDependency DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ThroneGrade {
+          get { return throneGrade_; }
+        }
+
+        public int MaxX {
+          get { return maxX_; }
+        }
+
+        public int MaxY {
+          get { return maxY_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, throneGrade_);
+          output.WriteInt32(2, maxX_);
+          output.WriteInt32(3, maxY_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, throneGrade_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, maxX_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, maxY_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          SizesFromThroneDependency other = obj as SizesFromThroneDependency;
+          if (other == null) return false;
+          if (!throneGrade_.Equals(other.throneGrade_)) return false;
+          if (!maxX_.Equals(other.maxX_)) return false;
+          if (!maxY_.Equals(other.maxY_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("throneGrade", true, throneGrade_, writer);
+          PrintField("maxX", true, maxX_, writer);
+          PrintField("maxY", true, maxY_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   #endregion

@@ -855,8 +855,26 @@ namespace Sh.Settings {
   public sealed class Portal : pb::GeneratedMessageLite<Portal> {
     private static readonly Portal defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Portal.Types.PortalLevel> levels_;
+    private readonly int levelCompletedListLength_;
+    private readonly int openPeriod_;
+    private readonly int scoopDurationLimit_;
+    private readonly int closeDelay_;
+    private readonly int requiredThroneGrade_;
+    private readonly global::Sh.Settings.Portal.Types.PortalTop top_;
+    private readonly global::Sh.Settings.Portal.Types.PortalShopSettings shop_;
 
-    public Portal() {
+    private Portal() { }
+
+    public Portal(scg::IList<global::Sh.Settings.Portal.Types.PortalLevel> _levels, int _levelCompletedListLength, int _openPeriod, int _scoopDurationLimit, int _closeDelay, int _requiredThroneGrade, global::Sh.Settings.Portal.Types.PortalTop _top, global::Sh.Settings.Portal.Types.PortalShopSettings _shop) {
+      levels_ = _levels != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Portal.Types.PortalLevel>(_levels) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Portal.Types.PortalLevel>();
+      levelCompletedListLength_ = _levelCompletedListLength;
+      openPeriod_ = _openPeriod;
+      scoopDurationLimit_ = _scoopDurationLimit;
+      closeDelay_ = _closeDelay;
+      requiredThroneGrade_ = _requiredThroneGrade;
+      top_ = _top;
+      shop_ = _shop;
     }
 
     public Portal(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -874,13 +892,54 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            levels_ = input.ReadMessageArray<global::Sh.Settings.Portal.Types.PortalLevel>(tag, global::Sh.Settings.Portal.Types.PortalLevel.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 16:
+          {
+            input.ReadInt32(out levelCompletedListLength_);
+            break;
+          }
+          case 24:
+          {
+            input.ReadInt32(out openPeriod_);
+            break;
+          }
+          case 32:
+          {
+            input.ReadInt32(out scoopDurationLimit_);
+            break;
+          }
+          case 40:
+          {
+            input.ReadInt32(out closeDelay_);
+            break;
+          }
+          case 48:
+          {
+            input.ReadInt32(out requiredThroneGrade_);
+            break;
+          }
+          case 58:
+          {
+            top_ = input.ReadMessage(global::Sh.Settings.Portal.Types.PortalTop.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 66:
+          {
+            shop_ = input.ReadMessage(global::Sh.Settings.Portal.Types.PortalShopSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (levels_ == null) levels_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Portal.Types.PortalLevel>();
       input.CheckLastTagZero();
     }
 
     static Portal() {
-      defaultInstance = new Portal();
+      defaultInstance = new Portal((scg::IList<global::Sh.Settings.Portal.Types.PortalLevel>) null, 0, 0, 0, 0, 0, (global::Sh.Settings.Portal.Types.PortalTop) null, (global::Sh.Settings.Portal.Types.PortalShopSettings) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -895,8 +954,69 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public bool LevelsNullOrEmpty {
+      get { return levels_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.Portal.Types.PortalLevel> LevelsList {
+      get { return levels_; }
+    }
+    public int LevelsCount {
+      get { return levels_.Count; }
+    }
+    public global::Sh.Settings.Portal.Types.PortalLevel GetLevels(int index) {
+      return levels_[index];
+    }
+
+    public int LevelCompletedListLength {
+      get { return levelCompletedListLength_; }
+    }
+
+    public int OpenPeriod {
+      get { return openPeriod_; }
+    }
+
+    public int ScoopDurationLimit {
+      get { return scoopDurationLimit_; }
+    }
+
+    public int CloseDelay {
+      get { return closeDelay_; }
+    }
+
+    public int RequiredThroneGrade {
+      get { return requiredThroneGrade_; }
+    }
+
+    public bool HasTop {
+      get { return top_ != null; }
+    }
+    public global::Sh.Settings.Portal.Types.PortalTop Top {
+      get { return top_; }
+    }
+
+    public bool HasShop {
+      get { return shop_ != null; }
+    }
+    public global::Sh.Settings.Portal.Types.PortalShopSettings Shop {
+      get { return shop_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (levels_.Count > 0) {
+        output.WriteMessageArray(1, levels_);
+      }
+      output.WriteInt32(2, levelCompletedListLength_);
+      output.WriteInt32(3, openPeriod_);
+      output.WriteInt32(4, scoopDurationLimit_);
+      output.WriteInt32(5, closeDelay_);
+      output.WriteInt32(6, requiredThroneGrade_);
+      if (top_ != null) {
+        output.WriteMessage(7, top_);
+      }
+      if (shop_ != null) {
+        output.WriteMessage(8, shop_);
+      }
     }
 
     public override int SerializedSize {
@@ -905,6 +1025,20 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.Portal.Types.PortalLevel element in levels_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      size += pb::CodedOutputStream.ComputeInt32Size(2, levelCompletedListLength_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, openPeriod_);
+      size += pb::CodedOutputStream.ComputeInt32Size(4, scoopDurationLimit_);
+      size += pb::CodedOutputStream.ComputeInt32Size(5, closeDelay_);
+      size += pb::CodedOutputStream.ComputeInt32Size(6, requiredThroneGrade_);
+      if (top_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(7, top_);
+      }
+      if (shop_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(8, shop_);
+      }
       return size;
     }
 
@@ -915,11 +1049,702 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       Portal other = obj as Portal;
       if (other == null) return false;
+      if (levels_ != other.levels_) {
+        if (levels_.Count != other.levels_.Count) return false;
+        for (int ix = 0; ix < levels_.Count; ix++) {
+          if (!levels_[ix].Equals(other.levels_[ix])) return false;
+        }
+      }
+      if (!levelCompletedListLength_.Equals(other.levelCompletedListLength_)) return false;
+      if (!openPeriod_.Equals(other.openPeriod_)) return false;
+      if (!scoopDurationLimit_.Equals(other.scoopDurationLimit_)) return false;
+      if (!closeDelay_.Equals(other.closeDelay_)) return false;
+      if (!requiredThroneGrade_.Equals(other.requiredThroneGrade_)) return false;
+      if (!object.Equals(top_, other.top_)) return false;
+      if (!object.Equals(shop_, other.shop_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("levels", levels_, writer);
+      PrintField("levelCompletedListLength", true, levelCompletedListLength_, writer);
+      PrintField("openPeriod", true, openPeriod_, writer);
+      PrintField("scoopDurationLimit", true, scoopDurationLimit_, writer);
+      PrintField("closeDelay", true, closeDelay_, writer);
+      PrintField("requiredThroneGrade", true, requiredThroneGrade_, writer);
+      PrintField("top", top_ != null, top_, writer);
+      PrintField("shop", shop_ != null, shop_, writer);
     }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class PortalLevel : pb::GeneratedMessageLite<PortalLevel> {
+        private static readonly PortalLevel defaultInstance;
+
+        private readonly int level_;
+        private readonly int foodPrice_;
+        private readonly string backgroundImage_;
+        private readonly sco::ReadOnlyCollection<string> requiredMobImages_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.MobWave> waves_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> winRewards_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> additionalFirstWinRewards_;
+        private readonly int mobsPower_;
+
+        private PortalLevel() { }
+
+        public PortalLevel(int _level, int _foodPrice, string _backgroundImage, scg::IList<string> _requiredMobImages, scg::IList<global::Sh.Settings.MobWave> _waves, scg::IList<global::Sh.Settings.Reward> _winRewards, scg::IList<global::Sh.Settings.Reward> _additionalFirstWinRewards, int _mobsPower) {
+          level_ = _level;
+          foodPrice_ = _foodPrice;
+          backgroundImage_ = _backgroundImage;
+          requiredMobImages_ = _requiredMobImages != null ? new sco::ReadOnlyCollection<string>(_requiredMobImages) : pb::ReadOnlyCollectionsCache.Get<string>();
+          waves_ = _waves != null ? new sco::ReadOnlyCollection<global::Sh.Settings.MobWave>(_waves) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.MobWave>();
+          winRewards_ = _winRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_winRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          additionalFirstWinRewards_ = _additionalFirstWinRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_additionalFirstWinRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          mobsPower_ = _mobsPower;
+        }
+
+        public PortalLevel(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out level_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out foodPrice_);
+                break;
+              }
+              case 26:
+              {
+                input.ReadString(out backgroundImage_);
+                break;
+              }
+              case 34:
+              {
+                requiredMobImages_ = input.ReadStringArray(tag);
+                break;
+              }
+              case 42:
+              {
+                waves_ = input.ReadMessageArray<global::Sh.Settings.MobWave>(tag, global::Sh.Settings.MobWave.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 50:
+              {
+                winRewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 58:
+              {
+                additionalFirstWinRewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 64:
+              {
+                input.ReadInt32(out mobsPower_);
+                break;
+              }
+            }
+          }
+          if (requiredMobImages_ == null) requiredMobImages_ = pb::ReadOnlyCollectionsCache.Get<string>();
+          if (waves_ == null) waves_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.MobWave>();
+          if (winRewards_ == null) winRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          if (additionalFirstWinRewards_ == null) additionalFirstWinRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          input.CheckLastTagZero();
+        }
+
+        static PortalLevel() {
+          defaultInstance = new PortalLevel(0, 0, "", (scg::IList<string>) null, (scg::IList<global::Sh.Settings.MobWave>) null, (scg::IList<global::Sh.Settings.Reward>) null, (scg::IList<global::Sh.Settings.Reward>) null, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new PortalLevel(input, extensionRegistry);
+        }
+
+        public static PortalLevel DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override PortalLevel DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Level {
+          get { return level_; }
+        }
+
+        public int FoodPrice {
+          get { return foodPrice_; }
+        }
+
+        public bool HasBackgroundImage {
+          get { return backgroundImage_ != null; }
+        }
+        public string BackgroundImage {
+          get { return backgroundImage_; }
+        }
+
+        public bool RequiredMobImagesNullOrEmpty {
+          get { return requiredMobImages_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<string> RequiredMobImagesList {
+          get { return requiredMobImages_; }
+        }
+        public int RequiredMobImagesCount {
+          get { return requiredMobImages_.Count; }
+        }
+        public string GetRequiredMobImages(int index) {
+          return requiredMobImages_[index];
+        }
+
+        public bool WavesNullOrEmpty {
+          get { return waves_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.MobWave> WavesList {
+          get { return waves_; }
+        }
+        public int WavesCount {
+          get { return waves_.Count; }
+        }
+        public global::Sh.Settings.MobWave GetWaves(int index) {
+          return waves_[index];
+        }
+
+        public bool WinRewardsNullOrEmpty {
+          get { return winRewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> WinRewardsList {
+          get { return winRewards_; }
+        }
+        public int WinRewardsCount {
+          get { return winRewards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetWinRewards(int index) {
+          return winRewards_[index];
+        }
+
+        public bool AdditionalFirstWinRewardsNullOrEmpty {
+          get { return additionalFirstWinRewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> AdditionalFirstWinRewardsList {
+          get { return additionalFirstWinRewards_; }
+        }
+        public int AdditionalFirstWinRewardsCount {
+          get { return additionalFirstWinRewards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetAdditionalFirstWinRewards(int index) {
+          return additionalFirstWinRewards_[index];
+        }
+
+        public int MobsPower {
+          get { return mobsPower_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, level_);
+          output.WriteInt32(2, foodPrice_);
+          if (backgroundImage_ != null) {
+            output.WriteString(3, backgroundImage_);
+          }
+          if (requiredMobImages_.Count > 0) {
+            output.WriteStringArray(4, requiredMobImages_);
+          }
+          if (waves_.Count > 0) {
+            output.WriteMessageArray(5, waves_);
+          }
+          if (winRewards_.Count > 0) {
+            output.WriteMessageArray(6, winRewards_);
+          }
+          if (additionalFirstWinRewards_.Count > 0) {
+            output.WriteMessageArray(7, additionalFirstWinRewards_);
+          }
+          output.WriteInt32(8, mobsPower_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, level_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, foodPrice_);
+          if (backgroundImage_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(3, backgroundImage_);
+          }
+          foreach (string element in requiredMobImages_) {
+            size += pb::CodedOutputStream.ComputeStringSize(4, element);
+          }
+          foreach (global::Sh.Settings.MobWave element in waves_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(5, element);
+          }
+          foreach (global::Sh.Settings.Reward element in winRewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(6, element);
+          }
+          foreach (global::Sh.Settings.Reward element in additionalFirstWinRewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(7, element);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(8, mobsPower_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          PortalLevel other = obj as PortalLevel;
+          if (other == null) return false;
+          if (!level_.Equals(other.level_)) return false;
+          if (!foodPrice_.Equals(other.foodPrice_)) return false;
+          if (backgroundImage_ != other.backgroundImage_) return false;
+          if (requiredMobImages_ != other.requiredMobImages_) {
+            if (requiredMobImages_.Count != other.requiredMobImages_.Count) return false;
+            for (int ix = 0; ix < requiredMobImages_.Count; ix++) {
+              if (!requiredMobImages_[ix].Equals(other.requiredMobImages_[ix])) return false;
+            }
+          }
+          if (waves_ != other.waves_) {
+            if (waves_.Count != other.waves_.Count) return false;
+            for (int ix = 0; ix < waves_.Count; ix++) {
+              if (!waves_[ix].Equals(other.waves_[ix])) return false;
+            }
+          }
+          if (winRewards_ != other.winRewards_) {
+            if (winRewards_.Count != other.winRewards_.Count) return false;
+            for (int ix = 0; ix < winRewards_.Count; ix++) {
+              if (!winRewards_[ix].Equals(other.winRewards_[ix])) return false;
+            }
+          }
+          if (additionalFirstWinRewards_ != other.additionalFirstWinRewards_) {
+            if (additionalFirstWinRewards_.Count != other.additionalFirstWinRewards_.Count) return false;
+            for (int ix = 0; ix < additionalFirstWinRewards_.Count; ix++) {
+              if (!additionalFirstWinRewards_[ix].Equals(other.additionalFirstWinRewards_[ix])) return false;
+            }
+          }
+          if (!mobsPower_.Equals(other.mobsPower_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("level", true, level_, writer);
+          PrintField("foodPrice", true, foodPrice_, writer);
+          PrintField("backgroundImage", backgroundImage_ != null, backgroundImage_, writer);
+          PrintField("requiredMobImages", requiredMobImages_, writer);
+          PrintField("waves", waves_, writer);
+          PrintField("winRewards", winRewards_, writer);
+          PrintField("additionalFirstWinRewards", additionalFirstWinRewards_, writer);
+          PrintField("mobsPower", true, mobsPower_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class PortalTop : pb::GeneratedMessageLite<PortalTop> {
+        private static readonly PortalTop defaultInstance;
+
+        private readonly int topSize_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.TopPlaceReward> topPlaceRewards_;
+        private readonly int appliedRewardsLifetime_;
+        private readonly int rewardsLifetime_;
+
+        private PortalTop() { }
+
+        public PortalTop(int _topSize, scg::IList<global::Sh.Settings.TopPlaceReward> _topPlaceRewards, int _appliedRewardsLifetime, int _rewardsLifetime) {
+          topSize_ = _topSize;
+          topPlaceRewards_ = _topPlaceRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TopPlaceReward>(_topPlaceRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TopPlaceReward>();
+          appliedRewardsLifetime_ = _appliedRewardsLifetime;
+          rewardsLifetime_ = _rewardsLifetime;
+        }
+
+        public PortalTop(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out topSize_);
+                break;
+              }
+              case 18:
+              {
+                topPlaceRewards_ = input.ReadMessageArray<global::Sh.Settings.TopPlaceReward>(tag, global::Sh.Settings.TopPlaceReward.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out appliedRewardsLifetime_);
+                break;
+              }
+              case 32:
+              {
+                input.ReadInt32(out rewardsLifetime_);
+                break;
+              }
+            }
+          }
+          if (topPlaceRewards_ == null) topPlaceRewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TopPlaceReward>();
+          input.CheckLastTagZero();
+        }
+
+        static PortalTop() {
+          defaultInstance = new PortalTop(0, (scg::IList<global::Sh.Settings.TopPlaceReward>) null, 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new PortalTop(input, extensionRegistry);
+        }
+
+        public static PortalTop DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override PortalTop DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int TopSize {
+          get { return topSize_; }
+        }
+
+        public bool TopPlaceRewardsNullOrEmpty {
+          get { return topPlaceRewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.TopPlaceReward> TopPlaceRewardsList {
+          get { return topPlaceRewards_; }
+        }
+        public int TopPlaceRewardsCount {
+          get { return topPlaceRewards_.Count; }
+        }
+        public global::Sh.Settings.TopPlaceReward GetTopPlaceRewards(int index) {
+          return topPlaceRewards_[index];
+        }
+
+        public int AppliedRewardsLifetime {
+          get { return appliedRewardsLifetime_; }
+        }
+
+        public int RewardsLifetime {
+          get { return rewardsLifetime_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, topSize_);
+          if (topPlaceRewards_.Count > 0) {
+            output.WriteMessageArray(2, topPlaceRewards_);
+          }
+          output.WriteInt32(3, appliedRewardsLifetime_);
+          output.WriteInt32(4, rewardsLifetime_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, topSize_);
+          foreach (global::Sh.Settings.TopPlaceReward element in topPlaceRewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(3, appliedRewardsLifetime_);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, rewardsLifetime_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          PortalTop other = obj as PortalTop;
+          if (other == null) return false;
+          if (!topSize_.Equals(other.topSize_)) return false;
+          if (topPlaceRewards_ != other.topPlaceRewards_) {
+            if (topPlaceRewards_.Count != other.topPlaceRewards_.Count) return false;
+            for (int ix = 0; ix < topPlaceRewards_.Count; ix++) {
+              if (!topPlaceRewards_[ix].Equals(other.topPlaceRewards_[ix])) return false;
+            }
+          }
+          if (!appliedRewardsLifetime_.Equals(other.appliedRewardsLifetime_)) return false;
+          if (!rewardsLifetime_.Equals(other.rewardsLifetime_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("topSize", true, topSize_, writer);
+          PrintField("topPlaceRewards", topPlaceRewards_, writer);
+          PrintField("appliedRewardsLifetime", true, appliedRewardsLifetime_, writer);
+          PrintField("rewardsLifetime", true, rewardsLifetime_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class PortalShopSettings : pb::GeneratedMessageLite<PortalShopSettings> {
+        private static readonly PortalShopSettings defaultInstance;
+
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Portal.Types.PortalShopCategory> categories_;
+
+        private PortalShopSettings() { }
+
+        public PortalShopSettings(scg::IList<global::Sh.Settings.Portal.Types.PortalShopCategory> _categories) {
+          categories_ = _categories != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Portal.Types.PortalShopCategory>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Portal.Types.PortalShopCategory>();
+        }
+
+        public PortalShopSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                categories_ = input.ReadMessageArray<global::Sh.Settings.Portal.Types.PortalShopCategory>(tag, global::Sh.Settings.Portal.Types.PortalShopCategory.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (categories_ == null) categories_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Portal.Types.PortalShopCategory>();
+          input.CheckLastTagZero();
+        }
+
+        static PortalShopSettings() {
+          defaultInstance = new PortalShopSettings((scg::IList<global::Sh.Settings.Portal.Types.PortalShopCategory>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new PortalShopSettings(input, extensionRegistry);
+        }
+
+        public static PortalShopSettings DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override PortalShopSettings DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool CategoriesNullOrEmpty {
+          get { return categories_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Portal.Types.PortalShopCategory> CategoriesList {
+          get { return categories_; }
+        }
+        public int CategoriesCount {
+          get { return categories_.Count; }
+        }
+        public global::Sh.Settings.Portal.Types.PortalShopCategory GetCategories(int index) {
+          return categories_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (categories_.Count > 0) {
+            output.WriteMessageArray(1, categories_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          foreach (global::Sh.Settings.Portal.Types.PortalShopCategory element in categories_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          PortalShopSettings other = obj as PortalShopSettings;
+          if (other == null) return false;
+          if (categories_ != other.categories_) {
+            if (categories_.Count != other.categories_.Count) return false;
+            for (int ix = 0; ix < categories_.Count; ix++) {
+              if (!categories_[ix].Equals(other.categories_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("categories", categories_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class PortalShopCategory : pb::GeneratedMessageLite<PortalShopCategory> {
+        private static readonly PortalShopCategory defaultInstance;
+
+        private readonly string categoryName_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.ShopGood> goods_;
+
+        private PortalShopCategory() { }
+
+        public PortalShopCategory(string _categoryName, scg::IList<global::Sh.Settings.ShopGood> _goods) {
+          categoryName_ = _categoryName;
+          goods_ = _goods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ShopGood>(_goods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ShopGood>();
+        }
+
+        public PortalShopCategory(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out categoryName_);
+                break;
+              }
+              case 18:
+              {
+                goods_ = input.ReadMessageArray<global::Sh.Settings.ShopGood>(tag, global::Sh.Settings.ShopGood.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (goods_ == null) goods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ShopGood>();
+          input.CheckLastTagZero();
+        }
+
+        static PortalShopCategory() {
+          defaultInstance = new PortalShopCategory("", (scg::IList<global::Sh.Settings.ShopGood>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new PortalShopCategory(input, extensionRegistry);
+        }
+
+        public static PortalShopCategory DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override PortalShopCategory DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasCategoryName {
+          get { return categoryName_ != null; }
+        }
+        public string CategoryName {
+          get { return categoryName_; }
+        }
+
+        public bool GoodsNullOrEmpty {
+          get { return goods_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.ShopGood> GoodsList {
+          get { return goods_; }
+        }
+        public int GoodsCount {
+          get { return goods_.Count; }
+        }
+        public global::Sh.Settings.ShopGood GetGoods(int index) {
+          return goods_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (categoryName_ != null) {
+            output.WriteString(1, categoryName_);
+          }
+          if (goods_.Count > 0) {
+            output.WriteMessageArray(2, goods_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (categoryName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, categoryName_);
+          }
+          foreach (global::Sh.Settings.ShopGood element in goods_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          PortalShopCategory other = obj as PortalShopCategory;
+          if (other == null) return false;
+          if (categoryName_ != other.categoryName_) return false;
+          if (goods_ != other.goods_) {
+            if (goods_.Count != other.goods_.Count) return false;
+            for (int ix = 0; ix < goods_.Count; ix++) {
+              if (!goods_[ix].Equals(other.goods_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("categoryName", categoryName_ != null, categoryName_, writer);
+          PrintField("goods", goods_, writer);
+        }
+      }
+
+    }
+    #endregion
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1036,19 +1861,25 @@ namespace Sh.Settings {
         private static readonly RandomRoomEvent defaultInstance;
 
         private readonly int id_;
-        private readonly global::Sh.Settings.MobSettings boss_;
+        private readonly global::Sh.Settings.MobSkeletonVisual boss_;
         private readonly string bossIcon_;
         private readonly string effect_;
         private readonly string heroBattleAnimation_;
+        private readonly string heroAttackObject_;
+        private readonly float fightDuration_;
+        private readonly string finishSound_;
 
         private RandomRoomEvent() { }
 
-        public RandomRoomEvent(int _id, global::Sh.Settings.MobSettings _boss, string _bossIcon, string _effect, string _heroBattleAnimation) {
+        public RandomRoomEvent(int _id, global::Sh.Settings.MobSkeletonVisual _boss, string _bossIcon, string _effect, string _heroBattleAnimation, string _heroAttackObject, float _fightDuration, string _finishSound) {
           id_ = _id;
           boss_ = _boss;
           bossIcon_ = _bossIcon;
           effect_ = _effect;
           heroBattleAnimation_ = _heroBattleAnimation;
+          heroAttackObject_ = _heroAttackObject;
+          fightDuration_ = _fightDuration;
+          finishSound_ = _finishSound;
         }
 
         public RandomRoomEvent(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1073,7 +1904,7 @@ namespace Sh.Settings {
               }
               case 18:
               {
-                boss_ = input.ReadMessage(global::Sh.Settings.MobSettings.DefaultInstance, extensionRegistry);
+                boss_ = input.ReadMessage(global::Sh.Settings.MobSkeletonVisual.DefaultInstance, extensionRegistry);
                 break;
               }
               case 26:
@@ -1091,13 +1922,28 @@ namespace Sh.Settings {
                 input.ReadString(out heroBattleAnimation_);
                 break;
               }
+              case 50:
+              {
+                input.ReadString(out heroAttackObject_);
+                break;
+              }
+              case 61:
+              {
+                input.ReadFloat(out fightDuration_);
+                break;
+              }
+              case 66:
+              {
+                input.ReadString(out finishSound_);
+                break;
+              }
             }
           }
           input.CheckLastTagZero();
         }
 
         static RandomRoomEvent() {
-          defaultInstance = new RandomRoomEvent(0, (global::Sh.Settings.MobSettings) null, "", "", "");
+          defaultInstance = new RandomRoomEvent(0, (global::Sh.Settings.MobSkeletonVisual) null, "", "", "", "", 0F, "");
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1119,7 +1965,7 @@ namespace Sh.Settings {
         public bool HasBoss {
           get { return boss_ != null; }
         }
-        public global::Sh.Settings.MobSettings Boss {
+        public global::Sh.Settings.MobSkeletonVisual Boss {
           get { return boss_; }
         }
 
@@ -1144,6 +1990,24 @@ namespace Sh.Settings {
           get { return heroBattleAnimation_; }
         }
 
+        public bool HasHeroAttackObject {
+          get { return heroAttackObject_ != null; }
+        }
+        public string HeroAttackObject {
+          get { return heroAttackObject_; }
+        }
+
+        public float FightDuration {
+          get { return fightDuration_; }
+        }
+
+        public bool HasFinishSound {
+          get { return finishSound_ != null; }
+        }
+        public string FinishSound {
+          get { return finishSound_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteInt32(1, id_);
@@ -1158,6 +2022,13 @@ namespace Sh.Settings {
           }
           if (heroBattleAnimation_ != null) {
             output.WriteString(5, heroBattleAnimation_);
+          }
+          if (heroAttackObject_ != null) {
+            output.WriteString(6, heroAttackObject_);
+          }
+          output.WriteFloat(7, fightDuration_);
+          if (finishSound_ != null) {
+            output.WriteString(8, finishSound_);
           }
         }
 
@@ -1180,6 +2051,13 @@ namespace Sh.Settings {
           if (heroBattleAnimation_ != null) {
             size += pb::CodedOutputStream.ComputeStringSize(5, heroBattleAnimation_);
           }
+          if (heroAttackObject_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(6, heroAttackObject_);
+          }
+          size += pb::CodedOutputStream.ComputeFloatSize(7, fightDuration_);
+          if (finishSound_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(8, finishSound_);
+          }
           return size;
         }
 
@@ -1195,6 +2073,9 @@ namespace Sh.Settings {
           if (bossIcon_ != other.bossIcon_) return false;
           if (effect_ != other.effect_) return false;
           if (heroBattleAnimation_ != other.heroBattleAnimation_) return false;
+          if (heroAttackObject_ != other.heroAttackObject_) return false;
+          if (!fightDuration_.Equals(other.fightDuration_)) return false;
+          if (finishSound_ != other.finishSound_) return false;
           return true;
         }
 
@@ -1204,6 +2085,9 @@ namespace Sh.Settings {
           PrintField("bossIcon", bossIcon_ != null, bossIcon_, writer);
           PrintField("effect", effect_ != null, effect_, writer);
           PrintField("heroBattleAnimation", heroBattleAnimation_ != null, heroBattleAnimation_, writer);
+          PrintField("heroAttackObject", heroAttackObject_ != null, heroAttackObject_, writer);
+          PrintField("fightDuration", true, fightDuration_, writer);
+          PrintField("finishSound", finishSound_ != null, finishSound_, writer);
         }
       }
 
@@ -1215,8 +2099,36 @@ namespace Sh.Settings {
   public sealed class TourneySettings : pb::GeneratedMessageLite<TourneySettings> {
     private static readonly TourneySettings defaultInstance;
 
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade> settingsPerThroneRoomGrade_;
+    private readonly global::Sh.Settings.TourneyShop shop_;
+    private readonly global::Sh.Settings.TourneySeason seasons_;
+    private readonly bool hasTicketSourcesIntMask;
+    private readonly int ticketSourcesIntMask_;
+    private readonly int periodsCount_;
+    private readonly global::Sh.Settings.NewsMessage superPrizeRewardMessage_;
+    private readonly global::Sh.Settings.NewsMessage winnerRewardMessage_;
+    private readonly global::Sh.Settings.NewsMessage tourneyEndWithoutRewardMessage_;
+    private readonly global::Sh.Settings.NewsMessage seasonRewardMessage_;
+    private readonly global::Sh.Settings.NewsMessage defaultRewardMessage_;
+    private readonly global::Sh.Settings.TourneySettings.Types.TourneyChatSettings tourneyChatSettings_;
 
-    public TourneySettings() {
+    private TourneySettings() { }
+
+    public TourneySettings(scg::IList<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade> _settingsPerThroneRoomGrade, global::Sh.Settings.TourneyShop _shop, global::Sh.Settings.TourneySeason _seasons, int? _ticketSourcesIntMask, int _periodsCount, global::Sh.Settings.NewsMessage _superPrizeRewardMessage, global::Sh.Settings.NewsMessage _winnerRewardMessage, global::Sh.Settings.NewsMessage _tourneyEndWithoutRewardMessage, global::Sh.Settings.NewsMessage _seasonRewardMessage, global::Sh.Settings.NewsMessage _defaultRewardMessage, global::Sh.Settings.TourneySettings.Types.TourneyChatSettings _tourneyChatSettings) {
+      settingsPerThroneRoomGrade_ = _settingsPerThroneRoomGrade != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade>(_settingsPerThroneRoomGrade) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade>();
+      shop_ = _shop;
+      seasons_ = _seasons;
+      if (_ticketSourcesIntMask != null) {
+        ticketSourcesIntMask_ = _ticketSourcesIntMask.Value;
+        hasTicketSourcesIntMask = true;
+      }
+      periodsCount_ = _periodsCount;
+      superPrizeRewardMessage_ = _superPrizeRewardMessage;
+      winnerRewardMessage_ = _winnerRewardMessage;
+      tourneyEndWithoutRewardMessage_ = _tourneyEndWithoutRewardMessage;
+      seasonRewardMessage_ = _seasonRewardMessage;
+      defaultRewardMessage_ = _defaultRewardMessage;
+      tourneyChatSettings_ = _tourneyChatSettings;
     }
 
     public TourneySettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1234,13 +2146,69 @@ namespace Sh.Settings {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 10:
+          {
+            settingsPerThroneRoomGrade_ = input.ReadMessageArray<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade>(tag, global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            shop_ = input.ReadMessage(global::Sh.Settings.TourneyShop.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 26:
+          {
+            seasons_ = input.ReadMessage(global::Sh.Settings.TourneySeason.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 32:
+          {
+            hasTicketSourcesIntMask = input.ReadInt32(out ticketSourcesIntMask_);
+            break;
+          }
+          case 40:
+          {
+            input.ReadInt32(out periodsCount_);
+            break;
+          }
+          case 50:
+          {
+            superPrizeRewardMessage_ = input.ReadMessage(global::Sh.Settings.NewsMessage.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 58:
+          {
+            winnerRewardMessage_ = input.ReadMessage(global::Sh.Settings.NewsMessage.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 66:
+          {
+            tourneyEndWithoutRewardMessage_ = input.ReadMessage(global::Sh.Settings.NewsMessage.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 74:
+          {
+            seasonRewardMessage_ = input.ReadMessage(global::Sh.Settings.NewsMessage.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 82:
+          {
+            defaultRewardMessage_ = input.ReadMessage(global::Sh.Settings.NewsMessage.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 90:
+          {
+            tourneyChatSettings_ = input.ReadMessage(global::Sh.Settings.TourneySettings.Types.TourneyChatSettings.DefaultInstance, extensionRegistry);
+            break;
+          }
         }
       }
+      if (settingsPerThroneRoomGrade_ == null) settingsPerThroneRoomGrade_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade>();
       input.CheckLastTagZero();
     }
 
     static TourneySettings() {
-      defaultInstance = new TourneySettings();
+      defaultInstance = new TourneySettings((scg::IList<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade>) null, (global::Sh.Settings.TourneyShop) null, (global::Sh.Settings.TourneySeason) null, (int?) null, 0, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.NewsMessage) null, (global::Sh.Settings.TourneySettings.Types.TourneyChatSettings) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1255,8 +2223,119 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public bool SettingsPerThroneRoomGradeNullOrEmpty {
+      get { return settingsPerThroneRoomGrade_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade> SettingsPerThroneRoomGradeList {
+      get { return settingsPerThroneRoomGrade_; }
+    }
+    public int SettingsPerThroneRoomGradeCount {
+      get { return settingsPerThroneRoomGrade_.Count; }
+    }
+    public global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade GetSettingsPerThroneRoomGrade(int index) {
+      return settingsPerThroneRoomGrade_[index];
+    }
+
+    public bool HasShop {
+      get { return shop_ != null; }
+    }
+    public global::Sh.Settings.TourneyShop Shop {
+      get { return shop_; }
+    }
+
+    public bool HasSeasons {
+      get { return seasons_ != null; }
+    }
+    public global::Sh.Settings.TourneySeason Seasons {
+      get { return seasons_; }
+    }
+
+    public bool HasTicketSourcesIntMask {
+      get { return hasTicketSourcesIntMask; }
+    }
+    public int TicketSourcesIntMask {
+      get { return ticketSourcesIntMask_; }
+    }
+
+    public int PeriodsCount {
+      get { return periodsCount_; }
+    }
+
+    public bool HasSuperPrizeRewardMessage {
+      get { return superPrizeRewardMessage_ != null; }
+    }
+    public global::Sh.Settings.NewsMessage SuperPrizeRewardMessage {
+      get { return superPrizeRewardMessage_; }
+    }
+
+    public bool HasWinnerRewardMessage {
+      get { return winnerRewardMessage_ != null; }
+    }
+    public global::Sh.Settings.NewsMessage WinnerRewardMessage {
+      get { return winnerRewardMessage_; }
+    }
+
+    public bool HasTourneyEndWithoutRewardMessage {
+      get { return tourneyEndWithoutRewardMessage_ != null; }
+    }
+    public global::Sh.Settings.NewsMessage TourneyEndWithoutRewardMessage {
+      get { return tourneyEndWithoutRewardMessage_; }
+    }
+
+    public bool HasSeasonRewardMessage {
+      get { return seasonRewardMessage_ != null; }
+    }
+    public global::Sh.Settings.NewsMessage SeasonRewardMessage {
+      get { return seasonRewardMessage_; }
+    }
+
+    public bool HasDefaultRewardMessage {
+      get { return defaultRewardMessage_ != null; }
+    }
+    public global::Sh.Settings.NewsMessage DefaultRewardMessage {
+      get { return defaultRewardMessage_; }
+    }
+
+    public bool HasTourneyChatSettings {
+      get { return tourneyChatSettings_ != null; }
+    }
+    public global::Sh.Settings.TourneySettings.Types.TourneyChatSettings TourneyChatSettings {
+      get { return tourneyChatSettings_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (settingsPerThroneRoomGrade_.Count > 0) {
+        output.WriteMessageArray(1, settingsPerThroneRoomGrade_);
+      }
+      if (shop_ != null) {
+        output.WriteMessage(2, shop_);
+      }
+      if (seasons_ != null) {
+        output.WriteMessage(3, seasons_);
+      }
+      if (hasTicketSourcesIntMask) {
+        output.WriteInt32(4, ticketSourcesIntMask_);
+      }
+      output.WriteInt32(5, periodsCount_);
+      if (superPrizeRewardMessage_ != null) {
+        output.WriteMessage(6, superPrizeRewardMessage_);
+      }
+      if (winnerRewardMessage_ != null) {
+        output.WriteMessage(7, winnerRewardMessage_);
+      }
+      if (tourneyEndWithoutRewardMessage_ != null) {
+        output.WriteMessage(8, tourneyEndWithoutRewardMessage_);
+      }
+      if (seasonRewardMessage_ != null) {
+        output.WriteMessage(9, seasonRewardMessage_);
+      }
+      if (defaultRewardMessage_ != null) {
+        output.WriteMessage(10, defaultRewardMessage_);
+      }
+      if (tourneyChatSettings_ != null) {
+        output.WriteMessage(11, tourneyChatSettings_);
+      }
     }
 
     public override int SerializedSize {
@@ -1265,6 +2344,37 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
+      foreach (global::Sh.Settings.TourneySettings.Types.SettingsPerThroneRoomGrade element in settingsPerThroneRoomGrade_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      if (shop_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, shop_);
+      }
+      if (seasons_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(3, seasons_);
+      }
+      if (hasTicketSourcesIntMask) {
+        size += pb::CodedOutputStream.ComputeInt32Size(4, ticketSourcesIntMask_);
+      }
+      size += pb::CodedOutputStream.ComputeInt32Size(5, periodsCount_);
+      if (superPrizeRewardMessage_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(6, superPrizeRewardMessage_);
+      }
+      if (winnerRewardMessage_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(7, winnerRewardMessage_);
+      }
+      if (tourneyEndWithoutRewardMessage_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(8, tourneyEndWithoutRewardMessage_);
+      }
+      if (seasonRewardMessage_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(9, seasonRewardMessage_);
+      }
+      if (defaultRewardMessage_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(10, defaultRewardMessage_);
+      }
+      if (tourneyChatSettings_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(11, tourneyChatSettings_);
+      }
       return size;
     }
 
@@ -1275,10 +2385,37 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       TourneySettings other = obj as TourneySettings;
       if (other == null) return false;
+      if (settingsPerThroneRoomGrade_ != other.settingsPerThroneRoomGrade_) {
+        if (settingsPerThroneRoomGrade_.Count != other.settingsPerThroneRoomGrade_.Count) return false;
+        for (int ix = 0; ix < settingsPerThroneRoomGrade_.Count; ix++) {
+          if (!settingsPerThroneRoomGrade_[ix].Equals(other.settingsPerThroneRoomGrade_[ix])) return false;
+        }
+      }
+      if (!object.Equals(shop_, other.shop_)) return false;
+      if (!object.Equals(seasons_, other.seasons_)) return false;
+      if (hasTicketSourcesIntMask != other.hasTicketSourcesIntMask || (hasTicketSourcesIntMask && !ticketSourcesIntMask_.Equals(other.ticketSourcesIntMask_))) return false;
+      if (!periodsCount_.Equals(other.periodsCount_)) return false;
+      if (!object.Equals(superPrizeRewardMessage_, other.superPrizeRewardMessage_)) return false;
+      if (!object.Equals(winnerRewardMessage_, other.winnerRewardMessage_)) return false;
+      if (!object.Equals(tourneyEndWithoutRewardMessage_, other.tourneyEndWithoutRewardMessage_)) return false;
+      if (!object.Equals(seasonRewardMessage_, other.seasonRewardMessage_)) return false;
+      if (!object.Equals(defaultRewardMessage_, other.defaultRewardMessage_)) return false;
+      if (!object.Equals(tourneyChatSettings_, other.tourneyChatSettings_)) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("settingsPerThroneRoomGrade", settingsPerThroneRoomGrade_, writer);
+      PrintField("shop", shop_ != null, shop_, writer);
+      PrintField("seasons", seasons_ != null, seasons_, writer);
+      PrintField("ticketSourcesIntMask", hasTicketSourcesIntMask, ticketSourcesIntMask_, writer);
+      PrintField("periodsCount", true, periodsCount_, writer);
+      PrintField("superPrizeRewardMessage", superPrizeRewardMessage_ != null, superPrizeRewardMessage_, writer);
+      PrintField("winnerRewardMessage", winnerRewardMessage_ != null, winnerRewardMessage_, writer);
+      PrintField("tourneyEndWithoutRewardMessage", tourneyEndWithoutRewardMessage_ != null, tourneyEndWithoutRewardMessage_, writer);
+      PrintField("seasonRewardMessage", seasonRewardMessage_ != null, seasonRewardMessage_, writer);
+      PrintField("defaultRewardMessage", defaultRewardMessage_ != null, defaultRewardMessage_, writer);
+      PrintField("tourneyChatSettings", tourneyChatSettings_ != null, tourneyChatSettings_, writer);
     }
 
     #region Nested types
@@ -1291,13 +2428,15 @@ namespace Sh.Settings {
         private readonly global::Sh.ServerInteraction.TourneyParticipationType participationType_;
         private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace> rankedAwards_;
         private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.BattleReward> battleReward_;
+        private readonly global::Sh.Settings.TourneySettings.Types.ChancedAward chancedAward_;
 
         private RewardsPerParticipationType() { }
 
-        public RewardsPerParticipationType(global::Sh.ServerInteraction.TourneyParticipationType _participationType, scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace> _rankedAwards, scg::IList<global::Sh.Settings.TourneySettings.Types.BattleReward> _battleReward) {
+        public RewardsPerParticipationType(global::Sh.ServerInteraction.TourneyParticipationType _participationType, scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace> _rankedAwards, scg::IList<global::Sh.Settings.TourneySettings.Types.BattleReward> _battleReward, global::Sh.Settings.TourneySettings.Types.ChancedAward _chancedAward) {
           participationType_ = _participationType;
           rankedAwards_ = _rankedAwards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>(_rankedAwards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>();
           battleReward_ = _battleReward != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.BattleReward>(_battleReward) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.BattleReward>();
+          chancedAward_ = _chancedAward;
         }
 
         public RewardsPerParticipationType(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1330,6 +2469,11 @@ namespace Sh.Settings {
                 battleReward_ = input.ReadMessageArray<global::Sh.Settings.TourneySettings.Types.BattleReward>(tag, global::Sh.Settings.TourneySettings.Types.BattleReward.DefaultInstance, extensionRegistry);
                 break;
               }
+              case 34:
+              {
+                chancedAward_ = input.ReadMessage(global::Sh.Settings.TourneySettings.Types.ChancedAward.DefaultInstance, extensionRegistry);
+                break;
+              }
             }
           }
           if (rankedAwards_ == null) rankedAwards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>();
@@ -1338,7 +2482,7 @@ namespace Sh.Settings {
         }
 
         static RewardsPerParticipationType() {
-          defaultInstance = new RewardsPerParticipationType(default(global::Sh.ServerInteraction.TourneyParticipationType), (scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>) null, (scg::IList<global::Sh.Settings.TourneySettings.Types.BattleReward>) null);
+          defaultInstance = new RewardsPerParticipationType(default(global::Sh.ServerInteraction.TourneyParticipationType), (scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerPlace>) null, (scg::IList<global::Sh.Settings.TourneySettings.Types.BattleReward>) null, (global::Sh.Settings.TourneySettings.Types.ChancedAward) null);
         }
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1383,6 +2527,13 @@ namespace Sh.Settings {
           return battleReward_[index];
         }
 
+        public bool HasChancedAward {
+          get { return chancedAward_ != null; }
+        }
+        public global::Sh.Settings.TourneySettings.Types.ChancedAward ChancedAward {
+          get { return chancedAward_; }
+        }
+
         public override void WriteTo(pb::ICodedOutputStream output) {
           CalcSerializedSize();
           output.WriteEnum(1, (int) participationType_, participationType_);
@@ -1391,6 +2542,9 @@ namespace Sh.Settings {
           }
           if (battleReward_.Count > 0) {
             output.WriteMessageArray(3, battleReward_);
+          }
+          if (chancedAward_ != null) {
+            output.WriteMessage(4, chancedAward_);
           }
         }
 
@@ -1406,6 +2560,9 @@ namespace Sh.Settings {
           }
           foreach (global::Sh.Settings.TourneySettings.Types.BattleReward element in battleReward_) {
             size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+          }
+          if (chancedAward_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, chancedAward_);
           }
           return size;
         }
@@ -1430,6 +2587,7 @@ namespace Sh.Settings {
               if (!battleReward_[ix].Equals(other.battleReward_[ix])) return false;
             }
           }
+          if (!object.Equals(chancedAward_, other.chancedAward_)) return false;
           return true;
         }
 
@@ -1437,6 +2595,7 @@ namespace Sh.Settings {
           PrintField("participationType", true, participationType_, writer);
           PrintField("rankedAwards", rankedAwards_, writer);
           PrintField("battleReward", battleReward_, writer);
+          PrintField("chancedAward", chancedAward_ != null, chancedAward_, writer);
         }
       }
 
@@ -1687,6 +2846,1277 @@ namespace Sh.Settings {
 
         public override void PrintTo(global::System.Text.StringBuilder writer) {
           PrintField("battleNum", true, battleNum_, writer);
+          PrintField("rewards", rewards_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class SettingsPerThroneRoomGrade : pb::GeneratedMessageLite<SettingsPerThroneRoomGrade> {
+        private static readonly SettingsPerThroneRoomGrade defaultInstance;
+
+        private readonly int throneRoomGrade_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType> rewards_;
+        private readonly int participatePriceTourneyTicket_;
+        private readonly int participatePriceFood_;
+
+        private SettingsPerThroneRoomGrade() { }
+
+        public SettingsPerThroneRoomGrade(int _throneRoomGrade, scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType> _rewards, int _participatePriceTourneyTicket, int _participatePriceFood) {
+          throneRoomGrade_ = _throneRoomGrade;
+          rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType>();
+          participatePriceTourneyTicket_ = _participatePriceTourneyTicket;
+          participatePriceFood_ = _participatePriceFood;
+        }
+
+        public SettingsPerThroneRoomGrade(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out throneRoomGrade_);
+                break;
+              }
+              case 18:
+              {
+                rewards_ = input.ReadMessageArray<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType>(tag, global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out participatePriceTourneyTicket_);
+                break;
+              }
+              case 32:
+              {
+                input.ReadInt32(out participatePriceFood_);
+                break;
+              }
+            }
+          }
+          if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType>();
+          input.CheckLastTagZero();
+        }
+
+        static SettingsPerThroneRoomGrade() {
+          defaultInstance = new SettingsPerThroneRoomGrade(0, (scg::IList<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType>) null, 0, 0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new SettingsPerThroneRoomGrade(input, extensionRegistry);
+        }
+
+        public static SettingsPerThroneRoomGrade DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override SettingsPerThroneRoomGrade DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ThroneRoomGrade {
+          get { return throneRoomGrade_; }
+        }
+
+        public bool RewardsNullOrEmpty {
+          get { return rewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType> RewardsList {
+          get { return rewards_; }
+        }
+        public int RewardsCount {
+          get { return rewards_.Count; }
+        }
+        public global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType GetRewards(int index) {
+          return rewards_[index];
+        }
+
+        public int ParticipatePriceTourneyTicket {
+          get { return participatePriceTourneyTicket_; }
+        }
+
+        public int ParticipatePriceFood {
+          get { return participatePriceFood_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, throneRoomGrade_);
+          if (rewards_.Count > 0) {
+            output.WriteMessageArray(2, rewards_);
+          }
+          output.WriteInt32(3, participatePriceTourneyTicket_);
+          output.WriteInt32(4, participatePriceFood_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, throneRoomGrade_);
+          foreach (global::Sh.Settings.TourneySettings.Types.RewardsPerParticipationType element in rewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          size += pb::CodedOutputStream.ComputeInt32Size(3, participatePriceTourneyTicket_);
+          size += pb::CodedOutputStream.ComputeInt32Size(4, participatePriceFood_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          SettingsPerThroneRoomGrade other = obj as SettingsPerThroneRoomGrade;
+          if (other == null) return false;
+          if (!throneRoomGrade_.Equals(other.throneRoomGrade_)) return false;
+          if (rewards_ != other.rewards_) {
+            if (rewards_.Count != other.rewards_.Count) return false;
+            for (int ix = 0; ix < rewards_.Count; ix++) {
+              if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+            }
+          }
+          if (!participatePriceTourneyTicket_.Equals(other.participatePriceTourneyTicket_)) return false;
+          if (!participatePriceFood_.Equals(other.participatePriceFood_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("throneRoomGrade", true, throneRoomGrade_, writer);
+          PrintField("rewards", rewards_, writer);
+          PrintField("participatePriceTourneyTicket", true, participatePriceTourneyTicket_, writer);
+          PrintField("participatePriceFood", true, participatePriceFood_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ChancedAward : pb::GeneratedMessageLite<ChancedAward> {
+        private static readonly ChancedAward defaultInstance;
+
+        private readonly int chestId_;
+
+        private ChancedAward() { }
+
+        public ChancedAward(int _chestId) {
+          chestId_ = _chestId;
+        }
+
+        public ChancedAward(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out chestId_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static ChancedAward() {
+          defaultInstance = new ChancedAward(0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ChancedAward(input, extensionRegistry);
+        }
+
+        public static ChancedAward DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ChancedAward DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ChestId {
+          get { return chestId_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, chestId_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, chestId_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ChancedAward other = obj as ChancedAward;
+          if (other == null) return false;
+          if (!chestId_.Equals(other.chestId_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("chestId", true, chestId_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class TourneyChatSettings : pb::GeneratedMessageLite<TourneyChatSettings> {
+        private static readonly TourneyChatSettings defaultInstance;
+
+        private readonly int chatFinishTimeSec_;
+
+        private TourneyChatSettings() { }
+
+        public TourneyChatSettings(int _chatFinishTimeSec) {
+          chatFinishTimeSec_ = _chatFinishTimeSec;
+        }
+
+        public TourneyChatSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out chatFinishTimeSec_);
+                break;
+              }
+            }
+          }
+          input.CheckLastTagZero();
+        }
+
+        static TourneyChatSettings() {
+          defaultInstance = new TourneyChatSettings(0);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new TourneyChatSettings(input, extensionRegistry);
+        }
+
+        public static TourneyChatSettings DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override TourneyChatSettings DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ChatFinishTimeSec {
+          get { return chatFinishTimeSec_; }
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, chatFinishTimeSec_);
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, chatFinishTimeSec_);
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          TourneyChatSettings other = obj as TourneyChatSettings;
+          if (other == null) return false;
+          if (!chatFinishTimeSec_.Equals(other.chatFinishTimeSec_)) return false;
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("chatFinishTimeSec", true, chatFinishTimeSec_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class TourneyShop : pb::GeneratedMessageLite<TourneyShop> {
+    private static readonly TourneyShop defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods> replaceableGoods_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.Category> categories_;
+
+    private TourneyShop() { }
+
+    public TourneyShop(scg::IList<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods> _replaceableGoods, scg::IList<global::Sh.Settings.TourneyShop.Types.Category> _categories) {
+      replaceableGoods_ = _replaceableGoods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods>(_replaceableGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods>();
+      categories_ = _categories != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.Category>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.Category>();
+    }
+
+    public TourneyShop(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            replaceableGoods_ = input.ReadMessageArray<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods>(tag, global::Sh.Settings.TourneyShop.Types.ReplaceableGoods.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 18:
+          {
+            categories_ = input.ReadMessageArray<global::Sh.Settings.TourneyShop.Types.Category>(tag, global::Sh.Settings.TourneyShop.Types.Category.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (replaceableGoods_ == null) replaceableGoods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods>();
+      if (categories_ == null) categories_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.Category>();
+      input.CheckLastTagZero();
+    }
+
+    static TourneyShop() {
+      defaultInstance = new TourneyShop((scg::IList<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods>) null, (scg::IList<global::Sh.Settings.TourneyShop.Types.Category>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new TourneyShop(input, extensionRegistry);
+    }
+
+    public static TourneyShop DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override TourneyShop DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool ReplaceableGoodsNullOrEmpty {
+      get { return replaceableGoods_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.ReplaceableGoods> ReplaceableGoodsList {
+      get { return replaceableGoods_; }
+    }
+    public int ReplaceableGoodsCount {
+      get { return replaceableGoods_.Count; }
+    }
+    public global::Sh.Settings.TourneyShop.Types.ReplaceableGoods GetReplaceableGoods(int index) {
+      return replaceableGoods_[index];
+    }
+
+    public bool CategoriesNullOrEmpty {
+      get { return categories_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.Category> CategoriesList {
+      get { return categories_; }
+    }
+    public int CategoriesCount {
+      get { return categories_.Count; }
+    }
+    public global::Sh.Settings.TourneyShop.Types.Category GetCategories(int index) {
+      return categories_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (replaceableGoods_.Count > 0) {
+        output.WriteMessageArray(1, replaceableGoods_);
+      }
+      if (categories_.Count > 0) {
+        output.WriteMessageArray(2, categories_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.TourneyShop.Types.ReplaceableGoods element in replaceableGoods_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      foreach (global::Sh.Settings.TourneyShop.Types.Category element in categories_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      TourneyShop other = obj as TourneyShop;
+      if (other == null) return false;
+      if (replaceableGoods_ != other.replaceableGoods_) {
+        if (replaceableGoods_.Count != other.replaceableGoods_.Count) return false;
+        for (int ix = 0; ix < replaceableGoods_.Count; ix++) {
+          if (!replaceableGoods_[ix].Equals(other.replaceableGoods_[ix])) return false;
+        }
+      }
+      if (categories_ != other.categories_) {
+        if (categories_.Count != other.categories_.Count) return false;
+        for (int ix = 0; ix < categories_.Count; ix++) {
+          if (!categories_[ix].Equals(other.categories_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("replaceableGoods", replaceableGoods_, writer);
+      PrintField("categories", categories_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class ReplaceableGoods : pb::GeneratedMessageLite<ReplaceableGoods> {
+        private static readonly ReplaceableGoods defaultInstance;
+
+        private readonly int throneRoomGrade_;
+        private readonly int refreshGoodsPrice_;
+        private readonly int refreshLockSeconds_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.GeneratedCategory> categories_;
+
+        private ReplaceableGoods() { }
+
+        public ReplaceableGoods(int _throneRoomGrade, int _refreshGoodsPrice, int _refreshLockSeconds, scg::IList<global::Sh.Settings.TourneyShop.Types.GeneratedCategory> _categories) {
+          throneRoomGrade_ = _throneRoomGrade;
+          refreshGoodsPrice_ = _refreshGoodsPrice;
+          refreshLockSeconds_ = _refreshLockSeconds;
+          categories_ = _categories != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.GeneratedCategory>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.GeneratedCategory>();
+        }
+
+        public ReplaceableGoods(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out throneRoomGrade_);
+                break;
+              }
+              case 16:
+              {
+                input.ReadInt32(out refreshGoodsPrice_);
+                break;
+              }
+              case 24:
+              {
+                input.ReadInt32(out refreshLockSeconds_);
+                break;
+              }
+              case 34:
+              {
+                categories_ = input.ReadMessageArray<global::Sh.Settings.TourneyShop.Types.GeneratedCategory>(tag, global::Sh.Settings.TourneyShop.Types.GeneratedCategory.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (categories_ == null) categories_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.GeneratedCategory>();
+          input.CheckLastTagZero();
+        }
+
+        static ReplaceableGoods() {
+          defaultInstance = new ReplaceableGoods(0, 0, 0, (scg::IList<global::Sh.Settings.TourneyShop.Types.GeneratedCategory>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new ReplaceableGoods(input, extensionRegistry);
+        }
+
+        public static ReplaceableGoods DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override ReplaceableGoods DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int ThroneRoomGrade {
+          get { return throneRoomGrade_; }
+        }
+
+        public int RefreshGoodsPrice {
+          get { return refreshGoodsPrice_; }
+        }
+
+        public int RefreshLockSeconds {
+          get { return refreshLockSeconds_; }
+        }
+
+        public bool CategoriesNullOrEmpty {
+          get { return categories_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.GeneratedCategory> CategoriesList {
+          get { return categories_; }
+        }
+        public int CategoriesCount {
+          get { return categories_.Count; }
+        }
+        public global::Sh.Settings.TourneyShop.Types.GeneratedCategory GetCategories(int index) {
+          return categories_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, throneRoomGrade_);
+          output.WriteInt32(2, refreshGoodsPrice_);
+          output.WriteInt32(3, refreshLockSeconds_);
+          if (categories_.Count > 0) {
+            output.WriteMessageArray(4, categories_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, throneRoomGrade_);
+          size += pb::CodedOutputStream.ComputeInt32Size(2, refreshGoodsPrice_);
+          size += pb::CodedOutputStream.ComputeInt32Size(3, refreshLockSeconds_);
+          foreach (global::Sh.Settings.TourneyShop.Types.GeneratedCategory element in categories_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(4, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          ReplaceableGoods other = obj as ReplaceableGoods;
+          if (other == null) return false;
+          if (!throneRoomGrade_.Equals(other.throneRoomGrade_)) return false;
+          if (!refreshGoodsPrice_.Equals(other.refreshGoodsPrice_)) return false;
+          if (!refreshLockSeconds_.Equals(other.refreshLockSeconds_)) return false;
+          if (categories_ != other.categories_) {
+            if (categories_.Count != other.categories_.Count) return false;
+            for (int ix = 0; ix < categories_.Count; ix++) {
+              if (!categories_[ix].Equals(other.categories_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("throneRoomGrade", true, throneRoomGrade_, writer);
+          PrintField("refreshGoodsPrice", true, refreshGoodsPrice_, writer);
+          PrintField("refreshLockSeconds", true, refreshLockSeconds_, writer);
+          PrintField("categories", categories_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class GeneratedCategory : pb::GeneratedMessageLite<GeneratedCategory> {
+        private static readonly GeneratedCategory defaultInstance;
+
+        private readonly string categoryName_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData> shopGoods_;
+
+        private GeneratedCategory() { }
+
+        public GeneratedCategory(string _categoryName, scg::IList<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData> _shopGoods) {
+          categoryName_ = _categoryName;
+          shopGoods_ = _shopGoods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData>(_shopGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData>();
+        }
+
+        public GeneratedCategory(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out categoryName_);
+                break;
+              }
+              case 18:
+              {
+                shopGoods_ = input.ReadMessageArray<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData>(tag, global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (shopGoods_ == null) shopGoods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData>();
+          input.CheckLastTagZero();
+        }
+
+        static GeneratedCategory() {
+          defaultInstance = new GeneratedCategory("", (scg::IList<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new GeneratedCategory(input, extensionRegistry);
+        }
+
+        public static GeneratedCategory DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override GeneratedCategory DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasCategoryName {
+          get { return categoryName_ != null; }
+        }
+        public string CategoryName {
+          get { return categoryName_; }
+        }
+
+        public bool ShopGoodsNullOrEmpty {
+          get { return shopGoods_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData> ShopGoodsList {
+          get { return shopGoods_; }
+        }
+        public int ShopGoodsCount {
+          get { return shopGoods_.Count; }
+        }
+        public global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData GetShopGoods(int index) {
+          return shopGoods_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (categoryName_ != null) {
+            output.WriteString(1, categoryName_);
+          }
+          if (shopGoods_.Count > 0) {
+            output.WriteMessageArray(2, shopGoods_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (categoryName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, categoryName_);
+          }
+          foreach (global::Sh.Settings.TourneyShop.Types.GeneratedEquipmentGoodData element in shopGoods_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          GeneratedCategory other = obj as GeneratedCategory;
+          if (other == null) return false;
+          if (categoryName_ != other.categoryName_) return false;
+          if (shopGoods_ != other.shopGoods_) {
+            if (shopGoods_.Count != other.shopGoods_.Count) return false;
+            for (int ix = 0; ix < shopGoods_.Count; ix++) {
+              if (!shopGoods_[ix].Equals(other.shopGoods_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("categoryName", categoryName_ != null, categoryName_, writer);
+          PrintField("shopGoods", shopGoods_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class GeneratedEquipmentGoodData : pb::GeneratedMessageLite<GeneratedEquipmentGoodData> {
+        private static readonly GeneratedEquipmentGoodData defaultInstance;
+
+        private readonly int id_;
+        private readonly global::Sh.Settings.Resources price_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Restriction> visibilityRestrictions_;
+
+        private GeneratedEquipmentGoodData() { }
+
+        public GeneratedEquipmentGoodData(int _id, global::Sh.Settings.Resources _price, scg::IList<global::Sh.Settings.Restriction> _visibilityRestrictions) {
+          id_ = _id;
+          price_ = _price;
+          visibilityRestrictions_ = _visibilityRestrictions != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Restriction>(_visibilityRestrictions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
+        }
+
+        public GeneratedEquipmentGoodData(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 8:
+              {
+                input.ReadInt32(out id_);
+                break;
+              }
+              case 18:
+              {
+                price_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 26:
+              {
+                visibilityRestrictions_ = input.ReadMessageArray<global::Sh.Settings.Restriction>(tag, global::Sh.Settings.Restriction.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (visibilityRestrictions_ == null) visibilityRestrictions_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
+          input.CheckLastTagZero();
+        }
+
+        static GeneratedEquipmentGoodData() {
+          defaultInstance = new GeneratedEquipmentGoodData(0, (global::Sh.Settings.Resources) null, (scg::IList<global::Sh.Settings.Restriction>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new GeneratedEquipmentGoodData(input, extensionRegistry);
+        }
+
+        public static GeneratedEquipmentGoodData DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override GeneratedEquipmentGoodData DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public int Id {
+          get { return id_; }
+        }
+
+        public bool HasPrice {
+          get { return price_ != null; }
+        }
+        public global::Sh.Settings.Resources Price {
+          get { return price_; }
+        }
+
+        public bool VisibilityRestrictionsNullOrEmpty {
+          get { return visibilityRestrictions_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Restriction> VisibilityRestrictionsList {
+          get { return visibilityRestrictions_; }
+        }
+        public int VisibilityRestrictionsCount {
+          get { return visibilityRestrictions_.Count; }
+        }
+        public global::Sh.Settings.Restriction GetVisibilityRestrictions(int index) {
+          return visibilityRestrictions_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          output.WriteInt32(1, id_);
+          if (price_ != null) {
+            output.WriteMessage(2, price_);
+          }
+          if (visibilityRestrictions_.Count > 0) {
+            output.WriteMessageArray(3, visibilityRestrictions_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
+          if (price_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, price_);
+          }
+          foreach (global::Sh.Settings.Restriction element in visibilityRestrictions_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(3, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          GeneratedEquipmentGoodData other = obj as GeneratedEquipmentGoodData;
+          if (other == null) return false;
+          if (!id_.Equals(other.id_)) return false;
+          if (!object.Equals(price_, other.price_)) return false;
+          if (visibilityRestrictions_ != other.visibilityRestrictions_) {
+            if (visibilityRestrictions_.Count != other.visibilityRestrictions_.Count) return false;
+            for (int ix = 0; ix < visibilityRestrictions_.Count; ix++) {
+              if (!visibilityRestrictions_[ix].Equals(other.visibilityRestrictions_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("id", true, id_, writer);
+          PrintField("price", price_ != null, price_, writer);
+          PrintField("visibilityRestrictions", visibilityRestrictions_, writer);
+        }
+      }
+
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class Category : pb::GeneratedMessageLite<Category> {
+        private static readonly Category defaultInstance;
+
+        private readonly string categoryName_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.ShopGood> goods_;
+
+        private Category() { }
+
+        public Category(string _categoryName, scg::IList<global::Sh.Settings.ShopGood> _goods) {
+          categoryName_ = _categoryName;
+          goods_ = _goods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ShopGood>(_goods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ShopGood>();
+        }
+
+        public Category(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                input.ReadString(out categoryName_);
+                break;
+              }
+              case 18:
+              {
+                goods_ = input.ReadMessageArray<global::Sh.Settings.ShopGood>(tag, global::Sh.Settings.ShopGood.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (goods_ == null) goods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ShopGood>();
+          input.CheckLastTagZero();
+        }
+
+        static Category() {
+          defaultInstance = new Category("", (scg::IList<global::Sh.Settings.ShopGood>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new Category(input, extensionRegistry);
+        }
+
+        public static Category DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override Category DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasCategoryName {
+          get { return categoryName_ != null; }
+        }
+        public string CategoryName {
+          get { return categoryName_; }
+        }
+
+        public bool GoodsNullOrEmpty {
+          get { return goods_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.ShopGood> GoodsList {
+          get { return goods_; }
+        }
+        public int GoodsCount {
+          get { return goods_.Count; }
+        }
+        public global::Sh.Settings.ShopGood GetGoods(int index) {
+          return goods_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (categoryName_ != null) {
+            output.WriteString(1, categoryName_);
+          }
+          if (goods_.Count > 0) {
+            output.WriteMessageArray(2, goods_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (categoryName_ != null) {
+            size += pb::CodedOutputStream.ComputeStringSize(1, categoryName_);
+          }
+          foreach (global::Sh.Settings.ShopGood element in goods_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          Category other = obj as Category;
+          if (other == null) return false;
+          if (categoryName_ != other.categoryName_) return false;
+          if (goods_ != other.goods_) {
+            if (goods_.Count != other.goods_.Count) return false;
+            for (int ix = 0; ix < goods_.Count; ix++) {
+              if (!goods_[ix].Equals(other.goods_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("categoryName", categoryName_ != null, categoryName_, writer);
+          PrintField("goods", goods_, writer);
+        }
+      }
+
+    }
+    #endregion
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class TourneySeason : pb::GeneratedMessageLite<TourneySeason> {
+    private static readonly TourneySeason defaultInstance;
+
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward> rewards_;
+
+    private TourneySeason() { }
+
+    public TourneySeason(scg::IList<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward> _rewards) {
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward>();
+    }
+
+    public TourneySeason(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 10:
+          {
+            rewards_ = input.ReadMessageArray<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward>(tag, global::Sh.Settings.TourneySeason.Types.TourneySeasonReward.DefaultInstance, extensionRegistry);
+            break;
+          }
+        }
+      }
+      if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward>();
+      input.CheckLastTagZero();
+    }
+
+    static TourneySeason() {
+      defaultInstance = new TourneySeason((scg::IList<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward>) null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new TourneySeason(input, extensionRegistry);
+    }
+
+    public static TourneySeason DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override TourneySeason DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public bool RewardsNullOrEmpty {
+      get { return rewards_.Count == 0; }
+    }
+    public sco::ReadOnlyCollection<global::Sh.Settings.TourneySeason.Types.TourneySeasonReward> RewardsList {
+      get { return rewards_; }
+    }
+    public int RewardsCount {
+      get { return rewards_.Count; }
+    }
+    public global::Sh.Settings.TourneySeason.Types.TourneySeasonReward GetRewards(int index) {
+      return rewards_[index];
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      if (rewards_.Count > 0) {
+        output.WriteMessageArray(1, rewards_);
+      }
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      foreach (global::Sh.Settings.TourneySeason.Types.TourneySeasonReward element in rewards_) {
+        size += pb::CodedOutputStream.ComputeMessageSize(1, element);
+      }
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      TourneySeason other = obj as TourneySeason;
+      if (other == null) return false;
+      if (rewards_ != other.rewards_) {
+        if (rewards_.Count != other.rewards_.Count) return false;
+        for (int ix = 0; ix < rewards_.Count; ix++) {
+          if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+        }
+      }
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("rewards", rewards_, writer);
+    }
+
+    #region Nested types
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    public static class Types {
+      [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+      public sealed class TourneySeasonReward : pb::GeneratedMessageLite<TourneySeasonReward> {
+        private static readonly TourneySeasonReward defaultInstance;
+
+        private readonly global::Sh.Settings.IntRange places_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+
+        private TourneySeasonReward() { }
+
+        public TourneySeasonReward(global::Sh.Settings.IntRange _places, scg::IList<global::Sh.Settings.Reward> _rewards) {
+          places_ = _places;
+          rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+        }
+
+        public TourneySeasonReward(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          uint tag;
+          while (input.ReadTag(out tag)) {
+            switch (tag) {
+              case 0: {
+                throw pb::InvalidProtocolBufferException.InvalidTag();
+              }
+              default: {
+                if (pb::WireFormat.IsEndGroupTag(tag)) {
+                  input.CheckLastTagZero();
+                  return;
+                }
+                ParseUnknownField(input, extensionRegistry, tag);
+                break;
+              }
+              case 10:
+              {
+                places_ = input.ReadMessage(global::Sh.Settings.IntRange.DefaultInstance, extensionRegistry);
+                break;
+              }
+              case 18:
+              {
+                rewards_ = input.ReadMessageArray<global::Sh.Settings.Reward>(tag, global::Sh.Settings.Reward.DefaultInstance, extensionRegistry);
+                break;
+              }
+            }
+          }
+          if (rewards_ == null) rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+          input.CheckLastTagZero();
+        }
+
+        static TourneySeasonReward() {
+          defaultInstance = new TourneySeasonReward((global::Sh.Settings.IntRange) null, (scg::IList<global::Sh.Settings.Reward>) null);
+        }
+
+        public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+          return new TourneySeasonReward(input, extensionRegistry);
+        }
+
+        public static TourneySeasonReward DefaultInstance {
+          get { return defaultInstance; }
+        }
+
+        public override TourneySeasonReward DefaultInstanceForType {
+          get { return DefaultInstance; }
+        }
+
+        public bool HasPlaces {
+          get { return places_ != null; }
+        }
+        public global::Sh.Settings.IntRange Places {
+          get { return places_; }
+        }
+
+        public bool RewardsNullOrEmpty {
+          get { return rewards_.Count == 0; }
+        }
+        public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+          get { return rewards_; }
+        }
+        public int RewardsCount {
+          get { return rewards_.Count; }
+        }
+        public global::Sh.Settings.Reward GetRewards(int index) {
+          return rewards_[index];
+        }
+
+        public override void WriteTo(pb::ICodedOutputStream output) {
+          CalcSerializedSize();
+          if (places_ != null) {
+            output.WriteMessage(1, places_);
+          }
+          if (rewards_.Count > 0) {
+            output.WriteMessageArray(2, rewards_);
+          }
+        }
+
+        public override int SerializedSize {
+          get { return CalcSerializedSize(); }
+        }
+
+        private int CalcSerializedSize() {
+          int size = 0;
+          if (places_ != null) {
+            size += pb::CodedOutputStream.ComputeMessageSize(1, places_);
+          }
+          foreach (global::Sh.Settings.Reward element in rewards_) {
+            size += pb::CodedOutputStream.ComputeMessageSize(2, element);
+          }
+          return size;
+        }
+
+        public override int GetHashCode() {
+          return 0;
+        }
+
+        public override bool Equals(object obj) {
+          TourneySeasonReward other = obj as TourneySeasonReward;
+          if (other == null) return false;
+          if (!object.Equals(places_, other.places_)) return false;
+          if (rewards_ != other.rewards_) {
+            if (rewards_.Count != other.rewards_.Count) return false;
+            for (int ix = 0; ix < rewards_.Count; ix++) {
+              if (!rewards_[ix].Equals(other.rewards_[ix])) return false;
+            }
+          }
+          return true;
+        }
+
+        public override void PrintTo(global::System.Text.StringBuilder writer) {
+          PrintField("places", places_ != null, places_, writer);
           PrintField("rewards", rewards_, writer);
         }
       }

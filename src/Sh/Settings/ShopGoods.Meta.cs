@@ -13,8 +13,8 @@ namespace Sh.Settings {
 
     private readonly int id_;
     private readonly global::Sh.Settings.ShopGood.Types.Type type_;
-    private readonly global::Sh.Settings.CategoryType category_;
     private readonly global::Sh.Settings.Resources price_;
+    private readonly global::Sh.Settings.CategoryType category_;
     private readonly bool hasGroupId;
     private readonly int groupId_;
     private readonly sco::ReadOnlyCollection<global::Sh.Settings.Restriction> visibilityRestrictions_;
@@ -30,11 +30,11 @@ namespace Sh.Settings {
 
     private ShopGood() { }
 
-    public ShopGood(int _id, global::Sh.Settings.ShopGood.Types.Type _type, global::Sh.Settings.CategoryType _category, global::Sh.Settings.Resources _price, int? _groupId, scg::IList<global::Sh.Settings.Restriction> _visibilityRestrictions, int? _markAsNewSeconds, bool? _bestChoice, string _tutorialObjectName, int? _discount, int? _expireTime) {
+    public ShopGood(int _id, global::Sh.Settings.ShopGood.Types.Type _type, global::Sh.Settings.Resources _price, global::Sh.Settings.CategoryType _category, int? _groupId, scg::IList<global::Sh.Settings.Restriction> _visibilityRestrictions, int? _markAsNewSeconds = null, bool? _bestChoice = null, string _tutorialObjectName = null, int? _discount = null, int? _expireTime = null) {
       id_ = _id;
       type_ = _type;
-      category_ = _category;
       price_ = _price;
+      category_ = _category;
       if (_groupId != null) {
         groupId_ = _groupId.Value;
         hasGroupId = true;
@@ -84,14 +84,14 @@ namespace Sh.Settings {
             input.ReadEnum(ref type_);
             break;
           }
-          case 24:
-          {
-            input.ReadEnum(ref category_);
-            break;
-          }
-          case 34:
+          case 26:
           {
             price_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 32:
+          {
+            input.ReadEnum(ref category_);
             break;
           }
           case 40:
@@ -136,7 +136,7 @@ namespace Sh.Settings {
     }
 
     static ShopGood() {
-      defaultInstance = new ShopGood(0, default(global::Sh.Settings.ShopGood.Types.Type), default(global::Sh.Settings.CategoryType), (global::Sh.Settings.Resources) null, (int?) null, (scg::IList<global::Sh.Settings.Restriction>) null, (int?) null, (bool?) null, "", (int?) null, (int?) null);
+      defaultInstance = new ShopGood(0, default(global::Sh.Settings.ShopGood.Types.Type), (global::Sh.Settings.Resources) null, default(global::Sh.Settings.CategoryType), (int?) null, (scg::IList<global::Sh.Settings.Restriction>) null, (int?) null, (bool?) null, "", (int?) null, (int?) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -159,15 +159,15 @@ namespace Sh.Settings {
       get { return type_; }
     }
 
-    public global::Sh.Settings.CategoryType Category {
-      get { return category_; }
-    }
-
     public bool HasPrice {
       get { return price_ != null; }
     }
     public global::Sh.Settings.Resources Price {
       get { return price_; }
+    }
+
+    public global::Sh.Settings.CategoryType Category {
+      get { return category_; }
     }
 
     public bool HasGroupId {
@@ -230,10 +230,10 @@ namespace Sh.Settings {
       pb::ExtendableMessageLite<ShopGood>.ExtensionWriter extensionWriter = CreateExtensionWriter(this);
       output.WriteInt32(1, id_);
       output.WriteEnum(2, (int) type_, type_);
-      output.WriteEnum(3, (int) category_, category_);
       if (price_ != null) {
-        output.WriteMessage(4, price_);
+        output.WriteMessage(3, price_);
       }
+      output.WriteEnum(4, (int) category_, category_);
       if (hasGroupId) {
         output.WriteInt32(5, groupId_);
       }
@@ -266,10 +266,10 @@ namespace Sh.Settings {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, id_);
       size += pb::CodedOutputStream.ComputeEnumSize(2, (int) type_);
-      size += pb::CodedOutputStream.ComputeEnumSize(3, (int) category_);
       if (price_ != null) {
-        size += pb::CodedOutputStream.ComputeMessageSize(4, price_);
+        size += pb::CodedOutputStream.ComputeMessageSize(3, price_);
       }
+      size += pb::CodedOutputStream.ComputeEnumSize(4, (int) category_);
       if (hasGroupId) {
         size += pb::CodedOutputStream.ComputeInt32Size(5, groupId_);
       }
@@ -304,8 +304,8 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (!id_.Equals(other.id_)) return false;
       if (!type_.Equals(other.type_)) return false;
-      if (!category_.Equals(other.category_)) return false;
       if (!object.Equals(price_, other.price_)) return false;
+      if (!category_.Equals(other.category_)) return false;
       if (hasGroupId != other.hasGroupId || (hasGroupId && !groupId_.Equals(other.groupId_))) return false;
       if (visibilityRestrictions_ != other.visibilityRestrictions_) {
         if (visibilityRestrictions_.Count != other.visibilityRestrictions_.Count) return false;
@@ -325,8 +325,8 @@ namespace Sh.Settings {
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("id", true, id_, writer);
       PrintField("type", true, type_, writer);
-      PrintField("category", true, category_, writer);
       PrintField("price", price_ != null, price_, writer);
+      PrintField("category", true, category_, writer);
       PrintField("groupId", hasGroupId, groupId_, writer);
       PrintField("visibilityRestrictions", visibilityRestrictions_, writer);
       PrintField("markAsNewSeconds", hasMarkAsNewSeconds, markAsNewSeconds_, writer);
@@ -2353,12 +2353,16 @@ namespace Sh.Settings {
     public const int ExtFieldNumber = 114;
     public static pb::GeneratedExtensionLite<global::Sh.Settings.ShopGood, global::Sh.Settings.GeneratedEquipmentGood> Ext;
 
+    private readonly bool hasTemplateId;
     private readonly int templateId_;
 
     private GeneratedEquipmentGood() { }
 
-    public GeneratedEquipmentGood(int _templateId) {
-      templateId_ = _templateId;
+    public GeneratedEquipmentGood(int? _templateId = null) {
+      if (_templateId != null) {
+        templateId_ = _templateId.Value;
+        hasTemplateId = true;
+      }
     }
 
     public GeneratedEquipmentGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2378,7 +2382,7 @@ namespace Sh.Settings {
           }
           case 8:
           {
-            input.ReadInt32(out templateId_);
+            hasTemplateId = input.ReadInt32(out templateId_);
             break;
           }
         }
@@ -2387,7 +2391,7 @@ namespace Sh.Settings {
     }
 
     static GeneratedEquipmentGood() {
-      defaultInstance = new GeneratedEquipmentGood(0);
+      defaultInstance = new GeneratedEquipmentGood((int?) null);
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -2403,13 +2407,18 @@ namespace Sh.Settings {
       get { return DefaultInstance; }
     }
 
+    public bool HasTemplateId {
+      get { return hasTemplateId; }
+    }
     public int TemplateId {
       get { return templateId_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
-      output.WriteInt32(1, templateId_);
+      if (hasTemplateId) {
+        output.WriteInt32(1, templateId_);
+      }
     }
 
     public override int SerializedSize {
@@ -2418,7 +2427,9 @@ namespace Sh.Settings {
 
     private int CalcSerializedSize() {
       int size = 0;
-      size += pb::CodedOutputStream.ComputeInt32Size(1, templateId_);
+      if (hasTemplateId) {
+        size += pb::CodedOutputStream.ComputeInt32Size(1, templateId_);
+      }
       return size;
     }
 
@@ -2429,12 +2440,12 @@ namespace Sh.Settings {
     public override bool Equals(object obj) {
       GeneratedEquipmentGood other = obj as GeneratedEquipmentGood;
       if (other == null) return false;
-      if (!templateId_.Equals(other.templateId_)) return false;
+      if (hasTemplateId != other.hasTemplateId || (hasTemplateId && !templateId_.Equals(other.templateId_))) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
-      PrintField("templateId", true, templateId_, writer);
+      PrintField("templateId", hasTemplateId, templateId_, writer);
     }
   }
 
@@ -2446,12 +2457,18 @@ namespace Sh.Settings {
 
     private readonly int chestId_;
     private readonly int cooldown_;
+    private readonly int maxWatchCount_;
+    private readonly global::Sh.Settings.Resources watchReward_;
+    private readonly string placementId_;
 
     private AdsChestGood() { }
 
-    public AdsChestGood(int _chestId, int _cooldown) {
+    public AdsChestGood(int _chestId, int _cooldown, int _maxWatchCount, global::Sh.Settings.Resources _watchReward, string _placementId) {
       chestId_ = _chestId;
       cooldown_ = _cooldown;
+      maxWatchCount_ = _maxWatchCount;
+      watchReward_ = _watchReward;
+      placementId_ = _placementId;
     }
 
     public AdsChestGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -2479,13 +2496,28 @@ namespace Sh.Settings {
             input.ReadInt32(out cooldown_);
             break;
           }
+          case 24:
+          {
+            input.ReadInt32(out maxWatchCount_);
+            break;
+          }
+          case 34:
+          {
+            watchReward_ = input.ReadMessage(global::Sh.Settings.Resources.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 42:
+          {
+            input.ReadString(out placementId_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static AdsChestGood() {
-      defaultInstance = new AdsChestGood(0, 0);
+      defaultInstance = new AdsChestGood(0, 0, 0, (global::Sh.Settings.Resources) null, "");
       object.ReferenceEquals(global::Sh.Settings.Proto.Shop.Descriptor, null);
     }
 
@@ -2509,10 +2541,35 @@ namespace Sh.Settings {
       get { return cooldown_; }
     }
 
+    public int MaxWatchCount {
+      get { return maxWatchCount_; }
+    }
+
+    public bool HasWatchReward {
+      get { return watchReward_ != null; }
+    }
+    public global::Sh.Settings.Resources WatchReward {
+      get { return watchReward_; }
+    }
+
+    public bool HasPlacementId {
+      get { return placementId_ != null; }
+    }
+    public string PlacementId {
+      get { return placementId_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, chestId_);
       output.WriteInt32(2, cooldown_);
+      output.WriteInt32(3, maxWatchCount_);
+      if (watchReward_ != null) {
+        output.WriteMessage(4, watchReward_);
+      }
+      if (placementId_ != null) {
+        output.WriteString(5, placementId_);
+      }
     }
 
     public override int SerializedSize {
@@ -2523,6 +2580,13 @@ namespace Sh.Settings {
       int size = 0;
       size += pb::CodedOutputStream.ComputeInt32Size(1, chestId_);
       size += pb::CodedOutputStream.ComputeInt32Size(2, cooldown_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, maxWatchCount_);
+      if (watchReward_ != null) {
+        size += pb::CodedOutputStream.ComputeMessageSize(4, watchReward_);
+      }
+      if (placementId_ != null) {
+        size += pb::CodedOutputStream.ComputeStringSize(5, placementId_);
+      }
       return size;
     }
 
@@ -2535,12 +2599,18 @@ namespace Sh.Settings {
       if (other == null) return false;
       if (!chestId_.Equals(other.chestId_)) return false;
       if (!cooldown_.Equals(other.cooldown_)) return false;
+      if (!maxWatchCount_.Equals(other.maxWatchCount_)) return false;
+      if (!object.Equals(watchReward_, other.watchReward_)) return false;
+      if (placementId_ != other.placementId_) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("chestId", true, chestId_, writer);
       PrintField("cooldown", true, cooldown_, writer);
+      PrintField("maxWatchCount", true, maxWatchCount_, writer);
+      PrintField("watchReward", watchReward_ != null, watchReward_, writer);
+      PrintField("placementId", placementId_ != null, placementId_, writer);
     }
   }
 

@@ -19,6 +19,16 @@ namespace Sh.Settings {
       type_ = _type;
     }
 
+    /// <summary>
+    /// Form that TutorialStepBuilder uses for the actions it builds on the client; they carry no
+    /// trigger (it passes null).
+    /// </summary>
+    public TutorialAction(global::Sh.Settings.TutorialAction.Types.Type _type, global::Sh.Settings.Trigger _trigger) : this(_type) {
+      trigger_ = _trigger;
+    }
+
+    private readonly global::Sh.Settings.Trigger trigger_;
+
     public TutorialAction(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {

@@ -40,6 +40,20 @@ namespace Sh.Spells
             return Game.Instance.Location.Rooms.Where(room => room.GetSpellFactory() != null)
                 .Sum(room => room.GetSpellFactory().GetProducedSpellCount(_spell.Id));
         }
+
+        /// <summary>
+        /// Into the spell factory's ready spells, as the spells recovered after a battle go.
+        /// </summary>
+        public void AddToStorage(int count)
+        {
+            RoomBase room = Game.Instance.Location.Rooms.GetRoomByType(Settings.Room.Types.Type.SPELL_FACTORY);
+            if (room == null || room.GetSpellFactory() == null)
+            {
+                Utils.Log.Logger.Error("NormalSpellProvider.AddToStorage: no spell factory for spell " + _spell.Id);
+                return;
+            }
+            room.GetSpellFactory().AddSpellFromReward(_spell.Id, count);
+        }
     }
 
     /// <summary>
@@ -65,6 +79,12 @@ namespace Sh.Spells
         public int GetTotalSpellsCount()
         {
             return Main.Instance.Session.TravelMap == null ? 0 : Main.Instance.Session.TravelMap.Portal.GetPortalSpellCount(_spell.Id);
+        }
+
+        public void AddToStorage(int count)
+        {
+            if (Main.Instance.Session.TravelMap != null)
+                Main.Instance.Session.TravelMap.Portal.AddPortalSpell(_spell.Id, count);
         }
     }
 
@@ -93,6 +113,13 @@ namespace Sh.Spells
                 ? Main.Instance.Session.CrusadeManager.Active.Spells.GetTotalSpellsCount(_spell.Id)
                 : 0;
         }
+
+        /// <summary>
+        /// The crusade's spells come with the crusade's state from the server; nothing is kept here.
+        /// </summary>
+        public void AddToStorage(int count)
+        {
+        }
     }
 
     /// <summary>
@@ -111,6 +138,7 @@ namespace Sh.Spells
         public string GetPurchaseDescriptionLid() { return string.Empty; }
         public int GetGrade() { return 0; }
         public int GetTotalSpellsCount() { return 0; }
+        public void AddToStorage(int count) { }
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 using Sh.Settings;
-using Sh.Settings.GemstoneSettings.Types;
+using static Sh.Settings.GemstoneSettings.Types;
 using static Sh.Settings.ItemEntry.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Gemstones;

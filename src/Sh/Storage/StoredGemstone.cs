@@ -90,6 +90,16 @@ namespace Sh.Storage
             Main.Instance.GuiManager.ShowDialog<GemItemInfoDialog>().Init(new GemstoneData(this), ShareToChatDialogButtons.All);
         }
 
+        /// <summary>
+        /// The info dialog without the experience bar (a gemstone shown as a reward).
+        /// </summary>
+        public GemItemInfoDialog ShowShortInfo()
+        {
+            GemItemInfoDialog dialog = Main.Instance.GuiManager.ShowDialog<GemItemInfoDialog>();
+            dialog.Init(new GemstoneData(this) { ShouldShowShortInfo = true }, ShareToChatDialogButtons.All);
+            return dialog;
+        }
+
         public override bool ShouldDisplayAsStack()
         {
             return true;

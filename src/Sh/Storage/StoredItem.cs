@@ -19,6 +19,14 @@ namespace Sh.Storage
 
         public int Count { get; set; }
 
+        /// <summary>
+        /// Only the storage of the player's own location may be changed (not a visited one).
+        /// </summary>
+        public bool CanChangeStoredItem
+        {
+            get { return Game.IsOurNormalLocation(); }
+        }
+
         public void SetRecalculatedIndex(StoredItemIndex index)
         {
             Index = index;

@@ -9,7 +9,7 @@ namespace Sh.Storage
     /// </summary>
     public static class StoredItemFactory
     {
-        public static StoredEquipment CreateEquipmentCandidate(EquipmentEntry entry, int count)
+        public static StoredEquipment CreateEquipmentCandidate(this EquipmentEntry entry, int count)
         {
             return new StoredEquipment(entry, StoredItemIndex.Invalid, count);
         }
@@ -29,7 +29,7 @@ namespace Sh.Storage
             return new StoredEquipmentView(view, StoredItemIndex.Invalid, count);
         }
 
-        public static StoredGemstone CreateGemstoneCandidate(GemstoneEntry gemstone, int count)
+        public static StoredGemstone CreateGemstoneCandidate(this GemstoneEntry gemstone, int count)
         {
             return new StoredGemstone(gemstone, StoredItemIndex.Invalid, count);
         }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.Messages;
-using Sh.Shops;
 using Sh.Tourney.Seasons;
 using Sh.Tourney.States;
 using Sh.Utils;

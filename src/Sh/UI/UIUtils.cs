@@ -278,7 +278,7 @@ namespace Sh.UI
         /// Trims surplus children from the end and appends prefab instances until the count
         /// matches. Destroy is deferred, so childCount stays high until the end of the frame.
         /// </summary>
-        public static void EnsureChildrenCount<TChildrenType>(Transform parent, TChildrenType prefab,
+        public static void EnsureChildrenCount<TChildrenType>(this Transform parent, TChildrenType prefab,
             int count)
             where TChildrenType : MonoBehaviour
         {

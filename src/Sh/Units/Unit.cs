@@ -17,6 +17,7 @@ namespace Sh.Units
     public class Unit : MonoBehaviour, IPhotographable
     {
         private const float HeadHeight = 1.6f;
+        private const float PhraseDuration = 3f;
 
         private UnitStats _stats;
         private Worker _worker;
@@ -236,6 +237,27 @@ namespace Sh.Units
         {
             var livingRoomAi = GetComponent<UnitLivingRoomWorkAi>();
             return livingRoomAi == null || livingRoomAi.MustPlayWishAnimation();
+        }
+
+        /// <summary>
+        /// A short remark of the unit (LID.UnitPhrase.1, .2, ... as far as the localization has
+        /// them) in its bubble for a few seconds; nothing when there are none or a wish is shown.
+        /// </summary>
+        public void ShowRandomPhrase()
+        {
+            int count = 0;
+            while (Localization.HasLocalization("LID.UnitPhrase." + (count + 1)))
+            {
+                count++;
+            }
+            // A wish already speaks in the bubble.
+            if (count == 0 || GetComponent<WishComponent>() != null)
+            {
+                return;
+            }
+
+            UnitPhrase phrase = GetComponent<UnitPhrase>() ?? gameObject.AddComponent<UnitPhrase>();
+            phrase.ShowText(Localization.Get("LID.UnitPhrase." + Random.Range(1, count + 1)), PhraseDuration);
         }
 
         public Vector3 GetHeadPos()

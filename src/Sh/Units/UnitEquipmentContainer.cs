@@ -607,7 +607,7 @@ namespace Sh.Units
             
             // The view is removed from storage and applied locally before the server is told,
             // using the slot Index and the storage index.
-            Game.Instance.Location.Storage.Remove(view.Index);
+            Game.Instance.Location.Storage.Remove(view.Index, 1);
             candidate.ApplyEquipmentView(view);
             
             ItemCommand.SendApplyEquipmentView(_unit, candidate.GetEquipmentType(), candidate.Index, (int)view.Index);

@@ -56,7 +56,7 @@ namespace Sh.Units {
 
                 if (IsOwnerUnitBreeder()) {
                     SetFlirtAnimation();
-                    _animation.ForceUpdateAnimation(forceIfHasTrack:true, time: 0.1f);
+                    _animation.ForceUpdateAnimation(true, 0.1f);
                     return;
                 }
             }
@@ -81,7 +81,7 @@ namespace Sh.Units {
             if (_unit.Sex != Sex.FEMALE || _love != null) {
                 return;
             }
-            _love = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Effects/Love/love"));
+            _love = Object.Instantiate(UnityEngine.Resources.Load<GameObject>("Prefabs/Effects/Love/love"));
             _love.transform.SetParent(_unit.transform, false);
             _love.transform.localPosition = new Vector3(0, 3);
         }

@@ -92,9 +92,9 @@ namespace Sh.Units
             return clone;
         }
 
-        public Unit AddUnitFromEntry(UnitEntry entry)
+        public Unit AddUnitFromEntry(UnitEntry entry, bool healable = true)
         {
-            Unit unit = CreateUnitFromEntry(entry);
+            Unit unit = CreateUnitFromEntry(entry, healable);
             if (entry.Id > _lastUnitId)
                 _lastUnitId = entry.Id;
             _units.Add(unit);

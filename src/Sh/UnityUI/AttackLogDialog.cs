@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using Sh.Battle;
 using Sh.Defence;
-using Sh.Rating;
 using Sh.ResourceLoading.Icons;
 using Sh.ServerInteraction;
 using Sh.Settings;

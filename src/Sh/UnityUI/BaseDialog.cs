@@ -128,17 +128,6 @@ namespace Sh.UnityUI
             _closeCallbacks += value;
         }
 
-        /// <summary>
-        /// Hides the tooltips open over this dialog (they are its children).
-        /// </summary>
-        protected void HideTooltip()
-        {
-            foreach (BaseTooltip tooltip in GetComponentsInChildren<BaseTooltip>())
-            {
-                tooltip.Hide();
-            }
-        }
-
         public virtual bool ShouldCloseChat()
         {
             return false;

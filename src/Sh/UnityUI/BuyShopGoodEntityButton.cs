@@ -19,6 +19,15 @@ namespace Sh.UnityUI
 			get { return _button.onClick; }
 		}
 
+		/// <summary>
+		/// Makes handler the button's only click action.
+		/// </summary>
+		public void SetHandler(System.Action handler)
+		{
+			_button.onClick.RemoveAllListeners();
+			_button.onClick.AddListener(() => handler());
+		}
+
 		public bool IsInteractable()
 		{
 			return _button.interactable;

@@ -1,4 +1,5 @@
 using Sh.Chat;
+using Sh.Clans;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;

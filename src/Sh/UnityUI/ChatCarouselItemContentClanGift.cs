@@ -1,5 +1,6 @@
 using System;
 using Sh.Chat;
+using Sh.Clans;
 using Sh.ResourceLoading.Icons;
 using Sh.ServerInteraction;
 using static Sh.Settings.Resources.Types;

@@ -1,6 +1,5 @@
 using Sh.ServerInteraction;
 using System;
-using Scripts.UnityUI.Desaturation;
 using Sh.Chat;
 using Sh.Tourney.States;
 using Sh.Tutorial;

@@ -1,7 +1,6 @@
 using Sh.Settings;
 using static Sh.Settings.CraftRules.Types;
 using Sh.Storage;
-using Sh.UnityUI.Shop;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;

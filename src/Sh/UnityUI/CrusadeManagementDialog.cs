@@ -17,9 +17,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using Sh.Utils;
-using Sh.Adventure;
-using Sh.Battle.BattleViewModel;
-using Sh.Common.Models;
 using Sh.UnityUI.Dialogs.Tourney;
 using Sh.UnityUI.ProgressBars;
 
@@ -305,7 +302,7 @@ namespace Sh.UnityUI
                 // empty.
                 if (enemy.BattleNum > lastBattle)
                     continue;
-                elements.Add(new RewardElement(reward: enemy.Reward));
+                elements.Add(new RewardElement(null, null, enemy.Reward));
             }
             var pack = new RewardPack(elements);
             

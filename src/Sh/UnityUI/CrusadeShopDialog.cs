@@ -262,7 +262,7 @@ namespace Sh.UnityUI
 
         public void DiamondsClicked()
         {
-            _crusade.OpenShop();
+            _crusade.OpenShop(null);
         }
     }
 }

@@ -8,5 +8,15 @@ namespace Sh.UnityUI
     /// </summary>
     public class GuiBase : MonoBehaviour
     {
+        /// <summary>
+        /// Hides the tooltips open over this owner (they are its children).
+        /// </summary>
+        protected void HideTooltip()
+        {
+            foreach (BaseTooltip tooltip in GetComponentsInChildren<BaseTooltip>())
+            {
+                tooltip.Hide();
+            }
+        }
     }
 }

@@ -13,6 +13,10 @@ namespace Sh.UnityUI
     {
         [SerializeField] protected Transform tabsParent;
         [SerializeField] protected Vector2 startTabPosition;
+        /// <summary>
+        /// The area the tab row sits in (subclasses centre the row within it).
+        /// </summary>
+        [SerializeField] protected RectTransform _parentContainer;
 
         protected readonly Dictionary<int, PageControlTab> tabs = new Dictionary<int, PageControlTab>();
         protected PageControlTab activeTab;

@@ -35,7 +35,7 @@ namespace Sh.UnityUI {
             return resourceType == ResourceType.DIAMOND ? 0.75f : 1;
 		}
 
-        public void Init(ILocationResourcesContext resourcesContext, ResourceType type, int value, bool checkHasEnough, bool showFreePrice = true, bool usePriceSizeHack = true) {
+        public void Init(ILocationResourcesContext resourcesContext, ResourceType type, int value, bool checkHasEnough = true, bool showFreePrice = true, bool usePriceSizeHack = true) {
             // A zero price shows the localized free text with the icon hidden, unless
             // showFreePrice is false.
             if (showFreePrice == true && value == 0) {

@@ -32,5 +32,13 @@ namespace Sh.UnityUI
             _value = value;
             SetCount(StringUtils.FormatInt(value));
         }
+
+        /// <summary>
+        /// Shows the named icon instead of the resource's own.
+        /// </summary>
+        public void LoadCustomIcon(string iconName)
+        {
+            SetIcon(Main.Instance.ResourcesManager.Icons.Get(iconName));
+        }
     }
 }

@@ -1,6 +1,5 @@
 using Sh.Quests;
 using Sh.Restrictions;
-using Sh.Restrictions.Travel;
 using static Sh.ServerInteraction.TravelMapResponse.Types;
 using Sh.Settings;
 using Sh.UnityUI.Screens.BattleMap;

@@ -94,7 +94,7 @@ namespace Sh.UnityUI
 
     public void ShowTooltip(Transform buttonTransform)
     {
-      SimpleTooltip tooltip = Main.Instance.GuiManager.ShowTooltip<SimpleTooltip>((IDialog) this, buttonTransform.position);
+      SimpleTooltip tooltip = Main.Instance.GuiManager.ShowTooltip<SimpleTooltip>(this, buttonTransform.position);
       string descriptionText = Localization.Get(this._tooltipLid);
       tooltip.Init(descriptionText, SimpleTooltip.ArrowPointing.Up);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Scripts.UnityUI;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs.UnitInfo;
 using Sh.UnityUI.GuiSystem;

@@ -1,7 +1,6 @@
 using System;
 using Scripts.UnityUI.LocationObjectsElements;
 using Sh.Quests;
-using Sh.Restrictions.Travel;
 using static Sh.ServerInteraction.TravelMapResponse.Types;
 using Sh.UI;
 using Sh.UnityUI.Screens.BattleMap;

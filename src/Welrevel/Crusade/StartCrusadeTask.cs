@@ -5,10 +5,7 @@ using Sh.UI;
 using Sh.UnityUI.Dialogs;
 using Sh.UnityUI.Dialogs.Crusade.CreateSquad;
 using Sh.UnityUI.Screens;
-using Sh.UnityUI.Screens.Crusade;
-using Sh.UnityUI.Screens.Raid;
 using Sh.Utils.Log;
-using Sh.Utils.Network;
 
 namespace Sh.Crusade
 {

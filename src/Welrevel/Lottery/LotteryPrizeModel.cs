@@ -10,7 +10,6 @@ using ThroneLotteryPrizes = Sh.Settings.Lottery.Types.ThroneLotteryPrizes;
 using Sh.Rewards;
 using Logger = Sh.Utils.Log.Logger;
 using UnityEngine;
-using Sh.EquipmentItems;
 using Sh.Festivals;
 
 namespace Sh.Lottery

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Sh.ClientCore.Scripts.UnityUI.Dialogs.ClanWars.Squads;
 using Sh.Clans.ClanWars;
 using Sh.Clans.ClanWars.MapInfo;
-using Sh.Editor.Battle;
 using Sh.UnityUI.Dialogs.ClanWars.Squads;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Sh.Clans.ClanWars.MapInfo;
-using Sh.Game.Core.Services.LocalData;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -98,7 +98,7 @@ namespace Sh.UnityUI
 				if (UnitAccessoriesSlots.IsAccessory(equipment.Description.Type))
 				{
 					// Accessories also need an accepted and opened slot on the unit.
-					if (!unit.GetAccessories().SlotAccepted(equipment.Description.Type) || !unit.GetAccessories().IsOpen(equipment.Description.Type))
+					if (!unit.GetAccessories().SlotAccepted(equipment.Description.Type, 0) || !unit.GetAccessories().IsOpen(equipment.Description.Type))
 					{
 						return false;
 					}

@@ -391,7 +391,7 @@ namespace Sh.UnityUI
                 // The container offset needed to bring the task to the top is the difference
                 // between the container and task positions, both in scroll-rect local space.
                 Vector2 targetQuestPosition = scrollRect.transform.InverseTransformPoint(questsContainer.position) -
-					scrollRect.transform.InverseTransformPoint(childTask.transform.position) - prizeCorrection;
+					scrollRect.transform.InverseTransformPoint(childTask.transform.position) - (Vector3)prizeCorrection;
 
 				float minPos = 0f;
 				// Clamping keeps the list inside its scroll range. For example, a 1000-unit list

@@ -4,7 +4,6 @@ using Sh.ResourceLoading.Icons;
 using Sh.Rooms;
 using Sh.Settings;
 using static Sh.Settings.LocationFeature.Types;
-using Sh.Settings.Rooms.Features;
 using Sh.UI;
 using Sh.UnityUI.Dialogs.Components;
 using Sh.Utils.Log;

@@ -15,5 +15,17 @@ namespace Scripts.ServerInteraction.Commands
                 Game.Instance.Location.News.SetAdminMessages(response.GetExtension(AdminMessagesResponse.Cmd).MessagesList);
             }
         }
+
+        public static void SetAdminMessageRead(int messageId)
+        {
+            ServerConnector.Instance.Send(new ExtendedGameRequest<AdminMessageIdRequest>(BaseRequest.Types.Type.SET_ADMIN_MESSAGE_READ,
+                AdminMessageIdRequest.Cmd, new AdminMessageIdRequest(messageId)));
+        }
+
+        public static void TakeAdminMessageReward(int messageId)
+        {
+            ServerConnector.Instance.Send(new ExtendedGameRequest<AdminMessageIdRequest>(BaseRequest.Types.Type.GET_ADMIN_MESSAGE_REWARD,
+                AdminMessageIdRequest.Cmd, new AdminMessageIdRequest(messageId)));
+        }
     }
 }

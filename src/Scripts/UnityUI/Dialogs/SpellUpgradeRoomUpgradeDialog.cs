@@ -49,7 +49,7 @@ namespace Scripts.UnityUI.Dialogs
 			{
 				SpellFactoryUISlot spellFactoryUISlot = UnityEngine.Object.Instantiate(_slotPrefab, _spellsContainer, false);
 				Spell spellCopy = item;
-				spellFactoryUISlot.InitAsInfo(item, isActive: true, isTransparent: false, delegate
+				spellFactoryUISlot.InitAsInfo(item, false, false, delegate
 				{
 					OnSpellClick(spellCopy);
 				});

@@ -99,9 +99,14 @@ namespace Sh.Battle.Visualizers
             _type = type;
         }
 
+        public static string GetEffectPrefabName(CustomEffectType type)
+        {
+            return "eff_" + type;
+        }
+
         protected override void Apply()
         {
-            BattleFxHelper.ShowEffectOnTarget(_unit, "eff_" + _type, true);
+            BattleFxHelper.ShowEffectOnTarget(_unit, GetEffectPrefabName(_type), true);
         }
     }
 }

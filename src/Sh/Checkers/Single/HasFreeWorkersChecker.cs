@@ -36,7 +36,7 @@ namespace Sh.Checkers.Single
 			    ResourceType.DIAMOND, Game.Instance.Location.ActivityManager.GetForcePrice(),
 			    () =>
 			    {
-				    Game.Instance.Location.ActivityManager.ForcePriority();
+				    Game.Instance.Location.ActivityManager.ForcePriority(withConfirmDialog: false);
 				    successCallback?.Invoke();
 			    },
 			    restoreDialogCallback: null,

@@ -198,6 +198,11 @@ namespace Sh.Clans.ClanResource
             return _previousPeriodRewards.Any(item => !item.HasOwner());
         }
 
+        public IReadOnlyList<ClanResourceRewardElement> GetPreviousPeriodRewardElements()
+        {
+            return _previousPeriodRewards;
+        }
+
         /// <summary>
         /// The previous period's pretenders who are still members of the player's clan.
         /// </summary>

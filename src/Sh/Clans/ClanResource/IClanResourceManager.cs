@@ -46,6 +46,8 @@ namespace Sh.Clans.ClanResource
 
         bool HasUndistributedRewardsForPreviousPeriod();
 
+        IReadOnlyList<ClanResourceRewardElement> GetPreviousPeriodRewardElements();
+
         IReadOnlyCollection<PretenderForClanReward> GetPretendersForRewards();
 
         bool PlayerCanDistributeReward(ClanResourceRewardElement rewardElement);

@@ -1,4 +1,3 @@
-using Sh.Battle.Events.ClanWars;
 using Sh.Chat;
 using Sh.ServerInteraction;
 

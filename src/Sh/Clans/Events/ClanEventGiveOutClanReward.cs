@@ -1,6 +1,7 @@
 using Sh.Chat;
 using Sh.ServerInteraction;
 using Sh.Settings;
+using Sh.UnityUI;
 
 namespace Sh.Clans.Events {
   /// <summary>

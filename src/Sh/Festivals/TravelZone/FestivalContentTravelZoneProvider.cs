@@ -5,7 +5,6 @@ namespace Sh.Festivals.TravelZone
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using Collections;
-    using ContentProvider;
     using GlobalProgress;
     using Restrictions;
     using Restrictions.Context;
@@ -33,6 +32,7 @@ namespace Sh.Festivals.TravelZone
         private readonly bool _enabledByRestrictions;
 
         public int ZoneId { get { return _zoneSettings.FestivalZoneId; } }
+        public int FestivalId { get { return _festivalId; } }
 
         public int EndTime { get; private set; }
         public int SwitchOffTime { get; private set; }

@@ -5,7 +5,6 @@ namespace Sh.Festivals.TravelZone
     using System.Linq;
     using Collections;
     using ServerInteraction;
-    using UnityUI.GuiSystem.Base;
     using Utils.Log;
     /// <summary>
     /// Tracks registered travel zones (at most one per ZoneId) and festival points keyed by

@@ -155,7 +155,7 @@ namespace Sh.Offers.Logic
 		{
 			// Premium is extracted only for the special premium display scheme; other schemes
 			// return null even if they contain a premium reward.
-			if (offer.Settings.Display.CustomSchemeType != OfferDisplay.Types.Type.SPECIAL_PREMIUM_DISPLAY)
+			if (offer.Settings.Display.CustomSchemeType != Settings.OfferDisplay.Types.Type.SPECIAL_PREMIUM_DISPLAY)
 			{
 				return null;
 			}

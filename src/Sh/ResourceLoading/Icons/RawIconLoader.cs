@@ -30,7 +30,11 @@ namespace Sh.ResourceLoading.Icons
             GetOrCreate(image.gameObject).Begin(image, callback, Main.Instance.ResourcesManager.Icons.GetAsyncWithImmediateLoadingFromBytes(iconName));
         }
 
-        public void Load(Image image, Action callback, string iconName)
+        /// <summary>
+        /// stickerName names a second icon shown over the first; the game's callers pass none
+        /// (null), and none is loaded.
+        /// </summary>
+        public void Load(Image image, Action callback, string iconName, string stickerName = null)
         {
             Begin(image, callback, Main.Instance.ResourcesManager.Icons.GetAsync(iconName));
         }

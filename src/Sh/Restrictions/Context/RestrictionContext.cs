@@ -11,6 +11,25 @@ namespace Sh.Restrictions.Context
 	public class RestrictionContext
 	{
 		public static readonly RestrictionContext Simple = new RestrictionContext ();
+
+		/// <summary>
+		/// A context in which the room's grade is the given one rather than its real grade (as when
+		/// a defence is shown for a room grade not yet built).
+		/// </summary>
+		public static RestrictionContext CreateForOverridenRoomGrade (int roomGrade)
+		{
+			return new OverridenRoomGradeRestrictionContext (roomGrade);
+		}
+	}
+
+	public class OverridenRoomGradeRestrictionContext : RestrictionContext
+	{
+		public int RoomGrade { get; private set; }
+
+		public OverridenRoomGradeRestrictionContext (int roomGrade)
+		{
+			RoomGrade = roomGrade;
+		}
 	}
 
 	public abstract class BaseUnitRestrictionContext : RestrictionContext

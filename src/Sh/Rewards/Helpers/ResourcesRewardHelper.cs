@@ -3,7 +3,7 @@ using Sh.Lottery;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UI.Helpers;
-using Sh.UI.IconViews;
+using Sh.Clans.ClanResource;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Gemstones;
 using Sh.UnityUI.Dialogs.Gemstones.ItemInfo;

@@ -1,5 +1,4 @@
 using System;
-using Client.Utils;
 using Sh;
 using Sh.Checkers;
 using Sh.Settings;

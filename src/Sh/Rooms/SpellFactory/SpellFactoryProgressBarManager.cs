@@ -1,5 +1,4 @@
 using Sh.UnityUI.LocationObjectsElements;
-using Shared;
 using UnityEngine;
 
 namespace Sh.Rooms.SpellFactory

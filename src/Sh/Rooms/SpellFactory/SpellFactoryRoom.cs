@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Clubs;
 using Sh.Checkers;
 using Sh.ServerInteraction;
-using Sh.RoomsGui;
 using Sh.Rooms.StateListeners;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs.SpellFactories;

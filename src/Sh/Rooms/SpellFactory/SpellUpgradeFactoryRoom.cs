@@ -180,7 +180,7 @@ namespace Sh.Rooms.SpellFactory
             }
             
             SpellUpgradeFactoryRoomEntry roomEntry =
-                new SpellUpgradeFactoryRoomEntry(gradesList: out1, currentUpgrade: !IsUpgradingNow() ? null :
+                new SpellUpgradeFactoryRoomEntry(out1, !IsUpgradingNow() ? null :
                     new SpellUpgradeFactoryRoomEntry.Types.CurrentSpellUpgrade(_currentUpgrade.SpellId, _currentUpgrade.Process.Save()));
             builder.SetExtension (SpellUpgradeFactoryRoomEntry.Ext, roomEntry);
         }

@@ -120,7 +120,7 @@ namespace Sh.ServerInteraction.Commands
         public static void SendReplayChatMessage(long replayId, string text, CopiedLocationChanges copiedLocationChanges)
         {
             ChatMsgBody body = new ChatMsgBody(ChatMsgBody.Types.Type.REPLAY_CHAT_MSG);
-            body.SetExtension(ReplayMsgBody.Ext, new ReplayMsgBody(text, replayId, copiedLocationChanges: copiedLocationChanges));
+            body.SetExtension(ReplayMsgBody.Ext, new ReplayMsgBody(text, replayId, null, null, null, null, copiedLocationChanges));
             SendClanChatMessage(body);
         }
 

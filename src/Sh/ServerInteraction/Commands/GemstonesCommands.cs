@@ -1,15 +1,50 @@
-using Logger = Sh.Utils.Log.Logger;
+using System.Collections.Generic;
+using Sh.Settings;
+using Sh.UnityUI.Dialogs.Gemstones;
+using Sh.UnityUI.Dialogs.Gemstones.ModificationGemstone;
 
 namespace Sh.ServerInteraction
 {
     /// <summary>
-    /// The result of a gemstone modification, which the modification dialog shows. Only logged: that dialog is not in the code.
+    /// Gemstone requests (experience, modification, craft piece diffusion) and the modification's
+    /// result, which goes to the open modification result dialog.
     /// </summary>
     public static class GemstonesCommands
     {
         public static void ProcessGemstoneModificationResponce(Sh.ServerInteraction.BaseResponse baseResponse)
         {
-            Logger.Log("GemstonesCommands.ProcessGemstoneModificationResponce: " + baseResponse.Type);
+            var response = baseResponse.GetExtension(GemstoneModificationResponce.Cmd);
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<ModificationGemstoneResultDialog>(dialog => dialog.ShowResult(response.GemstonesList));
+        }
+
+        public static void SendAddGemstoneExperienceRequest(GemstoneData gemstone, Settings.Resources dustResources, Settings.Resources additionalPrice)
+        {
+            Send(BaseRequest.Types.Type.ADD_GEMSTONE_EXPERIENCE, AddGemstoneExperienceRequest.Cmd,
+                new AddGemstoneExperienceRequest(gemstone.GetPlacement(), dustResources, additionalPrice));
+        }
+
+        public static void SendGemstoneModificationRequest(GemstoneData gemstone, int secondGemstoneIndex, ResourceType? gemScroll)
+        {
+            Send(BaseRequest.Types.Type.GEMSTONE_MODIFICATION, GemstoneModificationRequest.Cmd,
+                new GemstoneModificationRequest(gemstone.GetPlacement(), secondGemstoneIndex, gemScroll));
+        }
+
+        public static void SendStartCraftPieceDefuseRequest(int roomId, Settings.Resources price, IList<DiffuseCraftPiecesRequest.Types.CraftPieceIndex> craftPieces)
+        {
+            Send(BaseRequest.Types.Type.START_CRAFT_PIECE_DIFFUSE, DiffuseCraftPiecesRequest.Cmd,
+                new DiffuseCraftPiecesRequest(roomId, price, craftPieces));
+        }
+
+        public static void SendCompleteCraftPieceDiffuseRequest(int roomId, int? forcePrice)
+        {
+            Send(BaseRequest.Types.Type.COMPLETE_CRAFT_PIECE_DIFFUSE, CompleteCraftPieceDiffuseRequest.Cmd,
+                new CompleteCraftPieceDiffuseRequest(roomId, forcePrice));
+        }
+
+        private static void Send<T>(BaseRequest.Types.Type type, Google.ProtocolBuffers.GeneratedExtensionLite<BaseRequest, T> cmd, T request)
+            where T : Google.ProtocolBuffers.IMessageLite
+        {
+            ServerConnector.Instance.Send(new ExtendedGameRequest<T>(type, cmd, request));
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Sh.ServerInteraction.Proto {
     internal static readonly object Descriptor;
     static Festival() {
       Descriptor = null;
+      global::Sh.ServerInteraction.FestivalCollectionState.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.FestivalContentState, global::Sh.ServerInteraction.FestivalCollectionState>("Sh.ServerInteraction.FestivalCollectionState.ext", global::Sh.ServerInteraction.FestivalContentState.DefaultInstance, null, global::Sh.ServerInteraction.FestivalCollectionState.DefaultInstance, null, global::Sh.ServerInteraction.FestivalCollectionState.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.Settings.ShopFestivalContent.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.FestivalContent, global::Sh.Settings.ShopFestivalContent>("Sh.Settings.ShopFestivalContent.ext", global::Sh.Settings.FestivalContent.DefaultInstance, null, global::Sh.Settings.ShopFestivalContent.DefaultInstance, null, global::Sh.Settings.ShopFestivalContent.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.Settings.TopFestivalContent.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.FestivalContent, global::Sh.Settings.TopFestivalContent>("Sh.Settings.TopFestivalContent.ext", global::Sh.Settings.FestivalContent.DefaultInstance, null, global::Sh.Settings.TopFestivalContent.DefaultInstance, null, global::Sh.Settings.TopFestivalContent.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.Settings.TravelZoneFestivalContent.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.FestivalContent, global::Sh.Settings.TravelZoneFestivalContent>("Sh.Settings.TravelZoneFestivalContent.ext", global::Sh.Settings.FestivalContent.DefaultInstance, null, global::Sh.Settings.TravelZoneFestivalContent.DefaultInstance, null, global::Sh.Settings.TravelZoneFestivalContent.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
@@ -41,6 +42,7 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.FestivalCollectionState.Ext);
       registry.Add(global::Sh.Settings.ShopFestivalContent.Ext);
       registry.Add(global::Sh.Settings.TopFestivalContent.Ext);
       registry.Add(global::Sh.Settings.TravelZoneFestivalContent.Ext);

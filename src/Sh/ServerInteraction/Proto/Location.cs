@@ -12,6 +12,8 @@ namespace Sh.ServerInteraction.Proto {
     internal static readonly object Descriptor;
     static Location() {
       Descriptor = null;
+      global::Sh.ServerInteraction.TrainingRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.TrainingRoomEntry>("Sh.ServerInteraction.TrainingRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.TrainingRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.TrainingRoomEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.SpellUpgradeFactoryRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.SpellUpgradeFactoryRoomEntry>("Sh.ServerInteraction.SpellUpgradeFactoryRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.SpellUpgradeFactoryRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.SpellUpgradeFactoryRoomEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.LivingRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.LivingRoomEntry>("Sh.ServerInteraction.LivingRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.LivingRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.LivingRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ProductionRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.ProductionRoomEntry>("Sh.ServerInteraction.ProductionRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ProductionRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ProductionRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ArsenalRoomEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.RoomEntry, global::Sh.ServerInteraction.ArsenalRoomEntry>("Sh.ServerInteraction.ArsenalRoomEntry.ext", global::Sh.ServerInteraction.RoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ArsenalRoomEntry.DefaultInstance, null, global::Sh.ServerInteraction.ArsenalRoomEntry.ExtFieldNumber, pbd::FieldType.Message);
@@ -22,6 +24,8 @@ namespace Sh.ServerInteraction.Proto {
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.TrainingRoomEntry.Ext);
+      registry.Add(global::Sh.ServerInteraction.SpellUpgradeFactoryRoomEntry.Ext);
       registry.Add(global::Sh.ServerInteraction.LivingRoomEntry.Ext);
       registry.Add(global::Sh.ServerInteraction.ProductionRoomEntry.Ext);
       registry.Add(global::Sh.ServerInteraction.ArsenalRoomEntry.Ext);

@@ -12,6 +12,7 @@ namespace Sh.ServerInteraction {
     internal static readonly object Descriptor;
     static Notifications() {
       Descriptor = null;
+      global::Sh.ServerInteraction.PaymentNotification.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.PaymentNotification>("Sh.ServerInteraction.PaymentNotification.ext", global::Sh.ServerInteraction.Notification.DefaultInstance, null, global::Sh.ServerInteraction.PaymentNotification.DefaultInstance, null, global::Sh.ServerInteraction.PaymentNotification.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.JoinClanRequestDeclinedNotification.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.JoinClanRequestDeclinedNotification>("Sh.ServerInteraction.JoinClanRequestDeclinedNotification.ext", global::Sh.ServerInteraction.Notification.DefaultInstance, null, global::Sh.ServerInteraction.JoinClanRequestDeclinedNotification.DefaultInstance, null, global::Sh.ServerInteraction.JoinClanRequestDeclinedNotification.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.KickedFromClanNotification.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.KickedFromClanNotification>("Sh.ServerInteraction.KickedFromClanNotification.ext", global::Sh.ServerInteraction.Notification.DefaultInstance, null, global::Sh.ServerInteraction.KickedFromClanNotification.DefaultInstance, null, global::Sh.ServerInteraction.KickedFromClanNotification.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.InviteToClanNotification.Ext = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.Notification, global::Sh.ServerInteraction.InviteToClanNotification>("Sh.ServerInteraction.InviteToClanNotification.ext", global::Sh.ServerInteraction.Notification.DefaultInstance, null, global::Sh.ServerInteraction.InviteToClanNotification.DefaultInstance, null, global::Sh.ServerInteraction.InviteToClanNotification.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
@@ -39,6 +40,7 @@ namespace Sh.ServerInteraction {
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.PaymentNotification.Ext);
       registry.Add(global::Sh.ServerInteraction.JoinClanRequestDeclinedNotification.Ext);
       registry.Add(global::Sh.ServerInteraction.KickedFromClanNotification.Ext);
       registry.Add(global::Sh.ServerInteraction.InviteToClanNotification.Ext);

@@ -12,6 +12,9 @@ namespace Sh.ServerInteraction {
     internal static readonly object Descriptor;
     static SystemResponses() {
       Descriptor = null;
+      global::Sh.ServerInteraction.VisitPlayerResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.VisitPlayerResponse>("Sh.ServerInteraction.VisitPlayerResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.VisitPlayerResponse.DefaultInstance, null, global::Sh.ServerInteraction.VisitPlayerResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.GemstoneModificationResponce.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.GemstoneModificationResponce>("Sh.ServerInteraction.GemstoneModificationResponce.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.GemstoneModificationResponce.DefaultInstance, null, global::Sh.ServerInteraction.GemstoneModificationResponce.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.ServerInteraction.InsertRuneResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.InsertRuneResponse>("Sh.ServerInteraction.InsertRuneResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.InsertRuneResponse.DefaultInstance, null, global::Sh.ServerInteraction.InsertRuneResponse.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.AuthorizationResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.AuthorizationResponse>("Sh.ServerInteraction.AuthorizationResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.AuthorizationResponse.DefaultInstance, null, global::Sh.ServerInteraction.AuthorizationResponse.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ChangeServerUrlResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ChangeServerUrlResponse>("Sh.ServerInteraction.ChangeServerUrlResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ChangeServerUrlResponse.DefaultInstance, null, global::Sh.ServerInteraction.ChangeServerUrlResponse.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.ErrorResponse.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.ErrorResponse>("Sh.ServerInteraction.ErrorResponse.cmd", global::Sh.ServerInteraction.BaseResponse.DefaultInstance, null, global::Sh.ServerInteraction.ErrorResponse.DefaultInstance, null, global::Sh.ServerInteraction.ErrorResponse.CmdFieldNumber, pbd::FieldType.Message);
@@ -50,6 +53,9 @@ namespace Sh.ServerInteraction {
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.VisitPlayerResponse.Cmd);
+      registry.Add(global::Sh.ServerInteraction.GemstoneModificationResponce.Cmd);
+      registry.Add(global::Sh.ServerInteraction.InsertRuneResponse.Cmd);
       registry.Add(global::Sh.ServerInteraction.AuthorizationResponse.Cmd);
       registry.Add(global::Sh.ServerInteraction.ChangeServerUrlResponse.Cmd);
       registry.Add(global::Sh.ServerInteraction.ErrorResponse.Cmd);

@@ -12,6 +12,11 @@ namespace Sh.Settings {
     internal static readonly object Descriptor;
     static Item() {
       Descriptor = null;
+      global::Sh.Settings.ChestEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ItemEntry, global::Sh.Settings.ChestEntry>("Sh.Settings.ChestEntry.ext", global::Sh.Settings.ItemEntry.DefaultInstance, null, global::Sh.Settings.ChestEntry.DefaultInstance, null, global::Sh.Settings.ChestEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.CraftPieceEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ItemEntry, global::Sh.Settings.CraftPieceEntry>("Sh.Settings.CraftPieceEntry.ext", global::Sh.Settings.ItemEntry.DefaultInstance, null, global::Sh.Settings.CraftPieceEntry.DefaultInstance, null, global::Sh.Settings.CraftPieceEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.GemstoneItemEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ItemEntry, global::Sh.Settings.GemstoneItemEntry>("Sh.Settings.GemstoneItemEntry.ext", global::Sh.Settings.ItemEntry.DefaultInstance, null, global::Sh.Settings.GemstoneItemEntry.DefaultInstance, null, global::Sh.Settings.GemstoneItemEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.RuneEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ItemEntry, global::Sh.Settings.RuneEntry>("Sh.Settings.RuneEntry.ext", global::Sh.Settings.ItemEntry.DefaultInstance, null, global::Sh.Settings.RuneEntry.DefaultInstance, null, global::Sh.Settings.RuneEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.EquipmentViewEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ItemEntry, global::Sh.Settings.EquipmentViewEntry>("Sh.Settings.EquipmentViewEntry.ext", global::Sh.Settings.ItemEntry.DefaultInstance, null, global::Sh.Settings.EquipmentViewEntry.DefaultInstance, null, global::Sh.Settings.EquipmentViewEntry.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.Settings.EquipmentEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ItemEntry, global::Sh.Settings.EquipmentEntry>("Sh.Settings.EquipmentEntry.ext", global::Sh.Settings.ItemEntry.DefaultInstance, null, global::Sh.Settings.EquipmentEntry.DefaultInstance, null, global::Sh.Settings.EquipmentEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.Settings.StatParameterEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ParameterEntry, global::Sh.Settings.StatParameterEntry>("Sh.Settings.StatParameterEntry.ext", global::Sh.Settings.ParameterEntry.DefaultInstance, null, global::Sh.Settings.StatParameterEntry.DefaultInstance, null, global::Sh.Settings.StatParameterEntry.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.Settings.DamageParameterEntry.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.ParameterEntry, global::Sh.Settings.DamageParameterEntry>("Sh.Settings.DamageParameterEntry.ext", global::Sh.Settings.ParameterEntry.DefaultInstance, null, global::Sh.Settings.DamageParameterEntry.DefaultInstance, null, global::Sh.Settings.DamageParameterEntry.ExtFieldNumber, pbd::FieldType.Message);
@@ -21,6 +26,11 @@ namespace Sh.Settings {
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.Settings.ChestEntry.Ext);
+      registry.Add(global::Sh.Settings.CraftPieceEntry.Ext);
+      registry.Add(global::Sh.Settings.GemstoneItemEntry.Ext);
+      registry.Add(global::Sh.Settings.RuneEntry.Ext);
+      registry.Add(global::Sh.Settings.EquipmentViewEntry.Ext);
       registry.Add(global::Sh.Settings.EquipmentEntry.Ext);
       registry.Add(global::Sh.Settings.StatParameterEntry.Ext);
       registry.Add(global::Sh.Settings.DamageParameterEntry.Ext);

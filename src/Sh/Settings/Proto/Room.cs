@@ -12,12 +12,20 @@ namespace Sh.Settings.Proto {
     internal static readonly object Descriptor;
     static Room() {
       Descriptor = null;
+      global::Sh.Settings.StorageArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.StorageArticle>("Sh.Settings.StorageArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.StorageArticle.DefaultInstance, null, global::Sh.Settings.StorageArticle.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.ThroneRoomArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.ThroneRoomArticle>("Sh.Settings.ThroneRoomArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.ThroneRoomArticle.DefaultInstance, null, global::Sh.Settings.ThroneRoomArticle.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.LivingRoomArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.LivingRoomArticle>("Sh.Settings.LivingRoomArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.LivingRoomArticle.DefaultInstance, null, global::Sh.Settings.LivingRoomArticle.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
+      global::Sh.Settings.SpellFactoryArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.SpellFactoryArticle>("Sh.Settings.SpellFactoryArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.SpellFactoryArticle.DefaultInstance, null, global::Sh.Settings.SpellFactoryArticle.ExtFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.Settings.TrainingRoomArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.TrainingRoomArticle>("Sh.Settings.TrainingRoomArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.TrainingRoomArticle.DefaultInstance, null, global::Sh.Settings.TrainingRoomArticle.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.Settings.ProductionArticle.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.Room, global::Sh.Settings.ProductionArticle>("Sh.Settings.ProductionArticle.ext", global::Sh.Settings.Room.DefaultInstance, null, global::Sh.Settings.ProductionArticle.DefaultInstance, null, global::Sh.Settings.ProductionArticle.ExtFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.Settings.StorageArticle.Ext);
+      registry.Add(global::Sh.Settings.ThroneRoomArticle.Ext);
+      registry.Add(global::Sh.Settings.LivingRoomArticle.Ext);
+      registry.Add(global::Sh.Settings.SpellFactoryArticle.Ext);
       registry.Add(global::Sh.Settings.TrainingRoomArticle.Ext);
       registry.Add(global::Sh.Settings.ProductionArticle.Ext);
     }

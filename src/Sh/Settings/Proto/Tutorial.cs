@@ -26,6 +26,11 @@ namespace Sh.Settings.Proto {
       global::Sh.Settings.TutorialDialogWaitToFinish.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialDialogWaitToFinish>("Sh.Settings.TutorialDialogWaitToFinish.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialDialogWaitToFinish.DefaultInstance, null, global::Sh.Settings.TutorialDialogWaitToFinish.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.Settings.TutorialChangeGameState.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialChangeGameState>("Sh.Settings.TutorialChangeGameState.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialChangeGameState.DefaultInstance, null, global::Sh.Settings.TutorialChangeGameState.ExtFieldNumber, pbd::FieldType.Message);
       global::Sh.Settings.TutorialSwipeGlobalMap.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialSwipeGlobalMap>("Sh.Settings.TutorialSwipeGlobalMap.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialSwipeGlobalMap.DefaultInstance, null, global::Sh.Settings.TutorialSwipeGlobalMap.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.TutorialShowNPC.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialShowNPC>("Sh.Settings.TutorialShowNPC.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialShowNPC.DefaultInstance, null, global::Sh.Settings.TutorialShowNPC.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.TutorialClickRoom.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialClickRoom>("Sh.Settings.TutorialClickRoom.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialClickRoom.DefaultInstance, null, global::Sh.Settings.TutorialClickRoom.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.TutorialShowArrowRoom.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialShowArrowRoom>("Sh.Settings.TutorialShowArrowRoom.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialShowArrowRoom.DefaultInstance, null, global::Sh.Settings.TutorialShowArrowRoom.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.TutorialShowArrowUI.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialShowArrowUI>("Sh.Settings.TutorialShowArrowUI.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialShowArrowUI.DefaultInstance, null, global::Sh.Settings.TutorialShowArrowUI.ExtFieldNumber, pbd::FieldType.Message);
+      global::Sh.Settings.TutorialShowArrowUnit.Ext = new pb::GeneratedExtensionLite<global::Sh.Settings.TutorialAction, global::Sh.Settings.TutorialShowArrowUnit>("Sh.Settings.TutorialShowArrowUnit.ext", global::Sh.Settings.TutorialAction.DefaultInstance, null, global::Sh.Settings.TutorialShowArrowUnit.DefaultInstance, null, global::Sh.Settings.TutorialShowArrowUnit.ExtFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
@@ -44,6 +49,11 @@ namespace Sh.Settings.Proto {
       registry.Add(global::Sh.Settings.TutorialDialogWaitToFinish.Ext);
       registry.Add(global::Sh.Settings.TutorialChangeGameState.Ext);
       registry.Add(global::Sh.Settings.TutorialSwipeGlobalMap.Ext);
+      registry.Add(global::Sh.Settings.TutorialShowNPC.Ext);
+      registry.Add(global::Sh.Settings.TutorialClickRoom.Ext);
+      registry.Add(global::Sh.Settings.TutorialShowArrowRoom.Ext);
+      registry.Add(global::Sh.Settings.TutorialShowArrowUI.Ext);
+      registry.Add(global::Sh.Settings.TutorialShowArrowUnit.Ext);
     }
   }
 }

@@ -88,7 +88,7 @@ namespace Sh.Tourney.States
         public override void DisplayInPrepareDialog(TourneyDialog tourneyDialog)
         {
             Utils.Log.Logger.Warning("TourneyStateActiveUiHelper.DisplayInPrepareDialog autohide");
-            tourneyDialog.Hide(skipAnimation: false);
+            tourneyDialog.Hide(false);
         }
 
         public override void DisplayInActiveDialog(TourneyActiveOrFinishedDialog tourneyDialog)

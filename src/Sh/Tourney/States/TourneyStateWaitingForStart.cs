@@ -1,7 +1,6 @@
 using System;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
-using Sh.Tourney.Tutorial;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Tourney;
 using Sh.UnityUI.Dialogs.Tourney.ActiveOrFinishedScreen;

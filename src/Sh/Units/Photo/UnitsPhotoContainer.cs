@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh.Animations;
 using Sh.ServerInteraction;
-using Sh.UI.Portrait;
 using Sh.Utils.Log;
 using UnityEngine;
 

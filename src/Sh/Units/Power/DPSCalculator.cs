@@ -25,7 +25,7 @@ namespace Sh.Units.Power
 		private DefaultAttackAbilityEntry _attackAbility;
 		private bool _isDefaultAttack;
 
-		public DPSCalculator (Unit unit, IBattleDataProvider dataProvider, bool withoutEquipments)
+		public DPSCalculator (Unit unit, IBattleDataProvider dataProvider, bool withoutEquipments = false)
 		{
 			_dataProvider = dataProvider;
 			_defaultItems = unit.GetDefaultEquipmentContainer().Select(item => item.EquipmentEntry).ToList();

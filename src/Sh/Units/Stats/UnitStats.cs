@@ -48,7 +48,7 @@ namespace Sh.Units.Stats
             _modifiers = new List<UnitStatModifier>();
         }
 
-        public static UnitStats CreateFromBattleUnit (BattleUnit entry, IDataHelperStat statData, DataHelperGemstones gemstonesData)
+        public static UnitStats CreateFromBattleUnit (Sh.ServerInteraction.BattleUnit entry, IDataHelperStat statData, DataHelperGemstones gemstonesData)
         {
 	        // Adds modifiers from the equipment
 

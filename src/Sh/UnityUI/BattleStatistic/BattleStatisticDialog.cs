@@ -7,6 +7,7 @@ using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using EnemyGenerationSettings = Sh.Settings.EnemyGenerationSettings;
+using CrusadeSpell = Sh.Settings.CrusadeSpell;
 
 namespace Sh.UnityUI.BattleStatistic
 {

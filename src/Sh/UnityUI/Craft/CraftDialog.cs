@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh.Checkers;
 using Sh.Rooms;
-using Sh.Serialization;
 using Sh.Settings;
 using static Sh.Settings.CraftRules.Types;
 using static Sh.Settings.Resources.Types;

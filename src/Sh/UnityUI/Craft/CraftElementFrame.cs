@@ -3,7 +3,6 @@ using Sh.Checkers;
 using Sh.Settings;
 using static Sh.Settings.CraftRules.Types;
 using Sh.Storage;
-using Sh.UnityUI.TooltipLogic;
 using Sh.Utils;
 using UnityEngine;
 using UnityEngine.UI;

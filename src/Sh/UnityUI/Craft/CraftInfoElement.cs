@@ -1,4 +1,5 @@
 using Sh.Settings;
+using static Sh.Settings.Resources.Types;
 using static Sh.Settings.CraftRules.Types;
 using Sh.Utils;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataHelpers;
 using Sh.Defence;
 using Sh.ServerInteraction;
 using Sh.Settings;

@@ -5,7 +5,6 @@ using Sh.UnityUI.Dialogs.Components;
 using Sh.UnityUI.Dialogs.ShareToChat;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.ProgressBars;
-using Sh.UnityUI.Rewards;
 using Sh.Utils;
 
 using System.Collections.Generic;

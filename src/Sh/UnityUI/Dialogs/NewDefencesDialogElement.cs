@@ -21,10 +21,10 @@ namespace Sh.UnityUI.Dialogs
         private Text _level;
 
         [SerializeField]
-        private Sh.UnityUI.Palette.Text _winColor;
+        private Palette.Text _winColor;
 
         [SerializeField]
-        private Sh.UnityUI.Palette.Text _loseColor;
+        private Palette.Text _loseColor;
 
         public void Init(NewDefendsResponse.Types.Defend defend)
         {
@@ -36,13 +36,13 @@ namespace Sh.UnityUI.Dialogs
             {
                 case BattleResultType.DEFEAT:
                     _result.text = Localization.Get("LID.NewDefencesDialog.Victory");
-                    _result.color = Sh.UnityUI.Palette.GetColor(_winColor);
+                    _result.color = Palette.GetColor(_winColor);
                     break;
 
                 case BattleResultType.WIN:
                 case BattleResultType.ALL_DEFEAT:
                     _result.text = Localization.Get("LID.NewDefencesDialog.Lose");
-                    _result.color = Sh.UnityUI.Palette.GetColor(_loseColor);
+                    _result.color = Palette.GetColor(_loseColor);
                     break;
 
                 // Unknown results are logged and shown as blank text; the colour keeps whatever it

@@ -160,7 +160,7 @@ namespace Sh.UnityUI.Dialogs
         /// <summary>
         /// Portal levels have no boss rewards; this logs and returns null.
         /// </summary>
-        public IList<RewardInfoFromDescription> GetBossRewardsList()
+        public IList<ServerInteraction.RewardInfoFromDescription> GetBossRewardsList()
         {
             Sh.Utils.Log.Logger.Error("PortalTravelInfoController.GetBossRewardsList unexpected function call!");
             return null;

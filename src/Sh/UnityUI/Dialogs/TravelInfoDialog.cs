@@ -46,6 +46,11 @@ namespace Sh.UnityUI.Dialogs
             Init(new PortalTravelInfoController(level));
         }
 
+        public void InitDuel(ServerInteraction.DuelBidInfoResponse info, System.Action onGo)
+        {
+            Init(new DuelTravelInfoController(info, onGo));
+        }
+
         private void Init(ITravelInfoController controller)
         {
             _controller = controller;

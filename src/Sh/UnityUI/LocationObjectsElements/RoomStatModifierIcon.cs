@@ -1,6 +1,5 @@
 using System;
 using Sh.Settings;
-using Sh.UI.Sprites;
 using UnityEngine;
 
 namespace Sh.UnityUI.LocationObjectsElements

@@ -253,7 +253,7 @@ namespace Sh.UnityUI.Offer
 
 			TextPlace place = new TextPlace(CellSize.CELL_SIZE_SMALL, new CellPosition(3, 2), new CellPosition(3, 6));
 
-			TextScheme offerSchemeDescription = new TextScheme(schemeDescription[0].Text, TextAnchor.UPPER_LEFT, place);
+			TextScheme offerSchemeDescription = new TextScheme(schemeDescription[0].Text, OfferWindowScheme.Types.TextAnchor.UPPER_LEFT, place);
 
 			SetDescription(new List<TextScheme>{ offerSchemeDescription });
 		}
@@ -407,7 +407,7 @@ namespace Sh.UnityUI.Offer
 		/// </summary>
 		public void SetCustomDisplay(IOfferCustomDisplayData customDisplayData)
 		{
-			var resource = Resources.Load<AbstractOfferCustomDisplay>(customDisplayData.GetPrefabPath());
+			var resource = UnityEngine.Resources.Load<AbstractOfferCustomDisplay>(customDisplayData.GetPrefabPath());
 			if (resource == null)
 			{
 				Log.Logger.Error("Offer custom display is null!");

@@ -30,7 +30,7 @@ namespace Sh.UnityUI.Offer
 		public void Init(TextScheme descriptionScheme, string localizedText)
 		{
 			_textLabbel.text = localizedText;
-			_textLabbel.alignment = descriptionScheme.Anchor;
+			_textLabbel.alignment = (UnityEngine.TextAnchor) descriptionScheme.Anchor;
 			_textHolder.SetParent(_grid.GetCell(descriptionScheme.Place.Size, descriptionScheme.Place.UpperLeftPosition), false);
 			_textHolder.anchoredPosition = Vector2.zero;
 			_textHolder.sizeDelta = _grid.GetSizeDelta(descriptionScheme.Place);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh.Offers;
 using Sh.Offers.Logic;
-using Sh.UnityUI.Components;
 using Sh.UnityUI.Dialogs.Offer;
 using Sh.UI;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Scripts.ResourceLoading;
 using Sh.Portal;
 using Sh.ResourceLoading;
 using Sh.ResourceLoading.Icons;

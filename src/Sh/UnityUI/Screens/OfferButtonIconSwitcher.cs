@@ -79,7 +79,7 @@ namespace Sh.UnityUI.Screens
             if (Main.Instance.Session.ClanManager.IsPlayerInClan())
                 emblemView.Init(Main.Instance.Session.ClanManager.GetPlayerClan().Emblem);
             else
-                emblemView.Init(new ClanEmblem(colorIndex:1, emblemFrameIndex:3, emblemIconIndex:11, emblemIconColorIndex:102));
+                emblemView.Init(new ClanEmblem(_backId:1, _frameId:3, _iconId:11, _iconColorId:102));
         }
 
         private void OnDestroy()

@@ -1,7 +1,6 @@
 using System;
 using Sh.Location;
 using Sh.Settings;
-using Sh.Settings.Upgrade;
 using Sh.Utils;
 using UnityEngine;
 using Logger = Sh.Utils.Log.Logger;

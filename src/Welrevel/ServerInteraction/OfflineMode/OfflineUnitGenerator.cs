@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Sh.Animations;
 using Sh.Extensions;
-using Sh.Restrictions.Tags;
 using Sh.ServerInteraction.OfflineMode.Generators;
 using Sh.Settings;
 using Sh.Utils;
@@ -11,6 +10,7 @@ using Sh.Units;
 using Sh.Units.Stats;
 
 using UnityEngine;
+using UnitStatValue = Sh.Settings.UnitStatValue;
 
 namespace Sh.ServerInteraction.OfflineMode {
     using Unit = Sh.Units.Unit;

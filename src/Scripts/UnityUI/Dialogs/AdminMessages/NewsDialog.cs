@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Sh;
-using Sh.DeviceUtils;
+using static Sh.DeviceUtils;
 using Sh.News;
 using Sh.ServerInteraction;
 using Sh.UI;

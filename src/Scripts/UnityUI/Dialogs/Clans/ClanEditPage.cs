@@ -4,12 +4,12 @@ using Sh.Clans;
 using Sh.ClientCore.Scripts.UnityUI.Dialogs.Clans.Roles;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.ResourceSystem;
 using Sh.UI;
 using Sh.UnityUI.Dialogs.Clans;
 
 using UnityEngine;
 using UnityEngine.UI;
+using Locale = Sh.Settings.Locale;
 
 namespace Scripts.UnityUI.Dialogs.Clans {
 	public class ClanEditPage : AbstractClanPage {

@@ -4,7 +4,6 @@ using Sh;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UI;
-using Sh.Settings.ResourceSystem;
 
 namespace Scripts.UnityUI.Dialogs.Clans {
 	/// <summary>

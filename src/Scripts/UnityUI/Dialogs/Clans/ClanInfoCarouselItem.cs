@@ -4,7 +4,6 @@ using Sh;
 using Sh.Clans;
 using Sh.UI;
 using Sh.UnityUI;
-using Sh.Settings.ResourceSystem;
 using Sh.UnityUI.Dialogs.Clans;
 
 namespace Scripts.UnityUI.Dialogs.Clans {

@@ -9,6 +9,7 @@ namespace Scripts.UnityUI.Dialogs.Clans
     using UnityEngine;
     using Sh.Clans;
     using Log = Sh.Utils.Log;
+    using Locale = Sh.Settings.Locale;
 
     /// <summary>
     /// Editable clan settings used both for creating a clan and for editing an existing one.

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Sh.ClanManagement;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.ClanSquadsInfo.Types;
 using Sh.Utils.Log;
 
 namespace Sh.Clans.ClanWars.MapInfo

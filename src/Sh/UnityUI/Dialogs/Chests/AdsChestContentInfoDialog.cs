@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Sh.Raids.Companions;
 using Sh.Rewards;
 using Sh.Settings;
 using Sh.UI;
 using Sh.UnityUI.ProgressBars;
-using Sh.UnityUI.ScrollSnap;
-using Sh.UnityUI.View;
 using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,10 +1,7 @@
 using System.Collections;
 using Facebook.Unity;
 using Scripts.UnityUI.Dialogs.Clans;
-using Scripts.UnityUI.ScreensGui.LeadersScreen.InfoDialogs;
 using Sh.Clans.ClanWars;
-using Sh.Clans.ClanWars.LogPick;
-using Sh.Clans.Settings;
 using Sh.ResourceLoading.Icons;
 using Sh.UI;
 using Sh.UnityUI.Dialogs.ClanWars.ResourcePanel;

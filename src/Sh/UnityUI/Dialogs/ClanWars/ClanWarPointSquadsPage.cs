@@ -4,7 +4,6 @@ using Scripts.UnityUI.Dialogs.Clans;
 using Sh.Clans;
 using Sh.Clans.ClanWars;
 using Sh.ServerInteraction;
-using Sh.UnityUI.Dialogs.ClanWars.ClanWarPointInfoDialog;
 using Sh.UnityUI.Dialogs.ClanWars.Squads;
 
 using UnityEngine;

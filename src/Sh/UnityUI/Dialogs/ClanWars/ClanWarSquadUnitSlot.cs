@@ -6,7 +6,6 @@ using UnityEngine.UI;
 
 namespace Sh.UnityUI.Dialogs.ClanWars
 {
-	using Sh.Analytics.Data;
 	using Sh.UnityUI.Dialogs.ClanWars.Squads;
 
 	/// <summary>

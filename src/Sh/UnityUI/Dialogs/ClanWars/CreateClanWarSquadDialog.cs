@@ -350,7 +350,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
         public void OnAddDiamondClick()
         {
             Main.Instance.GuiManager.CloseActiveDialogs();
-            Game.Instance.Location.SetState<MainStateShop>(new MainStateShop(CategoryType.DIAMOND_CATEGORY));
+            Game.Instance.Location.SetState(new MainStateShop(CategoryType.DIAMOND_CATEGORY));
         }
     }
 }

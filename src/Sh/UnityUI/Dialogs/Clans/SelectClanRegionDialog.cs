@@ -4,10 +4,11 @@ using System.Linq;
 using Scripts.UnityUI.Dialogs.Clans;
 using Sh.Settings;
 using UnityEngine;
-using Locale = Sh.Settings.Locale;
 
 namespace Sh.UnityUI.Dialogs.Clans
 {
+    using Locale = Sh.Settings.Locale;
+
     /// <summary>
     /// The list of regions (locales) a clan can belong to; the current one is marked and a click
     /// hands the chosen one back.

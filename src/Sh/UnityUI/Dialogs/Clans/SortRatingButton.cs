@@ -5,6 +5,16 @@ namespace Sh.UnityUI.Dialogs.Clans
 {
     public class SortRatingButton : MonoBehaviour
     {
+        /// <summary>
+        /// The sort buttons of a members list, in the order they stand in their array.
+        /// </summary>
+        public enum ButtonsTypes
+        {
+            Rating,
+            Score,
+            Donations
+        }
+
         [SerializeField]
         private Image _backImage;
         [SerializeField]

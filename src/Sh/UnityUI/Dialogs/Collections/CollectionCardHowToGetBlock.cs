@@ -1,4 +1,3 @@
-using Sh.UnityUI.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

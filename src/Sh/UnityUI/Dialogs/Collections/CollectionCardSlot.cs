@@ -5,7 +5,6 @@ using Sh.ResourceLoading.Icons;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UnityUI.GuiSystem;
-using Sh.UnityUI.Main.Sounds;
 using UnityEngine;
 using UnityEngine.U2D;
 using UnityEngine.UI;

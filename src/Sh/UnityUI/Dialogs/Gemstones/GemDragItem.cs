@@ -1,6 +1,5 @@
 using Sh.Audio;
 using Sh.UnityUI.Dialogs.Gemstones.Tooltip;
-using Sh.UnityUI.Navigation.Binding;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -15,8 +15,7 @@ namespace Sh.UnityUI.Dialogs.News
     {
         public readonly LockableVoidEvent ChangedEvent = new LockableVoidEvent();
 
-        private readonly List<AdminMessagesResponse.Types.AdminMessageEntry> _adminMessages =
-            new List<AdminMessagesResponse.Types.AdminMessageEntry>();
+        private readonly List<NewsState> _adminMessages = new List<NewsState>();
 
         private readonly CustomNewsAggregator _customNews;
 
@@ -29,20 +28,28 @@ namespace Sh.UnityUI.Dialogs.News
         public void SetAdminMessages(IList<AdminMessagesResponse.Types.AdminMessageEntry> messages)
         {
             _adminMessages.Clear();
-            _adminMessages.AddRange(messages);
+            _adminMessages.AddRange(messages.Select(entry => new NewsState(entry)));
             ChangedEvent.Call();
         }
 
         public int GetNonReadNewsCount()
         {
-            return _adminMessages.Count(e => !e.IsRead) + _customNews.Messages.Count(m => !m.WasRead && !m.IsExpired());
+            return _adminMessages.Count(m => !m.WasRead && !m.IsExpired()) + _customNews.Messages.Count(m => !m.WasRead && !m.IsExpired());
         }
 
         public void ShowNews()
         {
             var dialog = Main.Instance.GuiManager.ShowDialog<NewsDialog>();
-            // The session's own news are personal messages: they go to the mail tab.
-            dialog.Init(new List<INewsMessage>(_customNews.Messages), new List<INewsMessage>(), new List<INewsMessage>(), ChangedEvent.Call);
+            // The session's own news are personal messages: they go to the mail tab with the admin mail.
+            var mails = new List<INewsMessage>(_customNews.Messages);
+            mails.AddRange(GetAdminMessages(AdminMessage.Types.Category.MESSAGE));
+            dialog.Init(mails, GetAdminMessages(AdminMessage.Types.Category.NEWS), GetAdminMessages(AdminMessage.Types.Category.FEATURE), ChangedEvent.Call);
+            dialog.ShowOnCategory(AdminMessage.Types.Category.MESSAGE);
+        }
+
+        private List<INewsMessage> GetAdminMessages(AdminMessage.Types.Category category)
+        {
+            return _adminMessages.Where(m => m.GetCategory() == category).Cast<INewsMessage>().ToList();
         }
 
         public void Dispose()

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Sh.Rooms.SpellFactory;
 using Sh.Settings;
-using Sh.Settings.SpellFactory;
 
 namespace Sh.UnityUI.Dialogs.SpellFactories
 {

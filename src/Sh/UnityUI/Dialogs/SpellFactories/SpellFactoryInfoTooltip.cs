@@ -4,7 +4,7 @@ using Sh.Rooms.SpellFactory;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.OfflineMode.Generators;
 using Sh.Settings;
-using Sh.Settings.LocationFeature.Types;
+using static Sh.Settings.LocationFeature.Types;
 using Sh.UI;
 using Sh.UnityUI.GuiSystem;
 using UnityEngine;
@@ -301,7 +301,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 		public void InitForUpgrade(Spell spell, SpellUpgradeFactoryRoom room)
 		{
 			_buildLayout.gameObject.SetActive(true);
-			_slot.InitAsInfo(spell, isUnlocked: true);
+			_slot.InitAsInfo(spell, false, false);
 			_spellName.text = Localization.Get(spell.Name);
 			int spellGrade = room.GetSpellGrade(spell);
 			_spellGrade.text = Localization.Get("LID.SpellFactoryDialog.Level", spellGrade);
@@ -451,7 +451,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			InitAsInfo(DataHelper.Spells.GetSpellProvider(spell.Id), grade, usedInBattle);
 		}
 
-		public void InitAsInfo(CrusadeSpell crusadeSpell, int grade)
+		public void InitAsInfo(Settings.CrusadeSpell crusadeSpell, int grade)
 		{
 			// Portal spells show a fixed count of 1 in the slot.
 			_slot.InitAsPortalSpell(crusadeSpell.Icon, 1);

@@ -1,6 +1,5 @@
 using Sh.Tourney;
 using Sh.Tourney.Seasons;
-using Sh.UI.LayoutUtils;
 using Sh.Utils.Log;
 using Sh.UnityUI.Dialogs.Tourney;
 using UnityEngine;

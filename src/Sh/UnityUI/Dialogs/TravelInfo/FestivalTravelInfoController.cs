@@ -130,7 +130,7 @@ namespace Sh.UnityUI.Dialogs.TravelInfo
                     {
                         if (_unitInfoDialog == null)
                             _unitInfoDialog = Main.Instance.GuiManager.ShowDialog<UnitInfoDialog>();
-                        _unitInfoDialog.InitOnlyView(u, lockInteractable: false, otherUnits: _enemies);
+                        _unitInfoDialog.InitOnlyView(u, false, _enemies);
                     });
                     enemies.Add(slot.gameObject);
                 }

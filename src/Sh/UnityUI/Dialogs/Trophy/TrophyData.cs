@@ -3,7 +3,6 @@ using System.Linq;
 using Sh.Settings;
 using Sh.Trophy;
 using TrophyGrade = Sh.Settings.Trophy.Types.TrophyGrade;
-using Sh.UnityUI.Utils;
 using Sh.Utils;
 using UnityEngine;
 

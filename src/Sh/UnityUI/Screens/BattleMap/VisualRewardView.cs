@@ -1,7 +1,5 @@
-using Sh.Restrictions.Interfaces;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs.Components;
-using Sh.UnityUI.Dialogs.Components.AchievementComponentWrappers;
 using UnityEngine;
 using UnityEngine.UI;
 

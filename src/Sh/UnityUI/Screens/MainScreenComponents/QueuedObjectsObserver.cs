@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using Sh.Location.Queue;
 using Sh.Location.QueuedObjectsManagement;
 using Sh.ResourceLoading.Icons;
-using Sh.ResourceLoading.Icons.Rewards.RewardIcons;
 using Sh.Settings;
 using Sh.Tutorials;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Scripts.UnityUI.Dialogs.Shop;
 using Sh.Rooms;
 using Sh.Rooms.HelpingComponents;
 using Sh.Settings;

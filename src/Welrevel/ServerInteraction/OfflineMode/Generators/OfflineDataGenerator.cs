@@ -5,7 +5,6 @@ using Google.ProtocolBuffers;
 using Sh.Extensions;
 using Sh.Settings;
 using Sh.Utils.Log;
-using Sh.Utils.Placeholder;
 
 
 namespace Sh.ServerInteraction.OfflineMode.Generators {

@@ -7,7 +7,6 @@ using static Sh.Settings.Achievement.Types;
 using Sh.UI;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.ProgressBars;
-using Sh.UnityUI.Toast;
 using Sh.Utils.Log;
 using UnityEngine;
 using UnityEngine.UI;

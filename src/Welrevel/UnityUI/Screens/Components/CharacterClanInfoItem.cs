@@ -1,5 +1,5 @@
 using Sh.Extensions;
-using Sh.Scripts.UnityUI.Dialogs.Clans;
+using Scripts.UnityUI.Dialogs.Clans;
 using static Sh.ServerInteraction.ClanInfo.Types;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System.Collections;
 using Sh.ResourceLoading.Icons;
-using Sh.WebClient.ConsoleCommands;
 using UnityEngine;
 using UnityEngine.UI;
 

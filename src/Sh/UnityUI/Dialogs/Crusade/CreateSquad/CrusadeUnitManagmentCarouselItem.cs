@@ -3,7 +3,6 @@ using System.Linq;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs;
 using Sh.UnityUI.Dialogs.Components;
-using Sh.Utils.Temp;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataModels.Common;
 using JetBrains.Annotations;
 using Sh.Settings;
 using Sh.UnityUI;

@@ -111,7 +111,7 @@ namespace Sh.UnityUI.Dialogs.Gemstones.ModificationGemstone
             return true;
         }
 
-        public override void PrepareInfoTooltip(Tourney.SimpleTooltipWithHeaderLeftAligned tooltip)
+        public override void PrepareInfoTooltip(global::Sh.UnityUI.Dialogs.Tourney.SimpleTooltipWithHeaderLeftAligned tooltip)
         {
             tooltip.Init(Localization.Get("LID.GemstonesDialog.ModificationGemstones.Tooltip.Caption"), Localization.Get("LID.GemstonesDialog.ModificationGemstones.Tooltip.Text"));
         }

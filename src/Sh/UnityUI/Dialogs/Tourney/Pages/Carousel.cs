@@ -8,7 +8,6 @@ using System.Linq;
 using TourneySeasonReward = Sh.Settings.TourneySeason.Types.TourneySeasonReward;
 using Scripts.UnityUI.Dialogs.AdminMessages;
 using Sh.UI;
-using Sh.UnityEngineWrapper;
 using Scripts.UnityUI;
 using Scripts.UnityUI.Dialogs.Clans;
 using Object = UnityEngine.Object;

@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
-using Scripts.UI.Desaturations;
 using Sh;
 using Sh.Data;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Settings.TourneySettings.Types;
+using static Sh.Settings.TourneySettings.Types;
 using Sh.Tourney;
 using Sh.UI;
 using Sh.UnityUI.Dialogs.Inventory;

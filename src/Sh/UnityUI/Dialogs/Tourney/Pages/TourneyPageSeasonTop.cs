@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Sh.Settings;
-using Sh.Settings.TourneySeason.Types;
+using static Sh.Settings.TourneySeason.Types;
 using Sh.Tourney;
 using Sh.Tourney.Seasons;
 using UnityEngine;

@@ -1,11 +1,9 @@
 using System.Collections;
 using Facebook.Unity;
 using Sh.ServerInteraction;
-using Sh.ServerInteraction.Requests;
-using Sh.Tourney.Registrations;
 using Sh.Tourney.States;
+using TourneyStateWaitingForStart = Sh.Tourney.States.TourneyStateWaitingForStart;
 using Sh.UI;
-using Sh.UnityEngineWrapper;
 using Sh.UnityUI.Tutorial;
 using Sh.Utils;
 using UnityEngine;

@@ -2,7 +2,6 @@ using Scripts.UnityUI.Dialogs.AdminMessages;
 using Scripts.UnityUI.Dialogs.Clans;
 using Sh.Tourney.Seasons;
 using Sh.UI;
-using Sh.UnityEngineWrapper;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System.Linq;
 using Scripts.UnityUI.Dialogs.AdminMessages;
 using Sh.Settings;
 using TourneySeasonReward = Sh.Settings.TourneySeason.Types.TourneySeasonReward;
-using Sh.UnityEngineWrapper;
 using UnityEngine;
 using UnityEngine.UI;
 

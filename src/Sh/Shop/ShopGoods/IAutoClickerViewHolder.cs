@@ -1,0 +1,10 @@
+namespace Sh.Shop.ShopGoods
+{
+    /// <summary>
+    /// A good that can describe the auto clicker it gives.
+    /// </summary>
+    public interface IAutoClickerViewHolder
+    {
+        IAutoClickerGoodViewData GetAutoClickerViewData();
+    }
+}

@@ -1,9 +1,0 @@
-namespace Sh.UnityUI.Dialogs
-{
-    /// <summary>
-    /// Info dialog of a barracks: its description and its capacity against the top grade's.
-    /// </summary>
-    public class BarracksInfoDialog : RoomCapacityInfoDialog
-    {
-    }
-}

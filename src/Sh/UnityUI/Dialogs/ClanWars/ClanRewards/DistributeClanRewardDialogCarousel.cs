@@ -1,0 +1,6 @@
+namespace Sh.UnityUI.Dialogs.ClanWars.ClanRewards
+{
+    public class DistributeClanRewardDialogCarousel : BaseCarousel<DistributeClanRewardDialogCarouselItemData, DistributeClanRewardDialogCarouselItem>
+    {
+    }
+}

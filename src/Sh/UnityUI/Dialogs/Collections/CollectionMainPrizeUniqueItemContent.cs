@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Sh.UnityUI.Dialogs.Collections
+{
+    public class CollectionMainPrizeUniqueItemContent : MonoBehaviour { }
+}

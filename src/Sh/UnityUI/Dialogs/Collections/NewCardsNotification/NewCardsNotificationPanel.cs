@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Sh.UnityUI.Dialogs.Collections.NewCardsNotification
+{
+    public class NewCardsNotificationPanel : MonoBehaviour { }
+}

@@ -1,0 +1,4 @@
+namespace Sh.UnityUI.Dialogs.CommanderPath
+{
+    public class CommanderPathDialog : BaseDialog { }
+}

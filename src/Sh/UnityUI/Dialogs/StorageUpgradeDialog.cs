@@ -1,9 +1,0 @@
-namespace Sh.UnityUI.Dialogs
-{
-    /// <summary>
-    /// Upgrade dialog of a storage (or, for a room of another kind shown with it, its units): its capacity now, at the next grade and at the top one.
-    /// </summary>
-    public class StorageUpgradeDialog : ProgressUpgradeRoomDialog
-    {
-    }
-}

@@ -1,0 +1,4 @@
+namespace Sh.UnityUI
+{
+    public class FakeSocialLikesTooltip : BaseTooltip { }
+}

@@ -1,0 +1,146 @@
+// Stand-in for the game's server (not the real product): the portal event this server runs, its
+// settings section, and the portal requests, answered from a small state of the players.
+using System.Collections.Generic;
+
+namespace Server
+{
+    public partial class GameServer
+    {
+        // BaseRequest.Types.Type
+        private const int RequestGetPortal = 138;
+        private const int RequestGetFirstPortalLevelWins = 139;
+        private const int RequestGetPortalFarmersTop = 142;
+        private const int RequestBuyPortalShopGood = 140;
+        // BaseResponse.Types.Type
+        private const int ResponsePortalLevelWins = 230;
+        private const int ResponsePortalState = 232;
+        private const int ResponsePortalTopRating = 233;
+        // Extension fields
+        private const int PortalResponseField = 236;
+        private const int FirstPortalLevelWinsResponseField = 942;
+        private const int PortalFarmersTopResponseField = 943;
+        private const int PortalShopGoodIdRequestField = 706;
+        private const int PortalRewardListGoodField = 116;
+        // ShopGood.Types.Type, CategoryType, ResourceType
+        private const int PortalShopGoodRewardList = 16;
+        private const int PortalShopCategory = 6;
+        private const int PortalSoul = 8;
+        // Settings sections (field numbers of the package)
+        private const int PortalSection = 63;
+        private const int TourneySection = 76;
+
+        // The portal this server runs: three levels, open from the player's first location for
+        // six days of battles and a day of shop; its resource allows this many points.
+        public const int PortalLevelsCount = 3;
+        private const int PortalBattleSeconds = 6 * 24 * 3600;
+        private const int PortalShopSeconds = 24 * 3600;
+        private const int PortalResourceLimit = 1000;
+        // The portal shop's one good: food for souls.
+        public const int PortalShopGoodId = 9001;
+        public const int PortalShopGoodSouls = 50;
+        private const int PortalShopGoodFood = 300;
+
+        /// <summary>
+        /// The answers to a portal request, or null when the request is none of them.
+        /// </summary>
+        private List<WireWriter> AnswerPortal(Player player, int type, int number, WireMessage request)
+        {
+            switch (type)
+            {
+                case RequestGetPortal:
+                    return new List<WireWriter> { PortalState(player, number) };
+                case RequestGetFirstPortalLevelWins:
+                    return new List<WireWriter> { Header(ResponsePortalLevelWins, number).Message(FirstPortalLevelWinsResponseField, new WireWriter()
+                            .Message(1, new WireWriter())) };
+                case RequestGetPortalFarmersTop:
+                    return new List<WireWriter> { PortalFarmersTop(number) };
+                case RequestBuyPortalShopGood:
+                    return new List<WireWriter> { BuyPortalShopGood(player, number, request.GetMessage(PortalShopGoodIdRequestField)) };
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The portal as the player sees it: open since the festival start, the first level open
+        /// and each next one once the one before is done (no level is done on this server).
+        /// </summary>
+        private WireWriter PortalState(Player player, int number)
+        {
+            int open = GetLottery(player).FestivalStart - 60;
+            WireWriter portal = new WireWriter()
+                    .Int(1, open)
+                    .Message(2, new WireWriter().Int(1, 0).Int(2, PortalResourceLimit))
+                    .Int(3, open + PortalBattleSeconds)
+                    .Int(4, 0);
+            for (int level = 1; level <= PortalLevelsCount; level++)
+            {
+                portal.Message(7, new WireWriter().Int(1, level).Int(2, 0).Bool(3, level == 1).Bool(4, false));
+            }
+            portal.Int(10, ThroneGrade(player)).Message(11, new WireWriter());
+            return Header(ResponsePortalState, number).Message(PortalResponseField, portal);
+        }
+
+        /// <summary>
+        /// Every player of this server, with the portal points each has scored (none here).
+        /// </summary>
+        private WireWriter PortalFarmersTop(int number)
+        {
+            WireWriter characters = new WireWriter();
+            WireWriter top = new WireWriter();
+            foreach (Player player in _playersByDevice.Values)
+            {
+                characters.Message(1, new WireWriter().Message(1, new WireWriter()
+                        .Int(1, player.GameId).String(2, player.Name).Int(3, 1).Int(4, 0).Int(5, ThroneGrade(player))));
+                top.Message(2, new WireWriter().Int(1, player.GameId).Int(2, 0));
+            }
+            return Header(ResponsePortalTopRating, number).Message(PortalFarmersTopResponseField, top.Message(1, characters));
+        }
+
+        /// <summary>
+        /// The portal shop's good is paid in souls from the player's resources and brings its food.
+        /// </summary>
+        private WireWriter BuyPortalShopGood(Player player, int number, WireMessage request)
+        {
+            int goodId = request != null ? (int) request.GetInt(1) : 0;
+            int souls;
+            GetLocation(player).Resources.TryGetValue(PortalSoul, out souls);
+            if (goodId != PortalShopGoodId || souls < PortalShopGoodSouls)
+            {
+                return Error(number, "portal shop good " + goodId + " can not be bought");
+            }
+            GetLocation(player).Add(PortalSoul, -PortalShopGoodSouls);
+            GetLocation(player).Add(LotteryResource, PortalShopGoodFood);
+            return Header(ResponseStatus, number);
+        }
+
+        /// <summary>
+        /// The portal's settings (its levels, shop of one good, and top) and the tourney's (an empty shop
+        /// and seasons), for the settings package.
+        /// </summary>
+        private static void WritePortalSettings(WireWriter package)
+        {
+            WireWriter portal = new WireWriter();
+            for (int level = 1; level <= PortalLevelsCount; level++)
+            {
+                portal.Message(1, new WireWriter().Int(1, level).Int(2, 50 * level).String(3, "portal_level_" + level).Int(8, 100 * level));
+            }
+            portal.Int(2, PortalLevelsCount)
+                    .Int(3, 7 * 24 * 3600)
+                    .Int(4, PortalBattleSeconds)
+                    .Int(5, PortalShopSeconds)
+                    .Int(6, 1)
+                    .Message(7, new WireWriter().Int(1, 10))
+                    .Message(8, new WireWriter().Message(1, new WireWriter()
+                            .String(1, "LID.Portal.Shop.Category.Main")
+                            .Message(2, new WireWriter()
+                                    .Int(1, PortalShopGoodId)
+                                    .Int(2, PortalShopGoodRewardList)
+                                    .Message(3, new WireWriter().Message(1, new WireWriter().Int(1, PortalSoul).Int(2, PortalShopGoodSouls)))
+                                    .Int(4, PortalShopCategory)
+                                    .Message(PortalRewardListGoodField, new WireWriter().Message(1, new LotteryPrize(0, 0, LotteryResource, PortalShopGoodFood).Reward())))));
+            package.Message(PortalSection, portal);
+            package.Message(TourneySection, new WireWriter().Message(2, new WireWriter()).Message(3, new WireWriter()));
+        }
+    }
+}

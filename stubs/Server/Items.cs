@@ -1,0 +1,137 @@
+// Stand-in for the game's server (not the real product): the shop's goods and chests in the
+// settings package, and the shop and chest requests, answered from each player's location state.
+using System.Collections.Generic;
+
+namespace Server
+{
+    public partial class GameServer
+    {
+        // Settings sections (field numbers of the package)
+        private const int ShopSection = 2;
+        private const int DiamondsSection = 37;
+        private const int RewardPacksSection = 38;
+        private const int ChestsSection = 137;
+        // BaseRequest.Types.Type
+        private const int RequestOpenChest = 27;
+        private const int RequestBuyChest = 43;
+        // BaseResponse.Types.Type
+        private const int ResponseOpenChest = 227;
+        // Extension fields
+        private const int ShopGoodIdRequestField = 706;
+        private const int OpenChestRequestField = 171;
+        private const int OpenChestResponseField = 206;
+        private const int ChestGoodField = 102;
+        private const int DiamondGoodField = 103;
+        // ShopGood.Types.Type, CategoryType
+        private const int ShopGoodChest = 2;
+        private const int ShopGoodDiamond = 3;
+        private const int CategoryChest = 4;
+        private const int CategoryDiamond = 5;
+        // The stand-in's shop: a wooden chest for gold that gives gold, and a diamond pack sold for
+        // real money (the store stand-in answers it unpaid).
+        public const int ChestGoodId = 1;
+        public const int DiamondGoodId = 2;
+        public const int WoodenChestId = 1;
+        public const int WoodenChestRewardPackId = 1;
+        public const int WoodenChestPriceGold = 100;
+        public const int WoodenChestRewardGold = 150;
+        public const int DiamondPackId = 1;
+        public const int DiamondPackDiamonds = 100;
+
+        /// <summary>
+        /// The shop (goods and categories), the chest with its reward pack, and the diamond pack.
+        /// </summary>
+        public static void WriteItemsSettings(WireWriter package)
+        {
+            package.Message(ShopSection, new WireWriter()
+                    .Message(1, new WireWriter()
+                            .Int(1, ChestGoodId)
+                            .Int(2, ShopGoodChest)
+                            .Message(3, ItemsResources(LocationGold, WoodenChestPriceGold))
+                            .Int(4, CategoryChest)
+                            .Message(ChestGoodField, new WireWriter().Int(1, WoodenChestId).String(2, "LID.Chest.Wooden")))
+                    .Message(1, new WireWriter()
+                            .Int(1, DiamondGoodId)
+                            .Int(2, ShopGoodDiamond)
+                            .Int(4, CategoryDiamond)
+                            .Message(DiamondGoodField, new WireWriter().Int(1, DiamondPackId)))
+                    .Message(2, new WireWriter().Int(1, CategoryChest).String(2, "LID.Shop.Category.Chests"))
+                    .Message(2, new WireWriter().Int(1, CategoryDiamond).String(2, "LID.Shop.Category.Diamonds")));
+            // Sh.Settings.Chest: id 1, name 2, description 3, icon 5, reward pack 6.
+            package.Message(ChestsSection, new WireWriter()
+                    .Int(1, WoodenChestId)
+                    .String(2, "LID.Chest.Wooden")
+                    .String(3, "LID.Chest.Wooden.Description")
+                    .String(5, "chestWooden")
+                    .Int(6, WoodenChestRewardPackId));
+            // ReusableRewardPack: id 1, pack 2 (elements 1: reward 1, weight 6).
+            package.Message(RewardPacksSection, new WireWriter()
+                    .Int(1, WoodenChestRewardPackId)
+                    .Message(2, new WireWriter().Message(1, new WireWriter()
+                            .Message(1, GoldReward(WoodenChestRewardGold))
+                            .Int(6, 1))));
+            // Sh.Settings.Diamond: id 1, name 2, icon 3, value 6, skus 7 (price 1, android 2, ios 3, steam 4).
+            package.Message(DiamondsSection, new WireWriter()
+                    .Int(1, DiamondPackId)
+                    .String(2, "LID.Diamonds.Pack.Small")
+                    .String(3, "diamondGrade1")
+                    .Message(6, ItemsResources(LocationDiamond, DiamondPackDiamonds))
+                    .Message(7, new WireWriter()
+                            .Float(1, 0.99f)
+                            .String(2, "diamonds.small")
+                            .String(3, "diamonds.small")
+                            .String(4, "diamonds.small")));
+        }
+
+        /// <summary>
+        /// The answers to a shop or chest request, or null when the request is none of them.
+        /// </summary>
+        private List<WireWriter> AnswerItems(Player player, int type, int number, WireMessage request)
+        {
+            PlayerLocation state = GetLocation(player);
+            switch (type)
+            {
+                case RequestBuyChest:
+                    WireMessage good = request.GetMessage(ShopGoodIdRequestField);
+                    if (good == null || good.GetInt(1) != ChestGoodId)
+                    {
+                        return Fail(number, "no such chest good");
+                    }
+                    int gold;
+                    state.Resources.TryGetValue(LocationGold, out gold);
+                    if (gold < WoodenChestPriceGold)
+                    {
+                        return Fail(number, "not enough resources");
+                    }
+                    state.Add(LocationGold, -WoodenChestPriceGold);
+                    return new List<WireWriter> { Header(ResponseStatus, number) };
+                case RequestOpenChest:
+                    WireMessage chest = request.GetMessage(OpenChestRequestField);
+                    if (chest == null || chest.GetInt(1) != WoodenChestId)
+                    {
+                        return Fail(number, "no such chest");
+                    }
+                    state.Add(LocationGold, WoodenChestRewardGold);
+                    return new List<WireWriter>
+                    {
+                        Header(ResponseOpenChest, number).Message(OpenChestResponseField, new WireWriter()
+                                .Message(1, GoldReward(WoodenChestRewardGold))
+                                .Int(2, WoodenChestId))
+                    };
+                default:
+                    return null;
+            }
+        }
+
+        private static WireWriter GoldReward(int gold)
+        {
+            // Reward: type 1 (resources), ResourcesReward extension 100 holding Resources at field 1.
+            return new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationGold, gold)));
+        }
+
+        private static WireWriter ItemsResources(int type, int value)
+        {
+            return new WireWriter().Message(1, new WireWriter().Int(1, type).Int(2, value));
+        }
+    }
+}

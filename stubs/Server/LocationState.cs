@@ -1,0 +1,364 @@
+// Stand-in for the game's server (not the real product): the player's location (its rooms,
+// obstacles and resources) and the location requests, answered from a small state of each player's location.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Server
+{
+    public partial class GameServer
+    {
+        // BaseRequest.Types.Type
+        private const int RequestBuyRoom = 5;
+        private const int RequestUpgradeRoom = 6;
+        private const int RequestInstantUpgradeRoom = 7;
+        private const int RequestMoveUnitToRoom = 8;
+        private const int RequestMoveUnitToBase = 9;
+        private const int RequestSetUnitName = 10;
+        private const int RequestCollectResources = 11;
+        private const int RequestRemoveObstacle = 23;
+        private const int RequestForceBuild = 24;
+        private const int RequestForceRemoveObstacle = 25;
+        private const int RequestRemovingObstacleComplete = 32;
+        private const int RequestApplyEditorChanges = 28;
+        private const int RequestRoomConstructed = 35;
+        private const int RequestBuyWorker = 79;
+        private const int RequestCancelBuildRoom = 124;
+        // Extension fields of the requests (BaseRequest)
+        private const int ProcessRoomRequestField = 700;
+        private const int BuyRoomRequestField = 701;
+        private const int ForceEntryRequestField = 216;
+        private const int RoomConstructedRequestField = 225;
+        private const int ProcessObstacleRequestField = 215;
+        private const int ApplyEditorChangesRequestField = 219;
+        // BaseResponse.Types.Type and its extension
+        private const int ResponseRemoveObstacle = 10;
+        private const int RemoveObstacleResponseField = 205;
+        // RoomEntry.Types.BuildType
+        private const int BuildConstruct = 0;
+        private const int BuildUpgrade = 1;
+        // ResourceType
+        private const int LocationFood = 2;
+        private const int LocationGold = 3;
+        private const int LocationDiamond = 4;
+        // Reward.Types.Type
+        private const int RewardResources = 1;
+
+        /// <summary>
+        /// Requests whose effect the client applies itself; the server only takes note:
+        /// MOVE_UNIT_TO_ROOM/BASE, SET_UNIT_NAME, COLLECT_RESOURCES, PREGNANCY_STATUS, MANAGE_BREEDERS_PAIR,
+        /// TRAINING_COMPLETE, GROW_UP_CHILD, DEPORTATION_UNIT, BUY_WORKER, ACCEPT_EQUIPMENT_SLOT,
+        /// RESOLVE_RANDOM_EVENT, the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
+        /// INSTANT_UPGRADE_DEFENCE_TYPE), the spell rooms' (START/FORCE/CANCEL_SPELL_PRODUCTION,
+        /// START/FORCE_SPELL_UPGRADE, PLACE/SWITCH/REMOVE_SPELL battle slot), BUY_SETTLER_STAR,
+        /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
+        /// </summary>
+        private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
+        {
+            RequestMoveUnitToRoom, RequestMoveUnitToBase, RequestSetUnitName, RequestCollectResources, 12, 26, 30, 33, 45,
+            RequestBuyWorker, 80, 83, 91, 92, 93, 94, 102, 103, 104, 105, 106, 107, 108, 109, 154, 260, 322, 323
+        };
+
+        private readonly Dictionary<int, PlayerLocation> _locations = new Dictionary<int, PlayerLocation>();
+
+        /// <summary>
+        /// The location's rooms (field 1 of Location) and resources (field 3).
+        /// </summary>
+        private void AddLocationContent(Player player, WireWriter location)
+        {
+            PlayerLocation state = GetLocation(player);
+            foreach (RoomState room in state.Rooms)
+            {
+                location.Message(1, room.ToEntry());
+            }
+
+            // ObstacleEntry: id 1, obstacle 2, x 3, y 4, removal start 5.
+            foreach (ObstacleState obstacle in state.Obstacles)
+            {
+                WireWriter entry = new WireWriter().Int(1, obstacle.Id).Int(2, SettingsFile.StoneObstacleId).Int(3, obstacle.X).Int(4, obstacle.Y);
+                if (obstacle.RemoveStart != null)
+                {
+                    entry.Int(5, obstacle.RemoveStart.Value);
+                }
+                location.Message(5, entry);
+            }
+
+            WireWriter resources = new WireWriter();
+            foreach (KeyValuePair<int, int> value in state.Resources)
+            {
+                resources.Message(1, new WireWriter().Int(1, value.Key).Int(2, value.Value));
+            }
+            location.Message(3, resources);
+        }
+
+        /// <summary>
+        /// The answer to a location request (the request's effect kept in the player's state), or
+        /// null when the request is none of them.
+        /// </summary>
+        private List<WireWriter> AnswerLocation(Player player, int type, int number, WireMessage request)
+        {
+            PlayerLocation state = GetLocation(player);
+            switch (type)
+            {
+                case RequestBuyRoom:
+                    WireMessage entry = request.GetMessage(BuyRoomRequestField).GetMessage(1);
+                    RoomState bought = RoomState.FromEntry(entry);
+                    bought.Build = BuildConstruct;
+                    bought.BuildStart = Now();
+                    state.Rooms.Add(bought);
+                    break;
+                case RequestUpgradeRoom:
+                    RoomState upgraded = FindRoom(state, request, ProcessRoomRequestField);
+                    if (upgraded == null || upgraded.Build != null || SettingsFile.FindRoom(upgraded.RoomId, upgraded.Grade + 1) == null)
+                    {
+                        return Fail(number, "room can't be upgraded");
+                    }
+                    state.Pay(SettingsFile.FindRoom(upgraded.RoomId, upgraded.Grade).UpgradePrice, 1);
+                    upgraded.Build = BuildUpgrade;
+                    upgraded.BuildStart = Now();
+                    break;
+                case RequestInstantUpgradeRoom:
+                    RoomState instant = FindRoom(state, request, ProcessRoomRequestField);
+                    if (instant == null || instant.Build != null || SettingsFile.FindRoom(instant.RoomId, instant.Grade + 1) == null)
+                    {
+                        return Fail(number, "room can't be upgraded");
+                    }
+                    instant.Grade++;
+                    break;
+                case RequestForceBuild:
+                    WireMessage force = request.GetMessage(ForceEntryRequestField);
+                    RoomState forced = state.Rooms.FirstOrDefault(room => room.Id == (int) force.GetInt(1));
+                    if (forced == null || forced.Build == null)
+                    {
+                        return Fail(number, "no construction to speed up");
+                    }
+                    state.Add(LocationDiamond, -(int) force.GetInt(2));
+                    forced.CompleteBuild();
+                    break;
+                case RequestRoomConstructed:
+                    RoomState constructed = FindRoom(state, request, RoomConstructedRequestField);
+                    if (constructed == null || constructed.Build == null)
+                    {
+                        return Fail(number, "no construction to complete");
+                    }
+                    constructed.CompleteBuild();
+                    break;
+                case RequestCancelBuildRoom:
+                    RoomState cancelled = FindRoom(state, request, ProcessRoomRequestField);
+                    if (cancelled == null || cancelled.Build == null)
+                    {
+                        return Fail(number, "no construction to cancel");
+                    }
+                    if (cancelled.Build == BuildConstruct)
+                    {
+                        state.Rooms.Remove(cancelled);
+                    }
+                    else
+                    {
+                        // Half of the upgrade's price comes back.
+                        state.Pay(SettingsFile.FindRoom(cancelled.RoomId, cancelled.Grade).UpgradePrice, -0.5);
+                        cancelled.Build = null;
+                    }
+                    break;
+                case RequestApplyEditorChanges:
+                    // The editor sends the whole new layout; rooms keep their constructions.
+                    List<RoomState> layout = new List<RoomState>();
+                    foreach (WireMessage edited in request.GetMessage(ApplyEditorChangesRequestField).GetMessages(1))
+                    {
+                        RoomState room = RoomState.FromEntry(edited);
+                        RoomState old = state.Rooms.FirstOrDefault(item => item.Id == room.Id);
+                        if (old != null)
+                        {
+                            room.Build = old.Build;
+                            room.BuildStart = old.BuildStart;
+                        }
+                        layout.Add(room);
+                    }
+                    state.Rooms.Clear();
+                    state.Rooms.AddRange(layout);
+                    break;
+                case RequestRemoveObstacle:
+                    ObstacleState removing = FindObstacle(state, request.GetMessage(ProcessObstacleRequestField));
+                    if (removing == null || removing.RemoveStart != null)
+                    {
+                        return Fail(number, "no obstacle to remove");
+                    }
+                    state.Add(LocationGold, -SettingsFile.StoneRemoveGold);
+                    removing.RemoveStart = Now();
+                    // The reward the client gives when the removal ends.
+                    return new List<WireWriter>
+                    {
+                        Header(ResponseRemoveObstacle, number).Message(RemoveObstacleResponseField, new WireWriter()
+                                .Int(1, removing.Id)
+                                .Message(2, new WireWriter().Int(1, RewardResources).Message(2, new WireWriter()
+                                        .Message(1, new WireWriter().Int(1, LocationGold).Int(2, SettingsFile.StoneRewardGold)))))
+                    };
+                case RequestRemovingObstacleComplete:
+                case RequestForceRemoveObstacle:
+                    WireMessage process = request.GetMessage(type == RequestForceRemoveObstacle ? ForceEntryRequestField : ProcessObstacleRequestField);
+                    ObstacleState removed = FindObstacle(state, process);
+                    if (removed == null || removed.RemoveStart == null)
+                    {
+                        return Fail(number, "no obstacle being removed");
+                    }
+                    if (type == RequestForceRemoveObstacle)
+                    {
+                        state.Add(LocationDiamond, -(int) process.GetInt(2));
+                    }
+                    state.Add(LocationGold, SettingsFile.StoneRewardGold);
+                    state.Obstacles.Remove(removed);
+                    break;
+                default:
+                    if (!AcknowledgedLocationRequests.Contains(type))
+                    {
+                        return null;
+                    }
+                    break;
+            }
+
+            return new List<WireWriter> { Header(ResponseStatus, number) };
+        }
+
+        private List<WireWriter> Fail(int number, string text)
+        {
+            return new List<WireWriter> { Error(number, text) };
+        }
+
+        private static RoomState FindRoom(PlayerLocation state, WireMessage request, int field)
+        {
+            WireMessage process = request.GetMessage(field);
+            int roomId = process == null ? 0 : (int) process.GetInt(1);
+            return state.Rooms.FirstOrDefault(room => room.Id == roomId);
+        }
+
+        private static ObstacleState FindObstacle(PlayerLocation state, WireMessage process)
+        {
+            int obstacleId = process == null ? 0 : (int) process.GetInt(1);
+            return state.Obstacles.FirstOrDefault(obstacle => obstacle.Id == obstacleId);
+        }
+
+        private PlayerLocation GetLocation(Player player)
+        {
+            PlayerLocation state;
+            if (!_locations.TryGetValue(player.GameId, out state))
+            {
+                state = PlayerLocation.CreateNew(player.RegistrationTime);
+                _locations[player.GameId] = state;
+            }
+            return state;
+        }
+
+        /// <summary>
+        /// A new player's castle: the throne room with a living room and a storage above it, and a
+        /// stone beside it to clear.
+        /// </summary>
+        private class PlayerLocation
+        {
+            public readonly List<RoomState> Rooms = new List<RoomState>();
+            public readonly SortedDictionary<int, int> Resources = new SortedDictionary<int, int>();
+            public readonly List<ObstacleState> Obstacles = new List<ObstacleState>();
+
+            public static PlayerLocation CreateNew(int time)
+            {
+                PlayerLocation location = new PlayerLocation();
+                location.Rooms.Add(new RoomState(1, SettingsFile.ThroneRoomId, 1, 0, 0, time));
+                location.Rooms.Add(new RoomState(2, SettingsFile.LivingRoomId, 1, 0, 1, time));
+                location.Rooms.Add(new RoomState(3, SettingsFile.StorageId, 1, 0, 2, time));
+                location.Obstacles.Add(new ObstacleState { Id = 1, X = 4, Y = 0 });
+                location.Resources[LocationFood] = 1000;
+                location.Resources[LocationGold] = 1000;
+                location.Resources[LocationDiamond] = 100;
+                return location;
+            }
+
+            public void Add(int type, int value)
+            {
+                int current;
+                Resources.TryGetValue(type, out current);
+                Resources[type] = Math.Max(0, current + value);
+            }
+
+            /// <summary>
+            /// Takes share times the price (a negative share gives it back).
+            /// </summary>
+            public void Pay(IEnumerable<KeyValuePair<int, int>> price, double share)
+            {
+                foreach (KeyValuePair<int, int> value in price)
+                {
+                    Add(value.Key, -(int) (value.Value * share));
+                }
+            }
+        }
+
+        private class ObstacleState
+        {
+            public int Id;
+            public int X;
+            public int Y;
+            public int? RemoveStart;
+        }
+
+        private class RoomState
+        {
+            public readonly int Id;
+            public readonly int RoomId;
+            public int Grade;
+            public int StackSize = 1;
+            public readonly int X;
+            public readonly int Y;
+            public readonly int CreateTime;
+            public int? Build;
+            public int BuildStart;
+
+            public RoomState(int id, int roomId, int grade, int x, int y, int createTime)
+            {
+                Id = id;
+                RoomId = roomId;
+                Grade = grade;
+                X = x;
+                Y = y;
+                CreateTime = createTime;
+            }
+
+            public static RoomState FromEntry(WireMessage entry)
+            {
+                RoomState room = new RoomState((int) entry.GetInt(1), (int) entry.GetInt(2), (int) entry.GetInt(3),
+                    (int) entry.GetInt(5), (int) entry.GetInt(6), (int) entry.GetInt(7));
+                room.StackSize = (int) entry.GetInt(4, 1);
+                return room;
+            }
+
+            public void CompleteBuild()
+            {
+                if (Build == BuildUpgrade)
+                {
+                    Grade++;
+                }
+                Build = null;
+            }
+
+            /// <summary>
+            /// RoomEntry: id 1, room 2, grade 3, stack size 4, x 5, y 6, create time 7, build
+            /// state 9 (its type 1 and built portion 2 from the build's start).
+            /// </summary>
+            public WireWriter ToEntry()
+            {
+                WireWriter entry = new WireWriter()
+                        .Int(1, Id)
+                        .Int(2, RoomId)
+                        .Int(3, Grade)
+                        .Int(4, StackSize)
+                        .Int(5, X)
+                        .Int(6, Y)
+                        .Int(7, CreateTime);
+                if (Build != null)
+                {
+                    entry.Message(9, new WireWriter()
+                            .Int(1, Build.Value)
+                            .Message(2, new WireWriter().Int(1, BuildStart)));
+                }
+                return entry;
+            }
+        }
+    }
+}

@@ -1,0 +1,517 @@
+// Stand-in for the game's server (not the real product): the clan and chat requests, answered from
+// a small state of clans, their members and the global chat's messages.
+using System.Collections.Generic;
+
+namespace Server
+{
+    public partial class GameServer
+    {
+        // BaseRequest.Types.Type
+        private const int RequestSubscribeOnChat = 135;
+        private const int RequestSendChatMessage = 136;
+        private const int RequestComplainChatMessage = 137;
+        private const int RequestCreateClan = 200;
+        private const int RequestLeaveClan = 202;
+        private const int RequestSearchForClans = 204;
+        private const int RequestJoinClan = 205;
+        private const int RequestGetClanInfo = 206;
+        private const int RequestGetPlayerClan = 207;
+        private const int RequestSendClanMessage = 210;
+        private const int RequestGetClanWarState = 272;
+        private const int RequestGetClanWarChanges = 273;
+        private const int RequestGetShortClanWarState = 280;
+        private const int RequestGetClanWarResult = 288;
+        private const int RequestGetClanRewardState = 282;
+        private const int RequestGetClanWarsHistory = 287;
+        // BaseResponse.Types.Type
+        private const int ResponseChatMessages = 71;
+        private const int ResponseClanOperationResult = 80;
+        private const int ResponseComplainResult = 91;
+        private const int ResponseClanRewardState = 130;
+        private const int ResponsePlayerClan = 81;
+        private const int ResponseFullClanInfo = 82;
+        private const int ResponseSearchForClansResult = 83;
+        private const int ResponseClanEvents = 85;
+        private const int ResponseClansTopRating = 181;
+        private const int ResponseClanWarState = 186;
+        private const int ResponseClanWarStateChanges = 187;
+        private const int ResponseClanWarHistory = 189;
+        private const int ResponseShortClanWarState = 191;
+        // Extension fields
+        private const int ChatMessagesResponseField = 115;
+        private const int ComplainRequestField = 114;
+        private const int ComplainResultField = 118;
+        // ComplainChatMsgResultResponse.Types.ComplainResultType, and how many complaints one player may make
+        private const int ComplainOk = 1;
+        private const int ComplainLimitAchieved = 2;
+        private const int ComplainDuplicate = 3;
+        private const int ComplaintsLimit = 5;
+        private const int ClanOperationResultField = 900;
+        private const int PlayerClanResponseField = 901;
+        private const int CreateOrEditClanRequestField = 902;
+        private const int ClanIdRequestField = 900;
+        private const int SearchForClansRequestField = 911;
+        private const int SearchForClansResponseField = 903;
+        private const int FullClanInfoResponseField = 902;
+        private const int SendChatMessageRequestField = 912;
+        private const int PlayerChatAuthorField = 101;
+        private const int SendClanMessageRequestField = 904;
+        private const int ClanEventsResponseField = 904;
+        private const int ClanMessageEventField = 104;
+        private const int ClansTopResponseField = 907;
+        private const int ShortClanWarStateResponseField = 910;
+        private const int ClanRewardStateResponseField = 906;
+        private const int ClanWarStateResponseField = 911;
+        private const int ClanWarStateChangesResponseField = 912;
+        // ClanWarsOperationResult: no such war
+        private const int ClanWarNoGroup = 10;
+        // The clans' reward period: a week from Monday 00:00 UTC
+        private const int RewardPeriodSeconds = 7 * 24 * 3600;
+        private const int RewardPeriodOffset = 4 * 24 * 3600;
+        private const int ClanWarsHistoryResponseField = 914;
+        // ShortClanWarState.Types.ActiveClanWarState: the clan takes part in no war
+        private const int ClanWarStateNo = 1;
+        // The top's path (GET, BaseRequest GET_CLANS_TOP_REQUEST in lower case) and its whole-world region
+        private const string ClansTopPath = "static/get_clans_top_request";
+        private const int GlobalLocale = 1;
+        // BaseClanEvent.Types.Type
+        private const int ClanEventMessage = 6;
+        // ClanOperationResult.Types.Type
+        private const int ClanSuccess = 0;
+        private const int ClanPlayerAlreadyInAnotherClan = 1;
+        private const int ClanNotFound = 2;
+        private const int ClanPlayerHasNoClan = 15;
+        // ClanMemberRole
+        private const int ClanRoleHead = 1;
+        private const int ClanRoleSoldier = 4;
+        // How many of the newest global chat messages a subscription gets.
+        private const int ChatMessagesOnSubscribe = 50;
+
+        // Settings section of the clans (Config.CONFIG_GLOBAL_CLAN_SETTINGS)
+        public const int ClanSettingsSection = 141;
+        // ResourceType
+        private const int ClanPriceResource = 3;
+        private const int ClanPriceValue = 1000;
+
+        private readonly Dictionary<int, Clan> _clans = new Dictionary<int, Clan>();
+        private readonly Dictionary<int, Clan> _clansByMember = new Dictionary<int, Clan>();
+        private readonly List<byte[]> _chatMessages = new List<byte[]>();
+        private readonly Dictionary<int, HashSet<long>> _complaints = new Dictionary<int, HashSet<long>>();
+        private int _lastClanId;
+        private long _lastChatMessageId;
+        private long _lastClanEventId;
+
+        /// <summary>
+        /// The answers to a clan or chat request, or null when the request is none of them.
+        /// </summary>
+        private List<WireWriter> AnswerSocial(Player player, int type, int number, WireMessage request)
+        {
+            switch (type)
+            {
+                case RequestCreateClan:
+                    return CreateClan(player, number, request.GetMessage(CreateOrEditClanRequestField));
+                case RequestJoinClan:
+                    return JoinClan(player, number, (int) request.GetMessage(ClanIdRequestField).GetInt(1));
+                case RequestGetClanInfo:
+                    return new List<WireWriter> { FullClanInfo(number, (int) request.GetMessage(ClanIdRequestField).GetInt(1)) };
+                case RequestLeaveClan:
+                    return LeaveClan(player, number);
+                case RequestSearchForClans:
+                    return new List<WireWriter> { SearchForClans(number, request.GetMessage(SearchForClansRequestField).GetString(1) ?? string.Empty) };
+                case RequestSendClanMessage:
+                    return new List<WireWriter> { SendClanMessage(player, number, request.GetMessage(SendClanMessageRequestField)) };
+                case RequestGetShortClanWarState:
+                    WireWriter shortState = new WireWriter();
+                    if (_clansByMember.ContainsKey(player.GameId))
+                    {
+                        shortState.Message(1, ShortClanWarState());
+                    }
+                    return new List<WireWriter> { Header(ResponseShortClanWarState, number).Message(ShortClanWarStateResponseField, shortState) };
+                case RequestGetClanRewardState:
+                    WireWriter rewardState = new WireWriter();
+                    if (_clansByMember.ContainsKey(player.GameId))
+                    {
+                        rewardState.Message(1, ClanRewardState());
+                    }
+                    return new List<WireWriter> { Header(ResponseClanRewardState, number).Message(ClanRewardStateResponseField, rewardState) };
+                case RequestGetClanWarState:
+                case RequestGetClanWarResult:
+                    // The stand-in runs no clan wars: no map is known by any id.
+                    return new List<WireWriter> { Header(ResponseClanWarState, number).Message(ClanWarStateResponseField, new WireWriter().Int(1, ClanWarNoGroup)) };
+                case RequestGetClanWarChanges:
+                    return new List<WireWriter> { Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoGroup)) };
+                case RequestGetClanWarsHistory:
+                    // The stand-in runs no clan wars, so every clan's history is empty.
+                    return new List<WireWriter> { Header(ResponseClanWarHistory, number).Message(ClanWarsHistoryResponseField, new WireWriter()) };
+                case RequestGetPlayerClan:
+                    return new List<WireWriter> { PlayerClan(player, number) };
+                case RequestSubscribeOnChat:
+                    int first = System.Math.Max(0, _chatMessages.Count - ChatMessagesOnSubscribe);
+                    return new List<WireWriter> { ChatMessages(number, _chatMessages.GetRange(first, _chatMessages.Count - first)) };
+                case RequestComplainChatMessage:
+                    return new List<WireWriter> { Complain(player, number, request.GetMessage(ComplainRequestField).GetInt(1)) };
+                case RequestSendChatMessage:
+                    return new List<WireWriter> { SendChatMessage(player, number, request.GetMessage(SendChatMessageRequestField)) };
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The player founds a clan from the info the client sent (the server gives it its id) and
+        /// becomes its head; a player already in a clan is refused. The operation's result comes
+        /// first, then the player's clan.
+        /// </summary>
+        private List<WireWriter> CreateClan(Player player, int number, WireMessage createRequest)
+        {
+            if (_clansByMember.ContainsKey(player.GameId))
+            {
+                return new List<WireWriter> { ClanOperationResult(number, ClanPlayerAlreadyInAnotherClan) };
+            }
+
+            Clan clan = new Clan(++_lastClanId, createRequest.GetBytes(1), createRequest.GetMessage(1).GetString(2));
+            _clans[clan.Id] = clan;
+            AddMember(clan, player, ClanRoleHead);
+            System.Console.WriteLine("Server: clan " + clan.Id + " created by game " + player.GameId);
+
+            return new List<WireWriter> { ClanOperationResult(number, ClanSuccess), PlayerClan(player, number) };
+        }
+
+        /// <summary>
+        /// A player without a clan joins the clan as a soldier.
+        /// </summary>
+        private List<WireWriter> JoinClan(Player player, int number, int clanId)
+        {
+            Clan clan;
+            if (!_clans.TryGetValue(clanId, out clan))
+            {
+                return new List<WireWriter> { ClanOperationResult(number, ClanNotFound) };
+            }
+            if (_clansByMember.ContainsKey(player.GameId))
+            {
+                return new List<WireWriter> { ClanOperationResult(number, ClanPlayerAlreadyInAnotherClan) };
+            }
+
+            AddMember(clan, player, ClanRoleSoldier);
+            return new List<WireWriter> { ClanOperationResult(number, ClanSuccess), PlayerClan(player, number) };
+        }
+
+        /// <summary>
+        /// The player leaves the clan; a clan left without members is gone.
+        /// </summary>
+        private List<WireWriter> LeaveClan(Player player, int number)
+        {
+            Clan clan;
+            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            {
+                return new List<WireWriter> { ClanOperationResult(number, ClanPlayerHasNoClan) };
+            }
+
+            clan.Members.Remove(player);
+            _clansByMember.Remove(player.GameId);
+            if (clan.Members.Count == 0)
+            {
+                _clans.Remove(clan.Id);
+            }
+            return new List<WireWriter> { ClanOperationResult(number, ClanSuccess), PlayerClan(player, number) };
+        }
+
+        /// <summary>
+        /// A clan with its members and their ranks; nothing for a clan that is gone.
+        /// </summary>
+        private WireWriter FullClanInfo(int number, int clanId)
+        {
+            WireWriter response = new WireWriter();
+            Clan clan;
+            if (_clans.TryGetValue(clanId, out clan))
+            {
+                response.Bytes(1, clan.Info());
+                foreach (Player member in clan.Members)
+                {
+                    response.Message(2, Character(member, ClanMember(clan, member)));
+                }
+            }
+            return Header(ResponseFullClanInfo, number).Message(FullClanInfoResponseField, response);
+        }
+
+        private static WireWriter ClanMember(Clan clan, Player member)
+        {
+            return new WireWriter()
+                    .Int(1, clan.Id)
+                    .Int(2, clan.JoinTimes[member.GameId])
+                    .Int(3, clan.Roles[member.GameId]);
+        }
+
+        /// <summary>
+        /// The clans whose name holds the pattern, whatever the case.
+        /// </summary>
+        private WireWriter SearchForClans(int number, string pattern)
+        {
+            WireWriter response = new WireWriter();
+            foreach (Clan clan in _clans.Values)
+            {
+                if (clan.Name.IndexOf(pattern, System.StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    response.Bytes(1, clan.Info());
+                }
+            }
+            return Header(ResponseSearchForClansResult, number).Message(SearchForClansResponseField, response);
+        }
+
+        private void AddMember(Clan clan, Player player, int role)
+        {
+            clan.Members.Add(player);
+            clan.JoinTimes[player.GameId] = Now();
+            clan.Roles[player.GameId] = role;
+            _clansByMember[player.GameId] = clan;
+        }
+
+        private WireWriter ClanOperationResult(int number, int result)
+        {
+            return Header(ResponseClanOperationResult, number).Message(ClanOperationResultField, new WireWriter().Int(1, result));
+        }
+
+        /// <summary>
+        /// The player's clan with its members, or no clan; the clan's events, donations, war and
+        /// rewards start empty.
+        /// </summary>
+        private WireWriter PlayerClan(Player player, int number)
+        {
+            WireWriter response = new WireWriter();
+            Clan clan;
+            if (_clansByMember.TryGetValue(player.GameId, out clan))
+            {
+                response.Bytes(1, clan.Info());
+                foreach (Player member in clan.Members)
+                {
+                    response.Message(2, Character(member, ClanMember(clan, member)));
+                }
+                response.Message(3, ClanEventsView(clan, clan.Events)).Bytes(4, new byte[0]).Message(5, ShortClanWarState()).Message(6, ClanRewardState());
+            }
+
+            return Header(ResponsePlayerClan, number).Message(PlayerClanResponseField, response);
+        }
+
+        /// <summary>
+        /// A global chat message: the body the client sent, the server's id and time, the sender as
+        /// its author. Every message so far goes back, newest last.
+        /// </summary>
+        private WireWriter SendChatMessage(Player player, int number, WireMessage sendRequest)
+        {
+            WireWriter author = new WireWriter()
+                    .Int(1, 0)
+                    .Message(PlayerChatAuthorField, new WireWriter()
+                            .Message(1, new WireWriter().Message(1, Character(player, null))));
+            byte[] message = new WireWriter()
+                    .Int(1, ++_lastChatMessageId)
+                    .Int(2, Now())
+                    .Bytes(3, sendRequest.GetBytes(1))
+                    .Message(4, author)
+                    .ToArray();
+            _chatMessages.Add(message);
+
+            return ChatMessages(number, new List<byte[]> { message });
+        }
+
+        /// <summary>
+        /// A clan member's chat message becomes an event of the clan; the sender gets it back at
+        /// once, the others with the clan's events.
+        /// </summary>
+        private WireWriter SendClanMessage(Player player, int number, WireMessage sendRequest)
+        {
+            Clan clan;
+            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            {
+                return ClanOperationResult(number, ClanPlayerHasNoClan);
+            }
+
+            byte[] clanEvent = new WireWriter()
+                    .Int(1, ++_lastClanEventId)
+                    .Int(2, Now())
+                    .Int(3, ClanEventMessage)
+                    .Message(ClanMessageEventField, new WireWriter()
+                            .Message(1, new WireWriter().Int(1, player.GameId).Int(2, clan.Roles[player.GameId]))
+                            .Bytes(2, sendRequest.GetBytes(1)))
+                    .ToArray();
+            clan.Events.Add(clanEvent);
+
+            return Header(ResponseClanEvents, number).Message(ClanEventsResponseField, new WireWriter()
+                    .Message(1, ClanEventsView(clan, new List<byte[]> { clanEvent })));
+        }
+
+        /// <summary>
+        /// The clan's reward period now running; no clan war runs here, so no resources are earned
+        /// and no earlier period has rewards.
+        /// </summary>
+        private static WireWriter ClanRewardState()
+        {
+            int now = Now();
+            // The Unix epoch fell on a Thursday; the first Monday came four days later.
+            int start = (now - RewardPeriodOffset) / RewardPeriodSeconds * RewardPeriodSeconds + RewardPeriodOffset;
+            return new WireWriter()
+                    .Int(1, 0)
+                    .Int(2, start)
+                    .Int(3, start + RewardPeriodSeconds);
+        }
+
+        private static WireWriter ShortClanWarState()
+        {
+            return new WireWriter().Int(1, ClanWarStateNo);
+        }
+
+        private WireWriter ClanEventsView(Clan clan, List<byte[]> events)
+        {
+            WireWriter view = new WireWriter();
+            foreach (byte[] clanEvent in events)
+            {
+                view.Bytes(1, clanEvent);
+            }
+            foreach (Player member in clan.Members)
+            {
+                view.Message(2, Character(member, null));
+            }
+            return view;
+        }
+
+        /// <summary>
+        /// A complaint about a chat message: one per message and player, and a few per player.
+        /// </summary>
+        private WireWriter Complain(Player player, int number, long messageId)
+        {
+            HashSet<long> complaints;
+            if (!_complaints.TryGetValue(player.GameId, out complaints))
+            {
+                complaints = new HashSet<long>();
+                _complaints[player.GameId] = complaints;
+            }
+
+            int result;
+            if (complaints.Contains(messageId))
+            {
+                result = ComplainDuplicate;
+            }
+            else if (complaints.Count >= ComplaintsLimit)
+            {
+                result = ComplainLimitAchieved;
+            }
+            else
+            {
+                complaints.Add(messageId);
+                result = ComplainOk;
+            }
+            return Header(ResponseComplainResult, number).Message(ComplainResultField, new WireWriter().Int(1, result));
+        }
+
+        private WireWriter ChatMessages(int number, List<byte[]> messages)
+        {
+            WireWriter response = new WireWriter();
+            foreach (byte[] message in messages)
+            {
+                response.Bytes(1, message);
+            }
+            return Header(ResponseChatMessages, number).Message(ChatMessagesResponseField, response);
+        }
+
+        private static WireWriter Character(Player player, WireWriter clanMember)
+        {
+            WireWriter character = new WireWriter()
+                    .Int(1, player.GameId)
+                    .String(2, player.Name)
+                    .Int(3, 1)
+                    .Int(4, 0)
+                    .Int(5, 1);
+            return clanMember == null ? character : character.Message(6, clanMember);
+        }
+
+        /// <summary>
+        /// The clans' top of a region (every clan for the global region 1), highest rating first.
+        /// </summary>
+        private WireWriter ClansTop(string localeParameter)
+        {
+            int locale;
+            if (!int.TryParse(localeParameter, out locale))
+            {
+                locale = GlobalLocale;
+            }
+
+            List<KeyValuePair<long, byte[]>> entries = new List<KeyValuePair<long, byte[]>>();
+            foreach (Clan clan in _clans.Values)
+            {
+                WireMessage info = WireMessage.Parse(clan.Info());
+                if (locale == GlobalLocale || info.GetInt(9) == locale)
+                {
+                    entries.Add(new KeyValuePair<long, byte[]>(info.GetInt(3), clan.Info()));
+                }
+            }
+            entries.Sort((a, b) => b.Key.CompareTo(a.Key));
+
+            WireWriter top = new WireWriter().Int(1, locale);
+            foreach (KeyValuePair<long, byte[]> entry in entries)
+            {
+                top.Message(2, new WireWriter().Bytes(1, entry.Value).Int(2, 0));
+            }
+            return Header(ResponseClansTopRating, 0).Message(ClansTopResponseField, top);
+        }
+
+        /// <summary>
+        /// The clans' settings (GlobalClanSettings): name and description lengths, the price of a
+        /// clan, its size, and the four ranks from the head (every right) down to the soldier (none).
+        /// </summary>
+        public static WireWriter ClanSettings()
+        {
+            WireWriter settings = new WireWriter()
+                    .Message(1, new WireWriter().Int(1, 3).Int(2, 20))
+                    .Message(2, new WireWriter().Int(1, 0).Int(2, 200))
+                    .Message(3, new WireWriter().Message(1, new WireWriter().Int(1, ClanPriceResource).Int(2, ClanPriceValue)));
+            string[] names = { "Head", "Substitution", "Officer", "Soldier" };
+            for (int role = 1; role <= names.Length; role++)
+            {
+                WireWriter authorities = new WireWriter();
+                for (int right = 1; right <= 7; right++)
+                {
+                    authorities.Bool(right, role == ClanRoleHead);
+                }
+                settings.Message(7, new WireWriter()
+                        .Int(1, role)
+                        .String(2, "LID.Clans.Role." + names[role - 1])
+                        .Int(3, role)
+                        .Message(4, authorities));
+            }
+            return settings
+                    .Int(8, 50)
+                    .Int(9, 3)
+                    .Message(22, new WireWriter().Int(1, 1).Int(2, 20));
+        }
+
+        private class Clan
+        {
+            public readonly int Id;
+            public readonly List<Player> Members = new List<Player>();
+            public readonly Dictionary<int, int> JoinTimes = new Dictionary<int, int>();
+            public readonly Dictionary<int, int> Roles = new Dictionary<int, int>();
+            public readonly List<byte[]> Events = new List<byte[]>();
+            public readonly string Name;
+            private readonly byte[] _info;
+
+            public Clan(int id, byte[] info, string name)
+            {
+                Id = id;
+                Name = name ?? string.Empty;
+                _info = info ?? new byte[0];
+            }
+
+            /// <summary>
+            /// The client's ClanInfo with the server's id and members count: fields written after
+            /// the client's own replace them when the message is read.
+            /// </summary>
+            public byte[] Info()
+            {
+                byte[] own = new WireWriter().Int(1, Id).Int(8, Members.Count).ToArray();
+                byte[] info = new byte[_info.Length + own.Length];
+                _info.CopyTo(info, 0);
+                own.CopyTo(info, _info.Length);
+                return info;
+            }
+        }
+    }
+}

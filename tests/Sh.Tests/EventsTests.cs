@@ -1,0 +1,340 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Sh.Crusade;
+using Sh.Festivals;
+using Sh.Festivals.RatingTop;
+using Sh.Festivals.TravelZone;
+using Sh.Lottery;
+using Sh.Portal;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.Tourney;
+using Sh.UnityUI.Dialogs.PveActionProgress;
+using UnityEngine;
+using Xunit;
+
+namespace Sh.Tests
+{
+    using Character = Sh.ServerInteraction.Character;
+    using CharacterWithClan = Sh.ServerInteraction.CharactersWithClansInfo.Types.CharacterWithClan;
+    using Lottery = Sh.Settings.Lottery;
+    using UnavailableReason = Sh.ServerInteraction.TourneyStateUnavailable.Types.Reason;
+
+    /// <summary>
+    /// Tourney, crusade, festivals, lottery, portal and PvE progress through the game's own code;
+    /// the tests that need a session start the game against the server stand-in.
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class EventsTests
+    {
+        private static global::Server.GameServer _server;
+
+        // ---- jobs ----
+
+        [Fact]
+        public void TourneyStateComesFromTheServerThroughItsHandler()
+        {
+            Assert.True(StartGame());
+            TourneyManager tourney = Main.Instance.Session.TourneyManager;
+            tourney.ProcessState(WaitingForStart(1));
+            tourney.ProcessState(new TourneyState(TourneyStateType.TOURNEY_STATE_UNAVAILABLE, 0));
+            Assert.Equal(UnavailableReason.TOURNEY_UNAVAILABLE_REASON_DISABLED, Unavailable(tourney).GetReason());
+
+            Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => Unavailable(tourney).GetReason() != UnavailableReason.TOURNEY_UNAVAILABLE_REASON_DISABLED
+                                 || Time.realtimeSinceStartup > deadline);
+
+            Assert.Equal(UnavailableReason.TOURNEY_UNAVAILABLE_REASON_REQUIREMENTS, Unavailable(tourney).GetReason());
+        }
+
+        [Fact]
+        public void CrusadeShortStateAndPeriodComeFromTheServer()
+        {
+            Assert.True(StartGame());
+            CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
+            bool updated = false;
+            crusade.ShortStateUpdated += () => updated = true;
+
+            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
+
+            Assert.True(updated);
+            Assert.False(crusade.IsEnabled);
+            Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
+        }
+
+        [Fact]
+        public void FestivalFromTheServerStartsWithItsLotteryAndShop()
+        {
+            Assert.True(StartGame());
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => Main.Instance.Session.Festival.HasActiveFestival(1) || Time.realtimeSinceStartup > deadline);
+
+            Assert.True(Main.Instance.Session.Festival.HasActiveFestival(1));
+            Assert.True(Main.Instance.Session.Lotteries.HasLottery(1));
+            Assert.False(Main.Instance.Session.Festival.HasActiveFestival(2));
+
+            IShopGoodEntity good = Main.Instance.Session.ShopManager.GetOrCreateFestivalShop(1).GetFirstShopGood(g => g.GetId().AsInt() == 9101);
+            IShopGoodEntity bought = null;
+            Action<IShopGoodEntity> onBought = g => bought = g;
+            ShopManager.OnShopGoodPurchaseComplete += onBought;
+            good.TryPurchase();
+            ShopManager.OnShopGoodPurchaseComplete -= onBought;
+            Assert.Same(good, bought);
+        }
+
+        [Fact]
+        public void LotteryOfTheServersFestivalSpinsAndAppliesThePrize()
+        {
+            Assert.True(StartGame());
+            LotteriesManager lotteries = Main.Instance.Session.Lotteries;
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => (lotteries.HasLottery(1) && lotteries.GetLottery(1).CurrentLottery.IsInitialized())
+                                 || Time.realtimeSinceStartup > deadline);
+            LotteryController lottery = lotteries.GetLottery(1);
+            Assert.True(lottery.CurrentLottery.IsInitialized());
+
+            SpinLotteryRewardResponse won = null;
+            lottery.OnResponse += response => won = response;
+            lottery.SpinForDiamond();
+            Assert.True(lottery.IsLocked());
+            PlayerLoop.Run(() => won != null || Time.realtimeSinceStartup > deadline + 10f);
+
+            Assert.False(lottery.IsLocked());
+            ILotteryPrize prize = lottery.CurrentLottery.GetPrizes().Single(p => p.Id == won.PrizeId);
+            int given = prize.GivenCount;
+            lottery.ApplyPrize(prize, won.Reward);
+            Assert.Equal(given + 1, prize.GivenCount);
+        }
+
+        [Fact]
+        public void PortalLevelsTopAndShopComeFromTheServer()
+        {
+            Assert.True(StartGame());
+            Sh.Portal.PortalController portal = Main.Instance.Session.TravelMap.Portal;
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => portal.GetLevels().Count > 0 || Time.realtimeSinceStartup > deadline);
+
+            Assert.Equal(new[] { 1, 2, 3 }, portal.GetLevels().Select(level => level.Level));
+            Assert.Equal(new[] { true, false, false }, portal.GetLevels().Select(level => level.IsOpened));
+            Assert.True(portal.GetLevels().Last().IsLastWave);
+            Assert.True(portal.IsShopAvailable());
+
+            PortalRatingTopContainer top = null;
+            portal.GetTop(container => top = container);
+            PlayerLoop.Run(() => top != null || Time.realtimeSinceStartup > deadline + 10f);
+            Assert.Contains(top.GetRatingEntriesList(), entry => entry.Ext.Character.Id == Main.Instance.Session.Owner.Id);
+
+            IShopGoodEntity good = DataHelper.Portal.GetShop().GetAllShopGoods().Single(g => g.GetId().AsInt() == 9001);
+            good.TryPurchase();
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Portal.PortalNotEnoughResourcesDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void InvasionProgressShowsNoIconAndNoRewardsWithoutAnInvasion()
+        {
+            Assert.True(StartGame());
+            var invasions = new InvasionProgressManager();
+
+            Assert.False(invasions.NeedShowPveIcon());
+            Assert.Empty(invasions.ExtractRewards(true));
+            Assert.Empty(invasions.ExtractRewards(false));
+            invasions.Destroy();
+        }
+
+        // ---- rules ----
+
+        [Fact]
+        public void TourneyStateOfTheSameTypeIsReloadedInPlace()
+        {
+            Assert.True(StartGame());
+            TourneyManager tourney = Main.Instance.Session.TourneyManager;
+
+            tourney.ProcessState(WaitingForStart(3));
+            var waiting = Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState());
+            tourney.ProcessState(WaitingForStart(4));
+            Assert.Same(waiting, tourney.GetState());
+
+            tourney.ProcessState(new TourneyState(TourneyStateType.TOURNEY_STATE_UNAVAILABLE, 0));
+            Assert.IsType<Sh.Tourney.States.TourneyStateUnavailable>(tourney.GetState());
+        }
+
+        [Fact]
+        public void CrusadeOpponentCarriesItsNameLevelClanAndReward()
+        {
+            var pack = new RewardPack(new List<RewardElement>());
+            var opponent = new CrusadeOpponentWrapper(new CrusadeOpponent(3, "Rival", 12, null, new List<CrusadeUnit>()), pack, true, false, 0L);
+
+            Assert.Equal(3, opponent.BattleNum);
+            Assert.Equal("Rival", opponent.Name);
+            Assert.Equal(12, opponent.Level);
+            Assert.Null(opponent.Clan);
+            Assert.Same(pack, opponent.Reward);
+            Assert.Equal(0, opponent.Power);
+        }
+
+        [Fact]
+        public void FestivalContentsGetTheProviderOfTheirType()
+        {
+            var factory = new FestivalContentProvidersFactory(type => { });
+
+            Assert.IsType<FestivalContentTopProvider>(factory.GetActiveContentProvider(FestivalContentType.TOP));
+            Assert.IsType<FestivalContentShowAd>(factory.GetActiveContentProvider(FestivalContentType.SHOW_ADS));
+            Assert.IsType<FestivalContentLotteryProvider>(factory.GetActiveContentProvider(FestivalContentType.LOTTERY));
+            Assert.IsType<FestivalContentDisabledProvider>(factory.GetActiveContentProvider(FestivalContentType.GLOBAL_PROGRESS));
+            Assert.IsType<FestivalContentTravelZoneProvider>(factory.GetDisabledContentProvider(new FestivalContent(1, FestivalContentType.TRAVEL_ZONE, 0)));
+            Assert.IsType<FestivalContentDisabledProvider>(factory.GetDisabledContentProvider(new FestivalContent(2, FestivalContentType.SHOP, 0)));
+        }
+
+        [Fact]
+        public void PortalFarmersTopIsHighestScoreFirst()
+        {
+            var characters = new CharactersWithClansInfo(new List<CharacterWithClan>
+            {
+                new CharacterWithClan(new Character(1, "a", 1, 0, 1, null, false), null),
+                new CharacterWithClan(new Character(2, "b", 1, 0, 1, null, false), null),
+                new CharacterWithClan(new Character(3, "c", 1, 0, 1, null, false), null)
+            }, new List<ClanInfo>());
+            var top = new PortalRatingTopContainer(characters, new List<PortalFarmersTopResponse.Types.Entry>
+            {
+                new PortalFarmersTopResponse.Types.Entry(1, 50), new PortalFarmersTopResponse.Types.Entry(2, 90)
+            });
+
+            var entries = top.GetRatingEntriesList();
+            Assert.Equal(new[] { 2, 1, 3 }, entries.Select(e => e.Ext.Character.Id));
+            Assert.Equal(new[] { 1, 2, 3 }, entries.Select(e => e.Place));
+            Assert.Equal(0, entries[2].Ext.Scores);
+        }
+
+        [Fact]
+        public void LotterySpinPricesComeFromThePlayersThroneGrade()
+        {
+            var settings = new Lottery(7, ResourceType.FOOD, "icon", new List<Lottery.Types.ThroneLotteryPrizes>
+            {
+                new Lottery.Types.ThroneLotteryPrizes(4, 10, 1, new List<Lottery.Types.LotteryPrize>()),
+                new Lottery.Types.ThroneLotteryPrizes(5, 20, 2, new List<Lottery.Types.LotteryPrize>())
+            });
+
+            var lottery = new LotteryModel(settings, GameTime.ServerTime + 60, 5);
+            Assert.Equal(ResourceType.FOOD, lottery.GetEventResourceType());
+            Assert.Equal(20, lottery.GetResourcesSpinPrice());
+            Assert.Equal(2, lottery.GetDiamondsSpinPrice());
+            Assert.False(lottery.IsFinished());
+            Assert.False(lottery.IsInitialized());
+            Assert.Equal(0, new LotteryModel(settings, GameTime.ServerTime, 9).GetResourcesSpinPrice());
+        }
+
+        [Fact]
+        public void RatingTopRewardBracketsRunToTheNextStartAndStopAtTheTopSize()
+        {
+            Reward first = new Reward(Reward.Types.Type.RESOURCES_REWARD);
+            Reward rest = new Reward(Reward.Types.Type.CHEST_REWARD);
+            bool forced = false;
+            var top = new FestivalRatingTop<PlayerRatingTopRecord>(new List<TopPlaceReward>
+            {
+                new TopPlaceReward(1, new List<Reward> { first }), new TopPlaceReward(4, new List<Reward> { rest })
+            }, 10, PlayerRatingTopRecord.CreateForGameOwner, 1000, () => forced = true);
+
+            Assert.Same(first, top.GetRewards(3).Single());
+            Assert.Same(rest, top.GetRewards(4).Single());
+            Assert.Same(rest, top.GetRewards(10).Single());
+            Assert.Empty(top.GetRewards(11));
+
+            top.SetRecordsFromSerialized(new List<TopEntry>
+            {
+                new TopEntry(new CharacterWithClanInfo(new Character(8, "x", 1, 0, 1, null, false), null), 70, 0),
+                new TopEntry(new CharacterWithClanInfo(new Character(9, "y", 1, 0, 1, null, false), null), 40, 0)
+            }, 15);
+            Assert.Equal(new[] { 8, 9 }, top.Records.Select(r => r.CharacterId));
+            Assert.Equal(new[] { 1, 2 }, top.Records.Select(r => r.Place));
+            Assert.Equal(15, top.PlayerScore);
+            top.ForceUpdate();
+            Assert.True(forced);
+        }
+
+        [Fact]
+        public void FestivalAdCooldownLocksAndUnlocks()
+        {
+            var ad = new FestivalAdController();
+            ad.InitSettings(new AdFestivalSettings(new ShowAdsFestivalContent("placement", ShowAdsFestivalContent.Types.GuiType.LOTTERY, ResourceType.FOOD, 30, 600)));
+            int changes = 0;
+            ad.OnChanged += () => changes++;
+
+            Assert.True(ad.CanShow);
+            Assert.False(ad.AdsEnabled);
+            ad.StartWatch();
+            Assert.True(ad.IsLocked);
+            ad.ProcessWatchedReward();
+
+            Assert.False(ad.IsLocked);
+            Assert.False(ad.CanShow);
+            Assert.InRange(ad.TimeToCanWatch, 599, 600);
+            Assert.Equal(2, changes);
+        }
+
+        // ---- helpers ----
+
+        private static Sh.Tourney.States.TourneyStateUnavailable Unavailable(TourneyManager tourney)
+        {
+            return Assert.IsType<Sh.Tourney.States.TourneyStateUnavailable>(tourney.GetState());
+        }
+
+        private static TourneyState WaitingForStart(int found)
+        {
+            var state = new TourneyState(TourneyStateType.TOURNEY_STATE_WAITING_FOR_START, 0);
+            state.SetExtension(Sh.ServerInteraction.TourneyStateWaitingForStart.Ext,
+                new Sh.ServerInteraction.TourneyStateWaitingForStart(GameTime.ServerTime + 100, found,
+                    new TourneyParticipationDetails(1, TourneyParticipationType.TOURNEY_TICKET), 8));
+            return state;
+        }
+
+        private static bool StartGame()
+        {
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+                return true;
+
+            bool initComplete = false;
+            string url = StartServer();
+            if (Main.Instance == null)
+            {
+                SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
+                new GameObject("Main").AddComponent<Main>();
+            }
+            else
+            {
+                GameSettings.GameUrls.ChangeNode(new List<string> { url });
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            }
+            Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
+            return initComplete;
+        }
+
+        private static string StartServer()
+        {
+            if (_server == null)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+                listener.Stop();
+
+                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                    directory = directory.Parent;
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server.Start();
+            }
+            return _server.Url;
+        }
+    }
+}

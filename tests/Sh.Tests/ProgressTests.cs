@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Scripts.UnityUI.Dialogs.AdminMessages;
+using Sh.Collections;
+using Sh.Collections.Data;
+using Sh.CommanderPath;
+using Sh.News;
+using Sh.Notifications;
+using Sh.Quests;
+using Sh.ServerInteraction;
+using Sh.Settings;
+using Sh.UnityUI.Dialogs.News.TopAwards;
+using UnityEngine;
+using Xunit;
+using NotificationType = Sh.ServerInteraction.Notification.Types.NotificationType;
+
+namespace Sh.Tests
+{
+    /// <summary>
+    /// Quests, achievements, the commander path, collections, news and notifications: the state
+    /// the server's messages leave in them and the rules their screens read. The news job runs the
+    /// game on the engine stand-in against the server stand-in.
+    /// </summary>
+    [Xunit.Collection("PlayerLoop")]
+    public class ProgressTests
+    {
+        private static global::Server.GameServer _server;
+
+        /// <summary>A processor of the test's own that counts what reaches it.</summary>
+        private sealed class CountingProcessor : INotificationProcessor
+        {
+            public int Count;
+            public void Process(Notification notification) { Count++; }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void DailyQuestFromTheServerIsUpdatedInPlaceAndCountsWhenCompleted()
+        {
+            var manager = new DailyQuestManager();
+            int added = 0, changed = 0;
+            manager.OnQuestAdded += entry => added++;
+            manager.OnQuestProgressChanged += entry => changed++;
+
+            manager.ProcessDailyQuest(new QuestEntry(7, 1, 3, false, null));
+            Assert.Equal(0, manager.GetCountQuestsWithAvailableReward());
+            manager.ProcessDailyQuest(new QuestEntry(7, 3, 3, true, null));
+
+            Assert.Equal(1, added);
+            Assert.Equal(1, changed);
+            Assert.Equal(3, manager.QuestEntryList.Single().Progress);
+            Assert.Equal(1, manager.GetCountQuestsWithAvailableReward());
+
+            manager.SetProgress(new QuestPointsChestProgress(2, 40));
+            Assert.Equal(40, manager.GetCurrentPoints());
+        }
+
+        [Fact]
+        public void AchievementCrownsFollowReachedLimitsAndOnlyOurOwnRewardsCanBeClaimed()
+        {
+            var achievement = new Settings.Achievement(5, 0, "LID.Short", null, null, new[]
+            {
+                new Settings.Achievement.Types.LevelInfo(10, "", "LID.L1", null, 1),
+                new Settings.Achievement.Types.LevelInfo(20, "", "LID.L2", null, 2),
+            });
+
+            var halfway = new AchievementData(achievement, new AchievementEntry(5, 2, 5, 1), true);
+            Assert.Equal(1, halfway.GetCompletedLevelCount());
+            Assert.False(halfway.CanClaimReward());
+
+            var complete = new AchievementData(achievement, new AchievementEntry(5, 2, 20, 1), true);
+            Assert.Equal(2, complete.GetCompletedLevelCount());
+            Assert.True(complete.IsAchievementComplete());
+            Assert.True(complete.CanClaimReward());
+            Assert.Equal(2, complete.GetRewardedLevelInfo().Level);
+            Assert.True(complete.IsRewardClaimed(1));
+
+            Assert.False(new AchievementData(achievement, new AchievementEntry(5, 2, 20, 1), false).CanClaimReward());
+        }
+
+        [Fact]
+        public void CommanderPathNodeOpensForPurchaseOnceEveryParentIsBought()
+        {
+            var root = new CommanderPathController.CommanderPathNodeWrapper(null, 1);
+            var child = new CommanderPathController.CommanderPathNodeWrapper(null, 2);
+            root.SetConnections(new[] { child }, new List<CommanderPathController.CommanderPathNodeWrapper>());
+            child.SetConnections(new List<CommanderPathController.CommanderPathNodeWrapper>(), new[] { root });
+
+            Assert.True(root.IsAvailableForPurchase);
+            Assert.False(child.IsAvailableForPurchase);
+
+            root.SetPurchasedReward(Reward.DefaultInstance);
+
+            Assert.True(root.IsPurchased);
+            Assert.False(root.IsAvailableForPurchase);
+            Assert.True(child.IsAvailableForPurchase);
+        }
+
+        [Fact]
+        public void CollectionIsReadyByItsScarcestCardAndCardsArrivingAfterTheStateAreNew()
+        {
+            var cardA = new CollectionCard(new CollectionCardSettings(1, "LID.A", "card_a", null));
+            var cardB = new CollectionCard(new CollectionCardSettings(2, "LID.B", "card_b", null));
+            var settingsCollection = new Settings.Collection(10, 100, "LID.C", new[] { 1, 2 });
+            var collection = new CardsCollection(settingsCollection, new[] { cardA, cardB }.ToList().AsReadOnly());
+            var group = new Collections.Data.CollectionGroup(new Settings.CollectionGroup(5, "LID.G", null, null, new[] { settingsCollection }),
+                new[] { collection }.ToList().AsReadOnly(), CollectorPassSettings.DefaultInstance);
+            var set = new Collections.Data.CollectionSet(new Settings.CollectionSet(3, null, null, null, null, null),
+                new[] { group }.ToList().AsReadOnly(), CollectorPassSettings.DefaultInstance);
+            var cards = new CardsHolder();
+            var manager = new CollectionSetManager(set, cards, null);
+
+            // Cards held before the server's state are the player's old cards, not new ones.
+            cards.AddCards(new[] { new CollectionCardWithCount(cardA, 1, false) }.ToList().AsReadOnly());
+            manager.LoadAfterCardsLoaded(new CollectionsEntry(null, new CollectionsEntry.Types.GlobalReward(false, false), false, null, null));
+            Assert.False(manager.GetCounters().IsNewCard(cardA));
+            Assert.False(manager.IsCollectionReadyToHarvest(10));
+
+            cards.AddCards(new[] { new CollectionCardWithCount(cardA, 1, true), new CollectionCardWithCount(cardB, 1, true) }.ToList().AsReadOnly());
+
+            Assert.Equal(1, manager.GetCollectionReadyToHarvestCount(10));
+            Assert.True(manager.GetCounters().IsNewCard(cardA));
+            manager.GetCounters().CollectionCardWatched(cardA);
+            Assert.False(manager.GetCounters().IsNewCard(cardA));
+            Assert.True(manager.GetCounters().IsNewCard(cardB));
+            Assert.Same(group, collection.Group);
+        }
+
+        [Fact]
+        public void NotificationBecomesNewsOnceAndUnknownTypesWaitForTheirProcessor()
+        {
+            var news = new CustomNewsAggregator();
+            var manager = new NotificationsManager(news);
+
+            manager.Process(new Notification(11, NotificationType.TOP_AWARD, 1000));
+            manager.Process(new Notification(11, NotificationType.TOP_AWARD, 1000));
+
+            var message = Assert.IsType<TopAwardsNewsMessage>(news.Messages.Single());
+            Assert.Equal(1000, message.ReceptionTime);
+            Assert.Empty(message.Rewards);
+            Assert.True(message.IsValuable());
+
+            // An unknown type is not marked as handled, so the same id is taken once a processor
+            // for it is added; a second processor for a type is refused.
+            var unknown = (NotificationType) 99;
+            var first = new CountingProcessor();
+            var second = new CountingProcessor();
+            manager.Process(new Notification(12, unknown, 1000));
+            manager.AddProcessor(unknown, first);
+            manager.AddProcessor(unknown, second);
+            manager.Process(new Notification(12, unknown, 1000));
+            Assert.Equal(1, first.Count);
+            Assert.Equal(0, second.Count);
+        }
+
+        [Fact]
+        public void AdminMessageExpiresByItsTimeAndStaysValuableWhileItsRewardIsNotTaken()
+        {
+            var message = new AdminMessage(4, AdminMessage.Types.Category.NEWS, "Title", "Text", "news_image");
+
+            var expired = new NewsState(new AdminMessagesResponse.Types.AdminMessageEntry(message, false, false, null, 0, 100));
+            Assert.True(expired.CanExpireByTime);
+            Assert.True(expired.IsExpired());
+            Assert.False(expired.IsValuable());
+
+            var withReward = new NewsState(new AdminMessagesResponse.Types.AdminMessageEntry(message, true, false, new[] { Reward.DefaultInstance }, null, 100));
+            Assert.False(withReward.IsExpired());
+            Assert.True(withReward.IsValuable());
+            Assert.Equal(AdminMessage.Types.Category.NEWS, withReward.GetCategory());
+            Assert.Equal("Title", withReward.LocalizedHeader);
+        }
+
+        [Fact]
+        public void ServerMailAndNoticeReachTheNewsDialogAndTheMailRewardIsTaken()
+        {
+            Assert.True(StartGame());
+            var news = Game.Instance.Location.News;
+            // The server's welcome mail (unread) and its top award notice, which becomes session news.
+            Assert.True(RunUntil(() => news.GetNonReadNewsCount() >= 1
+                                       && Main.Instance.Session.NewsAggregator.Messages.OfType<TopAwardsNewsMessage>().Any()));
+
+            news.ShowNews();
+            Assert.True(Main.Instance.GuiManager.HasDialog<NewsDialog>());
+            NewsDialog dialog = null;
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<NewsDialog>(d => dialog = d);
+            NewsItemView mailRow = dialog.GetComponentsInChildren<NewsItemView>(true).Single(row => row.GetState() is NewsState);
+            Assert.Contains(dialog.GetComponentsInChildren<NewsItemView>(true), row => row.GetState() is TopAwardsNewsMessage);
+
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            mailRow.OnClick();
+            dialog.GetComponentInChildren<global::UnityUI.Dialogs.News.OneNewsDynamicContent>(true).OnClaimRewardsClick();
+
+            Assert.True(mailRow.GetState().WasRead);
+            Assert.True(mailRow.GetState().RewardWasClaimed);
+            Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
+        }
+
+        // ---- helpers ----
+
+        private static bool RunUntil(Func<bool> done)
+        {
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
+            return done();
+        }
+
+        private static bool StartGame()
+        {
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+                return true;
+
+            bool initComplete = false;
+            string url = StartServer();
+            if (Main.Instance == null)
+            {
+                SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
+                new GameObject("Main").AddComponent<Main>();
+            }
+            else
+            {
+                GameSettings.GameUrls.ChangeNode(new List<string> { url });
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            }
+            Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
+            return initComplete;
+        }
+
+        private static string StartServer()
+        {
+            if (_server == null)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+                listener.Stop();
+
+                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                    directory = directory.Parent;
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server.Start();
+            }
+            return _server.Url;
+        }
+    }
+}
