@@ -34,6 +34,10 @@ namespace Start
             return 0;
         }
 
+        private const string AudioSystemSceneValues =
+            "{\"_soundSourcesCount\": 8, \"_soundSources3DCount\": 4, \"_sameSoundsThresholdMilliseconds\": 100, " +
+            "\"_volumeScaleSmall\": 0.5, \"_volumeScaleMedium\": 0.75, \"_volumeScaleBig\": 1.0}";
+
         private static int RunBattleTests()
         {
             bool done = false;
@@ -56,7 +60,14 @@ namespace Start
                 new GameObject(name, typeof(RectTransform)).isPlaceholder = true;
             }
             new GameObject("MainCanvasCamera").AddComponent<Camera>();
-            new GameObject("Main").AddComponent<Sh.Main>();
+
+            // The root object and its audio system with the values the scene gives it; both wake
+            // when the object is activated, the audio system first.
+            GameObject root = new GameObject("Main");
+            root.SetActive(false);
+            JsonUtility.FromJsonOverwrite(AudioSystemSceneValues, root.AddComponent<Sh.Audio.AudioSystem>());
+            root.AddComponent<Sh.Main>();
+            root.SetActive(true);
         }
     }
 }

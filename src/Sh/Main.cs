@@ -63,7 +63,7 @@ namespace Sh
             BattleState = new BattleControllerHolder();
             ScreenManager = new ScreenManager();
             // The components that the scene's root object carries.
-            Audio = gameObject.AddComponent<AudioSystem>();
+            Audio = GetComponent<AudioSystem>() ?? gameObject.AddComponent<AudioSystem>();
             MaterialsCollection = gameObject.AddComponent<MaterialsCollection>();
             SpriteStorages = gameObject.AddComponent<SpriteStoragesCollection>();
             AbilityDescriptionFactories = gameObject.AddComponent<AbilityDescriptionFactoryContainer>();
@@ -104,9 +104,12 @@ namespace Sh
             }
         }
 
+        private const string ResourceProgressBarsPrefab = "Prefabs/UI/FullScreenResources";
+
         public FullScreenResources AddResourceProgressBarsTo(Transform parent, IResourcesSource resources, bool horizontalSafeFields)
         {
-            FullScreenResources bars = GuiFactory.CreateGuiInParent<FullScreenResources>(parent);
+            // The bars are a prefab of the game's resources (not one of GuiFactory's windows).
+            FullScreenResources bars = Instantiate(UnityEngine.Resources.Load<FullScreenResources>(ResourceProgressBarsPrefab), parent);
             bars.Init(resources, horizontalSafeFields);
             return bars;
         }

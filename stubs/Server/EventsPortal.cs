@@ -28,6 +28,7 @@ namespace Server
         // Settings sections (field numbers of the package)
         private const int PortalSection = 63;
         private const int TourneySection = 76;
+        private const int InvasionsSection = 50;
 
         // The portal this server runs: three levels, open from the player's first location for
         // six days of battles and a day of shop; its resource allows this many points.
@@ -115,8 +116,30 @@ namespace Server
         }
 
         /// <summary>
-        /// The portal's settings (its levels, shop of one good, and top) and the tourney's (an empty shop
-        /// and seasons), for the settings package.
+        /// The invasion this server knows: an hour long, three points to clear at any throne grade
+        /// from 1 to 10, with a bonus of food for clearing all three.
+        /// </summary>
+        private static void WriteInvasionSettings(WireWriter package)
+        {
+            WireWriter invasion = new WireWriter().Int(1, 1).Int(2, 3600).Int(3, 600);
+            for (int grade = 1; grade <= 10; grade++)
+            {
+                invasion.Message(5, new WireWriter()
+                        .Int(1, grade)
+                        .Int(2, 10 * grade)
+                        .Message(3, new WireWriter()
+                                .Int(1, 0)
+                                .Int(2, 3)
+                                .Message(3, new WireWriter()
+                                        .Int(1, 3)
+                                        .Message(2, new LotteryPrize(0, 0, LotteryResource, 100).Reward()))));
+            }
+            package.Message(InvasionsSection, invasion);
+        }
+
+        /// <summary>
+        /// The portal's settings (its levels, shop of one good, and top), the tourney's (an empty shop
+        /// and seasons) and the invasion's, for the settings package.
         /// </summary>
         private static void WritePortalSettings(WireWriter package)
         {
@@ -141,6 +164,7 @@ namespace Server
                                     .Message(PortalRewardListGoodField, new WireWriter().Message(1, new LotteryPrize(0, 0, LotteryResource, PortalShopGoodFood).Reward())))));
             package.Message(PortalSection, portal);
             package.Message(TourneySection, new WireWriter().Message(2, new WireWriter()).Message(3, new WireWriter()));
+            WriteInvasionSettings(package);
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Server
         private const int DiamondsSection = 37;
         private const int RewardPacksSection = 38;
         private const int ChestsSection = 137;
+        private const int PremiumAccountsSection = 66;
         // BaseRequest.Types.Type
         private const int RequestOpenChest = 27;
         private const int RequestBuyChest = 43;
@@ -22,13 +23,15 @@ namespace Server
         private const int OpenChestResponseField = 206;
         private const int ChestGoodField = 102;
         private const int DiamondGoodField = 103;
+        private const int PremiumGoodField = 112;
         // ShopGood.Types.Type, CategoryType
         private const int ShopGoodChest = 2;
         private const int ShopGoodDiamond = 3;
+        private const int ShopGoodPremium = 12;
         private const int CategoryChest = 4;
         private const int CategoryDiamond = 5;
-        // The stand-in's shop: a wooden chest for gold that gives gold, and a diamond pack sold for
-        // real money (the store stand-in answers it unpaid).
+        // The stand-in's shop: a wooden chest for gold that gives gold, and a diamond pack and a
+        // premium account sold for real money (the store stand-in answers them unpaid).
         public const int ChestGoodId = 1;
         public const int DiamondGoodId = 2;
         public const int WoodenChestId = 1;
@@ -37,6 +40,8 @@ namespace Server
         public const int WoodenChestRewardGold = 150;
         public const int DiamondPackId = 1;
         public const int DiamondPackDiamonds = 100;
+        public const int PremiumGoodId = 3;
+        public const int PremiumId = 1;
 
         /// <summary>
         /// The shop (goods and categories), the chest with its reward pack, and the diamond pack.
@@ -55,7 +60,19 @@ namespace Server
                             .Int(2, ShopGoodDiamond)
                             .Int(4, CategoryDiamond)
                             .Message(DiamondGoodField, new WireWriter().Int(1, DiamondPackId)))
+                    .Message(1, new WireWriter()
+                            .Int(1, PremiumGoodId)
+                            .Int(2, ShopGoodPremium)
+                            .Int(4, CategoryDiamond)
+                            .Message(PremiumGoodField, new WireWriter()
+                                    .Int(1, PremiumId)
+                                    .Message(2, new WireWriter().Message(1, RealPrice(1.99f, "premium.week")))
+                                    .Message(3, new WireWriter().Message(1, RealPrice(4.99f, "premium.month")))
+                                    .String(4, "LID.Premium.Name")
+                                    .String(5, "LID.Premium.Description")
+                                    .String(6, "premium")))
                     .Message(2, new WireWriter().Int(1, CategoryChest).String(2, "LID.Shop.Category.Chests"))
+
                     .Message(2, new WireWriter().Int(1, CategoryDiamond).String(2, "LID.Shop.Category.Diamonds")));
             // Sh.Settings.Chest: id 1, name 2, description 3, icon 5, reward pack 6.
             package.Message(ChestsSection, new WireWriter()
@@ -70,17 +87,15 @@ namespace Server
                     .Message(2, new WireWriter().Message(1, new WireWriter()
                             .Message(1, GoldReward(WoodenChestRewardGold))
                             .Int(6, 1))));
+            // Sh.Settings.PremiumAccount: id 1 (no location features).
+            package.Message(PremiumAccountsSection, new WireWriter().Int(1, PremiumId));
             // Sh.Settings.Diamond: id 1, name 2, icon 3, value 6, skus 7 (price 1, android 2, ios 3, steam 4).
             package.Message(DiamondsSection, new WireWriter()
                     .Int(1, DiamondPackId)
                     .String(2, "LID.Diamonds.Pack.Small")
                     .String(3, "diamondGrade1")
                     .Message(6, ItemsResources(LocationDiamond, DiamondPackDiamonds))
-                    .Message(7, new WireWriter()
-                            .Float(1, 0.99f)
-                            .String(2, "diamonds.small")
-                            .String(3, "diamonds.small")
-                            .String(4, "diamonds.small")));
+                    .Message(7, RealPrice(0.99f, "diamonds.small")));
         }
 
         /// <summary>
@@ -121,6 +136,14 @@ namespace Server
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// Sh.Settings.RealPurchase: price in USD 1, the store skus 2-4 (one sku for every store).
+        /// </summary>
+        private static WireWriter RealPrice(float usd, string sku)
+        {
+            return new WireWriter().Float(1, usd).String(2, sku).String(3, sku).String(4, sku);
         }
 
         private static WireWriter GoldReward(int gold)

@@ -43,6 +43,8 @@ namespace Server
         private const int LocationDiamond = 4;
         // Reward.Types.Type
         private const int RewardResources = 1;
+        // Its extension ResourcesReward (resources 1) on Reward
+        private const int LocationResourcesRewardField = 100;
 
         /// <summary>
         /// Requests whose effect the client applies itself; the server only takes note:
@@ -62,7 +64,8 @@ namespace Server
         private readonly Dictionary<int, PlayerLocation> _locations = new Dictionary<int, PlayerLocation>();
 
         /// <summary>
-        /// The location's rooms (field 1 of Location) and resources (field 3).
+        /// The location's rooms (field 1 of Location), resources (3), obstacles (5), happiness (9)
+        /// and safe deposit (12).
         /// </summary>
         private void AddLocationContent(Player player, WireWriter location)
         {
@@ -89,6 +92,9 @@ namespace Server
                 resources.Message(1, new WireWriter().Int(1, value.Key).Int(2, value.Value));
             }
             location.Message(3, resources);
+            // Happiness 9 (value 1, update time 2) and the safe deposit 12 (nothing kept there yet).
+            location.Message(9, new WireWriter().Int(1, state.Happiness).Int(2, Now()));
+            location.Message(12, new WireWriter());
         }
 
         /// <summary>
@@ -190,8 +196,9 @@ namespace Server
                     {
                         Header(ResponseRemoveObstacle, number).Message(RemoveObstacleResponseField, new WireWriter()
                                 .Int(1, removing.Id)
-                                .Message(2, new WireWriter().Int(1, RewardResources).Message(2, new WireWriter()
-                                        .Message(1, new WireWriter().Int(1, LocationGold).Int(2, SettingsFile.StoneRewardGold)))))
+                                .Message(2, new WireWriter().Int(1, RewardResources).Message(LocationResourcesRewardField, new WireWriter()
+                                        .Message(1, new WireWriter()
+                                                .Message(1, new WireWriter().Int(1, LocationGold).Int(2, SettingsFile.StoneRewardGold))))))
                     };
                 case RequestRemovingObstacleComplete:
                 case RequestForceRemoveObstacle:
@@ -257,6 +264,7 @@ namespace Server
             public readonly List<RoomState> Rooms = new List<RoomState>();
             public readonly SortedDictionary<int, int> Resources = new SortedDictionary<int, int>();
             public readonly List<ObstacleState> Obstacles = new List<ObstacleState>();
+            public int Happiness = 50;
 
             public static PlayerLocation CreateNew(int time)
             {

@@ -184,6 +184,8 @@ namespace Server
                     {
                         pack.Message(1, answer);
                     }
+                    pack.Message(1, TrophyState(player, ResponseTrophyState, 0));
+                    pack.Message(1, OfferChanges(player, 0));
                     byte[] location = LocationWithFestivals(player, number);
                     byte[] rest = pack.ToArray();
                     byte[] all = new byte[location.Length + rest.Length];
@@ -197,7 +199,7 @@ namespace Server
                 }
                 else
                 {
-                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message);
+                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message);
                     if (answers != null)
                     {
                         WireWriter all = new WireWriter();
@@ -278,10 +280,16 @@ namespace Server
                     .Int(4, 0)
                     .Int(5, 1);
 
+            // The player's extended info: when the game was created (1), not in PvP yet (2).
+            WireWriter extendedInfo = new WireWriter()
+                    .Int(1, player.RegistrationTime)
+                    .Bool(2, false);
+
             return Header(ResponseLocation, number).Message(LocationResponseField, new WireWriter()
                     .Message(1, location)
                     .Int(2, Now())
-                    .Message(3, character));
+                    .Message(3, character)
+                    .Message(4, extendedInfo));
         }
 
         private WireWriter Error(int number, string text)

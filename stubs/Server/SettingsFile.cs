@@ -26,6 +26,11 @@ namespace Server
         private const int ObstaclesSection = 15;
         private const int ThroneRoomsSection = 14;
         private const int CustomizeCastleSection = 99;
+        private const int ConvertPricesSection = 47;
+        private const int LevelsSection = 35;
+        private const int LocationBoundsSection = 13;
+        private const int HappinessSection = 18;
+        private const int ResourcesSection = 4;
         // Sh.Settings.Room.Types.Type
         private const int RoomThrone = 0;
         private const int RoomLivingRoom = 2;
@@ -37,6 +42,7 @@ namespace Server
         // ResourceType
         private const int Food = 2;
         private const int Gold = 3;
+        private const int Diamond = 4;
 
         private static readonly List<RoomSettings> Rooms = CreateRooms();
 
@@ -84,6 +90,51 @@ namespace Server
                                 .String(13, "Sound_background_" + name)));
             }
             package.Message(CustomizeCastleSection, customize.Int(4, 2));
+            // Sh.Settings.ConvertPrices: the diamonds that finish a process by the seconds left
+            // (process time costs 1: the default process 1 with its breakpoints 3, each value 1 =
+            // seconds and cost 2) and that buy resources (resource costs 2).
+            package.Message(ConvertPricesSection, new WireWriter()
+                    .Message(1, new WireWriter()
+                            .Int(1, 0)
+                            .Message(3, new WireWriter().Int(1, 60).Int(2, 1))
+                            .Message(3, new WireWriter().Int(1, 3600).Int(2, 20))
+                            .Message(3, new WireWriter().Int(1, 86400).Int(2, 200)))
+                    .Message(2, new WireWriter().Int(1, 100).Int(2, 1))
+                    .Message(2, new WireWriter().Int(1, 10000).Int(2, 50)));
+            // Sh.Settings.Level: the player's levels (level 1, experience that reaches it 2).
+            int[] experience = { 0, 100, 300, 600, 1000 };
+            for (int level = 1; level <= experience.Length; level++)
+            {
+                package.Message(LevelsSection, new WireWriter().Int(1, level).Int(2, experience[level - 1]));
+            }
+            // Sh.Settings.ResourceDescription: type 1, name 2, description 3, icon 4, unlimited 5
+            // (a storage-free resource: diamonds).
+            foreach (int type in new[] { Food, Gold, Diamond })
+            {
+                package.Message(ResourcesSection, new WireWriter()
+                        .Int(1, type)
+                        .String(2, "LID.Resource." + type)
+                        .String(3, "LID.Resource." + type + ".Description")
+                        .String(4, "icon_resource_" + type)
+                        .Bool(5, type == Diamond));
+            }
+            // Sh.Settings.LocationBounds: the castle's cells (top min x 1, bottom min x 2, min y 3)
+            // and how far it may grow at each throne grade 4 (grade 1, max x 2, max y 3).
+            WireWriter bounds = new WireWriter().Int(1, -6).Int(2, -6).Int(3, 0);
+            for (int grade = 1; grade <= 3; grade++)
+            {
+                bounds.Message(4, new WireWriter().Int(1, grade).Int(2, 6 + 3 * grade).Int(3, 4 + 2 * grade));
+            }
+            package.Message(LocationBoundsSection, bounds);
+            // Sh.Settings.Happiness: one scale grade 1 (icon 1, min 2, max 3), by throne level 2
+            // (level 1, online decrease 3: every time 1 seconds by value 2), min 3 and max 4.
+            WireWriter happiness = new WireWriter()
+                    .Message(1, new WireWriter().String(1, "icon_happiness").Int(2, 0).Int(3, 100));
+            for (int level = 1; level <= 3; level++)
+            {
+                happiness.Message(2, new WireWriter().Int(1, level).Message(3, new WireWriter().Int(1, 3600).Int(2, 1)));
+            }
+            package.Message(HappinessSection, happiness.Int(3, 0).Int(4, 100));
             // Sh.Settings.Obstacle: id 1, name 2, remove time 3, remove price 4.
             package.Message(ObstaclesSection, new WireWriter()
                     .Int(1, StoneObstacleId)
@@ -93,6 +144,9 @@ namespace Server
             package.Message(GameServer.ClanSettingsSection, GameServer.ClanSettings());
             GameServer.WriteEventsSettings(package);
             GameServer.WriteItemsSettings(package);
+            GameServer.WriteTrophySettings(package);
+            GameServer.WriteOfferSettings(package);
+            GameServer.WriteCoreSettings(package);
             return package.ToArray();
         }
 
@@ -168,7 +222,7 @@ namespace Server
 
             /// <summary>
             /// Sh.Settings.Room: id 1, type 2, grade 3, stack size 4, name 5, upgrade price 6,
-            /// max workers 7, cell size 8, build time 9, descriptions 10/11, prefab 12, icon 13,
+            /// max workers 7, cell size 8, build time 9, descriptions 10/11, prefab 12, icon 13, sounds 14/15,
             /// and the room kind's article as its extension.
             /// </summary>
             public WireWriter ToMessage()
@@ -193,6 +247,8 @@ namespace Server
                         .String(11, "LID.Room." + Name + ".Short")
                         .String(12, Name + "_Room_" + Grade)
                         .String(13, "icon_room_" + Name.ToLower())
+                        .String(14, "Sound_zoom_" + Name)
+                        .String(15, "Sound_select_" + Name)
                         .Message(ArticleField, Article);
             }
         }

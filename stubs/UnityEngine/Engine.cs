@@ -368,6 +368,19 @@ namespace UnityEngine
             public object Get(object o) { return f.GetValue(o); }
             public void Set(object o, object v) { f.SetValue(o, v); }
         }
+        /// <summary>Sets the object's public and [SerializeField] fields named in the JSON (as the engine fills a scene object's inspector values).</summary>
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+                foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+                {
+                    System.Reflection.FieldInfo f = null;
+                    for (Type t = objectToOverwrite.GetType(); t != null && f == null; t = t.BaseType)
+                        f = t.GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                    if (f != null && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                        f.SetValue(objectToOverwrite, JsonSerializer.Deserialize(p.Value.GetRawText(), f.FieldType, Options(false)));
+                }
+        }
         public static string ToJson(object obj) { return ToJson(obj, false); }
         public static string ToJson(object obj, bool prettyPrint) { return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), Options(prettyPrint)); }
     }

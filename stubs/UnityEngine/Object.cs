@@ -409,7 +409,14 @@ namespace UnityEngine
             foreach (string part in n.Split('/'))
             {
                 if (part.Length == 0) continue;
-                t = t.children.FirstOrDefault(c => c.name == part);
+                Transform child = t.children.FirstOrDefault(c => c.name == part);
+                if (child == null && t.gameObject.isPlaceholder)
+                {
+                    // A placeholder stands for content that is there: its named child is a blank placeholder too.
+                    child = new GameObject(part, t is RectTransform, true).transform;
+                    child.SetParent(t, false);
+                }
+                t = child;
                 if (t == null) return null;
             }
             return t;
@@ -619,11 +626,12 @@ namespace UnityEngine
     /// <summary>Blank stand-ins for engine assets: components and serialized references filled on demand.</summary>
     static class Placeholders
     {
-        const int MaxDepth = 3;
+        const int MaxDepth = 6;
 
         /// <summary>
         /// The component that stands for an abstract type (or interface) asked of a placeholder: a plain engine component for an
-        /// engine type, else the class of that type named as the placeholder is (a prefab is named after its class).
+        /// engine type, else the class of that type named as the placeholder is (a prefab is named after its class), else the
+        /// first concrete class of an abstract class.
         /// </summary>
         internal static Type Concrete(Type abstractType, string objectName)
         {
@@ -632,7 +640,9 @@ namespace UnityEngine
             string baseName = (objectName ?? "").Replace("(Clone)", "").Trim();
             Type[] types;
             try { types = abstractType.Assembly.GetTypes(); } catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
-            return types.FirstOrDefault(t => t.Name == baseName && !t.IsAbstract && typeof(Component).IsAssignableFrom(t) && abstractType.IsAssignableFrom(t));
+            var candidates = types.Where(t => !t.IsAbstract && typeof(Component).IsAssignableFrom(t) && abstractType.IsAssignableFrom(t)).OrderBy(t => t.FullName).ToList();
+            // The class named as the placeholder, else (for an abstract class) its first concrete class: blank content of any kind will do.
+            return candidates.FirstOrDefault(t => t.Name == baseName) ?? (abstractType.IsClass ? candidates.FirstOrDefault() : null);
         }
 
         /// <summary>The engine's own classes (in UnityEngine namespaces): copied whole, never filled.</summary>
@@ -664,7 +674,15 @@ namespace UnityEngine
         static object Blank(Type type, string name, Transform owner)
         {
             if (type == typeof(string)) return "";
-            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsArray)
+            {
+                // The scene's list of objects holds one blank object (scene content is there, but blank).
+                Type element = type.GetElementType();
+                object item = element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element) ? Blank(element, name, owner) : null;
+                Array array = Array.CreateInstance(element, item == null ? 0 : 1);
+                if (item != null) array.SetValue(item, 0);
+                return array;
+            }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {

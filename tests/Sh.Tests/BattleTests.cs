@@ -26,7 +26,18 @@ namespace Sh.Tests
 
         static BattleTests()
         {
-            DataHelper.LoadSettings(Settings());
+            // The battle's own settings readers take the test package (its other readers, the
+            // shops and events, are not the battle's and stay unread).
+            var reader = new LazyCodedInputStreamReader(Settings());
+            foreach (IDataHelperElement element in new IDataHelperElement[]
+                     {
+                         DataHelper.BattleData, DataHelper.AbilityData, DataHelper.DefenceData, DataHelper.EquipmentData,
+                         DataHelper.StatData, DataHelper.Gemstones, DataHelper.Runes, DataHelper.BattleDataProvider
+                     })
+            {
+                element.Clear();
+                element.SetDataReader(reader);
+            }
         }
 
         // ---- settings and battle builders ----
@@ -35,6 +46,11 @@ namespace Sh.Tests
         {
             var stream = new MemoryStream();
             Write(stream, 130, new Sh.Settings.BattleSettings(120f, null));
+            // The stats the units carry (health has a current value; the others are plain).
+            foreach (var stat in new[] { UnitStat.HEALTH, UnitStat.SPEED, UnitStat.FIGHTER, UnitStat.PHYSICAL_ARMOR })
+            {
+                Write(stream, 42, new UnitStatDescription(stat, stat.ToString(), 0f, stat == UnitStat.HEALTH, null, "", null, ""));
+            }
             Write(stream, 210, new HiddenStatsSettings(UnitStat.FIGHTER, new[]
             {
                 new HiddenStatsSettings.Types.HiddenStatValues(1, null, new[] { new UnitStatValue(UnitStat.PHYSICAL_ARMOR, 100f) })

@@ -138,14 +138,22 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void InvasionProgressShowsNoIconAndNoRewardsWithoutAnInvasion()
+        public void InvasionProgressFollowsTheRunningInvasion()
         {
             Assert.True(StartGame());
+            Sh.UI.BattleMap.InvasionController location = Game.Instance.Location.Invasions;
             var invasions = new InvasionProgressManager();
+            Assert.False(invasions.NeedShowPveIcon());
 
+            location.SetInvasion(Invasion(1, GameTime.ServerTime - 10));
+            Assert.True(invasions.NeedShowPveIcon());
+            VisualReward bonus = Assert.Single(invasions.ExtractRewards(true));
+            Assert.True(bonus.Unique);
+            Assert.Empty(invasions.ExtractRewards(false));
+
+            location.SetInvasion(Invasion(0, 0));
             Assert.False(invasions.NeedShowPveIcon());
             Assert.Empty(invasions.ExtractRewards(true));
-            Assert.Empty(invasions.ExtractRewards(false));
             invasions.Destroy();
         }
 
@@ -286,6 +294,12 @@ namespace Sh.Tests
             return Assert.IsType<Sh.Tourney.States.TourneyStateUnavailable>(tourney.GetState());
         }
 
+        private static InvasionResponse Invasion(int id, int startTime)
+        {
+            return new InvasionResponse(id, 0, startTime, null, Main.Instance.Session.Owner.ThroneRoomGrade, 0, null,
+                new List<InvasionResponse.Types.BonusReward>(), new List<Reward>(), null, null);
+        }
+
         private static TourneyState WaitingForStart(int found)
         {
             var state = new TourneyState(TourneyStateType.TOURNEY_STATE_WAITING_FOR_START, 0);
@@ -301,18 +315,18 @@ namespace Sh.Tests
                 return true;
 
             bool initComplete = false;
-            string url = StartServer();
+            GameSettings.GameUrls.ChangeNode(new List<string> { StartServer() });
             if (Main.Instance == null)
             {
-                SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
-                new GameObject("Main").AddComponent<Main>();
+                UnityEngine.Resources.root = Path.Combine(RepositoryDirectory(), "data", "Resources");
+                global::Start.Program.CreateMainScene();
+                Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
             }
             else
             {
-                GameSettings.GameUrls.ChangeNode(new List<string> { url });
+                Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
                 Main.Instance.SceneController.Reload(ReloadReason.Debug);
             }
-            Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
 
             float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
@@ -328,13 +342,18 @@ namespace Sh.Tests
                 int port = ((IPEndPoint) listener.LocalEndpoint).Port;
                 listener.Stop();
 
-                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
-                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
-                    directory = directory.Parent;
-                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(RepositoryDirectory(), "data", "settings.bin")));
                 _server.Start();
             }
             return _server.Url;
+        }
+
+        private static string RepositoryDirectory()
+        {
+            DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+            while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                directory = directory.Parent;
+            return directory.FullName;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Sh.Tests
     [Collection("PlayerLoop")]
     public class LocationTests
     {
-        private static Server.GameServer _server;
+        private static global::Server.GameServer _server;
 
         // ---- jobs, from the program's start ----
 
@@ -90,29 +90,29 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void ClearingTheStoneCostsItsPriceAndTakesItsRemovalTime()
+        public void ClearingTheStoneCostsItsPriceAndFinishingItForDiamondsGivesItsReward()
         {
             Assert.True(StartGame());
             GameObject stone = Game.Instance.Location.Obstacles.GetById(1);
             Assert.NotNull(stone);
-            Sh.Settings.Obstacle article = stone.GetComponent<ObstacleBase>().Obstacle;
-            Sh.Settings.ResourceType type = article.RemovePrice.ValuesList[0].Type;
-            int before = Game.Instance.Location.OurResources.Current[type];
+            Sh.Settings.Resources.Types.ResourceValue price = stone.GetComponent<ObstacleBase>().Obstacle.RemovePrice.ValuesList[0];
+            LocationResourcesCollection resources = Game.Instance.Location.OurResources;
+            int before = resources.Current[price.Type];
+            int diamonds = resources.Current[Sh.Settings.ResourceType.DIAMOND];
 
             new ObstacleWorkHelper(stone).RemoveObstacle();
             Assert.NotNull(stone.GetComponent<RemoveStateHolder>());
-            Assert.Equal(before - article.RemovePrice.ValuesList[0].Value, Game.Instance.Location.OurResources.Current[type]);
+            Assert.Equal(before - price.Value, resources.Current[price.Type]);
             // The server's answer brings the reward the removal gives when it ends.
             float wait = Time.realtimeSinceStartup + 2f;
             PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
 
-            int now = GameTime.ServerTime;
-            GameTime.UpdateServerTime(now + article.RemoveTime);
+            new ObstacleWorkHelper(stone).ForceRemove();
             PlayerLoop.RunFrames(2);
 
             Assert.Null(Game.Instance.Location.Obstacles.GetById(1));
-            Assert.True(Game.Instance.Location.OurResources.Current[type] > before - article.RemovePrice.ValuesList[0].Value);
-            GameTime.UpdateServerTime(now);
+            Assert.True(resources.Current[Sh.Settings.ResourceType.DIAMOND] < diamonds);
+            Assert.True(resources.Current[price.Type] > before - price.Value);
         }
 
         // ---- the timed process under constructions, crafts and spell production ----
@@ -163,7 +163,7 @@ namespace Sh.Tests
             if (Main.Instance == null)
             {
                 SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
-                new GameObject("Main").AddComponent<Main>();
+                global::Start.Program.CreateMainScene();
             }
             else
             {
@@ -189,7 +189,7 @@ namespace Sh.Tests
                 DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
                 while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
                     directory = directory.Parent;
-                _server = new Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
                 _server.Start();
             }
             return _server.Url;

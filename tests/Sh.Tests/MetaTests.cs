@@ -1,17 +1,24 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Sh;
 using Sh.Checkers;
 using Sh.Restrictions;
 using Sh.Restrictions.Context;
+using Sh.ServerInteraction;
 using Sh.Settings;
+using Sh.UnityUI;
+using UnityEngine;
 using Xunit;
 
 namespace Sh.Tests
 {
     /// <summary>
     /// Shop, restrictions and checkers: the rules purchases and locked features rest on; chest
-    /// content and trophies.
+    /// content, offers and trophies.
     /// </summary>
     public class MetaTests
     {
@@ -116,16 +123,172 @@ namespace Sh.Tests
             Assert.Equal(new[] { 7 }, manager.GetTrophiesToOpen().Select(t => t.Id).ToArray());
         }
 
-        [Fact]
-        public void RealMoneyPurchaseIsAnsweredUnpaid()
+        /// <summary>An offer logic of the test's own: fixed rewards, nothing else.</summary>
+        private sealed class FixedRewardsLogic : Sh.Offers.Logic.IOfferLogic
         {
-            bool delivered = false;
+            private readonly Reward[] _rewards;
+            public FixedRewardsLogic(params Reward[] rewards) { _rewards = rewards; }
+            public bool IsDeadByCustomLogic(Sh.Offers.Offer offer) => false;
+            public void ApplyOnLocation(Sh.Offers.Offer offer) { }
+            public System.Collections.Generic.IList<Reward> GetRewardsForUi(Sh.Offers.Offer offer, bool completed) => _rewards;
+            public bool ShouldApplyImmediately() => false;
+            public void ShowCustomInPage(Sh.Offers.Offer offer, Sh.UnityUI.Offer.OfferDescriptionPage page) { }
+            public object[] GetOptionalTextParams(Sh.Offers.Offer offer) => new object[0];
+            public void OnCreateOffer(Sh.Offers.Offer offer) { }
+            public Sh.News.INewsMessage CreateNewsMessage(Sh.Offers.Offer offer, Sh.ServerInteraction.Notification notification, bool offerWasApplied) => null;
+        }
+
+        [Fact]
+        public void OfferReplacingADiamondPackAddsItsDiamondsAsBonusToThatPackOnly()
+        {
+            var display = new Settings.OfferDisplay(Settings.OfferDisplay.Types.Type.SPECIAL_PREMIUM_DISPLAY, 5, null, Settings.OfferDisplay.Types.Type.SPECIAL_PREMIUM_DISPLAY, null, null, "icon", "closeIcon");
+            var settings = new Settings.Offer(1, Settings.Offer.Types.Type.REWARDS, display, new Settings.RealPurchase(0.99f, "sku", "sku", "sku"), null, null, null);
+            var reward = Sh.RewardsManager.CreateResourceReward(new Settings.Resources(new[] { new Settings.Resources.Types.ResourceValue(ResourceType.DIAMOND, 30) }));
+            var offer = new Sh.Offers.Offer(settings, new Sh.ServerInteraction.OfferState(1, 100, 200), new FixedRewardsLogic(reward));
+
+            Assert.Equal(30, offer.GetShopDiamondModifier(5).GetBonusDiamonds());
+            Assert.Null(offer.GetShopDiamondModifier(6));
+            Assert.Equal("closeIcon", offer.GetCloseConfirmIcon());
+        }
+    }
+
+    /// <summary>
+    /// The shop, chest, offer, premium and trophy jobs from the game's start on the stand-ins (the
+    /// server stand-in's shop sells a wooden chest for 100 gold that gives 150 gold, a diamond
+    /// pack and a premium account for real money; a new player gets a gold offer and has one
+    /// unclaimed trophy).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class ShopJobsTests
+    {
+        private static global::Server.GameServer _server;
+
+        private static int Resource(ResourceType type) => Game.Instance.Location.OurResources.Current.Opt(type, 0);
+
+        [Fact]
+        public void ChestBoughtForGoldOpensThroughTheServer()
+        {
+            Assert.True(StartGame());
+            int gold = Resource(ResourceType.GOLD);
+            IPurchaseInfoDialog info = DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId).TryPurchaseWithResult();
+            Assert.IsType<ChestContentInfoDialog>(info);
+
+            info.GetPurchaseButton().onClick.Invoke();
+            Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold, Resource(ResourceType.GOLD));
+            var chest = Game.Instance.Location.Storage.Chests.Single(c => c.GetItemId() == global::Server.GameServer.WoodenChestId);
+
+            var dialog = Main.Instance.GuiManager.ShowDialog<ChestContentInfoDialog>();
+            dialog.InitStoredChest(chest, null);
+            dialog.OnOpenChest();
+            Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>()));
+            Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
+        }
+
+        [Fact]
+        public void RealMoneyGoodsAreAnsweredUnpaid()
+        {
+            Assert.True(StartGame());
             MRGSWrapper.PurchasesPaid = false;
+            int diamonds = Resource(ResourceType.DIAMOND);
 
-            MRGSWrapper.Buy(new BuyablePresentWrapper(new RealPurchase("sku.present", null, null, 0.99f), () => delivered = true));
+            DataHelper.Shop.GetShopGood(global::Server.GameServer.DiamondGoodId).TryPurchase();
+            DataHelper.Shop.GetPremiumShopGoodEntity().TryPurchase();
+            Sh.UnityUI.Dialogs.Premium.PremiumShopDialog premium = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Premium.PremiumShopDialog>(d => premium = d));
+            var weekButton = (UnityEngine.UI.Button) typeof(Sh.UnityUI.Dialogs.Premium.PremiumShopDialog)
+                .GetField("_smallButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(premium);
+            weekButton.onClick.Invoke();
 
-            Assert.False(delivered);
             Assert.False(ShopManager.DiamondPurchaseInProgress);
+            Assert.Equal(diamonds, Resource(ResourceType.DIAMOND));
+            Assert.False(Main.Instance.Session.PremiumState.IsPremiumActive());
+        }
+
+        [Fact]
+        public void OfferFromTheServerShowsItselfAndIsBoughtUnpaid()
+        {
+            Assert.True(StartGame());
+            var offers = Main.Instance.Session.Offers;
+            Assert.True(RunUntil(() => offers.GetOffersForDialog().OfType<Sh.Offers.IOffer>().Any(o => o.GetId() == global::Server.GameServer.GoldOfferId)));
+            // The offer shows itself in the offer dialog once the location is a few seconds old.
+            Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Offer.OfferDialog>()));
+
+            MRGSWrapper.PurchasesPaid = false;
+            int gold = Resource(ResourceType.GOLD);
+            offers.GetOffersForDialog().OfType<Sh.Offers.IOffer>().Single(o => o.GetId() == global::Server.GameServer.GoldOfferId).Purchase();
+            Assert.False(ShopManager.DiamondPurchaseInProgress);
+            Assert.Equal(gold, Resource(ResourceType.GOLD));
+        }
+
+        [Fact]
+        public void TrophiesFromTheServerAreClaimedAndPlaced()
+        {
+            Assert.True(StartGame());
+            var trophies = Game.Instance.Location.TrophyManager;
+            Assert.True(RunUntil(() => trophies.HasNewTrophies()));
+
+            Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Trophy.OpenTrophyDialog>().Init(trophies.GetTrophiesToOpen());
+            trophies.PutTrophyOnPedestal(global::Server.GameServer.FirstTrophyId, global::Server.GameServer.OpenPedestalId);
+            // The server's answers come back as the trophy state, through the handlers the game registers.
+            Assert.True(RunUntil(() => !trophies.HasNewTrophies()));
+            Assert.True(RunUntil(() => trophies.Pedestals[global::Server.GameServer.OpenPedestalId].TrophyId == global::Server.GameServer.FirstTrophyId));
+            Assert.False(trophies.Pedestals[global::Server.GameServer.ClosedPedestalId].IsOpen);
+        }
+
+        private static bool RunUntil(Func<bool> done)
+        {
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
+            return done();
+        }
+
+        private static bool StartGame()
+        {
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+                return true;
+
+            bool initComplete = false;
+            string url = StartServer();
+            if (Main.Instance == null)
+            {
+                // As the host does: the saved server url, the engine's resources, the main scene.
+                SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
+                UnityEngine.Resources.root = Path.Combine(RepositoryDirectory(), "data", "Resources");
+                global::Start.Program.CreateMainScene();
+            }
+            else
+            {
+                GameSettings.GameUrls.ChangeNode(new List<string> { url });
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            }
+            Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
+            return initComplete;
+        }
+
+        private static string StartServer()
+        {
+            if (_server == null)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+                listener.Stop();
+
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(RepositoryDirectory(), "data", "settings.bin")));
+                _server.Start();
+            }
+            return _server.Url;
+        }
+
+        private static string RepositoryDirectory()
+        {
+            DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+            while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                directory = directory.Parent;
+            return directory.FullName;
         }
     }
 }

@@ -5,12 +5,13 @@ using Xunit;
 
 namespace Sh.Tests
 {
-    // Joins the test build once the offline generators are in Sh.csproj (they wait on DataHelper).
     public class OfflineModeTests
     {
         [Fact]
         public void OfflineGeneratorRollsAbilityEntryFromSettingsByStrategy()
         {
+            // The abilities' extensions are registered as DataHelper registers the settings' ones.
+            Abilities.RegisterAllExtensions(SharedProtoRegistry.instance);
             OfflineDataGenerator.InitAbilitiesGeneration();
             VariableDamage damage = new VariableDamage(DamageType.PHYSICAL, null, new IntRangeRandom(new IntRange(10, 20), new IntRange(30, 40)));
             Ability ability = new Ability(5, Ability.Types.Type.DEFAULT_ATTACK, 0, 0.5F, null, 0F, 0F, 0F, 0F, 0F, null, null, null, 0F, null, null, null, ActivateType.DEFAULT_ACTIVATE, null, 0F, false, false, null, null, VibroPattern.LIGHT_SHORT, false, 0, null, false, null, null, null, false, null, null, null);

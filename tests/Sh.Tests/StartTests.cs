@@ -126,6 +126,7 @@ namespace Sh.Tests
             GameSettings.GameUrls.ChangeNode(new List<string> { serverUrl });
             if (Main.Instance == null)
             {
+                UnityEngine.Resources.root = Path.Combine(RepositoryDirectory(), "data", "Resources");
                 global::Start.Program.CreateMainScene();
                 Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
             }
@@ -170,13 +171,21 @@ namespace Sh.Tests
         /// </summary>
         private static string SettingsFile()
         {
+            return Path.Combine(RepositoryDirectory(), "data", "settings.bin");
+        }
+
+        /// <summary>
+        /// The game's own files (settings, built-in resources) ship in the repository's data folder.
+        /// </summary>
+        private static string RepositoryDirectory()
+        {
             DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
             while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
             {
                 directory = directory.Parent;
             }
 
-            return Path.Combine(directory.FullName, "data", "settings.bin");
+            return directory.FullName;
         }
     }
 }

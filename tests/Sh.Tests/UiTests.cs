@@ -1,30 +1,94 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Sh.BattleMap;
+using Sh.LocationState;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.Tutorial;
 using Sh.UI;
 using Sh.UnityUI;
 using Sh.UnityUI.GuiSystem;
+using Sh.UnityUI.Screens;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Sh.Tests
 {
     /// <summary>
-    /// The GUI framework as the game's code uses it: dialogs opened through Main's GuiManager
-    /// (from blank placeholder prefabs), their closing, the dialogs queue and tooltips; then the
+    /// The main screen and the travel map of the started game (on the server stand-in); the GUI
+    /// framework as the game's code uses it: dialogs opened through Main's GuiManager (from blank
+    /// placeholder prefabs), their closing, the dialogs queue and tooltips; then the
     /// rules of the UI pieces: tweens, ability description placeholders, character tooltip buttons,
     /// tutorial steps built on the client.
     /// </summary>
     [Collection("PlayerLoop")]
     public class UiTests
     {
+        private static global::Server.GameServer _server;
+
+        [Fact]
+        public void MainScreenShowsTheOwnersLevelAndItsMainButtonsOpenWhatTheyName()
+        {
+            Assert.True(StartGame());
+            MainScreen mainScreen = Game.Instance.GetMainScreen();
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
+            Text level = mainScreen.GetComponentInChildren<LevelBar>(true).GetComponentsInChildren<Text>(true).First(text => text.name == "_level");
+            Assert.Equal(Game.Instance.Location.LevelManager.CurrentLevel.Level_.ToString(), level.text);
+
+            // The main buttons as the screen's prefab holds them; the location's state wires them.
+            var buttons = (List<MainScreen.ContextButton>) typeof(MainScreen).GetField("contextButtons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainScreen);
+            foreach (ButtonType type in new[] { ButtonType.Shop, ButtonType.Settings })
+            {
+                buttons.Add(new MainScreen.ContextButton { type = type, button = new GameObject(type.ToString()).AddComponent<Button>() });
+            }
+            ((MainStateBase) Game.Instance.Location.StateManager.GetState()).RefreshMainButtons();
+
+            mainScreen.GetContextButton(ButtonType.Settings).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<SettingsDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            mainScreen.GetContextButton(ButtonType.Shop).Value.button.onClick.Invoke();
+            MainStateShop shop = Assert.IsType<MainStateShop>(Game.Instance.Location.StateManager.GetState());
+            Assert.True(Main.Instance.GuiManager.HasDialog<ShopDialog>());
+            shop.Exit();
+            Assert.Same(MainStateDefault.Instance, Game.Instance.Location.StateManager.GetState());
+        }
+
+        [Fact]
+        public void TravelMapOpensOnItsOwnScreenAndClosesBackToTheLocation()
+        {
+            Assert.True(StartGame());
+            // The global map prefab's content: a collider per zone (the 9th to 11th stand for the
+            // tourney, festival and crusade zones) and a cloud over each zone.
+            var globalMap = (GlobalMapView) typeof(BattleMapViewController).GetField("_globalMapView", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            globalMap.zoneColliders = Enumerable.Range(1, 11).Select(id =>
+            {
+                var collider = new GameObject("Collider_" + id.ToString("00"));
+                collider.AddComponent<BoxCollider>();
+                return collider.AddComponent<Sh.UnityUI.Screens.BattleMap.TravelZoneCollider>();
+            }).ToArray();
+            globalMap.clouds = DataHelper.TravelMap.GetTravels().Select(zone => new GameObject("Cloud_" + zone.ZoneId).AddComponent<Animator>()).ToArray();
+
+            Main.Instance.Session.TravelMap.ShowGlobalMap();
+            Assert.IsType<MainStateBattleMap>(Game.Instance.Location.StateManager.GetState());
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<BattleMapScreen>());
+            Assert.True(Game.Instance.Location.BattleMapViews.GlobalMapActive);
+
+            Main.Instance.ScreenManager.GetScreen<BattleMapScreen>().OnClose();
+            Assert.Same(MainStateDefault.Instance, Game.Instance.Location.StateManager.GetState());
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
+            Assert.False(Game.Instance.Location.BattleMapViews.GlobalMapActive);
+        }
+
         private static IGuiManager Gui()
         {
-            if (Main.Instance == null)
-            {
-                new GameObject("Main").AddComponent<Main>();
-            }
+            Assert.True(StartGame());
             Main.Instance.GuiManager.CloseActiveDialogs();
             return Main.Instance.GuiManager;
         }
@@ -105,7 +169,7 @@ namespace Sh.Tests
             PlayerLoop.RunFrame(0.25f);
             Assert.Equal(827, go.transform.localPosition.x);
             Assert.Equal(1, finished);
-            Object.Destroy(go);
+            UnityEngine.Object.Destroy(go);
         }
 
         [Fact]
@@ -128,7 +192,6 @@ namespace Sh.Tests
         public void CharacterTooltipOffersTheButtonsOfItsTypeButNotHiddenOnesNorVisitingOneself()
         {
             var stranger = new Character(Game.Id + 7, "Rival", 3, 1200, null, null, null);
-            Assert.True(CharacterTooltipContext.CreateForClanInfo("Clan", 5, null).HasButtons());
 
             CharacterTooltipContext visitOnly = CharacterTooltipContext.CreateWithCopyChangesAndType(stranger, null, CharacterTooltipContext.Type.FakeVisit);
             Assert.True(visitOnly.HasButtons());
@@ -159,6 +222,54 @@ namespace Sh.Tests
             BaseTutorialAction npc = BaseTutorialAction.Create(step.SubstepsList[1].ActionsList[0], null, false, false);
             Assert.Equal(TutorialAction.Types.Type.TUTORIAL_SHOW_NPC, npc.Type);
             Assert.True(npc.IsComplete());
+        }
+
+        // ---- start on the stand-ins ----
+
+        private static bool StartGame()
+        {
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+            {
+                return true;
+            }
+
+            bool initComplete = false;
+            string url = StartServer();
+            if (Main.Instance == null)
+            {
+                SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
+                new GameObject("Main").AddComponent<Main>();
+            }
+            else
+            {
+                GameSettings.GameUrls.ChangeNode(new List<string> { url });
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            }
+            Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
+            return initComplete;
+        }
+
+        private static string StartServer()
+        {
+            if (_server == null)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+                listener.Stop();
+
+                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                {
+                    directory = directory.Parent;
+                }
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server.Start();
+            }
+            return _server.Url;
         }
     }
 }

@@ -28,7 +28,37 @@ namespace Sh.Session
 
         public GameSession(AuthorizationResponse authorizationResponse)
         {
+            // The session is the current one from its start: the managers built below reach it
+            // through Main.Instance.Session while they are set up.
+            Main.Instance.StartSession(this);
             Owner = new SessionOwner(authorizationResponse);
+            Achievements = new AchievementsManager();
+            NewsAggregator = new global::Sh.News.CustomNewsAggregator();
+            ABTesting = new ABTestingManager();
+            BackToLocationExecutor = new BackToLocationLoadExecutor();
+            Captcha = new CaptchaController();
+            Chat = new MutableChatController();
+            ClanManager = new ClanManager();
+            Collections = new global::Sh.Collections.CollectionsFestivalContentProvider();
+            CommanderPaths = new CommanderPathsManager();
+            CrusadeManager = new CrusadeManager();
+            Features = new LocationFeatures();
+            Festival = new FestivalManager();
+            FriendsManager = new FriendsManager();
+            GiftsManager = new GiftsManager();
+            LastBattleResult = new LastBattleResultHolder();
+            Lotteries = new LotteriesManager();
+            NotificationMessages = new NotificationMessagesController();
+            Offers = new OffersManager();
+            PremiumState = new PremiumState();
+            Presents = new PresentController();
+            ServerStop = new ServerStopController();
+            ShopManager = new ShopManager();
+            TourneyManager = new TourneyManager();
+            Tutorial = new Sh.Tutorials.TutorialManager();
+            TravelMap = new BattleMapController();
+            Vote = new VoteController();
+            Wishes = new WishesManager();
             Notifications = new global::Sh.Notifications.NotificationsManager(NewsAggregator);
 
             _timedObjects.AddBehaviour(Features);
@@ -44,34 +74,34 @@ namespace Sh.Session
         }
 
         public SessionOwner Owner { get; }
-        public AchievementsManager Achievements { get; } = new AchievementsManager();
-        public global::Sh.News.CustomNewsAggregator NewsAggregator { get; } = new global::Sh.News.CustomNewsAggregator();
+        public AchievementsManager Achievements { get; }
+        public global::Sh.News.CustomNewsAggregator NewsAggregator { get; }
         public global::Sh.Notifications.NotificationsManager Notifications { get; }
-        public ABTestingManager ABTesting { get; } = new ABTestingManager();
-        public IBackToLocationExecutor BackToLocationExecutor { get; } = new BackToLocationLoadExecutor();
-        public CaptchaController Captcha { get; } = new CaptchaController();
-        public MutableChatController Chat { get; } = new MutableChatController();
-        public ClanManager ClanManager { get; } = new ClanManager();
-        public global::Sh.Collections.CollectionsFestivalContentProvider Collections { get; } = new global::Sh.Collections.CollectionsFestivalContentProvider();
-        public CommanderPathsManager CommanderPaths { get; } = new CommanderPathsManager();
-        public CrusadeManager CrusadeManager { get; } = new CrusadeManager();
-        public LocationFeatures Features { get; } = new LocationFeatures();
-        public FestivalManager Festival { get; } = new FestivalManager();
-        public FriendsManager FriendsManager { get; } = new FriendsManager();
-        public GiftsManager GiftsManager { get; } = new GiftsManager();
-        public LastBattleResultHolder LastBattleResult { get; } = new LastBattleResultHolder();
-        public LotteriesManager Lotteries { get; } = new LotteriesManager();
-        public INotificationMessageController NotificationMessages { get; } = new NotificationMessagesController();
-        public OffersManager Offers { get; } = new OffersManager();
-        public PremiumState PremiumState { get; } = new PremiumState();
-        public PresentController Presents { get; } = new PresentController();
-        public ServerStopController ServerStop { get; } = new ServerStopController();
-        public ShopManager ShopManager { get; } = new ShopManager();
-        public TourneyManager TourneyManager { get; } = new TourneyManager();
-        public Sh.Tutorials.TutorialManager Tutorial { get; } = new Sh.Tutorials.TutorialManager();
-        public BattleMapController TravelMap { get; } = new BattleMapController();
-        public VoteController Vote { get; } = new VoteController();
-        public WishesManager Wishes { get; } = new WishesManager();
+        public ABTestingManager ABTesting { get; }
+        public IBackToLocationExecutor BackToLocationExecutor { get; }
+        public CaptchaController Captcha { get; }
+        public MutableChatController Chat { get; }
+        public ClanManager ClanManager { get; }
+        public global::Sh.Collections.CollectionsFestivalContentProvider Collections { get; }
+        public CommanderPathsManager CommanderPaths { get; }
+        public CrusadeManager CrusadeManager { get; }
+        public LocationFeatures Features { get; }
+        public FestivalManager Festival { get; }
+        public FriendsManager FriendsManager { get; }
+        public GiftsManager GiftsManager { get; }
+        public LastBattleResultHolder LastBattleResult { get; }
+        public LotteriesManager Lotteries { get; }
+        public INotificationMessageController NotificationMessages { get; }
+        public OffersManager Offers { get; }
+        public PremiumState PremiumState { get; }
+        public PresentController Presents { get; }
+        public ServerStopController ServerStop { get; }
+        public ShopManager ShopManager { get; }
+        public TourneyManager TourneyManager { get; }
+        public Sh.Tutorials.TutorialManager Tutorial { get; }
+        public BattleMapController TravelMap { get; }
+        public VoteController Vote { get; }
+        public WishesManager Wishes { get; }
 
         /// <summary>
         /// The session's clock stops; its managers let go of what they hold.

@@ -60,6 +60,7 @@ namespace Sh.Units
             _accessories = new UnitAccessoriesSlots(this);
             VisualController = gameObject.AddComponent<UnitVisualController>();
             SkeletonAnimation = VisualController.GetSkeletonAnimationComponent();
+            gameObject.AddComponent<FunAnimationController>();
             GuiContainer = new UnitGuiContainer(this);
             TrainInfo = new TrainUnitInfo(this);
         }

@@ -56,6 +56,8 @@ namespace Sh.UnityUI
 			_inputPanel.SetVisibility(false, false);
 			
 			_clanContent.UpdateMessageOfDayVisibility();
+			// The chat shown first (its tab, selected in the scene, called this there).
+			SetChatType(_currentChatType);
 
 			if (DeviceUtils.SafeArea.HasBottomField())
 			{

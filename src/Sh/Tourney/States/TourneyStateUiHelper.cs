@@ -105,7 +105,13 @@ namespace Sh.Tourney.States
 
         public virtual void OnEnter()
         {
-            Manager.NotificationPanelController.RefreshIfDisplayed();
+            // The manager's first state is entered while the session and the manager are still
+            // being built (the session may not be set, nor hold the manager yet); there is no panel
+            // to refresh then.
+            if (Main.Instance.Session != null && Main.Instance.Session.TourneyManager != null)
+            {
+                Manager.NotificationPanelController.RefreshIfDisplayed();
+            }
         }
 
         public virtual void OnExit()

@@ -60,7 +60,10 @@ namespace Sh.UnityUI.Dialogs.News
 
         public override IList<Reward> Rewards => EmptyList;
 
-        public override bool CanExpireByTime => true;
+        /// <summary>
+        /// A voting without settings has no duration, so it does not expire.
+        /// </summary>
+        public override bool CanExpireByTime => GetVotingData() != null;
 
         /// <summary>
         /// Seconds left until the voting ends (see VoteController.GetAvailableTime).
@@ -72,7 +75,7 @@ namespace Sh.UnityUI.Dialogs.News
 
         public override bool IsExpired()
         {
-            return GetVotingData() != null && GetLeftTimeToExpire() <= 0;
+            return CanExpireByTime && GetLeftTimeToExpire() <= 0;
         }
 
         public override void SetWasRead()
