@@ -66,6 +66,12 @@ namespace Start
             GameObject root = new GameObject("Main");
             root.SetActive(false);
             JsonUtility.FromJsonOverwrite(AudioSystemSceneValues, root.AddComponent<Sh.Audio.AudioSystem>());
+            // Its collections of sprites, materials and ability descriptions come filled with blank content.
+            root.isPlaceholder = true;
+            root.AddComponent<Sh.UI.MaterialsCollection>();
+            root.AddComponent<Sh.UI.SpriteStoragesCollection>();
+            root.AddComponent<Sh.UI.AbilityDescriptionFactoryContainer>();
+            root.isPlaceholder = false;
             root.AddComponent<Sh.Main>();
             root.SetActive(true);
         }

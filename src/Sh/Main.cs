@@ -64,9 +64,9 @@ namespace Sh
             ScreenManager = new ScreenManager();
             // The components that the scene's root object carries.
             Audio = GetComponent<AudioSystem>() ?? gameObject.AddComponent<AudioSystem>();
-            MaterialsCollection = gameObject.AddComponent<MaterialsCollection>();
-            SpriteStorages = gameObject.AddComponent<SpriteStoragesCollection>();
-            AbilityDescriptionFactories = gameObject.AddComponent<AbilityDescriptionFactoryContainer>();
+            MaterialsCollection = GetComponent<MaterialsCollection>() ?? gameObject.AddComponent<MaterialsCollection>();
+            SpriteStorages = GetComponent<SpriteStoragesCollection>() ?? gameObject.AddComponent<SpriteStoragesCollection>();
+            AbilityDescriptionFactories = GetComponent<AbilityDescriptionFactoryContainer>() ?? gameObject.AddComponent<AbilityDescriptionFactoryContainer>();
             NativeEditBoxHandler = gameObject.AddComponent<NativeEditBoxHandler>();
             GuiManager = gameObject.AddComponent<GuiManager>();
             SceneController = new SceneController();

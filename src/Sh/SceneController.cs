@@ -58,6 +58,7 @@ namespace Sh
                              new InitializationTask(),
                              new CheckGDPRTask(),
                              new AuthorizeTask(),
+                             new LoadResourcesManifestTask(),
                              new LoadSettingsTask(),
                              new LoadLocationTask(),
                              new ShowMainScreenTask()

@@ -10,6 +10,7 @@ namespace Server
     {
         // BaseRequest.Types.Type / BaseResponse.Types.Type
         private const int RequestStartCustomBattle = 121;
+        private const int RequestAttackPvePoint = 36;
         private const int ResponseAttackResult = 36;
         // Extension fields
         private const int StartCustomBattleRequestField = 405;
@@ -25,12 +26,18 @@ namespace Server
 
         private List<WireWriter> AnswerBattles(Player player, int type, int number, WireMessage request)
         {
-            if (type != RequestStartCustomBattle)
+            if (type != RequestStartCustomBattle && type != RequestAttackPvePoint)
             {
                 return null;
             }
 
-            WireMessage custom = request.GetMessage(StartCustomBattleRequestField) ?? new WireMessage();
+            // A travel point's battle: the player's fighter against the point's guard (no stand-in keeps
+            // the map's mobs, so both are plain fighters).
+            WireMessage custom = type == RequestAttackPvePoint
+                    ? WireMessage.Parse(new WireWriter()
+                            .Message(1, PlainFighter("fighter"))
+                            .Message(2, PlainFighter("guard")).ToArray())
+                    : request.GetMessage(StartCustomBattleRequestField) ?? new WireMessage();
             WireWriter battle = new WireWriter()
                     .Int(1, PveBattleType)
                     .Message(2, new WireWriter().Int(1, player.GameId).String(2, "attacker"))
@@ -46,12 +53,25 @@ namespace Server
                 battle.Message(5, BattleObject(++id, SideDefender, unit));
             }
             battle.Int(7, custom.GetInt(7, CustomBattleSeed));
+            // The battleground the client shows it on (a TravelPoint.Types.Background name).
+            battle.String(9, "FOREST");
 
             Console.WriteLine("Server: custom battle of " + id + " units");
             return new List<WireWriter>
             {
                 Header(ResponseAttackResult, number).Message(AttackResultResponseField, new WireWriter().Message(1, battle))
             };
+        }
+
+        /// <summary>
+        /// A custom battle's unit with the fighter stat and health (UnitStat FIGHTER 1 = 100, HEALTH 5 = 100).
+        /// </summary>
+        private static WireWriter PlainFighter(string name)
+        {
+            return new WireWriter()
+                    .String(3, name)
+                    .Message(6, new WireWriter().Int(1, 1).Float(2, 100))
+                    .Message(6, new WireWriter().Int(1, 5).Float(2, 100));
         }
 
         /// <summary>

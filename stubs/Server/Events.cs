@@ -8,6 +8,11 @@ namespace Server
     {
         // BaseRequest.Types.Type
         private const int RequestGetTourneyState = 241;
+        private const int RequestStartTourney = 242;
+        private const int RequestLeaveTourney = 243;
+        private const int RequestGetTourneySeasonTop = 245;
+        private const int RequestGetTourneyCurrentSeason = 246;
+        private const int RequestGetTourneySeasonsHistory = 247;
         private const int RequestGetTourneyShop = 253;
         private const int RequestUpdateTourneyShopReplaceableGoods = 254;
         private const int RequestGetCrusadeShortState = 302;
@@ -15,25 +20,59 @@ namespace Server
         // BaseResponse.Types.Type
         private const int ResponseTourneyState = 101;
         private const int ResponseTourneyShop = 108;
+        private const int ResponseTourneySeasonTop = 102;
+        private const int ResponseTourneySeasonsHistory = 104;
+        private const int ResponseTourneySeasonData = 246;
+        private const int ResponseNewTourneyInfo = 224;
         private const int ResponseCrusadeShortState = 141;
         private const int ResponseCrusadeTop = 197;
         // Extension fields
         private const int TourneyStateResponseField = 931;
         private const int TourneyShopResponseField = 935;
+        private const int TourneySeasonTopResponseField = 932;
+        private const int FullTourneyInfoResponseField = 930;
+        private const int TourneyCurrentSeasonResponseField = 933;
+        private const int TourneySeasonsHistoryResponseField = 934;
+        private const int TourneySeasonTopRequestField = 504;
+        // A tourney season is a calendar week (numbered from 1970).
+        private const int TourneySeasonSeconds = 7 * 24 * 3600;
         private const int CrusadeShortStateResponseField = 920;
         private const int CrusadePeriodTopResponseField = 925;
         private const int CrusadePeriodTopRequestField = 931;
         private const int TourneyStateUnavailableField = 100;
-        // TourneyStateType / TourneyStateUnavailable.Types.Reason
+        private const int TourneyStateWaitingForStartField = 102;
+        private const int StartTourneyRequestField = 1007; // StartTourneyRequest.Cmd
+        // TourneyStateType / TourneyStateUnavailable.Types.Reason / TourneyParticipationType
         private const int TourneyStateUnavailable = 0;
+        private const int TourneyStateNoTourney = 1;
+        private const int TourneyStateWaitingForStart = 2;
+        private const int TourneyFree = 1;
+        private const int TourneyTicket = 2;
+        private const int TourneyFood = 3;
+        private const int TourneyTicketResource = 9;
+        private const int TourneyFoodResource = 2;
         private const int TourneyUnavailableRequirements = 1;
-        // The stand-in's rules: the tourney opens at this player level; the tourney shop's
+        // The stand-in's rules: the tourney shop's
         // replaceable goods are renewed after this many seconds; a crusade top period lasts a week.
-        private const int TourneyMinLevel = 5;
         private const int TourneyShopRefreshSeconds = 3600;
+        // A tourney costs this many tickets or this much food (every throne grade), waits for this
+        // many players, and a free one comes again a day after the last.
+        public const int TourneyTicketPrice = 1;
+        public const int TourneyFoodPrice = 100;
+        private const int TourneyMaxPlayers = 8;
+        private const int TourneyFreeIntervalSeconds = 24 * 3600;
         private const int CrusadePeriodSeconds = 7 * 24 * 3600;
 
+        /// <summary>
+        /// The player level the tourney opens at (5); players here never gain experience, so only
+        /// a test's own call lowers it.
+        /// </summary>
+        public int TourneyMinLevel { get; set; } = 5;
+
         private readonly Dictionary<int, int> _tourneyShopRefreshTimes = new Dictionary<int, int>();
+        // Per player: the tourney joined (participation type, join time) and the next free tourney time.
+        private readonly Dictionary<int, int[]> _tourneyEntries = new Dictionary<int, int[]>();
+        private readonly Dictionary<int, int> _nextFreeTourneyTimes = new Dictionary<int, int>();
 
         /// <summary>
         /// The answers to a tourney, crusade or lottery request, or null when the request is none of
@@ -45,6 +84,25 @@ namespace Server
             {
                 case RequestGetTourneyState:
                     return new List<WireWriter> { TourneyState(player, number) };
+                case RequestStartTourney:
+                    return new List<WireWriter> { StartTourney(player, number, request.GetMessage(StartTourneyRequestField)) };
+                case RequestLeaveTourney:
+                    return new List<WireWriter> { LeaveTourney(player, number) };
+                case RequestGetTourneyCurrentSeason:
+                    // The current season, its end, no leaders yet and the player's score of 0.
+                    return new List<WireWriter> { Header(ResponseTourneySeasonData, number).Message(TourneyCurrentSeasonResponseField, new WireWriter()
+                            .Message(1, TourneyCurrentSeason())) };
+                case RequestGetTourneySeasonsHistory:
+                    // No tourney has finished here: an empty history.
+                    return new List<WireWriter> { Header(ResponseTourneySeasonsHistory, number).Message(TourneySeasonsHistoryResponseField, new WireWriter()) };
+                case RequestGetTourneySeasonTop:
+                {
+                    // The asked season's top, empty.
+                    WireMessage topRequest = request.GetMessage(TourneySeasonTopRequestField);
+                    return new List<WireWriter> { Header(ResponseTourneySeasonTop, number).Message(TourneySeasonTopResponseField, new WireWriter()
+                            .Int(1, topRequest != null ? (int) topRequest.GetInt(1) : 0)
+                            .Message(2, new WireWriter())) };
+                }
                 case RequestGetTourneyShop:
                     return new List<WireWriter> { TourneyShop(player, number, false) };
                 case RequestUpdateTourneyShopReplaceableGoods:
@@ -59,23 +117,141 @@ namespace Server
         }
 
         /// <summary>
-        /// Below the tourney's level the tourney is unavailable for its requirements; this server
-        /// runs no tourneys, so above it the tourney is unavailable as switched off.
+        /// Below the tourney's level the tourney is unavailable for its requirements; above it the
+        /// player waits for the tourney joined, or may join one. No tourney ever fills up here.
         /// </summary>
-        private static WireWriter TourneyState(Player player, int number)
+        private WireWriter TourneyStateMessage(Player player)
         {
             int level = 1 + player.Experience / 100;
-            WireWriter unavailable = new WireWriter();
+            int nextFree;
+            _nextFreeTourneyTimes.TryGetValue(player.GameId, out nextFree);
+            WireWriter state = new WireWriter();
+            int[] entry;
             if (level < TourneyMinLevel)
             {
-                unavailable.Int(1, TourneyUnavailableRequirements);
+                state.Int(1, TourneyStateUnavailable).Int(2, nextFree)
+                        .Message(TourneyStateUnavailableField, new WireWriter().Int(1, TourneyUnavailableRequirements));
+            }
+            else if (_tourneyEntries.TryGetValue(player.GameId, out entry))
+            {
+                state.Int(1, TourneyStateWaitingForStart).Int(2, nextFree)
+                        .Message(TourneyStateWaitingForStartField, new WireWriter()
+                                .Int(1, entry[1])
+                                .Int(2, 1)
+                                .Message(3, new WireWriter().Int(1, ThroneGrade(player)).Int(2, entry[0]))
+                                .Int(4, TourneyMaxPlayers));
+            }
+            else
+            {
+                state.Int(1, TourneyStateNoTourney).Int(2, nextFree);
             }
 
-            return Header(ResponseTourneyState, number).Message(TourneyStateResponseField, new WireWriter()
-                    .Message(1, new WireWriter()
-                            .Int(1, TourneyStateUnavailable)
-                            .Int(2, 0)
-                            .Message(TourneyStateUnavailableField, unavailable)));
+            return state;
+        }
+
+        private WireWriter TourneyState(Player player, int number)
+        {
+            return Header(ResponseTourneyState, number).Message(TourneyStateResponseField, new WireWriter().Message(1, TourneyStateMessage(player)));
+        }
+
+        /// <summary>
+        /// The tourney pushed after the location: the current season, the player's state and shop.
+        /// </summary>
+        private WireWriter NewTourneyInfo(Player player)
+        {
+            return Header(ResponseNewTourneyInfo, 0).Message(FullTourneyInfoResponseField, new WireWriter()
+                    .Message(1, TourneyCurrentSeason())
+                    .Message(2, TourneyStateMessage(player))
+                    .Message(3, TourneyShopEntry(player, false)));
+        }
+
+        /// <summary>
+        /// The current season (a calendar week), its end, no leaders yet and the player's score of 0.
+        /// </summary>
+        private static WireWriter TourneyCurrentSeason()
+        {
+            return new WireWriter()
+                    .Message(1, new WireWriter().Int(1, Now() / TourneySeasonSeconds).Bool(2, false)
+                            .Int(3, TourneySeasonSeconds - Now() % TourneySeasonSeconds))
+                    .Message(3, new WireWriter())
+                    .Int(4, 0);
+        }
+
+        /// <summary>
+        /// Joins the asked tourney: a free one only when due, else for its price in tickets or
+        /// food; then answers with the player's state. Refused when already joined or short.
+        /// </summary>
+        private WireWriter StartTourney(Player player, int number, WireMessage request)
+        {
+            int participationType = request != null ? (int) request.GetInt(1) : 0;
+            int nextFree;
+            _nextFreeTourneyTimes.TryGetValue(player.GameId, out nextFree);
+            if (1 + player.Experience / 100 < TourneyMinLevel || _tourneyEntries.ContainsKey(player.GameId))
+            {
+                return Error(number, "tourney not available");
+            }
+            int resource;
+            int price;
+            if (!TourneyPrice(participationType, out resource, out price) || (participationType == TourneyFree && nextFree > Now()))
+            {
+                return Error(number, "wrong participation type");
+            }
+            if (price > 0)
+            {
+                int amount;
+                GetLocation(player).Resources.TryGetValue(resource, out amount);
+                if (amount < price)
+                {
+                    return Error(number, "not enough resources");
+                }
+                GetLocation(player).Add(resource, -price);
+            }
+            else
+            {
+                _nextFreeTourneyTimes[player.GameId] = Now() + TourneyFreeIntervalSeconds;
+            }
+            _tourneyEntries[player.GameId] = new[] { participationType, Now() };
+            return TourneyState(player, number);
+        }
+
+        /// <summary>
+        /// Leaves the tourney joined, giving its price back (a free entry is not given back).
+        /// </summary>
+        private WireWriter LeaveTourney(Player player, int number)
+        {
+            int[] entry;
+            if (_tourneyEntries.TryGetValue(player.GameId, out entry))
+            {
+                _tourneyEntries.Remove(player.GameId);
+                int resource;
+                int price;
+                if (TourneyPrice(entry[0], out resource, out price) && price > 0)
+                {
+                    GetLocation(player).Add(resource, price);
+                }
+            }
+            return TourneyState(player, number);
+        }
+
+        private static bool TourneyPrice(int participationType, out int resource, out int price)
+        {
+            resource = 0;
+            price = 0;
+            switch (participationType)
+            {
+                case TourneyFree:
+                    return true;
+                case TourneyTicket:
+                    resource = TourneyTicketResource;
+                    price = TourneyTicketPrice;
+                    return true;
+                case TourneyFood:
+                    resource = TourneyFoodResource;
+                    price = TourneyFoodPrice;
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         /// <summary>
@@ -84,6 +260,11 @@ namespace Server
         /// </summary>
         private WireWriter TourneyShop(Player player, int number, bool refresh)
         {
+            return Header(ResponseTourneyShop, number).Message(TourneyShopResponseField, new WireWriter().Message(1, TourneyShopEntry(player, refresh)));
+        }
+
+        private WireWriter TourneyShopEntry(Player player, bool refresh)
+        {
             int refreshTime;
             if (refresh || !_tourneyShopRefreshTimes.TryGetValue(player.GameId, out refreshTime) || refreshTime <= Now())
             {
@@ -91,8 +272,7 @@ namespace Server
                 _tourneyShopRefreshTimes[player.GameId] = refreshTime;
             }
 
-            return Header(ResponseTourneyShop, number).Message(TourneyShopResponseField, new WireWriter()
-                    .Message(1, new WireWriter().Int(2, refreshTime)));
+            return new WireWriter().Int(2, refreshTime);
         }
 
         /// <summary>

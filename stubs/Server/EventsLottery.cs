@@ -85,7 +85,7 @@ namespace Server
 
         /// <summary>
         /// The location, followed (once it is loaded on the client) by the festivals running for the
-        /// player and the portal, when the served settings hold them.
+        /// player, the portal and the tourney, when the served settings hold them.
         /// </summary>
         private byte[] LocationWithFestivals(Player player, int number)
         {
@@ -97,6 +97,10 @@ namespace Server
             if (WireMessage.Parse(_settings).GetBytes(PortalSection) != null)
             {
                 answers.Message(1, PortalState(player, 0));
+            }
+            if (WireMessage.Parse(_settings).GetBytes(TourneySection) != null)
+            {
+                answers.Message(1, NewTourneyInfo(player));
             }
             return answers.ToArray();
         }

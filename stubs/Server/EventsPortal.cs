@@ -163,7 +163,21 @@ namespace Server
                                     .Int(4, PortalShopCategory)
                                     .Message(PortalRewardListGoodField, new WireWriter().Message(1, new LotteryPrize(0, 0, LotteryResource, PortalShopGoodFood).Reward())))));
             package.Message(PortalSection, portal);
-            package.Message(TourneySection, new WireWriter().Message(2, new WireWriter()).Message(3, new WireWriter()));
+            WireWriter tourney = new WireWriter();
+            for (int grade = 1; grade <= 10; grade++)
+            {
+                WireWriter byGrade = new WireWriter().Int(1, grade);
+                foreach (int participationType in new[] { TourneyFree, TourneyTicket, TourneyFood })
+                {
+                    // The winner (place 1) gets food.
+                    byGrade.Message(2, new WireWriter().Int(1, participationType)
+                            .Message(2, new WireWriter()
+                                    .Message(1, new WireWriter().Int(1, 1).Int(2, 1))
+                                    .Message(2, new LotteryPrize(0, 0, LotteryResource, TourneyFoodPrice * 5).Reward())));
+                }
+                tourney.Message(1, byGrade.Int(3, TourneyTicketPrice).Int(4, TourneyFoodPrice));
+            }
+            package.Message(TourneySection, tourney.Message(2, new WireWriter()).Message(3, new WireWriter()));
             WriteInvasionSettings(package);
         }
     }

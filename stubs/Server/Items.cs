@@ -42,6 +42,8 @@ namespace Server
         public const int DiamondPackDiamonds = 100;
         public const int PremiumGoodId = 3;
         public const int PremiumId = 1;
+        public const int LivingRoomGoodId = 4;
+        public const int LivingRoomPriceGold = 200;
 
         /// <summary>
         /// The shop (goods and categories), the chest with its reward pack, and the diamond pack.
@@ -71,16 +73,26 @@ namespace Server
                                     .String(4, "LID.Premium.Name")
                                     .String(5, "LID.Premium.Description")
                                     .String(6, "premium")))
+                    // A living room to build (type ROOM_GOOD 1, RoomGood 101: room 1, grade 2, stack size 3),
+                    // in the economy category 1.
+                    .Message(1, new WireWriter()
+                            .Int(1, LivingRoomGoodId)
+                            .Int(2, 1)
+                            .Message(3, ItemsResources(LocationGold, LivingRoomPriceGold))
+                            .Int(4, 1)
+                            .Message(101, new WireWriter().Int(1, SettingsFile.LivingRoomId).Int(2, 1).Int(3, 1)))
+                    .Message(2, new WireWriter().Int(1, 1).String(2, "LID.Shop.Category.Economy"))
                     .Message(2, new WireWriter().Int(1, CategoryChest).String(2, "LID.Shop.Category.Chests"))
 
                     .Message(2, new WireWriter().Int(1, CategoryDiamond).String(2, "LID.Shop.Category.Diamonds")));
-            // Sh.Settings.Chest: id 1, name 2, description 3, icon 5, reward pack 6.
+            // Sh.Settings.Chest: id 1, name 2, description 3, icon 5, reward pack 6, prefab 9.
             package.Message(ChestsSection, new WireWriter()
                     .Int(1, WoodenChestId)
                     .String(2, "LID.Chest.Wooden")
                     .String(3, "LID.Chest.Wooden.Description")
                     .String(5, "chestWooden")
-                    .Int(6, WoodenChestRewardPackId));
+                    .Int(6, WoodenChestRewardPackId)
+                    .String(9, "Chest_Wooden_01"));
             // ReusableRewardPack: id 1, pack 2 (elements 1: reward 1, weight 6).
             package.Message(RewardPacksSection, new WireWriter()
                     .Int(1, WoodenChestRewardPackId)

@@ -31,6 +31,9 @@ namespace Server
         private const int RoomConstructedRequestField = 225;
         private const int ProcessObstacleRequestField = 215;
         private const int ApplyEditorChangesRequestField = 219;
+        // Extensions of RoomEntry
+        private const int TrainingRoomEntryField = 106;
+        private const int SpellFactoryRoomEntryField = 105;
         // BaseResponse.Types.Type and its extension
         private const int ResponseRemoveObstacle = 10;
         private const int RemoveObstacleResponseField = 205;
@@ -73,6 +76,12 @@ namespace Server
             foreach (RoomState room in state.Rooms)
             {
                 location.Message(1, room.ToEntry());
+            }
+
+            // UnitEntry (Location field 2): id 1, sex 3 (1 male, 2 female), accepted 5, working room 6, name 7.
+            foreach (UnitState unit in state.Units)
+            {
+                location.Message(2, new WireWriter().Int(1, unit.Id).Int(3, unit.Sex).Bool(5, true).Int(6, unit.RoomId).String(7, unit.Name));
             }
 
             // ObstacleEntry: id 1, obstacle 2, x 3, y 4, removal start 5.
@@ -143,11 +152,15 @@ namespace Server
                     break;
                 case RequestRoomConstructed:
                     RoomState constructed = FindRoom(state, request, RoomConstructedRequestField);
-                    if (constructed == null || constructed.Build == null)
+                    if (constructed == null)
                     {
                         return Fail(number, "no construction to complete");
                     }
-                    constructed.CompleteBuild();
+                    // The client reports a construction it finished, a forced one too (done already).
+                    if (constructed.Build != null)
+                    {
+                        constructed.CompleteBuild();
+                    }
                     break;
                 case RequestCancelBuildRoom:
                     RoomState cancelled = FindRoom(state, request, ProcessRoomRequestField);
@@ -264,6 +277,7 @@ namespace Server
             public readonly List<RoomState> Rooms = new List<RoomState>();
             public readonly SortedDictionary<int, int> Resources = new SortedDictionary<int, int>();
             public readonly List<ObstacleState> Obstacles = new List<ObstacleState>();
+            public readonly List<UnitState> Units = new List<UnitState>();
             public int Happiness = 50;
 
             public static PlayerLocation CreateNew(int time)
@@ -272,7 +286,20 @@ namespace Server
                 location.Rooms.Add(new RoomState(1, SettingsFile.ThroneRoomId, 1, 0, 0, time));
                 location.Rooms.Add(new RoomState(2, SettingsFile.LivingRoomId, 1, 0, 1, time));
                 location.Rooms.Add(new RoomState(3, SettingsFile.StorageId, 1, 0, 2, time));
+                location.Rooms.Add(new RoomState(4, SettingsFile.HospitalId, 1, 0, 3, time));
+                location.Rooms.Add(new RoomState(5, SettingsFile.TrainingRoomId, 1, 0, 4, time));
+                location.Rooms.Add(new RoomState(6, SettingsFile.SpellFactoryId, 1, 0, 5, time));
+                location.Rooms.Add(new RoomState(7, SettingsFile.ArsenalId, 1, -3, 0, time));
+                // A staircase beside each floor's room.
+                for (int floor = 0; floor <= 5; floor++)
+                {
+                    location.Rooms.Add(new RoomState(8 + floor, SettingsFile.ElevatorId, 1, 3, floor, time));
+                }
                 location.Obstacles.Add(new ObstacleState { Id = 1, X = 4, Y = 0 });
+                // Two workers: a man in the storage, a woman in the hospital.
+                location.Units.Add(new UnitState { Id = 1, Sex = 1, Name = "Bran", RoomId = 3 });
+                location.Units.Add(new UnitState { Id = 2, Sex = 2, Name = "Mira", RoomId = 4 });
+                // A couple in the living room.
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;
@@ -304,6 +331,14 @@ namespace Server
             public int X;
             public int Y;
             public int? RemoveStart;
+        }
+
+        private class UnitState
+        {
+            public int Id;
+            public int Sex;
+            public string Name;
+            public int RoomId;
         }
 
         private class RoomState
@@ -359,6 +394,16 @@ namespace Server
                         .Int(5, X)
                         .Int(6, Y)
                         .Int(7, CreateTime);
+                if (RoomId == SettingsFile.TrainingRoomId)
+                {
+                    // The training room's state (TrainingRoomEntry, extension 106): nobody trains yet.
+                    entry.Message(TrainingRoomEntryField, new WireWriter());
+                }
+                if (RoomId == SettingsFile.SpellFactoryId)
+                {
+                    // The spell factory's state (SpellFactoryRoomEntry, extension 105): nothing made yet.
+                    entry.Message(SpellFactoryRoomEntryField, new WireWriter());
+                }
                 if (Build != null)
                 {
                     entry.Message(9, new WireWriter()

@@ -21,6 +21,7 @@ namespace Server
             if (args.Length == 2 && args[0] == "--write-settings")
             {
                 File.WriteAllBytes(args[1], SettingsFile.Build());
+                GameServer.WriteWaypoints(Path.GetDirectoryName(Path.GetFullPath(args[1])));
                 return 0;
             }
 
@@ -140,6 +141,11 @@ namespace Server
                 return _settings;
             }
 
+            if (request.HttpMethod == "GET" && path.StartsWith(ResourcesPath + "ResourcesManifest_"))
+            {
+                return ResourcesManifest();
+            }
+
             if (request.HttpMethod == "POST" && path == "client_errors")
             {
                 return ClientError(request);
@@ -167,6 +173,8 @@ namespace Server
             if (type == RequestAuthorize)
             {
                 response = Authorize(message.GetMessage(AuthorizeRequestField), number);
+                // With the authorization comes where the client's resources are.
+                return new WireWriter().Message(1, ClientVersion()).Message(1, response).ToArray();
             }
             else
             {
@@ -199,7 +207,7 @@ namespace Server
                 }
                 else
                 {
-                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message);
+                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerScreens(player, type, number, message);
                     if (answers != null)
                     {
                         WireWriter all = new WireWriter();

@@ -16,6 +16,12 @@ namespace Server
         public const int ThroneRoomId = 1;
         public const int LivingRoomId = 2;
         public const int StorageId = 3;
+        public const int HospitalId = 4;
+        public const int TrainingRoomId = 5;
+        public const int SpellFactoryId = 6;
+        public const int ArsenalId = 7;
+        public const int DefenceTypeId = 1;
+        public const int ElevatorId = 8;
         public const int StoneObstacleId = 1;
         public const int StoneRemoveTime = 30;
         public const int StoneRemoveGold = 20;
@@ -31,10 +37,19 @@ namespace Server
         private const int LocationBoundsSection = 13;
         private const int HappinessSection = 18;
         private const int ResourcesSection = 4;
+        private const int GlobalSettingsSection = 3;
+        private const int DefencesSection = 143;
         // Sh.Settings.Room.Types.Type
         private const int RoomThrone = 0;
         private const int RoomLivingRoom = 2;
         private const int RoomStorage = 4;
+        private const int RoomTraining = 5;
+        private const int RoomHospital = 7;
+        private const int RoomSpellFactory = 14;
+        private const int RoomArsenal = 9;
+        private const int RoomElevator = 1;
+        private const int SpellFactoryArticleField = 105;
+        private const int TrainingRoomArticleField = 100;
         // Extensions of Sh.Settings.Room
         private const int StorageArticleField = 102;
         private const int ThroneRoomArticleField = 103;
@@ -64,7 +79,10 @@ namespace Server
                         .Message(3, new WireWriter().Int(1, 60).Int(2, 5 * level))
                         .Message(4, new WireWriter().Int(1, ThroneRoomId).Int(2, 1).Int(3, Math.Min(level + 1, 3)))
                         .Message(4, new WireWriter().Int(1, LivingRoomId).Int(2, 1 + level).Int(3, 2))
-                        .Message(4, new WireWriter().Int(1, StorageId).Int(2, level).Int(3, 2)));
+                        .Message(4, new WireWriter().Int(1, StorageId).Int(2, level).Int(3, 2))
+                        .Message(4, new WireWriter().Int(1, HospitalId).Int(2, 1).Int(3, 2))
+                        .Message(4, new WireWriter().Int(1, TrainingRoomId).Int(2, 1).Int(3, 2))
+                        .Message(4, new WireWriter().Int(1, SpellFactoryId).Int(2, 1).Int(3, 2)));
             }
             // Sh.Settings.CustomizeCastleSettings: categories 1 (type 1, items 2), the throne grade
             // that opens customizing 4. Each category (CustomizeCastleType 1..7: flag, rooftop,
@@ -107,6 +125,22 @@ namespace Server
             {
                 package.Message(LevelsSection, new WireWriter().Int(1, level).Int(2, experience[level - 1]));
             }
+            // Sh.Settings.GlobalSettings: room production interval 1, build time cut per worker 3,
+            // unit potentials 4 (id 1, train cap 2, diamond cost 3), worker prices 9 (workers 1,
+            // price 2), units' idling 10 (fun pause 1, idle seconds 2), premium 18 (throne grade that
+            // shows it 1), chat lengths 25/26.
+            package.Message(GlobalSettingsSection, new WireWriter()
+                    .Int(1, 60)
+                    .Float(3, 0.1f)
+                    .Message(4, new WireWriter().Int(1, 1).Int(2, 10).Int(3, 0))
+                    .Message(4, new WireWriter().Int(1, 2).Int(2, 20).Int(3, 10))
+                    .Message(4, new WireWriter().Int(1, 3).Int(2, 30).Int(3, 20))
+                    .Message(9, new WireWriter().Int(1, 5).Int(2, 50))
+                    .Message(9, new WireWriter().Int(1, 6).Int(2, 100))
+                    .Message(10, new WireWriter().Float(1, 10f).Message(2, new WireWriter().Float(1, 1f).Float(2, 3f)))
+                    .Message(18, new WireWriter().Int(1, 3))
+                    .Int(25, 200)
+                    .Int(26, 300));
             // Sh.Settings.ResourceDescription: type 1, name 2, description 3, icon 4, unlimited 5
             // (a storage-free resource: diamonds).
             foreach (int type in new[] { Food, Gold, Diamond })
@@ -141,7 +175,20 @@ namespace Server
                     .String(2, "LID.Obstacle.Stone")
                     .Int(3, StoneRemoveTime)
                     .Message(4, Resources(Gold, StoneRemoveGold)));
+            // Sh.Settings.DefencesSettings: one defence type 1 (id 1, grades 2: grade 1, arsenal grade 2,
+            // upgrade price 3 and time 4; default subtype 3, subtypes 4, name 5) and its subtype 2 (id 1,
+            // name 2, icon 3, grades 5, graphics 6); grade 3 needs the arsenal's grade 2.
+            WireWriter defences = new WireWriter(), tower = new WireWriter().Int(1, DefenceTypeId).Int(3, 1).Int(4, 1).String(5, "LID.Defence.Tower");
+            WireWriter towerSubtype = new WireWriter().Int(1, 1).String(2, "LID.Defence.Tower.Archer").String(3, "icon_tower").String(6, "tower");
+            for (int grade = 1; grade <= 3; grade++)
+            {
+                tower.Message(2, new WireWriter().Int(1, grade).Int(2, grade < 3 ? 1 : 2).Message(3, Resources(Gold, 100 * (grade - 1))).Int(4, 60 * (grade - 1)));
+                towerSubtype.Message(5, new WireWriter().Int(1, grade));
+            }
+            package.Message(DefencesSection, defences.Message(1, tower).Message(2, towerSubtype));
             package.Message(GameServer.ClanSettingsSection, GameServer.ClanSettings());
+            package.Message(GameServer.ClanEmblemsSection, GameServer.ClanEmblems());
+            package.Message(GameServer.ClanWarsSection, GameServer.ClanWarsSettings());
             GameServer.WriteEventsSettings(package);
             GameServer.WriteItemsSettings(package);
             GameServer.WriteTrophySettings(package);
@@ -162,6 +209,8 @@ namespace Server
         private static List<RoomSettings> CreateRooms()
         {
             List<RoomSettings> rooms = new List<RoomSettings>();
+            // The staircase, one cell wide: the only way between floors.
+            rooms.Add(new RoomSettings(ElevatorId, RoomElevator, 1, "Elevator", 0) { Cells = 1 });
             for (int grade = 1; grade <= 3; grade++)
             {
                 rooms.Add(new RoomSettings(ThroneRoomId, RoomThrone, grade, "Throne", 0)
@@ -177,6 +226,25 @@ namespace Server
                     Article = new WireWriter(),
                     ArticleField = LivingRoomArticleField
                 });
+                rooms.Add(new RoomSettings(HospitalId, RoomHospital, grade, "Hospital", 2)
+                {
+                    Heal = new WireWriter().Int(1, 60).Int(2, 10 * grade)
+                });
+                // Training the fighter stat: up to 10 in a minute, up to 100 in ten minutes.
+                rooms.Add(new RoomSettings(TrainingRoomId, RoomTraining, grade, "Training", 2)
+                {
+                    Article = new WireWriter().Int(1, 1)
+                            .Message(2, new WireWriter().Int(1, 10).Int(2, 60 / grade))
+                            .Message(2, new WireWriter().Int(1, 100).Int(2, 600 / grade)),
+                    ArticleField = TrainingRoomArticleField
+                });
+                // Room for 20 spells, 3 of them in the battle slots.
+                rooms.Add(new RoomSettings(SpellFactoryId, RoomSpellFactory, grade, "SpellFactory", 2)
+                {
+                    Article = new WireWriter().Int(1, 10 + 10 * grade).Int(2, 2 + grade),
+                    ArticleField = SpellFactoryArticleField
+                });
+                rooms.Add(new RoomSettings(ArsenalId, RoomArsenal, grade, "Arsenal", 2));
                 rooms.Add(new RoomSettings(StorageId, RoomStorage, grade, "Storage", 2)
                 {
                     Article = new WireWriter().Message(1, Resources(Food, 1000 * grade, Gold, 1000 * grade)).Int(2, 20 * grade),
@@ -205,6 +273,8 @@ namespace Server
             public readonly int MaxWorkers;
             public WireWriter Article;
             public int ArticleField;
+            public WireWriter Heal;
+            public int Cells = 3;
 
             public RoomSettings(int id, int type, int grade, string name, int maxWorkers)
             {
@@ -233,7 +303,7 @@ namespace Server
                     price.Message(1, new WireWriter().Int(1, value.Key).Int(2, value.Value));
                 }
 
-                return new WireWriter()
+                WireWriter room = new WireWriter()
                         .Int(1, Id)
                         .Int(2, Type)
                         .Int(3, Grade)
@@ -241,15 +311,23 @@ namespace Server
                         .String(5, "LID.Room." + Name)
                         .Message(6, price)
                         .Int(7, MaxWorkers)
-                        .Int(8, 3)
+                        .Int(8, Cells)
                         .Int(9, 60 * Grade)
                         .String(10, "LID.Room." + Name + ".Description")
                         .String(11, "LID.Room." + Name + ".Short")
                         .String(12, Name + "_Room_" + Grade)
                         .String(13, "icon_room_" + Name.ToLower())
                         .String(14, "Sound_zoom_" + Name)
-                        .String(15, "Sound_select_" + Name)
-                        .Message(ArticleField, Article);
+                        .String(15, "Sound_select_" + Name);
+                if (Heal != null)
+                {
+                    room.Message(16, Heal);
+                }
+                if (Article != null)
+                {
+                    room.Message(ArticleField, Article);
+                }
+                return room;
             }
         }
     }

@@ -23,15 +23,15 @@ namespace Server
         private const int RequestGetClanWarResult = 288;
         private const int RequestGetClanRewardState = 282;
         private const int RequestGetClanWarsHistory = 287;
-        // BaseResponse.Types.Type
+        // BaseResponse.Types.Type (those the client's default handlers take: OPERATION_RESULT, CLAN_INFO, SEARCH_RESULT, ...)
         private const int ResponseChatMessages = 71;
-        private const int ResponseClanOperationResult = 80;
-        private const int ResponseComplainResult = 91;
-        private const int ResponseClanRewardState = 130;
+        private const int ResponseClanOperationResult = 228;
+        private const int ResponseComplainResult = 194;
+        private const int ResponseClanRewardState = 185;
         private const int ResponsePlayerClan = 81;
-        private const int ResponseFullClanInfo = 82;
-        private const int ResponseSearchForClansResult = 83;
-        private const int ResponseClanEvents = 85;
+        private const int ResponseFullClanInfo = 184;
+        private const int ResponseSearchForClansResult = 240;
+        private const int ResponseClanEvents = 183;
         private const int ResponseClansTopRating = 181;
         private const int ResponseClanWarState = 186;
         private const int ResponseClanWarStateChanges = 187;
@@ -55,6 +55,8 @@ namespace Server
         private const int FullClanInfoResponseField = 902;
         private const int SendChatMessageRequestField = 912;
         private const int PlayerChatAuthorField = 101;
+        // ChatMsgAuthor.Types.Type of a player (the client builds its author for CHARACTER)
+        private const int ChatAuthorCharacter = 1;
         private const int SendClanMessageRequestField = 904;
         private const int ClanEventsResponseField = 904;
         private const int ClanMessageEventField = 104;
@@ -89,6 +91,10 @@ namespace Server
 
         // Settings section of the clans (Config.CONFIG_GLOBAL_CLAN_SETTINGS)
         public const int ClanSettingsSection = 141;
+        // Settings section of the clans' emblems and colours (Config.CONFIG_CLAN_ICONS_SETTINGS)
+        public const int ClanEmblemsSection = 139;
+        // Settings section of the clan wars (Config.CONFIG_CLAN_WARS_SETTINGS)
+        public const int ClanWarsSection = 140;
         // ResourceType
         private const int ClanPriceResource = 3;
         private const int ClanPriceValue = 1000;
@@ -299,7 +305,7 @@ namespace Server
         private WireWriter SendChatMessage(Player player, int number, WireMessage sendRequest)
         {
             WireWriter author = new WireWriter()
-                    .Int(1, 0)
+                    .Int(1, ChatAuthorCharacter)
                     .Message(PlayerChatAuthorField, new WireWriter()
                             .Message(1, new WireWriter().Message(1, Character(player, null))));
             byte[] message = new WireWriter()
@@ -481,6 +487,51 @@ namespace Server
                     .Int(8, 50)
                     .Int(9, 3)
                     .Message(22, new WireWriter().Int(1, 1).Int(2, 20));
+        }
+
+        /// <summary>
+        /// The clan wars' settings (ClanWarsSettings): who may take part, the battles' lengths, the
+        /// map's refresh and the war chat; no rewards or ratings are set.
+        /// </summary>
+        public static WireWriter ClanWarsSettings()
+        {
+            return new WireWriter()
+                    .Int(1, 3)
+                    .Int(2, 24 * 3600)
+                    .Int(3, 600)
+                    .Int(4, 10)
+                    .Message(5, new WireWriter().Int(1, 3600).Int(2, 5))
+                    .Message(6, new WireWriter().Int(1, 2 * 3600))
+                    .Bytes(8, new byte[0])
+                    .Bytes(9, new byte[0]);
+        }
+
+        /// <summary>
+        /// The parts a clan emblem is made of (ClanEmblemsAndColors): eleven colours, two backs (each
+        /// in a colour), three icons, and frames 1, 2 and 102 (the main screen's emblem for a player
+        /// without a clan is back 1, icon 3, colour 11, frame 102).
+        /// </summary>
+        public static WireWriter ClanEmblems()
+        {
+            WireWriter emblems = new WireWriter();
+            for (int id = 1; id <= 2; id++)
+            {
+                emblems.Message(1, new WireWriter().Int(1, id).String(2, "clanEmblemBack" + id).Int(3, id));
+            }
+            string[] colors = { "C0392BFF", "2980B9FF", "F1C40FFF", "27AE60FF", "8E44ADFF", "E67E22FF", "16A085FF", "2C3E50FF", "ECF0F1FF", "7F8C8DFF", "D35400FF" };
+            for (int id = 1; id <= colors.Length; id++)
+            {
+                emblems.Message(2, new WireWriter().Int(1, id).String(2, colors[id - 1]));
+            }
+            foreach (int id in new[] { 1, 2, 102 })
+            {
+                emblems.Message(3, new WireWriter().Int(1, id));
+            }
+            for (int id = 1; id <= 3; id++)
+            {
+                emblems.Message(4, new WireWriter().Int(1, id));
+            }
+            return emblems;
         }
 
         private class Clan

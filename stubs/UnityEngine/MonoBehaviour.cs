@@ -301,6 +301,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> delayed = new List<(Object, float)>();
         static readonly Queue<Action> posted = new Queue<Action>();
         internal static float levelLoadTime;
+        static float fixedTime;
         static readonly FrameContext context = new FrameContext();
 
         /// <summary>Runs one frame of the given length in seconds (scaled by Time.timeScale).</summary>
@@ -324,6 +325,8 @@ namespace UnityEngine
                         Lifecycle.Call(b, "Start", null);
                     }
             }
+            // The fixed steps the frame's time covers, before the frame's Update (as the engine does).
+            for (; fixedTime + Time.fixedDeltaTime <= Time.time; fixedTime += Time.fixedDeltaTime) ForEachStarted("FixedUpdate");
             ForEachStarted("Update");
             StepCoroutines(false);
             ForEachStarted("LateUpdate");

@@ -113,6 +113,10 @@ namespace UnityEngine
         {
             var go = new GameObject(name, true, true) { isAsset = true };
             all.Remove(go);
+            // It sits in a blank holder of its own (a scene's template object has its layout as parent).
+            var holder = new GameObject(name + "Holder", true, true) { isAsset = true };
+            all.Remove(holder);
+            go.transform.SetParent(holder.transform, false);
             return go;
         }
         [NonSerialized] internal bool isAsset;
@@ -658,15 +662,49 @@ namespace UnityEngine
 
         static void Fill(Component c)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            FillObject(c, typeof(MonoBehaviour), c.transform);
+        }
+
+        [ThreadStatic] static bool prefabs;
+
+        /// <summary>
+        /// A list of prefabs of an abstract component type holds one prefab of each kind (each concrete class, as an asset named after it);
+        /// null for any other list.
+        /// </summary>
+        static List<object> PrefabOfEachKind(Type element, string name)
+        {
+            if (!element.IsAbstract || !typeof(Component).IsAssignableFrom(element) || IsEngineType(element) || depth >= MaxDepth
+                || !(prefabs || name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0)) return null;
+            Type[] types;
+            try { types = element.Assembly.GetTypes(); } catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+            return types.Where(t => !t.IsAbstract && !t.ContainsGenericParameters && element.IsAssignableFrom(t)).OrderBy(t => t.FullName)
+                .Select(t => (object)GameObject.CreateAsset(t.Name).GetComponent(t)).ToList();
+        }
+
+        static void FillObject(object target, Type stopAt, Transform owner)
+        {
+            for (Type t = target.GetType(); t != null && t != stopAt; t = t.BaseType)
             {
                 if (IsEngineType(t)) continue;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
-                    if (f.GetValue(c) is object existing && !(existing is Object eo && !eo)) continue;
-                    object blank = Blank(f.FieldType, f.Name, c.transform);
-                    if (blank != null) f.SetValue(c, blank);
+                    if (f.FieldType.IsValueType)
+                    {
+                        // A serializable struct of the game is serialized field by field too.
+                        Type st = f.FieldType;
+                        if (st.IsPrimitive || st.IsEnum || IsEngineType(st) || !st.IsDefined(typeof(SerializableAttribute), false) || depth >= MaxDepth) continue;
+                        object box = f.GetValue(target);
+                        bool outer = prefabs;
+                        depth++;
+                        prefabs = outer || f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+                        try { FillObject(box, typeof(ValueType), owner); } finally { depth--; prefabs = outer; }
+                        f.SetValue(target, box);
+                        continue;
+                    }
+                    if (f.GetValue(target) is object existing && !(existing is Object eo && !eo)) continue;
+                    object blank = Blank(f.FieldType, f.Name, owner);
+                    if (blank != null) f.SetValue(target, blank);
                 }
             }
         }
@@ -678,23 +716,47 @@ namespace UnityEngine
             {
                 // The scene's list of objects holds one blank object (scene content is there, but blank).
                 Type element = type.GetElementType();
-                object item = element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element) ? Blank(element, name, owner) : null;
+                List<object> kinds = PrefabOfEachKind(element, name);
+                if (kinds != null)
+                {
+                    Array prefabArray = Array.CreateInstance(element, kinds.Count);
+                    for (int i = 0; i < kinds.Count; i++) prefabArray.SetValue(kinds[i], i);
+                    return prefabArray;
+                }
+                // Named "<field>_0": scene lists are often named by number (e.g. a zone's "Cloud_7").
+                object item = element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element) ? Blank(element, name + "_0", owner) : null;
                 Array array = Array.CreateInstance(element, item == null ? 0 : 1);
                 if (item != null) array.SetValue(item, 0);
                 return array;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(type);
+                List<object> kinds = PrefabOfEachKind(type.GetGenericArguments()[0], name);
+                if (kinds != null) foreach (object kind in kinds) list.Add(kind);
+                return list;
+            }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (depth >= MaxDepth || type.IsAbstract && Concrete(type, name) == null) return null;
-                var go = new GameObject(name, true, true);
-                go.transform.SetParent(owner, false);
+                // A field holding a prefab refers to an asset, not to an object of the scene: it never runs (Instantiate gives live copies).
+                var go = prefabs || name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? GameObject.CreateAsset(name) : new GameObject(name, true, true);
+                if (!go.isAsset) go.transform.SetParent(owner, false);
                 if (type == typeof(GameObject)) return go;
                 return go.GetComponent(type);
             }
             if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder("placeholder/" + name, type);
             if (type.IsDefined(typeof(SerializableAttribute), false) && type.IsClass && !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
-                return Activator.CreateInstance(type);
+            {
+                // A serializable class's own fields are serialized too; held by a field that says prefab, its objects are prefabs.
+                object instance = Activator.CreateInstance(type);
+                if (depth >= MaxDepth) return instance;
+                bool outer = prefabs;
+                depth++;
+                prefabs = outer || name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+                try { FillObject(instance, typeof(object), owner); } finally { depth--; prefabs = outer; }
+                return instance;
+            }
             return null;
         }
     }

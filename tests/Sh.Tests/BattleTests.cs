@@ -16,8 +16,10 @@ namespace Sh.Tests
 {
     /// <summary>
     /// The battle emulation: battles built from messages, computed by BattleCalculator over the
-    /// settings the data provider reads, checked through the events they raise.
+    /// settings the data provider reads, checked through the events they raise; and a battle
+    /// played on the battle screen of the running game (Main is one per process: see StartTests).
     /// </summary>
+    [Collection("PlayerLoop")]
     public class BattleTests
     {
         // Ability ids of the test settings.
@@ -188,6 +190,75 @@ namespace Sh.Tests
             var again = Run(State(BattleType.PVP_BATTLE_TYPE, 7, TwoSides(15, 5)));
             Assert.Equal(events.Select(Describe), again.Select(Describe));
             Assert.NotEqual(events.Select(Describe), Run(State(BattleType.PVP_BATTLE_TYPE, 8, TwoSides(15, 5))).Select(Describe));
+        }
+
+        // ---- job 2: the battle screen plays a battle ----
+
+        [Fact]
+        public void BattleScreen_PlaysTheBattleToItsEnd_ThenReturnsToTheLocation()
+        {
+            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
+                data = data.Parent;
+            // The server stand-in hands out the game's settings with the battle's own added; it
+            // stays up, the game goes on with it after the test (as StartTests' server does).
+            var server = new global::Server.GameServer(FreePort(), File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")).Concat(Settings()).ToArray());
+            server.Start();
+            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+            var state = new BattleInitialState(BattleType.PVP_BATTLE_TYPE, new OpponentInfo(Game.Id, "attacker", null, 1), new OpponentInfo(2, "defender", null, 1),
+                null, TwoSides(15, 5).ToList(), null, 7, null, "FOREST", null, null, null, null);
+            Main.Instance.SceneController.GoToBattle(Sh.Battle.BattleData.CreateWithInitialState(state), ResourcesCollection.CreateEmpty());
+            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                UnityEngine.PlayerLoop.RunFrames(1);
+
+            // The screen played the events through to the battle's end and shows its result.
+            Assert.True(Main.Instance.BattleState.IsInBattle());
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
+            var result = Main.Instance.Session.LastBattleResult.Get();
+            Assert.Equal(BattleResultType.WIN, result.Result);
+            Assert.Equal(Run(state).Count - 1, result.TurnsList.Count);
+
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
+            UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
+            Assert.False(Main.Instance.BattleState.IsInBattle());
+        }
+
+        /// <summary>
+        /// Points the game at the url and runs frames until its start is complete: the first start
+        /// creates the main scene as the host does, later ones reload.
+        /// </summary>
+        private static bool StartGame(string serverUrl, string resources)
+        {
+            bool initComplete = false;
+            GameSettings.GameUrls.ChangeNode(new List<string> { serverUrl });
+            if (Main.Instance == null)
+            {
+                UnityEngine.Resources.root = resources;
+                global::Start.Program.CreateMainScene();
+                Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+            }
+            else
+            {
+                Main.Instance.SceneController.OnGameInitComplete += () => initComplete = true;
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            }
+
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
+            UnityEngine.PlayerLoop.Run(() => initComplete || UnityEngine.Time.realtimeSinceStartup > deadline);
+            return initComplete;
+        }
+
+        private static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint) listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         private static string Describe(BattleEvent e)

@@ -50,6 +50,51 @@ namespace Sh.Tests
                                  || Time.realtimeSinceStartup > deadline);
 
             Assert.Equal(UnavailableReason.TOURNEY_UNAVAILABLE_REASON_REQUIREMENTS, Unavailable(tourney).GetReason());
+
+            // The current season (a week here) and the player's score in it.
+            tourney.CurrentSeasonState.RefreshCurrentLeadersIfNeeded();
+            PlayerLoop.Run(() => tourney.CurrentSeasonState.HasCurrentPlayerScore() || Time.realtimeSinceStartup > deadline + 10f);
+            Assert.Equal(0, tourney.CurrentSeasonState.GetCurrentPlayerScore());
+            Assert.InRange(tourney.CurrentSeasonState.TimeToCurrentSeasonEnd, 1, 7 * 24 * 3600);
+        }
+
+        [Fact]
+        public void TourneyRegistrationGoesToTheServerAndBack()
+        {
+            Assert.True(StartGame());
+            TourneyManager tourney = Main.Instance.Session.TourneyManager;
+            _server.TourneyMinLevel = 1;
+            try
+            {
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                float deadline = Time.realtimeSinceStartup + 10f;
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
+                var noTourney = Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+                noTourney.GetUiHelper().TryOpenUi();
+                Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Tourney.TourneyDialog>());
+                Main.Instance.GuiManager.CloseActiveDialogs();
+
+                // No tickets: joining for tickets opens their purchase instead.
+                noTourney.StartTourney(TourneyParticipationType.TOURNEY_TICKET);
+                Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Tourney.BuyTourneyTicketsDialog>());
+                Main.Instance.GuiManager.CloseActiveDialogs();
+
+                int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+                noTourney.StartTourney(TourneyParticipationType.FOOD);
+                Assert.True(noTourney.IsWaitingForStart());
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateWaitingForStart || Time.realtimeSinceStartup > deadline + 10f);
+                var waiting = Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState());
+                Assert.Equal(food - global::Server.GameServer.TourneyFoodPrice, Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+                Assert.Equal(global::Server.GameServer.TourneyFoodPrice, waiting.GetRewardForCancel()[ResourceType.FOOD]);
+
+                waiting.LeaveTourney();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 20f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+            }
+            finally
+            {
+                _server.TourneyMinLevel = 5;
+            }
         }
 
         [Fact]

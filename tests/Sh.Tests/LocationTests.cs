@@ -4,10 +4,16 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using Sh.Defence;
 using Sh.LocationState;
 using Sh.Obstacles;
 using Sh.Rooms;
+using Sh.Rooms.SpellFactory;
+using Sh.Units;
 using Sh.ServerInteraction;
+using Sh.UI;
+using Sh.UnityUI.Defence;
+using Sh.UnityUI.Dialogs.SpellFactories;
 using UnityEngine;
 using Xunit;
 using RoomType = Sh.Settings.Room.Types.Type;
@@ -16,8 +22,8 @@ namespace Sh.Tests
 {
     /// <summary>
     /// The player's location: rooms from the server's location placed in the castle, selected by
-    /// a tap, upgraded, sped up and cancelled through the game's own managers, the server's stone
-    /// cleared; and the timed process rule those builds rest on.
+    /// a tap, upgraded, sped up and cancelled through the game's own managers, each room's dialogs
+    /// opened, the server's stone cleared; and the timed process rule those builds rest on.
     /// </summary>
     [Collection("PlayerLoop")]
     public class LocationTests
@@ -68,6 +74,28 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void ABoughtLivingRoomIsPlacedWhereTheTapPicksAndIsBuilt()
+        {
+            Assert.True(StartGame());
+            var good = (RoomGoodEntity) DataHelper.Shop.GetShopGoodWithRoomType(RoomType.LIVING_ROOM);
+            RoomsManager rooms = Game.Instance.Location.Rooms;
+            int count = rooms.Count();
+            Assert.True(RoomPurchaseStrategy.Instance.TryPerformPurchase(good, null));
+            Assert.Equal("MainStatePurchaseRoom", Game.Instance.Location.GetState().GetType().Name);
+
+            // The player taps the middle of the first free place offered.
+            Vector3 place = rooms.GetPositionsForNewRoom(good.GetRoom())[0];
+            Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(place + new Vector3(good.GetRoom().CellSize, 2, 0));
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+
+            Assert.Equal(count + 1, rooms.Count());
+            RoomBase built = rooms.GetInPosition(place + new Vector3(good.GetRoom().CellSize, 2, 0));
+            Assert.Equal(RoomType.LIVING_ROOM, built.Room.Type);
+            Assert.True(built.IsUnderConstruction());
+            Game.Instance.Location.SetState(MainStateDefault.Instance);
+        }
+
+        [Fact]
         public void CancellingAnUpgradeKeepsTheGradeAndRefundsHalfThePrice()
         {
             Assert.True(StartGame());
@@ -87,6 +115,26 @@ namespace Sh.Tests
             {
                 Assert.Equal(before[value.Type] - value.Value + value.Value / 2, Game.Instance.Location.OurResources.Current[value.Type]);
             }
+        }
+
+        [Fact]
+        public void EveryRoomsInfoAndUpgradeDialogsOpenAndTheSpellFactoryItsOwn()
+        {
+            Assert.True(StartGame());
+            foreach (RoomBase room in Game.Instance.Location.Rooms.Where(room => room.Room.Type != RoomType.ELEVATOR).ToList())
+            {
+                GuiFactory.ShowRoomInfoDialog(room);
+                Assert.True(Main.Instance.GuiManager.HasActiveDialogs());
+                Main.Instance.GuiManager.CloseActiveDialogs();
+                GuiFactory.ShowRoomUpgradeDialog(room);
+                Assert.True(Main.Instance.GuiManager.HasActiveDialogs());
+                Main.Instance.GuiManager.CloseActiveDialogs();
+            }
+
+            SpellFactoryRoom factory = Game.Instance.Location.Rooms.Select(room => room.GetSpellFactory()).First(item => item != null);
+            Main.Instance.GuiManager.ShowDialog<SpellFactoryDialog>().Init(factory);
+            Assert.True(Main.Instance.GuiManager.HasDialog<SpellFactoryDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -113,6 +161,77 @@ namespace Sh.Tests
             Assert.Null(Game.Instance.Location.Obstacles.GetById(1));
             Assert.True(resources.Current[Sh.Settings.ResourceType.DIAMOND] < diamonds);
             Assert.True(resources.Current[price.Type] > before - price.Value);
+        }
+
+        [Fact]
+        public void TheServersWorkerWorksInItsRoomAndOneSentToTrainingWalksThere()
+        {
+            Assert.True(StartGame());
+            Unit unit = Game.Instance.Location.Units.First(item => item.Sex == Sh.Settings.Sex.MALE);
+            Assert.Equal(RoomType.STORAGE, unit.GetWorker().GetCurrentWorkingRoomBase().Room.Type);
+            RoomBase training = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.TRAINING);
+
+            unit.GetWorker().AssignNewWork(training.GetWorkers());
+            Vector3 start = unit.transform.position;
+            float wait = Time.realtimeSinceStartup + 1f;
+            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+
+            Assert.Same(training, unit.GetWorker().GetCurrentWorkingRoomBase());
+            Assert.NotEqual(start, unit.transform.position);
+        }
+
+        [Fact]
+        public void TheArsenalDialogUpgradesItsDefenceForItsPriceAndDiamondsFinishIt()
+        {
+            Assert.True(StartGame());
+            ArsenalRoom arsenal = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.ARSENAL).GetComponent<ArsenalRoom>();
+            ArsenalDialog dialog = Main.Instance.GuiManager.ShowDialog<ArsenalDialog>();
+            dialog.Init(arsenal);
+            IDefenceTypeRecord tower = arsenal.GetDefenceTypes().Single();
+            // Opening the arsenal puts the unlocked type's default subtype around the castle.
+            Assert.NotNull(tower.GetSelectedSubtype());
+            int grade = tower.Grade;
+            ResourcesCollection price = tower.GetUpgradePrice();
+            LocationResourcesCollection resources = Game.Instance.Location.OurResources;
+            int gold = resources.Current[Sh.Settings.ResourceType.GOLD];
+
+            dialog.OnStartUpgradeClick();
+            Assert.True(tower.UpgradeState.IsUpgrading());
+            Assert.Equal(gold - price[Sh.Settings.ResourceType.GOLD], resources.Current[Sh.Settings.ResourceType.GOLD]);
+            dialog.OnForceUpgradeClick();
+            Assert.False(tower.UpgradeState.IsUpgrading());
+            Assert.Equal(grade + 1, tower.Grade);
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void TheEditorsAppliedLayoutGoesToTheServerAndComesBackOnReload()
+        {
+            Assert.True(StartGame());
+            LocationEditor editor = Game.Instance.Location.Editor;
+            RoomBase factory = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.SPELL_FACTORY);
+            int id = factory.Id;
+            // The top room moves beside the living room, reached through the staircase of its floor.
+            Vector3 position = new Vector3(-3 * DataHelper.COORD_SCALE_X, DataHelper.COORD_SCALE_Y, 0);
+            // No draft of an earlier run of the game: the editor opens on the server's layout.
+            File.Delete(Path.Combine(Application.persistentDataPath, "editorState"));
+            editor.Open();
+            // The player drags the room's stand-in that the editor shows.
+            RoomBase fake = Game.Instance.Location.Rooms.GetFakeRoomById(id);
+            editor.ExtractRoom(fake, false);
+            editor.InsertRoom(fake, position, false, true);
+            editor.TryToApply();
+            editor.Close();
+            PlayerLoop.RunFrames(2);
+
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+            Vector3 loaded = Game.Instance.Location.Rooms.First(room => room.Id == id).transform.position;
+            Assert.Equal(-3, LocationUtils.GetLogicalX(loaded.x));
+            Assert.Equal(1, LocationUtils.GetLogicalY(loaded.y));
         }
 
         // ---- the timed process under constructions, crafts and spell production ----

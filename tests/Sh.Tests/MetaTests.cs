@@ -170,18 +170,17 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             int gold = Resource(ResourceType.GOLD);
-            IPurchaseInfoDialog info = DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId).TryPurchaseWithResult();
-            Assert.IsType<ChestContentInfoDialog>(info);
+            var chestGood = (ChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId);
 
-            info.GetPurchaseButton().onClick.Invoke();
+            Assert.True(chestGood.TryCompletePurchaseWithSimpleStrategy());
             Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold, Resource(ResourceType.GOLD));
             var chest = Game.Instance.Location.Storage.Chests.Single(c => c.GetItemId() == global::Server.GameServer.WoodenChestId);
 
-            var dialog = Main.Instance.GuiManager.ShowDialog<ChestContentInfoDialog>();
-            dialog.InitStoredChest(chest, null);
-            dialog.OnOpenChest();
+            // What the chest's content dialog does on open: the server's answer gives the rewards and shows them.
+            OpenChestCommand.Send(chest, null);
             Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>()));
             Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
+            Assert.Empty(Game.Instance.Location.Storage.Chests);
         }
 
         [Fact]

@@ -192,7 +192,9 @@ namespace Sh.Tests
 
             int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             mailRow.OnClick();
-            dialog.GetComponentInChildren<global::UnityUI.Dialogs.News.OneNewsDynamicContent>(true).OnClaimRewardsClick();
+            // The dialog's own message view (the important tab has another one inside its page).
+            dialog.GetComponentsInChildren<global::UnityUI.Dialogs.News.OneNewsDynamicContent>(true)
+                .Single(content => content.transform.parent == dialog.transform).OnClaimRewardsClick();
 
             Assert.True(mailRow.GetState().WasRead);
             Assert.True(mailRow.GetState().RewardWasClaimed);

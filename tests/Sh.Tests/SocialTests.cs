@@ -79,7 +79,7 @@ namespace Sh.Tests
                 clans.LeaveClan();
             }
             var results = new List<ClanOperationResult.Types.Type>();
-            var info = new ClanInfo(0, "Wolves", 0, ClanInvitePolicy.OPEN, ClanInfo.Types.ClanEmblem.DefaultInstance, "pack", 0, null, 1, null,
+            var info = new ClanInfo(0, "Wolves", 0, ClanInvitePolicy.OPEN, new ClanInfo.Types.ClanEmblem(1, 1, 2, 1), "pack", 0, null, 1, null,
                 new List<ClanInfo.Types.RoleAlias>());
 
             Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => results.Add(result.Result));
@@ -273,7 +273,7 @@ namespace Sh.Tests
             Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
             if (!clans.IsPlayerInClan())
             {
-                var info = new ClanInfo(0, name, 0, ClanInvitePolicy.OPEN, ClanInfo.Types.ClanEmblem.DefaultInstance, name, 0, null, 1, null,
+                var info = new ClanInfo(0, name, 0, ClanInvitePolicy.OPEN, new ClanInfo.Types.ClanEmblem(1, 1, 2, 1), name, 0, null, 1, null,
                     new List<ClanInfo.Types.RoleAlias>());
                 Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => { });
             }
@@ -297,7 +297,8 @@ namespace Sh.Tests
             if (Main.Instance == null)
             {
                 SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
-                new GameObject("Main").AddComponent<Main>();
+                UnityEngine.Resources.root = Path.Combine(RepositoryDirectory(), "data", "Resources");
+                global::Start.Program.CreateMainScene();
             }
             else
             {
@@ -311,6 +312,14 @@ namespace Sh.Tests
             return initComplete;
         }
 
+        private static string RepositoryDirectory()
+        {
+            DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+            while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                directory = directory.Parent;
+            return directory.FullName;
+        }
+
         private static string StartServer()
         {
             if (_server == null)
@@ -320,10 +329,7 @@ namespace Sh.Tests
                 int port = ((IPEndPoint) listener.LocalEndpoint).Port;
                 listener.Stop();
 
-                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
-                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
-                    directory = directory.Parent;
-                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(RepositoryDirectory(), "data", "settings.bin")));
                 _server.Start();
             }
             return _server.Url;

@@ -38,7 +38,9 @@ namespace Sh.Tests
             Assert.True(StartGame());
             MainScreen mainScreen = Game.Instance.GetMainScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
-            Text level = mainScreen.GetComponentInChildren<LevelBar>(true).GetComponentsInChildren<Text>(true).First(text => text.name == "_level");
+            // The level badge that the screen puts in its container (blank content is named after
+            // the screen's fields).
+            Text level = mainScreen.transform.Find("_levelBarContainer").GetComponentInChildren<LevelBar>(true).GetComponentsInChildren<Text>(true).First(text => text.name == "_level");
             Assert.Equal(Game.Instance.Location.LevelManager.CurrentLevel.Level_.ToString(), level.text);
 
             // The main buttons as the screen's prefab holds them; the location's state wires them.
@@ -238,7 +240,7 @@ namespace Sh.Tests
             if (Main.Instance == null)
             {
                 SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
-                new GameObject("Main").AddComponent<Main>();
+                global::Start.Program.CreateMainScene();
             }
             else
             {

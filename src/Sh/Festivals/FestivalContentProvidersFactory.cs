@@ -1,7 +1,6 @@
 using System;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.Collections;
 using Sh.Festivals.TravelZone;
 
 namespace Sh.Festivals

@@ -4200,6 +4200,97 @@ namespace Sh.ServerInteraction {
     }
   }
 
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class StartTourneyRequest : pb::GeneratedMessageLite<StartTourneyRequest> {
+    private static readonly StartTourneyRequest defaultInstance;
+    public const int CmdFieldNumber = 1007;
+    public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.StartTourneyRequest> Cmd;
+
+    private readonly global::Sh.ServerInteraction.TourneyParticipationType participationType_;
+
+    private StartTourneyRequest() { }
+
+    public StartTourneyRequest(global::Sh.ServerInteraction.TourneyParticipationType _participationType) {
+      participationType_ = _participationType;
+    }
+
+    public StartTourneyRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      uint tag;
+      while (input.ReadTag(out tag)) {
+        switch (tag) {
+          case 0: {
+            throw pb::InvalidProtocolBufferException.InvalidTag();
+          }
+          default: {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
+              input.CheckLastTagZero();
+              return;
+            }
+            ParseUnknownField(input, extensionRegistry, tag);
+            break;
+          }
+          case 8:
+          {
+            input.ReadEnum(ref participationType_);
+            break;
+          }
+        }
+      }
+      input.CheckLastTagZero();
+    }
+
+    static StartTourneyRequest() {
+      defaultInstance = new StartTourneyRequest(default(global::Sh.ServerInteraction.TourneyParticipationType));
+      object.ReferenceEquals(global::Sh.ServerInteraction.SystemRequests.Descriptor, null);
+    }
+
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+      return new StartTourneyRequest(input, extensionRegistry);
+    }
+
+    public static StartTourneyRequest DefaultInstance {
+      get { return defaultInstance; }
+    }
+
+    public override StartTourneyRequest DefaultInstanceForType {
+      get { return DefaultInstance; }
+    }
+
+    public global::Sh.ServerInteraction.TourneyParticipationType ParticipationType {
+      get { return participationType_; }
+    }
+
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      CalcSerializedSize();
+      output.WriteEnum(1, (int) participationType_, participationType_);
+    }
+
+    public override int SerializedSize {
+      get { return CalcSerializedSize(); }
+    }
+
+    private int CalcSerializedSize() {
+      int size = 0;
+      size += pb::CodedOutputStream.ComputeEnumSize(1, (int) participationType_);
+      return size;
+    }
+
+    public override int GetHashCode() {
+      return 0;
+    }
+
+    public override bool Equals(object obj) {
+      StartTourneyRequest other = obj as StartTourneyRequest;
+      if (other == null) return false;
+      if (!participationType_.Equals(other.participationType_)) return false;
+      return true;
+    }
+
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("participationType", true, participationType_, writer);
+    }
+  }
+
   #endregion
 }
 

@@ -37,7 +37,7 @@ namespace Sh.Tourney
             FreeTourneysStateChanged?.Invoke();
         }
 
-        private bool IsFreeTourneyAvailable()
+        public bool IsFreeTourneyAvailable()
         {
             return GameTime.ServerTime >= _nextFreeTourneyAvailableTime;
         }

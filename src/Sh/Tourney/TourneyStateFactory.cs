@@ -22,6 +22,9 @@ namespace Sh.Tourney
             AbstractTourneyState state;
             switch (data.Type)
             {
+                case TourneyStateType.TOURNEY_STATE_NO_TOURNEY:
+                    state = new States.TourneyStateNoTourney();
+                    break;
                 case TourneyStateType.TOURNEY_STATE_WAITING_FOR_START:
                     state = new States.TourneyStateWaitingForStart();
                     break;

@@ -33,6 +33,23 @@ namespace Sh.UnityUI
             _button.onClick.AddListener(OnClick);
             _back.color = GetColor(type);
             _newPresent.SetActive(false);
+            // The badge follows the owner's level: it is set up before the level manager gets its
+            // level, and shows each level set after.
+            LevelManager levelManager = Game.Instance.Location.LevelManager;
+            if (levelManager != null)
+            {
+                levelManager.ChangedEvent.Remove(UpdateLevel);
+                levelManager.ChangedEvent.Add(UpdateLevel);
+            }
+            UpdateLevel();
+        }
+
+        protected void OnDestroy()
+        {
+            if (Game.Instance != null && Game.Instance.Location != null && Game.Instance.Location.LevelManager != null)
+            {
+                Game.Instance.Location.LevelManager.ChangedEvent.Remove(UpdateLevel);
+            }
         }
 
         public void UpdateLevel()

@@ -97,6 +97,15 @@ namespace Sh.ServerInteraction.Commands
                 ShopGoodIdRequest.Cmd, new ShopGoodIdRequest(shopGoodId)));
         }
 
+        /// <summary>
+        /// Registers the player for the next tourney, paying by the participation type.
+        /// </summary>
+        public static void StartTourney(TourneyParticipationType participationType, Action<BaseResponse> onResponse, Action<string> onError)
+        {
+            Send(new ExtendedGameRequest<StartTourneyRequest>(BaseRequest.Types.Type.START_TOURNEY, StartTourneyRequest.Cmd,
+                new StartTourneyRequest(participationType)), onResponse, onError);
+        }
+
         private static void Send(GameRequest request, Action<BaseResponse> onResponse, Action<string> onError)
         {
             request.SetAnyResponseCompleteDelegate(onResponse, onError);

@@ -12,6 +12,7 @@ namespace Sh.ServerInteraction {
     internal static readonly object Descriptor;
     static SystemRequests() {
       Descriptor = null;
+      global::Sh.ServerInteraction.StartTourneyRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.StartTourneyRequest>("Sh.ServerInteraction.StartTourneyRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.StartTourneyRequest.DefaultInstance, null, global::Sh.ServerInteraction.StartTourneyRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.EquipUnitRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.EquipUnitRequest>("Sh.ServerInteraction.EquipUnitRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.EquipUnitRequest.DefaultInstance, null, global::Sh.ServerInteraction.EquipUnitRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.UnequipUnitRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.UnequipUnitRequest>("Sh.ServerInteraction.UnequipUnitRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.UnequipUnitRequest.DefaultInstance, null, global::Sh.ServerInteraction.UnequipUnitRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
       global::Sh.ServerInteraction.SetUnitStatRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.SetUnitStatRequest>("Sh.ServerInteraction.SetUnitStatRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.SetUnitStatRequest.DefaultInstance, null, global::Sh.ServerInteraction.SetUnitStatRequest.CmdFieldNumber, global::Google.ProtocolBuffers.Descriptors.FieldType.Message);
@@ -71,6 +72,7 @@ namespace Sh.ServerInteraction {
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
+      registry.Add(global::Sh.ServerInteraction.StartTourneyRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.EquipUnitRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.UnequipUnitRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.SetUnitStatRequest.Cmd);

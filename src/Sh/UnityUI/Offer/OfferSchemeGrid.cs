@@ -81,11 +81,15 @@ namespace Sh.UnityUI.Offer
             _unitValue.text = targetPotential.ToString();
         }
 
+        /// <summary>
+        /// A position past the grid's cells gives the grid's root.
+        /// </summary>
         public Transform GetCell(CellSize size, CellPosition position)
         {
             bool big = size == CellSize.CELL_SIZE_BIG;
             var root = big ? _bigCells : _smallCells;
-            return root.GetChild(position.Row * (big ? _bigColumns : _smallColumns) + position.Column);
+            int index = position.Row * (big ? _bigColumns : _smallColumns) + position.Column;
+            return index < root.childCount ? root.GetChild(index) : root;
         }
 
         /// <summary>
