@@ -67,7 +67,7 @@ namespace Server
         /// The player level the tourney opens at (5); players here never gain experience, so only
         /// a test's own call lowers it.
         /// </summary>
-        public int TourneyMinLevel { get; set; } = 5;
+        public static int TourneyMinLevel { get; set; } = 5;
 
         private readonly Dictionary<int, int> _tourneyShopRefreshTimes = new Dictionary<int, int>();
         // Per player: the tourney joined (participation type, join time) and the next free tourney time.

@@ -63,7 +63,7 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             TourneyManager tourney = Main.Instance.Session.TourneyManager;
-            _server.TourneyMinLevel = 1;
+            global::Server.GameServer.TourneyMinLevel = 1;
             try
             {
                 Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
@@ -93,7 +93,7 @@ namespace Sh.Tests
             }
             finally
             {
-                _server.TourneyMinLevel = 5;
+                global::Server.GameServer.TourneyMinLevel = 5;
             }
         }
 
