@@ -23,8 +23,8 @@ namespace Sh
         public DataHelperCollections()
         {
             _sets = MessagesReaderFactory.CreateForRepeatedWithId(Settings.CollectionSet.DefaultInstance, 1178u);
-            _cards = MessagesReaderFactory.CreateForRepeatedWithId(Settings.CollectionCardSettings.DefaultInstance, 1179u);
-            _collectorPasses = MessagesReaderFactory.CreateForRepeated(Settings.CollectorPassSettings.DefaultInstance, 1180u);
+            _cards = MessagesReaderFactory.CreateForRepeatedWithId(Settings.CollectionCardSettings.DefaultInstance, 1250u);
+            _collectorPasses = MessagesReaderFactory.CreateForRepeated(Settings.CollectorPassSettings.DefaultInstance, 1258u);
         }
 
         public void SetDataReader(LazyCodedInputStreamReader reader)

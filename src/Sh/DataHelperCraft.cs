@@ -16,7 +16,7 @@ namespace Sh
         public DataHelperCraft()
         {
             _pieces = MessagesReaderFactory.CreateForRepeatedWithId(CraftPiece.DefaultInstance, 1218u);
-            _settings = MessagesReaderFactory.CreateForMessage(CraftSettings.DefaultInstance, 1231u);
+            _settings = MessagesReaderFactory.CreateForMessage(CraftSettings.DefaultInstance, 1242u);
         }
 
         public void SetDataReader(LazyCodedInputStreamReader reader)

@@ -16,7 +16,7 @@ namespace Sh
         public DataHelperGemstones()
         {
             _gemstones = MessagesReaderFactory.CreateForRepeatedWithId(Settings.Gemstone.DefaultInstance, 1210u);
-            _settings = MessagesReaderFactory.CreateForMessage(GemstoneSettings.DefaultInstance, 1230u);
+            _settings = MessagesReaderFactory.CreateForMessage(GemstoneSettings.DefaultInstance, 1234u);
         }
 
         public void SetDataReader(LazyCodedInputStreamReader reader)

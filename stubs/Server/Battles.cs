@@ -35,8 +35,8 @@ namespace Server
             // the map's mobs, so both are plain fighters).
             WireMessage custom = type == RequestAttackPvePoint
                     ? WireMessage.Parse(new WireWriter()
-                            .Message(1, PlainFighter("fighter"))
-                            .Message(2, PlainFighter("guard")).ToArray())
+                            .Message(1, PlainFighter("fighter", 100))
+                            .Message(2, PlainFighter("guard", 50)).ToArray())
                     : request.GetMessage(StartCustomBattleRequestField) ?? new WireMessage();
             WireWriter battle = new WireWriter()
                     .Int(1, PveBattleType)
@@ -64,14 +64,17 @@ namespace Server
         }
 
         /// <summary>
-        /// A custom battle's unit with the fighter stat and health (UnitStat FIGHTER 1 = 100, HEALTH 5 = 100).
+        /// A custom battle's unit with the fighters' reach and attack 5, the fighter stat, health and speed (UnitStat FIGHTER 1 = 100, HEALTH 5, SPEED 6 = 4).
         /// </summary>
-        private static WireWriter PlainFighter(string name)
+        private static WireWriter PlainFighter(string name, int health)
         {
             return new WireWriter()
                     .String(3, name)
+                    .Message(5, new WireWriter().Int(1, FighterReachAbilityId))
+                    .Message(5, new WireWriter().Int(1, FighterAttackAbilityId))
                     .Message(6, new WireWriter().Int(1, 1).Float(2, 100))
-                    .Message(6, new WireWriter().Int(1, 5).Float(2, 100));
+                    .Message(6, new WireWriter().Int(1, 5).Float(2, health))
+                    .Message(6, new WireWriter().Int(1, 6).Float(2, 4));
         }
 
         /// <summary>
@@ -83,7 +86,7 @@ namespace Server
             WireWriter battleObject = new WireWriter().Int(1, id).Int(2, side);
             foreach (WireMessage ability in unit.GetMessages(5))
             {
-                battleObject.Message(3, new WireWriter().Int(1, ability.GetInt(1)).Message(2, new WireWriter().Int(1, ability.GetInt(1))));
+                battleObject.Message(3, new WireWriter().Int(1, ability.GetInt(1)).Message(2, AbilityEntry(ability.GetInt(1))));
             }
             battleObject.Int(4, unit.GetInt(7));
 

@@ -78,10 +78,9 @@ namespace Server
                 location.Message(1, room.ToEntry());
             }
 
-            // UnitEntry (Location field 2): id 1, sex 3 (1 male, 2 female), accepted 5, working room 6, name 7.
             foreach (UnitState unit in state.Units)
             {
-                location.Message(2, new WireWriter().Int(1, unit.Id).Int(3, unit.Sex).Bool(5, true).Int(6, unit.RoomId).String(7, unit.Name));
+                location.Message(2, unit.ToEntry());
             }
 
             // ObstacleEntry: id 1, obstacle 2, x 3, y 4, removal start 5.
@@ -113,6 +112,11 @@ namespace Server
         private List<WireWriter> AnswerLocation(Player player, int type, int number, WireMessage request)
         {
             PlayerLocation state = GetLocation(player);
+            List<WireWriter> breeding = AnswerBreeding(state, type, number, request);
+            if (breeding != null)
+            {
+                return breeding;
+            }
             switch (type)
             {
                 case RequestBuyRoom:
@@ -300,6 +304,8 @@ namespace Server
                 location.Units.Add(new UnitState { Id = 1, Sex = 1, Name = "Bran", RoomId = 3 });
                 location.Units.Add(new UnitState { Id = 2, Sex = 2, Name = "Mira", RoomId = 4 });
                 // A couple in the living room.
+                location.Units.Add(new UnitState { Id = 3, Sex = 1, Name = "Tom", RoomId = 2 });
+                location.Units.Add(new UnitState { Id = 4, Sex = 2, Name = "Ada", RoomId = 2 });
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;
@@ -339,6 +345,26 @@ namespace Server
             public int Sex;
             public string Name;
             public int RoomId;
+            public int? ChildStart;
+
+            /// <summary>
+            /// UnitEntry (Location field 2): id 1, sex 3 (1 male, 2 female), a child's state 4 (start
+            /// 1, duration 2), accepted 5, working room 6, name 7.
+            /// </summary>
+            public WireWriter ToEntry()
+            {
+                WireWriter entry = new WireWriter().Int(1, Id).Int(3, Sex);
+                if (ChildStart != null)
+                {
+                    entry.Message(4, new WireWriter().Int(1, ChildStart.Value).Int(2, ChildhoodTime));
+                }
+                entry.Bool(5, true);
+                if (RoomId != 0)
+                {
+                    entry.Int(6, RoomId);
+                }
+                return entry.String(7, Name);
+            }
         }
 
         private class RoomState

@@ -207,7 +207,7 @@ namespace Server
                 }
                 else
                 {
-                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerScreens(player, type, number, message);
+                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerGemstones(player, type, number, message) ?? AnswerScreens(player, type, number, message);
                     if (answers != null)
                     {
                         WireWriter all = new WireWriter();
@@ -281,6 +281,7 @@ namespace Server
                     .Int(8, 1)
                     .Int(10, player.WorkersCount);
             AddLocationContent(player, location);
+            AddGemstoneContent(player, location);
             WireWriter character = new WireWriter()
                     .Int(1, player.GameId)
                     .String(2, player.Name)

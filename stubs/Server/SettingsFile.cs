@@ -191,9 +191,12 @@ namespace Server
             package.Message(GameServer.ClanWarsSection, GameServer.ClanWarsSettings());
             GameServer.WriteEventsSettings(package);
             GameServer.WriteItemsSettings(package);
+            GameServer.WriteGemstoneSettings(package);
             GameServer.WriteTrophySettings(package);
             GameServer.WriteOfferSettings(package);
             GameServer.WriteCoreSettings(package);
+            GameServer.WriteBattleSettings(package);
+            GameServer.WriteUnitSettings(package);
             return package.ToArray();
         }
 

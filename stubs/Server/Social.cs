@@ -159,7 +159,7 @@ namespace Server
                 case RequestSendChatMessage:
                     return new List<WireWriter> { SendChatMessage(player, number, request.GetMessage(SendChatMessageRequestField)) };
                 default:
-                    return null;
+                    return AnswerClanRoles(player, type, number, request);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Server
 
         /// <summary>
         /// The clans' settings (GlobalClanSettings): name and description lengths, the price of a
-        /// clan, its size, and the four ranks from the head (every right) down to the soldier (none).
+        /// clan, its size, and the four ranks from the head (every right, highest priority) down to the soldier (none).
         /// </summary>
         public static WireWriter ClanSettings()
         {
@@ -480,7 +480,7 @@ namespace Server
                 settings.Message(7, new WireWriter()
                         .Int(1, role)
                         .String(2, "LID.Clans.Role." + names[role - 1])
-                        .Int(3, role)
+                        .Int(3, names.Length + 1 - role)
                         .Message(4, authorities));
             }
             return settings

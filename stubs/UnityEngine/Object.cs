@@ -174,6 +174,10 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             if (isPlaceholder && !destroyed && typeof(Component).IsAssignableFrom(type))
             {
+                // A game component the code asks of blank content is the one up the chain (in a prefab it sits on that object or
+                // above it); blank content made for a field gets its own.
+                for (Transform t = transform.parent; t != null && !Placeholders.IsEngineType(type) && Placeholders.depth == 0; t = t.parent)
+                    foreach (Component up in t.gameObject.components) if (type.IsInstanceOfType(up)) return up;
                 Type concrete = type.IsAbstract ? Placeholders.Concrete(type, name) : type;
                 if (concrete != null) return AddComponent(concrete);
             }
@@ -651,7 +655,7 @@ namespace UnityEngine
 
         /// <summary>The engine's own classes (in UnityEngine namespaces): copied whole, never filled.</summary>
         internal static bool IsEngineType(Type t) { return t.Namespace != null && (t.Namespace == "UnityEngine" || t.Namespace.StartsWith("UnityEngine.")); }
-        [ThreadStatic] static int depth;
+        [ThreadStatic] internal static int depth;
 
         public static void FillFields(Component c)
         {

@@ -44,12 +44,17 @@ namespace Sh.Tests
 
         // ---- settings and battle builders ----
 
-        private static byte[] Settings()
+        /// <summary>
+        /// The test settings; added to the game's own, they leave out what those already hold (the
+        /// battle settings and the fighters' stats).
+        /// </summary>
+        private static byte[] Settings(bool addedToGames = false)
         {
             var stream = new MemoryStream();
-            Write(stream, 130, new Sh.Settings.BattleSettings(120f, null));
+            if (!addedToGames)
+                Write(stream, 130, new Sh.Settings.BattleSettings(120f, null));
             // The stats the units carry (health has a current value; the others are plain).
-            foreach (var stat in new[] { UnitStat.HEALTH, UnitStat.SPEED, UnitStat.FIGHTER, UnitStat.PHYSICAL_ARMOR })
+            foreach (var stat in addedToGames ? new[] { UnitStat.PHYSICAL_ARMOR } : new[] { UnitStat.HEALTH, UnitStat.SPEED, UnitStat.FIGHTER, UnitStat.PHYSICAL_ARMOR })
             {
                 Write(stream, 42, new UnitStatDescription(stat, stat.ToString(), 0f, stat == UnitStat.HEALTH, null, "", null, ""));
             }
@@ -82,6 +87,40 @@ namespace Sh.Tests
             WriteVarint(stream, tag);
             WriteVarint(stream, (uint) bytes.Length);
             stream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>
+        /// Two settings packages as one: the settings reader takes each tag as one run of entries.
+        /// </summary>
+        private static byte[] Merge(params byte[][] packages)
+        {
+            var runs = new Dictionary<uint, MemoryStream>();
+            foreach (var package in packages)
+            {
+                for (var input = new MemoryStream(package); input.Position < input.Length;)
+                {
+                    uint tag = ReadVarint(input), length = ReadVarint(input);
+                    if (!runs.ContainsKey(tag))
+                        runs[tag] = new MemoryStream();
+                    WriteVarint(runs[tag], tag);
+                    WriteVarint(runs[tag], length);
+                    runs[tag].Write(package, (int) input.Position, (int) length);
+                    input.Position += length;
+                }
+            }
+            return runs.Values.SelectMany(run => run.ToArray()).ToArray();
+        }
+
+        private static uint ReadVarint(Stream stream)
+        {
+            uint value = 0;
+            for (var shift = 0; ; shift += 7)
+            {
+                var b = stream.ReadByte();
+                value |= (uint) (b & 0x7f) << shift;
+                if (b < 0x80)
+                    return value;
+            }
         }
 
         private static void WriteVarint(Stream stream, uint value)
@@ -202,7 +241,7 @@ namespace Sh.Tests
                 data = data.Parent;
             // The server stand-in hands out the game's settings with the battle's own added; it
             // stays up, the game goes on with it after the test (as StartTests' server does).
-            var server = new global::Server.GameServer(FreePort(), File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")).Concat(Settings()).ToArray());
+            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
             server.Start();
             Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
             var state = new BattleInitialState(BattleType.PVP_BATTLE_TYPE, new OpponentInfo(Game.Id, "attacker", null, 1), new OpponentInfo(2, "defender", null, 1),
@@ -225,6 +264,34 @@ namespace Sh.Tests
             UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
             Assert.False(Main.Instance.BattleState.IsInBattle());
+        }
+
+        [Fact]
+        public void TravelPointBattle_IsFoughtToItsEnd_AndShownOnTheEndScreen()
+        {
+            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
+                data = data.Parent;
+            // The game's own settings hold the battle's; the test's are added for the tests after it.
+            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
+            server.Start();
+            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
+            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                UnityEngine.PlayerLoop.RunFrames(1);
+
+            // The server's fighter beats the point's weaker guard with the settings' attack.
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
+            var result = Main.Instance.Session.LastBattleResult.Get();
+            Assert.Equal(BattleResultType.WIN, result.Result);
+            Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.UNIT_DEATH && t.ObjectId == 2);
+
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
+            UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
         }
 
         /// <summary>

@@ -181,6 +181,36 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheLivingRoomsCoupleHasAChildFromTheServerAndItGrowsUp()
+        {
+            Assert.True(StartGame());
+            UnitsManager units = Game.Instance.Location.Units;
+            int lastId = units.Max(unit => unit.Id);
+            LivingRoomStateHolder living = Game.Instance.Location.Rooms
+                    .First(room => room.Room.Type == RoomType.LIVING_ROOM && room.GetWorkers().Any()).GetLivingRoom();
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => living.GetBreedersPairs().Count > 0 || Time.realtimeSinceStartup > deadline);
+            BreedersPair pair = Assert.Single(living.GetBreedersPairs());
+
+            // The couple stands, talks and breeds; the pregnancy goes to the server, which answers
+            // with the mother's pregnancy (she wears the default dress) and the child.
+            GameTime.UpdateServerTime(GameTime.ServerTime + pair.GetLeftTime());
+            PlayerLoop.Run(() => units.Any(unit => unit.Id > lastId) || Time.realtimeSinceStartup > deadline);
+            Unit child = units.Single(unit => unit.Id > lastId);
+            ChildhoodComponent childhood = child.GetChildhood();
+            Assert.NotNull(childhood);
+
+            // Its childhood over, a tap on its bubble makes it grown, told to the server.
+            GameTime.UpdateServerTime(GameTime.ServerTime + childhood.GetTotalDuration() + 1);
+            PlayerLoop.RunFrames(2);
+            Assert.True(childhood.HasClickActivity());
+            childhood.RealizeClickActivity();
+            PlayerLoop.RunFrames(2);
+            Assert.Null(child.GetChildhood());
+            GameTime.UpdateServerTime(GameTime.Utc);
+        }
+
+        [Fact]
         public void TheArsenalDialogUpgradesItsDefenceForItsPriceAndDiamondsFinishIt()
         {
             Assert.True(StartGame());

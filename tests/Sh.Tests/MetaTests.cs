@@ -234,6 +234,25 @@ namespace Sh.Tests
             Assert.False(trophies.Pedestals[global::Server.GameServer.ClosedPedestalId].IsOpen);
         }
 
+        [Fact]
+        public void TwoFullGemstonesAreModifiedThroughTheServer()
+        {
+            Assert.True(StartGame());
+            var rubies = Game.Instance.Location.Storage.Gemstones
+                .Where(g => g.Entry.GemstoneId == global::Server.GameServer.CommonRubyId)
+                .Select(g => new Sh.UnityUI.Dialogs.Gemstones.GemstoneData(g)).ToList();
+            Assert.Equal(2, rubies.Count);
+            Assert.True(rubies.All(r => r.IsOnMaxExperienceForCurrentLevel()));
+
+            // What the modification panel's insert button does: the request, then the result dialog waiting for the answer.
+            IList<GemstoneEntry> result = null;
+            GemstonesCommands.SendGemstoneModificationRequest(rubies[0], rubies[1].Gemstone.Index, null);
+            Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Gemstones.ModificationGemstone.ModificationGemstoneResultDialog>()
+                .Init(rubies[0], rubies[1], (first, second, gems) => result = gems);
+            Assert.True(RunUntil(() => result != null));
+            Assert.Equal(Rarity.UNCOMMON, DataHelper.Gemstones.GetGemstone(result.Single().GemstoneId).Rarity);
+        }
+
         private static bool RunUntil(Func<bool> done)
         {
             float deadline = Time.realtimeSinceStartup + 10f;

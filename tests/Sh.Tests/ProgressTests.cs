@@ -201,6 +201,25 @@ namespace Sh.Tests
             Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
         }
 
+        [Fact]
+        public void QuestDialogOpensAsTheMainScreenOpensItAndRunsFramesOnTheServersQuestState()
+        {
+            Assert.True(StartGame());
+            Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.QuestDialog>();
+            int frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 10));
+
+            Sh.UnityUI.QuestDialog dialog = null;
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.QuestDialog>(d => dialog = d);
+            // One dialog: its page control (the one that made its tabs) found it rather than adding another; the server's
+            // quest state has no chapter and no rewards, so the daily quests (open at the settings' throne grade) are shown.
+            Assert.Single(dialog.GetComponentsInChildren<Sh.UnityUI.QuestDialog>(true));
+            Sh.UnityUI.QuestPageControl pages = dialog.GetComponentsInChildren<Sh.UnityUI.QuestPageControl>()
+                .Single(control => control.GetComponentInChildren<Sh.UnityUI.QuestPageControlTab>() != null);
+            Assert.Equal(Sh.UnityUI.QuestPageType.DailyQuestPage, pages.GetCurrentPageType());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
         // ---- helpers ----
 
         private static bool RunUntil(Func<bool> done)
@@ -220,7 +239,8 @@ namespace Sh.Tests
             if (Main.Instance == null)
             {
                 SharedData.Common.SaveString(GameUrls.LastServerUrlKey, url);
-                new GameObject("Main").AddComponent<Main>();
+                UnityEngine.Resources.root = Path.Combine(RepositoryDirectory(), "data", "Resources");
+                global::Start.Program.CreateMainScene();
             }
             else
             {
@@ -243,13 +263,18 @@ namespace Sh.Tests
                 int port = ((IPEndPoint) listener.LocalEndpoint).Port;
                 listener.Stop();
 
-                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
-                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
-                    directory = directory.Parent;
-                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(RepositoryDirectory(), "data", "settings.bin")));
                 _server.Start();
             }
             return _server.Url;
+        }
+
+        private static string RepositoryDirectory()
+        {
+            DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+            while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+                directory = directory.Parent;
+            return directory.FullName;
         }
     }
 }

@@ -162,6 +162,24 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void MemberPromotedFromTheTooltipTakesTheNewRoleFromTheServer()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Bears"));
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            int memberId = JoinAsAnotherPlayer(clans.GetPlayerClan().Id);
+            clans.RequestClanInfo(clans.GetPlayerClan().Id);
+            Assert.True(RunUntil(() => clans.GetPlayerClan().ContainsMember(memberId)));
+
+            var promote = new Sh.UnityUI.CharacterTooltipButtonLogic.ChangeRole(
+                new TooltipCharacterInfoClanMember(clans.GetPlayerClan().GetMember(memberId)), true);
+            Assert.Equal(Sh.UnityUI.CharacterTooltipButtonLogic.CharacterTooltipButtonState.Enabled, promote.GetState());
+            promote.PerformClick();
+
+            Assert.True(RunUntil(() => clans.GetPlayerClan().GetMember(memberId).Role.Role == ClanMemberRole.OFFICER));
+        }
+
+        [Fact]
         public void WarMapOfAWarTheServerDoesNotKnowGoesBackToTheLocation()
         {
             Assert.True(StartGame());
@@ -278,6 +296,21 @@ namespace Sh.Tests
                 Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => { });
             }
             return RunUntil(() => clans.IsPlayerInClan());
+        }
+
+        /// <summary>
+        /// Another player (own device) authorizes on the server stand-in and joins the clan; gives its game id.
+        /// </summary>
+        private static int JoinAsAnotherPlayer(int clanId)
+        {
+            var http = new System.Net.Http.HttpClient();
+            Func<global::Server.WireWriter, global::Server.WireMessage> post = request => global::Server.WireMessage.Parse(http
+                .PostAsync(GameSettings.GameUrls.ServerUrl, new System.Net.Http.ByteArrayContent(request.ToArray())).Result.Content.ReadAsByteArrayAsync().Result);
+            global::Server.WireMessage authorization = post(new global::Server.WireWriter().Int(1, 3).Int(2, 1)
+                .Message(101, new global::Server.WireWriter().String(1, Guid.NewGuid().ToString("N")))).GetMessages(1)[1].GetMessage(101);
+            post(new global::Server.WireWriter().Int(1, (int) BaseRequest.Types.Type.JOIN_CLAN).Int(2, 2).String(3, authorization.GetString(2))
+                .Message(900, new global::Server.WireWriter().Int(1, clanId)));
+            return (int) authorization.GetInt(1);
         }
 
         private static bool RunUntil(Func<bool> done)
