@@ -207,6 +207,11 @@ namespace Sh.Tests
         public void OfferFromTheServerShowsItselfAndIsBoughtUnpaid()
         {
             Assert.True(StartGame());
+            // The offer auto-shows once per location: a fresh one, as another test may have shown it on this one.
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            Assert.True(RunUntil(() => reloaded));
             var offers = Main.Instance.Session.Offers;
             Assert.True(RunUntil(() => offers.GetOffersForDialog().OfType<Sh.Offers.IOffer>().Any(o => o.GetId() == global::Server.GameServer.GoldOfferId)));
             // The offer shows itself in the offer dialog once the location is a few seconds old.
