@@ -15,6 +15,8 @@ namespace Sh
             {
                 if (response.Type == BaseResponse.Types.Type.LOCATION)
                 {
+                    // The location's command pack has been handled with it.
+                    AfterLocationLoadedCommands.Instance.CallCommandPackProcessedAfterLocationLoaded();
                     Finished();
                 }
             }, null);

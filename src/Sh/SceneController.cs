@@ -66,7 +66,8 @@ namespace Sh
         }
 
         /// <summary>
-        /// Drops the location and the session and runs the start again.
+        /// Drops the location and the session and runs the start again (back from a battle, the
+        /// location only).
         /// </summary>
         public void Reload(ReloadReason reason)
         {
@@ -76,6 +77,14 @@ namespace Sh
             Main.Instance.GuiManager.CloseAndUnloadAll();
             Main.Instance.BattleState.ClearBattle();
             ServerInteraction.Commands.LocationResponseCommand.DestroyLocation();
+            if (reason == ReloadReason.ReturnFromBattle)
+            {
+                // Back from a battle the session goes on (its last battle result with it): only the
+                // location is loaded again.
+                ShowLoadingScene();
+                RunTasks(new LoadingBaseTask[] { new LoadLocationTask(), new ShowMainScreenTask() });
+                return;
+            }
             StartLoading();
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real product): the battles it sets up. A custom battle
 // (the battle test cases' START_CUSTOM_BATTLE) is built from the request alone: the units as sent,
-// numbered from 1 in request order (attackers first), each with the abilities and items named.
+// numbered from 1 in request order (attackers first), each with the default weapon's reach and
+// attack and the abilities and items named.
 using System;
 using System.Collections.Generic;
 
@@ -15,6 +16,7 @@ namespace Server
         // Extension fields
         private const int StartCustomBattleRequestField = 405;
         private const int AttackResultResponseField = 403;
+        private const int TravelPointRequestField = 150;
         // Enum values
         private const int PveBattleType = 1;
         private const int SideAttacker = 1;
@@ -22,6 +24,8 @@ namespace Server
         private const int UnitTypeUnit = 1;
         private const int UnitTypeMob = 2;
         private const int SexMale = 1;
+        private const int SpeedStat = 6;
+        private const int PlainSpeed = 4;
         private const int CustomBattleSeed = 1;
 
         private List<WireWriter> AnswerBattles(Player player, int type, int number, WireMessage request)
@@ -55,6 +59,11 @@ namespace Server
             battle.Int(7, custom.GetInt(7, CustomBattleSeed));
             // The battleground the client shows it on (a TravelPoint.Types.Background name).
             battle.String(9, "FOREST");
+            // A travel point's battle names its point (TravelPointRequest: point id 1).
+            if (type == RequestAttackPvePoint)
+            {
+                battle.Int(4, request.GetMessage(TravelPointRequestField).GetInt(1));
+            }
 
             Console.WriteLine("Server: custom battle of " + id + " units");
             return new List<WireWriter>
@@ -64,46 +73,63 @@ namespace Server
         }
 
         /// <summary>
-        /// A custom battle's unit with the fighters' reach and attack 5, the fighter stat, health and speed (UnitStat FIGHTER 1 = 100, HEALTH 5, SPEED 6 = 4).
+        /// A custom battle's unit with the fighter stat and health (UnitStat FIGHTER 1 = 1, HEALTH 5).
         /// </summary>
         private static WireWriter PlainFighter(string name, int health)
         {
             return new WireWriter()
                     .String(3, name)
-                    .Message(5, new WireWriter().Int(1, FighterReachAbilityId))
-                    .Message(5, new WireWriter().Int(1, FighterAttackAbilityId))
-                    .Message(6, new WireWriter().Int(1, 1).Float(2, 100))
-                    .Message(6, new WireWriter().Int(1, 5).Float(2, health))
-                    .Message(6, new WireWriter().Int(1, 6).Float(2, 4));
+                    .Message(6, new WireWriter().Int(1, 1).Float(2, 1))
+                    .Message(6, new WireWriter().Int(1, 5).Float(2, health));
         }
 
         /// <summary>
         /// One unit of a custom battle: a mob (by its id and level) or a unit with the stats,
-        /// items (in slots, in order) and abilities the request names.
+        /// items (in slots, in order) and abilities the request names; every unit carries the
+        /// default weapon (a default item) and fights with its reach and attack.
         /// </summary>
         private static WireWriter BattleObject(int id, int side, WireMessage unit)
         {
             WireWriter battleObject = new WireWriter().Int(1, id).Int(2, side);
+            List<long> abilityIds = new List<long> { FighterReachAbilityId, FighterAttackAbilityId };
             foreach (WireMessage ability in unit.GetMessages(5))
             {
-                battleObject.Message(3, new WireWriter().Int(1, ability.GetInt(1)).Message(2, AbilityEntry(ability.GetInt(1))));
+                if (!abilityIds.Contains(ability.GetInt(1)))
+                {
+                    abilityIds.Add(ability.GetInt(1));
+                }
+            }
+            foreach (long abilityId in abilityIds)
+            {
+                battleObject.Message(3, new WireWriter().Int(1, abilityId).Message(2, AbilityEntry(abilityId)));
             }
             battleObject.Int(4, unit.GetInt(7));
 
-            WireWriter battleUnit = new WireWriter();
+            // The stats as named over a plain fighter's walking speed; its current health with what
+            // its fighter level adds (the client adds it to the base health itself).
+            Dictionary<long, float> stats = new Dictionary<long, float> { { HealthStat, 0 }, { SpeedStat, PlainSpeed } };
             foreach (WireMessage stat in unit.GetMessages(6))
             {
-                battleUnit.Message(1, new WireWriter().Int(1, stat.GetInt(1)).Float(2, stat.GetFloat(2)));
+                stats[stat.GetInt(1)] = stat.GetFloat(2);
             }
-            foreach (WireMessage stat in unit.GetMessages(6))
+            WireWriter battleUnit = new WireWriter();
+            foreach (KeyValuePair<long, float> stat in stats)
             {
-                battleUnit.Message(2, new WireWriter().Int(1, stat.GetInt(1)).Float(2, stat.GetFloat(2)));
+                battleUnit.Message(1, new WireWriter().Int(1, stat.Key).Float(2, stat.Value));
+            }
+            float fighter;
+            stats.TryGetValue(FighterStat, out fighter);
+            stats[HealthStat] += FighterHealth(fighter);
+            foreach (KeyValuePair<long, float> stat in stats)
+            {
+                battleUnit.Message(2, new WireWriter().Int(1, stat.Key).Float(2, stat.Value));
             }
             int index = 0;
             foreach (long equipmentId in unit.GetInts(4))
             {
-                battleUnit.Message(3, new WireWriter().Message(1, new WireWriter().Int(1, equipmentId)).Int(2, index++).Int(3, 1));
+                battleUnit.Message(3, new WireWriter().Message(1, Item(equipmentId)).Int(2, index++).Int(3, 1));
             }
+            battleUnit.Message(4, DefaultWeapon());
             battleUnit.Int(5, SexMale).String(6, unit.GetString(3) ?? "unit " + id);
 
             WireMessage mob = unit.GetMessage(1);

@@ -22,9 +22,18 @@ namespace Server
         public const int ChildhoodTime = 60;
 
         /// <summary>
+        /// How long a mother rests after a birth before she can breed again, by the throne's level.
+        /// </summary>
+        public static int BreedingCooldown(int throneLevel)
+        {
+            return 3600 / throneLevel;
+        }
+
+        /// <summary>
         /// PREGNANCY_STATUS (mother 1, father 2): the mother's pregnancy (WOMAN_NEED_GIVE_BIRTH) and
-        /// her child (WOMAN_NEW_BORN), pushed to the default handlers; GROW_UP_CHILD (unit 1): the
-        /// child is grown. Null for other requests.
+        /// her child (WOMAN_NEW_BORN), pushed to the default handlers, and the mother's cooldown from
+        /// the birth (refused while it lasts); GROW_UP_CHILD (unit 1): the child is grown. Null for
+        /// other requests.
         /// </summary>
         private List<WireWriter> AnswerBreeding(PlayerLocation state, int type, int number, WireMessage request)
         {
@@ -51,6 +60,12 @@ namespace Server
             {
                 return Fail(number, "no such pair");
             }
+            if (mother.CooldownStart + mother.CooldownDuration > Now())
+            {
+                return Fail(number, "the mother rests after her last birth");
+            }
+            mother.CooldownStart = Now();
+            mother.CooldownDuration = BreedingCooldown(state.Rooms.First(room => room.RoomId == SettingsFile.ThroneRoomId).Grade);
 
             int id = state.Units.Max(unit => unit.Id) + 1;
             UnitState born = new UnitState { Id = id, Sex = 1 + id % 2, Name = "Kid " + id, ChildStart = Now() };

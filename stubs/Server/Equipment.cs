@@ -1,5 +1,6 @@
 // Stand-in for the game's server (not the real product): the settings sections of the location's
-// units: the equipment they wear and their breeding.
+// units: the equipment they wear (the default weapon every battle unit fights with among it) and
+// their breeding.
 namespace Server
 {
     public partial class GameServer
@@ -14,13 +15,27 @@ namespace Server
         public const int PregnancyDressId = 4;
         private const int PregnancyDressTierId = 1;
         private const string DefaultTierTag = "default";
-        // Sh.Settings.EquipmentType
+        // The default weapon battle units carry (BattleUnit's default items): its tier gives the
+        // weapon role the battle places the unit by and the attack sounds (none) the screen plays.
+        private const int DefaultWeaponId = 5;
+        private const int DefaultWeaponTierId = 2;
+        private const string DefaultWeaponTierTag = "default_weapon";
+        // The weapons the battle test case WeaponRoleTest gives its units (by the ids it names),
+        // with the tier (of the role) each belongs to: sword, staff, bows.
+        private static readonly System.Collections.Generic.Dictionary<long, int> TestCaseWeaponTiers =
+                new System.Collections.Generic.Dictionary<long, int> { { 5004, 3 }, { 7004, 4 }, { 6008, 5 }, { 6012, 5 } };
+        // Sh.Settings.EquipmentType, WeaponRole, ParameterEntry.Types.Type
         private const int ArmorEquipment = 2;
+        private const int DefaultWeaponEquipmentType = 1;
+        private const int MeleeRole = 1;
+        private const int AbilityParameter = 3;
+        // Extension field of Sh.Settings.AbilityParameterEntry on ParameterEntry
+        private const int AbilityParameterEntryField = 103;
 
         /// <summary>
-        /// Sh.Settings.Equipment of the default items: id 1, type 2, tier tag 4; and the tier that
-        /// carries the tag (Sh.Settings.EquipmentTier: id 1, name 4, icon 5, unit skin 12, tags 13);
-        /// the breeding's times.
+        /// Sh.Settings.Equipment of the default items: id 1, type 2, tier tag 4; and the tiers that
+        /// carry the tags (Sh.Settings.EquipmentTier: id 1, name 4, icon 5, weapon role 8, unit skin
+        /// 12, tags 13); the breeding's times.
         /// </summary>
         public static void WriteUnitSettings(WireWriter package)
         {
@@ -30,13 +45,64 @@ namespace Server
                     .String(5, "icon_pregnancy_dress")
                     .String(12, "pregnancy_dress")
                     .String(13, DefaultTierTag));
+            package.Message(EquipmentTiersSection, new WireWriter()
+                    .Int(1, DefaultWeaponTierId)
+                    .String(4, "LID.Equipment.DefaultWeapon")
+                    .String(5, "icon_default_weapon")
+                    .Int(8, MeleeRole)
+                    .String(13, DefaultWeaponTierTag));
+            // The test case weapons' tiers: melee 3, middle 4 and range 5 roles.
+            for (int role = MeleeRole; role <= MeleeRole + 2; role++)
+            {
+                package.Message(EquipmentTiersSection, new WireWriter().Int(1, role + 2).String(4, "LID.Equipment.Weapon" + role).Int(8, role));
+            }
             package.Message(DefaultEquipmentSection, new WireWriter()
                     .Int(1, PregnancyDressId)
                     .Int(2, ArmorEquipment)
                     .String(4, DefaultTierTag));
-            // Sh.Settings.BreedingSettings: a pair stands 1, talks 2 and breeds 3 seconds before the
-            // pregnancy.
-            package.Message(BreedingSection, new WireWriter().Int(1, 5).Int(2, 10).Int(3, 30));
+            package.Message(DefaultEquipmentSection, new WireWriter()
+                    .Int(1, DefaultWeaponId)
+                    .Int(2, DefaultWeaponEquipmentType)
+                    .String(4, DefaultWeaponTierTag));
+            // Sh.Settings.BreedingSettings: a pair stands 1, talks 2 and breeds 3 seconds (half an
+            // hour) before the pregnancy; a mother's cooldown after a birth by the throne's level 4
+            // (level 1, seconds 2).
+            WireWriter breeding = new WireWriter().Int(1, 5).Int(2, 10).Int(3, 1800);
+            for (int level = 1; level <= 3; level++)
+            {
+                breeding.Message(4, new WireWriter().Int(1, level).Int(2, BreedingCooldown(level)));
+            }
+            package.Message(BreedingSection, breeding);
+        }
+
+        /// <summary>
+        /// The default weapon as a battle unit carries it (Sh.Settings.EquipmentEntry: equipment id
+        /// 1, tier 2, parameters 4): its one parameter (type 1) is the attack ability (the client
+        /// finds a unit's weapon as the item whose ability parameter is a default attack).
+        /// </summary>
+        private static WireWriter DefaultWeapon()
+        {
+            return Weapon(DefaultWeaponId, DefaultWeaponTierId);
+        }
+
+        /// <summary>
+        /// An item a custom battle's unit wears: a test case's weapon as a weapon of its tier, any
+        /// other by its id alone.
+        /// </summary>
+        private static WireWriter Item(long equipmentId)
+        {
+            int tier;
+            return TestCaseWeaponTiers.TryGetValue(equipmentId, out tier) ? Weapon(equipmentId, tier) : new WireWriter().Int(1, equipmentId);
+        }
+
+        private static WireWriter Weapon(long equipmentId, int tierId)
+        {
+            return new WireWriter()
+                    .Int(1, equipmentId)
+                    .Int(2, tierId)
+                    .Message(4, new WireWriter()
+                            .Int(1, AbilityParameter)
+                            .Message(AbilityParameterEntryField, new WireWriter().Message(1, AbilityEntry(FighterAttackAbilityId))));
         }
     }
 }

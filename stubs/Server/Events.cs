@@ -10,6 +10,7 @@ namespace Server
         private const int RequestGetTourneyState = 241;
         private const int RequestStartTourney = 242;
         private const int RequestLeaveTourney = 243;
+        private const int RequestAttackTourneyParticipant = 244;
         private const int RequestGetTourneySeasonTop = 245;
         private const int RequestGetTourneyCurrentSeason = 246;
         private const int RequestGetTourneySeasonsHistory = 247;
@@ -41,11 +42,16 @@ namespace Server
         private const int CrusadePeriodTopRequestField = 931;
         private const int TourneyStateUnavailableField = 100;
         private const int TourneyStateWaitingForStartField = 102;
+        private const int TourneyStateActiveField = 101;
+        private const int AttackTourneyParticipantRequestField = 995;
         private const int StartTourneyRequestField = 1007; // StartTourneyRequest.Cmd
         // TourneyStateType / TourneyStateUnavailable.Types.Reason / TourneyParticipationType
         private const int TourneyStateUnavailable = 0;
         private const int TourneyStateNoTourney = 1;
         private const int TourneyStateWaitingForStart = 2;
+        private const int TourneyStateActive = 3;
+        private const int TourneyBattleType = 6;
+        private const int BattleResultWin = 1;
         private const int TourneyFree = 1;
         private const int TourneyTicket = 2;
         private const int TourneyFood = 3;
@@ -62,6 +68,26 @@ namespace Server
         private const int TourneyMaxPlayers = 8;
         private const int TourneyFreeIntervalSeconds = 24 * 3600;
         private const int CrusadePeriodSeconds = 7 * 24 * 3600;
+        // A started tourney has this many phases (the settings' periods) and rivals besides the
+        // player (ids from TourneyRivalFirstId); a win over a rival scores TourneyVictoryScore.
+        public const int TourneyPhases = 3;
+        public const int TourneyRivals = 3;
+        public const int TourneyRivalFirstId = 900001;
+        public const int TourneyVictoryScore = 10;
+
+        /// <summary>
+        /// How long a joined tourney waits for its players before it starts (nobody else joins
+        /// here); a test's own call shortens it.
+        /// </summary>
+        public static int TourneyWaitSeconds { get; set; } = 600;
+
+        /// <summary>
+        /// How long each phase of a started tourney lasts.
+        /// </summary>
+        public static int TourneyPhaseSeconds { get; set; } = 3600;
+
+        // Per player: the battles of the running tourney (phase, defender, score).
+        private readonly Dictionary<int, List<int[]>> _tourneyBattles = new Dictionary<int, List<int[]>>();
 
         /// <summary>
         /// The player level the tourney opens at (5); players here never gain experience, so only
@@ -88,6 +114,8 @@ namespace Server
                     return new List<WireWriter> { StartTourney(player, number, request.GetMessage(StartTourneyRequestField)) };
                 case RequestLeaveTourney:
                     return new List<WireWriter> { LeaveTourney(player, number) };
+                case RequestAttackTourneyParticipant:
+                    return new List<WireWriter> { AttackTourneyParticipant(player, number, request.GetMessage(AttackTourneyParticipantRequestField)) };
                 case RequestGetTourneyCurrentSeason:
                     // The current season, its end, no leaders yet and the player's score of 0.
                     return new List<WireWriter> { Header(ResponseTourneySeasonData, number).Message(TourneyCurrentSeasonResponseField, new WireWriter()
@@ -108,7 +136,7 @@ namespace Server
                 case RequestUpdateTourneyShopReplaceableGoods:
                     return new List<WireWriter> { TourneyShop(player, number, true) };
                 case RequestGetCrusadeShortState:
-                    return new List<WireWriter> { CrusadeShortState(number) };
+                    return new List<WireWriter> { CrusadeShortState(player, number) };
                 case RequestGetCrusadePeriodTop:
                     return new List<WireWriter> { CrusadePeriodTop(number, request.GetMessage(CrusadePeriodTopRequestField)) };
                 default:
@@ -118,10 +146,12 @@ namespace Server
 
         /// <summary>
         /// Below the tourney's level the tourney is unavailable for its requirements; above it the
-        /// player waits for the tourney joined, or may join one. No tourney ever fills up here.
+        /// player plays the tourney joined once its wait is over (no other player joins here), waits
+        /// for it until then, or may join one.
         /// </summary>
         private WireWriter TourneyStateMessage(Player player)
         {
+            FinishTourneyIfOver(player);
             int level = 1 + player.Experience / 100;
             int nextFree;
             _nextFreeTourneyTimes.TryGetValue(player.GameId, out nextFree);
@@ -132,11 +162,19 @@ namespace Server
                 state.Int(1, TourneyStateUnavailable).Int(2, nextFree)
                         .Message(TourneyStateUnavailableField, new WireWriter().Int(1, TourneyUnavailableRequirements));
             }
-            else if (_tourneyEntries.TryGetValue(player.GameId, out entry))
+            else if (_tourneyEntries.TryGetValue(player.GameId, out entry) && entry[1] + TourneyWaitSeconds <= Now())
+            {
+                state.Int(1, TourneyStateActive).Int(2, nextFree)
+                        .Message(TourneyStateActiveField, new WireWriter()
+                                .Message(1, new WireWriter().Int(1, ThroneGrade(player)).Int(2, entry[0]))
+                                .Message(2, TourneyInfo(player, entry[1] + TourneyWaitSeconds))
+                                .Int(4, TourneyPhaseSeconds - (Now() - entry[1] - TourneyWaitSeconds) % TourneyPhaseSeconds));
+            }
+            else if (entry != null)
             {
                 state.Int(1, TourneyStateWaitingForStart).Int(2, nextFree)
                         .Message(TourneyStateWaitingForStartField, new WireWriter()
-                                .Int(1, entry[1])
+                                .Int(1, entry[1] + TourneyWaitSeconds)
                                 .Int(2, 1)
                                 .Message(3, new WireWriter().Int(1, ThroneGrade(player)).Int(2, entry[0]))
                                 .Int(4, TourneyMaxPlayers));
@@ -147,6 +185,101 @@ namespace Server
             }
 
             return state;
+        }
+
+        /// <summary>
+        /// The started tourney: the player and the rivals (the player's score is its wins', the
+        /// rivals' none; places by score), and its phases so far with the player's battles.
+        /// </summary>
+        private WireWriter TourneyInfo(Player player, int startTime)
+        {
+            List<int[]> battles;
+            if (!_tourneyBattles.TryGetValue(player.GameId, out battles))
+            {
+                battles = new List<int[]>();
+                _tourneyBattles[player.GameId] = battles;
+            }
+            int score = 0;
+            foreach (int[] battle in battles)
+            {
+                score += battle[2];
+            }
+            WireWriter info = new WireWriter().Int(1, battles.Count + 1)
+                    .Message(2, TourneyParticipant(Character(player, null), score, score > 0 ? 1 : TourneyRivals + 1));
+            for (int rival = 0; rival < TourneyRivals; rival++)
+            {
+                info.Message(2, TourneyParticipant(new WireWriter().Int(1, TourneyRivalFirstId + rival).String(2, "Rival " + (rival + 1))
+                        .Int(3, 1).Int(4, 0).Int(5, 1), 0, score > 0 ? rival + 2 : rival + 1));
+            }
+            int phases = System.Math.Min(TourneyPhases, 1 + (Now() - startTime) / TourneyPhaseSeconds);
+            for (int phase = 1; phase <= phases; phase++)
+            {
+                WireWriter phaseInfo = new WireWriter().Int(1, phase);
+                foreach (int[] battle in battles)
+                {
+                    if (battle[0] == phase)
+                    {
+                        phaseInfo.Message(2, new WireWriter().Int(1, player.GameId).Int(2, battle[1]).Int(3, startTime)
+                                .Int(4, BattleResultWin).Int(6, battle[2]).Bool(7, true));
+                    }
+                }
+                info.Message(3, phaseInfo);
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// Once the last phase is over the tourney ends: the winner (a player with any win, as the
+        /// rivals score none) gets the settings' first-place food, and may join a new one.
+        /// </summary>
+        private void FinishTourneyIfOver(Player player)
+        {
+            int[] entry;
+            List<int[]> battles;
+            if (!_tourneyEntries.TryGetValue(player.GameId, out entry) || entry[1] + TourneyWaitSeconds + TourneyPhases * TourneyPhaseSeconds > Now())
+            {
+                return;
+            }
+            if (_tourneyBattles.TryGetValue(player.GameId, out battles) && battles.Count > 0)
+            {
+                GetLocation(player).Add(TourneyFoodResource, TourneyFoodPrice * 5);
+            }
+            _tourneyEntries.Remove(player.GameId);
+            _tourneyBattles.Remove(player.GameId);
+        }
+
+        private static WireWriter TourneyParticipant(WireWriter character, int score, int place)
+        {
+            return new WireWriter().Message(1, new WireWriter().Message(1, character)).Int(3, score).Int(4, place)
+                    .Message(5, new WireWriter().Int(1, TourneyVictoryScore).Int(2, TourneyVictoryScore));
+        }
+
+        /// <summary>
+        /// A rival of the running tourney, once a phase: the player's fighter against the rival's
+        /// guard (as a travel point's battle), won, which the tourney records with its score.
+        /// </summary>
+        private WireWriter AttackTourneyParticipant(Player player, int number, WireMessage request)
+        {
+            int rival = request != null ? (int) request.GetInt(1) : 0;
+            int phase = request != null ? (int) request.GetInt(2) : 0;
+            int[] entry;
+            List<int[]> battles;
+            if (!_tourneyEntries.TryGetValue(player.GameId, out entry) || entry[1] + TourneyWaitSeconds > Now()
+                || rival < TourneyRivalFirstId || rival >= TourneyRivalFirstId + TourneyRivals
+                || !_tourneyBattles.TryGetValue(player.GameId, out battles) || battles.Exists(battle => battle[0] == phase || battle[1] == rival))
+            {
+                return Error(number, "tourney participant can not be attacked");
+            }
+            battles.Add(new[] { phase, rival, TourneyVictoryScore });
+            WireWriter battle = new WireWriter()
+                    .Int(1, TourneyBattleType)
+                    .Message(2, new WireWriter().Int(1, player.GameId).String(2, player.Name))
+                    .Message(3, new WireWriter().Int(1, rival).String(2, "Rival"))
+                    .Message(5, BattleObject(1, SideAttacker, WireMessage.Parse(PlainFighter("fighter", 100).ToArray())))
+                    .Message(5, BattleObject(2, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray())))
+                    .Int(7, CustomBattleSeed)
+                    .String(9, "FOREST");
+            return Header(ResponseAttackResult, number).Message(AttackResultResponseField, new WireWriter().Message(1, battle));
         }
 
         private WireWriter TourneyState(Player player, int number)
@@ -223,6 +356,7 @@ namespace Server
             if (_tourneyEntries.TryGetValue(player.GameId, out entry))
             {
                 _tourneyEntries.Remove(player.GameId);
+                _tourneyBattles.Remove(player.GameId);
                 int resource;
                 int price;
                 if (TourneyPrice(entry[0], out resource, out price) && price > 0)
@@ -276,15 +410,19 @@ namespace Server
         }
 
         /// <summary>
-        /// This server runs no crusades: the short state says so, with the current week-long top
-        /// period.
+        /// Crusades run here (EventsCrusade.cs): the short state says whether the player has one
+        /// running, its food price, the player's throne grade and the current week-long top period.
         /// </summary>
-        private static WireWriter CrusadeShortState(int number)
+        private WireWriter CrusadeShortState(Player player, int number)
         {
             int periodStart = Now() - Now() % CrusadePeriodSeconds;
             return Header(ResponseCrusadeShortState, number).Message(CrusadeShortStateResponseField, new WireWriter()
                     .Message(1, new WireWriter()
-                            .Bool(1, false)
+                            .Bool(1, true)
+                            .Int(2, 1)
+                            .Bool(3, _crusades.ContainsKey(player.GameId))
+                            .Message(4, new WireWriter().Int(1, TourneyFoodResource).Int(2, CrusadeFoodPrice))
+                            .Int(12, ThroneGrade(player))
                             .Message(10, new WireWriter().Int(1, periodStart).Int(2, periodStart + CrusadePeriodSeconds))
                             .Int(11, periodStart - CrusadePeriodSeconds)));
         }

@@ -106,7 +106,7 @@ namespace Server
         }
 
         /// <summary>
-        /// The festivals running for the player: the lottery festival, with its shop's state.
+        /// The festivals running for the player: the lottery festival, with its shop's state, and the commander path.
         /// </summary>
         private WireWriter FestivalsState(Player player, int number)
         {
@@ -121,8 +121,10 @@ namespace Server
                                             .Int(2, 1)
                                             .Int(5, FestivalShopGoodId)
                                             .Bool(7, true)))
+                            .Message(2, FestivalTravelZoneState())
                             .Int(3, start)
-                            .Int(4, start + FestivalSeconds)));
+                            .Int(4, start + FestivalSeconds))
+                    .Message(1, CommanderPathFestival(player)));
         }
 
         /// <summary>
@@ -249,7 +251,12 @@ namespace Server
                             .Int(1, 2)
                             .Int(2, FestivalContentShop)
                             .Int(3, 0)
-                            .Message(ShopFestivalContentField, new WireWriter().Int(1, FestivalShopId))));
+                            .Message(ShopFestivalContentField, new WireWriter().Int(1, FestivalShopId)))
+                    .Message(3, FestivalTravelZoneContent())
+                    .Message(3, FestivalShowAdsContent()));
+            package.Message(FestivalsSection, CommanderPathFestivalSettings());
+            WriteFestivalTravelZoneSettings(package);
+            WriteCrusadeSettings(package);
             package.Message(FestivalShopsSection, new WireWriter()
                     .Int(1, FestivalShopId)
                     .Message(2, new WireWriter())

@@ -58,7 +58,7 @@ namespace Server
                 case RequestBuyPortalShopGood:
                     return new List<WireWriter> { BuyPortalShopGood(player, number, request.GetMessage(PortalShopGoodIdRequestField)) };
                 default:
-                    return null;
+                    return AnswerInvasions(player, type, number, request);
             }
         }
 
@@ -177,7 +177,7 @@ namespace Server
                 }
                 tourney.Message(1, byGrade.Int(3, TourneyTicketPrice).Int(4, TourneyFoodPrice));
             }
-            package.Message(TourneySection, tourney.Message(2, new WireWriter()).Message(3, new WireWriter()));
+            package.Message(TourneySection, tourney.Message(2, new WireWriter()).Message(3, new WireWriter()).Int(5, TourneyPhases));
             WriteInvasionSettings(package);
         }
     }

@@ -1,5 +1,6 @@
-// Stand-in for the game's server (not the real product): the shop's goods and chests in the
-// settings package, and the shop and chest requests, answered from each player's location state.
+// Stand-in for the game's server (not the real product): the shop's goods (an ads chest among them)
+// and chests in the settings package, and the shop and chest requests, answered from each player's
+// location state.
 using System.Collections.Generic;
 
 namespace Server
@@ -28,6 +29,8 @@ namespace Server
         private const int ShopGoodChest = 2;
         private const int ShopGoodDiamond = 3;
         private const int ShopGoodPremium = 12;
+        private const int ShopGoodAdsChest = 15;
+        private const int AdsChestGoodField = 115;
         private const int CategoryChest = 4;
         private const int CategoryDiamond = 5;
         // The stand-in's shop: a wooden chest for gold that gives gold, and a diamond pack and a
@@ -38,12 +41,14 @@ namespace Server
         public const int WoodenChestRewardPackId = 1;
         public const int WoodenChestPriceGold = 100;
         public const int WoodenChestRewardGold = 150;
+        public const int WoodenChestMaybeDiamonds = 10;
         public const int DiamondPackId = 1;
         public const int DiamondPackDiamonds = 100;
         public const int PremiumGoodId = 3;
         public const int PremiumId = 1;
         public const int LivingRoomGoodId = 4;
         public const int LivingRoomPriceGold = 200;
+        public const int AdsChestGoodId = 5;
 
         /// <summary>
         /// The shop (goods and categories), the chest with its reward pack, and the diamond pack.
@@ -81,6 +86,13 @@ namespace Server
                             .Message(3, ItemsResources(LocationGold, LivingRoomPriceGold))
                             .Int(4, 1)
                             .Message(101, new WireWriter().Int(1, SettingsFile.LivingRoomId).Int(2, 1).Int(3, 1)))
+                    // The wooden chest for watching ads (ADS_CHEST_GOOD 15, AdsChestGood 115: chest 1,
+                    // cooldown 2, ads to watch 3, placement 5); the ads stand-in never has an ad.
+                    .Message(1, new WireWriter()
+                            .Int(1, AdsChestGoodId)
+                            .Int(2, ShopGoodAdsChest)
+                            .Int(4, CategoryChest)
+                            .Message(AdsChestGoodField, new WireWriter().Int(1, WoodenChestId).Int(2, 3600).Int(3, 3).String(5, "ads_chest")))
                     .Message(2, new WireWriter().Int(1, 1).String(2, "LID.Shop.Category.Economy"))
                     .Message(2, new WireWriter().Int(1, CategoryChest).String(2, "LID.Shop.Category.Chests"))
 
@@ -93,12 +105,15 @@ namespace Server
                     .String(5, "chestWooden")
                     .Int(6, WoodenChestRewardPackId)
                     .String(9, "Chest_Wooden_01"));
-            // ReusableRewardPack: id 1, pack 2 (elements 1: reward 1, weight 6).
+            // ReusableRewardPack: id 1, pack 2 (elements 1: reward 1, weight 6): the gold always
+            // (no weight), diamonds maybe (weighted; the stand-in's opening gives the gold only).
             package.Message(RewardPacksSection, new WireWriter()
                     .Int(1, WoodenChestRewardPackId)
-                    .Message(2, new WireWriter().Message(1, new WireWriter()
-                            .Message(1, GoldReward(WoodenChestRewardGold))
-                            .Int(6, 1))));
+                    .Message(2, new WireWriter()
+                            .Message(1, new WireWriter().Message(1, GoldReward(WoodenChestRewardGold)))
+                            .Message(1, new WireWriter()
+                                    .Message(1, new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationDiamond, WoodenChestMaybeDiamonds))))
+                                    .Int(6, 1))));
             // Sh.Settings.PremiumAccount: id 1 (no location features).
             package.Message(PremiumAccountsSection, new WireWriter().Int(1, PremiumId));
             // Sh.Settings.Diamond: id 1, name 2, icon 3, value 6, skus 7 (price 1, android 2, ios 3, steam 4).

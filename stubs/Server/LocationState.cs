@@ -51,17 +51,15 @@ namespace Server
 
         /// <summary>
         /// Requests whose effect the client applies itself; the server only takes note:
-        /// MOVE_UNIT_TO_ROOM/BASE, SET_UNIT_NAME, COLLECT_RESOURCES, PREGNANCY_STATUS, MANAGE_BREEDERS_PAIR,
-        /// TRAINING_COMPLETE, GROW_UP_CHILD, DEPORTATION_UNIT, BUY_WORKER, ACCEPT_EQUIPMENT_SLOT,
+        /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, BUY_WORKER, ACCEPT_EQUIPMENT_SLOT,
         /// RESOLVE_RANDOM_EVENT, the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
-        /// INSTANT_UPGRADE_DEFENCE_TYPE), the spell rooms' (START/FORCE/CANCEL_SPELL_PRODUCTION,
-        /// START/FORCE_SPELL_UPGRADE, PLACE/SWITCH/REMOVE_SPELL battle slot), BUY_SETTLER_STAR,
+        /// INSTANT_UPGRADE_DEFENCE_TYPE), the spell upgrade room's (START/FORCE_SPELL_UPGRADE), BUY_SETTLER_STAR,
         /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
         /// </summary>
         private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
         {
-            RequestMoveUnitToRoom, RequestMoveUnitToBase, RequestSetUnitName, RequestCollectResources, 12, 26, 30, 33, 45,
-            RequestBuyWorker, 80, 83, 91, 92, 93, 94, 102, 103, 104, 105, 106, 107, 108, 109, 154, 260, 322, 323
+            RequestSetUnitName, RequestCollectResources, 26, 45,
+            RequestBuyWorker, 80, 83, 91, 92, 93, 94, 105, 106, 154, 260, 322, 323
         };
 
         private readonly Dictionary<int, PlayerLocation> _locations = new Dictionary<int, PlayerLocation>();
@@ -75,11 +73,12 @@ namespace Server
             PlayerLocation state = GetLocation(player);
             foreach (RoomState room in state.Rooms)
             {
-                location.Message(1, room.ToEntry());
+                location.Message(1, room.ToEntry(state));
             }
 
             foreach (UnitState unit in state.Units)
             {
+                Heal(state, unit, Now());
                 location.Message(2, unit.ToEntry());
             }
 
@@ -112,16 +111,26 @@ namespace Server
         private List<WireWriter> AnswerLocation(Player player, int type, int number, WireMessage request)
         {
             PlayerLocation state = GetLocation(player);
-            List<WireWriter> breeding = AnswerBreeding(state, type, number, request);
-            if (breeding != null)
+            List<WireWriter> answer = AnswerBreeding(state, type, number, request) ?? AnswerUnits(state, type, number, request)
+                    ?? AnswerSpellFactory(state, type, number, request);
+            if (answer != null)
             {
-                return breeding;
+                return answer;
             }
             switch (type)
             {
                 case RequestBuyRoom:
                     WireMessage entry = request.GetMessage(BuyRoomRequestField).GetMessage(1);
                     RoomState bought = RoomState.FromEntry(entry);
+                    // The room's shop good is paid in full (the stand-in's shop sells the living room).
+                    int gold;
+                    state.Resources.TryGetValue(LocationGold, out gold);
+                    int price = bought.RoomId == SettingsFile.LivingRoomId ? LivingRoomPriceGold : 0;
+                    if (gold < price)
+                    {
+                        return Fail(number, "not enough resources");
+                    }
+                    state.Add(LocationGold, -price);
                     bought.Build = BuildConstruct;
                     bought.BuildStart = Now();
                     state.Rooms.Add(bought);
@@ -283,6 +292,12 @@ namespace Server
             public readonly List<ObstacleState> Obstacles = new List<ObstacleState>();
             public readonly List<UnitState> Units = new List<UnitState>();
             public int Happiness = 50;
+            // The spell factory: its queue (the head made from SpellStart), ready spells (spell,
+            // amount) and battle slots (slot, spell).
+            public readonly List<int> SpellQueue = new List<int>();
+            public int SpellStart;
+            public readonly SortedDictionary<int, int> ReadySpells = new SortedDictionary<int, int>();
+            public readonly SortedDictionary<int, int> SpellSlots = new SortedDictionary<int, int>();
 
             public static PlayerLocation CreateNew(int time)
             {
@@ -294,6 +309,7 @@ namespace Server
                 location.Rooms.Add(new RoomState(5, SettingsFile.TrainingRoomId, 1, 0, 4, time));
                 location.Rooms.Add(new RoomState(6, SettingsFile.SpellFactoryId, 1, 0, 5, time));
                 location.Rooms.Add(new RoomState(7, SettingsFile.ArsenalId, 1, -3, 0, time));
+                location.Rooms.Add(new RoomState(14, ClanHallId, 1, -3, 1, time));
                 // A staircase beside each floor's room.
                 for (int floor = 0; floor <= 5; floor++)
                 {
@@ -306,6 +322,10 @@ namespace Server
                 // A couple in the living room.
                 location.Units.Add(new UnitState { Id = 3, Sex = 1, Name = "Tom", RoomId = 2 });
                 location.Units.Add(new UnitState { Id = 4, Sex = 2, Name = "Ada", RoomId = 2 });
+                // A wounded man in the storage, healing at the castle's rate.
+                UnitState wounded = new UnitState { Id = 5, Sex = 1, Name = "Hal", RoomId = 3, Health = 40, HealTime = time };
+                wounded.Stats[HealthStat] = 100;
+                location.Units.Add(wounded);
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;
@@ -317,6 +337,30 @@ namespace Server
                 int current;
                 Resources.TryGetValue(type, out current);
                 Resources[type] = Math.Max(0, current + value);
+            }
+
+            public void AddReadySpell(int spell, int amount)
+            {
+                int ready;
+                ReadySpells.TryGetValue(spell, out ready);
+                ReadySpells[spell] = ready + amount;
+                if (ReadySpells[spell] <= 0)
+                {
+                    ReadySpells.Remove(spell);
+                }
+            }
+
+            /// <summary>
+            /// Queued spells whose production time has passed are ready.
+            /// </summary>
+            public void CompleteSpells(int time)
+            {
+                while (SpellQueue.Count > 0 && SpellStart + FireballProductionTime <= time)
+                {
+                    AddReadySpell(SpellQueue[0], 1);
+                    SpellQueue.RemoveAt(0);
+                    SpellStart += FireballProductionTime;
+                }
             }
 
             /// <summary>
@@ -346,14 +390,28 @@ namespace Server
             public string Name;
             public int RoomId;
             public int? ChildStart;
+            public int? CooldownStart;
+            public int CooldownDuration;
+            // Base stats (Sh.Settings.UnitStat, value); a wounded unit's health and its heal time.
+            public readonly SortedDictionary<int, int> Stats = new SortedDictionary<int, int>();
+            public int? Health;
+            public int HealTime;
+            public int? TrainStart;
+            public int TrainDuration;
 
             /// <summary>
-            /// UnitEntry (Location field 2): id 1, sex 3 (1 male, 2 female), a child's state 4 (start
-            /// 1, duration 2), accepted 5, working room 6, name 7.
+            /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
+            /// (1 male, 2 female), a child's state 4 (start 1, duration 2), accepted 5, working room 6,
+            /// name 7, current stats 9, last heal time 13, pregnancy cooldown 17 (start 1, duration 2).
             /// </summary>
             public WireWriter ToEntry()
             {
-                WireWriter entry = new WireWriter().Int(1, Id).Int(3, Sex);
+                WireWriter entry = new WireWriter().Int(1, Id);
+                foreach (KeyValuePair<int, int> stat in Stats)
+                {
+                    entry.Message(2, new WireWriter().Int(1, stat.Key).Float(2, stat.Value));
+                }
+                entry.Int(3, Sex);
                 if (ChildStart != null)
                 {
                     entry.Message(4, new WireWriter().Int(1, ChildStart.Value).Int(2, ChildhoodTime));
@@ -363,7 +421,20 @@ namespace Server
                 {
                     entry.Int(6, RoomId);
                 }
-                return entry.String(7, Name);
+                entry.String(7, Name);
+                foreach (KeyValuePair<int, int> stat in Stats)
+                {
+                    entry.Message(9, new WireWriter().Int(1, stat.Key).Float(2, stat.Key == HealthStat && Health != null ? Health.Value : stat.Value));
+                }
+                if (Health != null)
+                {
+                    entry.Int(13, HealTime);
+                }
+                if (CooldownStart != null)
+                {
+                    entry.Message(17, new WireWriter().Int(1, CooldownStart.Value).Int(2, CooldownDuration));
+                }
+                return entry;
             }
         }
 
@@ -410,7 +481,7 @@ namespace Server
             /// RoomEntry: id 1, room 2, grade 3, stack size 4, x 5, y 6, create time 7, build
             /// state 9 (its type 1 and built portion 2 from the build's start).
             /// </summary>
-            public WireWriter ToEntry()
+            public WireWriter ToEntry(PlayerLocation state)
             {
                 WireWriter entry = new WireWriter()
                         .Int(1, Id)
@@ -422,13 +493,24 @@ namespace Server
                         .Int(7, CreateTime);
                 if (RoomId == SettingsFile.TrainingRoomId)
                 {
-                    // The training room's state (TrainingRoomEntry, extension 106): nobody trains yet.
-                    entry.Message(TrainingRoomEntryField, new WireWriter());
+                    // The training room's state (TrainingRoomEntry, extension 106): the cycles of its
+                    // units (UnitTrainState: unit 1, start 2, duration 3).
+                    WireWriter training = new WireWriter();
+                    foreach (UnitState unit in state.Units.Where(unit => unit.RoomId == Id && unit.TrainStart != null))
+                    {
+                        training.Message(1, new WireWriter().Int(1, unit.Id).Int(2, unit.TrainStart.Value).Int(3, unit.TrainDuration));
+                    }
+                    entry.Message(TrainingRoomEntryField, training);
                 }
                 if (RoomId == SettingsFile.SpellFactoryId)
                 {
-                    // The spell factory's state (SpellFactoryRoomEntry, extension 105): nothing made yet.
-                    entry.Message(SpellFactoryRoomEntryField, new WireWriter());
+                    // The spell factory's state (SpellFactoryRoomEntry, extension 105).
+                    entry.Message(SpellFactoryRoomEntryField, SpellFactoryEntry(state));
+                }
+                if (RoomId == WorkshopId)
+                {
+                    // The workshop's state (WorkshopRoomEntry, extension 103): no craft kept here.
+                    entry.Message(WorkshopRoomEntryField, new WireWriter());
                 }
                 if (Build != null)
                 {

@@ -172,6 +172,8 @@ namespace Server
             WireWriter response;
             if (type == RequestAuthorize)
             {
+                byte[] moved = MovedAuthorization(number);
+                if (moved != null) return moved;
                 response = Authorize(message.GetMessage(AuthorizeRequestField), number);
                 // With the authorization comes where the client's resources are.
                 return new WireWriter().Message(1, ClientVersion()).Message(1, response).ToArray();
@@ -194,6 +196,10 @@ namespace Server
                     }
                     pack.Message(1, TrophyState(player, ResponseTrophyState, 0));
                     pack.Message(1, OfferChanges(player, 0));
+                    pack.Message(1, TravelMapAfterLocation(player));
+                    pack.Message(1, RateMeStateAfterLocation(player));
+                    AddScreensAfterLocation(player, pack);
+                    RefundsAfterLocation(player).ForEach(refund => pack.Message(1, refund));
                     byte[] location = LocationWithFestivals(player, number);
                     byte[] rest = pack.ToArray();
                     byte[] all = new byte[location.Length + rest.Length];
@@ -207,7 +213,7 @@ namespace Server
                 }
                 else
                 {
-                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerGemstones(player, type, number, message) ?? AnswerScreens(player, type, number, message);
+                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerGemstones(player, type, number, message) ?? AnswerCraft(player, type, number, message) ?? AnswerScreens(player, type, number, message);
                     if (answers != null)
                     {
                         WireWriter all = new WireWriter();
@@ -215,6 +221,7 @@ namespace Server
                         {
                             all.Message(1, answer);
                         }
+                        AddNewSocialAnswers(player, all);
                         return all.ToArray();
                     }
                     // A request this stand-in does not know yet is logged and answered EMPTY (which the
@@ -280,6 +287,7 @@ namespace Server
                     .Int(7, player.Experience)
                     .Int(8, 1)
                     .Int(10, player.WorkersCount);
+            AddCraftContent(player, location);
             AddLocationContent(player, location);
             AddGemstoneContent(player, location);
             WireWriter character = new WireWriter()
@@ -287,7 +295,7 @@ namespace Server
                     .String(2, player.Name)
                     .Int(3, 1)
                     .Int(4, 0)
-                    .Int(5, 1);
+                    .Int(5, ThroneGrade(player));
 
             // The player's extended info: when the game was created (1), not in PvP yet (2).
             WireWriter extendedInfo = new WireWriter()

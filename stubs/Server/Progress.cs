@@ -41,6 +41,13 @@ namespace Server
         private const int UpdatePushNotificationSettingsRequestField = 117;
         private const int PushNotificationSettingsResponseField = 121;
         private const int ResourcesRewardField = 100;
+        private const int ClaimQuestRewardRequestField = 229;
+        // Settings sections (field numbers of the package): DataHelperQuests reads tags 234, 242 and 250
+        private const int QuestsSection = 29;
+        private const int DailyQuestsSection = 31;
+        private const int ChaptersSection = 30;
+        private const int AchievementsSection = 130;
+        private const int PushNotificationsSection = 74;
         // AdminMessage.Types.Category, Reward.Types.Type, ResourceType, Notification.Types.NotificationType
         private const int AdminMessageCategoryMessage = 1;
         private const int RewardTypeResources = 1;
@@ -49,6 +56,24 @@ namespace Server
         // The stand-in's rules: a new player finds a welcome mail with diamonds and a top award
         // notice; the daily quests are renewed at midnight UTC.
         private const int WelcomeDiamonds = 50;
+        // The daily quests: entering the castle (done on the day's first location) and three won
+        // battles; each gives diamonds.
+        private const int EnterQuestId = 1;
+        private const int BattlesQuestId = 2;
+        private const int QuestDiamonds = 10;
+        // The first chapter: one line of two quests, the first done (building), the second not yet
+        // (the throne's upgrade); the chapter's reward is diamonds.
+        private const int ChapterId = 1;
+        private const int BuildQuestId = 3;
+        private const int ThroneQuestId = 4;
+        private const int ChapterDiamonds = 30;
+        // The achievements: joining the community (one level), and won battles (two levels); each
+        // level's limit and its diamonds.
+        private static readonly Dictionary<int, int[][]> AchievementLevels = new Dictionary<int, int[][]>
+        {
+            { 1, new[] { new[] { 1, 20 } } },
+            { 2, new[] { new[] { 5, 10 }, new[] { 20, 30 } } },
+        };
         private const int DaySeconds = 24 * 3600;
 
         private readonly Dictionary<int, ProgressState> _progress = new Dictionary<int, ProgressState>();
@@ -64,14 +89,24 @@ namespace Server
             switch (type)
             {
                 case RequestGetQuestState:
-                    return new List<WireWriter> { QuestState(number) };
+                    return new List<WireWriter> { QuestState(state, number) };
+                case RequestClaimQuestReward:
+                    // Only a completed quest gives its diamonds: the daily one once a day, the
+                    // chapter's once (its line moves on to the next quest).
+                    WireMessage claim = request.GetMessage(ClaimQuestRewardRequestField);
+                    if (claim != null && claim.GetInt(1) == EnterQuestId && ClaimedQuestsToday(state).Add(EnterQuestId)
+                        || claim != null && claim.GetInt(1) == BuildQuestId && !state.BuildQuestClaimed)
+                    {
+                        state.BuildQuestClaimed |= claim.GetInt(1) == BuildQuestId;
+                        GetLocation(player).Add(ResourceDiamond, QuestDiamonds);
+                    }
+                    return new List<WireWriter> { QuestState(state, number) };
                 case RequestGetAchievementState:
                     return new List<WireWriter> { AchievementState(state, number) };
                 case RequestFireAchievementEvent:
                     return new List<WireWriter> { FireAchievementEvent(state, number, request.GetMessage(FireAchievementEventRequestField)) };
                 case RequestClaimAchievementReward:
-                    ClaimAchievementReward(state, request.GetMessage(ClaimAchievementRewardRequestField));
-                    return new List<WireWriter> { Header(ResponseStatus, number) };
+                    return new List<WireWriter> { ClaimAchievementReward(player, state, number, request.GetMessage(ClaimAchievementRewardRequestField)) };
                 case RequestGetAdminMessages:
                     return new List<WireWriter> { AdminMessages(state, number) };
                 case RequestSetAdminMessageRead:
@@ -87,9 +122,11 @@ namespace Server
                     state.DisabledPushTypes = settings != null ? settings.GetInts(1) : new List<long>();
                     state.IosPushPermissionGranted = settings != null && settings.GetInt(2) != 0;
                     return new List<WireWriter> { PushNotificationSettings(state, number) };
-                case RequestClaimQuestReward:
-                case RequestClaimQuestPointsReward:
+                case RequestUnlockCommanderPathSlot:
+                    return new List<WireWriter> { UnlockCommanderPathSlot(player, number, request.GetMessage(UnlockCommanderPathSlotRequestField)) };
                 case RequestHarvestCollectionReward:
+                    return new List<WireWriter> { HarvestCollection(player, number, request.GetMessage(HarvestCollectionRequestField)) };
+                case RequestClaimQuestPointsReward:
                 case RequestHarvestCollectionGroupReward:
                 case RequestHarvestCollectionMainReward:
                     return new List<WireWriter> { Header(ResponseStatus, number) };
@@ -105,7 +142,7 @@ namespace Server
         private List<WireWriter> ProgressAfterLocation(Player player, int number)
         {
             ProgressState state = GetProgress(player);
-            var answers = new List<WireWriter> { QuestState(number), AchievementState(state, number), AdminMessages(state, number),
+            var answers = new List<WireWriter> { QuestState(state, number), AchievementState(state, number), AdminMessages(state, number),
                 PushNotificationSettings(state, number) };
             foreach (PendingNotification notification in state.Notifications)
             {
@@ -133,44 +170,154 @@ namespace Server
         }
 
         /// <summary>
-        /// No quests of the settings are given out here: the state has none, and the daily quests
-        /// are renewed at the next midnight.
+        /// The chapter (1) with its reward (2) and the quests (3) of its line and the daily quests not
+        /// yet claimed today (QuestEntry: id 1, progress 2, limit 3, completed 4, rewards 5); the
+        /// daily quests are renewed at the next midnight (5).
         /// </summary>
-        private static WireWriter QuestState(int number)
+        private static WireWriter QuestState(ProgressState state, int number)
         {
-            return Header(ResponseQuestsState, number).Message(QuestStateResponseField, new WireWriter()
+            WireWriter response = new WireWriter().Int(1, ChapterId).Message(2, DiamondsReward(ChapterDiamonds));
+            int[] chapterQuest = state.BuildQuestClaimed ? new[] { ThroneQuestId, 0, 1 } : new[] { BuildQuestId, 1, 1 };
+            foreach (int[] quest in new[] { chapterQuest, new[] { EnterQuestId, 1, 1 }, new[] { BattlesQuestId, 0, 3 } })
+            {
+                if (quest == chapterQuest || !ClaimedQuestsToday(state).Contains(quest[0]))
+                {
+                    response.Message(3, new WireWriter()
+                            .Int(1, quest[0])
+                            .Int(2, quest[1])
+                            .Int(3, quest[2])
+                            .Bool(4, quest[1] >= quest[2])
+                            .Message(5, DiamondsReward(QuestDiamonds)));
+                }
+            }
+
+            return Header(ResponseQuestsState, number).Message(QuestStateResponseField, response
                     .Int(5, Now() - Now() % DaySeconds + DaySeconds));
+        }
+
+        private static HashSet<int> ClaimedQuestsToday(ProgressState state)
+        {
+            if (state.QuestDay != Now() / DaySeconds)
+            {
+                state.QuestDay = Now() / DaySeconds;
+                state.ClaimedQuests.Clear();
+            }
+
+            return state.ClaimedQuests;
+        }
+
+        /// <summary>
+        /// Sh.Settings.Quest: id 1, task 2 (tags 2, limit 3, description 4), rewards 3; the chapter;
+        /// the daily quests open at throne grade 1 (DailyQuests 3); the achievements, push
+        /// notifications, the commander path and its collection.
+        /// </summary>
+        public static void WriteProgressSettings(WireWriter package)
+        {
+            package.Message(QuestsSection, new WireWriter()
+                    .Int(1, EnterQuestId)
+                    .Message(2, new WireWriter().String(2, "enter").Int(3, 1).String(4, "LID.Quest.Enter"))
+                    .Message(3, DiamondsReward(QuestDiamonds)));
+            package.Message(QuestsSection, new WireWriter()
+                    .Int(1, BattlesQuestId)
+                    .Message(2, new WireWriter().String(2, "win_battle").Int(3, 3).String(4, "LID.Quest.WinBattles"))
+                    .Message(3, DiamondsReward(QuestDiamonds)));
+            foreach (int[] quest in new[] { new[] { BuildQuestId, 1 }, new[] { ThroneQuestId, 1 } })
+            {
+                package.Message(QuestsSection, new WireWriter()
+                        .Int(1, quest[0])
+                        .Message(2, new WireWriter().String(2, "chapter").Int(3, quest[1]).String(4, "LID.Quest." + quest[0]))
+                        .Message(3, DiamondsReward(QuestDiamonds)));
+            }
+            // Sh.Settings.Chapter: id 1, quest lines 2 (quests 1).
+            package.Message(ChaptersSection, new WireWriter().Int(1, ChapterId).Message(2, new WireWriter().Int(1, BuildQuestId).Int(1, ThroneQuestId)));
+            package.Message(DailyQuestsSection, new WireWriter().Int(3, 1));
+            // Sh.Settings.Achievement: id 1, place 2, short description 3, tags 4, boolean progress 5,
+            // levels 6 (limit 1, description 3, rewards 4, level 5).
+            foreach (KeyValuePair<int, int[][]> achievement in AchievementLevels)
+            {
+                WireWriter settings = new WireWriter()
+                        .Int(1, achievement.Key)
+                        .Int(2, achievement.Key)
+                        .String(3, "LID.Achievement." + achievement.Key)
+                        .String(4, achievement.Key == 1 ? "joinCommunity" : "winBattles")
+                        .Bool(5, achievement.Value.Length == 1 && achievement.Value[0][0] == 1);
+                for (int level = 1; level <= achievement.Value.Length; level++)
+                {
+                    settings.Message(6, new WireWriter()
+                            .Int(1, achievement.Value[level - 1][0])
+                            .String(3, "LID.Achievement." + achievement.Key + "." + level)
+                            .Message(4, DiamondsReward(achievement.Value[level - 1][1]))
+                            .Int(5, level));
+                }
+                package.Message(AchievementsSection, settings);
+            }
+            // Sh.Settings.PushNotification: type 1, group 2, title 4; the two "come back" pushes
+            // (PLAYER_BACK_7_14 and PLAYER_BACK_30) are one group.
+            package.Message(PushNotificationsSection, new WireWriter().Int(1, 1).String(4, "LID.Push.Attacked"));
+            package.Message(PushNotificationsSection, new WireWriter().Int(1, 8).Int(2, 1).String(4, "LID.Push.PlayerBack"));
+            package.Message(PushNotificationsSection, new WireWriter().Int(1, 9).Int(2, 1).String(4, "LID.Push.PlayerBack"));
+            WriteCommanderPathSettings(package);
+            WriteCollectionSettings(package);
+        }
+
+        /// <summary>
+        /// Sh.Settings.Reward of resources (type 1; resources 100: values 1 of type 1 and value 2).
+        /// </summary>
+        private static WireWriter DiamondsReward(int diamonds)
+        {
+            return new WireWriter().Int(1, RewardTypeResources).Message(ResourcesRewardField, new WireWriter()
+                    .Message(1, new WireWriter().Message(1, new WireWriter().Int(1, ResourceDiamond).Int(2, diamonds))));
         }
 
         private static WireWriter AchievementState(ProgressState state, int number)
         {
             WireWriter response = new WireWriter();
-            foreach (PlayerAchievement achievement in state.Achievements.Values)
+            foreach (int id in AchievementLevels.Keys)
             {
-                response.Message(1, AchievementEntry(achievement));
+                response.Message(1, AchievementEntry(GetAchievement(state, id)));
             }
 
             return Header(ResponseAchievementState, number).Message(AchievementStateResponseField, response);
         }
 
         /// <summary>
-        /// An achievement event raises its progress to the reported value (never lowers it).
+        /// An achievement event raises its progress to the reported value (never lowers it); a
+        /// reached level moves it on to the next one, if any.
         /// </summary>
         private static WireWriter FireAchievementEvent(ProgressState state, int number, WireMessage request)
         {
             int id = request != null ? (int) request.GetInt(1) : 0;
             PlayerAchievement achievement = GetAchievement(state, id);
             achievement.Progress = System.Math.Max(achievement.Progress, request != null ? (int) request.GetInt(2) : 0);
+            int[][] levels;
+            while (AchievementLevels.TryGetValue(id, out levels) && achievement.Level < levels.Length && achievement.Progress >= levels[achievement.Level - 1][0])
+            {
+                achievement.Level++;
+            }
             return Header(ResponseAchievementChanges, number).Message(AchievementStateResponseField, new WireWriter()
                     .Message(1, AchievementEntry(achievement)));
         }
 
-        private static void ClaimAchievementReward(ProgressState state, WireMessage request)
+        /// <summary>
+        /// The next reached level's reward: its diamonds go to the location; the entry is sent back.
+        /// </summary>
+        private WireWriter ClaimAchievementReward(Player player, ProgressState state, int number, WireMessage request)
         {
-            if (request != null)
+            int id = request != null ? (int) request.GetInt(1) : 0;
+            PlayerAchievement achievement = GetAchievement(state, id);
+            int[][] levels;
+            if (AchievementLevels.TryGetValue(id, out levels))
             {
-                GetAchievement(state, (int) request.GetInt(1)).RewardedLevel++;
+                int completed = achievement.Level - 1 + (achievement.Progress >= levels[achievement.Level - 1][0] ? 1 : 0);
+                if (achievement.RewardedLevel < completed)
+                {
+                    GetLocation(player).Add(ResourceDiamond, levels[achievement.RewardedLevel][1]);
+                    achievement.RewardedLevel++;
+                }
             }
+
+            return Header(ResponseAchievementChanges, number).Message(AchievementStateResponseField, new WireWriter()
+                    .Message(1, AchievementEntry(achievement)));
         }
 
         private static PlayerAchievement GetAchievement(ProgressState state, int id)
@@ -259,6 +406,9 @@ namespace Server
             public readonly Dictionary<int, PlayerAchievement> Achievements = new Dictionary<int, PlayerAchievement>();
             public readonly List<AdminMessageState> AdminMessages = new List<AdminMessageState>();
             public readonly List<PendingNotification> Notifications = new List<PendingNotification>();
+            public readonly HashSet<int> ClaimedQuests = new HashSet<int>();
+            public int QuestDay;
+            public bool BuildQuestClaimed;
             public List<long> DisabledPushTypes = new List<long>();
             public bool IosPushPermissionGranted;
         }

@@ -76,7 +76,7 @@ namespace Server
                 package.Message(ThroneRoomsSection, new WireWriter()
                         .Int(1, level)
                         .Int(2, level)
-                        .Message(3, new WireWriter().Int(1, 60).Int(2, 5 * level))
+                        .Message(3, new WireWriter().Int(1, HealInterval).Int(2, CastleHeal(level)))
                         .Message(4, new WireWriter().Int(1, ThroneRoomId).Int(2, 1).Int(3, Math.Min(level + 1, 3)))
                         .Message(4, new WireWriter().Int(1, LivingRoomId).Int(2, 1 + level).Int(3, 2))
                         .Message(4, new WireWriter().Int(1, StorageId).Int(2, level).Int(3, 2))
@@ -140,7 +140,8 @@ namespace Server
                     .Message(10, new WireWriter().Float(1, 10f).Message(2, new WireWriter().Float(1, 1f).Float(2, 3f)))
                     .Message(18, new WireWriter().Int(1, 3))
                     .Int(25, 200)
-                    .Int(26, 300));
+                    .Int(26, 300)
+                    .Message(GameServer.RateMeDialogSettingsField, GameServer.RateMeDialogSettings()));
             // Sh.Settings.ResourceDescription: type 1, name 2, description 3, icon 4, unlimited 5
             // (a storage-free resource: diamonds).
             foreach (int type in new[] { Food, Gold, Diamond })
@@ -194,10 +195,40 @@ namespace Server
             GameServer.WriteGemstoneSettings(package);
             GameServer.WriteTrophySettings(package);
             GameServer.WriteOfferSettings(package);
+            GameServer.WriteRefundSettings(package);
+            GameServer.WriteCraftSettings(package);
             GameServer.WriteCoreSettings(package);
             GameServer.WriteBattleSettings(package);
             GameServer.WriteUnitSettings(package);
+            GameServer.WriteSpellSettings(package);
+            GameServer.WriteProgressSettings(package);
+            GameServer.WriteTravelZoneSettings(package);
+            GameServer.WriteScreensSettings(package);
             return package.ToArray();
+        }
+
+        /// <summary>
+        /// Health a wounded unit gets back each HealInterval seconds: in the castle by the throne's
+        /// level, in the hospital by its grade.
+        /// </summary>
+        public const int HealInterval = 60;
+
+        public static int CastleHeal(int throneLevel)
+        {
+            return 5 * throneLevel;
+        }
+
+        public static int HospitalHeal(int grade)
+        {
+            return 10 * grade;
+        }
+
+        /// <summary>
+        /// The training room's cycle for the stat's value (its article's durations), 0 at its cap.
+        /// </summary>
+        public static int TrainDuration(int grade, int value)
+        {
+            return value < 10 ? 60 / grade : value < 100 ? 600 / grade : 0;
         }
 
         public static RoomSettings FindRoom(int roomId, int grade)
@@ -231,7 +262,7 @@ namespace Server
                 });
                 rooms.Add(new RoomSettings(HospitalId, RoomHospital, grade, "Hospital", 2)
                 {
-                    Heal = new WireWriter().Int(1, 60).Int(2, 10 * grade)
+                    Heal = new WireWriter().Int(1, HealInterval).Int(2, HospitalHeal(grade))
                 });
                 // Training the fighter stat: up to 10 in a minute, up to 100 in ten minutes.
                 rooms.Add(new RoomSettings(TrainingRoomId, RoomTraining, grade, "Training", 2)
@@ -254,6 +285,8 @@ namespace Server
                     ArticleField = StorageArticleField
                 });
             }
+            rooms.AddRange(GameServer.ClanHallRooms());
+            rooms.Add(GameServer.WorkshopRoom());
             return rooms;
         }
 

@@ -46,6 +46,16 @@ namespace Server
         private const int ComplainLimitAchieved = 2;
         private const int ComplainDuplicate = 3;
         private const int ComplaintsLimit = 5;
+        // An author complained about by this many players is banned from the chat, for a short while.
+        private const int ComplainersForBan = 2;
+        private const int ChatBanSeconds = 3;
+        // CHAT_STATUS, its extension field, ChatStatusType STATUS_PLAYER_BANNED, BannedChatStatus's
+        // extension field and BanReasonType LID
+        private const int ResponseChatStatus = 72;
+        private const int ChatStatusResponseField = 116;
+        private const int ChatStatusPlayerBanned = 1;
+        private const int BannedChatStatusField = 101;
+        private const int BanReasonLid = 2;
         private const int ClanOperationResultField = 900;
         private const int PlayerClanResponseField = 901;
         private const int CreateOrEditClanRequestField = 902;
@@ -102,7 +112,14 @@ namespace Server
         private readonly Dictionary<int, Clan> _clans = new Dictionary<int, Clan>();
         private readonly Dictionary<int, Clan> _clansByMember = new Dictionary<int, Clan>();
         private readonly List<byte[]> _chatMessages = new List<byte[]>();
+        // The global chat messages' senders (as _chatMessages), and how many of them each subscriber has had.
+        private readonly List<int> _chatAuthors = new List<int>();
+        private readonly Dictionary<int, int> _chatMessagesHad = new Dictionary<int, int>();
         private readonly Dictionary<int, HashSet<long>> _complaints = new Dictionary<int, HashSet<long>>();
+        // Who complained about each author, and the authors' chat bans (their end) and those not told yet.
+        private readonly Dictionary<int, HashSet<int>> _complainersOf = new Dictionary<int, HashSet<int>>();
+        private readonly Dictionary<int, int> _chatBans = new Dictionary<int, int>();
+        private readonly HashSet<int> _chatBansToTell = new HashSet<int>();
         private int _lastClanId;
         private long _lastChatMessageId;
         private long _lastClanEventId;
@@ -130,32 +147,38 @@ namespace Server
                     WireWriter shortState = new WireWriter();
                     if (_clansByMember.ContainsKey(player.GameId))
                     {
-                        shortState.Message(1, ShortClanWarState());
+                        shortState.Message(1, ShortClanWarState(player));
                     }
                     return new List<WireWriter> { Header(ResponseShortClanWarState, number).Message(ShortClanWarStateResponseField, shortState) };
                 case RequestGetClanRewardState:
                     WireWriter rewardState = new WireWriter();
                     if (_clansByMember.ContainsKey(player.GameId))
                     {
-                        rewardState.Message(1, ClanRewardState());
+                        rewardState.Message(1, ClanRewardState(_clansByMember[player.GameId]));
                     }
                     return new List<WireWriter> { Header(ResponseClanRewardState, number).Message(ClanRewardStateResponseField, rewardState) };
                 case RequestGetClanWarState:
                 case RequestGetClanWarResult:
-                    // The stand-in runs no clan wars: no map is known by any id.
-                    return new List<WireWriter> { Header(ResponseClanWarState, number).Message(ClanWarStateResponseField, new WireWriter().Int(1, ClanWarNoGroup)) };
+                    return new List<WireWriter> { ClanWarState(player, number, request.GetMessage(ClanWarIdRequestField).GetInt(1)) };
                 case RequestGetClanWarChanges:
-                    return new List<WireWriter> { Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoGroup)) };
+                    return new List<WireWriter> { ClanWarChanges(number, request.GetMessage(ClanWarIdRequestField).GetInt(1)) };
+                case RequestSendClanWarChatMessage:
+                    return new List<WireWriter> { SendClanWarChatMessage(player, number, request.GetMessage(SendChatMessageRequestField)) };
+                case RequestGiveOutClanWarReward:
+                    return GiveOutClanWarReward(player, number, request.GetMessage(GiveOutClanWarRewardRequestField));
+                case RequestPlaceClanWarSquad:
+                    return new List<WireWriter> { PlaceClanWarSquad(player, number, request.GetMessage(PlaceClanWarSquadRequestField)) };
                 case RequestGetClanWarsHistory:
-                    // The stand-in runs no clan wars, so every clan's history is empty.
-                    return new List<WireWriter> { Header(ResponseClanWarHistory, number).Message(ClanWarsHistoryResponseField, new WireWriter()) };
+                    return new List<WireWriter> { ClanWarsHistory(player, number) };
                 case RequestGetPlayerClan:
                     return new List<WireWriter> { PlayerClan(player, number) };
                 case RequestSubscribeOnChat:
+                    _chatMessagesHad[player.GameId] = _chatMessages.Count;
                     int first = System.Math.Max(0, _chatMessages.Count - ChatMessagesOnSubscribe);
                     return new List<WireWriter> { ChatMessages(number, _chatMessages.GetRange(first, _chatMessages.Count - first)) };
                 case RequestComplainChatMessage:
-                    return new List<WireWriter> { Complain(player, number, request.GetMessage(ComplainRequestField).GetInt(1)) };
+                    WireMessage complain = request.GetMessage(ComplainRequestField);
+                    return new List<WireWriter> { Complain(player, number, complain.GetInt(1), (int) complain.GetInt(2)) };
                 case RequestSendChatMessage:
                     return new List<WireWriter> { SendChatMessage(player, number, request.GetMessage(SendChatMessageRequestField)) };
                 default:
@@ -278,8 +301,8 @@ namespace Server
         }
 
         /// <summary>
-        /// The player's clan with its members, or no clan; the clan's events, donations, war and
-        /// rewards start empty.
+        /// The player's clan with its members, or no clan; the clan's events, the player's donations
+        /// (ClanDonations.cs), the clan's war (ClanWars.cs) and its rewards.
         /// </summary>
         private WireWriter PlayerClan(Player player, int number)
         {
@@ -292,7 +315,8 @@ namespace Server
                 {
                     response.Message(2, Character(member, ClanMember(clan, member)));
                 }
-                response.Message(3, ClanEventsView(clan, clan.Events)).Bytes(4, new byte[0]).Message(5, ShortClanWarState()).Message(6, ClanRewardState());
+                _clanChangesHad[player.GameId] = clan.Changes.Count;
+                response.Message(3, ClanEventsView(clan, clan.Events)).Message(4, DonationInfo(player)).Message(5, ShortClanWarState(player)).Message(6, ClanRewardState(clan));
             }
 
             return Header(ResponsePlayerClan, number).Message(PlayerClanResponseField, response);
@@ -300,23 +324,69 @@ namespace Server
 
         /// <summary>
         /// A global chat message: the body the client sent, the server's id and time, the sender as
-        /// its author. Every message so far goes back, newest last.
+        /// its author. The sender gets it back, the other subscribers with their next answer; a banned
+        /// sender gets their ban instead.
         /// </summary>
         private WireWriter SendChatMessage(Player player, int number, WireMessage sendRequest)
+        {
+            int banEnd;
+            if (_chatBans.TryGetValue(player.GameId, out banEnd) && Now() <= banEnd)
+            {
+                return ChatBanStatus(player, number);
+            }
+            byte[] message = ChatMessage(player, sendRequest);
+            _chatMessages.Add(message);
+            _chatAuthors.Add(player.GameId);
+
+            return ChatMessages(number, new List<byte[]> { message });
+        }
+
+        /// <summary>
+        /// Adds to a player's answer what others did since they last had it: their clan's events,
+        /// a chat ban their messages brought and, once subscribed, the global chat's new messages.
+        /// </summary>
+        private void AddNewSocialAnswers(Player player, WireWriter answer)
+        {
+            AddNewClanEvents(player, answer);
+            if (_chatBansToTell.Remove(player.GameId))
+            {
+                answer.Message(1, ChatBanStatus(player, 0));
+            }
+            int had;
+            if (!_chatMessagesHad.TryGetValue(player.GameId, out had) || had >= _chatMessages.Count)
+            {
+                return;
+            }
+            List<byte[]> messages = new List<byte[]>();
+            for (int i = had; i < _chatMessages.Count; i++)
+            {
+                if (_chatAuthors[i] != player.GameId)
+                {
+                    messages.Add(_chatMessages[i]);
+                }
+            }
+            _chatMessagesHad[player.GameId] = _chatMessages.Count;
+            if (messages.Count > 0)
+            {
+                answer.Message(1, ChatMessages(0, messages));
+            }
+        }
+
+        /// <summary>
+        /// ChatMsg: the server's id 1 and time 2, the body the client sent 3, the sender as its author 4.
+        /// </summary>
+        private byte[] ChatMessage(Player player, WireMessage sendRequest)
         {
             WireWriter author = new WireWriter()
                     .Int(1, ChatAuthorCharacter)
                     .Message(PlayerChatAuthorField, new WireWriter()
                             .Message(1, new WireWriter().Message(1, Character(player, null))));
-            byte[] message = new WireWriter()
+            return new WireWriter()
                     .Int(1, ++_lastChatMessageId)
                     .Int(2, Now())
                     .Bytes(3, sendRequest.GetBytes(1))
                     .Message(4, author)
                     .ToArray();
-            _chatMessages.Add(message);
-
-            return ChatMessages(number, new List<byte[]> { message });
         }
 
         /// <summary>
@@ -339,30 +409,27 @@ namespace Server
                             .Message(1, new WireWriter().Int(1, player.GameId).Int(2, clan.Roles[player.GameId]))
                             .Bytes(2, sendRequest.GetBytes(1)))
                     .ToArray();
-            clan.Events.Add(clanEvent);
+            AddClanEvent(clan, player, clanEvent);
 
             return Header(ResponseClanEvents, number).Message(ClanEventsResponseField, new WireWriter()
                     .Message(1, ClanEventsView(clan, new List<byte[]> { clanEvent })));
         }
 
         /// <summary>
-        /// The clan's reward period now running; no clan war runs here, so no resources are earned
-        /// and no earlier period has rewards.
+        /// The clan's reward period now running (no resources earned in it yet), and the clan's
+        /// last fought war as the earlier period whose rewards are handed out (ClanWars.cs).
         /// </summary>
-        private static WireWriter ClanRewardState()
+        private WireWriter ClanRewardState(Clan clan)
         {
             int now = Now();
             // The Unix epoch fell on a Thursday; the first Monday came four days later.
             int start = (now - RewardPeriodOffset) / RewardPeriodSeconds * RewardPeriodSeconds + RewardPeriodOffset;
-            return new WireWriter()
+            WireWriter state = new WireWriter()
                     .Int(1, 0)
                     .Int(2, start)
                     .Int(3, start + RewardPeriodSeconds);
-        }
-
-        private static WireWriter ShortClanWarState()
-        {
-            return new WireWriter().Int(1, ClanWarStateNo);
+            GetClanWar(clan);
+            return clan.WarHistory.Count == 0 ? state : state.Message(6, ClanWarRewardPeriod(clan, clan.WarHistory[clan.WarHistory.Count - 1]));
         }
 
         private WireWriter ClanEventsView(Clan clan, List<byte[]> events)
@@ -380,9 +447,10 @@ namespace Server
         }
 
         /// <summary>
-        /// A complaint about a chat message: one per message and player, and a few per player.
+        /// A complaint about a chat message: one per message and player, and a few per player; an
+        /// author complained about by enough players is banned from the chat.
         /// </summary>
-        private WireWriter Complain(Player player, int number, long messageId)
+        private WireWriter Complain(Player player, int number, long messageId, int authorId)
         {
             HashSet<long> complaints;
             if (!_complaints.TryGetValue(player.GameId, out complaints))
@@ -404,8 +472,41 @@ namespace Server
             {
                 complaints.Add(messageId);
                 result = ComplainOk;
+                BanOnComplaints(player, authorId);
             }
             return Header(ResponseComplainResult, number).Message(ComplainResultField, new WireWriter().Int(1, result));
+        }
+
+        private void BanOnComplaints(Player complainer, int authorId)
+        {
+            HashSet<int> complainers;
+            if (!_complainersOf.TryGetValue(authorId, out complainers))
+            {
+                complainers = new HashSet<int>();
+                _complainersOf[authorId] = complainers;
+            }
+            complainers.Add(complainer.GameId);
+            if (complainers.Count >= ComplainersForBan)
+            {
+                complainers.Clear();
+                _chatBans[authorId] = Now() + ChatBanSeconds;
+                _chatBansToTell.Add(authorId);
+            }
+        }
+
+        /// <summary>
+        /// ChatStatusResponse with the player's ban (ChatStatus: type 1, BannedChatStatus: its end
+        /// 1, reason 2 and the reason's kind 3).
+        /// </summary>
+        private WireWriter ChatBanStatus(Player player, int number)
+        {
+            return Header(ResponseChatStatus, number).Message(ChatStatusResponseField, new WireWriter()
+                    .Message(1, new WireWriter()
+                            .Int(1, ChatStatusPlayerBanned)
+                            .Message(BannedChatStatusField, new WireWriter()
+                                    .Int(1, _chatBans[player.GameId])
+                                    .String(2, "LID.Chat.Send.Fail.Reason.Ban")
+                                    .Int(3, BanReasonLid))));
         }
 
         private WireWriter ChatMessages(int number, List<byte[]> messages)
@@ -461,7 +562,7 @@ namespace Server
 
         /// <summary>
         /// The clans' settings (GlobalClanSettings): name and description lengths, the price of a
-        /// clan, its size, and the four ranks from the head (every right, highest priority) down to the soldier (none).
+        /// clan, its size, the donations, and the four ranks from the head (every right, highest priority) down to the soldier (none).
         /// </summary>
         public static WireWriter ClanSettings()
         {
@@ -483,10 +584,10 @@ namespace Server
                         .Int(3, names.Length + 1 - role)
                         .Message(4, authorities));
             }
-            return settings
+            return AddDonateSettings(settings
                     .Int(8, 50)
                     .Int(9, 3)
-                    .Message(22, new WireWriter().Int(1, 1).Int(2, 20));
+                    .Message(22, new WireWriter().Int(1, 1).Int(2, 20)));
         }
 
         /// <summary>
@@ -541,6 +642,10 @@ namespace Server
             public readonly Dictionary<int, int> JoinTimes = new Dictionary<int, int>();
             public readonly Dictionary<int, int> Roles = new Dictionary<int, int>();
             public readonly List<byte[]> Events = new List<byte[]>();
+            // The clan's fought wars (ClanWars.cs), oldest first.
+            public readonly List<ClanWar> WarHistory = new List<ClanWar>();
+            // Every event added or sent again, with the member whose action made it (ClanEvents.cs).
+            public readonly List<KeyValuePair<int, byte[]>> Changes = new List<KeyValuePair<int, byte[]>>();
             public readonly string Name;
             private readonly byte[] _info;
 

@@ -20,11 +20,12 @@ namespace Server
         private const int ClanRoleSubstitution = 2;
 
         /// <summary>
-        /// The answers to a clan role request, or null when the request is none.
+        /// The answers to a clan role request, or the donations' answers (ClanDonations.cs).
         /// </summary>
         private List<WireWriter> AnswerClanRoles(Player player, int type, int number, WireMessage request)
         {
-            return type == RequestChangeClanMemberRole ? ChangeClanMemberRole(player, number, request.GetMessage(ChangeRoleRequestField)) : null;
+            return type == RequestChangeClanMemberRole ? ChangeClanMemberRole(player, number, request.GetMessage(ChangeRoleRequestField))
+                    : AnswerClanDonations(player, type, number, request);
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace Server
                             .Int(3, role))
                     .ToArray();
             clan.Roles[targetId] = role;
-            clan.Events.Add(clanEvent);
+            AddClanEvent(clan, initiator, clanEvent);
             return clanEvent;
         }
     }

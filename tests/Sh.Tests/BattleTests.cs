@@ -25,6 +25,8 @@ namespace Sh.Tests
         // Ability ids of the test settings.
         private const int Walk = 1, Hit = 2, Mend = 3, Blink = 4, Call = 5, Rage = 6, Pick = 7;
         private const int MobId = 900;
+        // The units' weapon: the default weapon item and its tier (as the game's settings hold them).
+        private const int WeaponId = 5, WeaponTierId = 2;
 
         static BattleTests()
         {
@@ -46,22 +48,25 @@ namespace Sh.Tests
 
         /// <summary>
         /// The test settings; added to the game's own, they leave out what those already hold (the
-        /// battle settings and the fighters' stats).
+        /// battle settings, the fighters' stats and armour).
         /// </summary>
         private static byte[] Settings(bool addedToGames = false)
         {
             var stream = new MemoryStream();
             if (!addedToGames)
+            {
                 Write(stream, 130, new Sh.Settings.BattleSettings(120f, null));
-            // The stats the units carry (health has a current value; the others are plain).
-            foreach (var stat in addedToGames ? new[] { UnitStat.PHYSICAL_ARMOR } : new[] { UnitStat.HEALTH, UnitStat.SPEED, UnitStat.FIGHTER, UnitStat.PHYSICAL_ARMOR })
-            {
-                Write(stream, 42, new UnitStatDescription(stat, stat.ToString(), 0f, stat == UnitStat.HEALTH, null, "", null, ""));
+                // The stats the units carry (health has a current value; the others are plain).
+                foreach (var stat in new[] { UnitStat.HEALTH, UnitStat.SPEED, UnitStat.FIGHTER, UnitStat.PHYSICAL_ARMOR })
+                {
+                    Write(stream, 42, new UnitStatDescription(stat, stat.ToString(), 0f, stat == UnitStat.HEALTH, null, "", null, ""));
+                }
+                Write(stream, 210, new HiddenStatsSettings(UnitStat.FIGHTER, new[]
+                {
+                    new HiddenStatsSettings.Types.HiddenStatValues(1, null, new[] { new UnitStatValue(UnitStat.PHYSICAL_ARMOR, 100f) })
+                }));
+                Write(stream, 1194, new EquipmentTier(WeaponTierId, null, null, "weapon", null, null, null, WeaponRole.MELEE_ROLE, null, null, null, null));
             }
-            Write(stream, 210, new HiddenStatsSettings(UnitStat.FIGHTER, new[]
-            {
-                new HiddenStatsSettings.Types.HiddenStatValues(1, null, new[] { new UnitStatValue(UnitStat.PHYSICAL_ARMOR, 100f) })
-            }));
             foreach (var ability in new[]
                      {
                          Ability(Walk, AbilityType.EMPTY, 1.5f, null, Target(TargetType.DISTANCE)),
@@ -158,14 +163,18 @@ namespace Sh.Tests
 
         /// <summary>
         /// A unit placed by its creature behaviour at (x, y) of its zone, walking at speed 4, hitting
-        /// for damage every second; extra abilities are added after its own.
+        /// for damage every second with its weapon; extra abilities are added after its own.
         /// </summary>
         private static BattleObject Unit(int id, Side side, float x, float y, int health, int damage, int wave = 0, params ObjectAbility[] extra)
         {
             var stats = new[] { new UnitStatValue(UnitStat.HEALTH, health), new UnitStatValue(UnitStat.SPEED, 4f), new UnitStatValue(UnitStat.FIGHTER, 1f) };
-            var unit = new Sh.ServerInteraction.BattleUnit(Sex.MALE, null, 1f, stats, stats, null, null, "unit" + id, null, null,
+            var attack = Damage(Hit, damage);
+            var weapon = new ParameterEntry(ParameterEntry.Types.Type.ABILITY_PARAMETER, null);
+            weapon.SetExtension(AbilityParameterEntry.Ext, new AbilityParameterEntry(attack, null));
+            var unit = new Sh.ServerInteraction.BattleUnit(Sex.MALE, "man", 1f, stats, stats, null,
+                new[] { new EquipmentEntry(WeaponId, WeaponTierId, null, new[] { weapon }, null, null, null, null, null) }, "unit" + id, null, null,
                 new CreatureBehavior(CreatureBehavior.Types.Type.BOSS, (int) x, (int) y, true), null, MobId, null, null, null, null);
-            var abilities = new List<ObjectAbility> { Use(id * 10, new AbilityEntry(Walk, null, null)), Use(id * 10 + 1, Damage(Hit, damage)) };
+            var abilities = new List<ObjectAbility> { Use(id * 10, new AbilityEntry(Walk, null, null)), Use(id * 10 + 1, attack) };
             abilities.AddRange(extra);
             return new BattleObject(id, side, abilities, wave, null, id, unit, null);
         }
@@ -247,10 +256,9 @@ namespace Sh.Tests
             var state = new BattleInitialState(BattleType.PVP_BATTLE_TYPE, new OpponentInfo(Game.Id, "attacker", null, 1), new OpponentInfo(2, "defender", null, 1),
                 null, TwoSides(15, 5).ToList(), null, 7, null, "FOREST", null, null, null, null);
             Main.Instance.SceneController.GoToBattle(Sh.Battle.BattleData.CreateWithInitialState(state), ResourcesCollection.CreateEmpty());
-            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
-                UnityEngine.PlayerLoop.RunFrames(1);
 
-            // The screen played the events through to the battle's end and shows its result.
+            // The screen played the events through to the battle's end, with no error window, and shows its result.
+            Assert.False(FightToTheEnd());
             Assert.True(Main.Instance.BattleState.IsInBattle());
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
             var result = Main.Instance.Session.LastBattleResult.Get();
@@ -277,14 +285,16 @@ namespace Sh.Tests
             server.Start();
             Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
             Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
-            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
-                UnityEngine.PlayerLoop.RunFrames(1);
 
-            // The server's fighter beats the point's weaker guard with the settings' attack.
+            // The server's fighter beats the point's weaker guard with its weapon's attack, doing its
+            // whole damage, and no error window shows.
+            Assert.False(FightToTheEnd());
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
             var result = Main.Instance.Session.LastBattleResult.Get();
             Assert.Equal(BattleResultType.WIN, result.Result);
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.UNIT_DEATH && t.ObjectId == 2);
+            Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT
+                                                   && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 10));
 
             bool back = false;
             Main.Instance.SceneController.OnGameInitComplete += () => back = true;
@@ -292,6 +302,50 @@ namespace Sh.Tests
             float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
             UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
+        }
+
+        // ---- job 3: the battle test cases run ----
+
+        [Fact]
+        public void BattleTestCases_RunThroughTheServersCustomBattle_AndReportTheirResults()
+        {
+            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
+                data = data.Parent;
+            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
+            server.Start();
+            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+
+            // As the start's --battle-tests option runs them: each case's description and result.
+            var lines = new List<string>();
+            bool done = false;
+            BattleTest.BattleTestRunner.RunAll(lines.Add, () => done = true);
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
+            UnityEngine.PlayerLoop.Run(() => done || UnityEngine.Time.realtimeSinceStartup > deadline);
+
+            // Each case checks the settings' abilities and items it names (UseChanceTest,
+            // WeaponRoleTest, ZeroCooldownTest).
+            Assert.Equal(new[]
+            {
+                "Здесь описание теста: passed",
+                "Абилки используются только в соответствии с прописанным Weapon role: passed",
+                "Абилки с настроенным кд 0 должны кастоваться не чаще чем раз в 1 сек.: passed",
+            }, lines);
+        }
+
+        /// <summary>
+        /// Runs frames until the battle's end screen shows; true when an error window showed on the
+        /// way (the game shows one for every exception that reaches the log).
+        /// </summary>
+        private static bool FightToTheEnd()
+        {
+            var errorShown = false;
+            UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => errorShown |= type == UnityEngine.LogType.Exception;
+            UnityEngine.Application.logMessageReceived += onLog;
+            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                UnityEngine.PlayerLoop.RunFrames(1);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            return errorShown;
         }
 
         /// <summary>

@@ -98,6 +98,43 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void StartedTourneyRunsItsPhasesWithTheRivalsAndEnds()
+        {
+            Assert.True(StartGame());
+            global::Server.GameServer.TourneyMinLevel = 1;
+            global::Server.GameServer.TourneyWaitSeconds = 0;
+            try
+            {
+                TourneyManager tourney = Main.Instance.Session.TourneyManager;
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                float deadline = Time.realtimeSinceStartup + 10f;
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
+
+                // Nobody else comes: the tourney starts when its wait is over, with the stand-in's rivals.
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive || Time.realtimeSinceStartup > deadline + 20f);
+                var active = Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState());
+                Assert.Equal(1 + global::Server.GameServer.TourneyRivals, active.GetInfo().ParticipantsCount);
+                Assert.Equal(1, active.GetInfo().GetLastPhaseNumber());
+                Assert.False(active.PlayerHadAttackedThisPhase());
+
+                Assert.InRange(active.GetTimeToPhaseEnd(), 1, global::Server.GameServer.TourneyPhaseSeconds);
+                Assert.Equal(0, active.GetInfo().GetPlayer().Score);
+
+                // Its phases over, the tourney ends and the player may join a new one.
+                global::Server.GameServer.TourneyPhaseSeconds = 1;
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 30f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+            }
+            finally
+            {
+                global::Server.GameServer.TourneyMinLevel = 5;
+                global::Server.GameServer.TourneyWaitSeconds = 600;
+                global::Server.GameServer.TourneyPhaseSeconds = 3600;
+            }
+        }
+
+        [Fact]
         public void CrusadeShortStateAndPeriodComeFromTheServer()
         {
             Assert.True(StartGame());
@@ -110,8 +147,62 @@ namespace Sh.Tests
             PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
 
             Assert.True(updated);
-            Assert.False(crusade.IsEnabled);
+            Assert.True(crusade.IsEnabled);
+            Assert.Equal(global::Server.GameServer.CrusadeFoodPrice, crusade.Price.Value);
             Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
+        }
+
+        [Fact]
+        public void CrusadeStartsWithItsSquadHiresAMercenaryWinsABattleAndCollectsTheReward()
+        {
+            Assert.True(StartGame());
+            CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
+            bool updated = false;
+            crusade.ShortStateUpdated += () => updated = true;
+            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
+            Assert.False(crusade.HasActive);
+
+            // The squad dialog's start, with two of the location's units.
+            var squad = new Sh.UnityUI.Dialogs.Crusade.CreateSquad.CreateCrusadeSquadBuilder { Units = Game.Instance.Location.Units.Take(2).Select(unit => unit.Id).ToList() };
+            crusade.StartCrusade(squad);
+            PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<Sh.UnityUI.CrusadeManagementDialog>() || Time.realtimeSinceStartup > deadline + 20f);
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.CrusadeManagementDialog>());
+            Assert.Equal(2, crusade.Active.Units.GetActiveCrusadeUnitCount());
+            Assert.Equal(global::Server.GameServer.CrusadeRivals, crusade.Active.Enemies.Count);
+            Assert.Equal(0, crusade.Active.GetWinCount());
+
+            // The battle shop's mercenary joins the squad.
+            CrusadeMercenaryShopItem mercenary = crusade.Active.Shop.Mercenaries[global::Server.GameServer.CrusadeMercenarySlotId];
+            Assert.False(mercenary.IsBought);
+            bool bought = false;
+            crusade.Active.Shop.BuyMercenary(mercenary, () => bought = true);
+            PlayerLoop.Run(() => bought || Time.realtimeSinceStartup > deadline + 30f);
+            Assert.True(mercenary.IsBought);
+            Assert.Equal(3, crusade.Active.Units.GetActiveCrusadeUnitCount());
+
+            // The first rival's battle, won by the squad.
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeManagementDialog>().TryStartBattle();
+            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                PlayerLoop.RunFrames(1);
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
+            Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
+            Assert.Equal(1, crusade.Active.GetWinCount());
+
+            // Collecting the reward ends the crusade and brings the player home.
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            crusade.Active.CollectRewards();
+            deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+            Assert.True(back);
+            crusade = Main.Instance.Session.CrusadeManager;
+            updated = false;
+            crusade.ShortStateUpdated += () => updated = true;
+            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
+            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline + 10f);
+            Assert.False(crusade.HasActive);
         }
 
         [Fact]
@@ -132,6 +223,29 @@ namespace Sh.Tests
             good.TryPurchase();
             ShopManager.OnShopGoodPurchaseComplete -= onBought;
             Assert.Same(good, bought);
+        }
+
+        [Fact]
+        public void FestivalTravelZoneComesWithItsPointsAndRenewalTime()
+        {
+            Assert.True(StartGame());
+            Sh.Festivals.TravelZone.FestivalTravelZonesManager zones = Main.Instance.Session.TravelMap.FestivalZones;
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => zones.HasActive() || Time.realtimeSinceStartup > deadline);
+
+            FestivalContentTravelZoneProvider zone = Assert.Single(zones.GetFestivalZones());
+            Assert.Equal(global::Server.GameServer.FestivalTravelZoneId, zone.ZoneId);
+            Assert.True(zone.IsAvailable());
+            Assert.True(zone.GetZoneClickedResult().Result);
+            // Its map is renewed on the full hours (the server's next one, then every interval).
+            Assert.True(zone.NextRefreshTime > GameTime.ServerTime);
+            Assert.Equal(0, zone.NextRefreshTime % global::Server.GameServer.FestivalZoneResetSeconds);
+            Assert.Equal(global::Server.GameServer.LotteryDiamondsSpinPrice, zone.ForceResetPrice);
+
+            // The travel map after the location holds the zone's points, each with its reward and guard.
+            Sh.Festivals.TravelZone.FestivalPointWrapper point = zones.GetPoint(global::Server.GameServer.FestivalZoneFirstPointId);
+            Assert.Single(point.GeneratedEnemiesList);
+            Assert.Equal(Reward.Types.Type.RESOURCES_REWARD, Assert.Single(point.RewardsList).Type);
         }
 
         [Fact]
@@ -156,6 +270,27 @@ namespace Sh.Tests
             int given = prize.GivenCount;
             lottery.ApplyPrize(prize, won.Reward);
             Assert.Equal(given + 1, prize.GivenCount);
+        }
+
+        [Fact]
+        public void FestivalLotteryAdIsOfferedButTheAdSdkHasNone()
+        {
+            Assert.True(StartGame());
+            LotteriesManager lotteries = Main.Instance.Session.Lotteries;
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => (lotteries.HasLottery(1) && lotteries.GetLottery(1).AdController != null) || Time.realtimeSinceStartup > deadline);
+            FestivalAdController ad = lotteries.GetLottery(1).AdController;
+            Assert.Equal(global::Server.GameServer.FestivalAdsPlacement, ad.ReplaceId);
+            Assert.Equal(global::Server.GameServer.FestivalAdFood, ad.RewardValue);
+            Assert.True(ad.CanShow);
+
+            // Short of the lottery's resource, the lottery offers its ad; the ad SDK has none to show.
+            var offer = Main.Instance.GuiManager.ShowDialog<Sh.Lottery.HasNotFestivalResourceDialog>();
+            offer.Init(ad);
+            offer.OnWatchClick();
+            Assert.False(ad.IsLocked);
+            Assert.Contains(Main.Instance.GuiManager.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == Localization.Get("LID.Shop.AdsChest.NotAvailable"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -194,12 +329,32 @@ namespace Sh.Tests
             Assert.True(invasions.NeedShowPveIcon());
             VisualReward bonus = Assert.Single(invasions.ExtractRewards(true));
             Assert.True(bonus.Unique);
-            Assert.Empty(invasions.ExtractRewards(false));
+            // The travel map after the location holds the invasion's points, each with its reward.
+            Assert.Equal(global::Server.GameServer.InvasionPointsCount, invasions.ExtractRewards(false).Count);
 
             location.SetInvasion(Invasion(0, 0));
             Assert.False(invasions.NeedShowPveIcon());
             Assert.Empty(invasions.ExtractRewards(true));
             invasions.Destroy();
+        }
+
+        [Fact]
+        public void RunningInvasionAsksTheServerForItsStateAndPoints()
+        {
+            Assert.True(StartGame());
+            Sh.UI.BattleMap.InvasionController invasions = Game.Instance.Location.Invasions;
+            // Once the invasion it was told of starts, the location asks for the travel map and the invasion.
+            invasions.SetInvasion(Invasion(global::Server.GameServer.InvasionId, GameTime.ServerTime - 10));
+            float deadline = Time.realtimeSinceStartup + 10f;
+            PlayerLoop.Run(() => invasions.GetAvailableInvasionList().Count > 0 && invasions.GetCurrentInvasion().HasLastGenerationTime
+                                 || Time.realtimeSinceStartup > deadline);
+
+            Assert.Equal(new[] { 1, 2, 3 }, invasions.GetAvailableInvasionList());
+            Assert.Single(invasions.GetMobsForPoint(2));
+            Assert.Equal(GameTime.ServerTime - GameTime.ServerTime % 3600, invasions.GetCurrentInvasion().StartTime);
+            Assert.True(invasions.HasActive());
+            invasions.SetInvasion(Invasion(0, 0));
+            PlayerLoop.RunFrames(1);
         }
 
         // ---- rules ----

@@ -23,7 +23,8 @@ namespace Sh.Tests
     /// <summary>
     /// The player's location: rooms from the server's location placed in the castle, selected by
     /// a tap, upgraded, sped up and cancelled through the game's own managers, each room's dialogs
-    /// opened, the server's stone cleared; and the timed process rule those builds rest on.
+    /// opened, the server's stone cleared, units trained, healed and bred, spells made; and the
+    /// timed process rule those builds rest on.
     /// </summary>
     [Collection("PlayerLoop")]
     public class LocationTests
@@ -80,6 +81,7 @@ namespace Sh.Tests
             var good = (RoomGoodEntity) DataHelper.Shop.GetShopGoodWithRoomType(RoomType.LIVING_ROOM);
             RoomsManager rooms = Game.Instance.Location.Rooms;
             int count = rooms.Count();
+            int gold = Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD];
             Assert.True(RoomPurchaseStrategy.Instance.TryPerformPurchase(good, null));
             Assert.Equal("MainStatePurchaseRoom", Game.Instance.Location.GetState().GetType().Name);
 
@@ -92,6 +94,8 @@ namespace Sh.Tests
             RoomBase built = rooms.GetInPosition(place + new Vector3(good.GetRoom().CellSize, 2, 0));
             Assert.Equal(RoomType.LIVING_ROOM, built.Room.Type);
             Assert.True(built.IsUnderConstruction());
+            // The good's price, which the purchase check asked for, is paid (the server takes it too).
+            Assert.Equal(gold - good.GetPrice()[Sh.Settings.ResourceType.GOLD], Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
             Game.Instance.Location.SetState(MainStateDefault.Instance);
         }
 
@@ -126,6 +130,9 @@ namespace Sh.Tests
                 GuiFactory.ShowRoomInfoDialog(room);
                 Assert.True(Main.Instance.GuiManager.HasActiveDialogs());
                 Main.Instance.GuiManager.CloseActiveDialogs();
+                // The level-up button, and so the upgrade dialog, is there while a next grade is.
+                if (!room.CanGrade())
+                    continue;
                 GuiFactory.ShowRoomUpgradeDialog(room);
                 Assert.True(Main.Instance.GuiManager.HasActiveDialogs());
                 Main.Instance.GuiManager.CloseActiveDialogs();
@@ -134,6 +141,31 @@ namespace Sh.Tests
             SpellFactoryRoom factory = Game.Instance.Location.Rooms.Select(room => room.GetSpellFactory()).First(item => item != null);
             Main.Instance.GuiManager.ShowDialog<SpellFactoryDialog>().Init(factory);
             Assert.True(Main.Instance.GuiManager.HasDialog<SpellFactoryDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void TheSpellFactoryMakesASpellForItsPriceDiamondsFinishItAndABattleSlotTakesIt()
+        {
+            Assert.True(StartGame());
+            SpellFactoryRoom factory = Game.Instance.Location.Rooms.Select(room => room.GetSpellFactory()).First(item => item != null);
+            Main.Instance.GuiManager.ShowDialog<SpellFactoryDialog>().Init(factory);
+            Sh.Settings.Spell spell = DataHelper.Spells.GetSpellsForProductionFactory(factory).First();
+            LocationResourcesCollection resources = Game.Instance.Location.OurResources;
+            int gold = resources.Current[Sh.Settings.ResourceType.GOLD];
+
+            // The build tooltip's button, then the queued spell's force button, then its use in a slot.
+            factory.StartProduction(spell.Id);
+            Assert.Equal(gold - spell.GetGrade(1).BuyPrice.ValuesList[0].Value, resources.Current[Sh.Settings.ResourceType.GOLD]);
+            Assert.Equal(spell.Id, Assert.Single(factory.GetQueue()));
+            int diamonds = resources.Current[Sh.Settings.ResourceType.DIAMOND];
+            int price = factory.GetDiamondsToForceProduction(0);
+            factory.ForceProduction(0);
+            Assert.Empty(factory.GetQueue());
+            Assert.Equal(diamonds - price, resources.Current[Sh.Settings.ResourceType.DIAMOND]);
+            int slot = factory.GetFirstEmptySlotIndex();
+            factory.PlaceSpellToSlot(spell.Id, slot);
+            Assert.Equal(spell.Id, factory.GetSlotContent(slot).SpellId);
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
@@ -199,6 +231,8 @@ namespace Sh.Tests
             Unit child = units.Single(unit => unit.Id > lastId);
             ChildhoodComponent childhood = child.GetChildhood();
             Assert.NotNull(childhood);
+            // The mother rests for her throne's cooldown: no new pair while it lasts.
+            Assert.False(pair.Female.IsBreedingAvailable());
 
             // Its childhood over, a tap on its bubble makes it grown, told to the server.
             GameTime.UpdateServerTime(GameTime.ServerTime + childhood.GetTotalDuration() + 1);
@@ -207,6 +241,77 @@ namespace Sh.Tests
             childhood.RealizeClickActivity();
             PlayerLoop.RunFrames(2);
             Assert.Null(child.GetChildhood());
+            Assert.Empty(living.GetBreedersPairs());
+            GameTime.UpdateServerTime(GameTime.Utc);
+        }
+
+        [Fact]
+        public void AUnitSentToTrainingTrainsOnTheServersCyclesFinishedByDiamondsOrCollectedWhenDone()
+        {
+            Assert.True(StartGame());
+            Unit unit = Game.Instance.Location.Units.First(item => item.GetWorker().CurrentWorkingRoomTypeIs(RoomType.HOSPITAL)
+                    && !item.GetStats().Helper().IsDamaged());
+            int id = unit.Id;
+            int fighter = unit.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt();
+            RoomBase training = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.TRAINING);
+            LocationResourcesCollection resources = Game.Instance.Location.OurResources;
+
+            // The move goes to the server, which times the cycle (UPDATE_TRAIN); its timer shows over
+            // the unit once it stands in the room.
+            unit.GetWorker().AssignNewWork(training.GetWorkers());
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => unit.GetTrainTimer() != null || Time.realtimeSinceStartup > deadline);
+            Assert.NotNull(unit.GetTrainTimer());
+            Assert.True(unit.TrainInfo.CanForceTrain);
+            Assert.InRange(unit.GetTrainTimer().SecondsLeft, unit.TrainInfo.GetLeftTime() - 1, unit.TrainInfo.GetLeftTime() + 1);
+
+            // Diamonds finish the cycle: the stat rises, the next cycle starts.
+            int diamonds = resources.Current[Sh.Settings.ResourceType.DIAMOND];
+            int price = unit.TrainInfo.GetForcePrice();
+            unit.TrainInfo.DoForceTrain();
+            Assert.Equal(diamonds - price, resources.Current[Sh.Settings.ResourceType.DIAMOND]);
+            Assert.Equal(fighter + 1, unit.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt());
+            Assert.True(unit.TrainInfo.CanForceTrain);
+
+            // The next cycle runs out: a tap on its icon collects it. (The server's answers set the
+            // clock that the test then moves on.)
+            float wait = Time.realtimeSinceStartup + 2f;
+            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            GameTime.UpdateServerTime(GameTime.ServerTime + unit.TrainInfo.GetLeftTime());
+            PlayerLoop.RunFrames(2);
+            var complete = unit.GetComponent<global::Units.TrainingCompleteComponent>();
+            Assert.True(complete.HasClickActivity());
+            complete.RealizeClickActivity();
+            Assert.Equal(fighter + 2, unit.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt());
+            GameTime.UpdateServerTime(GameTime.Utc);
+
+            // The server kept the stat and the cycle: they come back with the location.
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+            Unit loaded = Game.Instance.Location.Units.GetUnitById(id);
+            Assert.Equal(fighter + 2, loaded.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt());
+            Assert.True(loaded.TrainInfo.CanForceTrain);
+        }
+
+        [Fact]
+        public void AWoundedUnitSentToTheHospitalHealsThereAtItsRate()
+        {
+            Assert.True(StartGame());
+            Unit unit = Game.Instance.Location.Units.First(item => item.GetStats().Helper().IsDamaged());
+            RoomBase hospital = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.HOSPITAL);
+
+            unit.GetWorker().AssignNewWork(hospital.GetWorkers());
+            // The server's answer sets the clock that the test then moves on.
+            float wait = Time.realtimeSinceStartup + 2f;
+            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            int health = unit.GetStats().GetCurrent(Sh.Settings.UnitStat.HEALTH).RoundedInt();
+            GameTime.UpdateServerTime(GameTime.ServerTime + hospital.Room.HealSettings.Interval);
+            PlayerLoop.RunFrames(2);
+
+            Assert.Equal(health + hospital.Room.HealSettings.Value, unit.GetStats().GetCurrent(Sh.Settings.UnitStat.HEALTH).RoundedInt());
             GameTime.UpdateServerTime(GameTime.Utc);
         }
 
@@ -241,8 +346,8 @@ namespace Sh.Tests
             LocationEditor editor = Game.Instance.Location.Editor;
             RoomBase factory = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.SPELL_FACTORY);
             int id = factory.Id;
-            // The top room moves beside the living room, reached through the staircase of its floor.
-            Vector3 position = new Vector3(-3 * DataHelper.COORD_SCALE_X, DataHelper.COORD_SCALE_Y, 0);
+            // The top room moves beside the hospital, reached through the staircase of its floor.
+            Vector3 position = new Vector3(-3 * DataHelper.COORD_SCALE_X, 3 * DataHelper.COORD_SCALE_Y, 0);
             // No draft of an earlier run of the game: the editor opens on the server's layout.
             File.Delete(Path.Combine(Application.persistentDataPath, "editorState"));
             editor.Open();
@@ -261,7 +366,7 @@ namespace Sh.Tests
             PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
             Vector3 loaded = Game.Instance.Location.Rooms.First(room => room.Id == id).transform.position;
             Assert.Equal(-3, LocationUtils.GetLogicalX(loaded.x));
-            Assert.Equal(1, LocationUtils.GetLogicalY(loaded.y));
+            Assert.Equal(3, LocationUtils.GetLogicalY(loaded.y));
         }
 
         // ---- the timed process under constructions, crafts and spell production ----

@@ -153,15 +153,17 @@ namespace Sh.Tests
     }
 
     /// <summary>
-    /// The shop, chest, offer, premium and trophy jobs from the game's start on the stand-ins (the
-    /// server stand-in's shop sells a wooden chest for 100 gold that gives 150 gold, a diamond
-    /// pack and a premium account for real money; a new player gets a gold offer and has one
-    /// unclaimed trophy).
+    /// The shop, chest, offer, premium, trophy, gemstone, craft and refund jobs from the game's start
+    /// on the stand-ins (the server stand-in's shop sells a wooden chest for 100 gold that gives 150
+    /// gold, maybe diamonds, a diamond pack and a premium account for real money, and an ads chest;
+    /// a new player gets a gold offer, has one unclaimed trophy, two rubies, and a workshop with iron
+    /// pieces for a sword).
     /// </summary>
     [Collection("PlayerLoop")]
     public class ShopJobsTests
     {
         private static global::Server.GameServer _server;
+        private static global::Server.GameServer _refundServer;
 
         private static int Resource(ResourceType type) => Game.Instance.Location.OurResources.Current.Opt(type, 0);
 
@@ -258,6 +260,135 @@ namespace Sh.Tests
             Assert.Equal(Rarity.UNCOMMON, DataHelper.Gemstones.GetGemstone(result.Single().GemstoneId).Rarity);
         }
 
+        [Fact]
+        public void ChestContentDialogShowsTheSureAndThePossibleRewardsOfItsPack()
+        {
+            Assert.True(StartGame());
+            var chestGood = (ChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId);
+            // The content's line prefab by reward kind is editor-made content the data lacks: the test gives the resources line.
+            var line = new GameObject("ResourcesLine");
+            typeof(ChestRewardWithText).GetField("_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(line.AddComponent<ChestRewardWithText>(), line.AddComponent<UnityEngine.UI.Text>());
+            typeof(ChestRewardSlotFactory).GetField("_prefabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(Main.Instance.SpriteStorages.ChestRewards, new[] { new ChestRewardSlotFactory.RewardTypeToPrefab { _type = Reward.Types.Type.RESOURCES_REWARD, _prefab = line } });
+
+            // What the chest's shop card does on a tap: its content from the settings' reward pack, with the buy button.
+            var dialog = (ChestContentInfoDialog) chestGood.TryPurchaseWithResult();
+            var content = Field(dialog, "_chestContentRegular");
+            string[] Lines(params string[] containers) => containers
+                .SelectMany(c => ((Component) Field(content, c)).GetComponentsInChildren<ChestRewardWithText>(true))
+                .Select(view => ((UnityEngine.UI.Text) Field(view, "_text")).text).ToArray();
+            Assert.StartsWith(global::Server.GameServer.WoodenChestRewardGold + " ", Assert.Single(Lines("_definitelyRewardsLayout", "_definitelyResourcesGrid")));
+            Assert.StartsWith(global::Server.GameServer.WoodenChestMaybeDiamonds + " ", Assert.Single(Lines("_probablyRewardsLayout", "_probablyResourcesGrid")));
+            Assert.NotNull(dialog.GetPurchaseButton());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void TheAdsChestSaysNoAdIsAvailableWhenTheAdSdkHasNone()
+        {
+            Assert.True(StartGame());
+            var adsChest = (AdsChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.AdsChestGoodId);
+            Assert.Equal(AdsChestGoodEntity.AdsChestState.NotAvailable, adsChest.State);
+
+            // What the ads chest's shop card does on its watch button: the chest's dialog, whose button finds no ad.
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Chests.AdsChestContentInfoDialog>();
+            dialog.Init(adsChest);
+            dialog.OnButtonClick();
+            Assert.False(adsChest.WaitingForNotification);
+            Assert.Contains(Main.Instance.GuiManager.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == Localization.Get("LID.Shop.AdsChest.NotAvailable"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void ARefundFromTheServerWarnsThenReloadsWithItsDiamondsTakenBack()
+        {
+            // The refund takes the player's diamonds: a server of this test's own, and back to the game's server after.
+            Assert.True(StartGame());
+            string gameServer = GameSettings.GameUrls.ServerUrl;
+            _refundServer = _refundServer ?? NewServer();
+            GameSettings.GameUrls.ChangeNode(new List<string> { _refundServer.Url });
+            try
+            {
+                Assert.True(Reload());
+                int diamonds = Resource(ResourceType.DIAMOND);
+
+                // The store refunds the diamond pack: the server tells the client after its next location.
+                _refundServer.RefundPayment(Main.Instance.Session.Owner.Id);
+                Assert.True(Reload());
+                Sh.UnityUI.Dialogs.Refunds.RefundWarningDialog warning = null;
+                Assert.True(RunUntil(() => Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Refunds.RefundWarningDialog>(d => warning = d)));
+                Assert.Equal(global::Server.GameServer.FirstRefundCaption, ((UnityEngine.UI.Text) Field(warning, "_captionText")).text);
+                Assert.True(warning.ShouldReload);
+
+                // Closing the warning applies it and reloads the game with a fresh authorization.
+                bool reloaded = false;
+                Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+                warning.OnCloseClick();
+                Assert.True(RunUntil(() => reloaded));
+                Assert.Equal(Math.Max(0, diamonds - global::Server.GameServer.DiamondPackDiamonds), Resource(ResourceType.DIAMOND));
+            }
+            finally
+            {
+                GameSettings.GameUrls.ChangeNode(new List<string> { gameServer });
+                Reload();
+            }
+        }
+
+        [Fact]
+        public void TheWorkshopCraftsASwordFromItsPiecesIntoTheInventory()
+        {
+            Assert.True(StartGame());
+            var room = Game.Instance.Location.Rooms.Single(r => r.Room.Type == Settings.Room.Types.Type.WORKSHOP);
+            var workshop = room.GetWorkshop();
+            var sword = workshop.ActiveCraftRules.ElementGroupsList[0].ElementsList[0];
+            var storage = Game.Instance.Location.Storage;
+            int pieces = storage.CraftPieces.Sum(p => p.Count);
+            int gold = Resource(ResourceType.GOLD);
+
+            // What the craft group dialog does for its group: the craft dialog on the group's element; then its start button.
+            Sh.UI.GuiFactory.ShowCraftDialog(room, sword);
+            Sh.UnityUI.Craft.CraftDialog dialog = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Craft.CraftDialog>(d => dialog = d));
+            dialog.OnStartCraftClicked();
+            Assert.True(workshop.IsCraftPerformed());
+            Assert.Equal(pieces - global::Server.GameServer.SwordCraftPieces, storage.CraftPieces.Sum(p => p.Count));
+            Assert.Equal(gold - global::Server.GameServer.SwordCraftGold, Resource(ResourceType.GOLD));
+
+            // Once its time is up, the collect button: the server's answer puts the sword in the inventory.
+            Assert.True(RunUntil(() => workshop.CanCollectCraft()));
+            dialog.OnCompleteCraft();
+            Assert.True(RunUntil(() => storage.Equipments.Any(e => e.Entry.EquipmentId == global::Server.GameServer.CraftedSwordId)));
+            Assert.False(workshop.HasActiveCraftElement());
+
+            // One piece is left, short of a second sword: the start is refused.
+            dialog.OnStartCraftClicked();
+            Assert.False(workshop.HasActiveCraftElement());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void RefundWarningLevelIsTheLargePayersOrTheCountsOrElseTheFirst()
+        {
+            Assert.True(StartGame());
+            Assert.Equal(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(1, false).Caption);
+            Assert.Equal(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(7, false).Caption);
+            Assert.NotEqual(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(1, true).Caption);
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static bool Reload()
+        {
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            return RunUntil(() => reloaded);
+        }
+
         private static bool RunUntil(Func<bool> done)
         {
             float deadline = Time.realtimeSinceStartup + 10f;
@@ -293,17 +424,20 @@ namespace Sh.Tests
 
         private static string StartServer()
         {
-            if (_server == null)
-            {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
-                listener.Stop();
-
-                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(RepositoryDirectory(), "data", "settings.bin")));
-                _server.Start();
-            }
+            _server = _server ?? NewServer();
             return _server.Url;
+        }
+
+        private static global::Server.GameServer NewServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(RepositoryDirectory(), "data", "settings.bin")));
+            server.Start();
+            return server;
         }
 
         private static string RepositoryDirectory()

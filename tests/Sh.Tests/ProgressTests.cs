@@ -60,6 +60,30 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void DailyQuestInProgressIsNotClaimedAndAnExpiredOneLeavesTheList()
+        {
+            Assert.True(StartGame());
+            var quests = new QuestsManager();
+            int removed = 0;
+            quests.DailyQuests.OnQuestRemoved += () => removed++;
+            var battles = new QuestEntry(2, 1, 3, false, null);
+            quests.OnQuestState(null, null, new[] { battles, new QuestEntry(1, 1, 1, true, null) }, null, 0);
+
+            // Without a chapter both are daily; the unfinished one can't be claimed and stays in progress.
+            IQuestInfo info = DailyQuestInfo.Create(battles);
+            quests.DailyQuests.ClaimReward(info);
+            Assert.Equal(2, quests.DailyQuests.QuestEntryList.Count);
+            Assert.Equal(RewardCollectState.InProgress, quests.GetRewardCollectState(info));
+            Assert.Equal(1, quests.GetProgress(info));
+
+            // Expired ids leave the daily list with one removal event; a quest without an entry reads as collected.
+            quests.OnQuestChanges(new QuestEntry[0], new[] { 2, 99 });
+            Assert.Equal(1, quests.DailyQuests.QuestEntryList.Single().Id);
+            Assert.Equal(1, removed);
+            Assert.Equal(RewardCollectState.Collected, quests.GetRewardCollectState(info));
+        }
+
+        [Fact]
         public void AchievementCrownsFollowReachedLimitsAndOnlyOurOwnRewardsCanBeClaimed()
         {
             var achievement = new Settings.Achievement(5, 0, "LID.Short", null, null, new[]
@@ -211,12 +235,170 @@ namespace Sh.Tests
 
             Sh.UnityUI.QuestDialog dialog = null;
             Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.QuestDialog>(d => dialog = d);
-            // One dialog: its page control (the one that made its tabs) found it rather than adding another; the server's
-            // quest state has no chapter and no rewards, so the daily quests (open at the settings' throne grade) are shown.
+            // One dialog: its page control (the one that made its tabs) found it rather than adding another. It opens on
+            // the page with a reward to take: the chapter's first, then the daily quests' (open at the settings' throne
+            // grade), else the server's current chapter.
             Assert.Single(dialog.GetComponentsInChildren<Sh.UnityUI.QuestDialog>(true));
             Sh.UnityUI.QuestPageControl pages = dialog.GetComponentsInChildren<Sh.UnityUI.QuestPageControl>()
                 .Single(control => control.GetComponentInChildren<Sh.UnityUI.QuestPageControlTab>() != null);
-            Assert.Equal(Sh.UnityUI.QuestPageType.DailyQuestPage, pages.GetCurrentPageType());
+            QuestsManager quests = Game.Instance.Location.Quests;
+            bool daily = quests.ChapterQuests.GetCountQuestsWithAvailableReward() == 0 && quests.DailyQuests.GetCountQuestsWithAvailableReward() > 0;
+            Assert.Equal(daily ? Sh.UnityUI.QuestPageType.DailyQuestPage : Sh.UnityUI.QuestPageType.ChapterQuestPage, pages.GetCurrentPageType());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void CompletedDailyQuestIsClaimedFromTheQuestDialogAndTheServersStateDropsIt()
+        {
+            Assert.True(StartGame());
+            DailyQuestManager daily = Game.Instance.Location.Quests.DailyQuests;
+            // The server's daily quests: entering (done, 10 diamonds) and three battles (0 of 3).
+            Assert.True(RunUntil(() => daily.QuestEntryList.Count == 2));
+            QuestEntry done = daily.QuestEntryList.Single(entry => entry.Completed);
+            QuestEntry battles = daily.QuestEntryList.Single(entry => !entry.Completed);
+            Assert.Equal(1, daily.GetCountQuestsWithAvailableReward());
+
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.QuestDialog>();
+            int frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 3));
+            Assert.Equal(2, dialog.GetComponentsInChildren<Sh.UnityUI.QuestTask>(true).Count(task => task.QuestInfo != null));
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            dialog.OnClickQuest(DailyQuestInfo.Create(done));
+            dialog.OnClickClaimReward();
+
+            // The reward is taken at once; the server's quest state (a new list) no longer has the quest.
+            Assert.Equal(diamonds + 10, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
+            Assert.True(RunUntil(() => daily.QuestEntryList.Count == 1 && !ReferenceEquals(daily.QuestEntryList[0], battles)));
+            Assert.Equal(battles.Id, daily.QuestEntryList.Single().Id);
+            Assert.Equal(0, daily.GetCountQuestsWithAvailableReward());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void CommunityAchievementIsReachedFromItsPanelAndItsCrownAndRewardAreTakenThroughTheServer()
+        {
+            Assert.True(StartGame());
+            AchievementsManager achievements = Main.Instance.Session.Achievements;
+            // The server's state lists every achievement of the settings, none reached.
+            Assert.True(RunUntil(() => achievements.GetAchievement(1) != null && achievements.GetAchievement(2) != null));
+            new Sh.UnityUI.ProfileAchievementsData(null, true).OpenAchievementsDialog();
+            int frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 3));
+            Sh.UnityUI.Dialogs.Achievements.AchievementDialog dialog = null;
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Achievements.AchievementDialog>(d => dialog = d);
+            var panel = dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementPanel>(true).Single(p => p.Data != null && p.Data.Id == 1);
+            var crown = panel.GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementCrown>(true).Single();
+            Assert.False(crown.IsCompleted());
+
+            panel.OnGoToClick();
+            Assert.True(RunUntil(() => achievements.GetAchievement(1).CanClaimReward()));
+            Assert.Same(achievements.GetAchievement(1), panel.Data);
+
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            panel.OnCollectRewardClick();
+            AchievementEntry claimed = achievements.GetAchievement(1).Entry;
+            Assert.Equal(diamonds + 20, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
+            Assert.True(crown.IsCompleted());
+            // The server's entry comes back with the level's reward taken.
+            Assert.True(RunUntil(() => !ReferenceEquals(achievements.GetAchievement(1).Entry, claimed)));
+            Assert.Equal(1, achievements.GetAchievement(1).Entry.RewardedLevel);
+            Assert.False(achievements.GetAchievement(1).CanClaimReward());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void PushGroupSwitchedOffInTheNotificationSettingsIsSentAndTheServersCopyComesBack()
+        {
+            Assert.True(StartGame());
+            Main.Instance.GuiManager.ShowDialog<Sh.UI.SettingsDialog>().OnNotificationsClick();
+            int frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 3));
+            Sh.UI.NotificationsSettingsDialog dialog = null;
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UI.NotificationsSettingsDialog>(d => dialog = d);
+            // One toggle for the attack push and one for the group of the two "come back" pushes.
+            var toggles = dialog.GetComponentsInChildren<UnityEngine.UI.Toggle>(true);
+            Assert.Equal(2, toggles.Length);
+            Assert.All(toggles, toggle => Assert.True(toggle.isOn));
+
+            toggles[1].isOn = false;
+            dialog.Hide();
+            var sent = PushNotificationsManager.DisabledNotifications;
+            Assert.True(RunUntil(() => !ReferenceEquals(PushNotificationsManager.DisabledNotifications, sent)));
+            Assert.Equal(new[] { PushNotificationType.PLAYER_BACK_7_14, PushNotificationType.PLAYER_BACK_30 },
+                PushNotificationsManager.DisabledNotifications.OrderBy(type => type));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void CommanderPathOfTheServersFestivalOpensItsSlotsInTurnAsTheyAreBought()
+        {
+            Assert.True(StartGame());
+            Assert.True(RunUntil(() => Main.Instance.Session.Festival.HasActiveFestival(global::Server.GameServer.CommanderPathFestivalId)));
+            CommanderPathController path = Main.Instance.Session.CommanderPaths.GetCommanderPath(global::Server.GameServer.CommanderPathId);
+            CommanderPathController.CommanderPathNodeWrapper first = path.GetNode(1), second = path.GetNode(2);
+            Assert.True(first.IsAvailableForPurchase);
+            Assert.False(second.IsAvailableForPurchase);
+            Assert.False(path.IsShopAvailable());
+
+            // The slot's gold is taken at once (its purchase content's button); the server's answer buys the slot.
+            int gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
+            bool unlocked = false;
+            Assert.True(path.UnlockPrize(1, () => unlocked = true));
+            Assert.Equal(gold - 100, Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0));
+            Assert.True(first.IsPurchasing);
+            Assert.True(RunUntil(() => unlocked));
+
+            Assert.True(first.IsPurchased);
+            Assert.Equal(5, first.GetReward().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single().Value);
+            Assert.True(second.IsAvailableForPurchase);
+        }
+
+        [Fact]
+        public void CollectionOfTheServersFestivalIsHarvestedWithItsCardsAndItsChestOpensThroughTheServer()
+        {
+            Assert.True(StartGame());
+            ICollectionSetManager set = null;
+            // The festival's collection set and the server's state: one of each of its two cards.
+            Assert.True(RunUntil(() => Main.Instance.Session.Festival.HasActiveFestival(global::Server.GameServer.CommanderPathFestivalId)
+                                       && (set = Main.Instance.Session.Collections.GetCollectionSet(global::Server.GameServer.CollectionSetId)) != null
+                                       && set.GetProgress().IsCollectionReadyToHarvest(global::Server.GameServer.CollectionId)));
+            Assert.False(set.GetProgress().IsCollectionHarvestedAtLeastOnce(global::Server.GameServer.CollectionId));
+
+            int gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
+            set.GetProgress().CollectRewardsForCollection(global::Server.GameServer.CollectionId);
+
+            // The cards are taken at once; the collection's wooden chest is opened by the server, which brings its gold.
+            Assert.False(set.GetProgress().IsCollectionReadyToHarvest(global::Server.GameServer.CollectionId));
+            Assert.True(set.GetProgress().IsCollectionHarvestedAtLeastOnce(global::Server.GameServer.CollectionId));
+            Assert.True(RunUntil(() => Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0) > gold));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void CompletedChapterQuestIsClaimedAndTheServersStateMovesItsLineOn()
+        {
+            Assert.True(StartGame());
+            ChapterQuestManager chapter = Game.Instance.Location.Quests.ChapterQuests;
+            // The server's chapter: a line of two quests, the first (building) done.
+            Assert.True(RunUntil(() => chapter.CurrentChapter != null && chapter.QuestEntryList.Count == 1));
+            QuestEntry built = chapter.QuestEntryList.Single();
+            Assert.True(built.Completed);
+            Assert.Equal(1, chapter.GetCountQuestsWithAvailableReward());
+
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.QuestDialog>();
+            int frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 3));
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            dialog.OnClickQuest(ChapterQuestInfo.CreateWithQuestEntry(built));
+            dialog.OnClickClaimReward();
+
+            // The reward is taken and the line's next quest follows at once; the server's state says the same.
+            Assert.Equal(diamonds + 10, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
+            QuestEntry next = chapter.QuestEntryList.Single();
+            Assert.NotEqual(built.Id, next.Id);
+            Assert.True(RunUntil(() => !ReferenceEquals(chapter.QuestEntryList.Single(), next)));
+            Assert.Equal(next.Id, chapter.QuestEntryList.Single().Id);
+            Assert.Equal(1, chapter.GetCompletedQuestCount(chapter.CurrentChapter));
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 

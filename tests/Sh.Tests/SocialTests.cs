@@ -143,6 +143,86 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void ClanWarChatMessageSentComesBackFromTheServer()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Stoats"));
+            Assert.True(Main.Instance.Session.Chat.GetMutableChatController(ChatType.CLAN_WAR).IsAvailable());
+            string text = "war " + Guid.NewGuid().ToString("N");
+
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.CLAN_WAR));
+
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.CLAN_WAR).AsList()
+                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+        }
+
+        [Fact]
+        public void AnotherPlayersGlobalMessageComesWithTheNextAnswerAndIsComplainedAboutOnce()
+        {
+            Assert.True(StartGame());
+            ClanMate mate = AnotherPlayer(0);
+            string text = "rude " + Guid.NewGuid().ToString("N");
+            Main.Instance.Session.Chat.GetMutableChatController(ChatType.GLOBAL).Subscribe();
+            mate.Send(BaseRequest.Types.Type.SEND_CHAT_MSG, 912, new global::Server.WireWriter()
+                .Bytes(1, ChatFactory.CreateSimpleChatMessageBody(text).ToByteArray()));
+            Func<ISimpleChatMessage> rude = () => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().FirstOrDefault(m => m.GetText() == text);
+
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage("hi", ChatType.GLOBAL));
+            Assert.True(RunUntil(() => rude() != null));
+            Assert.Equal(mate.GameId, rude().GetAuthor().GetCharacter().Id);
+
+            Main.Instance.Session.Chat.ComplainAboutMessage(rude());
+            Assert.True(RunUntil(() => ScreenMessageShown("LID.Chat.Complain.Complete")));
+            Main.Instance.Session.Chat.ComplainAboutMessage(rude());
+            Assert.True(RunUntil(() => ScreenMessageShown("LID.Chat.Complain.Duplicate")));
+        }
+
+        [Fact]
+        public void PlayerComplainedAboutByTwoOthersIsBannedFromTheGlobalChatForAWhile()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Voles"));
+            string text = "spam " + Guid.NewGuid().ToString("N");
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.GLOBAL));
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+            long messageId = Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().First(m => m.GetText() == text).GetId();
+            for (int i = 0; i < 2; i++)
+            {
+                AnotherPlayer(0).Send(BaseRequest.Types.Type.COMPLAIN_CHAT_MSG, 114, new global::Server.WireWriter().Int(1, messageId).Int(2, Game.Id));
+            }
+
+            // The ban comes with the next answer: the clan chat, which no ban closes, brings it.
+            string clanText = "clan " + Guid.NewGuid().ToString("N");
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(clanText, ChatType.CLAN));
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.CLAN).AsList()
+                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == clanText)));
+            int bannedAt = GameTime.ServerTime;
+            Assert.False(Main.Instance.Session.Chat.TrySendSimpleChatMessage("again", ChatType.GLOBAL));
+            Assert.True(Main.Instance.GuiManager.HasDialog<SimpleDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            RunUntil(() => GameTime.ServerTime > bannedAt + 4);
+            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage("back", ChatType.GLOBAL));
+        }
+
+        [Fact]
+        public void BattleSharedThroughTheShareDialogReachesTheGlobalChat()
+        {
+            Assert.True(StartGame());
+            long replayId = 7000 + new System.Random().Next(1000);
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.ShareToChat.ShareToChatDialog>();
+            dialog.Init(new Sh.UnityUI.Dialogs.ShareToChat.ShareReplayController(replayId, null));
+
+            dialog.OnShareToGlobalClick();
+
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<IReplayChatMessage>().Any(m => m.GetReplayId() == replayId)));
+        }
+
+        [Fact]
         public void ClansTopOfTheWorldListsThePlayersClan()
         {
             Assert.True(StartGame());
@@ -167,7 +247,7 @@ namespace Sh.Tests
             Assert.True(StartGame());
             Assert.True(EnsureInClan("Bears"));
             Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
-            int memberId = JoinAsAnotherPlayer(clans.GetPlayerClan().Id);
+            int memberId = AnotherPlayer(clans.GetPlayerClan().Id).GameId;
             clans.RequestClanInfo(clans.GetPlayerClan().Id);
             Assert.True(RunUntil(() => clans.GetPlayerClan().ContainsMember(memberId)));
 
@@ -180,6 +260,35 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void ResourcesAskedForFromTheDonateDialogReachTheClanChatAndAClanMatesDonationFillsThem()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Lynxes"));
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            ClanMate mate = AnotherPlayer(clans.GetPlayerClan().Id);
+            Func<Sh.Clans.ClanEventRequestDonate> ownRequest = () => clans.GetClanEvents().AsList()
+                .OfType<Sh.Clans.ClanEventRequestDonate>().LastOrDefault(item => item.Initiator.GameId == Game.Id);
+
+            var dialog = Main.Instance.GuiManager.ShowDialog<Scripts.UnityUI.Dialogs.Clans.RequestResourcesDonateDialog>();
+            Assert.True(RunUntil(() => dialog.GetComponentsInChildren<PriceView>().Length == 2));
+            dialog.GetComponentsInChildren<PriceView>()[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+            Assert.True(RunUntil(() => ownRequest() != null));
+            Assert.True(clans.GetDonateSystem().RequestIsOnCooldown());
+            Sh.Clans.ClanEventRequestDonate request = ownRequest();
+            Assert.Equal(5, request.GetData().LeastDonationPieces);
+            Assert.Contains(Main.Instance.Session.Chat.GetMessages(ChatType.CLAN).AsList(),
+                m => m is Sh.Clans.ClanRequestDonateChatMessage && ((Sh.Clans.ClanRequestDonateChatMessage) m).GetEvent() == request);
+
+            mate.Send(BaseRequest.Types.Type.DONATE_CLAN_BID, 906, new global::Server.WireWriter()
+                .Int(1, Game.Id).Int(2, (int) request.GetData().RequestedResource).Int(3, 100));
+            clans.RequestClanInfo(clans.GetPlayerClan().Id);
+
+            Assert.True(RunUntil(() => ownRequest().GetData().LeastDonationPieces == 4));
+            Assert.Contains(ownRequest().GetData().ReceivedDonationsList, donation => donation.DonatedPlayer == mate.GameId);
+        }
+
+        [Fact]
         public void WarMapOfAWarTheServerDoesNotKnowGoesBackToTheLocation()
         {
             Assert.True(StartGame());
@@ -188,6 +297,108 @@ namespace Sh.Tests
             Assert.IsType<Sh.LocationState.MainStateClanWarMap>(Game.Instance.Location.GetState());
 
             Assert.True(RunUntil(() => Game.Instance.Location.GetState() is Sh.LocationState.MainStateDefault));
+        }
+
+        [Fact]
+        public void SquadPlacedOnAPointOfTheRunningWarsMapComesBackOnTheMap()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Badgers"));
+            var wars = (Sh.Clans.ClanWars.ClanWarsManager) Main.Instance.Session.ClanManager.ClanWars;
+            Assert.True(wars.ClanWarCanBeManaged());
+            long clanWarId = wars.ShortInfo.ClanWarId;
+
+            Game.Instance.Location.SetState(new Sh.LocationState.MainStateClanWarMap(clanWarId));
+            Sh.Clans.ClanWars.MapInfo.ClanWarMapInfo map = wars.Maps.GetOrCreate(clanWarId);
+            Assert.True(RunUntil(() => map.IsLoaded()));
+            Assert.Equal(3, map.Points.Count);
+            Assert.Equal(-1, map.GetPointIdForOurSquad());
+
+            var manager = new Sh.Clans.ClanWars.MapInfo.ClanWarMapManager(map);
+            bool placed = false;
+            manager.OnPlaceUnits += () => placed = true;
+            manager.PlaceUnits(map.Points[2], 1, new List<int> { 1, 2 });
+            Assert.True(RunUntil(() => placed));
+            manager.Destroy();
+
+            Assert.Equal(2, map.GetPointIdForOurSquad());
+            Assert.True(map.HasUnitsForCharacter(2, Game.Id));
+            Assert.True(wars.ShortInfo.SquadOnTheMap);
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
+        }
+
+        [Fact]
+        public void AFoughtWarIsInTheClansHistoryAndItsMapShowsTheResult()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            var wars = (Sh.Clans.ClanWars.ClanWarsManager) clans.ClanWars;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
+            }
+            global::Server.GameServer.ClanWarManagementSeconds = 0;
+            try
+            {
+                Assert.True(EnsureInClan("Otters"));
+            }
+            finally
+            {
+                global::Server.GameServer.ClanWarManagementSeconds = 24 * 3600;
+            }
+            long foughtWarId = wars.ShortInfo.ClanWarId;
+
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.ClanWars.ClanWarHistory.ClanWarsHistoryDialog>();
+            Assert.True(RunUntil(() => dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.ClanWars.ClanWarHistory.ClanWarsHistoryCarouselItem>()
+                .Any(item => item.Data != null && item.Data.ClanWarId == foughtWarId)));
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.ClanWars.ClanWarHistory.ClanWarsHistoryCarouselItem>()
+                .First(item => item.Data.ClanWarId == foughtWarId).Data.TryGetLoadClanWarState();
+
+            Assert.IsType<Sh.LocationState.MainStateClanWarMap>(Game.Instance.Location.GetState());
+            Sh.Clans.ClanWars.MapInfo.ClanWarMapInfo map = wars.Maps.GetOrCreate(foughtWarId);
+            Assert.True(RunUntil(() => map.ClanWarLogicallyFinished()));
+            Assert.Equal(clans.GetPlayerClan().Id, map.ScoresResult.ScoresList[0].Clan.Id);
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
+        }
+
+        [Fact]
+        public void TheHeadHandsTheFoughtWarsRewardToAMemberWhoseSquadTookPart()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
+            }
+            ClanMate mate;
+            // While the squads' time is nil, each request starts a new war: the mate's squad goes to
+            // the war that the next request fights out.
+            global::Server.GameServer.ClanWarManagementSeconds = 0;
+            try
+            {
+                Assert.True(EnsureInClan("Minks"));
+                mate = AnotherPlayer(clans.GetPlayerClan().Id);
+                mate.Send(BaseRequest.Types.Type.PLACE_CLAN_WAR_SQUAD, 604, new global::Server.WireWriter().Int(2, 1).Int(3, 0));
+            }
+            finally
+            {
+                global::Server.GameServer.ClanWarManagementSeconds = 24 * 3600;
+            }
+            Sh.Clans.ClanResource.IClanResourceManager rewards = clans.GetClanResourceManager();
+            Sh.ServerInteraction.Commands.ClanCommands.RequestClanRewardState(() => { });
+            Assert.True(RunUntil(() => rewards.HasUndistributedRewardsForPreviousPeriod()));
+            clans.RequestClanInfo(clans.GetPlayerClan().Id);
+            Assert.True(RunUntil(() => clans.GetPlayerClan().ContainsMember(mate.GameId)));
+            Assert.Contains(rewards.GetPretendersForRewards(), pretender => pretender.GetId() == mate.GameId);
+            Sh.Clans.ClanResource.ClanResourceRewardElement reward = rewards.GetPreviousPeriodRewardElements()[0];
+            Assert.True(rewards.PlayerCanDistributeReward(reward));
+
+            rewards.SendRewardToClanMember(reward.GetId(), mate.GameId);
+
+            Assert.True(RunUntil(() => reward.HasOwner()));
+            Assert.False(rewards.HasUndistributedRewardsForPreviousPeriod());
         }
 
         [Fact]
@@ -247,6 +458,31 @@ namespace Sh.Tests
         // ---- rules ----
 
         [Fact]
+        public void AClanMatesRequestTakesTwoPiecesFromThePlayerAndNoMore()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Hawks"));
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            ClanMate mate = AnotherPlayer(clans.GetPlayerClan().Id);
+            mate.Send(BaseRequest.Types.Type.PLACE_CLAN_DONATE_BID, 905, new global::Server.WireWriter().Int(1, (int) Sh.Settings.ResourceType.FOOD));
+            Func<Sh.Clans.ClanEventRequestDonate> matesRequest = () => clans.GetClanEvents().AsList()
+                .OfType<Sh.Clans.ClanEventRequestDonate>().LastOrDefault(item => item.Initiator.GameId == mate.GameId);
+            clans.RequestClanInfo(clans.GetPlayerClan().Id);
+            Assert.True(RunUntil(() => matesRequest() != null));
+            int food = clans.GetPlayerResources().Current[Sh.Settings.ResourceType.FOOD];
+
+            foreach (int least in new[] { 4, 3 })
+            {
+                Assert.Equal(Sh.Clans.CanDonateResult.Success, clans.GetDonateSystem().CanDonate(matesRequest()));
+                clans.GetDonateSystem().TryDonate(matesRequest());
+                Assert.True(RunUntil(() => matesRequest().GetData().LeastDonationPieces == least && !clans.IsLocked()));
+            }
+
+            Assert.Equal(food - 200, clans.GetPlayerResources().Current[Sh.Settings.ResourceType.FOOD]);
+            Assert.Equal(Sh.Clans.CanDonateResult.CannotDonateByPerBidCount, clans.GetDonateSystem().CanDonate(matesRequest()));
+        }
+
+        [Fact]
         public void ChatContainerKeepsNewestFirstAndDropsRepeatedIds()
         {
             ChatMessagesContainer container = new ChatMessagesContainer(ChatMessageFilterAlwaysTrue.Instance);
@@ -299,18 +535,43 @@ namespace Sh.Tests
         }
 
         /// <summary>
-        /// Another player (own device) authorizes on the server stand-in and joins the clan; gives its game id.
+        /// Another player (own device) authorizes on the server stand-in and joins the clan (if one is given).
         /// </summary>
-        private static int JoinAsAnotherPlayer(int clanId)
+        private static ClanMate AnotherPlayer(int clanId)
         {
-            var http = new System.Net.Http.HttpClient();
-            Func<global::Server.WireWriter, global::Server.WireMessage> post = request => global::Server.WireMessage.Parse(http
-                .PostAsync(GameSettings.GameUrls.ServerUrl, new System.Net.Http.ByteArrayContent(request.ToArray())).Result.Content.ReadAsByteArrayAsync().Result);
-            global::Server.WireMessage authorization = post(new global::Server.WireWriter().Int(1, 3).Int(2, 1)
+            var mate = new ClanMate();
+            global::Server.WireMessage authorization = mate.Post(new global::Server.WireWriter().Int(1, 3).Int(2, 1)
                 .Message(101, new global::Server.WireWriter().String(1, Guid.NewGuid().ToString("N")))).GetMessages(1)[1].GetMessage(101);
-            post(new global::Server.WireWriter().Int(1, (int) BaseRequest.Types.Type.JOIN_CLAN).Int(2, 2).String(3, authorization.GetString(2))
-                .Message(900, new global::Server.WireWriter().Int(1, clanId)));
-            return (int) authorization.GetInt(1);
+            mate.GameId = (int) authorization.GetInt(1);
+            mate.Session = authorization.GetString(2);
+            if (clanId > 0)
+            {
+                mate.Send(BaseRequest.Types.Type.JOIN_CLAN, 900, new global::Server.WireWriter().Int(1, clanId));
+            }
+            return mate;
+        }
+
+        private class ClanMate
+        {
+            private readonly System.Net.Http.HttpClient _http = new System.Net.Http.HttpClient();
+            public int GameId;
+            public string Session;
+
+            public global::Server.WireMessage Post(global::Server.WireWriter request)
+            {
+                return global::Server.WireMessage.Parse(_http.PostAsync(GameSettings.GameUrls.ServerUrl,
+                    new System.Net.Http.ByteArrayContent(request.ToArray())).Result.Content.ReadAsByteArrayAsync().Result);
+            }
+
+            public void Send(BaseRequest.Types.Type type, int field, global::Server.WireWriter message)
+            {
+                Post(new global::Server.WireWriter().Int(1, (int) type).Int(2, 2).String(3, Session).Message(field, message));
+            }
+        }
+
+        private static bool ScreenMessageShown(string lid)
+        {
+            return Main.Instance.GuiManager.GetComponentsInChildren<UnityEngine.UI.Text>().Any(text => text.text == Localization.Get(lid));
         }
 
         private static bool RunUntil(Func<bool> done)

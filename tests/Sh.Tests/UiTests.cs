@@ -12,6 +12,7 @@ using Sh.Settings;
 using Sh.Tutorial;
 using Sh.UI;
 using Sh.UnityUI;
+using Sh.UnityUI.Dialogs;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Screens;
 using UnityEngine;
@@ -86,6 +87,140 @@ namespace Sh.Tests
             Assert.Same(MainStateDefault.Instance, Game.Instance.Location.StateManager.GetState());
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
             Assert.False(Game.Instance.Location.BattleMapViews.GlobalMapActive);
+        }
+
+        [Fact]
+        public void ZoneMapPointShowsItsTravelInfoAndGoesToItsBattle()
+        {
+            Assert.True(StartGame());
+            // The plain zone of the settings, its points' state from the travel map sent after the
+            // location; the last point is under no invasion.
+            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<BattleMapScreen>());
+            Main.Instance.ScreenManager.GetScreen<BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint" + global::Server.GameServer.TravelPointsCount).HandleClick();
+
+            TravelInfoDialog info = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<TravelInfoDialog>(dialog => info = dialog));
+            Assert.Equal(global::Server.GameServer.TravelPointFoodPrice.ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_price").text);
+            Assert.Single(info.GetComponentsInChildren<Sh.UnityUI.Dialogs.Components.EnemySlot>(true));   // the server's guard
+            info.OnGoButtonClick();
+            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
+            {
+                PlayerLoop.RunFrames(1);
+            }
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>());
+            Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
+
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
+        }
+
+        [Fact]
+        public void RateMeFollowsAWinAtTheLastPlainPointAndAHighRatingGoesToTheServer()
+        {
+            IGuiManager gui = Gui();
+            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(global::Server.GameServer.TravelPointsCount, ResourcesCollection.CreateEmpty()));
+            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
+            {
+                PlayerLoop.RunFrames(1);
+            }
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+
+            // The server's state after the location: never shown, so the win brings the prompt.
+            Scripts.UnityUI.Dialogs.RateMe.RateMeDialog rateMe = null;
+            Assert.True(gui.TryPerformActionOnActiveDialog<Scripts.UnityUI.Dialogs.RateMe.RateMeDialog>(dialog => rateMe = dialog));
+            rateMe.OnRateStarClicked(5);
+            rateMe.OnRateButtonClicked();
+
+            // The rated state went to the server: it comes back with the next location.
+            RateMeState sent = null;
+            Action<RateMeState> taken = state => sent = state;
+            Scripts.ServerInteraction.Commands.RateMeCommands.OnStateInit += taken;
+            back = false;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 30f);
+            Scripts.ServerInteraction.Commands.RateMeCommands.OnStateInit -= taken;
+            Assert.True(sent.WasRated);
+            Assert.Equal(5, sent.Rating);
+            Assert.False(gui.HasDialog<Scripts.UnityUI.Dialogs.RateMe.RateMeDialog>());
+        }
+
+        [Fact]
+        public void PlannedServerStopIsAnnouncedAfterTheLocationWithTheTimeLeft()
+        {
+            IGuiManager gui = Gui();
+            StartServer();
+            _server.PlanStop((int) DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 3600);
+            ReloadOnOwnServer();
+            _server.PlanStop(0);
+
+            Assert.True(gui.HasDialog<ServerPlannedStopDialog>());
+            int left = Main.Instance.Session.ServerStop.GetPlannedStopServerLeftSeconds();
+            Assert.InRange(left, 3500, 3600);
+            Assert.False(Main.Instance.Session.ServerStop.CanWatchVideo() ^ left > DataHelper.StopServer.GetBattleStopTimeInterval());
+            gui.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void CaptchaAskedAfterABattleIsPassedWithTheRightAnswer()
+        {
+            IGuiManager gui = Gui();
+            ReloadOnOwnServer();
+            _server.RequireCaptcha(Main.Instance.Session.Owner.Id);
+            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
+            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
+            {
+                PlayerLoop.RunFrames(1);
+            }
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+
+            // After the battle the location's captcha state brings the quiz; its answers are equipment tiers.
+            CaptchaDialog captcha = null;
+            Assert.True(gui.TryPerformActionOnActiveDialog<CaptchaDialog>(dialog => captcha = dialog));
+            CaptchaSlot slot = Assert.Single(captcha.GetComponentsInChildren<CaptchaSlot>(true));
+            slot.Checked = true;
+            captcha.ConfirmClick();
+            PlayerLoop.Run(() => captcha == null || Time.realtimeSinceStartup > deadline + 10f);
+            Assert.False(gui.HasDialog<CaptchaDialog>());
+            Assert.True(Main.Instance.Session.Captcha.CheckForBattleDebuff());
+        }
+
+        [Fact]
+        public void ServerMovingItsPlayersMakesTheClientSaveTheNewUrlAndStartThere()
+        {
+            Assert.True(StartGame());
+            ReloadOnOwnServer();
+            var other = new global::Server.GameServer(FreePort(), File.ReadAllBytes(Path.Combine(Root(), "data", "settings.bin")));
+            other.Start();
+            _server.MovePlayersTo(other.Url);
+
+            bool loaded = false;
+            Action onLoaded = () => loaded = true;
+            Main.Instance.SceneController.OnGameInitComplete += onLoaded;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => loaded || Time.realtimeSinceStartup > deadline);
+            Main.Instance.SceneController.OnGameInitComplete -= onLoaded;
+            _server.MovePlayersTo(null);
+
+            Assert.True(loaded);
+            Assert.Equal(other.Url, GameSettings.GameUrls.ServerUrl);
+            Assert.Equal(other.Url, SharedData.Common.LoadString(GameUrls.LastServerUrlKey, string.Empty));
+            ReloadOnOwnServer();
+            other.Stop();
         }
 
         private static IGuiManager Gui()
@@ -228,6 +363,22 @@ namespace Sh.Tests
 
         // ---- start on the stand-ins ----
 
+        /// <summary>
+        /// Points the game at this class's server (another class may have started it on its own)
+        /// and starts it again there.
+        /// </summary>
+        private static void ReloadOnOwnServer()
+        {
+            bool loaded = false;
+            Action onLoaded = () => loaded = true;
+            GameSettings.GameUrls.ChangeNode(new List<string> { StartServer() });
+            Main.Instance.SceneController.OnGameInitComplete += onLoaded;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => loaded || Time.realtimeSinceStartup > deadline);
+            Main.Instance.SceneController.OnGameInitComplete -= onLoaded;
+        }
+
         private static bool StartGame()
         {
             if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
@@ -258,20 +409,32 @@ namespace Sh.Tests
         {
             if (_server == null)
             {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                int port = ((IPEndPoint) listener.LocalEndpoint).Port;
-                listener.Stop();
-
-                DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
-                while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
-                {
-                    directory = directory.Parent;
-                }
-                _server = new global::Server.GameServer(port, File.ReadAllBytes(Path.Combine(directory.FullName, "data", "settings.bin")));
+                _server = new global::Server.GameServer(FreePort(), File.ReadAllBytes(Path.Combine(Root(), "data", "settings.bin")));
                 _server.Start();
             }
             return _server.Url;
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// The project's folder (the data folder is in it).
+        /// </summary>
+        private static string Root()
+        {
+            DirectoryInfo directory = new DirectoryInfo(AppContext.BaseDirectory);
+            while (directory != null && !File.Exists(Path.Combine(directory.FullName, "Sh.csproj")))
+            {
+                directory = directory.Parent;
+            }
+            return directory.FullName;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Sh
 
 		public Settings.Achievement Achievement { get; private set; }
 
-		public AchievementEntry Entry { get; private set; }
+		public AchievementEntry Entry { get; internal set; }
 
 		public bool IsOurAchievement { get; private set; }
 

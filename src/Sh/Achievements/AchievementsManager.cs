@@ -54,15 +54,15 @@ namespace Sh
 				return;
 			}
 
-			var data = new AchievementData(achievement, entry, true);
-			int index = _achievements.FindIndex(x => x.Id == entry.Id);
-			if (index >= 0)
+			// An achievement already listed is updated in place: the dialog's list and panels hold it.
+			var data = _achievements.FirstOrDefault(x => x.Id == entry.Id);
+			if (data != null)
 			{
-				_achievements[index] = data;
+				data.Entry = entry;
 			}
 			else
 			{
-				_achievements.Add(data);
+				_achievements.Add(new AchievementData(achievement, entry, true));
 			}
 		}
 

@@ -78,6 +78,7 @@ namespace Sh.BattleMap
             // Invasions are cached here; the availability and price methods that use them need
             // Init to have run first.
             _invasions = Game.Instance.Location.Invasions;
+            _invasions.Init(response.InvasionPointsList);
             PvE.Init(response.PvePointsList,response.CompletedPveIdsList, response.BossRewardsList);
             PvP.Init(response.PvpPointsList);
             FestivalZones.Init(response.FestivalPointsList);

@@ -72,6 +72,7 @@ namespace Sh.LocationState {
 			if (!ComplexChecker.CheckAndShowDialog(checker, StartBuildRoom)) return;
 			RoomBase room = Game.Instance.Location.Rooms.PurchaseNewRoom(RoomProto, GetSelectorPosition(_currentSelector),
 				_shopGood);
+			Game.Instance.Location.OurResources.DeltaResources(_shopGood.GetPrice().Invert());
 			_shopGood.GetShop().PurchaseCompleted(_shopGood);
 			// During a tutorial the new room is not selected, so the tutorial keeps control of the
 			// flow.

@@ -90,7 +90,7 @@ namespace Sh.Rooms
 
         /// <summary>
         /// Places a new room under construction and tells the server. The price is charged by the
-        /// shop, not here. A position inside a room it can stack with builds beside that room.
+        /// caller, not here. A position inside a room it can stack with builds beside that room.
         /// </summary>
         public RoomBase PurchaseNewRoom(Settings.Room proto, Vector3 position, RoomGoodEntity shopGood)
         {

@@ -103,7 +103,8 @@ namespace Sh.ServerInteraction {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static class Types {
       public enum Type {
-        PLAYER_AUTHOR = 0,
+        // A player's message: the client builds its author for CHARACTER and tests it as PLAYER_AUTHOR.
+        PLAYER_AUTHOR = 1,
         CHARACTER = 1,
         SERVER = 2,
       }

@@ -31,7 +31,8 @@ namespace Sh.ServerInteraction
         }
 
         /// <summary>
-        /// The mother's pregnancy ends and the child joins the location's units.
+        /// The mother's pregnancy ends, her breeding cooldown of the throne's grade starts, and the
+        /// child joins the location's units.
         /// </summary>
         public static void ProcessNewBorn(BaseResponse response)
         {
@@ -40,6 +41,8 @@ namespace Sh.ServerInteraction
             if (mother != null && mother.GetPregnancy() != null)
             {
                 Object.Destroy(mother.GetPregnancy());
+                mother.PregnancyCooldown = new UnitEntry.Types.PregnancyCooldown(GameTime.ServerTime,
+                    DataHelper.Breeding.GetBreedingCooldown(Game.Instance.Location.Rooms.GetThroneRoomGrade()));
             }
 
             if (Game.LocationExists() && newBorn.Child != null)

@@ -541,6 +541,7 @@ namespace Sh.ServerInteraction {
     private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.TravelMapResponse.Types.PointWithBossReward> bossRewards_;
     private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.TravelMapResponse.Types.PvpPoint> pvpPoints_;
     private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.FestivalPoint> festivalPoints_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.PointState> invasionPoints_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PointState>();
 
     private TravelMapResponse() { }
 
@@ -591,6 +592,11 @@ namespace Sh.ServerInteraction {
           case 42:
           {
             festivalPoints_ = input.ReadMessageArray<global::Sh.ServerInteraction.FestivalPoint>(tag, global::Sh.ServerInteraction.FestivalPoint.DefaultInstance, extensionRegistry);
+            break;
+          }
+          case 50:
+          {
+            invasionPoints_ = input.ReadMessageArray<global::Sh.ServerInteraction.PointState>(tag, global::Sh.ServerInteraction.PointState.DefaultInstance, extensionRegistry);
             break;
           }
         }
@@ -683,6 +689,9 @@ namespace Sh.ServerInteraction {
     }
     public global::Sh.ServerInteraction.FestivalPoint GetFestivalPoints(int index) {
       return festivalPoints_[index];
+    }
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.PointState> InvasionPointsList {
+      get { return invasionPoints_; }
     }
 
     public override void WriteTo(pb::ICodedOutputStream output) {

@@ -6,7 +6,8 @@ using UnityEngine.UI;
 namespace Sh.UnityUI
 {
 	/// <summary>
-	/// A clan's name beside its emblem; a null emblem shows the empty one (a player without clan).
+	/// A clan's name beside its emblem; a null or absent (default) emblem shows the empty one (a
+	/// player without clan).
 	/// </summary>
 	public class ClanNameWithEmblem : MonoBehaviour
 	{
@@ -16,7 +17,7 @@ namespace Sh.UnityUI
 		public void Init(string clanName, ClanInfo.Types.ClanEmblem emblem)
 		{
 			_name.text = clanName;
-			if (emblem == null)
+			if (emblem == null || emblem == ClanInfo.Types.ClanEmblem.DefaultInstance)
 			{
 				_emblem.InitEmpty();
 			}

@@ -1,0 +1,75 @@
+// Stand-in for the game's server (not the real product): the plain travel zones of the battle map —
+// their settings section and the state of their points in the travel map the client is sent.
+using System.Collections.Generic;
+
+namespace Server
+{
+    public partial class GameServer
+    {
+        // Settings section (field number of the package): DataHelperTravelMap reads tag 154.
+        private const int TravelZonesSection = 19;
+        public const int TravelZoneId = 1;
+        public const int TravelPointsCount = 4;
+        public const int TravelPointFoodPrice = 10;
+        public const int TravelPointRewardGold = 50;
+        // Sh.Settings.TravelZone.Types.ZoneType / TravelPoint.Types.Type / TravelPoint.Types.Background
+        private const int ZoneTypeDefault = 1;
+        private const int PointTypePve = 1;
+        private const int BackgroundForest = 1;
+        // Reward.Types.Type RESOURCES and its ResourcesReward extension; ResourceType GOLD
+        private const int TravelRewardResources = 1;
+        private const int TravelResourcesRewardField = 100;
+        private const int TravelRewardGold = 3;
+
+        /// <summary>
+        /// Sh.Settings.TravelZone: id 1, title 2, travel points 5, type 6. Each TravelPoint: id 1, food
+        /// price 4, title 6, type 8, position 9..11, battle background 12, complete required 15; one
+        /// zone of PvE points in a row, all open (no restrictions).
+        /// </summary>
+        public static void WriteTravelZoneSettings(WireWriter package)
+        {
+            WireWriter zone = new WireWriter().Int(1, TravelZoneId).String(2, "LID.TravelZone." + TravelZoneId);
+            for (int point = 1; point <= TravelPointsCount; point++)
+            {
+                zone.Message(5, new WireWriter()
+                        .Int(1, point)
+                        .Int(4, TravelPointFoodPrice)
+                        .String(6, "LID.TravelPoint." + point)
+                        .Int(8, PointTypePve)
+                        .Float(9, 10f * point)
+                        .Float(10, 0f)
+                        .Float(11, 5f * point)
+                        .Int(12, BackgroundForest)
+                        .Bool(15, true));
+            }
+            package.Message(TravelZonesSection, zone.Int(6, ZoneTypeDefault));
+        }
+
+        /// <summary>
+        /// The plain zone's points in the travel map (TravelMapResponse field 1, PointState: point id 1,
+        /// rewards 2, mobs 3): each guarded by one fighter and giving gold; none passed yet (field 2).
+        /// </summary>
+        private static void AddPvePoints(WireWriter travelMap)
+        {
+            for (int point = 1; point <= TravelPointsCount; point++)
+            {
+                travelMap.Message(1, new WireWriter()
+                        .Int(1, point)
+                        .Message(2, new WireWriter()
+                                .Int(1, TravelRewardResources)
+                                .Message(TravelResourcesRewardField, new WireWriter()
+                                        .Message(1, new WireWriter().Int(1, TravelRewardGold).Int(2, TravelPointRewardGold))))
+                        .Message(3, BattleObject(1, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray()))));
+            }
+        }
+
+        /// <summary>
+        /// The travel map the client takes after its location (CURRENT_LOCATION_DATA), as the answer
+        /// to GET_TRAVEL_MAP gives it.
+        /// </summary>
+        private WireWriter TravelMapAfterLocation(Player player)
+        {
+            return AnswerInvasions(player, RequestGetTravelMap, 0, null)[0];
+        }
+    }
+}
