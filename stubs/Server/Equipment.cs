@@ -33,9 +33,9 @@ namespace Server
         private const int AbilityParameterEntryField = 103;
 
         /// <summary>
-        /// Sh.Settings.Equipment of the default items: id 1, type 2, tier tag 4; and the tiers that
-        /// carry the tags (Sh.Settings.EquipmentTier: id 1, name 4, icon 5, weapon role 8, unit skin
-        /// 12, tags 13); the breeding's times.
+        /// Sh.Settings.Equipment of the default items: id 1, type 2, tier tag 4, the weapon's
+        /// parameters 18; and the tiers that carry the tags (Sh.Settings.EquipmentTier: id 1, name 4,
+        /// icon 5, weapon role 8, unit skin 12, tags 13); the breeding's times.
         /// </summary>
         public static void WriteUnitSettings(WireWriter package)
         {
@@ -63,7 +63,8 @@ namespace Server
             package.Message(DefaultEquipmentSection, new WireWriter()
                     .Int(1, DefaultWeaponId)
                     .Int(2, DefaultWeaponEquipmentType)
-                    .String(4, DefaultWeaponTierTag));
+                    .String(4, DefaultWeaponTierTag)
+                    .Message(18, new WireWriter().Message(1, AttackParameter())));
             // Sh.Settings.BreedingSettings: a pair stands 1, talks 2 and breeds 3 seconds (half an
             // hour) before the pregnancy; a mother's cooldown after a birth by the throne's level 4
             // (level 1, seconds 2).
@@ -100,9 +101,19 @@ namespace Server
             return new WireWriter()
                     .Int(1, equipmentId)
                     .Int(2, tierId)
-                    .Message(4, new WireWriter()
-                            .Int(1, AbilityParameter)
-                            .Message(AbilityParameterEntryField, new WireWriter().Message(1, AbilityEntry(FighterAttackAbilityId))));
+                    .Message(4, AttackParameter());
+        }
+
+        /// <summary>
+        /// A weapon's one parameter (type 1): the attack ability (the client rebuilds a unit's
+        /// default items from the settings' equipment, so the default weapon's parameters 18,
+        /// base 1, carry it too).
+        /// </summary>
+        private static WireWriter AttackParameter()
+        {
+            return new WireWriter()
+                    .Int(1, AbilityParameter)
+                    .Message(AbilityParameterEntryField, new WireWriter().Message(1, AbilityEntry(FighterAttackAbilityId)));
         }
     }
 }

@@ -402,7 +402,8 @@ namespace Server
             /// <summary>
             /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
             /// (1 male, 2 female), a child's state 4 (start 1, duration 2), accepted 5, working room 6,
-            /// name 7, current stats 9, last heal time 13, pregnancy cooldown 17 (start 1, duration 2).
+            /// name 7, current stats 9, default items 11 (the default weapon), last heal time 13, potential
+            /// 15 (the settings' first, which the info dialog shows), pregnancy cooldown 17 (start 1, duration 2).
             /// </summary>
             public WireWriter ToEntry()
             {
@@ -426,10 +427,12 @@ namespace Server
                 {
                     entry.Message(9, new WireWriter().Int(1, stat.Key).Float(2, stat.Key == HealthStat && Health != null ? Health.Value : stat.Value));
                 }
+                entry.Message(11, DefaultWeapon());
                 if (Health != null)
                 {
                     entry.Int(13, HealTime);
                 }
+                entry.Int(15, 1);
                 if (CooldownStart != null)
                 {
                     entry.Message(17, new WireWriter().Int(1, CooldownStart.Value).Int(2, CooldownDuration));

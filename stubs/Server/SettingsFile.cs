@@ -58,6 +58,9 @@ namespace Server
         private const int Food = 2;
         private const int Gold = 3;
         private const int Diamond = 4;
+        private const int TourneyTicket = 9;
+        private const int TourneyBadge = 10;
+        private const int CrusadeCoin = 23;
 
         private static readonly List<RoomSettings> Rooms = CreateRooms();
 
@@ -249,7 +252,9 @@ namespace Server
             {
                 rooms.Add(new RoomSettings(ThroneRoomId, RoomThrone, grade, "Throne", 0)
                 {
-                    Article = new WireWriter().Message(1, Resources(Food, 2000 * grade, Gold, 2000 * grade)),
+                    // The throne keeps what no storage takes: the events' currencies too.
+                    Article = new WireWriter().Message(1, Resources(Food, 2000 * grade, Gold, 2000 * grade,
+                            TourneyTicket, 1000, TourneyBadge, 100000, CrusadeCoin, 100000)),
                     ArticleField = ThroneRoomArticleField
                 });
             }

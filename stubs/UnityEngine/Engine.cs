@@ -437,6 +437,10 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() { return new Scene { sceneName = active }; }
         internal static Scene SceneOf(GameObject root) { return new Scene { sceneName = root.sceneName }; }
         public static Scene GetSceneByName(string name) { return loaded.Contains(name) ? new Scene { sceneName = name } : new Scene(); }
+        public static int sceneCount { get { return loaded.Count; } }
+        public static Scene GetSceneAt(int index) { return new Scene { sceneName = loaded[index] }; }
+        /// <summary>Only a root object moves; its children go with it.</summary>
+        public static void MoveGameObjectToScene(GameObject go, Scene scene) { if (go.transform.parent == null) go.sceneName = scene.name; }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {

@@ -390,7 +390,8 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == parentT || destroyed) return;
+            // As the engine: a transform can't go under itself or its own children (no cycles).
+            if (p == parentT || destroyed || (p != null && p.IsChildOf(this))) return;
             bool wasActive = go.activeInHierarchy;
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
             if (parentT != null) { go.sceneName = root.gameObject.sceneName; parentT.children.Remove(this); }

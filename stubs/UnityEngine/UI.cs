@@ -599,8 +599,8 @@ namespace UnityEngine.UI
         [SerializeField] RectTransform m_Content;
         [SerializeField] RectTransform m_Viewport;
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-        // A blank scroll view (placeholder content) is its own viewport, as the viewport a scroll view is made with.
+        // A blank scroll view (placeholder content) is its own content and viewport, as the viewport a scroll view is made with.
+        public RectTransform content { get { return m_Content ?? (gameObject.isPlaceholder ? transform as RectTransform : null); } set { m_Content = value; } }
         public RectTransform viewport { get { return m_Viewport ?? (gameObject.isPlaceholder ? transform as RectTransform : null); } set { m_Viewport = value; } }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;

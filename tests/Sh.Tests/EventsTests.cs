@@ -70,8 +70,15 @@ namespace Sh.Tests
                 float deadline = Time.realtimeSinceStartup + 10f;
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
                 var noTourney = Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+                // The dialog's pages read the tourney currencies: none may throw (the game reloads).
+                var exceptionLogged = false;
+                UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
+                UnityEngine.Application.logMessageReceived += onLog;
                 noTourney.GetUiHelper().TryOpenUi();
+                PlayerLoop.RunFrames(10);
+                UnityEngine.Application.logMessageReceived -= onLog;
                 Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Tourney.TourneyDialog>());
+                Assert.False(exceptionLogged);
                 Main.Instance.GuiManager.CloseActiveDialogs();
 
                 // No tickets: joining for tickets opens their purchase instead.
@@ -124,6 +131,48 @@ namespace Sh.Tests
                 // Its phases over, the tourney ends and the player may join a new one.
                 global::Server.GameServer.TourneyPhaseSeconds = 1;
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 30f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+            }
+            finally
+            {
+                global::Server.GameServer.TourneyMinLevel = 5;
+                global::Server.GameServer.TourneyWaitSeconds = 600;
+                global::Server.GameServer.TourneyPhaseSeconds = 3600;
+            }
+        }
+
+        [Fact]
+        public void TourneyBattleAgainstARivalIsFoughtToTheEndScreenWithoutAnException()
+        {
+            Assert.True(StartGame());
+            global::Server.GameServer.TourneyMinLevel = 1;
+            global::Server.GameServer.TourneyWaitSeconds = 0;
+            try
+            {
+                TourneyManager tourney = Main.Instance.Session.TourneyManager;
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                float deadline = Time.realtimeSinceStartup + 10f;
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive || Time.realtimeSinceStartup > deadline + 20f);
+
+                // The arena's scoreboard finds the battlefield in the battle scene; no exception reaches the log (the game would reload).
+                var exceptionLogged = false;
+                UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
+                UnityEngine.Application.logMessageReceived += onLog;
+                Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState()).Attack(global::Server.GameServer.TourneyRivalFirstId);
+                for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                    PlayerLoop.RunFrames(1);
+                UnityEngine.Application.logMessageReceived -= onLog;
+                Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
+                Assert.False(exceptionLogged);
+
+                bool back = false;
+                Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+                UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+                PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 60f);
+                global::Server.GameServer.TourneyPhaseSeconds = 1;
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 70f);
                 Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
             }
             finally

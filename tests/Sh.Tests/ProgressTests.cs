@@ -299,8 +299,9 @@ namespace Sh.Tests
             AchievementEntry claimed = achievements.GetAchievement(1).Entry;
             Assert.Equal(diamonds + 20, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
             Assert.True(crown.IsCompleted());
-            // The server's entry comes back with the level's reward taken.
-            Assert.True(RunUntil(() => !ReferenceEquals(achievements.GetAchievement(1).Entry, claimed)));
+            // The server's entry comes back with the level's reward taken (in the whole run it has
+            // been seen to take over ten seconds).
+            Assert.True(RunUntil(() => !ReferenceEquals(achievements.GetAchievement(1).Entry, claimed), 40f));
             Assert.Equal(1, achievements.GetAchievement(1).Entry.RewardedLevel);
             Assert.False(achievements.GetAchievement(1).CanClaimReward());
             Main.Instance.GuiManager.CloseActiveDialogs();
@@ -404,9 +405,9 @@ namespace Sh.Tests
 
         // ---- helpers ----
 
-        private static bool RunUntil(Func<bool> done)
+        private static bool RunUntil(Func<bool> done, float seconds = 10f)
         {
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + seconds;
             PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
             return done();
         }

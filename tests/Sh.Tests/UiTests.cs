@@ -223,6 +223,29 @@ namespace Sh.Tests
             other.Stop();
         }
 
+        [Fact]
+        public void ATapOnAUnitOpensItsInfoWithItsName()
+        {
+            IGuiManager gui = Gui();
+            Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild());
+            bool exceptionLogged = false;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.logMessageReceived += onLog;
+            Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(unit.transform.position);
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+            PlayerLoop.RunFrames(1);
+            Application.logMessageReceived -= onLog;
+
+            UnitInfoDialog info = null;
+            Assert.True(gui.TryPerformActionOnActiveDialog<UnitInfoDialog>(dialog => info = dialog));
+            Assert.False(exceptionLogged);
+            // The tapped unit (or one standing with it) by its name; its power reckoned from its weapon.
+            Assert.Contains(info.Unit, Game.Instance.Location.Units);
+            Assert.Equal(info.Unit.UnitName, info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName").text);
+            Assert.Equal(Sh.Units.Power.PowerHelper.FromUnit(info.Unit, false).ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_powerValue").text);
+            gui.CloseActiveDialogs();
+        }
+
         private static IGuiManager Gui()
         {
             Assert.True(StartGame());

@@ -33,6 +33,8 @@ namespace Sh.Loading.Tasks
             var prefabName = _bundle.GetAllAssetNames().FirstOrDefault(name => name.EndsWith(".prefab")) ?? _bundlePath;
             var prefab = _bundle.LoadAsset<GameObject>(prefabName);
             LoadedObject = UnityEngine.Object.Instantiate(prefab);
+            // The copy goes into the scene loaded last (the battle scene), which looks for it among its roots.
+            UnityEngine.SceneManagement.SceneManager.MoveGameObjectToScene(LoadedObject, UnityEngine.SceneManagement.SceneManager.GetSceneAt(UnityEngine.SceneManagement.SceneManager.sceneCount - 1));
         }
 
         protected override void OnAbort()
