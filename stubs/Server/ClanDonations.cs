@@ -57,7 +57,7 @@ namespace Server
                     WireMessage donate = request.GetMessage(DonateRequestField);
                     return Donate(player, number, (int) donate.GetInt(1), (int) donate.GetInt(2));
                 default:
-                    return null;
+                    return AnswerClanGifts(player, type, number, request);
             }
         }
 

@@ -1,8 +1,9 @@
 // Stand-in for the game's server (not the real product): the clan wars. The client has no request
-// that starts a search for a war, so here every clan is matched at once: from its founding it is in
-// a war whose members place their squads on a small map and write in the war's chat; when the
-// squads' time is over the war is fought out and goes to the clan's history, its reward to be
-// handed out, and the next begins.
+// that starts a search for a war, so here every clan is matched at once with a rival clan of the
+// server's: from its founding it is in a war whose members place their squads on a small map and
+// write in the war's chat; when the squads' time is over the squads fight the rival's for the
+// points, then the war is fought out and goes to the clan's history, its reward to be handed out,
+// and the next begins.
 using System.Collections.Generic;
 
 namespace Server
@@ -31,19 +32,27 @@ namespace Server
         private const int ClanWarSuccess = 1;
         private const int ClanWarNoClan = 2;
         private const int ClanWarConcurrentChanges = 9;
-        // ShortClanWarState.Types.ActiveClanWarState: the squads are being placed
+        private const int ClanWarManagementFinished = 11;
+        // ShortClanWarState.Types.ActiveClanWarState: the squads are being placed, the squads fight
         private const int ClanWarStateManagement = 2;
+        private const int ClanWarStateFighting = 4;
         // Wars' ids start past this
         private const long ClanWarIds = 1000;
-        // ClanWarActivityType: a squad taking part
+        // ClanWarActivityType: a squad taking part, a point won
         private const int ActivityParticipate = 0;
+        private const int ActivityWinPoint = 2;
+        // The rival clans' ids start past this; each holds every point with one squad of this many units.
+        private const int RivalClanIds = 900000;
+        private const int RivalSquadUnits = 1;
         // The war map's points: name, icon, activity resource, squad slots
         private static readonly string[] ClanWarPointNames = { "Fort", "Mill", "Bridge" };
         private const int ClanWarPointActivity = 30;
         private const int ClanWarPointSlots = 3;
 
-        // How long the squads are placed before a war is fought out (a day; a test may shorten it).
-        public static int ClanWarManagementSeconds = 24 * 3600;
+        // How long the squads are placed before they fight (a day), and how long the battles last
+        // (the settings' BattlesDuration); a test's own call ends a phase at once (EndClanWarPhase).
+        private const int ClanWarManagementSeconds = 24 * 3600;
+        private const int ClanWarFightingSeconds = 2 * 3600;
 
         private readonly Dictionary<int, ClanWar> _clanWars = new Dictionary<int, ClanWar>();
         private readonly Dictionary<long, ClanWar> _clanWarsById = new Dictionary<long, ClanWar>();
@@ -51,26 +60,50 @@ namespace Server
 
         /// <summary>
         /// The clan's war now running: the first starts with the clan; once its squads' time is
-        /// over it is fought out at once (each placed squad scores its point's activity) and goes
-        /// to the clan's history, and the next war starts.
+        /// over they fight, and once the battles' time is over it is fought out and goes to the
+        /// clan's history, and the next war starts.
         /// </summary>
         private ClanWar GetClanWar(Clan clan)
         {
             ClanWar war;
-            if (_clanWars.TryGetValue(clan.Id, out war) && Now() < war.FinishTime)
+            if (_clanWars.TryGetValue(clan.Id, out war) && Now() < war.FightEnd)
             {
                 return war;
             }
             if (war != null)
             {
-                war.Score = war.Squads.Count * ClanWarPointActivity;
+                war.Score = ClanWarScore(war, clan.Id);
                 war.Finished = true;
                 clan.WarHistory.Add(war);
             }
             war = new ClanWar { Id = ++_lastClanWarId, Clan = clan, StartTime = Now(), FinishTime = Now() + ClanWarManagementSeconds };
+            war.FightEnd = war.FinishTime + ClanWarFightingSeconds;
+            war.Rival = new Clan(RivalClanIds + clan.Id, new WireWriter().String(2, "Rivals of " + clan.Name).Int(4, 1)
+                    .Message(5, new WireWriter().Int(1, 1).Int(2, 1).Int(3, 2).Int(4, 1)).Int(9, GlobalLocale).ToArray(), "Rivals of " + clan.Name);
             _clanWars[clan.Id] = war;
             _clanWarsById[war.Id] = war;
             return war;
+        }
+
+        /// <summary>
+        /// Test-only call: the clan's war goes on to its next phase now, from the squads' time to
+        /// the battles or from the battles to fought out.
+        /// </summary>
+        public void EndClanWarPhase(int clanId)
+        {
+            lock (_lock)
+            {
+                ClanWar war = GetClanWar(_clans[clanId]);
+                if (Now() < war.FinishTime)
+                {
+                    war.FinishTime = Now();
+                    war.FightEnd = Now() + ClanWarFightingSeconds;
+                }
+                else
+                {
+                    war.FightEnd = Now();
+                }
+            }
         }
 
         private ClanWar FindClanWar(long clanWarId, out Clan clan)
@@ -102,7 +135,8 @@ namespace Server
                     ClanWar war = clan.WarHistory[i];
                     history.Message(1, new WireWriter()
                             .Int(1, war.Id)
-                            .Message(2, new WireWriter().Bytes(1, clan.Info()).Int(2, 1))
+                            .Message(2, new WireWriter().Bytes(1, clan.Info()).Int(2, ClanWarPlace(war, clan.Id)))
+                            .Message(2, new WireWriter().Bytes(1, war.Rival.Info()).Int(2, ClanWarPlace(war, war.Rival.Id)))
                             .Int(3, war.FinishTime)
                             .Int(4, war.Score)
                             .Int(5, war.Score));
@@ -122,17 +156,20 @@ namespace Server
                 return new WireWriter().Int(1, ClanWarStateNo);
             }
             ClanWar war = GetClanWar(clan);
+            bool fighting = Now() >= war.FinishTime;
             return new WireWriter()
-                    .Int(1, ClanWarStateManagement)
-                    .Int(2, war.FinishTime)
+                    .Int(1, fighting ? ClanWarStateFighting : ClanWarStateManagement)
+                    .Int(2, fighting ? war.FightEnd : war.FinishTime)
                     .Int(3, war.Id)
                     .Bool(4, war.Squads.ContainsKey(player.GameId));
         }
 
         /// <summary>
         /// The war's map (ClanWarStateResponse: result 1, state 2, version 3): its id 1, points 2
-        /// (id 1, name 2, icon 3, activity 4, slots 5, battles over 8), clans 3, the management phase's state 4 (participants 1, squads 2) and, once fought
-        /// out, its result 6; a war nobody knows is NO_GROUP.
+        /// (id 1, name 2, icon 3, activity 4, slots 5, battle state 8: winner 1, over 2), clans 3,
+        /// the management phase's state 4 (participants 1, squads 2), the battles' state 5 (squads
+        /// 1, battles 2, clans in the points 3) and, once fought out, its result 6; a war nobody
+        /// knows is NO_GROUP.
         /// </summary>
         private WireWriter ClanWarState(Player player, int number, long clanWarId)
         {
@@ -151,31 +188,41 @@ namespace Server
                         .String(3, "clanWarPoint" + ClanWarPointNames[point - 1])
                         .Int(4, ClanWarPointActivity)
                         .Int(5, ClanWarPointSlots)
-                        .Message(8, new WireWriter().Bool(2, war.Finished)));
+                        .Message(8, PointBattleState(war, point)));
             }
-            state.Bytes(3, clan.Info());
-            WireWriter editorState = new WireWriter();
-            foreach (Player member in clan.Members)
+            state.Bytes(3, clan.Info()).Bytes(3, war.Rival.Info());
+            if (Now() < war.FinishTime)
             {
-                editorState.Message(1, Character(member, ClanMember(clan, member)));
+                WireWriter editorState = new WireWriter();
+                foreach (Player member in clan.Members)
+                {
+                    editorState.Message(1, Character(member, ClanMember(clan, member)));
+                }
+                foreach (KeyValuePair<int, int[]> squad in war.Squads)
+                {
+                    editorState.Message(2, ClanWarSquad(squad.Key, squad.Value));
+                }
+                state.Message(4, editorState);
             }
-            foreach (KeyValuePair<int, int[]> squad in war.Squads)
+            else
             {
-                editorState.Message(2, ClanWarSquad(squad.Key, squad.Value));
+                // BattleState: the squads 1, the battles 2, who is on each point 3.
+                WireWriter battleState = new WireWriter();
+                foreach (KeyValuePair<int, int[]> squad in war.Squads)
+                {
+                    battleState.Message(1, ClanWarSquad(squad.Key, squad.Value));
+                }
+                ClanWarPointBattles(war).ForEach(battle => battleState.Message(2, battle));
+                state.Message(5, battleState.Message(3, ClanSquadsInfo(war)));
             }
-            state.Message(4, editorState);
             if (war.Finished)
             {
-                // FinishedState: the result 2 (ClanScore: place 1, clan 2, activity scores 3 and
-                // resources 4: type 1, value 2), the player's squad's point 3.
-                WireWriter score = new WireWriter().Int(1, ActivityParticipate).Int(2, war.Score);
+                // FinishedState: the battles 1, the result 2, the player's squad's point 3.
+                WireWriter finishedState = new WireWriter();
+                ClanWarPointBattles(war).ForEach(battle => finishedState.Message(1, battle));
                 int[] place;
-                state.Message(6, new WireWriter()
-                        .Message(2, new WireWriter().Message(1, new WireWriter()
-                                .Int(1, 1)
-                                .Bytes(2, clan.Info())
-                                .Message(3, score)
-                                .Message(4, score)))
+                state.Message(6, finishedState
+                        .Message(2, ClanWarResult(war))
                         .Int(3, war.Squads.TryGetValue(player.GameId, out place) ? place[0] : -1));
             }
             return Header(ResponseClanWarState, number).Message(ClanWarStateResponseField, new WireWriter()
@@ -208,6 +255,10 @@ namespace Server
                 return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoClan));
             }
             ClanWar war = GetClanWar(clan);
+            if (Now() >= war.FinishTime)
+            {
+                return ClanWarChangesResponse(number, ClanWarManagementFinished, war, new int[0]);
+            }
             int point = (int) placeRequest.GetInt(2);
             int slot = (int) placeRequest.GetInt(3);
             bool taken = false;
@@ -220,7 +271,7 @@ namespace Server
                 return ClanWarChangesResponse(number, ClanWarConcurrentChanges, war, new int[0]);
             }
 
-            war.Squads[player.GameId] = new[] { point, slot };
+            war.Squads[player.GameId] = new[] { point, slot, placeRequest.GetInts(1).Count };
             war.Version++;
             return ClanWarChangesResponse(number, ClanWarSuccess, war, new[] { player.GameId });
         }
@@ -303,19 +354,147 @@ namespace Server
         }
 
         /// <summary>
-        /// ClanWarStateChangesResponse: result 1, changes 2 (the war 1, its changed squads 2), version 3.
+        /// ClanWarStateChangesResponse: result 1, changes 2 (the war 1, its changed squads 2 and,
+        /// once the squads fight, the battles 3, the points' battle states 5 (point 1, state 2) and
+        /// who is on each point 9; once fought out, the result 7), version 3.
         /// </summary>
-        private static WireWriter ClanWarChangesResponse(int number, int result, ClanWar war, IEnumerable<int> changedSquads)
+        private WireWriter ClanWarChangesResponse(int number, int result, ClanWar war, IEnumerable<int> changedSquads)
         {
             WireWriter changes = new WireWriter().Int(1, war.Id);
             foreach (int characterId in changedSquads)
             {
                 changes.Message(2, ClanWarSquad(characterId, war.Squads[characterId]));
             }
+            if (Now() >= war.FinishTime)
+            {
+                ClanWarPointBattles(war).ForEach(battle => changes.Message(3, battle));
+                for (int point = 1; point <= ClanWarPointNames.Length; point++)
+                {
+                    changes.Message(5, new WireWriter().Int(1, point).Message(2, PointBattleState(war, point)));
+                }
+                changes.Message(9, ClanSquadsInfo(war));
+            }
+            if (war.Finished)
+            {
+                changes.Message(7, ClanWarResult(war));
+            }
             return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter()
                     .Int(1, result)
                     .Message(2, changes)
                     .Int(3, war.Version));
+        }
+
+        /// <summary>
+        /// The side with more units on a point wins it: the rival holds each point with one small
+        /// squad, so a point is the clan's where its squads bring more.
+        /// </summary>
+        private static int PointWinner(ClanWar war, int point)
+        {
+            int units = 0;
+            foreach (int[] place in war.Squads.Values)
+            {
+                units += place[0] == point ? place[2] : 0;
+            }
+            return units > RivalSquadUnits ? war.Clan.Id : war.Rival.Id;
+        }
+
+        private static bool HasClanSquads(ClanWar war, int point)
+        {
+            foreach (int[] place in war.Squads.Values)
+            {
+                if (place[0] == point)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A point's battle state (winner 1, over 2): the winner is told once the war is fought out.
+        /// </summary>
+        private static WireWriter PointBattleState(ClanWar war, int point)
+        {
+            return war.Finished ? new WireWriter().Int(1, PointWinner(war, point)).Bool(2, true) : new WireWriter().Bool(2, false);
+        }
+
+        /// <summary>
+        /// ClanWarBattle (point 1, battles 2: the clans 1 and 2, the start 3): the clan's squads
+        /// fight the rival's on each point they stand on when the squads' time is over.
+        /// </summary>
+        private static List<WireWriter> ClanWarPointBattles(ClanWar war)
+        {
+            List<WireWriter> battles = new List<WireWriter>();
+            for (int point = 1; point <= ClanWarPointNames.Length; point++)
+            {
+                if (HasClanSquads(war, point))
+                {
+                    battles.Add(new WireWriter().Int(1, point).Message(2, new WireWriter()
+                            .Int(1, war.Clan.Id).Int(2, war.Rival.Id).Int(3, war.FinishTime)));
+                }
+            }
+            return battles;
+        }
+
+        /// <summary>
+        /// ClanSquadsInfo: the clans on each point 1 (point 1, clans 2) and each clan's squads 2
+        /// (clan 1, count 2).
+        /// </summary>
+        private static WireWriter ClanSquadsInfo(ClanWar war)
+        {
+            WireWriter info = new WireWriter();
+            for (int point = 1; point <= ClanWarPointNames.Length; point++)
+            {
+                WireWriter clans = new WireWriter().Int(1, point).Int(2, war.Rival.Id);
+                info.Message(1, HasClanSquads(war, point) ? clans.Int(2, war.Clan.Id) : clans);
+            }
+            return info.Message(2, new WireWriter().Int(1, war.Clan.Id).Int(2, war.Squads.Count))
+                    .Message(2, new WireWriter().Int(1, war.Rival.Id).Int(2, ClanWarPointNames.Length));
+        }
+
+        /// <summary>
+        /// A clan's score in a fought war: each of its squads scores its point's activity, and
+        /// each point it won scores it again.
+        /// </summary>
+        private static int ClanWarScore(ClanWar war, int clanId)
+        {
+            int score = clanId == war.Clan.Id ? war.Squads.Count * ClanWarPointActivity : ClanWarPointNames.Length * ClanWarPointActivity;
+            for (int point = 1; point <= ClanWarPointNames.Length; point++)
+            {
+                score += PointWinner(war, point) == clanId ? ClanWarPointActivity : 0;
+            }
+            return score;
+        }
+
+        private static int ClanWarPlace(ClanWar war, int clanId)
+        {
+            int other = clanId == war.Clan.Id ? war.Rival.Id : war.Clan.Id;
+            return ClanWarScore(war, clanId) > ClanWarScore(war, other) || (clanId == war.Clan.Id && ClanWarScore(war, clanId) == ClanWarScore(war, other)) ? 1 : 2;
+        }
+
+        /// <summary>
+        /// ClanWarScoresResult: each clan's score 1 (ClanScore: place 1, clan 2, ratings 3 and
+        /// resources 4: activity 1, value 2, point 3), the clan first.
+        /// </summary>
+        private static WireWriter ClanWarResult(ClanWar war)
+        {
+            WireWriter result = new WireWriter();
+            foreach (Clan clan in new[] { war.Clan, war.Rival })
+            {
+                WireWriter score = new WireWriter().Int(1, ClanWarPlace(war, clan.Id)).Bytes(2, clan.Info());
+                int squads = clan == war.Clan ? war.Squads.Count : ClanWarPointNames.Length;
+                score.Message(3, new WireWriter().Int(1, ActivityParticipate).Int(2, squads));
+                score.Message(4, new WireWriter().Int(1, ActivityParticipate).Int(2, squads * ClanWarPointActivity));
+                for (int point = 1; point <= ClanWarPointNames.Length; point++)
+                {
+                    if (PointWinner(war, point) == clan.Id)
+                    {
+                        score.Message(4, new WireWriter().Int(1, ActivityWinPoint).Int(2, ClanWarPointActivity).Int(3, point));
+                    }
+                }
+                result.Message(1, score);
+            }
+            return result;
         }
 
         /// <summary>
@@ -333,11 +512,15 @@ namespace Server
             // Who was given the war's reward (game id), 0 while nobody.
             public int RewardOwner;
             public Clan Clan;
+            // The server's clan the war is fought against.
+            public Clan Rival;
             public bool Finished;
             public int Score;
+            // The squads' time ends at FinishTime, the battles' at FightEnd.
             public int FinishTime;
+            public int FightEnd;
             public int Version = 1;
-            // The placed squads: member's game id -> point and slot.
+            // The placed squads: member's game id -> point, slot and units.
             public readonly Dictionary<int, int[]> Squads = new Dictionary<int, int[]>();
             public readonly List<byte[]> Chat = new List<byte[]>();
         }

@@ -74,6 +74,9 @@ namespace Server
         public const int TourneyRivals = 3;
         public const int TourneyRivalFirstId = 900001;
         public const int TourneyVictoryScore = 10;
+        // Notification.Types.NotificationType.TOURNEY_REWARDS and its extension field
+        private const int NotificationTourneyRewards = 23;
+        private const int TourneyRewardsNotificationField = 64;
 
         /// <summary>
         /// How long a joined tourney waits for its players before it starts (nobody else joins
@@ -99,6 +102,8 @@ namespace Server
         // Per player: the tourney joined (participation type, join time) and the next free tourney time.
         private readonly Dictionary<int, int[]> _tourneyEntries = new Dictionary<int, int[]>();
         private readonly Dictionary<int, int> _nextFreeTourneyTimes = new Dictionary<int, int>();
+        // Per player: the rewards notification of the tourney just finished, sent with the next state.
+        private readonly Dictionary<int, WireWriter> _tourneyRewardNotifications = new Dictionary<int, WireWriter>();
 
         /// <summary>
         /// The answers to a tourney, crusade or lottery request, or null when the request is none of
@@ -109,7 +114,16 @@ namespace Server
             switch (type)
             {
                 case RequestGetTourneyState:
-                    return new List<WireWriter> { TourneyState(player, number) };
+                {
+                    var answers = new List<WireWriter> { TourneyState(player, number) };
+                    WireWriter rewards;
+                    if (_tourneyRewardNotifications.TryGetValue(player.GameId, out rewards))
+                    {
+                        _tourneyRewardNotifications.Remove(player.GameId);
+                        answers.Add(Header(ResponseNotification, 0).Message(NotificationResponseField, rewards));
+                    }
+                    return answers;
+                }
                 case RequestStartTourney:
                     return new List<WireWriter> { StartTourney(player, number, request.GetMessage(StartTourneyRequestField)) };
                 case RequestLeaveTourney:
@@ -230,7 +244,8 @@ namespace Server
 
         /// <summary>
         /// Once the last phase is over the tourney ends: the winner (a player with any win, as the
-        /// rivals score none) gets the settings' first-place food, and may join a new one.
+        /// rivals score none) gets the settings' first-place food, and may join a new one; the
+        /// player's place and rewards are notified.
         /// </summary>
         private void FinishTourneyIfOver(Player player)
         {
@@ -240,10 +255,14 @@ namespace Server
             {
                 return;
             }
+            WireWriter rewards = new WireWriter().Int(1, TourneyRivals + 1);
             if (_tourneyBattles.TryGetValue(player.GameId, out battles) && battles.Count > 0)
             {
                 GetLocation(player).Add(TourneyFoodResource, TourneyFoodPrice * 5);
+                rewards = new WireWriter().Int(1, 1).Message(2, new LotteryPrize(0, 0, TourneyFoodResource, TourneyFoodPrice * 5).Reward());
             }
+            _tourneyRewardNotifications[player.GameId] = new WireWriter().Int(1, ++_lastNotificationId).Int(2, NotificationTourneyRewards)
+                    .Int(3, Now()).Message(TourneyRewardsNotificationField, rewards);
             _tourneyEntries.Remove(player.GameId);
             _tourneyBattles.Remove(player.GameId);
         }

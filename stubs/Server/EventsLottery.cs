@@ -134,6 +134,7 @@ namespace Server
         private WireWriter BuyFestivalGood(Player player, int number, WireMessage request)
         {
             int goodId = request != null ? (int) request.GetInt(2) : 0;
+            if (goodId == CommanderPathShopGoodId) return BuyCommanderPathShopGood(player, number);
             int food;
             GetLocation(player).Resources.TryGetValue(LotteryResource, out food);
             if (goodId != FestivalShopGoodId || food < FestivalShopGoodFood)
@@ -265,12 +266,14 @@ namespace Server
                             .Message(5, new WireWriter()
                                     .String(1, "LID.Festival.Shop.Category.Main")
                                     .Message(2, new WireWriter().Int(1, FestivalShopGoodId)))));
+            WriteCommanderPathFestivalShops(package);
             package.Message(FestivalGoodsSection, new WireWriter()
                     .Int(1, FestivalShopGoodId)
                     .Int(2, FestivalShopGoodRewardList)
                     .Message(3, new WireWriter().Message(1, new WireWriter().Int(1, LotteryResource).Int(2, FestivalShopGoodFood)))
                     .Int(4, FestivalShopGoodCategory)
                     .Message(FestivalRewardListGoodField, new WireWriter().Message(1, new LotteryPrize(0, 0, LotteryDiamond, FestivalShopGoodDiamonds).Reward())));
+            WriteCommanderPathFestivalGoods(package);
 
             WireWriter lottery = new WireWriter().Int(1, EventsLotteryId).Int(2, LotteryResource).String(3, "lottery");
             for (int grade = 1; grade <= 10; grade++)

@@ -177,6 +177,12 @@ namespace Server
                 }
                 tourney.Message(1, byGrade.Int(3, TourneyTicketPrice).Int(4, TourneyFoodPrice));
             }
+            // The news of a tourney's end (TourneySettings 6 to 10: super prize, winner, no reward,
+            // season, default; NewsMessage: title, text, image).
+            for (int field = 6; field <= 10; field++)
+            {
+                tourney.Message(field, new WireWriter().String(1, "LID.Tourney.News.Title").String(2, "LID.Tourney.News.Text").String(3, "tourney_news"));
+            }
             package.Message(TourneySection, tourney.Message(2, new WireWriter()).Message(3, new WireWriter()).Int(5, TourneyPhases));
             WriteInvasionSettings(package);
         }

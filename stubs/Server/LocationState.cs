@@ -31,6 +31,10 @@ namespace Server
         private const int RoomConstructedRequestField = 225;
         private const int ProcessObstacleRequestField = 215;
         private const int ApplyEditorChangesRequestField = 219;
+        private const int BuyWorkerRequestField = 727;
+        // The settings' worker prices: the sixth worker, the last, for 50 diamonds.
+        private const int MaxWorkers = 6;
+        private const int WorkerPriceDiamonds = 50;
         // Extensions of RoomEntry
         private const int TrainingRoomEntryField = 106;
         private const int SpellFactoryRoomEntryField = 105;
@@ -51,15 +55,15 @@ namespace Server
 
         /// <summary>
         /// Requests whose effect the client applies itself; the server only takes note:
-        /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, BUY_WORKER, ACCEPT_EQUIPMENT_SLOT,
-        /// RESOLVE_RANDOM_EVENT, the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
+        /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
+        /// the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
         /// INSTANT_UPGRADE_DEFENCE_TYPE), the spell upgrade room's (START/FORCE_SPELL_UPGRADE), BUY_SETTLER_STAR,
         /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
         /// </summary>
         private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
         {
             RequestSetUnitName, RequestCollectResources, 26, 45,
-            RequestBuyWorker, 80, 83, 91, 92, 93, 94, 105, 106, 154, 260, 322, 323
+            80, 91, 92, 93, 94, 105, 106, 154, 260, 322, 323
         };
 
         private readonly Dictionary<int, PlayerLocation> _locations = new Dictionary<int, PlayerLocation>();
@@ -112,7 +116,7 @@ namespace Server
         {
             PlayerLocation state = GetLocation(player);
             List<WireWriter> answer = AnswerBreeding(state, type, number, request) ?? AnswerUnits(state, type, number, request)
-                    ?? AnswerSpellFactory(state, type, number, request);
+                    ?? AnswerSpellFactory(state, type, number, request) ?? AnswerRandomEvents(state, type, number, request);
             if (answer != null)
             {
                 return answer;
@@ -125,7 +129,7 @@ namespace Server
                     // The room's shop good is paid in full (the stand-in's shop sells the living room).
                     int gold;
                     state.Resources.TryGetValue(LocationGold, out gold);
-                    int price = bought.RoomId == SettingsFile.LivingRoomId ? LivingRoomPriceGold : 0;
+                    int price = RoomPriceGold(bought.RoomId);
                     if (gold < price)
                     {
                         return Fail(number, "not enough resources");
@@ -183,6 +187,8 @@ namespace Server
                     }
                     if (cancelled.Build == BuildConstruct)
                     {
+                        // Half of the room's shop price comes back.
+                        state.Add(LocationGold, RoomPriceGold(cancelled.RoomId) / 2);
                         state.Rooms.Remove(cancelled);
                     }
                     else
@@ -208,6 +214,16 @@ namespace Server
                     }
                     state.Rooms.Clear();
                     state.Rooms.AddRange(layout);
+                    break;
+                case RequestBuyWorker:
+                    // BuyWorkerRequest: the workers the player has before the purchase 1.
+                    WireMessage buy = request.GetMessage(BuyWorkerRequestField);
+                    if (buy == null || (int) buy.GetInt(1) != player.WorkersCount || player.WorkersCount >= MaxWorkers)
+                    {
+                        return Fail(number, "no worker to buy");
+                    }
+                    state.Add(LocationDiamond, -WorkerPriceDiamonds);
+                    player.WorkersCount++;
                     break;
                 case RequestRemoveObstacle:
                     ObstacleState removing = FindObstacle(state, request.GetMessage(ProcessObstacleRequestField));
@@ -250,6 +266,11 @@ namespace Server
             }
 
             return new List<WireWriter> { Header(ResponseStatus, number) };
+        }
+
+        private static int RoomPriceGold(int roomId)
+        {
+            return roomId == SettingsFile.LivingRoomId ? LivingRoomPriceGold : 0;
         }
 
         private List<WireWriter> Fail(int number, string text)
@@ -298,6 +319,9 @@ namespace Server
             public int SpellStart;
             public readonly SortedDictionary<int, int> ReadySpells = new SortedDictionary<int, int>();
             public readonly SortedDictionary<int, int> SpellSlots = new SortedDictionary<int, int>();
+            // The random event (its id) and the rooms still under it.
+            public int EventId;
+            public readonly List<int> EventRooms = new List<int>();
 
             public static PlayerLocation CreateNew(int time)
             {
@@ -326,6 +350,10 @@ namespace Server
                 UnitState wounded = new UnitState { Id = 5, Sex = 1, Name = "Hal", RoomId = 3, Health = 40, HealTime = time };
                 wounded.Stats[HealthStat] = 100;
                 location.Units.Add(wounded);
+                // A man in the arsenal, where the player's first random event starts.
+                location.Units.Add(new UnitState { Id = 6, Sex = 1, Name = "Wyn", RoomId = 7 });
+                location.EventId = 1;
+                location.EventRooms.Add(7);
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;

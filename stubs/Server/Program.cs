@@ -156,6 +156,11 @@ namespace Server
                 return new WireWriter().Message(1, ClansTop(request.QueryString["locale"])).ToArray();
             }
 
+            if (request.HttpMethod == "GET" && path == PlayersTopPath)
+            {
+                return new WireWriter().Message(1, PlayersTop(request.QueryString["locale"])).ToArray();
+            }
+
             if (request.HttpMethod != "POST" || path != string.Empty)
             {
                 throw new InvalidDataException("no such resource: " + request.HttpMethod + " " + request.Url.AbsolutePath);
@@ -199,6 +204,7 @@ namespace Server
                     pack.Message(1, TravelMapAfterLocation(player));
                     pack.Message(1, RateMeStateAfterLocation(player));
                     AddScreensAfterLocation(player, pack);
+                    AddRandomEventAfterLocation(player, pack);
                     RefundsAfterLocation(player).ForEach(refund => pack.Message(1, refund));
                     byte[] location = LocationWithFestivals(player, number);
                     byte[] rest = pack.ToArray();
@@ -222,6 +228,7 @@ namespace Server
                             all.Message(1, answer);
                         }
                         AddNewSocialAnswers(player, all);
+                        AddTutorialAnswers(player, type, all);
                         return all.ToArray();
                     }
                     // A request this stand-in does not know yet is logged and answered EMPTY (which the
@@ -332,7 +339,7 @@ namespace Server
             public readonly int GameId;
             public readonly int RegistrationTime;
             public readonly string Name;
-            public readonly int WorkersCount = NewPlayerWorkers;
+            public int WorkersCount = NewPlayerWorkers;
             public readonly int Experience = 0;
             public string SessionId;
 

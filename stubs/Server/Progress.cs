@@ -10,6 +10,7 @@ namespace Server
         // BaseRequest.Types.Type
         private const int RequestGetQuestState = 38;
         private const int RequestClaimQuestReward = 39;
+        private const int RequestClaimChapterReward = 40;
         private const int RequestGetAchievementState = 54;
         private const int RequestClaimAchievementReward = 55;
         private const int RequestApplyNotification = 65;
@@ -51,21 +52,27 @@ namespace Server
         // AdminMessage.Types.Category, Reward.Types.Type, ResourceType, Notification.Types.NotificationType
         private const int AdminMessageCategoryMessage = 1;
         private const int RewardTypeResources = 1;
+        private const int RewardTypeDailyQuestPoints = 17;
+        private const int DailyQuestPointsRewardField = 116;
         private const int ResourceDiamond = 4;
         private const int NotificationTopAward = 35;
         // The stand-in's rules: a new player finds a welcome mail with diamonds and a top award
         // notice; the daily quests are renewed at midnight UTC.
         private const int WelcomeDiamonds = 50;
-        // The daily quests: entering the castle (done on the day's first location) and three won
-        // battles; each gives diamonds.
+        // The daily quests: entering the castle (done on the day's first location; it also gives
+        // quest points) and three won battles; each gives diamonds. The points chest (a wooden
+        // chest) asks for the points of one entering.
         private const int EnterQuestId = 1;
         private const int BattlesQuestId = 2;
         private const int QuestDiamonds = 10;
-        // The first chapter: one line of two quests, the first done (building), the second not yet
-        // (the throne's upgrade); the chapter's reward is diamonds.
+        private const int EnterQuestPoints = 10;
+        private const int PointsChestId = 1;
+        // The first chapter: one line of two quests, both done (building, and the throne at grade
+        // 1, which a new player's throne has); the chapter's reward is diamonds. It is the last chapter.
         private const int ChapterId = 1;
         private const int BuildQuestId = 3;
         private const int ThroneQuestId = 4;
+        private static readonly int[] ChapterQuests = { BuildQuestId, ThroneQuestId };
         private const int ChapterDiamonds = 30;
         // The achievements: joining the community (one level), and won battles (two levels); each
         // level's limit and its diamonds.
@@ -91,14 +98,34 @@ namespace Server
                 case RequestGetQuestState:
                     return new List<WireWriter> { QuestState(state, number) };
                 case RequestClaimQuestReward:
-                    // Only a completed quest gives its diamonds: the daily one once a day, the
-                    // chapter's once (its line moves on to the next quest).
+                    // Only a completed quest gives its diamonds: the daily one once a day (with its
+                    // points), the chapter's current one once (its line moves on to the next quest).
                     WireMessage claim = request.GetMessage(ClaimQuestRewardRequestField);
-                    if (claim != null && claim.GetInt(1) == EnterQuestId && ClaimedQuestsToday(state).Add(EnterQuestId)
-                        || claim != null && claim.GetInt(1) == BuildQuestId && !state.BuildQuestClaimed)
+                    int questId = claim != null ? (int) claim.GetInt(1) : 0;
+                    if (questId == EnterQuestId && ClaimedQuestsToday(state).Add(EnterQuestId))
                     {
-                        state.BuildQuestClaimed |= claim.GetInt(1) == BuildQuestId;
+                        state.QuestPoints += EnterQuestPoints;
                         GetLocation(player).Add(ResourceDiamond, QuestDiamonds);
+                    }
+                    else if (state.ChapterQuestsClaimed < ChapterQuests.Length && questId == ChapterQuests[state.ChapterQuestsClaimed])
+                    {
+                        state.ChapterQuestsClaimed++;
+                        GetLocation(player).Add(ResourceDiamond, QuestDiamonds);
+                    }
+                    return new List<WireWriter> { QuestState(state, number) };
+                case RequestClaimChapterReward:
+                    // The chapter's diamonds, once its every quest is claimed; there is no next chapter.
+                    if (state.ChapterQuestsClaimed == ChapterQuests.Length && !state.ChapterRewardClaimed)
+                    {
+                        state.ChapterRewardClaimed = true;
+                        GetLocation(player).Add(ResourceDiamond, ChapterDiamonds);
+                    }
+                    return new List<WireWriter> { QuestState(state, number) };
+                case RequestClaimQuestPointsReward:
+                    // The points chest's points are taken; the next chest asks for as many again.
+                    if (state.QuestPoints >= EnterQuestPoints)
+                    {
+                        state.QuestPoints -= EnterQuestPoints;
                     }
                     return new List<WireWriter> { QuestState(state, number) };
                 case RequestGetAchievementState:
@@ -126,7 +153,11 @@ namespace Server
                     return new List<WireWriter> { UnlockCommanderPathSlot(player, number, request.GetMessage(UnlockCommanderPathSlotRequestField)) };
                 case RequestHarvestCollectionReward:
                     return new List<WireWriter> { HarvestCollection(player, number, request.GetMessage(HarvestCollectionRequestField)) };
-                case RequestClaimQuestPointsReward:
+                case RequestFestivalContentState:
+                    return new List<WireWriter> { CommanderPathFestivalContentState(player, number, request.GetMessage(FestivalContentStateRequestField)) };
+                case RequestReserveRealPurchaseGood:
+                    WireWriter reserved = ReserveCollectorsPass(number, request.GetMessage(ReserveRealPurchaseGoodRequestField));
+                    return reserved != null ? new List<WireWriter> { reserved } : null;
                 case RequestHarvestCollectionGroupReward:
                 case RequestHarvestCollectionMainReward:
                     return new List<WireWriter> { Header(ResponseStatus, number) };
@@ -170,29 +201,46 @@ namespace Server
         }
 
         /// <summary>
-        /// The chapter (1) with its reward (2) and the quests (3) of its line and the daily quests not
-        /// yet claimed today (QuestEntry: id 1, progress 2, limit 3, completed 4, rewards 5); the
-        /// daily quests are renewed at the next midnight (5).
+        /// The chapter (1) with its reward (2) until that is claimed, the quest (3) of its line not yet
+        /// claimed and the daily quests not yet claimed today (QuestEntry: id 1, progress 2, limit 3,
+        /// completed 4, rewards 5), the points chest's progress (4: chest 1, points 2); the daily
+        /// quests are renewed at the next midnight (5).
         /// </summary>
         private static WireWriter QuestState(ProgressState state, int number)
         {
-            WireWriter response = new WireWriter().Int(1, ChapterId).Message(2, DiamondsReward(ChapterDiamonds));
-            int[] chapterQuest = state.BuildQuestClaimed ? new[] { ThroneQuestId, 0, 1 } : new[] { BuildQuestId, 1, 1 };
-            foreach (int[] quest in new[] { chapterQuest, new[] { EnterQuestId, 1, 1 }, new[] { BattlesQuestId, 0, 3 } })
+            WireWriter response = new WireWriter();
+            if (!state.ChapterRewardClaimed)
             {
-                if (quest == chapterQuest || !ClaimedQuestsToday(state).Contains(quest[0]))
-                {
-                    response.Message(3, new WireWriter()
-                            .Int(1, quest[0])
-                            .Int(2, quest[1])
-                            .Int(3, quest[2])
-                            .Bool(4, quest[1] >= quest[2])
-                            .Message(5, DiamondsReward(QuestDiamonds)));
-                }
+                response.Int(1, ChapterId).Message(2, DiamondsReward(ChapterDiamonds));
+            }
+            var quests = new List<int[]> { new[] { EnterQuestId, 1, 1 }, new[] { BattlesQuestId, 0, 3 } };
+            quests.RemoveAll(quest => ClaimedQuestsToday(state).Contains(quest[0]));
+            if (state.ChapterQuestsClaimed < ChapterQuests.Length)
+            {
+                quests.Insert(0, new[] { ChapterQuests[state.ChapterQuestsClaimed], 1, 1 });
+            }
+            foreach (int[] quest in quests)
+            {
+                WireWriter entry = new WireWriter()
+                        .Int(1, quest[0])
+                        .Int(2, quest[1])
+                        .Int(3, quest[2])
+                        .Bool(4, quest[1] >= quest[2])
+                        .Message(5, DiamondsReward(QuestDiamonds));
+                response.Message(3, quest[0] == EnterQuestId ? entry.Message(5, QuestPointsReward(EnterQuestPoints)) : entry);
             }
 
             return Header(ResponseQuestsState, number).Message(QuestStateResponseField, response
+                    .Message(4, new WireWriter().Int(1, PointsChestId).Int(2, state.QuestPoints))
                     .Int(5, Now() - Now() % DaySeconds + DaySeconds));
+        }
+
+        /// <summary>
+        /// Sh.Settings.Reward of daily quest points (type 17; DailyQuestPointsReward 116: points 1).
+        /// </summary>
+        private static WireWriter QuestPointsReward(int points)
+        {
+            return new WireWriter().Int(1, RewardTypeDailyQuestPoints).Message(DailyQuestPointsRewardField, new WireWriter().Int(1, points));
         }
 
         private static HashSet<int> ClaimedQuestsToday(ProgressState state)
@@ -216,7 +264,8 @@ namespace Server
             package.Message(QuestsSection, new WireWriter()
                     .Int(1, EnterQuestId)
                     .Message(2, new WireWriter().String(2, "enter").Int(3, 1).String(4, "LID.Quest.Enter"))
-                    .Message(3, DiamondsReward(QuestDiamonds)));
+                    .Message(3, DiamondsReward(QuestDiamonds))
+                    .Message(3, QuestPointsReward(EnterQuestPoints)));
             package.Message(QuestsSection, new WireWriter()
                     .Int(1, BattlesQuestId)
                     .Message(2, new WireWriter().String(2, "win_battle").Int(3, 3).String(4, "LID.Quest.WinBattles"))
@@ -230,7 +279,10 @@ namespace Server
             }
             // Sh.Settings.Chapter: id 1, quest lines 2 (quests 1).
             package.Message(ChaptersSection, new WireWriter().Int(1, ChapterId).Message(2, new WireWriter().Int(1, BuildQuestId).Int(1, ThroneQuestId)));
-            package.Message(DailyQuestsSection, new WireWriter().Int(3, 1));
+            // Sh.Settings.DailyQuests: points chests 2 (id 1, chest 2, points 3), throne grade 3.
+            package.Message(DailyQuestsSection, new WireWriter()
+                    .Message(2, new WireWriter().Int(1, PointsChestId).Int(2, WoodenChestId).Int(3, EnterQuestPoints))
+                    .Int(3, 1));
             // Sh.Settings.Achievement: id 1, place 2, short description 3, tags 4, boolean progress 5,
             // levels 6 (limit 1, description 3, rewards 4, level 5).
             foreach (KeyValuePair<int, int[][]> achievement in AchievementLevels)
@@ -408,7 +460,9 @@ namespace Server
             public readonly List<PendingNotification> Notifications = new List<PendingNotification>();
             public readonly HashSet<int> ClaimedQuests = new HashSet<int>();
             public int QuestDay;
-            public bool BuildQuestClaimed;
+            public int ChapterQuestsClaimed;
+            public bool ChapterRewardClaimed;
+            public int QuestPoints;
             public List<long> DisabledPushTypes = new List<long>();
             public bool IosPushPermissionGranted;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real product): the collection set of the commander path
-// festival (one collection of two cards, harvested for a wooden chest), its settings and the
-// harvest request, answered from the cards each player holds.
+// festival (one collection of two cards, harvested for a wooden chest) and its collectors pass (a
+// festival shop good sold for real money), their settings, and the harvest and the pass's
+// reservation requests, answered from the cards each player holds.
 using System.Collections.Generic;
 
 namespace Server
@@ -13,6 +14,15 @@ namespace Server
         private const int CollectionFestivalContentField = 104;
         private const int CollectionStateField = 106;
         private const int HarvestCollectionRequestField = 992;
+        // RESERVE_REAL_PURCHASE_GOOD and its extension (good 1, sku 2)
+        private const int RequestReserveRealPurchaseGood = 321;
+        private const int ReserveRealPurchaseGoodRequestField = 120;
+        // FestivalShopVisual.Types.Type COLLECTION, RewardListGoodView.Types.ViewType COLLECTORS_PASS,
+        // Reward.Types.Type COLLECTORS_PASS_REWARD and its extension (collection set 1)
+        private const int ShopVisualCollection = 3;
+        private const int RewardListViewCollectorsPass = 3;
+        private const int RewardTypeCollectorsPass = 22;
+        private const int CollectorPassRewardField = 121;
         // Settings sections (field numbers of the package: DataHelperCollections reads tags 1178 and 1250)
         private const int CollectionSetsSection = 147;
         private const int CollectionCardsSection = 156;
@@ -20,6 +30,10 @@ namespace Server
         public const int CollectionSetId = 1;
         public const int CollectionId = 1;
         private static readonly int[] CollectionCards = { 1, 2 };
+        // The collectors pass of the set: a good of the festival's collection shop, sold in the store.
+        public const int CollectorsPassShopId = 3;
+        public const int CollectorsPassGoodId = 9301;
+        public const string CollectorsPassSku = "collectors.pass";
 
         private readonly Dictionary<int, CollectionsState> _collections = new Dictionary<int, CollectionsState>();
 
@@ -41,6 +55,43 @@ namespace Server
             }
             state.Harvested++;
             return Header(ResponseStatus, number);
+        }
+
+        /// <summary>
+        /// A store purchase of the collectors pass is reserved (the store then asks the player to pay);
+        /// other goods are not this part's.
+        /// </summary>
+        private WireWriter ReserveCollectorsPass(int number, WireMessage request)
+        {
+            return request != null && request.GetInt(1) == CollectorsPassGoodId ? Header(ResponseStatus, number) : null;
+        }
+
+        /// <summary>
+        /// The collection shop's state: its one good, on sale.
+        /// </summary>
+        private static WireWriter CollectorsPassShopState()
+        {
+            return new WireWriter().Int(1, FestivalContentShop).Message(FestivalShopContentStateField, new WireWriter()
+                    .Int(1, CollectorsPassShopId)
+                    .Int(2, 1)
+                    .Int(5, CollectorsPassGoodId)
+                    .Bool(7, true));
+        }
+
+        /// <summary>
+        /// The pass's good: the pass of the set as its reward, a store price, the collectors pass view.
+        /// </summary>
+        private static WireWriter CollectorsPassGood()
+        {
+            return new WireWriter()
+                    .Int(1, CollectorsPassGoodId)
+                    .Int(2, FestivalShopGoodRewardList)
+                    .Int(4, FestivalShopGoodCategory)
+                    .Message(FestivalRewardListGoodField, new WireWriter()
+                            .Message(1, new WireWriter().Int(1, RewardTypeCollectorsPass)
+                                    .Message(CollectorPassRewardField, new WireWriter().Int(1, CollectionSetId)))
+                            .Message(2, RealPrice(2.99f, CollectorsPassSku))
+                            .Message(6, new WireWriter().Int(1, RewardListViewCollectorsPass)));
         }
 
         /// <summary>

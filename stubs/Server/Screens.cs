@@ -3,7 +3,7 @@
 // the attack log (no battles yet), and a visit to a player (their location, as their own is sent);
 // the rate-me state each client last sent, given back after each location; a planned stop announced
 // after the location; the captcha asked of a player the server is told to suspect; a move of its
-// players to another server (node).
+// players to another server (node); a newer client in the store.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -54,6 +54,8 @@ namespace Server
         private int _plannedStopTime;
         // The server the players are sent to when they authorize (null: they stay).
         private string _movedTo;
+        // A newer client is in the store (told after each location).
+        private bool _updateOffered;
 
         /// <summary>
         /// The answers to a screen's request, or null when the request is none of them.
@@ -157,6 +159,17 @@ namespace Server
         }
 
         /// <summary>
+        /// A newer client is in the store (or no longer, with false).
+        /// </summary>
+        public void OfferUpdate(bool offered)
+        {
+            lock (_lock)
+            {
+                _updateOffered = offered;
+            }
+        }
+
+        /// <summary>
         /// The player (game id) must pass a captcha: it is asked after each location until answered right.
         /// </summary>
         public void RequireCaptcha(int gameId)
@@ -169,7 +182,7 @@ namespace Server
 
         /// <summary>
         /// What follows the location for the screens: the planned stop (SHUTDOWN_SERVER, ServerPlannedStopResponse:
-        /// stop time 1) and a required captcha's state.
+        /// stop time 1), a required captcha's state, a newer client in the store and the tutorial's state.
         /// </summary>
         private void AddScreensAfterLocation(Player player, WireWriter pack)
         {
@@ -181,6 +194,12 @@ namespace Server
             {
                 pack.Message(1, CaptchaState(player, ResponseCaptchaState, 0));
             }
+            if (_updateOffered)
+            {
+                // CLIENT_VERSION_CONTROL again (ClientVersionInfoResponse: info 1; ClientVersionInfo: update available 4).
+                pack.Message(1, Header(ResponseClientVersionControl, 0).Message(ClientVersionInfoResponseField, new WireWriter().Message(1, new WireWriter().Bool(4, true))));
+            }
+            AddTutorialAfterLocation(player, pack);
         }
 
         /// <summary>
@@ -210,6 +229,7 @@ namespace Server
                     .Int(1, 3)
                     .Message(4, new WireWriter().Int(1, CaptchaQuestionId).String(2, "LID.Captcha.Question.DefaultWeapon"))
                     .Int(5, 0));
+            WriteTutorialSettings(package);
         }
 
         /// <summary>

@@ -193,6 +193,7 @@ namespace Server
             package.Message(GameServer.ClanSettingsSection, GameServer.ClanSettings());
             package.Message(GameServer.ClanEmblemsSection, GameServer.ClanEmblems());
             package.Message(GameServer.ClanWarsSection, GameServer.ClanWarsSettings());
+            GameServer.WriteClanGiftSettings(package);
             GameServer.WriteEventsSettings(package);
             GameServer.WriteItemsSettings(package);
             GameServer.WriteGemstoneSettings(package);
@@ -207,6 +208,7 @@ namespace Server
             GameServer.WriteProgressSettings(package);
             GameServer.WriteTravelZoneSettings(package);
             GameServer.WriteScreensSettings(package);
+            GameServer.WriteRandomEventSettings(package);
             return package.ToArray();
         }
 

@@ -343,11 +343,13 @@ namespace Server
 
         /// <summary>
         /// Adds to a player's answer what others did since they last had it: their clan's events,
-        /// a chat ban their messages brought and, once subscribed, the global chat's new messages.
+        /// a chat ban their messages brought, their started tourney's chat (TourneyChat.cs) and,
+        /// once subscribed, the global chat's new messages.
         /// </summary>
         private void AddNewSocialAnswers(Player player, WireWriter answer)
         {
             AddNewClanEvents(player, answer);
+            AddNewTourneyChatMessages(player, answer);
             if (_chatBansToTell.Remove(player.GameId))
             {
                 answer.Message(1, ChatBanStatus(player, 0));
@@ -591,15 +593,15 @@ namespace Server
         }
 
         /// <summary>
-        /// The clan wars' settings (ClanWarsSettings): who may take part, the battles' lengths, the
-        /// map's refresh and the war chat; no rewards or ratings are set.
+        /// The clan wars' settings (ClanWarsSettings): who may take part, the battles' lengths (a
+        /// round of ten seconds), the map's refresh and the war chat; no rewards or ratings are set.
         /// </summary>
         public static WireWriter ClanWarsSettings()
         {
             return new WireWriter()
                     .Int(1, 3)
                     .Int(2, 24 * 3600)
-                    .Int(3, 600)
+                    .Int(3, 10)
                     .Int(4, 10)
                     .Message(5, new WireWriter().Int(1, 3600).Int(2, 5))
                     .Message(6, new WireWriter().Int(1, 2 * 3600))

@@ -245,14 +245,7 @@ namespace Sh.Tests
         [Fact]
         public void BattleScreen_PlaysTheBattleToItsEnd_ThenReturnsToTheLocation()
         {
-            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
-                data = data.Parent;
-            // The server stand-in hands out the game's settings with the battle's own added; it
-            // stays up, the game goes on with it after the test (as StartTests' server does).
-            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
-            server.Start();
-            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+            StartOnOwnServer();
             var state = new BattleInitialState(BattleType.PVP_BATTLE_TYPE, new OpponentInfo(Game.Id, "attacker", null, 1), new OpponentInfo(2, "defender", null, 1),
                 null, TwoSides(15, 5).ToList(), null, 7, null, "FOREST", null, null, null, null);
             Main.Instance.SceneController.GoToBattle(Sh.Battle.BattleData.CreateWithInitialState(state), ResourcesCollection.CreateEmpty());
@@ -265,11 +258,7 @@ namespace Sh.Tests
             Assert.Equal(BattleResultType.WIN, result.Result);
             Assert.Equal(Run(state).Count - 1, result.TurnsList.Count);
 
-            bool back = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
-            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
-            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
-            UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
+            GoBackFromTheEndScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
             Assert.False(Main.Instance.BattleState.IsInBattle());
         }
@@ -277,13 +266,7 @@ namespace Sh.Tests
         [Fact]
         public void TravelPointBattle_IsFoughtToItsEnd_AndShownOnTheEndScreen()
         {
-            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
-                data = data.Parent;
-            // The game's own settings hold the battle's; the test's are added for the tests after it.
-            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
-            server.Start();
-            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+            StartOnOwnServer();
             Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
 
             // The server's fighter beats the point's weaker guard with its weapon's attack, doing its
@@ -296,11 +279,7 @@ namespace Sh.Tests
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT
                                                    && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 10));
 
-            bool back = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
-            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
-            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
-            UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
+            GoBackFromTheEndScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
         }
 
@@ -309,12 +288,7 @@ namespace Sh.Tests
         [Fact]
         public void BattleTestCases_RunThroughTheServersCustomBattle_AndReportTheirResults()
         {
-            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
-                data = data.Parent;
-            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
-            server.Start();
-            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+            StartOnOwnServer();
 
             // As the start's --battle-tests option runs them: each case's description and result.
             var lines = new List<string>();
@@ -337,6 +311,27 @@ namespace Sh.Tests
         /// Runs frames until the battle's end screen shows; true when an error window showed on the
         /// way (the game shows one for every exception that reaches the log).
         /// </summary>
+        // The server stand-in hands out the game's settings with the battle's own added; it stays
+        // up, the game goes on with it after the test (as StartTests' server does).
+        private static void StartOnOwnServer()
+        {
+            var data = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(data.FullName, "Sh.csproj")))
+                data = data.Parent;
+            var server = new global::Server.GameServer(FreePort(), Merge(File.ReadAllBytes(Path.Combine(data.FullName, "data", "settings.bin")), Settings(true)));
+            server.Start();
+            Assert.True(StartGame(server.Url, Path.Combine(data.FullName, "data", "Resources")));
+        }
+
+        private static void GoBackFromTheEndScreen()
+        {
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
+            UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
+        }
+
         private static bool FightToTheEnd()
         {
             var errorShown = false;

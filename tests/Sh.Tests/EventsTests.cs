@@ -107,19 +107,9 @@ namespace Sh.Tests
         [Fact]
         public void StartedTourneyRunsItsPhasesWithTheRivalsAndEnds()
         {
-            Assert.True(StartGame());
-            global::Server.GameServer.TourneyMinLevel = 1;
-            global::Server.GameServer.TourneyWaitSeconds = 0;
-            try
+            InStartedTourney(tourney =>
             {
-                TourneyManager tourney = Main.Instance.Session.TourneyManager;
-                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
-                float deadline = Time.realtimeSinceStartup + 10f;
-                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
-                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
-
                 // Nobody else comes: the tourney starts when its wait is over, with the stand-in's rivals.
-                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive || Time.realtimeSinceStartup > deadline + 20f);
                 var active = Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState());
                 Assert.Equal(1 + global::Server.GameServer.TourneyRivals, active.GetInfo().ParticipantsCount);
                 Assert.Equal(1, active.GetInfo().GetLastPhaseNumber());
@@ -129,33 +119,16 @@ namespace Sh.Tests
                 Assert.Equal(0, active.GetInfo().GetPlayer().Score);
 
                 // Its phases over, the tourney ends and the player may join a new one.
-                global::Server.GameServer.TourneyPhaseSeconds = 1;
-                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 30f);
-                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
-            }
-            finally
-            {
-                global::Server.GameServer.TourneyMinLevel = 5;
-                global::Server.GameServer.TourneyWaitSeconds = 600;
-                global::Server.GameServer.TourneyPhaseSeconds = 3600;
-            }
+                EndTourney(tourney);
+            });
         }
 
         [Fact]
-        public void TourneyBattleAgainstARivalIsFoughtToTheEndScreenWithoutAnException()
+        public void TourneyBattleWonAgainstARivalGivesTheWinnersRewardsAtTheTourneysEnd()
         {
-            Assert.True(StartGame());
-            global::Server.GameServer.TourneyMinLevel = 1;
-            global::Server.GameServer.TourneyWaitSeconds = 0;
-            try
+            InStartedTourney(tourney =>
             {
-                TourneyManager tourney = Main.Instance.Session.TourneyManager;
-                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
                 float deadline = Time.realtimeSinceStartup + 10f;
-                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
-                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
-                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive || Time.realtimeSinceStartup > deadline + 20f);
-
                 // The arena's scoreboard finds the battlefield in the battle scene; no exception reaches the log (the game would reload).
                 var exceptionLogged = false;
                 UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
@@ -163,24 +136,35 @@ namespace Sh.Tests
                 Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState()).Attack(global::Server.GameServer.TourneyRivalFirstId);
                 for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
                     PlayerLoop.RunFrames(1);
-                UnityEngine.Application.logMessageReceived -= onLog;
                 Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
-                Assert.False(exceptionLogged);
+                Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
 
                 bool back = false;
                 Main.Instance.SceneController.OnGameInitComplete += () => back = true;
                 UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
                 PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 60f);
-                global::Server.GameServer.TourneyPhaseSeconds = 1;
-                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 70f);
-                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
-            }
-            finally
-            {
-                global::Server.GameServer.TourneyMinLevel = 5;
-                global::Server.GameServer.TourneyWaitSeconds = 600;
-                global::Server.GameServer.TourneyPhaseSeconds = 3600;
-            }
+                tourney = Main.Instance.Session.TourneyManager;
+                PlayerLoop.Run(() => (tourney.GetState() as Sh.Tourney.States.TourneyStateActive)?.GetInfo().GetPlayer().Score > 0
+                                     || Time.realtimeSinceStartup > deadline + 70f);
+                Assert.Equal(global::Server.GameServer.TourneyVictoryScore, Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState()).GetInfo().GetPlayer().Score);
+
+                // At its end the winner's rewards come as news, and are taken from the news dialog.
+                EndTourney(tourney);
+                var news = Main.Instance.Session.NewsAggregator;
+                Func<object, bool> won = state => state is Sh.UnityUI.Dialogs.News.TourneyRewardsNewsMessage rewards && rewards.Rewards.Count > 0 && !rewards.RewardWasClaimed;
+                PlayerLoop.Run(() => news.Messages.Any(won) || Time.realtimeSinceStartup > deadline + 100f);
+                int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+                Game.Instance.Location.News.ShowNews();
+                Scripts.UnityUI.Dialogs.AdminMessages.NewsDialog dialog = null;
+                Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Scripts.UnityUI.Dialogs.AdminMessages.NewsDialog>(d => dialog = d);
+                dialog.GetComponentsInChildren<Scripts.UnityUI.Dialogs.AdminMessages.NewsItemView>(true).Single(row => won(row.GetState())).OnClick();
+                dialog.GetComponentsInChildren<global::UnityUI.Dialogs.News.OneNewsDynamicContent>(true)
+                    .Single(content => content.transform.parent == dialog.transform).OnClaimRewardsClick();
+                Assert.Equal(food + 5 * global::Server.GameServer.TourneyFoodPrice, Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+                Main.Instance.GuiManager.CloseActiveDialogs();
+                UnityEngine.Application.logMessageReceived -= onLog;
+                Assert.False(exceptionLogged);
+            });
         }
 
         [Fact]
@@ -537,6 +521,40 @@ namespace Sh.Tests
         }
 
         // ---- helpers ----
+
+        /// <summary>
+        /// Joins a tourney for food with no wait, so that it starts with the stand-in's rivals, and plays it.
+        /// </summary>
+        private static void InStartedTourney(Action<TourneyManager> play)
+        {
+            Assert.True(StartGame());
+            global::Server.GameServer.TourneyMinLevel = 1;
+            global::Server.GameServer.TourneyWaitSeconds = 0;
+            try
+            {
+                TourneyManager tourney = Main.Instance.Session.TourneyManager;
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                float deadline = Time.realtimeSinceStartup + 10f;
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive || Time.realtimeSinceStartup > deadline + 20f);
+                play(tourney);
+            }
+            finally
+            {
+                global::Server.GameServer.TourneyMinLevel = 5;
+                global::Server.GameServer.TourneyWaitSeconds = 600;
+                global::Server.GameServer.TourneyPhaseSeconds = 3600;
+            }
+        }
+
+        private static void EndTourney(TourneyManager tourney)
+        {
+            global::Server.GameServer.TourneyPhaseSeconds = 1;
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
+            Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+        }
 
         private static Sh.Tourney.States.TourneyStateUnavailable Unavailable(TourneyManager tourney)
         {

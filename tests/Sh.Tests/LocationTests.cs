@@ -75,7 +75,7 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void ABoughtLivingRoomIsPlacedWhereTheTapPicksAndIsBuilt()
+        public void ABoughtLivingRoomIsPlacedWhereTheTapPicksAndItsCancelledConstructionGivesHalfThePriceBack()
         {
             Assert.True(StartGame());
             var good = (RoomGoodEntity) DataHelper.Shop.GetShopGoodWithRoomType(RoomType.LIVING_ROOM);
@@ -96,22 +96,27 @@ namespace Sh.Tests
             Assert.True(built.IsUnderConstruction());
             // The good's price, which the purchase check asked for, is paid (the server takes it too).
             Assert.Equal(gold - good.GetPrice()[Sh.Settings.ResourceType.GOLD], Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
-            Game.Instance.Location.SetState(MainStateDefault.Instance);
+
+            // The cancel dialog takes the room away and gives half the good's price back.
+            CancelInItsDialog(built);
+            Assert.Equal(count, rooms.Count());
+            int price = good.GetPrice()[Sh.Settings.ResourceType.GOLD];
+            Assert.Equal(gold - price + price / 2, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
         }
 
         [Fact]
         public void CancellingAnUpgradeKeepsTheGradeAndRefundsHalfThePrice()
         {
             Assert.True(StartGame());
-            RoomBase room = Game.Instance.Location.Rooms.FirstOrDefault(item => item.CanGrade() && item.Room.Type != RoomType.THRONE);
+            RoomBase room = Game.Instance.Location.Rooms.FirstOrDefault(item => item.CanGrade() && item.Room.Type != RoomType.THRONE
+                    && !item.GetWorkers().Any());
             Assert.NotNull(room);
             int grade = room.Room.Grade;
             Sh.Settings.Resources price = room.Room.UpgradePrice;
             var before = price.ValuesList.ToDictionary(value => value.Type, value => Game.Instance.Location.OurResources.Current[value.Type]);
 
             Assert.True(new RoomGradeHelper(room).TryGrade());
-            Game.Instance.Location.Rooms.CancelGrade(room, price);
-            PlayerLoop.RunFrames(2);
+            CancelInItsDialog(room);
 
             Assert.False(room.IsUnderConstruction());
             Assert.Equal(grade, room.Room.Grade);
@@ -286,11 +291,7 @@ namespace Sh.Tests
             GameTime.UpdateServerTime(GameTime.Utc);
 
             // The server kept the stat and the cycle: they come back with the location.
-            bool reloaded = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
-            Main.Instance.SceneController.Reload(ReloadReason.Debug);
-            deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+            Assert.True(Reload());
             Unit loaded = Game.Instance.Location.Units.GetUnitById(id);
             Assert.Equal(fighter + 2, loaded.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt());
             Assert.True(loaded.TrainInfo.CanForceTrain);
@@ -340,7 +341,7 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void TheEditorsAppliedLayoutGoesToTheServerAndComesBackOnReload()
+        public void TheEditorsDraftIsKeptOverItsClosingAndTheAppliedLayoutComesBackFromTheServer()
         {
             Assert.True(StartGame());
             LocationEditor editor = Game.Instance.Location.Editor;
@@ -355,18 +356,67 @@ namespace Sh.Tests
             RoomBase fake = Game.Instance.Location.Rooms.GetFakeRoomById(id);
             editor.ExtractRoom(fake, false);
             editor.InsertRoom(fake, position, false, true);
+            // Closed unapplied, the real room stays and the draft is saved; the editor reopens on it.
+            editor.Close();
+            Assert.Equal(5, LocationUtils.GetLogicalY(factory.transform.position.y));
+            editor.Open();
+            Vector3 draft = Game.Instance.Location.Rooms.GetFakeRoomById(id).transform.position;
+            Assert.Equal(3, LocationUtils.GetLogicalY(draft.y));
             editor.TryToApply();
             editor.Close();
             PlayerLoop.RunFrames(2);
 
-            bool reloaded = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
-            Main.Instance.SceneController.Reload(ReloadReason.Debug);
-            float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+            Assert.True(Reload());
             Vector3 loaded = Game.Instance.Location.Rooms.First(room => room.Id == id).transform.position;
             Assert.Equal(-3, LocationUtils.GetLogicalX(loaded.x));
             Assert.Equal(3, LocationUtils.GetLogicalY(loaded.y));
+        }
+
+        [Fact]
+        public void TheWorkersPanelBuysTheNextWorkerForItsDiamondsAndTheServerKeepsIt()
+        {
+            Assert.True(StartGame());
+            int workers = Game.Instance.Location.WorkersCount;
+            int diamonds = Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.DIAMOND];
+            int price = DataHelper.GetPriceForBuyWorker(workers);
+
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.MainScreen>().GetComponentsInChildren<Sh.UnityUI.WorkersPanel>().Single().OnClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.BuyWorkerDialog>(dialog => dialog.OnBuyButtonClicked()));
+            Assert.Equal(workers + 1, Game.Instance.Location.WorkersCount);
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // BUY_WORKER took the diamonds on the server too: both come back with the location.
+            Assert.True(Reload());
+            Assert.Equal(workers + 1, Game.Instance.Location.WorkersCount);
+            Assert.Equal(diamonds - price, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.DIAMOND]);
+        }
+
+        [Fact]
+        public void TheServersRandomEventPutsABossInTheArsenalAndATapOnItSendsItsWorkerToFightIt()
+        {
+            Assert.True(StartGame());
+            RoomBase arsenal = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.ARSENAL);
+            // The event the server sent after the location: its boss stands in the room, its bubble over it.
+            RoomEventController roomEvent = arsenal.GetComponent<RoomEventController>();
+            Assert.NotNull(roomEvent);
+            Assert.Equal(global::Server.GameServer.ArsenalBossEventId, roomEvent.GetRoomEvent().Id);
+            var boss = arsenal.GetComponentsInChildren<EventSelectable>().Single().GetComponent<Sh.UnityUI.LocationObjectsElements.UnitPhrase>();
+            Unit worker = Assert.Single(arsenal.GetWorkers());
+            float deadline = Time.realtimeSinceStartup + 20f;
+            PlayerLoop.Run(() => arsenal.GetWorkers().GetRandomWithinRoom() != null || Time.realtimeSinceStartup > deadline);
+
+            // The tap goes to the server (RESOLVE_RANDOM_EVENT); the room's worker walks to the boss and fights it.
+            boss.Bubble.Click();
+            Assert.Equal(RoomEventController.EventState.Finishing, roomEvent.State);
+            Assert.True(roomEvent.IsUnitFighting(worker));
+            deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => arsenal.GetComponent<RoomEventController>() == null || Time.realtimeSinceStartup > deadline);
+            Assert.Null(arsenal.GetComponent<RoomEventController>());
+            Assert.Empty(arsenal.GetComponentsInChildren<EventSelectable>());
+
+            // The server ended it: no event comes with the location any more.
+            Assert.True(Reload());
+            Assert.Null(Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.ARSENAL).GetComponent<RoomEventController>());
         }
 
         // ---- the timed process under constructions, crafts and spell production ----
@@ -429,6 +479,24 @@ namespace Sh.Tests
             float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => initComplete || Time.realtimeSinceStartup > deadline);
             return initComplete;
+        }
+
+        private static void CancelInItsDialog(RoomBase room)
+        {
+            new RoomGradeHelper(room).TryCancelGrade();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Scripts.UnityUI.Dialogs.CancelRoomConstructionDialog>(dialog => dialog.OnOkClick()));
+            PlayerLoop.RunFrames(2);
+            Assert.False(Main.Instance.GuiManager.HasDialog<Scripts.UnityUI.Dialogs.CancelRoomConstructionDialog>());
+        }
+
+        private static bool Reload()
+        {
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+            return reloaded;
         }
 
         private static string StartServer()

@@ -248,11 +248,11 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void CompletedDailyQuestIsClaimedFromTheQuestDialogAndTheServersStateDropsIt()
+        public void CompletedDailyQuestIsClaimedFromTheQuestDialogAndItsPointsFillTheChestClaimedThroughTheServer()
         {
             Assert.True(StartGame());
             DailyQuestManager daily = Game.Instance.Location.Quests.DailyQuests;
-            // The server's daily quests: entering (done, 10 diamonds) and three battles (0 of 3).
+            // The server's daily quests: entering (done, 10 diamonds and 10 points) and three battles (0 of 3).
             Assert.True(RunUntil(() => daily.QuestEntryList.Count == 2));
             QuestEntry done = daily.QuestEntryList.Single(entry => entry.Completed);
             QuestEntry battles = daily.QuestEntryList.Single(entry => !entry.Completed);
@@ -261,7 +261,8 @@ namespace Sh.Tests
             var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.QuestDialog>();
             int frames = 0;
             Assert.True(RunUntil(() => ++frames >= 3));
-            Assert.Equal(2, dialog.GetComponentsInChildren<Sh.UnityUI.QuestTask>(true).Count(task => task.QuestInfo != null));
+            dialog.OnSelectDailyQuests();
+            Assert.Contains(dialog.GetComponentsInChildren<Sh.UnityUI.QuestTask>(true), task => task.QuestInfo != null && task.QuestInfo.GetQuest().Id == done.Id);
             int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             dialog.OnClickQuest(DailyQuestInfo.Create(done));
             dialog.OnClickClaimReward();
@@ -270,6 +271,13 @@ namespace Sh.Tests
             Assert.Equal(diamonds + 10, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
             Assert.True(RunUntil(() => daily.QuestEntryList.Count == 1 && !ReferenceEquals(daily.QuestEntryList[0], battles)));
             Assert.Equal(battles.Id, daily.QuestEntryList.Single().Id);
+
+            // Its points fill the points chest (a wooden chest), which the dialog's button claims; the server's state empties it.
+            Assert.Equal(daily.GetMaxPoints(), daily.GetCurrentPoints());
+            Assert.Equal(global::Server.GameServer.WoodenChestId, daily.GetCurrentChestReward().Id);
+            Assert.Equal(1, daily.GetCountQuestsWithAvailableReward());
+            dialog.OnClickClaimDailyQuestRewards();
+            Assert.True(RunUntil(() => daily.GetCurrentPoints() == 0));
             Assert.Equal(0, daily.GetCountQuestsWithAvailableReward());
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
@@ -331,7 +339,7 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void CommanderPathOfTheServersFestivalOpensItsSlotsInTurnAsTheyAreBought()
+        public void CommanderPathOfTheServersFestivalOpensItsSlotsInTurnAndOnceAllAreBoughtItsShopGoodIsSoldForGold()
         {
             Assert.True(StartGame());
             Assert.True(RunUntil(() => Main.Instance.Session.Festival.HasActiveFestival(global::Server.GameServer.CommanderPathFestivalId)));
@@ -352,6 +360,61 @@ namespace Sh.Tests
             Assert.True(first.IsPurchased);
             Assert.Equal(5, first.GetReward().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single().Value);
             Assert.True(second.IsAvailableForPurchase);
+
+            // The path's shop (from the festival's state) shows its good, not yet for sale. With the last slot
+            // bought the client asks the server for the shop's state, which opens the sale.
+            IFestivalShop shop = Main.Instance.Session.ShopManager.GetOrCreateFestivalShop(global::Server.GameServer.CommanderPathShopId);
+            IShopGoodEntity good = shop.GetShopGoods().Single();
+            Assert.True(shop.LockedForSale());
+            unlocked = false;
+            Assert.True(path.UnlockPrize(2, () => unlocked = true));
+            Assert.True(RunUntil(() => unlocked && !shop.LockedForSale()));
+            Assert.True(path.IsShopAvailable());
+
+            // Bought as its shop button does: the server takes the gold and its reward list brings the diamonds.
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            Assert.Equal(global::Server.GameServer.CommanderPathShopGoodId, good.GetId().AsInt());
+            good.TryPurchase();
+            Assert.True(RunUntil(() => Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0)
+                                       == diamonds + global::Server.GameServer.CommanderPathShopGoodDiamonds));
+        }
+
+        [Fact]
+        public void CollectorsPassOfTheServersFestivalIsOfferedInItsDialogAndTheStoreAnswersItUnpaid()
+        {
+            Assert.True(StartGame());
+            ICollectionSetManager set = null;
+            IFestivalShop shop = null;
+            // The festival's collection shop holds the pass, sold for real money.
+            Assert.True(RunUntil(() => (set = Main.Instance.Session.Collections.GetCollectionSet(global::Server.GameServer.CollectionSetId)) != null
+                                       && (shop = Main.Instance.Session.ShopManager.GetExistingFestivalShop(global::Server.GameServer.CollectorsPassShopId)) != null
+                                       && shop.GetShopGoods().Count == 1));
+            Assert.False(set.GetCollectorsPass().IsCollectorsPassEnabled());
+            // The store's product list, as the native store hands it to the game (the store stand-in loads none).
+            new GameObject("Store").AddComponent<BillingDelegate>()
+                .LoadProductsDidFinished("{\"products\":[{\"sku\":\"" + global::Server.GameServer.CollectorsPassSku + "\",\"price\":\"$2.99\"}]}");
+            MRGSWrapper.PurchasesPaid = false;
+            int storeCalls = 0;
+            Action storeCalled = () => storeCalls++;
+            ShopManager.RefreshDiamonds += storeCalled;
+            try
+            {
+                set.GetCollectorsPass().OpenCollectorPassDialog();
+                Sh.UnityUI.Dialogs.Collections.CollectorPassDialog dialog = null;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Collections.CollectorPassDialog>(d => dialog = d));
+                dialog.GetPurchaseButton().onClick.Invoke();
+
+                // The server reserves the good; the store is asked (the purchase starts) and answers unpaid (it ends).
+                Assert.True(RunUntil(() => storeCalls == 2));
+                Assert.False(ShopManager.DiamondPurchaseInProgress);
+                Assert.False(set.GetCollectorsPass().IsCollectorsPassEnabled());
+            }
+            finally
+            {
+                ShopManager.RefreshDiamonds -= storeCalled;
+                ShopManager.SetDiamondPrices(new List<ProductsDidFinishedInfo>());
+                Main.Instance.GuiManager.CloseActiveDialogs();
+            }
         }
 
         [Fact]
@@ -376,7 +439,7 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void CompletedChapterQuestIsClaimedAndTheServersStateMovesItsLineOn()
+        public void ChapterQuestsClaimedInTurnThroughTheServerLeaveTheChaptersRewardToClaim()
         {
             Assert.True(StartGame());
             ChapterQuestManager chapter = Game.Instance.Location.Quests.ChapterQuests;
@@ -400,6 +463,31 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => !ReferenceEquals(chapter.QuestEntryList.Single(), next)));
             Assert.Equal(next.Id, chapter.QuestEntryList.Single().Id);
             Assert.Equal(1, chapter.GetCompletedQuestCount(chapter.CurrentChapter));
+
+            // The server has the line's last quest done too: once it is claimed, the chapter's reward is taken
+            // from the dialog (its button answers when the quest's reward animation is over); it was the last chapter.
+            QuestEntry last = chapter.QuestEntryList.Single();
+            Assert.True(last.Completed);
+            List<QuestEntry> daily = Game.Instance.Location.Quests.DailyQuests.QuestEntryList;
+            QuestEntry stateEntry = daily.Last();
+            dialog.OnClickQuest(ChapterQuestInfo.CreateWithQuestEntry(last));
+            dialog.OnClickClaimReward();
+            Assert.Empty(chapter.QuestEntryList);
+            // Each server's quest state brings new entries for the daily quests.
+            Assert.True(RunUntil(() => !ReferenceEquals(daily.Last(), stateEntry)));
+            // The server's state: the chapter, with its reward and no quest left.
+            Assert.NotNull(chapter.CurrentChapter);
+            Assert.Empty(chapter.QuestEntryList);
+            stateEntry = daily.Last();
+            Assert.True(RunUntil(() =>
+            {
+                dialog.OnClickClaimChapterReward();
+                return chapter.CurrentChapter == null;
+            }));
+            Assert.Equal(diamonds + 10 + 10 + 30, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
+            // The server's state says the same: no chapter.
+            Assert.True(RunUntil(() => !ReferenceEquals(daily.Last(), stateEntry)));
+            Assert.Null(chapter.CurrentChapter);
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 

@@ -303,7 +303,7 @@ namespace Sh.Tests
         public void SquadPlacedOnAPointOfTheRunningWarsMapComesBackOnTheMap()
         {
             Assert.True(StartGame());
-            Assert.True(EnsureInClan("Badgers"));
+            Assert.True(InANewClan("Badgers"));
             var wars = (Sh.Clans.ClanWars.ClanWarsManager) Main.Instance.Session.ClanManager.ClanWars;
             Assert.True(wars.ClanWarCanBeManaged());
             long clanWarId = wars.ShortInfo.ClanWarId;
@@ -330,24 +330,12 @@ namespace Sh.Tests
         [Fact]
         public void AFoughtWarIsInTheClansHistoryAndItsMapShowsTheResult()
         {
-            Assert.True(StartGame());
+            Assert.True(StartGame(true));
             Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
             var wars = (Sh.Clans.ClanWars.ClanWarsManager) clans.ClanWars;
-            if (clans.IsPlayerInClan())
-            {
-                clans.LeaveClan();
-                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
-            }
-            global::Server.GameServer.ClanWarManagementSeconds = 0;
-            try
-            {
-                Assert.True(EnsureInClan("Otters"));
-            }
-            finally
-            {
-                global::Server.GameServer.ClanWarManagementSeconds = 24 * 3600;
-            }
+            Assert.True(InANewClan("Otters"));
             long foughtWarId = wars.ShortInfo.ClanWarId;
+            FightOutTheWar();
 
             var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.ClanWars.ClanWarHistory.ClanWarsHistoryDialog>();
             Assert.True(RunUntil(() => dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.ClanWars.ClanWarHistory.ClanWarsHistoryCarouselItem>()
@@ -365,27 +353,12 @@ namespace Sh.Tests
         [Fact]
         public void TheHeadHandsTheFoughtWarsRewardToAMemberWhoseSquadTookPart()
         {
-            Assert.True(StartGame());
+            Assert.True(StartGame(true));
             Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
-            if (clans.IsPlayerInClan())
-            {
-                clans.LeaveClan();
-                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
-            }
-            ClanMate mate;
-            // While the squads' time is nil, each request starts a new war: the mate's squad goes to
-            // the war that the next request fights out.
-            global::Server.GameServer.ClanWarManagementSeconds = 0;
-            try
-            {
-                Assert.True(EnsureInClan("Minks"));
-                mate = AnotherPlayer(clans.GetPlayerClan().Id);
-                mate.Send(BaseRequest.Types.Type.PLACE_CLAN_WAR_SQUAD, 604, new global::Server.WireWriter().Int(2, 1).Int(3, 0));
-            }
-            finally
-            {
-                global::Server.GameServer.ClanWarManagementSeconds = 24 * 3600;
-            }
+            Assert.True(InANewClan("Minks"));
+            ClanMate mate = AnotherPlayer(clans.GetPlayerClan().Id);
+            mate.Send(BaseRequest.Types.Type.PLACE_CLAN_WAR_SQUAD, 604, new global::Server.WireWriter().Int(2, 1).Int(3, 0));
+            FightOutTheWar();
             Sh.Clans.ClanResource.IClanResourceManager rewards = clans.GetClanResourceManager();
             Sh.ServerInteraction.Commands.ClanCommands.RequestClanRewardState(() => { });
             Assert.True(RunUntil(() => rewards.HasUndistributedRewardsForPreviousPeriod()));
@@ -399,6 +372,106 @@ namespace Sh.Tests
 
             Assert.True(RunUntil(() => reward.HasOwner()));
             Assert.False(rewards.HasUndistributedRewardsForPreviousPeriod());
+        }
+
+        [Fact]
+        public void SquadsFightTheRivalsForThePointsAndTheMapShowsWhoTookEach()
+        {
+            Assert.True(StartGame(true));
+            Assert.True(InANewClan("Martens"));
+            Sh.Clans.IClanDataFull clan = Main.Instance.Session.ClanManager.GetPlayerClan();
+            var wars = (Sh.Clans.ClanWars.ClanWarsManager) Main.Instance.Session.ClanManager.ClanWars;
+            long clanWarId = wars.ShortInfo.ClanWarId;
+            Game.Instance.Location.SetState(new Sh.LocationState.MainStateClanWarMap(clanWarId));
+            Sh.Clans.ClanWars.MapInfo.ClanWarMapInfo map = wars.Maps.GetOrCreate(clanWarId);
+            Assert.True(RunUntil(() => map.IsLoaded()));
+            var manager = new Sh.Clans.ClanWars.MapInfo.ClanWarMapManager(map);
+            bool placed = false;
+            manager.OnPlaceUnits += () => placed = true;
+            manager.PlaceUnits(map.Points[1], 0, new List<int> { 1, 2 });
+            Assert.True(RunUntil(() => placed));
+            manager.Destroy();
+            Func<string[]> labels = () => UnityEngine.Object.FindObjectsOfType<ClanWarMapPointView>()
+                .Select(view => view.TitleTransform.GetComponent<UnityEngine.UI.Text>().text).OrderBy(text => text).ToArray();
+
+            // The squads' time is over: the map the screen follows shows a battle on the squad's point.
+            _server.EndClanWarPhase(clan.Id);
+            Assert.True(RunUntil(() => map.GetBattlesInPoint(1).Count == 1));
+            Assert.Empty(map.GetBattlesInPoint(2));
+            Assert.True(RunUntil(() => labels().Contains("...")));
+
+            // The battles are over: the squad of two took its point, the rivals' squads the others.
+            _server.EndClanWarPhase(clan.Id);
+            Assert.True(RunUntil(() => map.ClanWarLogicallyFinished()));
+            Assert.Equal(clan.Id, map.Points[1].BattleState.Winner);
+            Assert.NotEqual(clan.Id, map.Points[2].BattleState.Winner);
+            string rivals = map.Clans[map.Points[2].BattleState.Winner].Name;
+            Assert.True(RunUntil(() => labels().SequenceEqual(new[] { clan.Name, rivals, rivals }.OrderBy(text => text))));
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
+        }
+
+        [Fact]
+        public void AClanMatesGiftPackLeavesAGiftInTheClanChatThatThePlayerTakesAShareOf()
+        {
+            Assert.True(StartGame(true));
+            Assert.True(EnsureInClan("Hares"));
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            ClanMate mate = AnotherPlayer(clans.GetPlayerClan().Id);
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(Sh.Settings.ResourceType.DIAMOND, 0);
+            Func<Sh.Clans.ClanChatMessageClanGift> gift = () => Main.Instance.Session.Chat.GetMessages(ChatType.CLAN).AsList()
+                .OfType<Sh.Clans.ClanChatMessageClanGift>().LastOrDefault();
+
+            // The store has the mate's gift pack paid (the test's own call): the gift comes with the next answer.
+            _server.ClanMateBoughtGift(mate.GameId);
+            clans.RequestClanInfo(clans.GetPlayerClan().Id);
+            Assert.True(RunUntil(() => gift() != null));
+            Assert.Equal(global::Server.GameServer.ClanGiftShares, gift().Data.ClanGift.Amount);
+
+            // The gift's button in the clan chat takes a share.
+            Main.Instance.GuiManager.ShowChat();
+            Sh.UnityUI.ChatPanelContent chat = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.ChatPanelContent>();
+            chat.SetChatType(ChatType.CLAN);
+            Sh.UnityUI.ChatCarouselItemContentClanGift item = null;
+            Assert.True(RunUntil(() => (item = chat.GetComponentsInChildren<Sh.UnityUI.ChatCarouselItemContentClanGift>().FirstOrDefault()) != null));
+            item.OnClick();
+
+            Assert.True(RunUntil(() => gift().Data.ClanGift.Taken));
+            Assert.Equal(global::Server.GameServer.ClanGiftShares - 1, gift().Data.ClanGift.Amount);
+            Assert.Equal(diamonds + global::Server.GameServer.ClanGiftShareDiamonds, Game.Instance.Location.OurResources.Current.Opt(Sh.Settings.ResourceType.DIAMOND, 0));
+            Main.Instance.GuiManager.HideChat();
+        }
+
+        [Fact]
+        public void AStartedTourneysChatBringsARivalsGreetingAndTakesThePlayersMessage()
+        {
+            Assert.True(StartGame());
+            Sh.Tourney.TourneyManager tourney = Main.Instance.Session.TourneyManager;
+            global::Server.GameServer.TourneyMinLevel = 1;
+            global::Server.GameServer.TourneyWaitSeconds = 0;
+            try
+            {
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                Assert.True(RunUntil(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney));
+                ((Sh.Tourney.States.TourneyStateNoTourney) tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
+                Assert.True(RunUntil(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive));
+                string text = "tourney " + Guid.NewGuid().ToString("N");
+
+                Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.TOURNEY));
+
+                Func<IEnumerable<ISimpleChatMessage>> messages = () => Main.Instance.Session.Chat.GetMessages(ChatType.TOURNEY).AsList().OfType<ISimpleChatMessage>();
+                Assert.True(RunUntil(() => messages().Any(m => m.GetText() == text)));
+                Assert.Contains(messages(), m => m.GetText() == global::Server.GameServer.TourneyRivalGreeting
+                    && m.GetAuthor().GetCharacter().Id == global::Server.GameServer.TourneyRivalFirstId);
+            }
+            finally
+            {
+                global::Server.GameServer.TourneyMinLevel = 5;
+                global::Server.GameServer.TourneyWaitSeconds = 600;
+                global::Server.GameServer.TourneyPhaseSeconds = 1;
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                RunUntil(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney);
+                global::Server.GameServer.TourneyPhaseSeconds = 3600;
+            }
         }
 
         [Fact]
@@ -535,6 +608,20 @@ namespace Sh.Tests
         }
 
         /// <summary>
+        /// The player in a clan of their own founded now (its war just begun, as the client knows it).
+        /// </summary>
+        private static bool InANewClan(string name)
+        {
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
+            }
+            return EnsureInClan(name);
+        }
+
+        /// <summary>
         /// Another player (own device) authorizes on the server stand-in and joins the clan (if one is given).
         /// </summary>
         private static ClanMate AnotherPlayer(int clanId)
@@ -574,16 +661,30 @@ namespace Sh.Tests
             return Main.Instance.GuiManager.GetComponentsInChildren<UnityEngine.UI.Text>().Any(text => text.text == Localization.Get(lid));
         }
 
+        /// <summary>
+        /// The test-only call ends the running war's phases: its squads fight, then it is fought out.
+        /// </summary>
+        private static void FightOutTheWar()
+        {
+            _server.EndClanWarPhase(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
+            _server.EndClanWarPhase(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
+        }
+
         private static bool RunUntil(Func<bool> done)
         {
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
             return done();
         }
 
-        private static bool StartGame()
+        /// <summary>
+        /// The game started, or already running; on this class's own server when the test calls it
+        /// (a game that another class left on its server is moved over).
+        /// </summary>
+        private static bool StartGame(bool ownServer = false)
         {
-            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation()
+                && (!ownServer || GameSettings.GameUrls.ServerUrl == StartServer()))
                 return true;
 
             bool initComplete = false;

@@ -44,14 +44,7 @@ namespace Sh.Tests
             Text level = mainScreen.transform.Find("_levelBarContainer").GetComponentInChildren<LevelBar>(true).GetComponentsInChildren<Text>(true).First(text => text.name == "_level");
             Assert.Equal(Game.Instance.Location.LevelManager.CurrentLevel.Level_.ToString(), level.text);
 
-            // The main buttons as the screen's prefab holds them; the location's state wires them.
-            var buttons = (List<MainScreen.ContextButton>) typeof(MainScreen).GetField("contextButtons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainScreen);
-            foreach (ButtonType type in new[] { ButtonType.Shop, ButtonType.Settings })
-            {
-                buttons.Add(new MainScreen.ContextButton { type = type, button = new GameObject(type.ToString()).AddComponent<Button>() });
-            }
-            ((MainStateBase) Game.Instance.Location.StateManager.GetState()).RefreshMainButtons();
-
+            AddMainButtons(ButtonType.Shop, ButtonType.Settings);
             mainScreen.GetContextButton(ButtonType.Settings).Value.button.onClick.Invoke();
             Assert.True(Main.Instance.GuiManager.HasDialog<SettingsDialog>());
             Main.Instance.GuiManager.CloseActiveDialogs();
@@ -105,18 +98,8 @@ namespace Sh.Tests
             Assert.Equal(global::Server.GameServer.TravelPointFoodPrice.ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_price").text);
             Assert.Single(info.GetComponentsInChildren<Sh.UnityUI.Dialogs.Components.EnemySlot>(true));   // the server's guard
             info.OnGoButtonClick();
-            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
-            {
-                PlayerLoop.RunFrames(1);
-            }
-            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>());
+            FightAndGoBack();
             Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
-
-            bool back = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
-            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
-            float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
         }
 
@@ -125,15 +108,7 @@ namespace Sh.Tests
         {
             IGuiManager gui = Gui();
             Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(global::Server.GameServer.TravelPointsCount, ResourcesCollection.CreateEmpty()));
-            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
-            {
-                PlayerLoop.RunFrames(1);
-            }
-            bool back = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
-            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
-            float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+            FightAndGoBack();
 
             // The server's state after the location: never shown, so the win brings the prompt.
             Scripts.UnityUI.Dialogs.RateMe.RateMeDialog rateMe = null;
@@ -145,9 +120,11 @@ namespace Sh.Tests
             RateMeState sent = null;
             Action<RateMeState> taken = state => sent = state;
             Scripts.ServerInteraction.Commands.RateMeCommands.OnStateInit += taken;
-            back = false;
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
             Main.Instance.SceneController.Reload(ReloadReason.Debug);
-            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 30f);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
             Scripts.ServerInteraction.Commands.RateMeCommands.OnStateInit -= taken;
             Assert.True(sent.WasRated);
             Assert.Equal(5, sent.Rating);
@@ -177,15 +154,7 @@ namespace Sh.Tests
             ReloadOnOwnServer();
             _server.RequireCaptcha(Main.Instance.Session.Owner.Id);
             Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
-            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
-            {
-                PlayerLoop.RunFrames(1);
-            }
-            bool back = false;
-            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
-            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
-            float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+            FightAndGoBack();
 
             // After the battle the location's captcha state brings the quiz; its answers are equipment tiers.
             CaptchaDialog captcha = null;
@@ -193,7 +162,8 @@ namespace Sh.Tests
             CaptchaSlot slot = Assert.Single(captcha.GetComponentsInChildren<CaptchaSlot>(true));
             slot.Checked = true;
             captcha.ConfirmClick();
-            PlayerLoop.Run(() => captcha == null || Time.realtimeSinceStartup > deadline + 10f);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => captcha == null || Time.realtimeSinceStartup > deadline);
             Assert.False(gui.HasDialog<CaptchaDialog>());
             Assert.True(Main.Instance.Session.Captcha.CheckForBattleDebuff());
         }
@@ -224,6 +194,70 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheServersTutorialTakesATapOnItsTravelPointAndEndsWithTheAttackOnIt()
+        {
+            IGuiManager gui = Gui();
+            ReloadOnOwnServer();
+            _server.StartTutorial(Main.Instance.Session.Owner.Id);
+            ReloadOnOwnServer();
+            var tutorial = Main.Instance.Session.Tutorial;
+            Assert.True(tutorial.IsUnderMainTutorial(global::Server.GameServer.TutorialId));
+            Assert.NotNull(gui.TutorialGui.GetTutorialView());
+            BaseTutorialAction step = Assert.IsType<TutorialActionGoToAvailableBattle>(Assert.Single(ScheduledTutorialEntity.GetCurrentActions()));
+            // A tap lands on the tutorial's layer, which hands it to the step and passes it on only
+            // to what the step points at: the map button first, then the zone's button.
+            Action<GameObject> tap = ui => gui.TutorialGui.GetTutorialView().OnPointerClick(
+                    new UnityEngine.EventSystems.PointerEventData(null) { pointerCurrentRaycast = new UnityEngine.EventSystems.RaycastResult { gameObject = ui } });
+            int mapClicks = 0;
+            Button map = new GameObject("ButtonMap").AddComponent<Button>();
+            map.onClick.AddListener(() => mapClicks++);
+            tap(map.gameObject);
+            tap(map.gameObject);
+            Assert.Equal(1, mapClicks);
+            UnityEngine.Object.Destroy(map.gameObject);
+
+            // The step leads to the first point open for a PvE battle; a tap on it ends the step.
+            TravelZone zone;
+            TravelPoint point;
+            Main.Instance.Session.TravelMap.GetAvailableTravelPoint(out zone, out point, false, new[] { TravelPoint.Types.Type.PVE }, null);
+            Main.Instance.Session.TravelMap.ShowZoneMap(zone.ZoneId);
+            tap(Main.Instance.ScreenManager.GetScreen<BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint" + point.Id).gameObject);
+            Assert.True(step.IsComplete());
+            PlayerLoop.RunFrames(1);
+            Assert.Empty(ScheduledTutorialEntity.GetCurrentActions());
+
+            // The attack on the point tells the server the step is passed: its state ends the tutorial.
+            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(point.Id, ResourcesCollection.CreateEmpty()));
+            FightAndGoBack();
+            Assert.False(tutorial.IsUnderMainTutorial());
+            Assert.Null(gui.TutorialGui.GetTutorialView());
+        }
+
+        [Fact]
+        public void ANewerClientInTheStoreBringsTheUpdateButtonWhichOpensTheUpdateDialog()
+        {
+            IGuiManager gui = Gui();
+            StartServer();
+            _server.OfferUpdate(true);
+            ReloadOnOwnServer();
+            _server.OfferUpdate(false);
+            AddMainButtons(ButtonType.UpdateGameAvailable);
+            Button update = Game.Instance.GetMainScreen().GetContextButton(ButtonType.UpdateGameAvailable).Value.button;
+            Assert.True(update.gameObject.activeSelf);
+            update.onClick.Invoke();
+            UpdateGameDialog dialog = null;
+            Assert.True(gui.TryPerformActionOnActiveDialog<UpdateGameDialog>(opened => dialog = opened));
+            dialog.OnUpdateClicked();
+            Assert.False(gui.HasDialog<UpdateGameDialog>());
+
+            // The authorization tells the client version again: no newer one, no button.
+            ReloadOnOwnServer();
+            AddMainButtons(ButtonType.UpdateGameAvailable);
+            Assert.False(Game.Instance.GetMainScreen().GetContextButton(ButtonType.UpdateGameAvailable).Value.button.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void ATapOnAUnitOpensItsInfoWithItsName()
         {
             IGuiManager gui = Gui();
@@ -244,6 +278,39 @@ namespace Sh.Tests
             Assert.Equal(info.Unit.UnitName, info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName").text);
             Assert.Equal(Sh.Units.Power.PowerHelper.FromUnit(info.Unit, false).ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_powerValue").text);
             gui.CloseActiveDialogs();
+        }
+
+        /// <summary>
+        /// Plays the started battle to its end screen, then goes back from it to the location.
+        /// </summary>
+        private static void FightAndGoBack()
+        {
+            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
+            {
+                PlayerLoop.RunFrames(1);
+            }
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>());
+            bool back = false;
+            Action onBack = () => back = true;
+            Main.Instance.SceneController.OnGameInitComplete += onBack;
+            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
+            Main.Instance.SceneController.OnGameInitComplete -= onBack;
+        }
+
+        /// <summary>
+        /// Puts the main buttons on the main screen as its prefab holds them; the location's state wires them.
+        /// </summary>
+        private static void AddMainButtons(params ButtonType[] types)
+        {
+            MainScreen mainScreen = Game.Instance.GetMainScreen();
+            var buttons = (List<MainScreen.ContextButton>) typeof(MainScreen).GetField("contextButtons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainScreen);
+            foreach (ButtonType type in types)
+            {
+                buttons.Add(new MainScreen.ContextButton { type = type, button = new GameObject(type.ToString()).AddComponent<Button>() });
+            }
+            ((MainStateBase) Game.Instance.Location.StateManager.GetState()).RefreshMainButtons();
         }
 
         private static IGuiManager Gui()

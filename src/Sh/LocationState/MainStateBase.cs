@@ -25,7 +25,8 @@ namespace Sh.LocationState
             ButtonType.Quests,
             ButtonType.Settings,
             ButtonType.AttackLog,
-            ButtonType.EditLocation
+            ButtonType.EditLocation,
+            ButtonType.UpdateGameAvailable
         };
 
         protected IMutableScreenManager ScreenManager { get; private set; }
@@ -166,6 +167,8 @@ namespace Sh.LocationState
                 mainScreen.DisableButton(buttonType);
                 if (buttonType == ButtonType.EditLocation && !CanOpenEditor(false))
                     continue;
+                if (buttonType == ButtonType.UpdateGameAvailable && !ClientVersionCommand.IsUpdateInStoreAvailable)
+                    continue;
                 ButtonType type = buttonType;
                 mainScreen.EnableButton(type, new List<Action> { AnyButtonClick, () => OnMainButtonClick(type) });
             }
@@ -241,6 +244,9 @@ namespace Sh.LocationState
                     break;
                 case ButtonType.EditLocation:
                     EditLocation();
+                    break;
+                case ButtonType.UpdateGameAvailable:
+                    Main.Instance.GuiManager.ShowDialog<UpdateGameDialog>();
                     break;
             }
         }

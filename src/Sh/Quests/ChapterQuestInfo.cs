@@ -54,11 +54,13 @@ namespace Sh.Quests
 
 		/// <summary>
 		/// The quest the chapter page shows first: the first of the current chapter's live quests
-		/// in the screen's order, or null when there is none.
+		/// in the screen's order; when there is none, the chapter without a quest (its reward waits),
+		/// or neither when every chapter is done.
 		/// </summary>
 		public static ChapterQuestInfo CreateDefault()
 		{
-			return Game.Instance.Location.Quests.ChapterQuests.GetSortedQuestInfoList(true).FirstOrDefault() as ChapterQuestInfo;
+			return Game.Instance.Location.Quests.ChapterQuests.GetSortedQuestInfoList(true).FirstOrDefault() as ChapterQuestInfo
+				?? Create(Game.Instance.Location.Quests.ChapterQuests.CurrentChapter, null);
 		}
 
 		/// <summary>

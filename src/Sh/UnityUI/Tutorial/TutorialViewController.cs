@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using Sh.Settings;
+using Sh.Tutorial;
 using Sh.UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace Sh.UnityUI.Tutorial
 {
@@ -11,7 +13,7 @@ namespace Sh.UnityUI.Tutorial
     /// the NPC and the arrow pointing at a UI element or a location object found by name.
     /// OnClosed tells listeners when the layer goes away.
     /// </summary>
-    public class TutorialViewController : GuiBase
+    public class TutorialViewController : GuiBase, IPointerClickHandler
     {
         [SerializeField] private GameObject _shadow;
         [SerializeField] private GameObject _npc;
@@ -101,6 +103,28 @@ namespace Sh.UnityUI.Tutorial
                     return 90.0f;
                 default:
                     return 0.0f;
+            }
+        }
+
+        /// <summary>
+        /// The layer lies over the GUI, so a tap lands here: the running actions are told of the
+        /// element under it, and the tap goes on to that element only if the tutorial lets it.
+        /// </summary>
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            GameObject ui = eventData.pointerCurrentRaycast.gameObject;
+            // Whether it goes on is decided before the actions move their arrow (and what they allow).
+            bool allowed = ui != null && TutorialViewInputFilter.IsUiAllowed(ui);
+            foreach (BaseTutorialAction action in ScheduledTutorialEntity.GetCurrentActions().ToArray())
+            {
+                action.OnInput(ui);
+            }
+            if (allowed)
+            {
+                foreach (IPointerClickHandler handler in ui.GetComponents<IPointerClickHandler>())
+                {
+                    handler.OnPointerClick(eventData);
+                }
             }
         }
 
