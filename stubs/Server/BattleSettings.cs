@@ -57,6 +57,8 @@ namespace Server
                     .Message(1, new WireWriter().Int(1, 1).Int(2, 0))
                     .Int(2, FighterHealthPerLevel));
             package.Message(AbilitiesSection, Attack(FighterAttackAbilityId, 1f, 1f));
+            // The fireball spell's strike (SpellFactory.cs).
+            package.Message(AbilitiesSection, Strike(FireballAbilityId, 1f, 1f));
             // The battle test cases' abilities (by the ids the cases name): strikes at the nearest
             // enemy (CHANGE_HEALTH 1 abilities, ChangeHealthAbility extension 101), each with what
             // its case checks: one used at chance 0.5 beside a plain one, and two with cooldown 0.

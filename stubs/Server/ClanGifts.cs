@@ -53,7 +53,7 @@ namespace Server
             lock (_lock)
             {
                 Clan clan = _clansByMember[giverGameId];
-                ClanGift gift = new ClanGift { EventId = ++_lastClanEventId, Time = Now(), Giver = giverGameId, Left = ClanGiftShares };
+                ClanGift gift = new ClanGift { EventId = ++_lastClanEventId, Time = Now(), ClanId = clan.Id, Giver = giverGameId, Left = ClanGiftShares };
                 _clanGifts[gift.EventId] = gift;
                 AddClanEvent(clan, clan.Members.Find(member => member.GameId == giverGameId), gift.ToEvent(false));
             }
@@ -72,7 +72,7 @@ namespace Server
                 return new List<WireWriter> { ClanOperationResult(number, ClanPlayerHasNoClan) };
             }
             ClanGift gift;
-            if (!_clanGifts.TryGetValue(giftId, out gift) || _clansByMember[gift.Giver] != clan)
+            if (!_clanGifts.TryGetValue(giftId, out gift) || gift.ClanId != clan.Id)
             {
                 return new List<WireWriter> { ClanOperationResult(number, ClanNotFound) };
             }
@@ -96,6 +96,7 @@ namespace Server
         {
             public long EventId;
             public int Time;
+            public int ClanId;
             public int Giver;
             public int Left;
             public readonly HashSet<int> Takers = new HashSet<int>();

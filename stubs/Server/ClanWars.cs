@@ -78,8 +78,10 @@ namespace Server
             }
             war = new ClanWar { Id = ++_lastClanWarId, Clan = clan, StartTime = Now(), FinishTime = Now() + ClanWarManagementSeconds };
             war.FightEnd = war.FinishTime + ClanWarFightingSeconds;
-            war.Rival = new Clan(RivalClanIds + clan.Id, new WireWriter().String(2, "Rivals of " + clan.Name).Int(4, 1)
-                    .Message(5, new WireWriter().Int(1, 1).Int(2, 1).Int(3, 2).Int(4, 1)).Int(9, GlobalLocale).ToArray(), "Rivals of " + clan.Name);
+            // The rival's ClanInfo: its name 2, open to all 4, emblem 5, locale 9.
+            string rivalName = "Rivals of " + clan.Name;
+            war.Rival = new Clan(RivalClanIds + clan.Id, new WireWriter().String(2, rivalName).Int(4, 1)
+                    .Message(5, new WireWriter().Int(1, 1).Int(2, 1).Int(3, 2).Int(4, 1)).Int(9, GlobalLocale).ToArray(), rivalName);
             _clanWars[clan.Id] = war;
             _clanWarsById[war.Id] = war;
             return war;

@@ -104,6 +104,8 @@ namespace Server
         private readonly Dictionary<int, int> _nextFreeTourneyTimes = new Dictionary<int, int>();
         // Per player: the rewards notification of the tourney just finished, sent with the next state.
         private readonly Dictionary<int, WireWriter> _tourneyRewardNotifications = new Dictionary<int, WireWriter>();
+        // Per player: the season (number) of the last tourney battle and the season's score (its wins').
+        private readonly Dictionary<int, int[]> _tourneySeasonScores = new Dictionary<int, int[]>();
 
         /// <summary>
         /// The answers to a tourney, crusade or lottery request, or null when the request is none of
@@ -131,19 +133,19 @@ namespace Server
                 case RequestAttackTourneyParticipant:
                     return new List<WireWriter> { AttackTourneyParticipant(player, number, request.GetMessage(AttackTourneyParticipantRequestField)) };
                 case RequestGetTourneyCurrentSeason:
-                    // The current season, its end, no leaders yet and the player's score of 0.
                     return new List<WireWriter> { Header(ResponseTourneySeasonData, number).Message(TourneyCurrentSeasonResponseField, new WireWriter()
-                            .Message(1, TourneyCurrentSeason())) };
+                            .Message(1, TourneyCurrentSeason(player))) };
                 case RequestGetTourneySeasonsHistory:
-                    // No tourney has finished here: an empty history.
+                    // No season (a week) has finished while the stand-in runs: an empty history.
                     return new List<WireWriter> { Header(ResponseTourneySeasonsHistory, number).Message(TourneySeasonsHistoryResponseField, new WireWriter()) };
                 case RequestGetTourneySeasonTop:
                 {
-                    // The asked season's top, empty.
+                    // The asked season's top: the current season's leaders, none for another season.
                     WireMessage topRequest = request.GetMessage(TourneySeasonTopRequestField);
+                    int season = topRequest != null ? (int) topRequest.GetInt(1) : 0;
                     return new List<WireWriter> { Header(ResponseTourneySeasonTop, number).Message(TourneySeasonTopResponseField, new WireWriter()
-                            .Int(1, topRequest != null ? (int) topRequest.GetInt(1) : 0)
-                            .Message(2, new WireWriter())) };
+                            .Int(1, season)
+                            .Message(2, season == Now() / TourneySeasonSeconds ? TourneySeasonLeaders(player) : new WireWriter())) };
                 }
                 case RequestGetTourneyShop:
                     return new List<WireWriter> { TourneyShop(player, number, false) };
@@ -290,6 +292,7 @@ namespace Server
                 return Error(number, "tourney participant can not be attacked");
             }
             battles.Add(new[] { phase, rival, TourneyVictoryScore });
+            _tourneySeasonScores[player.GameId] = new[] { Now() / TourneySeasonSeconds, TourneySeasonScore(player) + TourneyVictoryScore };
             WireWriter battle = new WireWriter()
                     .Int(1, TourneyBattleType)
                     .Message(2, new WireWriter().Int(1, player.GameId).String(2, player.Name))
@@ -312,21 +315,37 @@ namespace Server
         private WireWriter NewTourneyInfo(Player player)
         {
             return Header(ResponseNewTourneyInfo, 0).Message(FullTourneyInfoResponseField, new WireWriter()
-                    .Message(1, TourneyCurrentSeason())
+                    .Message(1, TourneyCurrentSeason(player))
                     .Message(2, TourneyStateMessage(player))
                     .Message(3, TourneyShopEntry(player, false)));
         }
 
         /// <summary>
-        /// The current season (a calendar week), its end, no leaders yet and the player's score of 0.
+        /// The current season (a calendar week), its end, its leaders and the player's score.
         /// </summary>
-        private static WireWriter TourneyCurrentSeason()
+        private WireWriter TourneyCurrentSeason(Player player)
         {
             return new WireWriter()
                     .Message(1, new WireWriter().Int(1, Now() / TourneySeasonSeconds).Bool(2, false)
                             .Int(3, TourneySeasonSeconds - Now() % TourneySeasonSeconds))
-                    .Message(3, new WireWriter())
-                    .Int(4, 0);
+                    .Message(3, TourneySeasonLeaders(player))
+                    .Int(4, TourneySeasonScore(player));
+        }
+
+        private int TourneySeasonScore(Player player)
+        {
+            int[] season;
+            return _tourneySeasonScores.TryGetValue(player.GameId, out season) && season[0] == Now() / TourneySeasonSeconds ? season[1] : 0;
+        }
+
+        /// <summary>
+        /// The current season's leaders: the player, once it has scored (no other player plays here).
+        /// </summary>
+        private WireWriter TourneySeasonLeaders(Player player)
+        {
+            WireWriter leaders = new WireWriter();
+            int score = TourneySeasonScore(player);
+            return score > 0 ? leaders.Message(1, new WireWriter().Message(1, new WireWriter().Message(1, Character(player, null))).Int(2, score)) : leaders;
         }
 
         /// <summary>

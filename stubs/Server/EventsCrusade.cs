@@ -61,7 +61,7 @@ namespace Server
                 case RequestGetCrusadeFullState:
                     return new List<WireWriter> { run == null ? Error(number, "no crusade") : CrusadeState(player, number, run) };
                 case RequestStartCrusadeBattle:
-                    if (run == null || run.BattleNum > CrusadeRivals)
+                    if (run == null || run.Wins == CrusadeRivals)
                     {
                         return new List<WireWriter> { Error(number, "no crusade battle") };
                     }
@@ -70,7 +70,7 @@ namespace Server
                     if (run != null)
                     {
                         // The wins' food; the crusade is over.
-                        GetLocation(player).Add(TourneyFoodResource, CrusadeWinFood * (run.BattleNum - 1));
+                        GetLocation(player).Add(TourneyFoodResource, CrusadeWinFood * run.Wins);
                         _crusades.Remove(player.GameId);
                     }
                     return new List<WireWriter> { Header(ResponseStatus, number) };
@@ -202,9 +202,16 @@ namespace Server
             battle.Message(5, BattleObject(++id, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray())))
                     .Int(7, CustomBattleSeed)
                     .String(9, "CRUSADE");
-            run.BattleNum++;
+            // After the last rival the crusade stays at its battle, the rival's guard dead (current
+            // opponent's units 6: unit id 1, health 3).
+            run.Wins++;
+            run.BattleNum = System.Math.Min(run.Wins + 1, CrusadeRivals);
             WireWriter changes = new WireWriter().Int(1, run.BattleNum);
             AddActiveCrusadeUnits(changes, 2, run);
+            if (run.Wins == CrusadeRivals)
+            {
+                changes.Message(6, new WireWriter().Int(1, CrusadeRivalUnitFirstId + CrusadeRivals).Float(3, 0));
+            }
             return new List<WireWriter>
             {
                 Header(ResponseCrusadeBattleResult, 0).Message(CrusadeBattleResultResponseField, new WireWriter().Message(1, changes)),
@@ -251,6 +258,7 @@ namespace Server
         {
             public readonly List<int> UnitIds = new List<int>();
             public int BattleNum;
+            public int Wins;
         }
     }
 }

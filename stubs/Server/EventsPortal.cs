@@ -181,7 +181,7 @@ namespace Server
             // season, default; NewsMessage: title, text, image).
             for (int field = 6; field <= 10; field++)
             {
-                tourney.Message(field, new WireWriter().String(1, "LID.Tourney.News.Title").String(2, "LID.Tourney.News.Text").String(3, "tourney_news"));
+                tourney.Message(field, new WireWriter().String(1, "LID.Tourney.News.Title" + field).String(2, "LID.Tourney.News.Text").String(3, "tourney_news"));
             }
             package.Message(TourneySection, tourney.Message(2, new WireWriter()).Message(3, new WireWriter()).Int(5, TourneyPhases));
             WriteInvasionSettings(package);

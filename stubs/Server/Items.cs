@@ -93,6 +93,7 @@ namespace Server
                             .Int(2, ShopGoodAdsChest)
                             .Int(4, CategoryChest)
                             .Message(AdsChestGoodField, new WireWriter().Int(1, WoodenChestId).Int(2, 3600).Int(3, 3).String(5, "ads_chest")))
+                    .Message(1, RandomUnitGood())
                     .Message(2, new WireWriter().Int(1, 1).String(2, "LID.Shop.Category.Economy"))
                     .Message(2, new WireWriter().Int(1, CategoryChest).String(2, "LID.Shop.Category.Chests"))
 
@@ -114,6 +115,7 @@ namespace Server
                             .Message(1, new WireWriter()
                                     .Message(1, new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationDiamond, WoodenChestMaybeDiamonds))))
                                     .Int(6, 1))));
+            package.Message(RewardPacksSection, RandomUnitRewardPack());
             // Sh.Settings.PremiumAccount: id 1 (no location features).
             package.Message(PremiumAccountsSection, new WireWriter().Int(1, PremiumId));
             // Sh.Settings.Diamond: id 1, name 2, icon 3, value 6, skus 7 (price 1, android 2, ios 3, steam 4).

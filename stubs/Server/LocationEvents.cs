@@ -10,13 +10,11 @@ namespace Server
         // DataHelperRandomEvents reads the events at tag 386 = field 48.
         private const int RandomEventsSection = 48;
         public const int ArsenalBossEventId = 1;
-        // BaseRequest.Types.Type and its extension; BaseResponse.Types.Type and their extensions
+        // BaseRequest.Types.Type and its extension; BaseResponse.Types.Type and its extension
         private const int RequestResolveRandomEvent = 83;
         private const int ResolveRandomEventRequestField = 703;
         private const int ResponseRandomEventState = 220;
-        private const int ResponseRandomEventUpdate = 221;
         private const int RandomEventResponseField = 227;
-        private const int RandomEventUpdateResponseField = 228;
 
         /// <summary>
         /// Sh.Settings.RandomEvents: room events 1 (id 1, boss 2 (MobSkeletonVisual, no skeleton), boss
@@ -48,8 +46,9 @@ namespace Server
         }
 
         /// <summary>
-        /// RESOLVE_RANDOM_EVENT (event 1, room 2) ends the event in that room; the answer's update
-        /// (RandomEventUpdateResponse: id 1, rooms 2) names the rooms still under it. Null for other requests.
+        /// RESOLVE_RANDOM_EVENT (event 1, room 2) ends the event in that room. No update
+        /// (LOCATION_RANDOM_EVENT_UPDATE) comes with the answer: the client ends the room's event
+        /// after sending, and an update handled before that would end it twice. Null for other requests.
         /// </summary>
         private List<WireWriter> AnswerRandomEvents(PlayerLocation state, int type, int number, WireMessage request)
         {
@@ -62,13 +61,7 @@ namespace Server
             {
                 return Fail(number, "no such random event");
             }
-            WireWriter update = new WireWriter().Int(1, state.EventId);
-            state.EventRooms.ForEach(room => update.Int(2, room));
-            return new List<WireWriter>
-            {
-                Header(ResponseStatus, number),
-                Header(ResponseRandomEventUpdate, 0).Message(RandomEventUpdateResponseField, update)
-            };
+            return new List<WireWriter> { Header(ResponseStatus, number) };
         }
     }
 }

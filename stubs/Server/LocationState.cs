@@ -57,13 +57,13 @@ namespace Server
         /// Requests whose effect the client applies itself; the server only takes note:
         /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
         /// the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
-        /// INSTANT_UPGRADE_DEFENCE_TYPE), the spell upgrade room's (START/FORCE_SPELL_UPGRADE), BUY_SETTLER_STAR,
+        /// INSTANT_UPGRADE_DEFENCE_TYPE), BUY_SETTLER_STAR,
         /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
         /// </summary>
         private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
         {
             RequestSetUnitName, RequestCollectResources, 26, 45,
-            80, 91, 92, 93, 94, 105, 106, 154, 260, 322, 323
+            80, 91, 92, 93, 94, 154, 260, 322, 323
         };
 
         private readonly Dictionary<int, PlayerLocation> _locations = new Dictionary<int, PlayerLocation>();
@@ -116,7 +116,8 @@ namespace Server
         {
             PlayerLocation state = GetLocation(player);
             List<WireWriter> answer = AnswerBreeding(state, type, number, request) ?? AnswerUnits(state, type, number, request)
-                    ?? AnswerSpellFactory(state, type, number, request) ?? AnswerRandomEvents(state, type, number, request);
+                    ?? AnswerSpellFactory(state, type, number, request) ?? AnswerRandomEvents(state, type, number, request)
+                    ?? AnswerSpellUpgrade(state, type, number, request);
             if (answer != null)
             {
                 return answer;
@@ -319,6 +320,10 @@ namespace Server
             public int SpellStart;
             public readonly SortedDictionary<int, int> ReadySpells = new SortedDictionary<int, int>();
             public readonly SortedDictionary<int, int> SpellSlots = new SortedDictionary<int, int>();
+            // The fireball's grade and its running upgrade (from SpellUpgradeStart).
+            public int FireballGrade = 1;
+            public int? UpgradingSpell;
+            public int SpellUpgradeStart;
             // The random event (its id) and the rooms still under it.
             public int EventId;
             public readonly List<int> EventRooms = new List<int>();
@@ -334,6 +339,7 @@ namespace Server
                 location.Rooms.Add(new RoomState(6, SettingsFile.SpellFactoryId, 1, 0, 5, time));
                 location.Rooms.Add(new RoomState(7, SettingsFile.ArsenalId, 1, -3, 0, time));
                 location.Rooms.Add(new RoomState(14, ClanHallId, 1, -3, 1, time));
+                location.Rooms.Add(new RoomState(15, SpellUpgradeRoomId, 1, -3, 4, time));
                 // A staircase beside each floor's room.
                 for (int floor = 0; floor <= 5; floor++)
                 {
@@ -388,6 +394,15 @@ namespace Server
                     AddReadySpell(SpellQueue[0], 1);
                     SpellQueue.RemoveAt(0);
                     SpellStart += FireballProductionTime;
+                }
+            }
+
+            public void CompleteSpellUpgrade(int time)
+            {
+                if (UpgradingSpell != null && SpellUpgradeStart + FireballUpgradeTime <= time)
+                {
+                    FireballGrade++;
+                    UpgradingSpell = null;
                 }
             }
 
@@ -537,6 +552,10 @@ namespace Server
                 {
                     // The spell factory's state (SpellFactoryRoomEntry, extension 105).
                     entry.Message(SpellFactoryRoomEntryField, SpellFactoryEntry(state));
+                }
+                if (RoomId == SpellUpgradeRoomId)
+                {
+                    entry.Message(SpellUpgradeRoomEntryField, SpellUpgradeEntry(state));
                 }
                 if (RoomId == WorkshopId)
                 {

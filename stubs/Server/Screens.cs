@@ -230,6 +230,7 @@ namespace Server
                     .Message(4, new WireWriter().Int(1, CaptchaQuestionId).String(2, "LID.Captcha.Question.DefaultWeapon"))
                     .Int(5, 0));
             WriteTutorialSettings(package);
+            WriteRandomUnitSettings(package);
         }
 
         /// <summary>

@@ -209,6 +209,7 @@ namespace Server
             GameServer.WriteTravelZoneSettings(package);
             GameServer.WriteScreensSettings(package);
             GameServer.WriteRandomEventSettings(package);
+            GameServer.WriteRuneSettings(package);
             return package.ToArray();
         }
 
@@ -294,6 +295,7 @@ namespace Server
             }
             rooms.AddRange(GameServer.ClanHallRooms());
             rooms.Add(GameServer.WorkshopRoom());
+            rooms.Add(GameServer.SpellUpgradeRoom());
             return rooms;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the game's server (not the real product): the spell factory: the spell it makes, its
-// production queue, its ready spells and the spells put in its battle slots.
+// production queue, its ready spells and the spells put in its battle slots; the spell upgrade room
+// that raises the spell's grade.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,6 +13,16 @@ namespace Server
         public const int FireballSpellId = 1;
         public const int FireballProductionTime = 30;
         public const int FireballPriceGold = 50;
+        private const int FireballAbilityId = 110;
+        // The spell upgrade room (one grade) raises the fireball to grade 2.
+        public const int SpellUpgradeRoomId = 11;
+        private const int RoomSpellUpgradeFactory = 15;
+        public const int FireballUpgradeTime = 60;
+        public const int FireballUpgradePriceGold = 100;
+        private const int RequestStartSpellUpgrade = 105;
+        private const int RequestForceSpellUpgrade = 106;
+        private const int ForceSpellUpgradeRequestField = 721;
+        private const int SpellUpgradeRoomEntryField = 107;
         // BaseRequest.Types.Type and the requests' extension fields
         private const int RequestStartSpellProduction = 102;
         private const int RequestForceSpellProduction = 103;
@@ -28,23 +39,95 @@ namespace Server
 
         /// <summary>
         /// Sh.Settings.Spell: id 1, ability 2, icon 3, name 4, the factory room 5 and its grade 6 that
-        /// make it, upgrade room 7 (none), grades 8 (grade 1, production time 3, buy price 4), takes
-        /// storage space 10.
+        /// make it, upgrade room 7, grades 8 (grade 1, upgrade room grade 2, production time 3, buy
+        /// price 4, upgrade price 5, upgrade time 6), takes storage space 10.
         /// </summary>
         public static void WriteSpellSettings(WireWriter package)
         {
             package.Message(SpellsSection, new WireWriter()
                     .Int(1, FireballSpellId)
-                    .Int(2, FighterAttackAbilityId)
+                    .Int(2, FireballAbilityId)
                     .String(3, "icon_spell_fireball")
                     .String(4, "LID.Spell.Fireball")
                     .Int(5, SettingsFile.SpellFactoryId)
                     .Int(6, 1)
+                    .Int(7, SpellUpgradeRoomId)
                     .Message(8, new WireWriter()
                             .Int(1, 1)
                             .Int(3, FireballProductionTime)
                             .Message(4, new WireWriter().Message(1, new WireWriter().Int(1, LocationGold).Int(2, FireballPriceGold))))
+                    .Message(8, new WireWriter()
+                            .Int(1, 2)
+                            .Int(2, 1)
+                            .Int(3, FireballProductionTime)
+                            .Message(4, new WireWriter().Message(1, new WireWriter().Int(1, LocationGold).Int(2, FireballPriceGold)))
+                            .Message(5, new WireWriter().Message(1, new WireWriter().Int(1, LocationGold).Int(2, FireballUpgradePriceGold)))
+                            .Int(6, FireballUpgradeTime))
                     .Bool(10, true));
+        }
+
+        /// <summary>
+        /// The spell upgrade room (Sh.Settings.Room), written with the other rooms.
+        /// </summary>
+        public static SettingsFile.RoomSettings SpellUpgradeRoom()
+        {
+            return new SettingsFile.RoomSettings(SpellUpgradeRoomId, RoomSpellUpgradeFactory, 1, "SpellUpgradeFactory", 2);
+        }
+
+        /// <summary>
+        /// START_SPELL_UPGRADE (room 1, spell 2) takes the next grade's price and starts it;
+        /// FORCE_SPELL_UPGRADE (room 1, diamonds 2) finishes it for the diamonds. Null for other requests.
+        /// </summary>
+        private List<WireWriter> AnswerSpellUpgrade(PlayerLocation state, int type, int number, WireMessage request)
+        {
+            if (type != RequestStartSpellUpgrade && type != RequestForceSpellUpgrade)
+            {
+                return null;
+            }
+            WireMessage process = request.GetMessage(type == RequestStartSpellUpgrade ? StartSpellProductionRequestField : ForceSpellUpgradeRequestField);
+            if (!state.Rooms.Any(room => room.Id == (int) process.GetInt(1) && room.RoomId == SpellUpgradeRoomId))
+            {
+                return Fail(number, "no such spell upgrade room");
+            }
+            state.CompleteSpellUpgrade(Now());
+            if (type == RequestStartSpellUpgrade)
+            {
+                if ((int) process.GetInt(2) != FireballSpellId || state.UpgradingSpell != null || state.FireballGrade > 1
+                        || state.Resources[LocationGold] < FireballUpgradePriceGold)
+                {
+                    return Fail(number, "can't upgrade this spell");
+                }
+                state.Add(LocationGold, -FireballUpgradePriceGold);
+                state.UpgradingSpell = FireballSpellId;
+                state.SpellUpgradeStart = Now();
+            }
+            else
+            {
+                if (state.UpgradingSpell == null)
+                {
+                    return Fail(number, "no spell upgrade to finish");
+                }
+                state.Add(LocationDiamond, -(int) process.GetInt(2));
+                state.SpellUpgradeStart = Now() - FireballUpgradeTime;
+                state.CompleteSpellUpgrade(Now());
+            }
+            return new List<WireWriter> { Header(ResponseStatus, number) };
+        }
+
+        /// <summary>
+        /// SpellUpgradeFactoryRoomEntry: spell grades 1 (spell 1, grade 2), the running upgrade 2
+        /// (spell 1, its portion 2: start 1, completed part 2).
+        /// </summary>
+        private static WireWriter SpellUpgradeEntry(PlayerLocation state)
+        {
+            state.CompleteSpellUpgrade(Now());
+            WireWriter entry = new WireWriter().Message(1, new WireWriter().Int(1, FireballSpellId).Int(2, state.FireballGrade));
+            if (state.UpgradingSpell != null)
+            {
+                entry.Message(2, new WireWriter().Int(1, state.UpgradingSpell.Value)
+                        .Message(2, new WireWriter().Int(1, state.SpellUpgradeStart).Float(2, 0f)));
+            }
+            return entry;
         }
 
         /// <summary>

@@ -51,10 +51,10 @@ namespace Sh.Tests
 
             Assert.Equal(UnavailableReason.TOURNEY_UNAVAILABLE_REASON_REQUIREMENTS, Unavailable(tourney).GetReason());
 
-            // The current season (a week here) and the player's score in it.
+            // The current season (a week here) and the player's score in it (the tourney wins').
             tourney.CurrentSeasonState.RefreshCurrentLeadersIfNeeded();
             PlayerLoop.Run(() => tourney.CurrentSeasonState.HasCurrentPlayerScore() || Time.realtimeSinceStartup > deadline + 10f);
-            Assert.Equal(0, tourney.CurrentSeasonState.GetCurrentPlayerScore());
+            Assert.Equal(0, tourney.CurrentSeasonState.GetCurrentPlayerScore() % global::Server.GameServer.TourneyVictoryScore);
             Assert.InRange(tourney.CurrentSeasonState.TimeToCurrentSeasonEnd, 1, 7 * 24 * 3600);
         }
 
@@ -139,6 +139,7 @@ namespace Sh.Tests
                 Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
                 Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
 
+                deadline = Time.realtimeSinceStartup;
                 bool back = false;
                 Main.Instance.SceneController.OnGameInitComplete += () => back = true;
                 UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
@@ -146,7 +147,17 @@ namespace Sh.Tests
                 tourney = Main.Instance.Session.TourneyManager;
                 PlayerLoop.Run(() => (tourney.GetState() as Sh.Tourney.States.TourneyStateActive)?.GetInfo().GetPlayer().Score > 0
                                      || Time.realtimeSinceStartup > deadline + 70f);
-                Assert.Equal(global::Server.GameServer.TourneyVictoryScore, Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState()).GetInfo().GetPlayer().Score);
+                var active = Assert.IsType<Sh.Tourney.States.TourneyStateActive>(tourney.GetState());
+                Assert.Equal(global::Server.GameServer.TourneyVictoryScore, active.GetInfo().GetPlayer().Score);
+                // The server's battle list shows this phase's attack made: no second one this phase.
+                Assert.True(active.PlayerHadAttackedThisPhase());
+                // The win counts in the season: the player's score and its place in the season's top.
+                int player = Main.Instance.Session.Owner.Id;
+                Assert.Equal(global::Server.GameServer.TourneyVictoryScore, tourney.CurrentSeasonState.GetCurrentPlayerScore());
+                int season = tourney.CurrentSeasonState.ActiveOrFinishedSeasonNumber;
+                tourney.FullTops.RequestIfNeeded(season);
+                PlayerLoop.Run(() => tourney.FullTops.Get(season).DataLoaded || Time.realtimeSinceStartup > deadline + 80f);
+                Assert.Equal(1, tourney.FullTops.Get(season).Leaders.GetPlayer(player).Place);
 
                 // At its end the winner's rewards come as news, and are taken from the news dialog.
                 EndTourney(tourney);
@@ -186,7 +197,7 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void CrusadeStartsWithItsSquadHiresAMercenaryWinsABattleAndCollectsTheReward()
+        public void CrusadeStartsWithItsSquadHiresAMercenaryWinsItsBattlesAndCollectsTheReward()
         {
             Assert.True(StartGame());
             CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
@@ -215,13 +226,31 @@ namespace Sh.Tests
             Assert.True(mercenary.IsBought);
             Assert.Equal(3, crusade.Active.Units.GetActiveCrusadeUnitCount());
 
-            // The first rival's battle, won by the squad.
-            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeManagementDialog>().TryStartBattle();
-            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
-                PlayerLoop.RunFrames(1);
-            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
-            Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
-            Assert.Equal(1, crusade.Active.GetWinCount());
+            // Each rival's fight, won by the squad: each fight before the last goes on under the
+            // management dialog with the win, the last one opens the crusade's win dialog.
+            Sh.UnityUI.BaseDialog shown = null;
+            Action<Sh.UnityUI.BaseDialog> onShow = dialog => shown = dialog;
+            Main.Instance.GuiManager.OnShowDialog += onShow;
+            for (int rival = 1; rival <= global::Server.GameServer.CrusadeRivals; rival++)
+            {
+                shown = null;
+                UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeManagementDialog>().TryStartBattle();
+                deadline = Time.realtimeSinceStartup + 40f;
+                PlayerLoop.Run(() => shown != null || Time.realtimeSinceStartup > deadline);
+                Assert.IsType(rival < global::Server.GameServer.CrusadeRivals ? typeof(Sh.UnityUI.CrusadeManagementDialog) : typeof(Sh.UnityUI.CrusadeWinDialog), shown);
+                Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleScreen>());
+                Assert.Equal(rival, crusade.Active.GetWinCount());
+                if (rival < global::Server.GameServer.CrusadeRivals)
+                {
+                    // The squad moves on to the next zone of the same battle scene.
+                    PlayerLoop.RunFrames(2);
+                    Assert.Equal(1, Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleScreen>().ZoneNum);
+                }
+            }
+            // The win dialog's button leads to the management dialog with every rival beaten.
+            ((Sh.UnityUI.CrusadeWinDialog) shown).ReturnToManagement();
+            Main.Instance.GuiManager.OnShowDialog -= onShow;
+            Assert.IsType<Sh.UnityUI.CrusadeManagementDialog>(shown);
 
             // Collecting the reward ends the crusade and brings the player home.
             bool back = false;
@@ -405,6 +434,28 @@ namespace Sh.Tests
 
             tourney.ProcessState(new TourneyState(TourneyStateType.TOURNEY_STATE_UNAVAILABLE, 0));
             Assert.IsType<Sh.Tourney.States.TourneyStateUnavailable>(tourney.GetState());
+        }
+
+        [Fact]
+        public void TourneyRewardsNewsTakesTheMessageOfThePlaceAndListsTheChestLast()
+        {
+            Assert.True(StartGame());
+            Reward food = new Reward(Reward.Types.Type.RESOURCES_REWARD);
+            Reward chest = new Reward(Reward.Types.Type.CHEST_REWARD);
+            Func<int, IList<Reward>, Reward, Sh.UnityUI.Dialogs.News.TourneyRewardsNewsMessage> news = (place, rewards, special) =>
+            {
+                var notification = new Notification(1, Notification.Types.NotificationType.TOURNEY_REWARDS, 1000);
+                notification.SetExtension(TourneyRewardsNotification.Ext, new TourneyRewardsNotification(place, rewards, null, special));
+                return Assert.IsType<Sh.UnityUI.Dialogs.News.TourneyRewardsNewsMessage>(Sh.Notifications.NotificationToNewsProcessor.TourneyRewardsConstructor(notification));
+            };
+
+            // The stand-in's settings title each message by its field: 6 super prize, 7 winner, 8 no reward, 10 default.
+            var special = news(5, new[] { food }, chest);
+            Assert.Equal(Localization.Get("LID.Tourney.News.Title6"), special.LocalizedHeader);
+            Assert.Equal(new[] { food, chest }, special.Rewards);
+            Assert.Equal(Localization.Get("LID.Tourney.News.Title7"), news(3, new Reward[0], null).LocalizedHeader);
+            Assert.Equal(Localization.Get("LID.Tourney.News.Title8"), news(4, new Reward[0], null).LocalizedHeader);
+            Assert.Equal(Localization.Get("LID.Tourney.News.Title10"), news(4, new[] { food }, null).LocalizedHeader);
         }
 
         [Fact]

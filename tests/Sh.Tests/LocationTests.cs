@@ -127,6 +127,22 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheCancelDialogRefusesWhileWorkersStayInTheRoom()
+        {
+            Assert.True(StartGame());
+            RoomBase room = Game.Instance.Location.Rooms.First(item => item.CanGrade() && item.Room.Type != RoomType.THRONE && item.GetWorkers().Any());
+            Assert.True(new RoomGradeHelper(room).TryGrade());
+
+            new RoomGradeHelper(room).TryCancelGrade();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Scripts.UnityUI.Dialogs.CancelRoomConstructionDialog>(dialog => dialog.OnOkClick()));
+            // A message asks to move the workers out: the dialog stays and the upgrade goes on.
+            Assert.True(Main.Instance.GuiManager.HasDialog<Scripts.UnityUI.Dialogs.CancelRoomConstructionDialog>());
+            Assert.True(room.IsUnderConstruction());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.Rooms.CancelGrade(room, room.Room.UpgradePrice);
+        }
+
+        [Fact]
         public void EveryRoomsInfoAndUpgradeDialogsOpenAndTheSpellFactoryItsOwn()
         {
             Assert.True(StartGame());
@@ -172,6 +188,47 @@ namespace Sh.Tests
             factory.PlaceSpellToSlot(spell.Id, slot);
             Assert.Equal(spell.Id, factory.GetSlotContent(slot).SpellId);
             Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void TheSpellUpgradeRoomRaisesTheSpellsGradeForItsPriceAndDiamondsFinishIt()
+        {
+            Assert.True(StartGame());
+            SpellUpgradeFactoryRoom room = Game.Instance.Location.Rooms.Select(item => item.GetComponent<SpellUpgradeFactoryRoom>()).First(item => item != null);
+            int id = room.Base.Id;
+            Sh.Settings.Spell spell = DataHelper.Spells.GetSpell(global::Server.GameServer.FireballSpellId);
+            int grade = room.GetSpellGrade(spell);
+            LocationResourcesCollection resources = Game.Instance.Location.OurResources;
+            int gold = resources.Current[Sh.Settings.ResourceType.GOLD];
+            SpellUpgradeFactoryDialog dialog = Main.Instance.GuiManager.ShowDialog<SpellUpgradeFactoryDialog>();
+            dialog.Init(room);
+
+            // The player taps the spell (the running upgrade's slot, hidden, has no action) and its
+            // tooltip's upgrade button (START_SPELL_UPGRADE).
+            dialog.GetComponentsInChildren<SpellUpgradeFactoryUISlot>().ToList().ForEach(slot => slot.OnClick());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<SpellFactoryInfoTooltip>());
+            SpellFactoryInfoTooltip tooltip = UnityEngine.Object.FindObjectOfType<SpellFactoryInfoTooltip>();
+            tooltip.OnBuildClick();
+            Assert.True(room.IsUpgradingNow());
+            // One upgrade at a time: a second press takes nothing more.
+            tooltip.OnBuildClick();
+            Assert.Equal(gold - spell.GetGrade(grade + 1).UpgradePrice.ValuesList[0].Value, resources.Current[Sh.Settings.ResourceType.GOLD]);
+            int diamonds = resources.Current[Sh.Settings.ResourceType.DIAMOND];
+            int price = room.GetDiamondsToForce();
+            dialog.OnForceUpgradeClick();
+            Assert.Equal(grade + 1, room.GetSpellGrade(spell));
+            Assert.Equal(diamonds - price, resources.Current[Sh.Settings.ResourceType.DIAMOND]);
+            // At its last grade a tap on the spell only says so: no upgrade tooltip opens.
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            dialog = Main.Instance.GuiManager.ShowDialog<SpellUpgradeFactoryDialog>();
+            dialog.Init(room);
+            dialog.GetComponentsInChildren<SpellUpgradeFactoryUISlot>().ToList().ForEach(slot => slot.OnClick());
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<SpellFactoryInfoTooltip>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The server kept the grade (FORCE_SPELL_UPGRADE): it comes back with the location.
+            Assert.True(Reload());
+            Assert.Equal(grade + 1, Game.Instance.Location.Rooms.GetRoomById(id).GetComponent<SpellUpgradeFactoryRoom>().GetSpellGrade(spell));
         }
 
         [Fact]
@@ -355,6 +412,9 @@ namespace Sh.Tests
             // The player drags the room's stand-in that the editor shows.
             RoomBase fake = Game.Instance.Location.Rooms.GetFakeRoomById(id);
             editor.ExtractRoom(fake, false);
+            // Not applied while a room is left out of the castle.
+            editor.TryToApply();
+            Assert.False(LocationUtils.InLocationBounds(fake));
             editor.InsertRoom(fake, position, false, true);
             // Closed unapplied, the real room stays and the draft is saved; the editor reopens on it.
             editor.Close();

@@ -223,6 +223,7 @@ namespace Sh.Tests
             Assert.True(mailRow.GetState().WasRead);
             Assert.True(mailRow.GetState().RewardWasClaimed);
             Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]

@@ -394,11 +394,17 @@ namespace Sh.Tests
             Func<string[]> labels = () => UnityEngine.Object.FindObjectsOfType<ClanWarMapPointView>()
                 .Select(view => view.TitleTransform.GetComponent<UnityEngine.UI.Text>().text).OrderBy(text => text).ToArray();
 
-            // The squads' time is over: the map the screen follows shows a battle on the squad's point.
+            // The squads' time is over: the map the screen follows shows a battle on the squad's point,
+            // and a squad placed now is refused.
             _server.EndClanWarPhase(clan.Id);
             Assert.True(RunUntil(() => map.GetBattlesInPoint(1).Count == 1));
             Assert.Empty(map.GetBattlesInPoint(2));
             Assert.True(RunUntil(() => labels().Contains("...")));
+            manager = new Sh.Clans.ClanWars.MapInfo.ClanWarMapManager(map);
+            manager.PlaceUnits(map.Points[2], 0, new List<int> { 3 });
+            Assert.True(RunUntil(() => ScreenMessageShown("LID.ClanWars.PlaceSquad.ErrorWindow.DescriptionFinished")));
+            manager.Destroy();
+            Main.Instance.GuiManager.CloseActiveDialogs();
 
             // The battles are over: the squad of two took its point, the rivals' squads the others.
             _server.EndClanWarPhase(clan.Id);
@@ -438,6 +444,9 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => gift().Data.ClanGift.Taken));
             Assert.Equal(global::Server.GameServer.ClanGiftShares - 1, gift().Data.ClanGift.Amount);
             Assert.Equal(diamonds + global::Server.GameServer.ClanGiftShareDiamonds, Game.Instance.Location.OurResources.Current.Opt(Sh.Settings.ResourceType.DIAMOND, 0));
+            // Taken once, it is not asked for again: the client says so itself.
+            clans.TryGetClanGift(gift().Data);
+            Assert.True(ScreenMessageShown("LID.ClanEvent.Gift.GivenDescription"));
             Main.Instance.GuiManager.HideChat();
         }
 
@@ -529,6 +538,26 @@ namespace Sh.Tests
         }
 
         // ---- rules ----
+
+        [Fact]
+        public void APointsBattlesAreOverOnlyOnceTheLastOnesRoundIsOver()
+        {
+            Assert.True(StartGame());
+            int round = DataHelper.ClanWars.ClanWarBattleDuration;
+            Func<int, bool> overWithLastBattleAt = start =>
+            {
+                var point = new ClanWarPoint(1, "LID.Point1", "point1", 30, 3, null, new List<Sh.Settings.BattleModifier>(), new ClanWarPointBattleState(5, true));
+                var battles = new List<ClanWarBattle> { new ClanWarBattle(1, new List<ClanWarBattle.Types.BattleInfo>
+                    { new ClanWarBattle.Types.BattleInfo(5, 6, start), new ClanWarBattle.Types.BattleInfo(5, 6, start - round) }) };
+                var map = new Sh.Clans.ClanWars.MapInfo.ClanWarMapInfo(78);
+                map.InitFinished(new ClanWarState(78, new List<ClanWarPoint> { point }, new List<ClanInfo>(), null, null,
+                    new ClanWarState.Types.FinishedState(battles, ClanWarScoresResult.DefaultInstance, null)));
+                return map.IsBattlesInPointFinished(1) && map.ClanWarBattlesFinished();
+            };
+
+            Assert.True(overWithLastBattleAt(GameTime.ServerTime - round));
+            Assert.False(overWithLastBattleAt(GameTime.ServerTime - round + 1));
+        }
 
         [Fact]
         public void AClanMatesRequestTakesTwoPiecesFromThePlayerAndNoMore()

@@ -258,6 +258,21 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheRandomUnitGoodsCardShowsItsUnitsPotentialRangeAndItsBuyButton()
+        {
+            IGuiManager gui = Gui();
+            // What the good's shop card does on a tap: its info from the settings' reward pack and generated unit.
+            var good = (RandomRewardGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.RandomUnitGoodId);
+            var dialog = Assert.IsType<RandomUnitInfoDialog>(good.TryPurchaseWithResult());
+            Assert.Equal(good.GetName(), dialog.GetComponentsInChildren<Text>(true).First(text => text.name == "_unitNameLabel").text);
+            Sh.Settings.IntRange potential = good.As<RandomUnitGood>().GetPotentialRange();
+            Assert.Equal(global::Server.GameServer.GeneratedUnitMinPotential, potential.Min);
+            Assert.Equal(global::Server.GameServer.GeneratedUnitMaxPotential, potential.Max);
+            Assert.True(dialog.GetPurchaseButton().gameObject.activeSelf);
+            gui.CloseActiveDialogs();
+        }
+
+        [Fact]
         public void ATapOnAUnitOpensItsInfoWithItsName()
         {
             IGuiManager gui = Gui();
@@ -277,6 +292,36 @@ namespace Sh.Tests
             Assert.Contains(info.Unit, Game.Instance.Location.Units);
             Assert.Equal(info.Unit.UnitName, info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName").text);
             Assert.Equal(Sh.Units.Power.PowerHelper.FromUnit(info.Unit, false).ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_powerValue").text);
+            gui.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void ARuneTappedInAUnitsStorageGoesIntoItsWeaponOnTheServersAnswer()
+        {
+            IGuiManager gui = Gui();
+            Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild() && !item.InQueue);
+            var info = gui.ShowDialog<UnitInfoDialog>();
+            info.Init(unit);
+            info.ShowInventory();
+            PlayerLoop.RunFrames(1);
+            // The server's rune in the unit dialog's storage page: a tap opens its info for this unit.
+            info.GetComponentsInChildren<Sh.UnityUI.Inventory.InventoryCarouselItem>(true)
+                .First(item => item.name == "InventoryItem_Rune_" + global::Server.GameServer.FireRuneId)
+                .GetComponentInChildren<Button>(true).onClick.Invoke();
+            RuneInfoDialog runeInfo = null;
+            Assert.True(gui.TryPerformActionOnActiveDialog<RuneInfoDialog>(dialog => runeInfo = dialog));
+            runeInfo.OnUseClicked();
+            ConfirmRuneInsertionDialog confirm = null;
+            Assert.True(gui.TryPerformActionOnActiveDialog<ConfirmRuneInsertionDialog>(dialog => confirm = dialog));
+            confirm.OnConfirmed();
+            Assert.Empty(Game.Instance.Location.Storage.Runes);
+
+            Sh.Units.UnitEquipment weapon = unit.GetEquipmentContainer().GetCurrentWeapon();
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => weapon.EquipmentEntry.HasRuneId || Time.realtimeSinceStartup > deadline);
+            Assert.Equal(global::Server.GameServer.FireRuneId, weapon.EquipmentEntry.RuneId);
+            Assert.Equal(global::Server.GameServer.FireRuneGroupId, Assert.Single(weapon.EquipmentEntry.ApplyRuneResultsList).GroupId);
+            Assert.False(gui.HasDialog<ConfirmRuneInsertionDialog>());
             gui.CloseActiveDialogs();
         }
 

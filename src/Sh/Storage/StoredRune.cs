@@ -56,7 +56,8 @@ namespace Sh.Storage
             if (inventoryItem.StoredItem == null)
                 return;
             var dialog = Main.Instance.GuiManager.ShowDialog<RuneInfoDialog>();
-            if (!inventoryItem.FromStorage && inventoryItem.Unit != null)
+            // A rune is never worn: shown with a unit (the unit dialog's storage) it may go into that unit's weapon.
+            if (inventoryItem.Unit != null)
                 dialog.InitWithUnit(this, inventoryItem.Unit, ShareToChatDialogButtons.All);
             else
                 dialog.Init(this, ShareToChatDialogButtons.All);

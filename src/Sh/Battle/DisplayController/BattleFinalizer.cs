@@ -73,7 +73,7 @@ namespace Sh.Battle.DisplayController
         /// </summary>
         public class WithClientResult : BattleFinalizer
         {
-            private readonly ClientBattleResult _clientResult;
+            protected readonly ClientBattleResult _clientResult;
 
             public WithClientResult(ClientBattleResult clientResult)
             {
@@ -104,14 +104,41 @@ namespace Sh.Battle.DisplayController
         }
 
         /// <summary>
-        /// A crusade fight ends as any battle computed here does; nothing in the game goes on from
-        /// its displayer.
+        /// A crusade fight, once the server's result has moved the crusade on: the last win opens the
+        /// crusade's win dialog; another win walks the squad on to the next zone of the same battle
+        /// scene under the management dialog; a loss shows the management dialog with it.
         /// </summary>
         public class CrusadeBattleFinalizer : WithClientResult
         {
+            private readonly RealtimeCalculatingBattleDisplayer _displayer;
+
             public CrusadeBattleFinalizer(ClientBattleResult clientResult, RealtimeCalculatingBattleDisplayer displayer)
                 : base(clientResult)
             {
+                _displayer = displayer;
+            }
+
+            public override void OnEnter(Context context)
+            {
+                Result = BattleEmulation.BattleHelper.BuildBattleResult(context.Data.InitialState, _clientResult);
+                var crusade = Main.Instance.Session.CrusadeManager.Active;
+                if (Result.Result == BattleResultType.WIN && crusade.GetWinCount() == crusade.Enemies.Count)
+                {
+                    crusade.ShowCrusadeWonUi(Result.Result);
+                    return;
+                }
+                if (Result.Result == BattleResultType.WIN)
+                {
+                    _displayer.FakeMoveToNextCrusadeFight();
+                    crusade.IncreaseZoneNum();
+                }
+                crusade.ShowManagementUi(Result.Result);
+            }
+
+            public override void Update(float dt)
+            {
+                // The zone change and the walk back are the displayer's turns.
+                _displayer.Update(dt);
             }
         }
     }
