@@ -19,7 +19,7 @@ namespace Server
         private const int RequestValidateCaptcha = 317;
         // BaseResponse.Types.Type
         private const int ResponseVisitPlayer = 13;
-        private const int ResponseBattleHistory = 41;
+        private const int ResponseAttackLog = 173;
         private const int ResponsePlayerProfile = 95;
         private const int ResponseRateMeRequest = 239;
         private const int ResponseShutdownServer = 241;
@@ -96,7 +96,7 @@ namespace Server
                             .Message(2, new WireWriter().Message(1, Character(profiled, null)));
                     return new List<WireWriter> { Header(ResponsePlayerProfile, number).Message(PlayerProfileResponseField, profile) };
                 case RequestGetBattleHistory:
-                    return new List<WireWriter> { Header(ResponseBattleHistory, number).Message(BattleHistoryResponseField, new WireWriter()) };
+                    return new List<WireWriter> { Header(ResponseAttackLog, number).Message(BattleHistoryResponseField, new WireWriter()) };
                 case RequestValidateCaptcha:
                     // ValidateCaptchaRequest: slot ids 1 (the tiers picked). The right one passes: no state is left.
                     WireMessage answer = request.GetMessage(ValidateCaptchaRequestField);

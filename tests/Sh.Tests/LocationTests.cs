@@ -304,6 +304,8 @@ namespace Sh.Tests
             PlayerLoop.RunFrames(2);
             Assert.Null(child.GetChildhood());
             Assert.Empty(living.GetBreedersPairs());
+            // Grown up, it goes to work (a jobless unit roams the castle, in later tests' battles too).
+            child.GetWorker().AssignNewWork(Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.SPELL_UPGRADE_FACTORY).GetWorkers());
             GameTime.UpdateServerTime(GameTime.Utc);
         }
 
