@@ -35,6 +35,7 @@ namespace Server
                     // The travel map: no point passed yet, the running invasion's points and the festival zone's.
                     WireWriter travelMap = new WireWriter();
                     AddPvePoints(travelMap);
+                    AddPvpPoints(player, travelMap);
                     AddInvasionPoints(travelMap);
                     AddFestivalPoints(travelMap);
                     return new List<WireWriter> { Header(ResponseCurrentLocationData, number).Message(TravelMapResponseField, travelMap) };

@@ -439,6 +439,8 @@ namespace Server
             public readonly SortedDictionary<int, int> Stats = new SortedDictionary<int, int>();
             public int? Health;
             public int HealTime;
+            // Its potential (Sh.Settings.GlobalSettings potentials: 1, 2, 3).
+            public int Potential = 1;
             public int? TrainStart;
             public int TrainDuration;
 
@@ -446,7 +448,7 @@ namespace Server
             /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
             /// (1 male, 2 female), a child's state 4 (start 1, duration 2), accepted 5, working room 6,
             /// name 7, current stats 9, default items 11 (the default weapon), last heal time 13, potential
-            /// 15 (the settings' first, which the info dialog shows), pregnancy cooldown 17 (start 1, duration 2).
+            /// 15, pregnancy cooldown 17 (start 1, duration 2).
             /// </summary>
             public WireWriter ToEntry()
             {
@@ -475,7 +477,7 @@ namespace Server
                 {
                     entry.Int(13, HealTime);
                 }
-                entry.Int(15, 1);
+                entry.Int(15, Potential);
                 if (CooldownStart != null)
                 {
                     entry.Message(17, new WireWriter().Int(1, CooldownStart.Value).Int(2, CooldownDuration));

@@ -219,7 +219,7 @@ namespace Server
                 }
                 else
                 {
-                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerGemstones(player, type, number, message) ?? AnswerCraft(player, type, number, message) ?? AnswerScreens(player, type, number, message) ?? AnswerProfiles(player, type, number, message) ?? AnswerRunes(player, type, number, message);
+                    List<WireWriter> answers = AnswerSocial(player, type, number, message) ?? AnswerEvents(player, type, number, message) ?? AnswerLocation(player, type, number, message) ?? AnswerProgress(player, type, number, message) ?? AnswerBattles(player, type, number, message) ?? AnswerItems(player, type, number, message) ?? AnswerTrophies(player, type, number, message) ?? AnswerGemstones(player, type, number, message) ?? AnswerCraft(player, type, number, message) ?? AnswerScreens(player, type, number, message) ?? AnswerProfiles(player, type, number, message) ?? AnswerRunes(player, type, number, message) ?? AnswerScouting(player, type, number, message);
                     if (answers != null)
                     {
                         WireWriter all = new WireWriter();

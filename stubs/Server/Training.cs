@@ -13,6 +13,8 @@ namespace Server
         private const int TrainingCompleteRequestField = 221;
         private const int MoveUnitToRoomRequestField = 723;
         private const int MoveUnitToBaseRequestField = 724;
+        private const int RequestBuySettlerStar = 154;
+        private const int BuySettlerStarRequestField = 722;
         // BaseResponse.Types.Type UPDATE_TRAIN and its TrainResultResponse
         private const int ResponseUpdateTrain = 250;
         private const int TrainResultResponseField = 203;
@@ -23,7 +25,8 @@ namespace Server
         /// <summary>
         /// MOVE_UNIT_TO_ROOM (unit 1, room 2, time 3) puts the unit to work there from then, and
         /// MOVE_UNIT_TO_BASE (unit 1) takes it off work; TRAINING_COMPLETE (unit 1, stat 2, value 3,
-        /// diamonds that forced it 4) gives the stat its value. A unit in the training room then
+        /// diamonds that forced it 4) gives the stat its value; BUY_SETTLER_STAR (unit 1, potential 2)
+        /// raises the unit's potential to the next for its diamonds. A unit in the training room then
         /// starts its next cycle, told with UPDATE_TRAIN (unit 1, start 2, duration 3). Null for
         /// other requests.
         /// </summary>
@@ -62,6 +65,17 @@ namespace Server
                     unit.Stats[(int) complete.GetInt(2)] = (int) complete.GetInt(3);
                     state.Add(LocationDiamond, -(int) complete.GetInt(4));
                     break;
+                case RequestBuySettlerStar:
+                    WireMessage star = request.GetMessage(BuySettlerStarRequestField);
+                    unit = state.Units.FirstOrDefault(item => item.Id == (int) star.GetInt(1));
+                    if (unit == null || (int) star.GetInt(2) != unit.Potential + 1)
+                    {
+                        return Fail(number, "no such unit or potential");
+                    }
+                    // The settings' potentials cost 10 diamonds more each (0, 10, 20).
+                    unit.Potential = (int) star.GetInt(2);
+                    state.Add(LocationDiamond, -(unit.Potential - 1) * 10);
+                    return new List<WireWriter> { Header(ResponseStatus, number) };
                 default:
                     return null;
             }

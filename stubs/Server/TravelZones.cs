@@ -42,6 +42,7 @@ namespace Server
                         .Int(12, BackgroundForest)
                         .Bool(15, true));
             }
+            AddPvpSettingsPoint(zone);
             package.Message(TravelZonesSection, zone.Int(6, ZoneTypeDefault));
         }
 

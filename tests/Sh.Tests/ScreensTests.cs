@@ -18,7 +18,8 @@ namespace Sh.Tests
     /// <summary>
     /// The started game's screens of other players and of the game master (on the server stand-in):
     /// the profile and attack log from the main screen, the rating top and a player's tooltip in
-    /// it leading to that player's profile and castle; the custom fight dialog's teams and their
+    /// it leading to that player's profile and castle; the battle map's PvP point scouting the server's
+    /// other player; the custom fight dialog's teams and their
     /// battle; the settings' accounts linked through the server; then the custom fight rows' rules.
     /// </summary>
     [Collection("PlayerLoop")]
@@ -115,6 +116,38 @@ namespace Sh.Tests
             RunUntil(() => home);
             Main.Instance.SceneController.OnGameInitComplete -= onHome;
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<MainScreen>());
+            Assert.Equal(Game.Id, Game.Instance.Location.Owner.Id);
+        }
+
+        [Fact]
+        public void BattleMapPvpPointScoutsTheServersOpponentsCastleAndGoesHome()
+        {
+            Assert.True(StartGame());
+            // Another player on the server: the travel map of the next location has them at the PvP point.
+            int opponentId = AnotherPlayer();
+            bool loaded = false;
+            Action onLoaded = () => loaded = true;
+            Main.Instance.SceneController.OnGameInitComplete += onLoaded;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            Assert.True(RunUntil(() => loaded));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The point's tooltip fills from the server's point info; its visit button scouts the opponent.
+            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+            Main.Instance.ScreenManager.GetScreen<BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint" + global::Server.GameServer.PvpPointId).HandleClick();
+            PvpTravelPointTooltip tooltip = UnityEngine.Object.FindObjectsOfType<PvpTravelPointTooltip>().Last(item => item.gameObject.activeSelf);
+            Assert.True(RunUntil(() => Named<Text>(tooltip, "_nickName").text == "Player" + opponentId));
+            tooltip.OnPvpVisitClicked();
+            Assert.True(RunUntil(() => Main.Instance.ScreenManager.IsCurrentScreen<ScoutScreen>()));
+            Assert.IsType<ScoutedLocation>(Game.Instance.Location);
+            Assert.Equal(opponentId, Game.Instance.Location.Owner.Id);
+
+            // Home: our castle again.
+            loaded = false;
+            Main.Instance.ScreenManager.GetScreen<ScoutScreen>().HandleGoHome();
+            Assert.True(RunUntil(() => loaded));
+            Main.Instance.SceneController.OnGameInitComplete -= onLoaded;
             Assert.Equal(Game.Id, Game.Instance.Location.Owner.Id);
         }
 

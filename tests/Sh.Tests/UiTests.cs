@@ -296,6 +296,30 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void AUnitsNextPotentialIsBoughtFromItsSlotForItsDiamondsAndTheServerKeepsIt()
+        {
+            IGuiManager gui = Gui();
+            ReloadOnOwnServer();
+            Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild() && item.CanIncreasePotential());
+            int id = unit.Id;
+            int potential = unit.Potential.Id;
+            int diamonds = Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND];
+            int price = unit.GetNextPotential().DiamondCost;
+            UnitInfoDialog info = gui.ShowDialog<UnitInfoDialog>();
+            info.Init(unit);
+            PlayerLoop.RunFrames(1);
+            info.GetComponentsInChildren<PotentialSlot>(true).Single().OnClick();
+            Assert.True(gui.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.UnitInfo.UnitPotentialDialog>(dialog => dialog.OnPurchaseClick()));
+            Assert.Equal(potential + 1, unit.Potential.Id);
+            gui.CloseActiveDialogs();
+
+            // BUY_SETTLER_STAR raised it and took the diamonds on the server too: both come back with the location.
+            ReloadOnOwnServer();
+            Assert.Equal(potential + 1, Game.Instance.Location.Units.First(item => item.Id == id).Potential.Id);
+            Assert.Equal(diamonds - price, Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND]);
+        }
+
+        [Fact]
         public void ARuneTappedInAUnitsStorageGoesIntoItsWeaponOnTheServersAnswer()
         {
             IGuiManager gui = Gui();
