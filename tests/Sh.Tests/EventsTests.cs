@@ -179,24 +179,6 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void CrusadeShortStateAndPeriodComeFromTheServer()
-        {
-            Assert.True(StartGame());
-            CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
-            bool updated = false;
-            crusade.ShortStateUpdated += () => updated = true;
-
-            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
-            float deadline = Time.realtimeSinceStartup + 10f;
-            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
-
-            Assert.True(updated);
-            Assert.True(crusade.IsEnabled);
-            Assert.Equal(global::Server.GameServer.CrusadeFoodPrice, crusade.Price.Value);
-            Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
-        }
-
-        [Fact]
         public void CrusadeStartsWithItsSquadHiresAMercenaryWinsItsBattlesAndCollectsTheReward()
         {
             Assert.True(StartGame());
@@ -206,6 +188,11 @@ namespace Sh.Tests
             Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
             float deadline = Time.realtimeSinceStartup + 10f;
             PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
+            // The server's short state: enabled, its price and the running period.
+            Assert.True(updated);
+            Assert.True(crusade.IsEnabled);
+            Assert.Equal(global::Server.GameServer.CrusadeFoodPrice, crusade.Price.Value);
+            Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
             Assert.False(crusade.HasActive);
 
             // The squad dialog's start, with two of the location's units.
