@@ -360,6 +360,10 @@ namespace Server
                 location.Units.Add(new UnitState { Id = 6, Sex = 1, Name = "Wyn", RoomId = 7 });
                 location.EventId = 1;
                 location.EventRooms.Add(7);
+                // Two fighters in the barracks, the castle's squad.
+                location.Rooms.Add(new RoomState(16, SettingsFile.BarracksId, 1, -6, 0, time));
+                location.Units.Add(new UnitState { Id = 7, Sex = 1, Name = "Gar", RoomId = 16, Stats = { { HealthStat, 100 }, { FighterStat, 1 } } });
+                location.Units.Add(new UnitState { Id = 8, Sex = 1, Name = "Rolf", RoomId = 16, Stats = { { HealthStat, 100 }, { FighterStat, 1 } } });
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;

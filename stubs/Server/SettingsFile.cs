@@ -22,6 +22,7 @@ namespace Server
         public const int ArsenalId = 7;
         public const int DefenceTypeId = 1;
         public const int ElevatorId = 8;
+        public const int BarracksId = 16;
         public const int StoneObstacleId = 1;
         public const int StoneRemoveTime = 30;
         public const int StoneRemoveGold = 20;
@@ -48,6 +49,7 @@ namespace Server
         private const int RoomSpellFactory = 14;
         private const int RoomArsenal = 9;
         private const int RoomElevator = 1;
+        private const int RoomBarracks = 6;
         private const int SpellFactoryArticleField = 105;
         private const int TrainingRoomArticleField = 100;
         // Extensions of Sh.Settings.Room
@@ -287,6 +289,8 @@ namespace Server
                     ArticleField = SpellFactoryArticleField
                 });
                 rooms.Add(new RoomSettings(ArsenalId, RoomArsenal, grade, "Arsenal", 2));
+                // The squad that defends the castle and goes to the crusade, tourney and clan war.
+                rooms.Add(new RoomSettings(BarracksId, RoomBarracks, grade, "Barracks", 2 + grade));
                 rooms.Add(new RoomSettings(StorageId, RoomStorage, grade, "Storage", 2)
                 {
                     Article = new WireWriter().Message(1, Resources(Food, 1000 * grade, Gold, 1000 * grade)).Int(2, 20 * grade),

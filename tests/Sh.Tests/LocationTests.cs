@@ -40,6 +40,11 @@ namespace Sh.Tests
             RoomsManager rooms = Game.Instance.Location.Rooms;
 
             Assert.NotNull(rooms.GetThroneRoom());
+            // The barracks holds the castle's squad, each with its stats and the default weapon.
+            List<Unit> squad = rooms.GetRoomByType(RoomType.BARRACKS).GetWorkers().ToList();
+            Assert.NotEmpty(squad);
+            Assert.All(squad, unit => Assert.True(unit.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt() > 0
+                    && unit.GetEquipmentContainer().GetCurrentWeapon() != null));
             foreach (RoomBase room in rooms)
             {
                 // Every room stands in the graph where the server put it.
