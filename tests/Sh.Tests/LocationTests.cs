@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Sh.Defence;
 using Sh.LocationState;
 using Sh.Obstacles;
@@ -12,6 +13,8 @@ using Sh.Rooms.SpellFactory;
 using Sh.Units;
 using Sh.ServerInteraction;
 using Sh.UI;
+using Sh.UnityUI;
+using Sh.UnityUI.Screens;
 using Sh.UnityUI.Defence;
 using Sh.UnityUI.Dialogs.SpellFactories;
 using UnityEngine;
@@ -57,7 +60,42 @@ namespace Sh.Tests
 
             var selected = Assert.IsType<MainStateSelectedRoom>(Game.Instance.Location.GetState());
             Assert.Same(throne, selected.GetSelectedRoom());
-            Game.Instance.Location.SetState(MainStateDefault.Instance);
+
+            // The room buttons as the main screen's prefab holds them. Tapping room after room shows
+            // only the selected room's buttons, and each tap on one opens one dialog.
+            MainScreen mainScreen = Game.Instance.GetMainScreen();
+            var buttons = (List<MainScreen.ContextButton>) typeof(MainScreen).GetField("contextButtons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainScreen);
+            var roomButtons = new Dictionary<RoomType, ButtonType> { { RoomType.SPELL_UPGRADE_FACTORY, ButtonType.SpellUpgradeFactory },
+                    { RoomType.SPELL_FACTORY, ButtonType.SpellFactoryResurrected }, { RoomType.CLAN_HALL, ButtonType.Clan } };
+            List<ButtonType> watched = roomButtons.Values.Concat(new[] { ButtonType.Info, ButtonType.RoomLevelUp }).ToList();
+            foreach (ButtonType type in watched.Where(type => buttons.All(button => button.type != type)))
+                buttons.Add(new MainScreen.ContextButton { type = type, button = new GameObject(type.ToString()).AddComponent<UnityEngine.UI.Button>() });
+            Func<List<ButtonType>> shown = () => buttons.Where(button => watched.Contains(button.type) && button.button.gameObject.activeSelf).Select(button => button.type).ToList();
+            foreach (KeyValuePair<RoomType, ButtonType> roomButton in roomButtons)
+            {
+                RoomBase room = rooms.First(item => item.Room.Type == roomButton.Key);
+                screen = Game.Instance.MainCamera.WorldToScreenPoint(room.GetCenter());
+                Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+                List<ButtonType> expected = new List<ButtonType> { ButtonType.Info, roomButton.Value };
+                if (room.CanGrade())
+                    expected.Add(ButtonType.RoomLevelUp);
+                Assert.Equal(expected.OrderBy(type => type), shown().OrderBy(type => type));
+                foreach (ButtonType type in expected)
+                {
+                    int dialogs = 0;
+                    Action<BaseDialog> count = dialog => dialogs++;
+                    Main.Instance.GuiManager.OnShowDialog += count;
+                    mainScreen.GetContextButton(type).Value.button.onClick.Invoke();
+                    Main.Instance.GuiManager.OnShowDialog -= count;
+                    Assert.Equal(1, dialogs);
+                    Main.Instance.GuiManager.CloseActiveDialogs();
+                }
+            }
+            // A tap on the empty sky drops the selection and its buttons.
+            screen = Game.Instance.MainCamera.WorldToScreenPoint(throne.GetCenter() + new Vector3(0, 100, 0));
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+            Assert.IsType<MainStateDefault>(Game.Instance.Location.GetState());
+            Assert.Empty(shown());
         }
 
         [Fact]

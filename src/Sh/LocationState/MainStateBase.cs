@@ -29,6 +29,17 @@ namespace Sh.LocationState
             ButtonType.UpdateGameAvailable
         };
 
+        // The buttons of a selected room or obstacle, hidden when the selection ends.
+        private static readonly List<ButtonType> ContextButtons = new List<ButtonType>
+        {
+            ButtonType.Info, ButtonType.TrainingInfo, ButtonType.RoomLevelUp, ButtonType.RoomRepair,
+            ButtonType.RoomCancelUpgrade, ButtonType.RoomEditLocation, ButtonType.CustomizeCastle,
+            ButtonType.ArsenalInfo, ButtonType.QuickHospitalHeal, ButtonType.SpellFactoryResurrected,
+            ButtonType.SpellUpgradeFactory, ButtonType.WorkshopCraft, ButtonType.Clan, ButtonType.TrophyShopInfo,
+            ButtonType.GemstoneGemstoneActionWindow, ButtonType.DecreaseTrainingByWathingAds,
+            ButtonType.ForceBuild, ButtonType.ForceBuildFree, ButtonType.RemoveObstacle
+        };
+
         protected IMutableScreenManager ScreenManager { get; private set; }
 
         public virtual bool SwitchToMainStateDefaultOnApplicationPause
@@ -81,7 +92,12 @@ namespace Sh.LocationState
 
         public virtual void DisableContextButtons()
         {
-            Game.Instance.GetMainScreen().ClearContextButtons();
+            MainScreen mainScreen = Game.Instance.GetMainScreen();
+            foreach (ButtonType buttonType in ContextButtons)
+            {
+                mainScreen.DisableButton(buttonType);
+            }
+            mainScreen.ClearContextButtons();
         }
 
         public void Init(IMutableScreenManager screenManager)
@@ -92,9 +108,12 @@ namespace Sh.LocationState
             ScreenManager.ShowScreen<MainScreen>();
         }
 
+        /// <summary>
+        /// Only the main buttons: a state with context buttons adds its own after this.
+        /// </summary>
         public virtual void OnEnter()
         {
-            RefreshMainButtons();
+            EnableMainButtons();
         }
 
         public virtual void OnExit()
@@ -153,6 +172,11 @@ namespace Sh.LocationState
         }
 
         public virtual void RefreshMainButtons()
+        {
+            EnableMainButtons();
+        }
+
+        private void EnableMainButtons()
         {
             if (!HasMainButtons())
             {
