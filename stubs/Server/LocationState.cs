@@ -56,14 +56,13 @@ namespace Server
         /// <summary>
         /// Requests whose effect the client applies itself; the server only takes note:
         /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
-        /// the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
-        /// INSTANT_UPGRADE_DEFENCE_TYPE), BUY_SETTLER_STAR,
+        /// BUY_SETTLER_STAR,
         /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
         /// </summary>
         private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
         {
             RequestSetUnitName, RequestCollectResources, 26, 45,
-            80, 91, 92, 93, 94, 154, 260, 322, 323
+            80, 154, 260, 322, 323
         };
 
         private readonly Dictionary<int, PlayerLocation> _locations = new Dictionary<int, PlayerLocation>();
@@ -117,7 +116,7 @@ namespace Server
             PlayerLocation state = GetLocation(player);
             List<WireWriter> answer = AnswerBreeding(state, type, number, request) ?? AnswerUnits(state, type, number, request)
                     ?? AnswerSpellFactory(state, type, number, request) ?? AnswerRandomEvents(state, type, number, request)
-                    ?? AnswerSpellUpgrade(state, type, number, request);
+                    ?? AnswerSpellUpgrade(state, type, number, request) ?? AnswerDefences(state, type, number, request);
             if (answer != null)
             {
                 return answer;
@@ -314,6 +313,8 @@ namespace Server
             public readonly List<ObstacleState> Obstacles = new List<ObstacleState>();
             public readonly List<UnitState> Units = new List<UnitState>();
             public int Happiness = 50;
+            // The arsenal's tower: its grade, running upgrade and subtype in use.
+            public readonly DefenceState Tower = new DefenceState();
             // The spell factory: its queue (the head made from SpellStart), ready spells (spell,
             // amount) and battle slots (slot, spell).
             public readonly List<int> SpellQueue = new List<int>();
@@ -558,6 +559,10 @@ namespace Server
                 {
                     // The spell factory's state (SpellFactoryRoomEntry, extension 105).
                     entry.Message(SpellFactoryRoomEntryField, SpellFactoryEntry(state));
+                }
+                if (RoomId == SettingsFile.ArsenalId)
+                {
+                    entry.Message(ArsenalRoomEntryField, ArsenalEntry(state));
                 }
                 if (RoomId == SpellUpgradeRoomId)
                 {

@@ -188,7 +188,7 @@ namespace Server
             WireWriter towerSubtype = new WireWriter().Int(1, 1).String(2, "LID.Defence.Tower.Archer").String(3, "icon_tower").String(6, "tower");
             for (int grade = 1; grade <= 3; grade++)
             {
-                tower.Message(2, new WireWriter().Int(1, grade).Int(2, grade < 3 ? 1 : 2).Message(3, Resources(Gold, 100 * (grade - 1))).Int(4, 60 * (grade - 1)));
+                tower.Message(2, new WireWriter().Int(1, grade).Int(2, grade < 3 ? 1 : 2).Message(3, Resources(Gold, GameServer.TowerUpgradeGold(grade))).Int(4, GameServer.TowerUpgradeTime(grade)));
                 towerSubtype.Message(5, new WireWriter().Int(1, grade));
             }
             package.Message(DefencesSection, defences.Message(1, tower).Message(2, towerSubtype));

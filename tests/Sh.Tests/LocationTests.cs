@@ -440,6 +440,18 @@ namespace Sh.Tests
             Assert.False(tower.UpgradeState.IsUpgrading());
             Assert.Equal(grade + 1, tower.Grade);
             Main.Instance.GuiManager.CloseActiveDialogs();
+            gold = resources.Current[Sh.Settings.ResourceType.GOLD];
+            int diamonds = resources.Current[Sh.Settings.ResourceType.DIAMOND];
+            int subtype = tower.GetSelectedSubtype().Id;
+
+            // The server took the same prices and kept the grade and the subtype: they come back
+            // in the arsenal's entry with the location.
+            Assert.True(Reload());
+            tower = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.ARSENAL).GetComponent<ArsenalRoom>().GetDefenceTypes().Single();
+            Assert.Equal(grade + 1, tower.Grade);
+            Assert.Equal(subtype, tower.GetSelectedSubtype().Id);
+            Assert.Equal(gold, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
+            Assert.Equal(diamonds, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.DIAMOND]);
         }
 
         [Fact]
