@@ -289,8 +289,7 @@ namespace Sh.Tests
             Assert.NotNull(stone.GetComponent<RemoveStateHolder>());
             Assert.Equal(before - price.Value, resources.Current[price.Type]);
             // The server's answer brings the reward the removal gives when it ends.
-            float wait = Time.realtimeSinceStartup + 2f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            Assert.True(ServerAnswered());
 
             new ObstacleWorkHelper(stone).ForceRemove();
             PlayerLoop.RunFrames(2);
@@ -310,8 +309,8 @@ namespace Sh.Tests
 
             unit.GetWorker().AssignNewWork(training.GetWorkers());
             Vector3 start = unit.transform.position;
-            float wait = Time.realtimeSinceStartup + 1f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            float deadline = Time.realtimeSinceStartup + 20f;
+            PlayerLoop.Run(() => unit.transform.position != start || Time.realtimeSinceStartup > deadline);
 
             Assert.Same(training, unit.GetWorker().GetCurrentWorkingRoomBase());
             Assert.NotEqual(start, unit.transform.position);
@@ -325,7 +324,7 @@ namespace Sh.Tests
             int lastId = units.Max(unit => unit.Id);
             LivingRoomStateHolder living = Game.Instance.Location.Rooms
                     .First(room => room.Room.Type == RoomType.LIVING_ROOM && room.GetWorkers().Any()).GetLivingRoom();
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => living.GetBreedersPairs().Count > 0 || Time.realtimeSinceStartup > deadline);
             BreedersPair pair = Assert.Single(living.GetBreedersPairs());
 
@@ -382,8 +381,7 @@ namespace Sh.Tests
 
             // The next cycle runs out: a tap on its icon collects it. (The server's answers set the
             // clock that the test then moves on.)
-            float wait = Time.realtimeSinceStartup + 2f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            Assert.True(ServerAnswered());
             GameTime.UpdateServerTime(GameTime.ServerTime + unit.TrainInfo.GetLeftTime());
             PlayerLoop.RunFrames(2);
             var complete = unit.GetComponent<global::Units.TrainingCompleteComponent>();
@@ -408,8 +406,7 @@ namespace Sh.Tests
 
             unit.GetWorker().AssignNewWork(hospital.GetWorkers());
             // The server's answer sets the clock that the test then moves on.
-            float wait = Time.realtimeSinceStartup + 2f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            Assert.True(ServerAnswered());
             int health = unit.GetStats().GetCurrent(Sh.Settings.UnitStat.HEALTH).RoundedInt();
             GameTime.UpdateServerTime(GameTime.ServerTime + hospital.Room.HealSettings.Interval);
             PlayerLoop.RunFrames(2);
@@ -614,6 +611,19 @@ namespace Sh.Tests
             float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
             return reloaded;
+        }
+
+        /// <summary>
+        /// Waits until every request sent has its answer handled (each answer sets the game's clock).
+        /// </summary>
+        private static bool ServerAnswered()
+        {
+            FieldInfo sending = typeof(ServerConnector).GetField("_sending", BindingFlags.NonPublic | BindingFlags.Instance);
+            var queue = (System.Collections.ICollection) typeof(ServerConnector).GetField("_queue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ServerConnector.Instance);
+            Func<bool> answered = () => queue.Count == 0 && !(bool) sending.GetValue(ServerConnector.Instance);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => answered() || Time.realtimeSinceStartup > deadline);
+            return answered();
         }
 
         private static string StartServer()
