@@ -131,6 +131,7 @@ namespace Sh
             // bindings below follow the same rule.
             defaultHandlers.AddHandler(BaseResponse.Types.Type.GENERATE_SLOTS,      EmptyCommand.Process);
             defaultHandlers.AddHandler(BaseResponse.Types.Type.NEW_ROOM_REPLAY,     BattleCommands.ProcessReplayResponse);
+            defaultHandlers.AddHandler(BaseResponse.Types.Type.BATTLE_RESULT,       BattleCommands.ProcessBattleResult);
             defaultHandlers.AddHandler(BaseResponse.Types.Type.OPEN_CHEST,          OpenChestCommand.Process);
 			defaultHandlers.AddHandler(BaseResponse.Types.Type.VISIT_PLAYER,        VisitPlayerCommand.CreateHandler());
 			// SCOUT_PLAYER and SCOUT_REVENGE_RESPONSE each call CreateHandler() separately. They

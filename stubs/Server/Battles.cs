@@ -12,11 +12,15 @@ namespace Server
         // BaseRequest.Types.Type / BaseResponse.Types.Type
         private const int RequestStartCustomBattle = 121;
         private const int RequestAttackPvePoint = 36;
+        private const int RequestBattleResult = 69;
         private const int ResponseAttackResult = 36;
+        private const int ResponseBattleResult = 11;
         // Extension fields
         private const int StartCustomBattleRequestField = 405;
         private const int AttackResultResponseField = 403;
         private const int TravelPointRequestField = 150;
+        private const int BattleResultRequestField = 401;
+        private const int BattleResultResponseField = 401;
         // Enum values
         private const int PveBattleType = 1;
         private const int SideAttacker = 1;
@@ -27,9 +31,17 @@ namespace Server
         private const int SpeedStat = 6;
         private const int PlainSpeed = 4;
         private const int CustomBattleSeed = 1;
+        private const int BattleResultWinType = 1;
+
+        // The plain travel point each player is fighting for (by game id), until its result comes.
+        private readonly Dictionary<int, int> _pointsInBattle = new Dictionary<int, int>();
 
         private List<WireWriter> AnswerBattles(Player player, int type, int number, WireMessage request)
         {
+            if (type == RequestBattleResult)
+            {
+                return BattleResult(player, number, request.GetMessage(BattleResultRequestField));
+            }
             if (type != RequestStartCustomBattle && type != RequestAttackPvePoint)
             {
                 return null;
@@ -42,10 +54,12 @@ namespace Server
                             .Message(1, PlainFighter("fighter", 100))
                             .Message(2, PlainFighter("guard", 50)).ToArray())
                     : request.GetMessage(StartCustomBattleRequestField) ?? new WireMessage();
+            // A travel point's defender is the point: its id and title.
+            int pointId = type == RequestAttackPvePoint ? (int) request.GetMessage(TravelPointRequestField).GetInt(1) : 0;
             WireWriter battle = new WireWriter()
                     .Int(1, PveBattleType)
                     .Message(2, new WireWriter().Int(1, player.GameId).String(2, "attacker"))
-                    .Message(3, new WireWriter().Int(1, 0).String(2, "defender"));
+                    .Message(3, new WireWriter().Int(1, pointId).String(2, pointId != 0 ? "LID.TravelPoint." + pointId : "defender"));
 
             int id = 0;
             foreach (WireMessage unit in custom.GetMessages(1))
@@ -59,10 +73,16 @@ namespace Server
             battle.Int(7, custom.GetInt(7, CustomBattleSeed));
             // The battleground the client shows it on (a TravelPoint.Types.Background name).
             battle.String(9, "FOREST");
-            // A travel point's battle names its point (TravelPointRequest: point id 1).
+            // A travel point's battle names its point (TravelPointRequest: point id 1); a plain point
+            // takes its food price.
             if (type == RequestAttackPvePoint)
             {
-                battle.Int(4, request.GetMessage(TravelPointRequestField).GetInt(1));
+                battle.Int(4, pointId);
+                if (pointId >= 1 && pointId <= TravelPointsCount)
+                {
+                    GetLocation(player).Add(LocationFood, -TravelPointFoodPrice);
+                    _pointsInBattle[player.GameId] = pointId;
+                }
             }
 
             Console.WriteLine("Server: custom battle of " + id + " units");
@@ -70,6 +90,39 @@ namespace Server
             {
                 Header(ResponseAttackResult, number).Message(AttackResultResponseField, new WireWriter().Message(1, battle))
             };
+        }
+
+        /// <summary>
+        /// The client's result of its battle (BattleResultRequest: ClientBattleResult 1, its result 1):
+        /// a won plain point gives its reward and is passed, and the win counts in the progress; the
+        /// answer is BattleResultResponse (attacker changes 1: OpponentChanges, rewards 10).
+        /// </summary>
+        private List<WireWriter> BattleResult(Player player, int number, WireMessage request)
+        {
+            WireMessage result = request != null ? request.GetMessage(1) : null;
+            bool win = result != null && result.GetInt(1, BattleResultWinType) == BattleResultWinType;
+            int pointId;
+            bool pointWon = _pointsInBattle.TryGetValue(player.GameId, out pointId) && win;
+            _pointsInBattle.Remove(player.GameId);
+            WireWriter changes = new WireWriter();
+            if (pointWon)
+            {
+                changes.Message(10, TravelPointReward());
+                GetLocation(player).Add(LocationGold, TravelPointRewardGold);
+                if (!PassedPoints(player).Contains(pointId))
+                {
+                    PassedPoints(player).Add(pointId);
+                }
+            }
+            List<WireWriter> answers = new List<WireWriter>
+            {
+                Header(ResponseBattleResult, number).Message(BattleResultResponseField, new WireWriter().Message(1, changes))
+            };
+            if (win)
+            {
+                answers.AddRange(CountWonBattle(player));
+            }
+            return answers;
         }
 
         /// <summary>

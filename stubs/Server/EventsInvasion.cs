@@ -32,9 +32,9 @@ namespace Server
                     return new List<WireWriter> { Header(ResponseUpdateRegionalState, number).Message(InvasionResponseField, Invasion(player)) };
                 case RequestGetTravelMap:
                 {
-                    // The travel map: no point passed yet, the running invasion's points and the festival zone's.
+                    // The travel map: the passed points, the running invasion's points and the festival zone's.
                     WireWriter travelMap = new WireWriter();
-                    AddPvePoints(travelMap);
+                    AddPvePoints(player, travelMap);
                     AddPvpPoints(player, travelMap);
                     AddInvasionPoints(travelMap);
                     AddFestivalPoints(travelMap);

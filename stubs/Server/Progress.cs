@@ -64,6 +64,7 @@ namespace Server
         // chest) asks for the points of one entering.
         private const int EnterQuestId = 1;
         private const int BattlesQuestId = 2;
+        private const int BattlesAchievementId = 2;
         private const int QuestDiamonds = 10;
         private const int EnterQuestPoints = 10;
         private const int PointsChestId = 1;
@@ -213,7 +214,7 @@ namespace Server
             {
                 response.Int(1, ChapterId).Message(2, DiamondsReward(ChapterDiamonds));
             }
-            var quests = new List<int[]> { new[] { EnterQuestId, 1, 1 }, new[] { BattlesQuestId, 0, 3 } };
+            var quests = new List<int[]> { new[] { EnterQuestId, 1, 1 }, new[] { BattlesQuestId, WonBattlesToday(state), 3 } };
             quests.RemoveAll(quest => ClaimedQuestsToday(state).Contains(quest[0]));
             if (state.ChapterQuestsClaimed < ChapterQuests.Length)
             {
@@ -233,6 +234,25 @@ namespace Server
             return Header(ResponseQuestsState, number).Message(QuestStateResponseField, response
                     .Message(4, new WireWriter().Int(1, PointsChestId).Int(2, state.QuestPoints))
                     .Int(5, Now() - Now() % DaySeconds + DaySeconds));
+        }
+
+        /// <summary>
+        /// A won battle counts in the day's battles quest and the battles achievement; the answers
+        /// bring both to the client.
+        /// </summary>
+        private List<WireWriter> CountWonBattle(Player player)
+        {
+            ProgressState state = GetProgress(player);
+            state.WonBattles = WonBattlesToday(state) + 1;
+            state.WonBattlesDay = Now() / DaySeconds;
+            PlayerAchievement achievement = GetAchievement(state, BattlesAchievementId);
+            return new List<WireWriter> { QuestState(state, 0), FireAchievementEvent(state, 0, WireMessage.Parse(new WireWriter()
+                    .Int(1, BattlesAchievementId).Int(2, achievement.Progress + 1).ToArray())) };
+        }
+
+        private static int WonBattlesToday(ProgressState state)
+        {
+            return state.WonBattlesDay == Now() / DaySeconds ? state.WonBattles : 0;
         }
 
         /// <summary>
@@ -463,6 +483,9 @@ namespace Server
             public int ChapterQuestsClaimed;
             public bool ChapterRewardClaimed;
             public int QuestPoints;
+            // The battles won on the day (a day number).
+            public int WonBattles;
+            public int WonBattlesDay;
             public List<long> DisabledPushTypes = new List<long>();
             public bool IosPushPermissionGranted;
         }

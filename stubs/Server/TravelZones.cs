@@ -21,6 +21,9 @@ namespace Server
         private const int TravelResourcesRewardField = 100;
         private const int TravelRewardGold = 3;
 
+        // The plain points each player has passed (by game id).
+        private readonly Dictionary<int, List<int>> _passedPoints = new Dictionary<int, List<int>>();
+
         /// <summary>
         /// Sh.Settings.TravelZone: id 1, title 2, travel points 5, type 6. Each TravelPoint: id 1, food
         /// price 4, title 6, type 8, position 9..11, battle background 12, complete required 15; one
@@ -48,20 +51,46 @@ namespace Server
 
         /// <summary>
         /// The plain zone's points in the travel map (TravelMapResponse field 1, PointState: point id 1,
-        /// rewards 2, mobs 3): each guarded by one fighter and giving gold; none passed yet (field 2).
+        /// rewards 2, mobs 3): each guarded by one fighter and giving gold; the points the player has
+        /// passed (field 2).
         /// </summary>
-        private static void AddPvePoints(WireWriter travelMap)
+        private void AddPvePoints(Player player, WireWriter travelMap)
         {
+            foreach (int passed in PassedPoints(player))
+            {
+                travelMap.Int(2, passed);
+            }
             for (int point = 1; point <= TravelPointsCount; point++)
             {
                 travelMap.Message(1, new WireWriter()
                         .Int(1, point)
-                        .Message(2, new WireWriter()
-                                .Int(1, TravelRewardResources)
-                                .Message(TravelResourcesRewardField, new WireWriter()
-                                        .Message(1, new WireWriter().Int(1, TravelRewardGold).Int(2, TravelPointRewardGold))))
+                        .Message(2, TravelPointReward())
                         .Message(3, BattleObject(1, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray()))));
             }
+        }
+
+        /// <summary>
+        /// A point's reward: Sh.Settings.Reward of resources (ResourcesReward: resources 1, Resources:
+        /// values 1 of type 1 and value 2), its gold.
+        /// </summary>
+        private static WireWriter TravelPointReward()
+        {
+            return new WireWriter()
+                    .Int(1, TravelRewardResources)
+                    .Message(TravelResourcesRewardField, new WireWriter()
+                            .Message(1, new WireWriter()
+                                    .Message(1, new WireWriter().Int(1, TravelRewardGold).Int(2, TravelPointRewardGold))));
+        }
+
+        private List<int> PassedPoints(Player player)
+        {
+            List<int> passed;
+            if (!_passedPoints.TryGetValue(player.GameId, out passed))
+            {
+                passed = new List<int>();
+                _passedPoints[player.GameId] = passed;
+            }
+            return passed;
         }
 
         /// <summary>

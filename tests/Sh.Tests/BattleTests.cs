@@ -267,7 +267,13 @@ namespace Sh.Tests
         public void TravelPointBattle_IsFoughtToItsEnd_AndShownOnTheEndScreen()
         {
             StartOnOwnServer();
-            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
+            var resources = Game.Instance.Location.OurResources.Current;
+            int gold = resources.Opt(ResourceType.GOLD), food = resources.Opt(ResourceType.FOOD);
+            // Zone 1 of the battle map, its point 2: its travel info, Go.
+            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint2").HandleClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.TravelInfoDialog>(dialog => dialog.OnGoButtonClick()));
 
             // The server's fighter beats the point's weaker guard with its weapon's attack, doing its
             // whole damage, and no error window shows.
@@ -278,9 +284,29 @@ namespace Sh.Tests
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.UNIT_DEATH && t.ObjectId == 2);
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT
                                                    && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 10));
+            // The result went to the server; its answer (the point's reward) is in the result the end
+            // screen shows and in the session, with the travel price taken.
+            var reward = result.AttackerChanges.RewardsList.Single().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single();
+            Assert.Equal(ResourceType.GOLD, reward.Type);
+            Assert.Equal(global::Server.GameServer.TravelPointRewardGold, reward.Value);
+            AssertWonPointKept(gold, food);
 
+            // The server kept it: after the location's reload, the same resources, the point passed and
+            // the win counted by the day's battles quest and the battles achievement.
             GoBackFromTheEndScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
+            AssertWonPointKept(gold, food);
+            Assert.True(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(2));
+            Assert.False(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(1));
+            Assert.Equal(1, Game.Instance.Location.Quests.DailyQuests.QuestEntryList.Single(quest => quest.Id == 2).Progress);
+            Assert.Equal(1, Main.Instance.Session.Achievements.GetAchievement(2).Progress);
+        }
+
+        private static void AssertWonPointKept(int gold, int food)
+        {
+            var resources = Game.Instance.Location.OurResources.Current;
+            Assert.Equal(gold + global::Server.GameServer.TravelPointRewardGold, resources.Opt(ResourceType.GOLD));
+            Assert.Equal(food - global::Server.GameServer.TravelPointFoodPrice, resources.Opt(ResourceType.FOOD));
         }
 
         // ---- job 3: the battle test cases run ----

@@ -24,6 +24,14 @@ namespace Sh.Battle
         }
 
         /// <summary>
+        /// The server's changes after a battle's result: its rewards are given.
+        /// </summary>
+        public static void ProcessBattleResult(BaseResponse baseResponse)
+        {
+            RewardsManager.Give(baseResponse.GetExtension(BattleResultResponse.Cmd).AttackerChanges.RewardsList);
+        }
+
+        /// <summary>
         /// The tutorial battle is kept as a replay on the server: it is asked for and played.
         /// </summary>
         public static void ProcessTutorialBattle(BaseResponse baseResponse)

@@ -28,6 +28,7 @@ namespace Sh.Battle.DisplayController
                 Objects = objects;
                 FriendlySide = friendlySide;
                 Replay = replay;
+                TravelPrice = travelPrice;
             }
 
             public BattleData Data { get; private set; }
@@ -36,6 +37,7 @@ namespace Sh.Battle.DisplayController
             public BattleObjects Objects { get; private set; }
             public BattleObject.Types.Side FriendlySide { get; private set; }
             public Action Replay { get; private set; }
+            public ResourcesCollection TravelPrice { get; private set; }
         }
 
         public BattleResult Result { get; protected set; }
@@ -69,7 +71,9 @@ namespace Sh.Battle.DisplayController
         }
 
         /// <summary>
-        /// A battle computed here: its result is built from the client's result.
+        /// A battle computed here: its result is built from the client's result, which goes to the
+        /// server; the travel price is taken, and the end screen shows the result with the server's
+        /// changes once it answers.
         /// </summary>
         public class WithClientResult : BattleFinalizer
         {
@@ -83,7 +87,17 @@ namespace Sh.Battle.DisplayController
             public override void OnEnter(Context context)
             {
                 Result = BattleEmulation.BattleHelper.BuildBattleResult(context.Data.InitialState, _clientResult);
-                ShowResult(context);
+                Game.Instance.Location.OurResources.DeltaResources(context.TravelPrice.Invert());
+                var request = new ExtendedGameRequest<BattleResultRequest>(BaseRequest.Types.Type.BATTLE_RESULT,
+                    BattleResultRequest.Cmd, new BattleResultRequest(_clientResult));
+                request.SetCustomCompleteDelegate(BattleResultResponse.Cmd, response =>
+                    {
+                        Result = new BattleResult(Result.InitialState, Result.Result, Result.TurnsList, response.AttackerChanges, null,
+                            Result.Stats, Result.UnitsHealthList);
+                        ShowResult(context);
+                    },
+                    error => ShowResult(context), response => ShowResult(context));
+                ServerConnector.Instance.Send(request);
             }
         }
 

@@ -14,12 +14,14 @@ namespace Sh.ServerInteraction {
       Descriptor = null;
       global::Sh.ServerInteraction.StartCustomBattleRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.StartCustomBattleRequest>("Sh.ServerInteraction.StartCustomBattleRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.StartCustomBattleRequest.DefaultInstance, null, global::Sh.ServerInteraction.StartCustomBattleRequest.CmdFieldNumber, pbd::FieldType.Message);
       global::Sh.ServerInteraction.RevengeBattleRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.RevengeBattleRequest>("Sh.ServerInteraction.RevengeBattleRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.RevengeBattleRequest.DefaultInstance, null, global::Sh.ServerInteraction.RevengeBattleRequest.CmdFieldNumber, pbd::FieldType.Message);
+      global::Sh.ServerInteraction.BattleResultRequest.Cmd = new pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseRequest, global::Sh.ServerInteraction.BattleResultRequest>("Sh.ServerInteraction.BattleResultRequest.cmd", global::Sh.ServerInteraction.BaseRequest.DefaultInstance, null, global::Sh.ServerInteraction.BattleResultRequest.DefaultInstance, null, global::Sh.ServerInteraction.BattleResultRequest.CmdFieldNumber, pbd::FieldType.Message);
     }
     #endregion
 
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
       registry.Add(global::Sh.ServerInteraction.StartCustomBattleRequest.Cmd);
       registry.Add(global::Sh.ServerInteraction.RevengeBattleRequest.Cmd);
+      registry.Add(global::Sh.ServerInteraction.BattleResultRequest.Cmd);
     }
   }
 }
