@@ -86,6 +86,9 @@ namespace Sh.Tests
         public void ZoneMapPointShowsItsTravelInfoAndGoesToItsBattle()
         {
             Assert.True(StartGame());
+            // A new player on a server of its own: the server keeps the points won by other tests.
+            _server = null;
+            ReloadOnOwnServer();
             // The plain zone of the settings, its points' state from the travel map sent after the
             // location; the last point is under no invasion.
             Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
