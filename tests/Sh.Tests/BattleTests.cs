@@ -290,6 +290,11 @@ namespace Sh.Tests
             Assert.Equal(ResourceType.GOLD, reward.Type);
             Assert.Equal(global::Server.GameServer.TravelPointRewardGold, reward.Value);
             AssertWonPointKept(gold, food);
+            // Its statistics from the end screen: both sides, the point's title on the defender's.
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleEndScreen>().StatisticClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.BattleStatistic.BattleStatisticDialog>(dialog => Assert.Contains(
+                dialog.GetComponentsInChildren<UnityEngine.UI.Text>(true), text => text.name == "_pvePointName" && text.text == Localization.Get("LID.TravelPoint.2"))));
+            Main.Instance.GuiManager.CloseActiveDialogs();
 
             // The server kept it: after the location's reload, the same resources, the point passed and
             // the win counted by the day's battles quest and the battles achievement.
