@@ -21,6 +21,8 @@ namespace Server
         private const int FighterAttackDamage = 10;
         private const int StrikeDamage = 1;
         private const int FighterHealthPerLevel = 25;
+        // The fireball's damage at its grades 1 and 2.
+        private static readonly int[] FireballDamage = { 20, 30 };
         // The first ability of the battle test cases UseChanceTest, ZeroCooldownTest and WeaponRoleTest.
         private const int UseChanceAbilityId = 7770031;
         private const int ZeroCooldownAbilityId = 7770071;
@@ -57,8 +59,15 @@ namespace Server
                     .Message(1, new WireWriter().Int(1, 1).Int(2, 0))
                     .Int(2, FighterHealthPerLevel));
             package.Message(AbilitiesSection, Attack(FighterAttackAbilityId, 1f, 1f));
-            // The fireball spell's strike (SpellFactory.cs).
-            package.Message(AbilitiesSection, Strike(FireballAbilityId, 1f, 1f));
+            // The fireball spell's strike (SpellFactory.cs), its damage at each grade
+            // (ChangeHealthAbility: damage grades 1, DamageValueModifierGroup: damage 1) and its
+            // description 15.
+            WireWriter fireballGrades = new WireWriter();
+            foreach (int damage in FireballDamage)
+            {
+                fireballGrades.Message(1, new WireWriter().Message(1, Damage(damage)));
+            }
+            package.Message(AbilitiesSection, Ability(FireballAbilityId, 1, 1f, 1f).String(15, "LID.Ability.Fireball").Message(101, fireballGrades));
             // The battle test cases' abilities (by the ids the cases name): strikes at the nearest
             // enemy (CHANGE_HEALTH 1 abilities, ChangeHealthAbility extension 101), each with what
             // its case checks: one used at chance 0.5 beside a plain one, and two with cooldown 0.
@@ -105,6 +114,14 @@ namespace Server
         }
 
         /// <summary>
+        /// A DamageValueModifier: type 1 (PHYSICAL 1), modifier 2 (ValueModifier: absolute 1).
+        /// </summary>
+        private static WireWriter Damage(int damage)
+        {
+            return new WireWriter().Int(1, 1).Message(2, new WireWriter().Int(1, damage));
+        }
+
+        /// <summary>
         /// The health a unit's fighter level adds (as the FighterToHealthRelation section gives it).
         /// </summary>
         private static float FighterHealth(float fighter)
@@ -115,12 +132,16 @@ namespace Server
         /// <summary>
         /// A battle object's Sh.Settings.AbilityEntry: ability id 1; the fighters' attack carries its
         /// damage in the DefaultAttackAbilityEntry extension 100 (damage 1: type 1 PHYSICAL, range 2),
-        /// the strikes theirs in the ChangeHealthAbilityEntry extension 101 (damage 1: type 1
-        /// PHYSICAL, absolute 2.1).
+        /// the strikes and the fireball (at its grade) theirs in the ChangeHealthAbilityEntry
+        /// extension 101 (damage 1: type 1 PHYSICAL, absolute 2.1).
         /// </summary>
-        private static WireWriter AbilityEntry(long abilityId)
+        private static WireWriter AbilityEntry(long abilityId, int grade = 1)
         {
             WireWriter entry = new WireWriter().Int(1, abilityId);
+            if (abilityId == FireballAbilityId)
+            {
+                entry.Message(101, new WireWriter().Message(1, Damage(FireballDamage[grade - 1])));
+            }
             if (abilityId == FighterAttackAbilityId)
             {
                 entry.Message(100, new WireWriter().Message(1, new WireWriter()

@@ -32,6 +32,8 @@ namespace Server
         private const int PlainSpeed = 4;
         private const int CustomBattleSeed = 1;
         private const int BattleResultWinType = 1;
+        // The player's spells in battle are object abilities numbered from this one by their slot.
+        private const int PlayerSpellObjectAbilityId = 1000;
 
         // The plain travel point each player is fighting for (by game id), until its result comes.
         private readonly Dictionary<int, int> _pointsInBattle = new Dictionary<int, int>();
@@ -61,6 +63,12 @@ namespace Server
                     .Message(2, new WireWriter().Int(1, player.GameId).String(2, "attacker"))
                     .Message(3, new WireWriter().Int(1, pointId).String(2, pointId != 0 ? "LID.TravelPoint." + pointId : "defender"));
 
+            // The player's spells: always in a travel point's battle, in a custom one when it asks
+            // for them (its add-spells flag 3).
+            if (type == RequestAttackPvePoint || custom.GetInt(3) != 0)
+            {
+                battle.Message(5, BattlePlayer(player));
+            }
             int id = 0;
             foreach (WireMessage unit in custom.GetMessages(1))
             {
@@ -123,6 +131,24 @@ namespace Server
                 answers.AddRange(CountWonBattle(player));
             }
             return answers;
+        }
+
+        /// <summary>
+        /// The player's entry (object 0 on the attacker's side): each battle slot's spell (ObjectAbility:
+        /// id 1, ability 2, use limit 3) at the spell's grade, one use, and its drop settings (id 1,
+        /// capacity 2, boss 3 and mob 4 drop chance): a killed enemy gives a used spell back.
+        /// </summary>
+        private WireWriter BattlePlayer(Player player)
+        {
+            PlayerLocation state = GetLocation(player);
+            WireWriter battlePlayer = new WireWriter().Int(1, 0).Int(2, SideAttacker);
+            foreach (KeyValuePair<int, int> slot in state.SpellSlots)
+            {
+                int objectAbilityId = PlayerSpellObjectAbilityId + slot.Key;
+                battlePlayer.Message(3, new WireWriter().Int(1, objectAbilityId).Message(2, AbilityEntry(FireballAbilityId, state.FireballGrade)).Int(3, 1));
+                battlePlayer.Message(5, new WireWriter().Int(1, objectAbilityId).Int(2, 1).Float(3, 1f).Float(4, 1f));
+            }
+            return battlePlayer;
         }
 
         /// <summary>

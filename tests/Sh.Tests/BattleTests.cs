@@ -267,6 +267,11 @@ namespace Sh.Tests
         public void TravelPointBattle_IsFoughtToItsEnd_AndShownOnTheEndScreen()
         {
             StartOnOwnServer();
+            // A fireball made in the spell factory (for diamonds) is put in battle slot 0.
+            var factory = Game.Instance.Location.Rooms.Select(room => room.GetSpellFactory()).First(item => item != null);
+            factory.StartProduction(global::Server.GameServer.FireballSpellId);
+            factory.ForceProduction(0);
+            factory.PlaceSpellToSlot(global::Server.GameServer.FireballSpellId, 0);
             var resources = Game.Instance.Location.OurResources.Current;
             int gold = resources.Opt(ResourceType.GOLD), food = resources.Opt(ResourceType.FOOD);
             // Zone 1 of the battle map, its point 2: its travel info, Go.
@@ -276,14 +281,29 @@ namespace Sh.Tests
             Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.TravelInfoDialog>(dialog => dialog.OnGoButtonClick()));
 
             // The server's fighter beats the point's weaker guard with its weapon's attack, doing its
-            // whole damage, and no error window shows.
-            Assert.False(FightToTheEnd());
+            // whole damage, and no error window shows. The slot's fireball has its button on the
+            // battle screen: tapped in the fight, the player (object 0) casts it at the guard for its
+            // grade's damage (20 at grade 1), and the guard's death drops the used spell again.
+            Sh.UnityUI.Screens.AbilityButton fireball = null;
+            Assert.False(FightToTheEnd(() =>
+            {
+                var button = UnityEngine.Resources.FindObjectsOfTypeAll<Sh.UnityUI.Screens.AbilityButton>().FirstOrDefault(b => b.OnAbility != null);
+                if (button != null)
+                {
+                    fireball = button;
+                    button.OnButton();
+                }
+            }));
+            Assert.Equal(1000, fireball.Id);
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
             var result = Main.Instance.Session.LastBattleResult.Get();
             Assert.Equal(BattleResultType.WIN, result.Result);
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.UNIT_DEATH && t.ObjectId == 2);
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT
                                                    && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 10));
+            Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT && t.ObjectId == BattleCalculator.PlayerId
+                                                   && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 20));
+            Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.DROP_ABILITY);
             // The result went to the server; its answer (the point's reward) is in the result the end
             // screen shows and in the session, with the travel price taken.
             var reward = result.AttackerChanges.RewardsList.Single().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single();
@@ -363,13 +383,16 @@ namespace Sh.Tests
             UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
         }
 
-        private static bool FightToTheEnd()
+        private static bool FightToTheEnd(System.Action eachFrame = null)
         {
             var errorShown = false;
             UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => errorShown |= type == UnityEngine.LogType.Exception;
             UnityEngine.Application.logMessageReceived += onLog;
             for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+            {
+                eachFrame?.Invoke();
                 UnityEngine.PlayerLoop.RunFrames(1);
+            }
             UnityEngine.Application.logMessageReceived -= onLog;
             return errorShown;
         }
