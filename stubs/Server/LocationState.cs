@@ -48,6 +48,7 @@ namespace Server
         private const int LocationFood = 2;
         private const int LocationGold = 3;
         private const int LocationDiamond = 4;
+        private const int NewUnitHealth = 100;
         // Reward.Types.Type
         private const int RewardResources = 1;
         // Its extension ResourcesReward (resources 1) on Reward
@@ -363,6 +364,12 @@ namespace Server
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;
+                // Every unit's base stats: the first fighter level of the settings and a full health.
+                foreach (UnitState unit in location.Units)
+                {
+                    unit.Stats[FighterStat] = 1;
+                    unit.Stats[HealthStat] = NewUnitHealth;
+                }
                 return location;
             }
 

@@ -267,6 +267,9 @@ namespace Sh.Tests
         public void TravelPointBattle_IsFoughtToItsEnd_AndShownOnTheEndScreen()
         {
             StartOnOwnServer();
+            // The new player's units carry their base stats: fighter level 1 and full health.
+            Assert.All(Game.Instance.Location.Units, unit => Assert.Equal(new[] { 1, 100 },
+                new[] { unit.GetStats().GetBase(UnitStat.FIGHTER).RoundedInt(), unit.GetStats().GetBase(UnitStat.HEALTH).RoundedInt() }));
             // A fireball made in the spell factory (for diamonds) is put in battle slot 0.
             var factory = Game.Instance.Location.Rooms.Select(room => room.GetSpellFactory()).First(item => item != null);
             factory.StartProduction(global::Server.GameServer.FireballSpellId);
