@@ -391,7 +391,10 @@ namespace Sh.Tests
             var errorShown = false;
             UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => errorShown |= type == UnityEngine.LogType.Exception;
             UnityEngine.Application.logMessageReceived += onLog;
-            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+            // Frames run as fast as they go (the battle's time is theirs), until the end screen or a
+            // generous deadline in real time: the server's answers come in real time.
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 60f;
+            while (!Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>() && UnityEngine.Time.realtimeSinceStartup < deadline)
             {
                 eachFrame?.Invoke();
                 UnityEngine.PlayerLoop.RunFrames(1);
