@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not the real product): the battles it sets up. A custom battle
 // (the battle test cases' START_CUSTOM_BATTLE) is built from the request alone: the units as sent,
 // numbered from 1 in request order (attackers first), each with the default weapon's reach and
-// attack and the abilities and items named.
+// attack and the abilities and items named. A travel point's battle takes the point's price; the
+// result the client reports of it (BATTLE_RESULT) gives its reward.
 using System;
 using System.Collections.Generic;
 
