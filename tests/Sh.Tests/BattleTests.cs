@@ -267,20 +267,74 @@ namespace Sh.Tests
         public void TravelPointBattle_IsFoughtToItsEnd_AndShownOnTheEndScreen()
         {
             StartOnOwnServer();
-            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(1, ResourcesCollection.CreateEmpty()));
+            // The new player's units carry their base stats: fighter level 1 and full health.
+            Assert.All(Game.Instance.Location.Units, unit => Assert.Equal(new[] { 1, 100 },
+                new[] { unit.GetStats().GetBase(UnitStat.FIGHTER).RoundedInt(), unit.GetStats().GetBase(UnitStat.HEALTH).RoundedInt() }));
+            // A fireball made in the spell factory (for diamonds) is put in battle slot 0.
+            var factory = Game.Instance.Location.Rooms.Select(room => room.GetSpellFactory()).First(item => item != null);
+            factory.StartProduction(global::Server.GameServer.FireballSpellId);
+            factory.ForceProduction(0);
+            factory.PlaceSpellToSlot(global::Server.GameServer.FireballSpellId, 0);
+            var resources = Game.Instance.Location.OurResources.Current;
+            int gold = resources.Opt(ResourceType.GOLD), food = resources.Opt(ResourceType.FOOD);
+            // Zone 1 of the battle map, its point 2: its travel info, Go.
+            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint2").HandleClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.TravelInfoDialog>(dialog => dialog.OnGoButtonClick()));
 
             // The server's fighter beats the point's weaker guard with its weapon's attack, doing its
-            // whole damage, and no error window shows.
-            Assert.False(FightToTheEnd());
+            // whole damage, and no error window shows. The slot's fireball has its button on the
+            // battle screen: tapped in the fight, the player (object 0) casts it at the guard for its
+            // grade's damage (20 at grade 1), and the guard's death drops the used spell again.
+            Sh.UnityUI.Screens.AbilityButton fireball = null;
+            Assert.False(FightToTheEnd(() =>
+            {
+                var button = UnityEngine.Resources.FindObjectsOfTypeAll<Sh.UnityUI.Screens.AbilityButton>().FirstOrDefault(b => b.OnAbility != null);
+                if (button != null)
+                {
+                    fireball = button;
+                    button.OnButton();
+                }
+            }));
+            Assert.Equal(1000, fireball.Id);
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>());
             var result = Main.Instance.Session.LastBattleResult.Get();
             Assert.Equal(BattleResultType.WIN, result.Result);
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.UNIT_DEATH && t.ObjectId == 2);
             Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT
                                                    && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 10));
+            Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.ABILITY_RESULT && t.ObjectId == BattleCalculator.PlayerId
+                                                   && t.Action.GetExtension(AbilityResultAction.Ext).DamagesList.Any(d => d.Value == 20));
+            Assert.Contains(result.TurnsList, t => t.Action.Type == BaseAction.Types.Type.DROP_ABILITY);
+            // The result went to the server; its answer (the point's reward) is in the result the end
+            // screen shows and in the session, with the travel price taken.
+            var reward = result.AttackerChanges.RewardsList.Single().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single();
+            Assert.Equal(ResourceType.GOLD, reward.Type);
+            Assert.Equal(global::Server.GameServer.TravelPointRewardGold, reward.Value);
+            AssertWonPointKept(gold, food);
+            // Its statistics from the end screen: both sides, the point's title on the defender's.
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleEndScreen>().StatisticClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.BattleStatistic.BattleStatisticDialog>(dialog => Assert.Contains(
+                dialog.GetComponentsInChildren<UnityEngine.UI.Text>(true), text => text.name == "_pvePointName" && text.text == Localization.Get("LID.TravelPoint.2"))));
+            Main.Instance.GuiManager.CloseActiveDialogs();
 
+            // The server kept it: after the location's reload, the same resources, the point passed and
+            // the win counted by the day's battles quest and the battles achievement.
             GoBackFromTheEndScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
+            AssertWonPointKept(gold, food);
+            Assert.True(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(2));
+            Assert.False(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(1));
+            Assert.Equal(1, Game.Instance.Location.Quests.DailyQuests.QuestEntryList.Single(quest => quest.Id == 2).Progress);
+            Assert.Equal(1, Main.Instance.Session.Achievements.GetAchievement(2).Progress);
+        }
+
+        private static void AssertWonPointKept(int gold, int food)
+        {
+            var resources = Game.Instance.Location.OurResources.Current;
+            Assert.Equal(gold + global::Server.GameServer.TravelPointRewardGold, resources.Opt(ResourceType.GOLD));
+            Assert.Equal(food - global::Server.GameServer.TravelPointFoodPrice, resources.Opt(ResourceType.FOOD));
         }
 
         // ---- job 3: the battle test cases run ----
@@ -332,13 +386,19 @@ namespace Sh.Tests
             UnityEngine.PlayerLoop.Run(() => back || UnityEngine.Time.realtimeSinceStartup > deadline);
         }
 
-        private static bool FightToTheEnd()
+        private static bool FightToTheEnd(System.Action eachFrame = null)
         {
             var errorShown = false;
             UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => errorShown |= type == UnityEngine.LogType.Exception;
             UnityEngine.Application.logMessageReceived += onLog;
-            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+            // Frames run as fast as they go (the battle's time is theirs), until the end screen or a
+            // generous deadline in real time: the server's answers come in real time.
+            float deadline = UnityEngine.Time.realtimeSinceStartup + 60f;
+            while (!Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>() && UnityEngine.Time.realtimeSinceStartup < deadline)
+            {
+                eachFrame?.Invoke();
                 UnityEngine.PlayerLoop.RunFrames(1);
+            }
             UnityEngine.Application.logMessageReceived -= onLog;
             return errorShown;
         }
