@@ -15,6 +15,9 @@ namespace Server
         private const string ResourcesPath = "resources/";
         private const string WaypointsFile = "assets/waypoints/waypoints.bytes";
         private const int WaypointsVersion = 1;
+        // The bad-words filter's list (BadWordsFilter reads it): bad words by language, and good words that hold one.
+        private const string BadWordsFile = "localization/badWords.bytes";
+        private const string BadWords = "{\"badWords\": {\"en\": [\"fuck\", \"shit\", \"cunt\", \"bitch\"]}, \"goodWords\": [\"scunthorpe\"]}";
         // Asset bundles the client ships blank (empty files; the engine stand-in reads any bytes as a blank bundle).
         private static readonly string[] BlankBundles = { "assets/effects/battleeffects_standalone.unity3d", "assets/battlefields/battle_background_01_high_standalone.unity3d",
             "assets/battlefields/battle_background_11_high_standalone.unity3d" };
@@ -34,18 +37,20 @@ namespace Server
         private static byte[] ResourcesManifest()
         {
             return Encoding.UTF8.GetBytes("Version: 1\n" + WaypointsFile + " " + Waypoints().Length + " " + WaypointsVersion + "\n"
-                + string.Concat(Array.ConvertAll(BlankBundles, bundle => bundle + " 0 1\n")));
+                + string.Concat(Array.ConvertAll(BlankBundles, bundle => bundle + " 0 1\n"))
+                + BadWordsFile + " " + Encoding.UTF8.GetByteCount(BadWords) + " 1\n");
         }
 
         /// <summary>
-        /// Writes the built-in waypoints beside the settings file, as the engine's Resources folder
-        /// holds them: Resources/Preload/&lt;name&gt;.&lt;version&gt;.bytes.
+        /// Writes the built-in waypoints and bad words beside the settings file, as the engine's Resources
+        /// folder holds them: Resources/Preload/&lt;name&gt;.&lt;version&gt;.bytes.
         /// </summary>
         public static void WriteWaypoints(string dataFolder)
         {
             string file = Path.Combine(dataFolder, "Resources", "Preload", WaypointsFile + "." + WaypointsVersion + ".bytes");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllBytes(file, Waypoints());
+            File.WriteAllText(Path.Combine(dataFolder, "Resources", "Preload", BadWordsFile + ".1.bytes"), BadWords);
         }
 
         /// <summary>

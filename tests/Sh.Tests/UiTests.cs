@@ -292,6 +292,17 @@ namespace Sh.Tests
             Assert.Contains(info.Unit, Game.Instance.Location.Units);
             Assert.Equal(info.Unit.UnitName, info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName").text);
             Assert.Equal(Sh.Units.Power.PowerHelper.FromUnit(info.Unit, false).ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_powerValue").text);
+
+            // A new name goes through the bad-words filter: a good word that holds a bad one is kept, a bad word is starred out.
+            InputField name = info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName");
+            info.OnEditUnitNameClick();
+            name.text = "Scunthorpe";
+            info.OnUnitNameSubmitted();
+            Assert.Equal("Scunthorpe", info.Unit.UnitName);
+            info.OnEditUnitNameClick();
+            name.text = "Sir Bitch";
+            info.OnUnitNameSubmitted();
+            Assert.Equal("Sir ***", info.Unit.UnitName);
             gui.CloseActiveDialogs();
         }
 
