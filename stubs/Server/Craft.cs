@@ -100,6 +100,7 @@ namespace Server
                     .Int(2, SwordEquipmentType)
                     .Int(3, RarityUncommon)
                     .String(4, DefaultWeaponTierTag));
+            package.Message(EquipmentSection, DefaultWeaponEquipment());
         }
 
         /// <summary>

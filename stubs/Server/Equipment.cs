@@ -34,7 +34,7 @@ namespace Server
 
         /// <summary>
         /// Sh.Settings.Equipment of the default items: id 1, type 2, tier tag 4, the weapon's
-        /// parameters 18; and the tiers that carry the tags (Sh.Settings.EquipmentTier: id 1, name 4,
+        /// parameters 18, battle class 31; and the tiers that carry the tags (Sh.Settings.EquipmentTier: id 1, name 4,
         /// icon 5, weapon role 8, unit skin 12, tags 13); the breeding's times.
         /// </summary>
         public static void WriteUnitSettings(WireWriter package)
@@ -60,11 +60,7 @@ namespace Server
                     .Int(1, PregnancyDressId)
                     .Int(2, ArmorEquipment)
                     .String(4, DefaultTierTag));
-            package.Message(DefaultEquipmentSection, new WireWriter()
-                    .Int(1, DefaultWeaponId)
-                    .Int(2, DefaultWeaponEquipmentType)
-                    .String(4, DefaultWeaponTierTag)
-                    .Message(18, new WireWriter().Message(1, AttackParameter())));
+            package.Message(DefaultEquipmentSection, DefaultWeaponEquipment());
             // Sh.Settings.BreedingSettings: a pair stands 1, talks 2 and breeds 3 seconds (half an
             // hour) before the pregnancy; a mother's cooldown after a birth by the throne's level 4
             // (level 1, seconds 2).
@@ -74,6 +70,20 @@ namespace Server
                 breeding.Message(4, new WireWriter().Int(1, level).Int(2, BreedingCooldown(level)));
             }
             package.Message(BreedingSection, breeding);
+        }
+
+        /// <summary>
+        /// The default weapon's Sh.Settings.Equipment, among the default items and among the items
+        /// (a rune's preview shows the weapon as a stored item of its id).
+        /// </summary>
+        private static WireWriter DefaultWeaponEquipment()
+        {
+            return new WireWriter()
+                    .Int(1, DefaultWeaponId)
+                    .Int(2, DefaultWeaponEquipmentType)
+                    .String(4, DefaultWeaponTierTag)
+                    .Message(18, new WireWriter().Message(1, AttackParameter()))
+                    .Int(31, DefaultWeaponBattleClass);
         }
 
         /// <summary>

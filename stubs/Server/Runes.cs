@@ -19,11 +19,13 @@ namespace Server
         private const int RuneItem = 4;
         private const int RuneItemField = 105;
         // The stand-in's rune: its group turns the default weapon's attack into the fireball's strike;
-        // the group's battle class is the default weapon's (none set: UNKNOWN_BATTLE_CLASS_TYPE 0).
+        // the group's battle class is the default weapon's (TANK 1, the settings' battle class).
         public const int FireRuneId = 1;
         public const int FireRuneGroupId = 1;
         public const int FireRuneIndex = 3001;
-        private const int DefaultWeaponBattleClass = 0;
+        private const int DefaultWeaponBattleClass = 1;
+        // DataHelper reads the battle classes at tag 458 = field 57.
+        private const int BattleClassSection = 57;
 
         // Runes in each player's storage (by game id): a new player has one.
         private readonly Dictionary<int, int> _storedRunes = new Dictionary<int, int>();
@@ -34,6 +36,11 @@ namespace Server
         /// </summary>
         public static void WriteRuneSettings(WireWriter package)
         {
+            // Sh.Settings.BattleClass: type 1, description 2, icon 3.
+            package.Message(BattleClassSection, new WireWriter()
+                    .Int(1, DefaultWeaponBattleClass)
+                    .String(2, "LID.BattleClass.Tank")
+                    .String(3, "battle_class_tank"));
             package.Message(RuneSettingsSection, new WireWriter()
                     .Message(1, new WireWriter()
                             .Int(1, FireRuneId)

@@ -339,10 +339,15 @@ namespace Sh.Tests
             info.Init(unit);
             info.ShowInventory();
             PlayerLoop.RunFrames(1);
-            // The server's rune in the unit dialog's storage page: a tap opens its info for this unit.
+            // The server's rune in the unit dialog's storage page: a tap opens its info (with its group's battle class) for this unit.
+            bool exceptionLogged = false;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.logMessageReceived += onLog;
             info.GetComponentsInChildren<Sh.UnityUI.Inventory.InventoryCarouselItem>(true)
                 .First(item => item.name == "InventoryItem_Rune_" + global::Server.GameServer.FireRuneId)
                 .GetComponentInChildren<Button>(true).onClick.Invoke();
+            Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
             RuneInfoDialog runeInfo = null;
             Assert.True(gui.TryPerformActionOnActiveDialog<RuneInfoDialog>(dialog => runeInfo = dialog));
             runeInfo.OnUseClicked();
