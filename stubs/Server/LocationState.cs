@@ -32,6 +32,7 @@ namespace Server
         private const int ProcessObstacleRequestField = 215;
         private const int ApplyEditorChangesRequestField = 219;
         private const int BuyWorkerRequestField = 727;
+        private const int SetUnitNameRequestField = 728;
         // The settings' worker prices: the sixth worker, the last, for 50 diamonds.
         private const int MaxWorkers = 6;
         private const int WorkerPriceDiamonds = 50;
@@ -55,14 +56,14 @@ namespace Server
 
         /// <summary>
         /// Requests whose effect the client applies itself; the server only takes note:
-        /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
+        /// COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
         /// the defence types' (SELECT_ACTIVE_DEFENCE_SUBTYPE, UPGRADE/FORCE_UPGRADE/
         /// INSTANT_UPGRADE_DEFENCE_TYPE), BUY_SETTLER_STAR,
         /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
         /// </summary>
         private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
         {
-            RequestSetUnitName, RequestCollectResources, 26, 45,
+            RequestCollectResources, 26, 45,
             80, 91, 92, 93, 94, 154, 260, 322, 323
         };
 
@@ -215,6 +216,16 @@ namespace Server
                     }
                     state.Rooms.Clear();
                     state.Rooms.AddRange(layout);
+                    break;
+                case RequestSetUnitName:
+                    // SetUnitNameRequest: unit 1, name 2.
+                    WireMessage naming = request.GetMessage(SetUnitNameRequestField);
+                    UnitState named = state.Units.FirstOrDefault(unit => unit.Id == (int) naming.GetInt(1));
+                    if (named == null)
+                    {
+                        return Fail(number, "no such unit");
+                    }
+                    named.Name = naming.GetString(2);
                     break;
                 case RequestBuyWorker:
                     // BuyWorkerRequest: the workers the player has before the purchase 1.

@@ -276,6 +276,7 @@ namespace Sh.Tests
         public void ATapOnAUnitOpensItsInfoWithItsName()
         {
             IGuiManager gui = Gui();
+            ReloadOnOwnServer();
             Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild());
             bool exceptionLogged = false;
             Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
@@ -303,7 +304,12 @@ namespace Sh.Tests
             name.text = "Sir Bitch";
             info.OnUnitNameSubmitted();
             Assert.Equal("Sir ***", info.Unit.UnitName);
+            int id = info.Unit.Id;
             gui.CloseActiveDialogs();
+
+            // SET_UNIT_NAME kept it on the server: it comes back with the location.
+            ReloadOnOwnServer();
+            Assert.Equal("Sir ***", Game.Instance.Location.Units.First(item => item.Id == id).UnitName);
         }
 
         [Fact]
