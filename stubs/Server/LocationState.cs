@@ -454,11 +454,13 @@ namespace Server
             public int Potential = 1;
             public int? TrainStart;
             public int TrainDuration;
+            // The rune in its weapon (0: none).
+            public int WeaponRune;
 
             /// <summary>
             /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
             /// (1 male, 2 female), a child's state 4 (start 1, duration 2), accepted 5, working room 6,
-            /// name 7, current stats 9, default items 11 (the default weapon), last heal time 13, potential
+            /// name 7, current stats 9, worn items 10, default items 11 (the default weapon), last heal time 13, potential
             /// 15, pregnancy cooldown 17 (start 1, duration 2).
             /// </summary>
             public WireWriter ToEntry()
@@ -482,6 +484,12 @@ namespace Server
                 foreach (KeyValuePair<int, int> stat in Stats)
                 {
                     entry.Message(9, new WireWriter().Int(1, stat.Key).Float(2, stat.Key == HealthStat && Health != null ? Health.Value : stat.Value));
+                }
+                if (WeaponRune != 0)
+                {
+                    // The weapon with its rune, worn (a slot: equipment 1 with rune 9 and its
+                    // ApplyRuneResult 10, index 2, count 3).
+                    entry.Message(10, new WireWriter().Message(1, DefaultWeapon().Int(9, WeaponRune).Message(10, FireRuneResult())).Int(2, 0).Int(3, 1));
                 }
                 entry.Message(11, DefaultWeapon());
                 if (Health != null)

@@ -2,6 +2,7 @@
 // player's rune in storage, and the rune insertion into a unit's weapon, answered from each
 // player's runes.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -78,8 +79,7 @@ namespace Server
 
         /// <summary>
         /// The answer to a rune request, or null when the request is none of them. InsertRuneRequest:
-        /// unit 1, rune's storage index 2; the answer's ApplyRuneResult (1): group 1, the abilities the
-        /// rune disables 2 and adds 3.
+        /// unit 1, rune's storage index 2; the answer's ApplyRuneResult (1). The unit's weapon keeps the rune.
         /// </summary>
         private List<WireWriter> AnswerRunes(Player player, int type, int number, WireMessage request)
         {
@@ -88,18 +88,28 @@ namespace Server
                 return null;
             }
             WireMessage insert = request.GetMessage(InsertRuneRequestField);
-            if (insert == null || insert.GetInt(2, -1) != FireRuneIndex || GetStoredRunes(player) == 0)
+            UnitState unit = insert == null ? null : GetLocation(player).Units.FirstOrDefault(item => item.Id == (int) insert.GetInt(1));
+            if (unit == null || insert.GetInt(2, -1) != FireRuneIndex || GetStoredRunes(player) == 0)
             {
                 return Fail(number, "no such rune");
             }
             _storedRunes[player.GameId]--;
+            unit.WeaponRune = FireRuneId;
             return new List<WireWriter>
             {
-                Header(ResponseInsertRune, number).Message(InsertRuneResponseField, new WireWriter().Message(1, new WireWriter()
-                        .Int(1, FireRuneGroupId)
-                        .Int(2, FighterAttackAbilityId)
-                        .Message(3, AbilityEntry(FireballAbilityId))))
+                Header(ResponseInsertRune, number).Message(InsertRuneResponseField, new WireWriter().Message(1, FireRuneResult()))
             };
+        }
+
+        /// <summary>
+        /// The rune's ApplyRuneResult on the weapon: group 1, the abilities it disables 2 and adds 3.
+        /// </summary>
+        private static WireWriter FireRuneResult()
+        {
+            return new WireWriter()
+                    .Int(1, FireRuneGroupId)
+                    .Int(2, FighterAttackAbilityId)
+                    .Message(3, AbilityEntry(FireballAbilityId));
         }
 
         private int GetStoredRunes(Player player)

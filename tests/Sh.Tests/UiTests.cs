@@ -340,6 +340,7 @@ namespace Sh.Tests
         public void ARuneTappedInAUnitsStorageGoesIntoItsWeaponOnTheServersAnswer()
         {
             IGuiManager gui = Gui();
+            ReloadOnOwnServer();
             Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild() && !item.InQueue);
             var info = gui.ShowDialog<UnitInfoDialog>();
             info.Init(unit);
@@ -369,6 +370,13 @@ namespace Sh.Tests
             Assert.Equal(global::Server.GameServer.FireRuneGroupId, Assert.Single(weapon.EquipmentEntry.ApplyRuneResultsList).GroupId);
             Assert.False(gui.HasDialog<ConfirmRuneInsertionDialog>());
             gui.CloseActiveDialogs();
+
+            // The server keeps it in the weapon: it comes back with the location.
+            int id = unit.Id;
+            ReloadOnOwnServer();
+            weapon = Game.Instance.Location.Units.First(item => item.Id == id).GetEquipmentContainer().GetCurrentWeapon();
+            Assert.Equal(global::Server.GameServer.FireRuneId, weapon.EquipmentEntry.RuneId);
+            Assert.Equal(global::Server.GameServer.FireRuneGroupId, Assert.Single(weapon.EquipmentEntry.ApplyRuneResultsList).GroupId);
         }
 
         /// <summary>
