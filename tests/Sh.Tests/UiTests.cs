@@ -49,6 +49,21 @@ namespace Sh.Tests
             Assert.True(Main.Instance.GuiManager.HasDialog<SettingsDialog>());
             Main.Instance.GuiManager.CloseActiveDialogs();
 
+            // The quests dialog opens on the chapter page, with no error on its first open.
+            AddMainButtons(ButtonType.Quests);
+            bool exceptionLogged = false;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.logMessageReceived += onLog;
+            mainScreen.GetContextButton(ButtonType.Quests).Value.button.onClick.Invoke();
+            PlayerLoop.RunFrames(1);
+            Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
+            QuestDialog quests = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<QuestDialog>(dialog => quests = dialog));
+            var pages = (QuestPageControl) typeof(QuestDialog).GetField("_pageControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(quests);
+            Assert.Equal(QuestPageType.ChapterQuestPage, pages.GetCurrentPageType());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
             mainScreen.GetContextButton(ButtonType.Shop).Value.button.onClick.Invoke();
             MainStateShop shop = Assert.IsType<MainStateShop>(Game.Instance.Location.StateManager.GetState());
             Assert.True(Main.Instance.GuiManager.HasDialog<ShopDialog>());

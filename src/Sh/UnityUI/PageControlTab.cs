@@ -52,9 +52,9 @@ namespace Sh.UnityUI
             _identifierData = Convert.ToInt32(data);
         }
 
-        public int GetIdentifierData()
+        internal int IdentifierData
         {
-            return _identifierData;
+            get { return _identifierData; }
         }
 
         public virtual void SwitchActive(bool active)
@@ -68,6 +68,18 @@ namespace Sh.UnityUI
             {
                 _owner.PressTab(this);
             }
+        }
+    }
+
+    public static class PageControlTabExtensions
+    {
+        /// <summary>
+        /// The tab's enum value. Before any tab is pressed (an owner's OnEnable runs before the Start
+        /// that makes its tabs) there is no tab: the enum's first value.
+        /// </summary>
+        public static int GetIdentifierData(this PageControlTab tab)
+        {
+            return tab != null ? tab.IdentifierData : 0;
         }
     }
 }
