@@ -21,6 +21,7 @@ namespace Sh
     public static class DeviceUtils
     {
         private const string GraphicsQualityKey = "DeviceUtils.GraphicsQuality";
+        private const string ApplicationIconKey = "DeviceUtils.ApplicationIcon";
         private const long HighResMinimumMemoryMb = 2048;
         private const int HighResMinimumScreenHeight = 1080;
 
@@ -115,17 +116,21 @@ namespace Sh
 
         public static bool SupportsApplicationIconChange()
         {
-            return false;
+            return true;
         }
 
+        /// <summary>
+        /// The icon set last (null: the default icon).
+        /// </summary>
         public static string GetApplicationIcon()
         {
-            return null;
+            string iconName = SharedData.Common.LoadString(ApplicationIconKey, string.Empty);
+            return iconName == string.Empty ? null : iconName;
         }
 
         public static void SetApplicationIcon(string iconName)
         {
-            Logger.Warning("DeviceUtils.SetApplicationIcon not supported: " + iconName);
+            SharedData.Common.SaveString(ApplicationIconKey, iconName ?? string.Empty);
         }
     }
 }

@@ -46,7 +46,16 @@ namespace Sh.Tests
 
             AddMainButtons(ButtonType.Shop, ButtonType.Settings);
             mainScreen.GetContextButton(ButtonType.Settings).Value.button.onClick.Invoke();
-            Assert.True(Main.Instance.GuiManager.HasDialog<SettingsDialog>());
+            SettingsDialog settings = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SettingsDialog>(dialog => settings = dialog));
+            // Its application-icon button opens the icons; a tapped one is saved as the device's icon.
+            settings.OnChangeApplicationIconClick();
+            SelectApplicationIconDialog icons = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SelectApplicationIconDialog>(dialog => icons = dialog));
+            PlayerLoop.RunFrames(1);
+            UnityEngine.Object.FindObjectsOfType<ApplicationIconItem>().First(item => item.IconName == "icon3").OnClickHandler();
+            icons.OnSaveClick();
+            Assert.Equal("icon3", DeviceUtils.GetApplicationIcon());
             Main.Instance.GuiManager.CloseActiveDialogs();
 
             // The quests dialog opens on the chapter page, with no error on its first open.

@@ -107,6 +107,7 @@ namespace Sh.UI
 
 		public void OnChangeApplicationIconClick()
 		{
+			Main.Instance.GuiManager.ShowDialog<SelectApplicationIconDialog>();
 		}
 
 		public void OnAchievementsClick()
