@@ -73,6 +73,24 @@ namespace Sh.Tests
             Assert.Equal(QuestPageType.ChapterQuestPage, pages.GetCurrentPageType());
             Main.Instance.GuiManager.CloseActiveDialogs();
 
+            // The storage, news, achievements and rating buttons open their dialogs; the chat's opens its panel.
+            AddMainButtons(ButtonType.Storage, ButtonType.News, ButtonType.Achievements, ButtonType.Rating);
+            mainScreen.GetContextButton(ButtonType.Storage).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<StorageDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.News).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<Scripts.UnityUI.Dialogs.AdminMessages.NewsDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.Achievements).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Achievements.AchievementDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.Rating).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<RatingAndFriendsDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.Chat).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.IsChatShowNow());
+            Main.Instance.GuiManager.HideChat();
+
             mainScreen.GetContextButton(ButtonType.Shop).Value.button.onClick.Invoke();
             MainStateShop shop = Assert.IsType<MainStateShop>(Game.Instance.Location.StateManager.GetState());
             Assert.True(Main.Instance.GuiManager.HasDialog<ShopDialog>());

@@ -5,6 +5,8 @@ using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UI;
 using Sh.UnityUI;
+using Sh.UnityUI.Dialogs;
+using Sh.UnityUI.Dialogs.Achievements;
 using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Screens;
 using Sh.Units;
@@ -26,7 +28,12 @@ namespace Sh.LocationState
             ButtonType.Settings,
             ButtonType.AttackLog,
             ButtonType.EditLocation,
-            ButtonType.UpdateGameAvailable
+            ButtonType.UpdateGameAvailable,
+            ButtonType.Storage,
+            ButtonType.News,
+            ButtonType.Achievements,
+            ButtonType.Rating,
+            ButtonType.Chat
         };
 
         protected IMutableScreenManager ScreenManager { get; private set; }
@@ -247,6 +254,21 @@ namespace Sh.LocationState
                     break;
                 case ButtonType.UpdateGameAvailable:
                     Main.Instance.GuiManager.ShowDialog<UpdateGameDialog>();
+                    break;
+                case ButtonType.Storage:
+                    Main.Instance.GuiManager.ShowDialog<StorageDialog>();
+                    break;
+                case ButtonType.News:
+                    Game.Instance.Location.News.ShowNews();
+                    break;
+                case ButtonType.Achievements:
+                    Main.Instance.GuiManager.ShowDialog<AchievementDialog>().Init(AchievementsContainer.CreateForOurLocation());
+                    break;
+                case ButtonType.Rating:
+                    Main.Instance.GuiManager.ShowDialog<RatingAndFriendsDialog>();
+                    break;
+                case ButtonType.Chat:
+                    Main.Instance.GuiManager.ShowChat();
                     break;
             }
         }
