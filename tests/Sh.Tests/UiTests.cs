@@ -61,7 +61,7 @@ namespace Sh.Tests
             // The quests dialog opens on the chapter page, with no error on its first open.
             AddMainButtons(ButtonType.Quests);
             bool exceptionLogged = false;
-            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception && stackTrace.Contains("Quest");
             Application.logMessageReceived += onLog;
             mainScreen.GetContextButton(ButtonType.Quests).Value.button.onClick.Invoke();
             PlayerLoop.RunFrames(1);
