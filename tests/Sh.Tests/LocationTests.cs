@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Sh.Defence;
 using Sh.LocationState;
 using Sh.Obstacles;
@@ -12,6 +13,8 @@ using Sh.Rooms.SpellFactory;
 using Sh.Units;
 using Sh.ServerInteraction;
 using Sh.UI;
+using Sh.UnityUI;
+using Sh.UnityUI.Screens;
 using Sh.UnityUI.Defence;
 using Sh.UnityUI.Dialogs.SpellFactories;
 using UnityEngine;
@@ -40,6 +43,11 @@ namespace Sh.Tests
             RoomsManager rooms = Game.Instance.Location.Rooms;
 
             Assert.NotNull(rooms.GetThroneRoom());
+            // The barracks holds the castle's squad, each with its stats and the default weapon.
+            List<Unit> squad = rooms.GetRoomByType(RoomType.BARRACKS).GetWorkers().ToList();
+            Assert.NotEmpty(squad);
+            Assert.All(squad, unit => Assert.True(unit.GetStats().GetBase(Sh.Settings.UnitStat.FIGHTER).RoundedInt() > 0
+                    && unit.GetEquipmentContainer().GetCurrentWeapon() != null));
             foreach (RoomBase room in rooms)
             {
                 // Every room stands in the graph where the server put it.
@@ -52,7 +60,42 @@ namespace Sh.Tests
 
             var selected = Assert.IsType<MainStateSelectedRoom>(Game.Instance.Location.GetState());
             Assert.Same(throne, selected.GetSelectedRoom());
-            Game.Instance.Location.SetState(MainStateDefault.Instance);
+
+            // The room buttons as the main screen's prefab holds them. Tapping room after room shows
+            // only the selected room's buttons, and each tap on one opens one dialog.
+            MainScreen mainScreen = Game.Instance.GetMainScreen();
+            var buttons = (List<MainScreen.ContextButton>) typeof(MainScreen).GetField("contextButtons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainScreen);
+            var roomButtons = new Dictionary<RoomType, ButtonType> { { RoomType.SPELL_UPGRADE_FACTORY, ButtonType.SpellUpgradeFactory },
+                    { RoomType.SPELL_FACTORY, ButtonType.SpellFactoryResurrected }, { RoomType.CLAN_HALL, ButtonType.Clan } };
+            List<ButtonType> watched = roomButtons.Values.Concat(new[] { ButtonType.Info, ButtonType.RoomLevelUp }).ToList();
+            foreach (ButtonType type in watched.Where(type => buttons.All(button => button.type != type)))
+                buttons.Add(new MainScreen.ContextButton { type = type, button = new GameObject(type.ToString()).AddComponent<UnityEngine.UI.Button>() });
+            Func<List<ButtonType>> shown = () => buttons.Where(button => watched.Contains(button.type) && button.button.gameObject.activeSelf).Select(button => button.type).ToList();
+            foreach (KeyValuePair<RoomType, ButtonType> roomButton in roomButtons)
+            {
+                RoomBase room = rooms.First(item => item.Room.Type == roomButton.Key);
+                screen = Game.Instance.MainCamera.WorldToScreenPoint(room.GetCenter());
+                Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+                List<ButtonType> expected = new List<ButtonType> { ButtonType.Info, roomButton.Value };
+                if (room.CanGrade())
+                    expected.Add(ButtonType.RoomLevelUp);
+                Assert.Equal(expected.OrderBy(type => type), shown().OrderBy(type => type));
+                foreach (ButtonType type in expected)
+                {
+                    int dialogs = 0;
+                    Action<BaseDialog> count = dialog => dialogs++;
+                    Main.Instance.GuiManager.OnShowDialog += count;
+                    mainScreen.GetContextButton(type).Value.button.onClick.Invoke();
+                    Main.Instance.GuiManager.OnShowDialog -= count;
+                    Assert.Equal(1, dialogs);
+                    Main.Instance.GuiManager.CloseActiveDialogs();
+                }
+            }
+            // A tap on the empty sky drops the selection and its buttons.
+            screen = Game.Instance.MainCamera.WorldToScreenPoint(throne.GetCenter() + new Vector3(0, 100, 0));
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+            Assert.IsType<MainStateDefault>(Game.Instance.Location.GetState());
+            Assert.Empty(shown());
         }
 
         [Fact]
@@ -246,8 +289,7 @@ namespace Sh.Tests
             Assert.NotNull(stone.GetComponent<RemoveStateHolder>());
             Assert.Equal(before - price.Value, resources.Current[price.Type]);
             // The server's answer brings the reward the removal gives when it ends.
-            float wait = Time.realtimeSinceStartup + 2f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            Assert.True(ServerAnswered());
 
             new ObstacleWorkHelper(stone).ForceRemove();
             PlayerLoop.RunFrames(2);
@@ -267,8 +309,8 @@ namespace Sh.Tests
 
             unit.GetWorker().AssignNewWork(training.GetWorkers());
             Vector3 start = unit.transform.position;
-            float wait = Time.realtimeSinceStartup + 1f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            float deadline = Time.realtimeSinceStartup + 20f;
+            PlayerLoop.Run(() => unit.transform.position != start || Time.realtimeSinceStartup > deadline);
 
             Assert.Same(training, unit.GetWorker().GetCurrentWorkingRoomBase());
             Assert.NotEqual(start, unit.transform.position);
@@ -282,7 +324,7 @@ namespace Sh.Tests
             int lastId = units.Max(unit => unit.Id);
             LivingRoomStateHolder living = Game.Instance.Location.Rooms
                     .First(room => room.Room.Type == RoomType.LIVING_ROOM && room.GetWorkers().Any()).GetLivingRoom();
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => living.GetBreedersPairs().Count > 0 || Time.realtimeSinceStartup > deadline);
             BreedersPair pair = Assert.Single(living.GetBreedersPairs());
 
@@ -339,8 +381,7 @@ namespace Sh.Tests
 
             // The next cycle runs out: a tap on its icon collects it. (The server's answers set the
             // clock that the test then moves on.)
-            float wait = Time.realtimeSinceStartup + 2f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            Assert.True(ServerAnswered());
             GameTime.UpdateServerTime(GameTime.ServerTime + unit.TrainInfo.GetLeftTime());
             PlayerLoop.RunFrames(2);
             var complete = unit.GetComponent<global::Units.TrainingCompleteComponent>();
@@ -365,8 +406,7 @@ namespace Sh.Tests
 
             unit.GetWorker().AssignNewWork(hospital.GetWorkers());
             // The server's answer sets the clock that the test then moves on.
-            float wait = Time.realtimeSinceStartup + 2f;
-            PlayerLoop.Run(() => Time.realtimeSinceStartup > wait);
+            Assert.True(ServerAnswered());
             int health = unit.GetStats().GetCurrent(Sh.Settings.UnitStat.HEALTH).RoundedInt();
             GameTime.UpdateServerTime(GameTime.ServerTime + hospital.Room.HealSettings.Interval);
             PlayerLoop.RunFrames(2);
@@ -397,6 +437,18 @@ namespace Sh.Tests
             Assert.False(tower.UpgradeState.IsUpgrading());
             Assert.Equal(grade + 1, tower.Grade);
             Main.Instance.GuiManager.CloseActiveDialogs();
+            gold = resources.Current[Sh.Settings.ResourceType.GOLD];
+            int diamonds = resources.Current[Sh.Settings.ResourceType.DIAMOND];
+            int subtype = tower.GetSelectedSubtype().Id;
+
+            // The server took the same prices and kept the grade and the subtype: they come back
+            // in the arsenal's entry with the location.
+            Assert.True(Reload());
+            tower = Game.Instance.Location.Rooms.First(room => room.Room.Type == RoomType.ARSENAL).GetComponent<ArsenalRoom>().GetDefenceTypes().Single();
+            Assert.Equal(grade + 1, tower.Grade);
+            Assert.Equal(subtype, tower.GetSelectedSubtype().Id);
+            Assert.Equal(gold, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
+            Assert.Equal(diamonds, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.DIAMOND]);
         }
 
         [Fact]
@@ -559,6 +611,19 @@ namespace Sh.Tests
             float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
             return reloaded;
+        }
+
+        /// <summary>
+        /// Waits until every request sent has its answer handled (each answer sets the game's clock).
+        /// </summary>
+        private static bool ServerAnswered()
+        {
+            FieldInfo sending = typeof(ServerConnector).GetField("_sending", BindingFlags.NonPublic | BindingFlags.Instance);
+            var queue = (System.Collections.ICollection) typeof(ServerConnector).GetField("_queue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ServerConnector.Instance);
+            Func<bool> answered = () => queue.Count == 0 && !(bool) sending.GetValue(ServerConnector.Instance);
+            float deadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => answered() || Time.realtimeSinceStartup > deadline);
+            return answered();
         }
 
         private static string StartServer()
