@@ -133,19 +133,43 @@ namespace Sh.Tests
             Main.Instance.GuiManager.CloseActiveDialogs();
 
             // The point's tooltip fills from the server's point info; its visit button scouts the opponent.
-            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
-            Main.Instance.ScreenManager.GetScreen<BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
-                .Single(view => view.name == "TravelPoint" + global::Server.GameServer.PvpPointId).HandleClick();
-            PvpTravelPointTooltip tooltip = UnityEngine.Object.FindObjectsOfType<PvpTravelPointTooltip>().Last(item => item.gameObject.activeSelf);
-            Assert.True(RunUntil(() => Named<Text>(tooltip, "_nickName").text == "Player" + opponentId));
-            tooltip.OnPvpVisitClicked();
-            Assert.True(RunUntil(() => Main.Instance.ScreenManager.IsCurrentScreen<ScoutScreen>()));
-            Assert.IsType<ScoutedLocation>(Game.Instance.Location);
-            Assert.Equal(opponentId, Game.Instance.Location.Owner.Id);
+            Action scout = () =>
+            {
+                Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+                Main.Instance.ScreenManager.GetScreen<BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                    .Single(view => view.name == "TravelPoint" + global::Server.GameServer.PvpPointId).HandleClick();
+                PvpTravelPointTooltip tooltip = UnityEngine.Object.FindObjectsOfType<PvpTravelPointTooltip>().Last(item => item.gameObject.activeSelf);
+                Assert.True(RunUntil(() => Named<Text>(tooltip, "_nickName").text == "Player" + opponentId));
+                tooltip.OnPvpVisitClicked();
+                Assert.True(RunUntil(() => Main.Instance.ScreenManager.IsCurrentScreen<ScoutScreen>()));
+                PlayerLoop.RunFrames(1);
+            };
+            scout();
+            ScoutedLocation scouted = Assert.IsType<ScoutedLocation>(Game.Instance.Location);
+            Assert.Equal(opponentId, scouted.Owner.Id);
+            // Our squad (the barracks' units) against theirs.
+            Assert.NotEmpty(scouted.AttackerUnits);
+            Assert.NotEmpty(scouted.Rooms.Find(room => room.Room.Type == Sh.Settings.Room.Types.Type.BARRACKS).GetWorkers());
 
             // Home: our castle again.
             loaded = false;
             Main.Instance.ScreenManager.GetScreen<ScoutScreen>().HandleGoHome();
+            Assert.True(RunUntil(() => loaded));
+            Assert.Equal(Game.Id, Game.Instance.Location.Owner.Id);
+
+            // The attack: the server's battle of the two squads, played on the battle screen, then home.
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            scout();
+            Main.Instance.ScreenManager.GetScreen<ScoutScreen>().OnAttack();
+            Assert.True(RunUntil(() => Main.Instance.BattleState.IsInBattle()));
+            for (int frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>(); frame++)
+            {
+                PlayerLoop.RunFrames(1);
+            }
+            Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<BattleEndScreen>());
+            Assert.Equal(Sh.Settings.BattleType.PVP_BATTLE_TYPE, Main.Instance.BattleState.GetCurrentBattleType());
+            loaded = false;
+            UnityEngine.Object.FindObjectOfType<BattleEndScreen>().BackClicked();
             Assert.True(RunUntil(() => loaded));
             Main.Instance.SceneController.OnGameInitComplete -= onLoaded;
             Assert.Equal(Game.Id, Game.Instance.Location.Owner.Id);
