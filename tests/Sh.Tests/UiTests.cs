@@ -75,8 +75,21 @@ namespace Sh.Tests
 
             // The storage, news, achievements and rating buttons open their dialogs; the chat's opens its panel.
             AddMainButtons(ButtonType.Storage, ButtonType.News, ButtonType.Achievements, ButtonType.Rating);
+            // A chest bought into the storage: the storage lists it, a tap shows its content, whose open button opens it.
+            Assert.True(((ChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId)).TryCompletePurchaseWithSimpleStrategy());
             mainScreen.GetContextButton(ButtonType.Storage).Value.button.onClick.Invoke();
-            Assert.True(Main.Instance.GuiManager.HasDialog<StorageDialog>());
+            StorageDialog storage = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<StorageDialog>(dialog => storage = dialog));
+            PlayerLoop.RunFrames(1);
+            storage.GetComponentsInChildren<Sh.UnityUI.Inventory.InventoryCarouselItem>(true).Single(item => item.name == "InventoryItem_Chest")
+                .GetComponentInChildren<Button>(true).onClick.Invoke();
+            ChestContentInfoDialog chestInfo = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<ChestContentInfoDialog>(dialog => chestInfo = dialog));
+            chestInfo.OnOpenChest();
+            Assert.Empty(Game.Instance.Location.Storage.Chests);
+            float openDeadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>() || Time.realtimeSinceStartup > openDeadline);
+            Assert.True(Main.Instance.GuiManager.HasDialog<OpenChestDialog>());
             Main.Instance.GuiManager.CloseActiveDialogs();
             mainScreen.GetContextButton(ButtonType.News).Value.button.onClick.Invoke();
             Assert.True(Main.Instance.GuiManager.HasDialog<Scripts.UnityUI.Dialogs.AdminMessages.NewsDialog>());
