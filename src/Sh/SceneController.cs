@@ -25,7 +25,8 @@ namespace Sh
 
     /// <summary>
     /// Runs the game's loading sequences, one task after another: the start (initialization, the
-    /// statistics consent, authorization, settings, the player's location, the main screen), the
+    /// statistics consent, authorization, the resources manifest, the localization, settings, the
+    /// player's location, the main screen), the
     /// reload, and the ways into a battle or a crusade. The loading screen is shown while a
     /// sequence runs.
     /// </summary>
@@ -59,6 +60,7 @@ namespace Sh
                              new CheckGDPRTask(),
                              new AuthorizeTask(),
                              new LoadResourcesManifestTask(),
+                             new LoadLocalizationTask(),
                              new LoadSettingsTask(),
                              new LoadLocationTask(),
                              new ShowMainScreenTask()

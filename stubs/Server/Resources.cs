@@ -2,7 +2,9 @@
 // and the manifest of their sizes and versions. The files themselves are built into the client
 // (data/Resources/Preload, listed in its builtin.txt with the same size and version).
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace Server
@@ -18,6 +20,26 @@ namespace Server
         // The bad-words filter's list (BadWordsFilter reads it): bad words by language, and good words that hold one.
         private const string BadWordsFile = "localization/badWords.bytes";
         private const string BadWords = "{\"badWords\": {\"en\": [\"fuck\", \"shit\", \"cunt\", \"bitch\"]}, \"goodWords\": [\"scunthorpe\"]}";
+        // The localization (LocalizationInitializer reads it): the languages, the lids, and a locale's
+        // strings a line a lid; English and a second locale, German.
+        private const string LanguagesFile = "localization/languages.json";
+        private const string LidsFile = "localization/localization.lid";
+        private const string Languages = "[{\"name\": \"English\", \"nativeName\": \"English\", \"locale\": \"en\", \"order\": 0},"
+            + " {\"name\": \"German\", \"nativeName\": \"Deutsch\", \"locale\": \"de\", \"order\": 1}]";
+        private static readonly string[] Lids = { "LID.Ok", "LID.Common.Reload", "LID.Common.NotImplemented", "LID.Errors.Game",
+            "LID.Errors.DefaultDescription", "LID.Errors.ConnectionError", "LID.Errors.ServerError", "LID.Errors.DataError",
+            "LID.Errors.ContentError", "LID.Errors.FileSystemError", "LID.Errors.NoNetwork.Caption", "LID.Errors.NoNetwork.Description",
+            "LID.Errors.OfferApplyFailed", "LID.Errors.TourneyBattleError", "LID.Maintenance.Description" };
+        private static readonly string[] English = { "OK", "Reload", "Not available yet", "Something went wrong",
+            "The game ran into an error and has to reload.", "Cannot reach the game server.", "The game server could not carry out the request.",
+            "The game data is damaged.", "The game content could not be loaded.", "The game could not read or write its files.", "No connection",
+            "Check your internet connection and try again.", "The offer could not be applied.", "The tourney battle could not be started.",
+            "The game is under maintenance. Please come back later." };
+        private static readonly string[] German = { "OK", "Neu laden", "Noch nicht verfügbar", "Etwas ist schiefgelaufen",
+            "Das Spiel hatte einen Fehler und muss neu laden.", "Der Spielserver ist nicht erreichbar.", "Der Spielserver konnte die Anfrage nicht ausführen.",
+            "Die Spieldaten sind beschädigt.", "Der Spielinhalt konnte nicht geladen werden.", "Das Spiel konnte seine Dateien nicht lesen oder schreiben.",
+            "Keine Verbindung", "Prüfe deine Internetverbindung und versuche es erneut.", "Das Angebot konnte nicht angewendet werden.",
+            "Der Turnierkampf konnte nicht gestartet werden.", "Das Spiel wird gewartet. Bitte komm später wieder." };
         // Asset bundles the client ships blank (empty files; the engine stand-in reads any bytes as a blank bundle).
         private static readonly string[] BlankBundles = { "assets/effects/battleeffects_standalone.unity3d", "assets/battlefields/battle_background_01_high_standalone.unity3d",
             "assets/battlefields/battle_background_11_high_standalone.unity3d" };
@@ -38,11 +60,26 @@ namespace Server
         {
             return Encoding.UTF8.GetBytes("Version: 1\n" + WaypointsFile + " " + Waypoints().Length + " " + WaypointsVersion + "\n"
                 + string.Concat(Array.ConvertAll(BlankBundles, bundle => bundle + " 0 1\n"))
-                + BadWordsFile + " " + Encoding.UTF8.GetByteCount(BadWords) + " 1\n");
+                + BadWordsFile + " " + Encoding.UTF8.GetByteCount(BadWords) + " 1\n"
+                + string.Concat(LocalizationFiles().Select(file => file.Key + " " + Encoding.UTF8.GetByteCount(file.Value) + " 1\n")));
         }
 
         /// <summary>
-        /// Writes the built-in waypoints and bad words beside the settings file, as the engine's Resources
+        /// The localization files by name: the languages, the lids and each locale's strings.
+        /// </summary>
+        private static Dictionary<string, string> LocalizationFiles()
+        {
+            return new Dictionary<string, string>
+            {
+                { LanguagesFile, Languages },
+                { LidsFile, string.Concat(Lids.Select(line => line + "\n")) },
+                { "localization/localization_English.lid", string.Concat(English.Select(line => line + "\n")) },
+                { "localization/localization_German.lid", string.Concat(German.Select(line => line + "\n")) }
+            };
+        }
+
+        /// <summary>
+        /// Writes the built-in waypoints, bad words and localization beside the settings file, as the engine's Resources
         /// folder holds them: Resources/Preload/&lt;name&gt;.&lt;version&gt;.bytes.
         /// </summary>
         public static void WriteWaypoints(string dataFolder)
@@ -51,6 +88,10 @@ namespace Server
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllBytes(file, Waypoints());
             File.WriteAllText(Path.Combine(dataFolder, "Resources", "Preload", BadWordsFile + ".1.bytes"), BadWords);
+            foreach (KeyValuePair<string, string> localization in LocalizationFiles())
+            {
+                File.WriteAllText(Path.Combine(dataFolder, "Resources", "Preload", localization.Key + ".1.txt"), localization.Value);
+            }
         }
 
         /// <summary>

@@ -109,6 +109,30 @@ namespace Sh.Tests
             Assert.True(Main.Instance.GuiManager.HasDialog<ShopDialog>());
             shop.Exit();
             Assert.Same(MainStateDefault.Instance, Game.Instance.Location.StateManager.GetState());
+
+            // The settings' language: the server's second locale, chosen and confirmed, reloads the game in it; then back.
+            Action<string> chooseLanguage = name =>
+            {
+                Main.Instance.GuiManager.CloseActiveDialogs();
+                Main.Instance.GuiManager.ShowDialog<SettingsDialog>().SelectLanguage();
+                SelectLanguageDialog languages = null;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SelectLanguageDialog>(dialog => languages = dialog));
+                // A language's row shows its native name.
+                languages.GetComponentsInChildren<Text>(true).Single(text => text.text == Localization.Locales.Single(locale => locale.Name == name).NativeName)
+                    .transform.parent.Find("_button").GetComponent<Button>().onClick.Invoke();
+                bool reloaded = false;
+                Action onReloaded = () => reloaded = true;
+                Main.Instance.SceneController.OnGameInitComplete += onReloaded;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SimpleDialog>(dialog => dialog.OnYesButton()));
+                float deadline = Time.realtimeSinceStartup + 30f;
+                PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+                Main.Instance.SceneController.OnGameInitComplete -= onReloaded;
+                Assert.Equal(name, Localization.CurrentLocale.Name);
+            };
+            chooseLanguage("German");
+            Assert.Equal("Neu laden", Localization.Get("LID.Common.Reload"));
+            chooseLanguage("English");
+            Assert.Equal("Reload", Localization.Get("LID.Common.Reload"));
         }
 
         [Fact]
