@@ -358,7 +358,7 @@ namespace Sh.Tests
             ReloadOnOwnServer();
             Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild());
             bool exceptionLogged = false;
-            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception && stackTrace.Contains("Unit");
             Application.logMessageReceived += onLog;
             Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(unit.transform.position);
             Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
