@@ -32,6 +32,7 @@ namespace Server
         private const int ProcessObstacleRequestField = 215;
         private const int ApplyEditorChangesRequestField = 219;
         private const int BuyWorkerRequestField = 727;
+        private const int SetUnitNameRequestField = 728;
         // The settings' worker prices: the sixth worker, the last, for 50 diamonds.
         private const int MaxWorkers = 6;
         private const int WorkerPriceDiamonds = 50;
@@ -56,13 +57,13 @@ namespace Server
 
         /// <summary>
         /// Requests whose effect the client applies itself; the server only takes note:
-        /// SET_UNIT_NAME, COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
+        /// COLLECT_RESOURCES, MANAGE_BREEDERS_PAIR, DEPORTATION_UNIT, ACCEPT_EQUIPMENT_SLOT,
         /// BUY_SETTLER_STAR,
         /// CLIENT_STATISTICS, SET/UNLOCK_CUSTOMIZE_CASTLE_ITEM.
         /// </summary>
         private static readonly HashSet<int> AcknowledgedLocationRequests = new HashSet<int>
         {
-            RequestSetUnitName, RequestCollectResources, 26, 45,
+            RequestCollectResources, 26, 45,
             80, 154, 260, 322, 323
         };
 
@@ -215,6 +216,16 @@ namespace Server
                     }
                     state.Rooms.Clear();
                     state.Rooms.AddRange(layout);
+                    break;
+                case RequestSetUnitName:
+                    // SetUnitNameRequest: unit 1, name 2.
+                    WireMessage naming = request.GetMessage(SetUnitNameRequestField);
+                    UnitState named = state.Units.FirstOrDefault(unit => unit.Id == (int) naming.GetInt(1));
+                    if (named == null)
+                    {
+                        return Fail(number, "no such unit");
+                    }
+                    named.Name = naming.GetString(2);
                     break;
                 case RequestBuyWorker:
                     // BuyWorkerRequest: the workers the player has before the purchase 1.
@@ -455,11 +466,13 @@ namespace Server
             public int Potential = 1;
             public int? TrainStart;
             public int TrainDuration;
+            // The rune in its weapon (0: none).
+            public int WeaponRune;
 
             /// <summary>
             /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
             /// (1 male, 2 female), a child's state 4 (start 1, duration 2), accepted 5, working room 6,
-            /// name 7, current stats 9, default items 11 (the default weapon), last heal time 13, potential
+            /// name 7, current stats 9, worn items 10, default items 11 (the default weapon), last heal time 13, potential
             /// 15, pregnancy cooldown 17 (start 1, duration 2).
             /// </summary>
             public WireWriter ToEntry()
@@ -483,6 +496,12 @@ namespace Server
                 foreach (KeyValuePair<int, int> stat in Stats)
                 {
                     entry.Message(9, new WireWriter().Int(1, stat.Key).Float(2, stat.Key == HealthStat && Health != null ? Health.Value : stat.Value));
+                }
+                if (WeaponRune != 0)
+                {
+                    // The weapon with its rune, worn (a slot: equipment 1 with rune 9 and its
+                    // ApplyRuneResult 10, index 2, count 3).
+                    entry.Message(10, new WireWriter().Message(1, DefaultWeapon().Int(9, WeaponRune).Message(10, FireRuneResult())).Int(2, 0).Int(3, 1));
                 }
                 entry.Message(11, DefaultWeapon());
                 if (Health != null)

@@ -2,6 +2,7 @@
 // player's rune in storage, and the rune insertion into a unit's weapon, answered from each
 // player's runes.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -19,11 +20,13 @@ namespace Server
         private const int RuneItem = 4;
         private const int RuneItemField = 105;
         // The stand-in's rune: its group turns the default weapon's attack into the fireball's strike;
-        // the group's battle class is the default weapon's (none set: UNKNOWN_BATTLE_CLASS_TYPE 0).
+        // the group's battle class is the default weapon's (TANK 1, the settings' battle class).
         public const int FireRuneId = 1;
         public const int FireRuneGroupId = 1;
         public const int FireRuneIndex = 3001;
-        private const int DefaultWeaponBattleClass = 0;
+        private const int DefaultWeaponBattleClass = 1;
+        // DataHelper reads the battle classes at tag 458 = field 57.
+        private const int BattleClassSection = 57;
 
         // Runes in each player's storage (by game id): a new player has one.
         private readonly Dictionary<int, int> _storedRunes = new Dictionary<int, int>();
@@ -34,6 +37,11 @@ namespace Server
         /// </summary>
         public static void WriteRuneSettings(WireWriter package)
         {
+            // Sh.Settings.BattleClass: type 1, description 2, icon 3.
+            package.Message(BattleClassSection, new WireWriter()
+                    .Int(1, DefaultWeaponBattleClass)
+                    .String(2, "LID.BattleClass.Tank")
+                    .String(3, "battle_class_tank"));
             package.Message(RuneSettingsSection, new WireWriter()
                     .Message(1, new WireWriter()
                             .Int(1, FireRuneId)
@@ -71,8 +79,7 @@ namespace Server
 
         /// <summary>
         /// The answer to a rune request, or null when the request is none of them. InsertRuneRequest:
-        /// unit 1, rune's storage index 2; the answer's ApplyRuneResult (1): group 1, the abilities the
-        /// rune disables 2 and adds 3.
+        /// unit 1, rune's storage index 2; the answer's ApplyRuneResult (1). The unit's weapon keeps the rune.
         /// </summary>
         private List<WireWriter> AnswerRunes(Player player, int type, int number, WireMessage request)
         {
@@ -81,18 +88,28 @@ namespace Server
                 return null;
             }
             WireMessage insert = request.GetMessage(InsertRuneRequestField);
-            if (insert == null || insert.GetInt(2, -1) != FireRuneIndex || GetStoredRunes(player) == 0)
+            UnitState unit = insert == null ? null : GetLocation(player).Units.FirstOrDefault(item => item.Id == (int) insert.GetInt(1));
+            if (unit == null || insert.GetInt(2, -1) != FireRuneIndex || GetStoredRunes(player) == 0)
             {
                 return Fail(number, "no such rune");
             }
             _storedRunes[player.GameId]--;
+            unit.WeaponRune = FireRuneId;
             return new List<WireWriter>
             {
-                Header(ResponseInsertRune, number).Message(InsertRuneResponseField, new WireWriter().Message(1, new WireWriter()
-                        .Int(1, FireRuneGroupId)
-                        .Int(2, FighterAttackAbilityId)
-                        .Message(3, AbilityEntry(FireballAbilityId))))
+                Header(ResponseInsertRune, number).Message(InsertRuneResponseField, new WireWriter().Message(1, FireRuneResult()))
             };
+        }
+
+        /// <summary>
+        /// The rune's ApplyRuneResult on the weapon: group 1, the abilities it disables 2 and adds 3.
+        /// </summary>
+        private static WireWriter FireRuneResult()
+        {
+            return new WireWriter()
+                    .Int(1, FireRuneGroupId)
+                    .Int(2, FighterAttackAbilityId)
+                    .Message(3, AbilityEntry(FireballAbilityId));
         }
 
         private int GetStoredRunes(Player player)

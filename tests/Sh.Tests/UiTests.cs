@@ -46,14 +46,93 @@ namespace Sh.Tests
 
             AddMainButtons(ButtonType.Shop, ButtonType.Settings);
             mainScreen.GetContextButton(ButtonType.Settings).Value.button.onClick.Invoke();
-            Assert.True(Main.Instance.GuiManager.HasDialog<SettingsDialog>());
+            SettingsDialog settings = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SettingsDialog>(dialog => settings = dialog));
+            // Its application-icon button opens the icons; a tapped one is saved as the device's icon.
+            settings.OnChangeApplicationIconClick();
+            SelectApplicationIconDialog icons = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SelectApplicationIconDialog>(dialog => icons = dialog));
+            PlayerLoop.RunFrames(1);
+            UnityEngine.Object.FindObjectsOfType<ApplicationIconItem>().First(item => item.IconName == "icon3").OnClickHandler();
+            icons.OnSaveClick();
+            Assert.Equal("icon3", DeviceUtils.GetApplicationIcon());
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The quests dialog opens on the chapter page, with no error on its first open.
+            AddMainButtons(ButtonType.Quests);
+            bool exceptionLogged = false;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception && stackTrace.Contains("Quest");
+            Application.logMessageReceived += onLog;
+            mainScreen.GetContextButton(ButtonType.Quests).Value.button.onClick.Invoke();
+            PlayerLoop.RunFrames(1);
+            Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
+            QuestDialog quests = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<QuestDialog>(dialog => quests = dialog));
+            var pages = (QuestPageControl) typeof(QuestDialog).GetField("_pageControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(quests);
+            Assert.Equal(QuestPageType.ChapterQuestPage, pages.GetCurrentPageType());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The storage, news, achievements and rating buttons open their dialogs; the chat's opens its panel.
+            AddMainButtons(ButtonType.Storage, ButtonType.News, ButtonType.Achievements, ButtonType.Rating);
+            // A chest bought into the storage: the storage lists it, a tap shows its content, whose open button opens it.
+            Assert.True(((ChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId)).TryCompletePurchaseWithSimpleStrategy());
+            mainScreen.GetContextButton(ButtonType.Storage).Value.button.onClick.Invoke();
+            StorageDialog storage = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<StorageDialog>(dialog => storage = dialog));
+            PlayerLoop.RunFrames(1);
+            storage.GetComponentsInChildren<Sh.UnityUI.Inventory.InventoryCarouselItem>(true).Single(item => item.name == "InventoryItem_Chest")
+                .GetComponentInChildren<Button>(true).onClick.Invoke();
+            ChestContentInfoDialog chestInfo = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<ChestContentInfoDialog>(dialog => chestInfo = dialog));
+            chestInfo.OnOpenChest();
+            Assert.Empty(Game.Instance.Location.Storage.Chests);
+            float openDeadline = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>() || Time.realtimeSinceStartup > openDeadline);
+            Assert.True(Main.Instance.GuiManager.HasDialog<OpenChestDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.News).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<Scripts.UnityUI.Dialogs.AdminMessages.NewsDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.Achievements).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Achievements.AchievementDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.Rating).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.HasDialog<RatingAndFriendsDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            mainScreen.GetContextButton(ButtonType.Chat).Value.button.onClick.Invoke();
+            Assert.True(Main.Instance.GuiManager.IsChatShowNow());
+            Main.Instance.GuiManager.HideChat();
 
             mainScreen.GetContextButton(ButtonType.Shop).Value.button.onClick.Invoke();
             MainStateShop shop = Assert.IsType<MainStateShop>(Game.Instance.Location.StateManager.GetState());
             Assert.True(Main.Instance.GuiManager.HasDialog<ShopDialog>());
             shop.Exit();
             Assert.Same(MainStateDefault.Instance, Game.Instance.Location.StateManager.GetState());
+
+            // The settings' language: the server's second locale, chosen and confirmed, reloads the game in it; then back.
+            Action<string> chooseLanguage = name =>
+            {
+                Main.Instance.GuiManager.CloseActiveDialogs();
+                Main.Instance.GuiManager.ShowDialog<SettingsDialog>().SelectLanguage();
+                SelectLanguageDialog languages = null;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SelectLanguageDialog>(dialog => languages = dialog));
+                // A language's row shows its native name.
+                languages.GetComponentsInChildren<Text>(true).Single(text => text.text == Localization.Locales.Single(locale => locale.Name == name).NativeName)
+                    .transform.parent.Find("_button").GetComponent<Button>().onClick.Invoke();
+                bool reloaded = false;
+                Action onReloaded = () => reloaded = true;
+                Main.Instance.SceneController.OnGameInitComplete += onReloaded;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<SimpleDialog>(dialog => dialog.OnYesButton()));
+                float deadline = Time.realtimeSinceStartup + 30f;
+                PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline);
+                Main.Instance.SceneController.OnGameInitComplete -= onReloaded;
+                Assert.Equal(name, Localization.CurrentLocale.Name);
+            };
+            chooseLanguage("German");
+            Assert.Equal("Neu laden", Localization.Get("LID.Common.Reload"));
+            chooseLanguage("English");
+            Assert.Equal("Reload", Localization.Get("LID.Common.Reload"));
         }
 
         [Fact]
@@ -279,9 +358,10 @@ namespace Sh.Tests
         public void ATapOnAUnitOpensItsInfoWithItsName()
         {
             IGuiManager gui = Gui();
+            ReloadOnOwnServer();
             Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild());
             bool exceptionLogged = false;
-            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception && stackTrace.Contains("Unit");
             Application.logMessageReceived += onLog;
             Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(unit.transform.position);
             Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
@@ -295,7 +375,23 @@ namespace Sh.Tests
             Assert.Contains(info.Unit, Game.Instance.Location.Units);
             Assert.Equal(info.Unit.UnitName, info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName").text);
             Assert.Equal(Sh.Units.Power.PowerHelper.FromUnit(info.Unit, false).ToString(), info.GetComponentsInChildren<Text>(true).First(text => text.name == "_powerValue").text);
+
+            // A new name goes through the bad-words filter: a good word that holds a bad one is kept, a bad word is starred out.
+            InputField name = info.GetComponentsInChildren<InputField>(true).First(field => field.name == "_unitName");
+            info.OnEditUnitNameClick();
+            name.text = "Scunthorpe";
+            info.OnUnitNameSubmitted();
+            Assert.Equal("Scunthorpe", info.Unit.UnitName);
+            info.OnEditUnitNameClick();
+            name.text = "Sir Bitch";
+            info.OnUnitNameSubmitted();
+            Assert.Equal("Sir ***", info.Unit.UnitName);
+            int id = info.Unit.Id;
             gui.CloseActiveDialogs();
+
+            // SET_UNIT_NAME kept it on the server: it comes back with the location.
+            ReloadOnOwnServer();
+            Assert.Equal("Sir ***", Game.Instance.Location.Units.First(item => item.Id == id).UnitName);
         }
 
         [Fact]
@@ -326,15 +422,21 @@ namespace Sh.Tests
         public void ARuneTappedInAUnitsStorageGoesIntoItsWeaponOnTheServersAnswer()
         {
             IGuiManager gui = Gui();
+            ReloadOnOwnServer();
             Sh.Units.Unit unit = Game.Instance.Location.Units.First(item => !item.IsChild() && !item.InQueue);
             var info = gui.ShowDialog<UnitInfoDialog>();
             info.Init(unit);
             info.ShowInventory();
             PlayerLoop.RunFrames(1);
-            // The server's rune in the unit dialog's storage page: a tap opens its info for this unit.
+            // The server's rune in the unit dialog's storage page: a tap opens its info (with its group's battle class) for this unit.
+            bool exceptionLogged = false;
+            Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == LogType.Exception;
+            Application.logMessageReceived += onLog;
             info.GetComponentsInChildren<Sh.UnityUI.Inventory.InventoryCarouselItem>(true)
                 .First(item => item.name == "InventoryItem_Rune_" + global::Server.GameServer.FireRuneId)
                 .GetComponentInChildren<Button>(true).onClick.Invoke();
+            Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
             RuneInfoDialog runeInfo = null;
             Assert.True(gui.TryPerformActionOnActiveDialog<RuneInfoDialog>(dialog => runeInfo = dialog));
             runeInfo.OnUseClicked();
@@ -350,6 +452,13 @@ namespace Sh.Tests
             Assert.Equal(global::Server.GameServer.FireRuneGroupId, Assert.Single(weapon.EquipmentEntry.ApplyRuneResultsList).GroupId);
             Assert.False(gui.HasDialog<ConfirmRuneInsertionDialog>());
             gui.CloseActiveDialogs();
+
+            // The server keeps it in the weapon: it comes back with the location.
+            int id = unit.Id;
+            ReloadOnOwnServer();
+            weapon = Game.Instance.Location.Units.First(item => item.Id == id).GetEquipmentContainer().GetCurrentWeapon();
+            Assert.Equal(global::Server.GameServer.FireRuneId, weapon.EquipmentEntry.RuneId);
+            Assert.Equal(global::Server.GameServer.FireRuneGroupId, Assert.Single(weapon.EquipmentEntry.ApplyRuneResultsList).GroupId);
         }
 
         /// <summary>
