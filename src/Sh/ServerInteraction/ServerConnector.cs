@@ -168,7 +168,14 @@ namespace Sh.ServerInteraction
 
                 if (answerToRequest != null)
                 {
-                    request.Complete(answerToRequest, null);
+                    try
+                    {
+                        request.Complete(answerToRequest, null);
+                    }
+                    catch (System.Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
                 else
                 {
@@ -196,7 +203,16 @@ namespace Sh.ServerInteraction
 
             Logger.Log("ServerConnector.Process " + response.Type + " #" + response.Number);
             ErrorHandler.Instance.GetState().StartProcessingResponse(response.Type);
-            handler.Handle(response);
+            try
+            {
+                handler.Handle(response);
+            }
+            catch (System.Exception e)
+            {
+                // Logged as any script's exception, it reaches the ErrorHandler; the queue goes on.
+                Debug.LogException(e);
+                handler.Abort();
+            }
 
             while (!handler.IsHandlingComplete())
             {
