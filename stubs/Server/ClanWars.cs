@@ -5,6 +5,7 @@
 // points, then the war is fought out and goes to the clan's history, its reward to be handed out,
 // and the next begins.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -12,6 +13,15 @@ namespace Server
     {
         // BaseRequest.Types.Type
         private const int RequestPlaceClanWarSquad = 275;
+        private const int RequestMoveClanWarSquad = 274;
+        private const int RequestRemoveClanWarSquad = 276;
+        private const int RequestLockClanWarMap = 277;
+        private const int RequestCompleteEditingClanWarMap = 278;
+        private const int RequestCancelEditingClanWarMap = 279;
+        private const int RequestReplaceClanWarSquad = 289;
+        // The extension fields of CompleteEditingClanWarMapRequest and ReplaceClanWarSquadRequest
+        private const int CompleteEditingRequestField = 605;
+        private const int ReplaceClanWarSquadRequestField = 921;
         private const int RequestSendClanWarChatMessage = 290;
         private const int RequestGiveOutClanWarReward = 281;
         private const int GiveOutClanWarRewardRequestField = 608;
@@ -25,12 +35,18 @@ namespace Server
         private const int ClanWarRewardGold = 100;
         // BaseResponse.Types.Type
         private const int ResponseClanWarChatMessages = 133;
+        private const int ResponseClanWarRating = 190;
+        private const int ClanWarTopResponseField = 908;
+        // The war top's path (GET, BaseRequest GET_CLAN_WAR_TOP in lower case)
+        private const string ClanWarTopPath = "static/get_clan_war_top";
         // PlaceClanWarSquadRequest's extension field, and ClanWarIdRequest's
         private const int PlaceClanWarSquadRequestField = 604;
         private const int ClanWarIdRequestField = 920;
         // ClanWarsOperationResult
         private const int ClanWarSuccess = 1;
         private const int ClanWarNoClan = 2;
+        private const int ClanWarNotEnoughRights = 7;
+        private const int ClanWarMapLocked = 8;
         private const int ClanWarConcurrentChanges = 9;
         private const int ClanWarManagementFinished = 11;
         // ShortClanWarState.Types.ActiveClanWarState: the squads are being placed, the squads fight
@@ -227,14 +243,22 @@ namespace Server
                         .Message(2, ClanWarResult(war))
                         .Int(3, war.Squads.TryGetValue(player.GameId, out place) ? place[0] : -1));
             }
-            return Header(ResponseClanWarState, number).Message(ClanWarStateResponseField, new WireWriter()
+            return Header(ResponseClanWarState, number).Message(ClanWarStateResponseField, ClanWarLocker(war, new WireWriter()
                     .Int(1, ClanWarSuccess)
                     .Message(2, state)
-                    .Int(3, war.Version));
+                    .Int(3, war.Version)));
         }
 
         /// <summary>
-        /// The map's changes since a version: here every squad as it stands now.
+        /// The member editing the war's map (ClanWarMapEditor: the member 1) as the response's field 4.
+        /// </summary>
+        private static WireWriter ClanWarLocker(ClanWar war, WireWriter response)
+        {
+            return war.Locker == 0 ? response : response.Message(4, new WireWriter().Int(1, war.Locker));
+        }
+
+        /// <summary>
+        /// The map's changes since a version: here every squad as it stands now, and those taken off.
         /// </summary>
         private WireWriter ClanWarChanges(int number, long clanWarId)
         {
@@ -242,7 +266,7 @@ namespace Server
             ClanWar war = FindClanWar(clanWarId, out clan);
             return war == null
                     ? Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoGroup))
-                    : ClanWarChangesResponse(number, ClanWarSuccess, war, war.Squads.Keys);
+                    : ClanWarChangesResponse(number, ClanWarSuccess, war, war.Squads.Keys, war.Removed);
         }
 
         /// <summary>
@@ -274,8 +298,129 @@ namespace Server
             }
 
             war.Squads[player.GameId] = new[] { point, slot, placeRequest.GetInts(1).Count };
+            war.Removed.Remove(player.GameId);
             war.Version++;
             return ClanWarChangesResponse(number, ClanWarSuccess, war, new[] { player.GameId });
+        }
+
+        /// <summary>
+        /// The running war's map edited: a member moves their squad to a free slot (274), takes it
+        /// off (276) or replaces it from its point and slot with the units they chose (289); the
+        /// head locks the map (277) to move and take off any squads, which completing the edit
+        /// (278) keeps and cancelling (279) drops. Refused while another member holds the lock.
+        /// </summary>
+        private WireWriter EditClanWarMap(Player player, int type, int number, WireMessage request)
+        {
+            Clan clan;
+            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            {
+                return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoClan));
+            }
+            ClanWar war = GetClanWar(clan);
+            if (Now() >= war.FinishTime)
+            {
+                return ClanWarChangesResponse(number, ClanWarManagementFinished, war, new int[0]);
+            }
+            if (war.Locker != 0 && war.Locker != player.GameId)
+            {
+                return ClanWarChangesResponse(number, ClanWarMapLocked, war, new int[0]);
+            }
+            int[] own;
+            war.Squads.TryGetValue(player.GameId, out own);
+            var moved = new Dictionary<int, int[]>();
+            var removed = new List<int>();
+            int result = ClanWarSuccess;
+            switch (type)
+            {
+                case RequestMoveClanWarSquad:
+                    WireMessage move = request.GetMessage(PlaceClanWarSquadRequestField);
+                    result = own == null ? ClanWarConcurrentChanges : result;
+                    moved[player.GameId] = new[] { (int) move.GetInt(2), (int) move.GetInt(3), own == null ? 0 : own[2] };
+                    break;
+                case RequestReplaceClanWarSquad:
+                    WireMessage replace = request.GetMessage(ReplaceClanWarSquadRequestField);
+                    result = own == null || own[0] != replace.GetInt(1) || own[1] != replace.GetInt(2) ? ClanWarConcurrentChanges : result;
+                    moved[player.GameId] = new[] { (int) replace.GetInt(3), (int) replace.GetInt(4), replace.GetInts(5).Count };
+                    break;
+                case RequestRemoveClanWarSquad:
+                    result = own == null ? ClanWarConcurrentChanges : result;
+                    removed.Add(player.GameId);
+                    break;
+                case RequestLockClanWarMap:
+                    result = clan.Roles[player.GameId] != ClanRoleHead ? ClanWarNotEnoughRights : result;
+                    break;
+                case RequestCompleteEditingClanWarMap:
+                    WireMessage edit = request.GetMessage(CompleteEditingRequestField);
+                    result = war.Locker != player.GameId ? ClanWarNotEnoughRights : result;
+                    foreach (WireMessage placed in edit.GetMessages(1))
+                    {
+                        int[] squad;
+                        result = war.Squads.TryGetValue((int) placed.GetInt(1), out squad) ? result : ClanWarConcurrentChanges;
+                        moved[(int) placed.GetInt(1)] = new[] { (int) placed.GetInt(2), (int) placed.GetInt(3), squad == null ? 0 : squad[2] };
+                    }
+                    removed.AddRange(edit.GetInts(2).ConvertAll(id => (int) id));
+                    break;
+            }
+            foreach (KeyValuePair<int, int[]> squad in moved)
+            {
+                bool taken = false;
+                foreach (KeyValuePair<int, int[]> other in war.Squads)
+                {
+                    taken |= !moved.ContainsKey(other.Key) && !removed.Contains(other.Key) && other.Value[0] == squad.Value[0] && other.Value[1] == squad.Value[1];
+                }
+                if (taken || squad.Value[0] < 1 || squad.Value[0] > ClanWarPointNames.Length || squad.Value[1] < 0 || squad.Value[1] >= ClanWarPointSlots)
+                {
+                    result = ClanWarConcurrentChanges;
+                }
+            }
+            if (result != ClanWarSuccess)
+            {
+                return ClanWarChangesResponse(number, result, war, new int[0]);
+            }
+
+            war.Locker = type == RequestLockClanWarMap ? player.GameId : type == RequestCompleteEditingClanWarMap || type == RequestCancelEditingClanWarMap ? 0 : war.Locker;
+            foreach (KeyValuePair<int, int[]> squad in moved)
+            {
+                war.Squads[squad.Key] = squad.Value;
+            }
+            foreach (int member in removed)
+            {
+                war.Removed.Add(member);
+                war.Squads.Remove(member);
+            }
+            war.Version++;
+            return ClanWarChangesResponse(number, ClanWarSuccess, war, moved.Keys, removed);
+        }
+
+        /// <summary>
+        /// The clan wars' top of a region (every clan for the global region 1), the clans' fought
+        /// wars' scores summed (ClanWarTopEntry: the clan 1, its rating 3), highest first.
+        /// </summary>
+        private WireWriter ClanWarTop(string localeParameter)
+        {
+            int locale;
+            if (!int.TryParse(localeParameter, out locale))
+            {
+                locale = GlobalLocale;
+            }
+
+            List<KeyValuePair<int, Clan>> entries = new List<KeyValuePair<int, Clan>>();
+            foreach (Clan clan in _clans.Values)
+            {
+                GetClanWar(clan);
+                if (locale == GlobalLocale || WireMessage.Parse(clan.Info()).GetInt(9) == locale)
+                {
+                    entries.Add(new KeyValuePair<int, Clan>(clan.WarHistory.Sum(war => war.Score), clan));
+                }
+            }
+            entries.Sort((a, b) => b.Key.CompareTo(a.Key));
+
+            WireWriter top = new WireWriter().Int(1, locale);
+            foreach (KeyValuePair<int, Clan> entry in entries)
+            {
+                top.Message(2, new WireWriter().Bytes(1, entry.Value.Info()).Int(2, 0).Int(3, entry.Key));
+            }
+            return Header(ResponseClanWarRating, 0).Message(ClanWarTopResponseField, top);
         }
 
         /// <summary>
@@ -360,12 +505,16 @@ namespace Server
         /// once the squads fight, the battles 3, the points' battle states 5 (point 1, state 2) and
         /// who is on each point 9; once fought out, the result 7), version 3.
         /// </summary>
-        private WireWriter ClanWarChangesResponse(int number, int result, ClanWar war, IEnumerable<int> changedSquads)
+        private WireWriter ClanWarChangesResponse(int number, int result, ClanWar war, IEnumerable<int> changedSquads, IEnumerable<int> removedSquads = null)
         {
             WireWriter changes = new WireWriter().Int(1, war.Id);
             foreach (int characterId in changedSquads)
             {
                 changes.Message(2, ClanWarSquad(characterId, war.Squads[characterId]));
+            }
+            foreach (int characterId in removedSquads ?? new int[0])
+            {
+                changes.Int(4, characterId);
             }
             if (Now() >= war.FinishTime)
             {
@@ -380,10 +529,10 @@ namespace Server
             {
                 changes.Message(7, ClanWarResult(war));
             }
-            return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter()
+            return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, ClanWarLocker(war, new WireWriter()
                     .Int(1, result)
                     .Message(2, changes)
-                    .Int(3, war.Version));
+                    .Int(3, war.Version)));
         }
 
         /// <summary>
@@ -524,6 +673,9 @@ namespace Server
             public int Version = 1;
             // The placed squads: member's game id -> point, slot and units.
             public readonly Dictionary<int, int[]> Squads = new Dictionary<int, int[]>();
+            // The members whose squads were taken off, and the member editing the map (0 while nobody).
+            public readonly HashSet<int> Removed = new HashSet<int>();
+            public int Locker;
             public readonly List<byte[]> Chat = new List<byte[]>();
         }
     }

@@ -156,6 +156,11 @@ namespace Server
                 return new WireWriter().Message(1, ClansTop(request.QueryString["locale"])).ToArray();
             }
 
+            if (request.HttpMethod == "GET" && path == ClanWarTopPath)
+            {
+                return new WireWriter().Message(1, ClanWarTop(request.QueryString["locale"])).ToArray();
+            }
+
             if (request.HttpMethod == "GET" && path == PlayersTopPath)
             {
                 return new WireWriter().Message(1, PlayersTop(request.QueryString["locale"])).ToArray();
@@ -205,6 +210,7 @@ namespace Server
                     pack.Message(1, RateMeStateAfterLocation(player));
                     AddScreensAfterLocation(player, pack);
                     AddRandomEventAfterLocation(player, pack);
+                    AddPlayerClanAfterLocation(player, pack);
                     RefundsAfterLocation(player).ForEach(refund => pack.Message(1, refund));
                     byte[] location = LocationWithFestivals(player, number);
                     byte[] rest = pack.ToArray();

@@ -193,6 +193,7 @@ namespace Server
             package.Message(GameServer.ClanSettingsSection, GameServer.ClanSettings());
             package.Message(GameServer.ClanEmblemsSection, GameServer.ClanEmblems());
             package.Message(GameServer.ClanWarsSection, GameServer.ClanWarsSettings());
+            GameServer.WriteLocaleSettings(package);
             GameServer.WriteClanGiftSettings(package);
             GameServer.WriteEventsSettings(package);
             GameServer.WriteItemsSettings(package);

@@ -11,6 +11,8 @@ namespace Server
         private const int RequestSendChatMessage = 136;
         private const int RequestComplainChatMessage = 137;
         private const int RequestCreateClan = 200;
+        private const int RequestEditClan = 201;
+        private const int RequestGetClansForJoin = 208;
         private const int RequestLeaveClan = 202;
         private const int RequestSearchForClans = 204;
         private const int RequestJoinClan = 205;
@@ -56,6 +58,15 @@ namespace Server
         private const int ChatStatusPlayerBanned = 1;
         private const int BannedChatStatusField = 101;
         private const int BanReasonLid = 2;
+        // ChatStatusType INITIAL_REPLAY, MsgCooldownStatus's extension field, ChatType GLOBAL and CLAN,
+        // ChatMsgBody.Types.Type REPLAY_CHAT_MSG, and the server's setting: a battle is shared to a
+        // chat once a minute.
+        private const int ChatStatusInitialReplay = 3;
+        private const int CooldownChatStatusField = 102;
+        private const int ChatGlobal = 1;
+        private const int ChatClan = 2;
+        private const int ReplayChatMessage = 4;
+        private const int ReplayShareCooldown = 60;
         private const int ClanOperationResultField = 900;
         private const int PlayerClanResponseField = 901;
         private const int CreateOrEditClanRequestField = 902;
@@ -93,6 +104,8 @@ namespace Server
         private const int ClanPlayerAlreadyInAnotherClan = 1;
         private const int ClanNotFound = 2;
         private const int ClanPlayerHasNoClan = 15;
+        // ClanInvitePolicy OPEN
+        private const int ClanPolicyOpen = 1;
         // ClanMemberRole
         private const int ClanRoleHead = 1;
         private const int ClanRoleSoldier = 4;
@@ -105,9 +118,13 @@ namespace Server
         public const int ClanEmblemsSection = 139;
         // Settings section of the clan wars (Config.CONFIG_CLAN_WARS_SETTINGS)
         public const int ClanWarsSection = 140;
+        // Settings section of the regions (the repeated Locale, field 69)
+        private const int LocalesSection = 69;
+        // The steps of a clan's minimum rating to join (GlobalClanSettings' MinClanRatingIntervals)
+        private static readonly int[] ClanMinRatingSteps = { 0, 100, 500, 1000 };
         // ResourceType
         private const int ClanPriceResource = 3;
-        private const int ClanPriceValue = 1000;
+        private const int ClanPriceValue = 50;
 
         private readonly Dictionary<int, Clan> _clans = new Dictionary<int, Clan>();
         private readonly Dictionary<int, Clan> _clansByMember = new Dictionary<int, Clan>();
@@ -120,6 +137,8 @@ namespace Server
         private readonly Dictionary<int, HashSet<int>> _complainersOf = new Dictionary<int, HashSet<int>>();
         private readonly Dictionary<int, int> _chatBans = new Dictionary<int, int>();
         private readonly HashSet<int> _chatBansToTell = new HashSet<int>();
+        // When each player may share a battle to each chat again (game id, chat type).
+        private readonly Dictionary<KeyValuePair<int, int>, int> _replayShareEnds = new Dictionary<KeyValuePair<int, int>, int>();
         private int _lastClanId;
         private long _lastChatMessageId;
         private long _lastClanEventId;
@@ -133,6 +152,17 @@ namespace Server
             {
                 case RequestCreateClan:
                     return CreateClan(player, number, request.GetMessage(CreateOrEditClanRequestField));
+                case RequestEditClan:
+                    return new List<WireWriter> { EditClan(player, number, request.GetMessage(CreateOrEditClanRequestField)) };
+                case RequestGetClansForJoin:
+                    return new List<WireWriter> { ClansForJoin(player, number) };
+                case RequestMoveClanWarSquad:
+                case RequestRemoveClanWarSquad:
+                case RequestReplaceClanWarSquad:
+                case RequestLockClanWarMap:
+                case RequestCompleteEditingClanWarMap:
+                case RequestCancelEditingClanWarMap:
+                    return new List<WireWriter> { EditClanWarMap(player, type, number, request) };
                 case RequestJoinClan:
                     return JoinClan(player, number, (int) request.GetMessage(ClanIdRequestField).GetInt(1));
                 case RequestGetClanInfo:
@@ -175,7 +205,7 @@ namespace Server
                 case RequestSubscribeOnChat:
                     _chatMessagesHad[player.GameId] = _chatMessages.Count;
                     int first = System.Math.Max(0, _chatMessages.Count - ChatMessagesOnSubscribe);
-                    return new List<WireWriter> { ChatMessages(number, _chatMessages.GetRange(first, _chatMessages.Count - first)) };
+                    return new List<WireWriter> { ChatMessages(number, _chatMessages.GetRange(first, _chatMessages.Count - first)), ReplayCooldownStatus(player, number) };
                 case RequestComplainChatMessage:
                     WireMessage complain = request.GetMessage(ComplainRequestField);
                     return new List<WireWriter> { Complain(player, number, complain.GetInt(1), (int) complain.GetInt(2)) };
@@ -187,9 +217,9 @@ namespace Server
         }
 
         /// <summary>
-        /// The player founds a clan from the info the client sent (the server gives it its id) and
-        /// becomes its head; a player already in a clan is refused. The operation's result comes
-        /// first, then the player's clan.
+        /// The player founds a clan from the info the client sent (the server gives it its id),
+        /// pays its price and becomes its head; a player already in a clan, or short of the price,
+        /// is refused. The operation's result comes first, then the player's clan.
         /// </summary>
         private List<WireWriter> CreateClan(Player player, int number, WireMessage createRequest)
         {
@@ -197,6 +227,13 @@ namespace Server
             {
                 return new List<WireWriter> { ClanOperationResult(number, ClanPlayerAlreadyInAnotherClan) };
             }
+            int gold;
+            GetLocation(player).Resources.TryGetValue(ClanPriceResource, out gold);
+            if (gold < ClanPriceValue)
+            {
+                return Fail(number, "not enough resources");
+            }
+            GetLocation(player).Add(ClanPriceResource, -ClanPriceValue);
 
             Clan clan = new Clan(++_lastClanId, createRequest.GetBytes(1), createRequest.GetMessage(1).GetString(2));
             _clans[clan.Id] = clan;
@@ -204,6 +241,43 @@ namespace Server
             System.Console.WriteLine("Server: clan " + clan.Id + " created by game " + player.GameId);
 
             return new List<WireWriter> { ClanOperationResult(number, ClanSuccess), PlayerClan(player, number) };
+        }
+
+        /// <summary>
+        /// The head keeps the clan's new info (the client sends it whole; the server's id and
+        /// members count stay).
+        /// </summary>
+        private WireWriter EditClan(Player player, int number, WireMessage editRequest)
+        {
+            Clan clan;
+            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            {
+                return ClanOperationResult(number, ClanPlayerHasNoClan);
+            }
+            if (clan.Roles[player.GameId] != ClanRoleHead)
+            {
+                return ClanOperationResult(number, ClanNotEnoughRights);
+            }
+            clan.Edit(editRequest.GetBytes(1));
+            return ClanOperationResult(number, ClanSuccess);
+        }
+
+        /// <summary>
+        /// The clans open to all (ClanInfo's invite policy 4) that the player is not in.
+        /// </summary>
+        private WireWriter ClansForJoin(Player player, int number)
+        {
+            Clan own;
+            _clansByMember.TryGetValue(player.GameId, out own);
+            WireWriter response = new WireWriter();
+            foreach (Clan clan in _clans.Values)
+            {
+                if (clan != own && WireMessage.Parse(clan.Info()).GetInt(4) == ClanPolicyOpen)
+                {
+                    response.Bytes(1, clan.Info());
+                }
+            }
+            return Header(ResponseSearchForClansResult, number).Message(SearchForClansResponseField, response);
         }
 
         /// <summary>
@@ -323,6 +397,17 @@ namespace Server
         }
 
         /// <summary>
+        /// A clan member's clan comes with their location, as the game has it nowhere else.
+        /// </summary>
+        private void AddPlayerClanAfterLocation(Player player, WireWriter pack)
+        {
+            if (_clansByMember.ContainsKey(player.GameId))
+            {
+                pack.Message(1, PlayerClan(player, 0));
+            }
+        }
+
+        /// <summary>
         /// A global chat message: the body the client sent, the server's id and time, the sender as
         /// its author. The sender gets it back, the other subscribers with their next answer; a banned
         /// sender gets their ban instead.
@@ -335,6 +420,7 @@ namespace Server
                 return ChatBanStatus(player, number);
             }
             byte[] message = ChatMessage(player, sendRequest);
+            KeepReplayShare(player, ChatGlobal, sendRequest);
             _chatMessages.Add(message);
             _chatAuthors.Add(player.GameId);
 
@@ -402,6 +488,7 @@ namespace Server
             {
                 return ClanOperationResult(number, ClanPlayerHasNoClan);
             }
+            KeepReplayShare(player, ChatClan, sendRequest);
 
             byte[] clanEvent = new WireWriter()
                     .Int(1, ++_lastClanEventId)
@@ -511,6 +598,32 @@ namespace Server
                                     .Int(3, BanReasonLid))));
         }
 
+        private void KeepReplayShare(Player player, int chatType, WireMessage sendRequest)
+        {
+            if (WireMessage.Parse(sendRequest.GetBytes(1)).GetInt(1) == ReplayChatMessage)
+            {
+                _replayShareEnds[new KeyValuePair<int, int>(player.GameId, chatType)] = Now() + ReplayShareCooldown;
+            }
+        }
+
+        /// <summary>
+        /// ChatStatusResponse with the global and clan chats' replay cooldowns (ChatStatus: type 1,
+        /// MsgCooldownStatus: its end 1, the chat 2, the setting's cooldown 3).
+        /// </summary>
+        private WireWriter ReplayCooldownStatus(Player player, int number)
+        {
+            WireWriter statuses = new WireWriter();
+            foreach (int chatType in new[] { ChatGlobal, ChatClan })
+            {
+                int end;
+                _replayShareEnds.TryGetValue(new KeyValuePair<int, int>(player.GameId, chatType), out end);
+                statuses.Message(1, new WireWriter()
+                        .Int(1, ChatStatusInitialReplay)
+                        .Message(CooldownChatStatusField, new WireWriter().Int(1, end).Int(2, chatType).Int(3, ReplayShareCooldown)));
+            }
+            return Header(ResponseChatStatus, number).Message(ChatStatusResponseField, statuses);
+        }
+
         private WireWriter ChatMessages(int number, List<byte[]> messages)
         {
             WireWriter response = new WireWriter();
@@ -564,7 +677,7 @@ namespace Server
 
         /// <summary>
         /// The clans' settings (GlobalClanSettings): name and description lengths, the price of a
-        /// clan, its size, the donations, and the four ranks from the head (every right, highest priority) down to the soldier (none).
+        /// clan, its size, the minimum rating's steps, the donations, and the four ranks from the head (every right, highest priority) down to the soldier (none).
         /// </summary>
         public static WireWriter ClanSettings()
         {
@@ -586,10 +699,26 @@ namespace Server
                         .Int(3, names.Length + 1 - role)
                         .Message(4, authorities));
             }
+            foreach (int step in ClanMinRatingSteps)
+            {
+                settings.Int(14, step);
+            }
             return AddDonateSettings(settings
                     .Int(8, 50)
                     .Int(9, 3)
                     .Message(22, new WireWriter().Int(1, 1).Int(2, 20)));
+        }
+
+        /// <summary>
+        /// The regions a clan belongs to (Locale: id 1, name 2), the whole world first.
+        /// </summary>
+        public static void WriteLocaleSettings(WireWriter package)
+        {
+            string[] names = { "World", "Europe", "Asia", "America" };
+            for (int id = GlobalLocale; id < GlobalLocale + names.Length; id++)
+            {
+                package.Message(LocalesSection, new WireWriter().Int(1, id).String(2, "LID.Locale." + names[id - GlobalLocale]));
+            }
         }
 
         /// <summary>
@@ -649,12 +778,20 @@ namespace Server
             // Every event added or sent again, with the member whose action made it (ClanEvents.cs).
             public readonly List<KeyValuePair<int, byte[]>> Changes = new List<KeyValuePair<int, byte[]>>();
             public readonly string Name;
-            private readonly byte[] _info;
+            private byte[] _info;
 
             public Clan(int id, byte[] info, string name)
             {
                 Id = id;
                 Name = name ?? string.Empty;
+                _info = info ?? new byte[0];
+            }
+
+            /// <summary>
+            /// The clan's new info from the client.
+            /// </summary>
+            public void Edit(byte[] info)
+            {
                 _info = info ?? new byte[0];
             }
 

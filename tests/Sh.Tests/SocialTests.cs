@@ -96,6 +96,68 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void ClanCreatedFromTheCreateTabInAChosenRegionIsPaidForAndItsEditIsKept()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
+            }
+            // The gold as the server has it (other tests' clans were paid for on the server only).
+            Assert.True(Reload());
+            clans = Main.Instance.Session.ClanManager;
+            int price = DataHelper.Clans.GetCreateClanPrice()[Sh.Settings.ResourceType.GOLD];
+            int gold = Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD];
+
+            // The clan hall's Clan button, the Create tab: the minimum rating steps through the settings' steps.
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Clans.ClanDialog>();
+            dialog.Init(true);
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.ClanPageControlTab>().First(tab => tab.GetId() == 0)
+                .GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            var create = dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.CreateClanPage>().SingleOrDefault();
+            Assert.NotNull(create);
+            create.NextMinRatingClick();
+            create.NextPolicyTypeClick();
+
+            // The region dialog lists the settings' regions; the one clicked is the clan's.
+            create.OnChangeLocaleClicked();
+            var regions = UnityEngine.Object.FindObjectsOfType<Scripts.UnityUI.Dialogs.Clans.ClanRegionCarouselItem>();
+            Assert.True(regions.Length > 1);
+            Sh.Settings.Locale region = regions.Last().Data.Region;
+            regions.Last().OnClick();
+            create.GetComponentsInChildren<UnityEngine.UI.InputField>().First(field => field.characterLimit == DataHelper.Clans.NameLength.Max).text = "Night Herons";
+            create.OnCreateButtonClick();
+
+            Assert.True(RunUntil(() => clans.IsPlayerInClan() && !clans.IsLocked()));
+            Sh.Clans.IClanDataFull clan = clans.GetPlayerClan();
+            Assert.Equal("Night Herons", clan.Name);
+            Assert.Equal(region.Id, clan.Locale.Id);
+            Assert.Equal(DataHelper.Clans.GetMinRatingIntervals()[1], clan.MinRatingToJoin);
+            Assert.Equal(ClanInvitePolicy.BY_REQUEST, clan.InvitePolicy);
+
+            // Its info page's Edit: the new description and minimum rating are the server's too.
+            dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Clans.ClanDialog>();
+            dialog.Init(true);
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.ClanInfoPage>().Single().OnEditClanClicked();
+            var edit = dialog.GetComponentsInChildren<Scripts.UnityUI.Dialogs.Clans.ClanEditPage>().SingleOrDefault();
+            Assert.NotNull(edit);
+            edit.GetComponentsInChildren<UnityEngine.UI.InputField>().Single().text = "herons by the lake";
+            edit.NextMinRatingClick();
+            edit.OnSubmitClicked();
+            Assert.True(RunUntil(() => !clans.IsLocked()));
+
+            // After a reload the clan is as edited and the gold is less by the price.
+            Assert.True(Reload());
+            Assert.True(RunUntil(() => Main.Instance.Session.ClanManager.IsPlayerInClan()));
+            clan = Main.Instance.Session.ClanManager.GetPlayerClan();
+            Assert.Equal("herons by the lake", clan.Description);
+            Assert.Equal(DataHelper.Clans.GetMinRatingIntervals()[2], clan.MinRatingToJoin);
+            Assert.Equal(gold - price, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
+        }
+
+        [Fact]
         public void PlayersClanIsFoundBySearchShowsItsMembersAndIsLeft()
         {
             Assert.True(StartGame());
@@ -585,6 +647,32 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void AResponseHandlerThatThrowsShowsTheErrorWindowAndTheRequestsAfterItAreStillSent()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Shrikes"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            var handlers = ServerConnector.Instance.DefaultHandlers;
+            IServerCommandHandler clanInfo = handlers.GetHandler(BaseResponse.Types.Type.CLAN_INFO);
+            handlers.AddHandler(BaseResponse.Types.Type.CLAN_INFO, response => throw new InvalidOperationException("clan info"));
+            try
+            {
+                Main.Instance.Session.ClanManager.RequestClanInfo(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
+                string text = "after " + Guid.NewGuid().ToString("N");
+                Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.GLOBAL));
+
+                Assert.True(RunUntil(() => ScreenMessageShown("LID.Errors.Game")));
+                Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                    .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+            }
+            finally
+            {
+                handlers.AddHandler(BaseResponse.Types.Type.CLAN_INFO, clanInfo);
+                Main.Instance.GuiManager.CloseActiveDialogs();
+            }
+        }
+
+        [Fact]
         public void ChatContainerKeepsNewestFirstAndDropsRepeatedIds()
         {
             ChatMessagesContainer container = new ChatMessagesContainer(ChatMessageFilterAlwaysTrue.Instance);
@@ -699,6 +787,14 @@ namespace Sh.Tests
             _server.EndClanWarPhase(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
         }
 
+        private static bool Reload()
+        {
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            return RunUntil(() => reloaded);
+        }
+
         private static bool RunUntil(Func<bool> done)
         {
             float deadline = Time.realtimeSinceStartup + 30f;
@@ -710,7 +806,7 @@ namespace Sh.Tests
         /// The game started, or already running; on this class's own server when the test calls it
         /// (a game that another class left on its server is moved over).
         /// </summary>
-        private static bool StartGame(bool ownServer = false)
+        private static bool StartGame(bool ownServer = true)
         {
             if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation()
                 && (!ownServer || GameSettings.GameUrls.ServerUrl == StartServer()))
