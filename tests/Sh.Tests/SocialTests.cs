@@ -158,6 +158,39 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheJoinTabListsTheOpenClansAndOneIsJoinedFromItsInfo()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+            }
+            string suffix = new System.Random().Next(100000).ToString();
+            foreach (var clan in new[] { ("Kites" + suffix, ClanInvitePolicy.OPEN), ("Terns" + suffix, ClanInvitePolicy.OPEN), ("Rooks" + suffix, ClanInvitePolicy.BY_REQUEST) })
+            {
+                var info = new ClanInfo(0, clan.Item1, 0, clan.Item2, new ClanInfo.Types.ClanEmblem(1, 1, 2, 1), clan.Item1, 0, null, 1, null,
+                    new List<ClanInfo.Types.RoleAlias>());
+                AnotherPlayer(0).Send(BaseRequest.Types.Type.CREATE_CLAN, 902, new global::Server.WireWriter().Bytes(1, info.ToByteArray()));
+            }
+
+            // The clan hall's Clan button opens on the Join tab: the server's open clans.
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Clans.ClanDialog>();
+            dialog.Init(true);
+            Func<List<Scripts.UnityUI.Dialogs.Clans.ClanInfoCarouselItem>> listed = () => dialog
+                .GetComponentsInChildren<Scripts.UnityUI.Dialogs.Clans.ClanInfoCarouselItem>().Where(item => item.Data != null).ToList();
+            Assert.True(RunUntil(() => listed().Any(item => item.Data.GetClan().Name == "Terns" + suffix)));
+            Assert.Contains(listed(), item => item.Data.GetClan().Name == "Kites" + suffix);
+            Assert.DoesNotContain(listed(), item => item.Data.GetClan().Name == "Rooks" + suffix);
+
+            listed().First(item => item.Data.GetClan().Name == "Terns" + suffix).OnClicked();
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.ClanInfoPage>().Single().OnJoinClanClicked();
+
+            Assert.True(RunUntil(() => clans.IsPlayerInClan() && clans.GetPlayerClan().Name == "Terns" + suffix));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
         public void PlayersClanIsFoundBySearchShowsItsMembersAndIsLeft()
         {
             Assert.True(StartGame());
