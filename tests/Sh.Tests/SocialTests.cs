@@ -315,6 +315,17 @@ namespace Sh.Tests
 
             Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
                 .OfType<IReplayChatMessage>().Any(m => m.GetReplayId() == replayId)));
+
+            // After a reload the chat's subscription brings the sharing's cooldown: a second battle is not shared.
+            Assert.True(Reload());
+            Main.Instance.GuiManager.ShowChat();
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.Global.GetReplayCooldown().IsUnderCooldown()));
+            Main.Instance.GuiManager.HideChat();
+            dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.ShareToChat.ShareToChatDialog>();
+            dialog.Init(new Sh.UnityUI.Dialogs.ShareToChat.ShareReplayController(replayId + 1, null));
+            dialog.OnShareToGlobalClick();
+            Assert.True(ScreenMessageShown("LID.AttackLog.Replay.SharingNotAvailable"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -334,6 +345,16 @@ namespace Sh.Tests
             Assert.True(answered);
             var container = new RatingTopClanContainer(top.Locale, top.EntriesList);
             Assert.Contains(container.GetRatingEntriesList(), entry => entry.GetId() == clanId);
+
+            // The top's clan wars category.
+            ClanWarTopResponse warTop = null;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.OnClanWarTopProcess onWarTop = response => warTop = response;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onClanWarTopProcess += onWarTop;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.GetClanWarsRating(Scripts.ServerInteraction.Commands.ClansTopRatingCommand.globalLocaleId);
+            answered = RunUntil(() => warTop != null);
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onClanWarTopProcess -= onWarTop;
+            Assert.True(answered);
+            Assert.Contains(new RatingTopClanContainer(warTop.Locale, warTop.TopEntriesList).GetRatingEntriesList(), entry => entry.GetId() == clanId);
         }
 
         [Fact]
@@ -414,11 +435,27 @@ namespace Sh.Tests
             manager.OnPlaceUnits += () => placed = true;
             manager.PlaceUnits(map.Points[2], 1, new List<int> { 1, 2 });
             Assert.True(RunUntil(() => placed));
-            manager.Destroy();
 
             Assert.Equal(2, map.GetPointIdForOurSquad());
             Assert.True(map.HasUnitsForCharacter(2, Game.Id));
             Assert.True(wars.ShortInfo.SquadOnTheMap);
+
+            // Moved, replaced with one unit on another point, the map locked and its edit completed, then taken off.
+            manager.MoveSquad(map.Points[3], 0);
+            Assert.True(RunUntil(() => map.GetPointIdForOurSquad() == 3 && !manager.IsLockedByUserRequest()));
+            manager.ReplaceSquad(map.Points[3], 0, map.Points[1], 2, new List<int> { 1 });
+            Assert.True(RunUntil(() => map.GetPointIdForOurSquad() == 1 && !manager.IsLockedByUserRequest()));
+            manager.StartEditing();
+            Assert.True(RunUntil(() => map.EditingNow && !manager.IsLockedByUserRequest()));
+            manager.CompleteEditing();
+            Assert.True(RunUntil(() => !manager.IsLockedByUserRequest()));
+            Assert.False(map.EditingNow);
+            bool removed = false;
+            manager.OnRemoveUnits += () => removed = true;
+            manager.RemoveOurSquad();
+            Assert.True(RunUntil(() => removed));
+            manager.Destroy();
+            Assert.Equal(-1, map.GetPointIdForOurSquad());
             Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 
