@@ -40,18 +40,24 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void GlobalChatMessageSentComesBackFromTheServerWithItsAuthor()
+        public void GlobalChatMessageTypedInTheChatPanelComesBackFromTheServerWithItsAuthorAndItsBadWordMasked()
         {
             Assert.True(StartGame());
             string text = "hello " + Guid.NewGuid().ToString("N");
+            Main.Instance.GuiManager.ShowChat();
+            Sh.UnityUI.ChatPanelContent chat = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.ChatPanelContent>();
+            chat.SetChatType(ChatType.GLOBAL);
 
-            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.GLOBAL));
-            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
-                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+            chat.OnOpenKeyboardClicked();
+            UnityEngine.Object.FindObjectsOfType<Sh.UnityUI.ChatInputPanel>().Single().SetText(text + " shit");
+            chat.OnEndEditMessage();
 
-            IChatMessage sent = Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
-                .First(m => m is ISimpleChatMessage && ((ISimpleChatMessage) m).GetText() == text);
-            Assert.True(sent.GetAuthor().IsSessionOwner());
+            Func<ISimpleChatMessage> sent = () => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().FirstOrDefault(m => m.GetText().StartsWith(text));
+            Assert.True(RunUntil(() => sent() != null));
+            Assert.Equal(text + " ***", sent().GetText());
+            Assert.True(sent().GetAuthor().IsSessionOwner());
+            Main.Instance.GuiManager.HideChat();
         }
 
         [Fact]
@@ -296,7 +302,7 @@ namespace Sh.Tests
                 .OfType<ISimpleChatMessage>().Any(m => m.GetText() == clanText)));
             int bannedAt = GameTime.ServerTime;
             Assert.False(Main.Instance.Session.Chat.TrySendSimpleChatMessage("again", ChatType.GLOBAL));
-            Assert.True(Main.Instance.GuiManager.HasDialog<SimpleDialog>());
+            Assert.True(ScreenMessageShown("LID.Attention"));
             Main.Instance.GuiManager.CloseActiveDialogs();
 
             RunUntil(() => GameTime.ServerTime > bannedAt + 4);
@@ -873,8 +879,9 @@ namespace Sh.Tests
         }
 
         /// <summary>
-        /// The game started, or already running; on this class's own server when the test calls it
-        /// (a game that another class left on its server is moved over).
+        /// The game started, or already running; on this class's own server unless the test says
+        /// otherwise (a game that another class left on its server is moved over, where its player
+        /// has the gold for the clans this class founds).
         /// </summary>
         private static bool StartGame(bool ownServer = true)
         {
