@@ -598,6 +598,9 @@ namespace Server
                                     .Int(3, BanReasonLid))));
         }
 
+        /// <summary>
+        /// A battle shared to a chat (a replay body) starts the player's cooldown there.
+        /// </summary>
         private void KeepReplayShare(Player player, int chatType, WireMessage sendRequest)
         {
             if (WireMessage.Parse(sendRequest.GetBytes(1)).GetInt(1) == ReplayChatMessage)
