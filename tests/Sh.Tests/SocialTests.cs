@@ -40,18 +40,24 @@ namespace Sh.Tests
         }
 
         [Fact]
-        public void GlobalChatMessageSentComesBackFromTheServerWithItsAuthor()
+        public void GlobalChatMessageTypedInTheChatPanelComesBackFromTheServerWithItsAuthorAndItsBadWordMasked()
         {
             Assert.True(StartGame());
             string text = "hello " + Guid.NewGuid().ToString("N");
+            Main.Instance.GuiManager.ShowChat();
+            Sh.UnityUI.ChatPanelContent chat = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.ChatPanelContent>();
+            chat.SetChatType(ChatType.GLOBAL);
 
-            Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.GLOBAL));
-            Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
-                .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+            chat.OnOpenKeyboardClicked();
+            UnityEngine.Object.FindObjectsOfType<Sh.UnityUI.ChatInputPanel>().Single().SetText(text + " shit");
+            chat.OnEndEditMessage();
 
-            IChatMessage sent = Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
-                .First(m => m is ISimpleChatMessage && ((ISimpleChatMessage) m).GetText() == text);
-            Assert.True(sent.GetAuthor().IsSessionOwner());
+            Func<ISimpleChatMessage> sent = () => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().FirstOrDefault(m => m.GetText().StartsWith(text));
+            Assert.True(RunUntil(() => sent() != null));
+            Assert.Equal(text + " ***", sent().GetText());
+            Assert.True(sent().GetAuthor().IsSessionOwner());
+            Main.Instance.GuiManager.HideChat();
         }
 
         [Fact]
@@ -93,6 +99,101 @@ namespace Sh.Tests
             Sh.ServerInteraction.Commands.ClanCommands.SendCreate(info, result => results.Add(result.Result));
             Assert.True(RunUntil(() => results.Count == 2));
             Assert.Equal(ClanOperationResult.Types.Type.PLAYER_ALREADY_AT_ANOTHER_CLAN, results[1]);
+        }
+
+        [Fact]
+        public void ClanCreatedFromTheCreateTabInAChosenRegionIsPaidForAndItsEditIsKept()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+                Assert.True(RunUntil(() => !clans.IsPlayerInClan()));
+            }
+            // The gold as the server has it (other tests' clans were paid for on the server only).
+            Assert.True(Reload());
+            clans = Main.Instance.Session.ClanManager;
+            int price = DataHelper.Clans.GetCreateClanPrice()[Sh.Settings.ResourceType.GOLD];
+            int gold = Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD];
+
+            // The clan hall's Clan button, the Create tab: the minimum rating steps through the settings' steps.
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Clans.ClanDialog>();
+            dialog.Init(true);
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.ClanPageControlTab>().First(tab => tab.GetId() == 0)
+                .GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            var create = dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.CreateClanPage>().SingleOrDefault();
+            Assert.NotNull(create);
+            create.NextMinRatingClick();
+            create.NextPolicyTypeClick();
+
+            // The region dialog lists the settings' regions; the one clicked is the clan's.
+            create.OnChangeLocaleClicked();
+            var regions = UnityEngine.Object.FindObjectsOfType<Scripts.UnityUI.Dialogs.Clans.ClanRegionCarouselItem>();
+            Assert.True(regions.Length > 1);
+            Sh.Settings.Locale region = regions.Last().Data.Region;
+            regions.Last().OnClick();
+            create.GetComponentsInChildren<UnityEngine.UI.InputField>().First(field => field.characterLimit == DataHelper.Clans.NameLength.Max).text = "Night Herons";
+            create.OnCreateButtonClick();
+
+            Assert.True(RunUntil(() => clans.IsPlayerInClan() && !clans.IsLocked()));
+            Sh.Clans.IClanDataFull clan = clans.GetPlayerClan();
+            Assert.Equal("Night Herons", clan.Name);
+            Assert.Equal(region.Id, clan.Locale.Id);
+            Assert.Equal(DataHelper.Clans.GetMinRatingIntervals()[1], clan.MinRatingToJoin);
+            Assert.Equal(ClanInvitePolicy.BY_REQUEST, clan.InvitePolicy);
+
+            // Its info page's Edit: the new description and minimum rating are the server's too.
+            dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Clans.ClanDialog>();
+            dialog.Init(true);
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.ClanInfoPage>().Single().OnEditClanClicked();
+            var edit = dialog.GetComponentsInChildren<Scripts.UnityUI.Dialogs.Clans.ClanEditPage>().SingleOrDefault();
+            Assert.NotNull(edit);
+            edit.GetComponentsInChildren<UnityEngine.UI.InputField>().Single().text = "herons by the lake";
+            edit.NextMinRatingClick();
+            edit.OnSubmitClicked();
+            Assert.True(RunUntil(() => !clans.IsLocked()));
+
+            // After a reload the clan is as edited and the gold is less by the price.
+            Assert.True(Reload());
+            Assert.True(RunUntil(() => Main.Instance.Session.ClanManager.IsPlayerInClan()));
+            clan = Main.Instance.Session.ClanManager.GetPlayerClan();
+            Assert.Equal("herons by the lake", clan.Description);
+            Assert.Equal(DataHelper.Clans.GetMinRatingIntervals()[2], clan.MinRatingToJoin);
+            Assert.Equal(gold - price, Game.Instance.Location.OurResources.Current[Sh.Settings.ResourceType.GOLD]);
+        }
+
+        [Fact]
+        public void TheJoinTabListsTheOpenClansAndOneIsJoinedFromItsInfo()
+        {
+            Assert.True(StartGame());
+            Sh.Clans.ClanManager clans = Main.Instance.Session.ClanManager;
+            if (clans.IsPlayerInClan())
+            {
+                clans.LeaveClan();
+            }
+            string suffix = new System.Random().Next(100000).ToString();
+            foreach (var clan in new[] { ("Kites" + suffix, ClanInvitePolicy.OPEN), ("Terns" + suffix, ClanInvitePolicy.OPEN), ("Rooks" + suffix, ClanInvitePolicy.BY_REQUEST) })
+            {
+                var info = new ClanInfo(0, clan.Item1, 0, clan.Item2, new ClanInfo.Types.ClanEmblem(1, 1, 2, 1), clan.Item1, 0, null, 1, null,
+                    new List<ClanInfo.Types.RoleAlias>());
+                AnotherPlayer(0).Send(BaseRequest.Types.Type.CREATE_CLAN, 902, new global::Server.WireWriter().Bytes(1, info.ToByteArray()));
+            }
+
+            // The clan hall's Clan button opens on the Join tab: the server's open clans.
+            var dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.Clans.ClanDialog>();
+            dialog.Init(true);
+            Func<List<Scripts.UnityUI.Dialogs.Clans.ClanInfoCarouselItem>> listed = () => dialog
+                .GetComponentsInChildren<Scripts.UnityUI.Dialogs.Clans.ClanInfoCarouselItem>().Where(item => item.Data != null).ToList();
+            Assert.True(RunUntil(() => listed().Any(item => item.Data.GetClan().Name == "Terns" + suffix)));
+            Assert.Contains(listed(), item => item.Data.GetClan().Name == "Kites" + suffix);
+            Assert.DoesNotContain(listed(), item => item.Data.GetClan().Name == "Rooks" + suffix);
+
+            listed().First(item => item.Data.GetClan().Name == "Terns" + suffix).OnClicked();
+            dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Clans.ClanInfoPage>().Single().OnJoinClanClicked();
+
+            Assert.True(RunUntil(() => clans.IsPlayerInClan() && clans.GetPlayerClan().Name == "Terns" + suffix));
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -201,7 +302,7 @@ namespace Sh.Tests
                 .OfType<ISimpleChatMessage>().Any(m => m.GetText() == clanText)));
             int bannedAt = GameTime.ServerTime;
             Assert.False(Main.Instance.Session.Chat.TrySendSimpleChatMessage("again", ChatType.GLOBAL));
-            Assert.True(Main.Instance.GuiManager.HasDialog<SimpleDialog>());
+            Assert.True(ScreenMessageShown("LID.Attention"));
             Main.Instance.GuiManager.CloseActiveDialogs();
 
             RunUntil(() => GameTime.ServerTime > bannedAt + 4);
@@ -220,6 +321,17 @@ namespace Sh.Tests
 
             Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
                 .OfType<IReplayChatMessage>().Any(m => m.GetReplayId() == replayId)));
+
+            // After a reload the chat's subscription brings the sharing's cooldown: a second battle is not shared.
+            Assert.True(Reload());
+            Main.Instance.GuiManager.ShowChat();
+            Assert.True(RunUntil(() => Main.Instance.Session.Chat.Global.GetReplayCooldown().IsUnderCooldown()));
+            Main.Instance.GuiManager.HideChat();
+            dialog = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Dialogs.ShareToChat.ShareToChatDialog>();
+            dialog.Init(new Sh.UnityUI.Dialogs.ShareToChat.ShareReplayController(replayId + 1, null));
+            dialog.OnShareToGlobalClick();
+            Assert.True(ScreenMessageShown("LID.AttackLog.Replay.SharingNotAvailable"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -239,6 +351,16 @@ namespace Sh.Tests
             Assert.True(answered);
             var container = new RatingTopClanContainer(top.Locale, top.EntriesList);
             Assert.Contains(container.GetRatingEntriesList(), entry => entry.GetId() == clanId);
+
+            // The top's clan wars category.
+            ClanWarTopResponse warTop = null;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.OnClanWarTopProcess onWarTop = response => warTop = response;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onClanWarTopProcess += onWarTop;
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.GetClanWarsRating(Scripts.ServerInteraction.Commands.ClansTopRatingCommand.globalLocaleId);
+            answered = RunUntil(() => warTop != null);
+            Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onClanWarTopProcess -= onWarTop;
+            Assert.True(answered);
+            Assert.Contains(new RatingTopClanContainer(warTop.Locale, warTop.TopEntriesList).GetRatingEntriesList(), entry => entry.GetId() == clanId);
         }
 
         [Fact]
@@ -319,11 +441,27 @@ namespace Sh.Tests
             manager.OnPlaceUnits += () => placed = true;
             manager.PlaceUnits(map.Points[2], 1, new List<int> { 1, 2 });
             Assert.True(RunUntil(() => placed));
-            manager.Destroy();
 
             Assert.Equal(2, map.GetPointIdForOurSquad());
             Assert.True(map.HasUnitsForCharacter(2, Game.Id));
             Assert.True(wars.ShortInfo.SquadOnTheMap);
+
+            // Moved, replaced with one unit on another point, the map locked and its edit completed, then taken off.
+            manager.MoveSquad(map.Points[3], 0);
+            Assert.True(RunUntil(() => map.GetPointIdForOurSquad() == 3 && !manager.IsLockedByUserRequest()));
+            manager.ReplaceSquad(map.Points[3], 0, map.Points[1], 2, new List<int> { 1 });
+            Assert.True(RunUntil(() => map.GetPointIdForOurSquad() == 1 && !manager.IsLockedByUserRequest()));
+            manager.StartEditing();
+            Assert.True(RunUntil(() => map.EditingNow && !manager.IsLockedByUserRequest()));
+            manager.CompleteEditing();
+            Assert.True(RunUntil(() => !manager.IsLockedByUserRequest()));
+            Assert.False(map.EditingNow);
+            bool removed = false;
+            manager.OnRemoveUnits += () => removed = true;
+            manager.RemoveOurSquad();
+            Assert.True(RunUntil(() => removed));
+            manager.Destroy();
+            Assert.Equal(-1, map.GetPointIdForOurSquad());
             Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 
@@ -585,6 +723,32 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void AResponseHandlerThatThrowsShowsTheErrorWindowAndTheRequestsAfterItAreStillSent()
+        {
+            Assert.True(StartGame());
+            Assert.True(EnsureInClan("Shrikes"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            var handlers = ServerConnector.Instance.DefaultHandlers;
+            IServerCommandHandler clanInfo = handlers.GetHandler(BaseResponse.Types.Type.CLAN_INFO);
+            handlers.AddHandler(BaseResponse.Types.Type.CLAN_INFO, response => throw new InvalidOperationException("clan info"));
+            try
+            {
+                Main.Instance.Session.ClanManager.RequestClanInfo(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
+                string text = "after " + Guid.NewGuid().ToString("N");
+                Assert.True(Main.Instance.Session.Chat.TrySendSimpleChatMessage(text, ChatType.GLOBAL));
+
+                Assert.True(RunUntil(() => ScreenMessageShown("LID.Errors.Game")));
+                Assert.True(RunUntil(() => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                    .OfType<ISimpleChatMessage>().Any(m => m.GetText() == text)));
+            }
+            finally
+            {
+                handlers.AddHandler(BaseResponse.Types.Type.CLAN_INFO, clanInfo);
+                Main.Instance.GuiManager.CloseActiveDialogs();
+            }
+        }
+
+        [Fact]
         public void ChatContainerKeepsNewestFirstAndDropsRepeatedIds()
         {
             ChatMessagesContainer container = new ChatMessagesContainer(ChatMessageFilterAlwaysTrue.Instance);
@@ -699,6 +863,14 @@ namespace Sh.Tests
             _server.EndClanWarPhase(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
         }
 
+        private static bool Reload()
+        {
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            return RunUntil(() => reloaded);
+        }
+
         private static bool RunUntil(Func<bool> done)
         {
             float deadline = Time.realtimeSinceStartup + 30f;
@@ -707,10 +879,11 @@ namespace Sh.Tests
         }
 
         /// <summary>
-        /// The game started, or already running; on this class's own server when the test calls it
-        /// (a game that another class left on its server is moved over).
+        /// The game started, or already running; on this class's own server unless the test says
+        /// otherwise (a game that another class left on its server is moved over, where its player
+        /// has the gold for the clans this class founds).
         /// </summary>
-        private static bool StartGame(bool ownServer = false)
+        private static bool StartGame(bool ownServer = true)
         {
             if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation()
                 && (!ownServer || GameSettings.GameUrls.ServerUrl == StartServer()))
