@@ -186,6 +186,20 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheShopsEconomyTabShowsEachGoodOnItsCard()
+        {
+            Assert.True(StartGame());
+            // What the shop's button does for a player short of room: the shop on its economy tab.
+            Game.Instance.Location.SetState(new Sh.LocationState.MainStateShop(CategoryType.ECONOMY_CATEGORY));
+            ShopDialog shop = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<ShopDialog>(d => shop = d));
+            var cards = shop.GetComponentsInChildren<ShopGoodCommon>(true).Where(card => card.Data != null).ToList();
+            var randomUnit = cards.First(card => card.Data.ShopGood is RandomRewardGoodEntity);
+            Assert.Equal(Localization.Get("LID.Shop.RandomUnit"), ((UnityEngine.UI.Text) Field(randomUnit, "_nameLabel")).text);
+            ((Sh.LocationState.MainStateShop) Game.Instance.Location.GetState()).Exit();
+        }
+
+        [Fact]
         public void RealMoneyGoodsAreAnsweredUnpaid()
         {
             Assert.True(StartGame());
