@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real product): the workshop, its craft rules, the craft
 // pieces and the crafted sword in the settings package; a new player's workshop and iron pieces;
-// the craft requests (start, collect), answered from each player's pieces, resources and craft.
+// the craft requests (start, collect), answered from each player's pieces, resources and craft;
+// the crafted item is kept in the player's storage.
 using System.Collections.Generic;
 
 namespace Server
@@ -167,7 +168,9 @@ namespace Server
                     }
                     state.Add(LocationDiamond, -price);
                     craft.Start = null;
-                    WireWriter equipment = new WireWriter().Int(1, CraftedSwordId).Int(2, CraftedSwordTierId);
+                    ItemState sword = new ItemState { EquipmentId = CraftedSwordId, TierId = CraftedSwordTierId, Type = SwordEquipmentType };
+                    StoreEquipment(player, sword);
+                    WireWriter equipment = sword.ToEntry();
                     return new List<WireWriter>
                     {
                         Header(ResponseFinishCraft, number).Message(CompleteCraftResponseField, new WireWriter()
@@ -175,7 +178,7 @@ namespace Server
                     };
                 }
                 default:
-                    return null;
+                    return AnswerEquipment(player, type, number, request);
             }
         }
 

@@ -1,6 +1,10 @@
 // Stand-in for the game's server (not the real product): the settings sections of the location's
 // units: the equipment they wear (the default weapon every battle unit fights with among it) and
-// their breeding.
+// their breeding; the equipment each player keeps in storage or on a unit, and the requests that
+// move it between them.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Server
 {
     public partial class GameServer
@@ -31,6 +35,16 @@ namespace Server
         private const int AbilityParameter = 3;
         // Extension field of Sh.Settings.AbilityParameterEntry on ParameterEntry
         private const int AbilityParameterEntryField = 103;
+        // BaseRequest.Types.Type EQUIP_UNIT, UNEQUIP_UNIT and their extension fields; ItemEntry type
+        // EQUIPMENT_ITEM and its EquipmentEntry extension
+        private const int RequestEquipUnit = 15;
+        private const int RequestUnequipUnit = 16;
+        private const int EquipUnitRequestField = 1005;
+        private const int UnequipUnitRequestField = 1006;
+        private const int EquipmentItem = 0;
+        private const int EquipmentItemField = 101;
+
+        private readonly Dictionary<int, List<ItemState>> _storedEquipment = new Dictionary<int, List<ItemState>>();
 
         /// <summary>
         /// Sh.Settings.Equipment of the default items: id 1, type 2, tier tag 4, the weapon's
@@ -114,6 +128,126 @@ namespace Server
             return new WireWriter()
                     .Int(1, AbilityParameter)
                     .Message(AbilityParameterEntryField, new WireWriter().Message(1, AbilityEntry(FighterAttackAbilityId)));
+        }
+
+        /// <summary>
+        /// The player's equipment in storage as stored items of the location (field 4: id 1, index 2,
+        /// count 3, item 4: id 1, type 2, EquipmentEntry 101).
+        /// </summary>
+        private void AddStoredEquipment(Player player, WireWriter location)
+        {
+            foreach (ItemState item in GetStoredEquipment(player))
+            {
+                location.Message(4, new WireWriter()
+                        .Int(1, item.Index)
+                        .Int(2, item.Index)
+                        .Int(3, item.Count)
+                        .Message(4, new WireWriter()
+                                .Int(1, item.EquipmentId)
+                                .Int(2, EquipmentItem)
+                                .Message(EquipmentItemField, item.ToEntry())));
+            }
+        }
+
+        /// <summary>
+        /// An item into the player's storage: on the stack of the same item, else a new stack.
+        /// </summary>
+        private void StoreEquipment(Player player, ItemState item)
+        {
+            List<ItemState> stored = GetStoredEquipment(player);
+            ItemState same = stored.FirstOrDefault(other => other.EquipmentId == item.EquipmentId && other.TierId == item.TierId);
+            if (same != null)
+            {
+                same.Count += item.Count;
+                return;
+            }
+            item.Index = NextStoredIndex(player);
+            stored.Add(item);
+        }
+
+        /// <summary>
+        /// The answers to EQUIP_UNIT (EquipUnitRequest: unit 1, storage index 2, count 3) and
+        /// UNEQUIP_UNIT (UnequipUnitRequest: unit 1, equipment type 2, slot index 3, count 4), or
+        /// null when the request is none of them.
+        /// </summary>
+        private List<WireWriter> AnswerEquipment(Player player, int type, int number, WireMessage request)
+        {
+            PlayerLocation state = GetLocation(player);
+            List<ItemState> stored = GetStoredEquipment(player);
+            switch (type)
+            {
+                case RequestEquipUnit:
+                {
+                    WireMessage equip = request.GetMessage(EquipUnitRequestField);
+                    UnitState unit = equip == null ? null : state.Units.FirstOrDefault(u => u.Id == equip.GetInt(1));
+                    ItemState item = equip == null ? null : stored.FirstOrDefault(i => i.Index == equip.GetInt(2));
+                    int count = equip == null ? 0 : (int) equip.GetInt(3);
+                    if (unit == null || item == null || count < 1 || count > item.Count)
+                    {
+                        return Fail(number, "no such equipment to put on");
+                    }
+                    item.Count -= count;
+                    if (item.Count == 0)
+                    {
+                        stored.Remove(item);
+                    }
+                    unit.Equipment.Add(new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, Count = count });
+                    break;
+                }
+                case RequestUnequipUnit:
+                {
+                    WireMessage unequip = request.GetMessage(UnequipUnitRequestField);
+                    UnitState unit = unequip == null ? null : state.Units.FirstOrDefault(u => u.Id == unequip.GetInt(1));
+                    ItemState item = unit == null ? null : unit.Equipment.FirstOrDefault(i => i.Type == unequip.GetInt(2) && i.Index == unequip.GetInt(3));
+                    int count = unequip == null ? 0 : (int) unequip.GetInt(4);
+                    if (item == null || count < 1 || count > item.Count)
+                    {
+                        return Fail(number, "no such equipment to take off");
+                    }
+                    item.Count -= count;
+                    if (item.Count == 0)
+                    {
+                        unit.Equipment.Remove(item);
+                    }
+                    StoreEquipment(player, new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, Count = count });
+                    break;
+                }
+                default:
+                    return null;
+            }
+            return new List<WireWriter> { Header(ResponseStatus, number) };
+        }
+
+        private List<ItemState> GetStoredEquipment(Player player)
+        {
+            List<ItemState> stored;
+            if (!_storedEquipment.TryGetValue(player.GameId, out stored))
+            {
+                stored = new List<ItemState>();
+                _storedEquipment[player.GameId] = stored;
+            }
+            return stored;
+        }
+
+        /// <summary>
+        /// An item of equipment: its stack's index and count (in storage, or its slot on a unit), the
+        /// equipment, its tier and type.
+        /// </summary>
+        private class ItemState
+        {
+            public int Index;
+            public int Count = 1;
+            public int EquipmentId;
+            public int TierId;
+            public int Type;
+
+            /// <summary>
+            /// EquipmentEntry: equipment 1, tier 2.
+            /// </summary>
+            public WireWriter ToEntry()
+            {
+                return new WireWriter().Int(1, EquipmentId).Int(2, TierId);
+            }
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Server
         /// <summary>
         /// The player's loose gems as stored items of the location (field 4): id 1, index 2, count 3,
         /// item 4 (ItemEntry: id 1, type 2, GemstoneItemEntry 104 holding the GemstoneEntry: gem 1,
-        /// experience 2); the craft pieces follow them.
+        /// experience 2); the craft pieces, chests and equipment follow them.
         /// </summary>
         private void AddGemstoneContent(Player player, WireWriter location)
         {
@@ -78,6 +78,8 @@ namespace Server
                                 .Message(GemstoneItemField, new WireWriter().Message(1, gem.ToEntry()))));
             }
             AddCraftPieces(player, location);
+            AddChests(player, location);
+            AddStoredEquipment(player, location);
         }
 
         /// <summary>

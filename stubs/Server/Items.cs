@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not the real product): the shop's goods (an ads chest among them)
 // and chests in the settings package, and the shop and chest requests, answered from each player's
-// location state.
+// location state; the chests bought are kept in each player's storage.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -49,6 +50,11 @@ namespace Server
         public const int LivingRoomGoodId = 4;
         public const int LivingRoomPriceGold = 200;
         public const int AdsChestGoodId = 5;
+        // ItemEntry type CHEST_ITEM and its ChestEntry extension (chest 1)
+        private const int ChestItem = 1;
+        private const int ChestItemField = 102;
+
+        private readonly Dictionary<int, ChestState> _chests = new Dictionary<int, ChestState>();
 
         /// <summary>
         /// The shop (goods and categories), the chest with its reward pack, and the diamond pack.
@@ -148,13 +154,20 @@ namespace Server
                         return Fail(number, "not enough resources");
                     }
                     state.Add(LocationGold, -WoodenChestPriceGold);
+                    ChestState bought = GetChests(player);
+                    if (bought.Count == 0)
+                    {
+                        bought.Index = NextStoredIndex(player);
+                    }
+                    bought.Count++;
                     return new List<WireWriter> { Header(ResponseStatus, number) };
                 case RequestOpenChest:
                     WireMessage chest = request.GetMessage(OpenChestRequestField);
-                    if (chest == null || chest.GetInt(1) != WoodenChestId)
+                    if (chest == null || chest.GetInt(1) != WoodenChestId || GetChests(player).Count == 0)
                     {
                         return Fail(number, "no such chest");
                     }
+                    GetChests(player).Count--;
                     state.Add(LocationGold, WoodenChestRewardGold);
                     return new List<WireWriter>
                     {
@@ -165,6 +178,65 @@ namespace Server
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// The player's chests as a stored item of the location (field 4: id 1, index 2, count 3, item 4:
+        /// id 1, type 2, ChestEntry 102), written beside the other stored items.
+        /// </summary>
+        private void AddChests(Player player, WireWriter location)
+        {
+            ChestState chests = GetChests(player);
+            if (chests.Count > 0)
+            {
+                location.Message(4, new WireWriter()
+                        .Int(1, chests.Index)
+                        .Int(2, chests.Index)
+                        .Int(3, chests.Count)
+                        .Message(4, new WireWriter()
+                                .Int(1, WoodenChestId)
+                                .Int(2, ChestItem)
+                                .Message(ChestItemField, new WireWriter().Int(1, WoodenChestId))));
+            }
+        }
+
+        /// <summary>
+        /// The index of a new stack in the player's storage, as the client gives it: one past the
+        /// highest index of the stored items (gems, craft pieces, runes, chests, equipment).
+        /// </summary>
+        private int NextStoredIndex(Player player)
+        {
+            List<int> indexes = GetGemstones(player).Select(gem => gem.Index).Concat(GetStoredEquipment(player).Select(item => item.Index)).ToList();
+            if (GetCraft(player).Pieces > 0)
+            {
+                indexes.Add(IronPiecesIndex);
+            }
+            if (GetStoredRunes(player) > 0)
+            {
+                indexes.Add(FireRuneIndex);
+            }
+            if (GetChests(player).Count > 0)
+            {
+                indexes.Add(GetChests(player).Index);
+            }
+            return indexes.DefaultIfEmpty(0).Max() + 1;
+        }
+
+        private ChestState GetChests(Player player)
+        {
+            ChestState chests;
+            if (!_chests.TryGetValue(player.GameId, out chests))
+            {
+                chests = new ChestState();
+                _chests[player.GameId] = chests;
+            }
+            return chests;
+        }
+
+        private class ChestState
+        {
+            public int Index;
+            public int Count;
         }
 
         /// <summary>

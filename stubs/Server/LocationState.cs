@@ -443,6 +443,8 @@ namespace Server
             public int Potential = 1;
             public int? TrainStart;
             public int TrainDuration;
+            // The equipment it wears.
+            public readonly List<ItemState> Equipment = new List<ItemState>();
 
             /// <summary>
             /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
@@ -471,6 +473,11 @@ namespace Server
                 foreach (KeyValuePair<int, int> stat in Stats)
                 {
                     entry.Message(9, new WireWriter().Int(1, stat.Key).Float(2, stat.Key == HealthStat && Health != null ? Health.Value : stat.Value));
+                }
+                // Its equipment slots 10 (UnitEquipmentSlot: equipment 1, index 2, count 3).
+                foreach (ItemState item in Equipment)
+                {
+                    entry.Message(10, new WireWriter().Message(1, item.ToEntry()).Int(2, item.Index).Int(3, item.Count));
                 }
                 entry.Message(11, DefaultWeapon());
                 if (Health != null)

@@ -113,7 +113,9 @@ namespace Server
             package.Message(CustomizeCastleSection, customize.Int(4, 2));
             // Sh.Settings.ConvertPrices: the diamonds that finish a process by the seconds left
             // (process time costs 1: the default process 1 with its breakpoints 3, each value 1 =
-            // seconds and cost 2) and that buy resources (resource costs 2).
+            // seconds and cost 2) and that buy resources (resource costs 2), scaled for each resource
+            // that can be bought (convert coefficients 3: type 1, coefficient 2, function 3: 1 by the
+            // resource costs, 2 linear per piece).
             package.Message(ConvertPricesSection, new WireWriter()
                     .Message(1, new WireWriter()
                             .Int(1, 0)
@@ -121,7 +123,10 @@ namespace Server
                             .Message(3, new WireWriter().Int(1, 3600).Int(2, 20))
                             .Message(3, new WireWriter().Int(1, 86400).Int(2, 200)))
                     .Message(2, new WireWriter().Int(1, 100).Int(2, 1))
-                    .Message(2, new WireWriter().Int(1, 10000).Int(2, 50)));
+                    .Message(2, new WireWriter().Int(1, 10000).Int(2, 50))
+                    .Message(3, new WireWriter().Int(1, Food).Float(2, 1f).Int(3, 1))
+                    .Message(3, new WireWriter().Int(1, Gold).Float(2, 1f).Int(3, 1))
+                    .Message(3, new WireWriter().Int(1, TourneyTicket).Float(2, 10f).Int(3, 2)));
             // Sh.Settings.Level: the player's levels (level 1, experience that reaches it 2).
             int[] experience = { 0, 100, 300, 600, 1000 };
             for (int level = 1; level <= experience.Length; level++)

@@ -168,21 +168,41 @@ namespace Sh.Tests
         private static int Resource(ResourceType type) => Game.Instance.Location.OurResources.Current.Opt(type, 0);
 
         [Fact]
-        public void ChestBoughtForGoldOpensThroughTheServer()
+        public void ChestsBoughtForGoldAreKeptAndOpenedThroughTheServer()
         {
             Assert.True(StartGame());
-            int gold = Resource(ResourceType.GOLD);
+            var storage = Game.Instance.Location.Storage;
+            int chests = storage.Chests.Sum(c => c.Count);
             var chestGood = (ChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId);
 
-            Assert.True(chestGood.TryCompletePurchaseWithSimpleStrategy());
-            Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold, Resource(ResourceType.GOLD));
-            var chest = Game.Instance.Location.Storage.Chests.Single(c => c.GetItemId() == global::Server.GameServer.WoodenChestId);
+            // The chest card bought until the gold runs out: each chest goes to the storage.
+            int bought = 0;
+            while (Resource(ResourceType.GOLD) >= global::Server.GameServer.WoodenChestPriceGold)
+            {
+                int gold = Resource(ResourceType.GOLD);
+                Assert.True(chestGood.TryCompletePurchaseWithSimpleStrategy());
+                Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold, Resource(ResourceType.GOLD));
+                bought++;
+            }
+            Assert.Equal(chests + bought, storage.Chests.Where(c => c.GetItemId() == global::Server.GameServer.WoodenChestId).Sum(c => c.Count));
+
+            // One buy too many: the buy-more dialog asks the diamonds reckoned from the missing gold (below 100 gold, 1).
+            Assert.False(chestGood.TryCompletePurchaseWithSimpleStrategy());
+            Sh.UI.BuyForResourceDialog buyMore = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UI.BuyForResourceDialog>(d => buyMore = d));
+            Assert.Equal(1, (int) Field(buyMore, "_priceAmount"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
 
             // What the chest's content dialog does on open: the server's answer gives the rewards and shows them.
-            OpenChestCommand.Send(chest, null);
+            int before = Resource(ResourceType.GOLD);
+            OpenChestCommand.Send(storage.Chests.First(), null);
             Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>()));
-            Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
-            Assert.Empty(Game.Instance.Location.Storage.Chests);
+            Assert.Equal(before + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The server keeps the chests left in the player's storage.
+            Assert.True(Reload());
+            Assert.Equal(chests + bought - 1, Game.Instance.Location.Storage.Chests.Sum(c => c.Count));
         }
 
         [Fact]
