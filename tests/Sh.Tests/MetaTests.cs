@@ -399,6 +399,13 @@ namespace Sh.Tests
             dialog.OnStartCraftClicked();
             Assert.False(workshop.HasActiveCraftElement());
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // What the inventory does with the sword dropped on a unit; the server keeps it on the unit.
+            var unit = Game.Instance.Location.Units.First();
+            Sh.Units.MoveEquipmentToUnitOperator.Perform(unit, storage.Equipments.First(e => e.Entry.EquipmentId == global::Server.GameServer.CraftedSwordId));
+            Assert.True(Reload());
+            unit = Game.Instance.Location.Units.Single(u => u.Id == unit.Id);
+            Assert.Contains(unit.GetEquipmentContainer(), worn => worn.EquipmentEntry.EquipmentId == global::Server.GameServer.CraftedSwordId);
         }
 
         [Fact]
