@@ -340,6 +340,8 @@ namespace Server
                 location.Rooms.Add(new RoomState(7, SettingsFile.ArsenalId, 1, -3, 0, time));
                 location.Rooms.Add(new RoomState(14, ClanHallId, 1, -3, 1, time));
                 location.Rooms.Add(new RoomState(15, SpellUpgradeRoomId, 1, -3, 4, time));
+                location.Rooms.Add(new RoomState(16, SettingsFile.GemstoneRoomId, 1, 4, 1, time));
+                location.Rooms.Add(new RoomState(17, SettingsFile.TrophyRoomId, 1, 4, 2, time));
                 // A staircase beside each floor's room.
                 for (int floor = 0; floor <= 5; floor++)
                 {

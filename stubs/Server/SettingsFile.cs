@@ -22,6 +22,8 @@ namespace Server
         public const int ArsenalId = 7;
         public const int DefenceTypeId = 1;
         public const int ElevatorId = 8;
+        public const int GemstoneRoomId = 16;
+        public const int TrophyRoomId = 17;
         public const int StoneObstacleId = 1;
         public const int StoneRemoveTime = 30;
         public const int StoneRemoveGold = 20;
@@ -48,6 +50,8 @@ namespace Server
         private const int RoomSpellFactory = 14;
         private const int RoomArsenal = 9;
         private const int RoomElevator = 1;
+        private const int RoomGemstone = 16;
+        private const int RoomTrophy = 17;
         private const int SpellFactoryArticleField = 105;
         private const int TrainingRoomArticleField = 100;
         // Extensions of Sh.Settings.Room
@@ -301,6 +305,9 @@ namespace Server
             rooms.AddRange(GameServer.ClanHallRooms());
             rooms.Add(GameServer.WorkshopRoom());
             rooms.Add(GameServer.SpellUpgradeRoom());
+            // The gemstone room (gems upgraded, modified and set in equipment) and the trophy room.
+            rooms.Add(new RoomSettings(GemstoneRoomId, RoomGemstone, 1, "GemstoneRoom", 2));
+            rooms.Add(new RoomSettings(TrophyRoomId, RoomTrophy, 1, "TrophyRoom", 0));
             return rooms;
         }
 

@@ -202,7 +202,17 @@ namespace Sh.Tests
 
             // The server keeps the chests left in the player's storage.
             Assert.True(Reload());
-            Assert.Equal(chests + bought - 1, Game.Instance.Location.Storage.Chests.Sum(c => c.Count));
+            storage = Game.Instance.Location.Storage;
+            Assert.Equal(chests + bought - 1, storage.Chests.Sum(c => c.Count));
+
+            // The rest opened: more gold back than they cost, for the tests after.
+            while (storage.Chests.Any())
+            {
+                before = Resource(ResourceType.GOLD);
+                OpenChestCommand.Send(storage.Chests.First(), null);
+                Assert.True(RunUntil(() => Resource(ResourceType.GOLD) > before));
+            }
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -273,6 +283,12 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => !trophies.HasNewTrophies()));
             Assert.True(RunUntil(() => trophies.Pedestals[global::Server.GameServer.OpenPedestalId].TrophyId == global::Server.GameServer.FirstTrophyId));
             Assert.False(trophies.Pedestals[global::Server.GameServer.ClosedPedestalId].IsOpen);
+
+            // The trophy room of the player's castle: a tap on it and its button show the trophies.
+            TapRoomAndItsButton(Settings.Room.Types.Type.TROPHY_ROOM, ButtonType.TrophyShopInfo);
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Trophy.TrophiesDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 
         [Fact]
@@ -292,6 +308,19 @@ namespace Sh.Tests
                 .Init(rubies[0], rubies[1], (first, second, gems) => result = gems);
             Assert.True(RunUntil(() => result != null));
             Assert.Equal(Rarity.UNCOMMON, DataHelper.Gemstones.GetGemstone(result.Single().GemstoneId).Rarity);
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The gemstone room of the player's castle: a tap on it and its button show its dialog on the main panel (the
+            // dialog's panels are its prefab's content, made in the editor: the test gives the prefab its main panel).
+            var prefab = ((GameObject) UnityEngine.Resources.Load("Prefabs/Gui/Dialogs/Gemstones/GemstoneRoomDialog")).GetComponent<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>();
+            typeof(Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog).GetField("_panels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(prefab, new[] { (Sh.UnityUI.Dialogs.Gemstones.BaseEnchantmentPanel) Field(prefab, "_mainPanel") });
+            TapRoomAndItsButton(Settings.Room.Types.Type.GEMSTONE_ROOM, ButtonType.GemstoneGemstoneActionWindow);
+            Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog gemstoneRoom = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>(d => gemstoneRoom = d));
+            Assert.IsType<Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain.EnchantmentMainPanel>(Field(gemstoneRoom, "_currentPanel"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 
         [Fact]
@@ -415,6 +444,23 @@ namespace Sh.Tests
             Assert.Equal(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(1, false).Caption);
             Assert.Equal(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(7, false).Caption);
             Assert.NotEqual(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(1, true).Caption);
+        }
+
+        /// <summary>
+        /// A player's tap on the room of the type, then on the room's button on the main screen (the screen prefab's
+        /// buttons are editor content: the test gives the one it presses).
+        /// </summary>
+        private static void TapRoomAndItsButton(Settings.Room.Types.Type type, ButtonType button)
+        {
+            var mainScreen = Game.Instance.GetMainScreen();
+            var buttons = (List<Sh.UnityUI.Screens.MainScreen.ContextButton>) typeof(Sh.UnityUI.Screens.MainScreen)
+                .GetField("contextButtons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mainScreen);
+            if (!buttons.Any(b => b.type == button))
+                buttons.Add(new Sh.UnityUI.Screens.MainScreen.ContextButton { type = button, button = new GameObject(button.ToString()).AddComponent<UnityEngine.UI.Button>() });
+            Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(Game.Instance.Location.Rooms.GetRoomByType(type).GetCenter());
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+            mainScreen.GetContextButton(button).Value.button.onClick.Invoke();
         }
 
         private static object Field(object owner, string name)
