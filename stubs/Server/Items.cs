@@ -13,6 +13,7 @@ namespace Server
         private const int DiamondsSection = 37;
         private const int RewardPacksSection = 38;
         private const int ChestsSection = 137;
+        private const int ChestRewardInfoSection = 138;
         private const int PremiumAccountsSection = 66;
         // BaseRequest.Types.Type
         private const int RequestOpenChest = 27;
@@ -122,6 +123,14 @@ namespace Server
                                     .Message(1, new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationDiamond, WoodenChestMaybeDiamonds))))
                                     .Int(6, 1))));
             package.Message(RewardPacksSection, RandomUnitRewardPack());
+            // ChestRewardInfo: chest 1, its drop chances 2 (VisualReward: reward 1, chance 2 in percent): the gold
+            // always, the diamonds by their weight's share.
+            package.Message(ChestRewardInfoSection, new WireWriter()
+                    .Int(1, WoodenChestId)
+                    .Message(2, new WireWriter().Message(1, GoldReward(WoodenChestRewardGold)).Float(2, 100f))
+                    .Message(2, new WireWriter()
+                            .Message(1, new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationDiamond, WoodenChestMaybeDiamonds))))
+                            .Float(2, 50f)));
             // Sh.Settings.PremiumAccount: id 1 (no location features).
             package.Message(PremiumAccountsSection, new WireWriter().Int(1, PremiumId));
             // Sh.Settings.Diamond: id 1, name 2, icon 3, value 6, skus 7 (price 1, android 2, ios 3, steam 4).

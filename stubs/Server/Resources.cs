@@ -20,12 +20,13 @@ namespace Server
             "assets/battlefields/battle_background_11_high_standalone.unity3d" };
 
         /// <summary>
-        /// CLIENT_VERSION_CONTROL, sent with the authorization: the resources are at this server.
+        /// CLIENT_VERSION_CONTROL, sent with the authorization: the resources are at this server; the
+        /// dynamic settings 2 show the chests' drop chances.
         /// </summary>
         private WireWriter ClientVersion()
         {
             return Header(ResponseClientVersionControl, 0).Message(ClientVersionInfoResponseField, new WireWriter()
-                    .Message(1, new WireWriter().String(1, Url + ResourcesPath)));
+                    .Message(1, new WireWriter().String(1, Url + ResourcesPath).String(2, "{\"SHOW_DROP_CHANCES\": true}")));
         }
 
         /// <summary>

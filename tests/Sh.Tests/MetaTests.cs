@@ -344,6 +344,15 @@ namespace Sh.Tests
             Assert.StartsWith(global::Server.GameServer.WoodenChestRewardGold + " ", Assert.Single(Lines("_definitelyRewardsLayout", "_definitelyResourcesGrid")));
             Assert.StartsWith(global::Server.GameServer.WoodenChestMaybeDiamonds + " ", Assert.Single(Lines("_probablyRewardsLayout", "_probablyResourcesGrid")));
             Assert.NotNull(dialog.GetPurchaseButton());
+            // The server's settings show the drop chances: the chances button, and the chances dialog as the gemstone chests' one opens it.
+            Assert.True(((GameObject) Field(content, "_chancesButton")).activeSelf);
+            // (The reward slot prefab by reward kind is editor content too: the test gives the resources slot.)
+            var slots = Main.Instance.SpriteStorages.RewardSlotCollection;
+            typeof(RewardSlotCollection).GetField("_slotPrefabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(slots, new[] { new RewardSlotCollection.RewardTypeToSlot { _type = Reward.Types.Type.RESOURCES_REWARD, _slot = (BaseRewardSlot) Field(slots, "_resourcesMultiplierSlot") } });
+            var chances = Main.Instance.GuiManager.ShowDialog<Sh.ClientCore.Scripts.UnityUI.Dialogs.Chests.ChestRewardChancesDialog>();
+            chances.Init(global::Server.GameServer.WoodenChestId);
+            Assert.Equal(2, ((RectTransform) Field(chances, "_rewardsContainer")).GetComponentsInChildren<Sh.UnityUI.Screens.BattleMap.VisualRewardView>(true).Length);
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
