@@ -17,7 +17,8 @@ namespace Server
         private const int WaypointsVersion = 1;
         // Asset bundles the client ships blank (empty files; the engine stand-in reads any bytes as a blank bundle).
         private static readonly string[] BlankBundles = { "assets/effects/battleeffects_standalone.unity3d", "assets/battlefields/battle_background_01_high_standalone.unity3d",
-            "assets/battlefields/battle_background_11_high_standalone.unity3d" };
+            "assets/battlefields/battle_background_11_high_standalone.unity3d", "assets/chests/standalone/chest_common_standalone.unity3d",
+            "assets/chests/standalone/chest_wooden_01_standalone.unity3d" };
 
         /// <summary>
         /// CLIENT_VERSION_CONTROL, sent with the authorization: the resources are at this server; the

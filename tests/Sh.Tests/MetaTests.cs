@@ -198,6 +198,9 @@ namespace Sh.Tests
             OpenChestCommand.Send(storage.Chests.First(), null);
             Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>()));
             Assert.Equal(before + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
+            // The chest's graphics load from their bundles in the resources manifest (the chest's prefab in them is the
+            // bundle's own content, blank here).
+            Assert.True(RunUntil(() => Main.Instance.ChestResourcesManager.LoadChest(DataHelper.Chests.GetChest(global::Server.GameServer.WoodenChestId).Prefab).IsLoaded));
             Main.Instance.GuiManager.CloseActiveDialogs();
 
             // The server keeps the chests left in the player's storage.
