@@ -163,12 +163,7 @@ namespace Server
                         return Fail(number, "not enough resources");
                     }
                     state.Add(LocationGold, -WoodenChestPriceGold);
-                    ChestState bought = GetChests(player);
-                    if (bought.Count == 0)
-                    {
-                        bought.Index = NextStoredIndex(player);
-                    }
-                    bought.Count++;
+                    StoreChest(player);
                     return new List<WireWriter> { Header(ResponseStatus, number) };
                 case RequestOpenChest:
                     WireMessage chest = request.GetMessage(OpenChestRequestField);
@@ -229,6 +224,19 @@ namespace Server
                 indexes.Add(GetChests(player).Index);
             }
             return indexes.DefaultIfEmpty(0).Max() + 1;
+        }
+
+        /// <summary>
+        /// A wooden chest into the player's storage: on its stack, else a new stack.
+        /// </summary>
+        private void StoreChest(Player player)
+        {
+            ChestState chests = GetChests(player);
+            if (chests.Count == 0)
+            {
+                chests.Index = NextStoredIndex(player);
+            }
+            chests.Count++;
         }
 
         private ChestState GetChests(Player player)

@@ -39,7 +39,7 @@ namespace Server
 
         /// <summary>
         /// A collection all of whose cards the player holds is harvested: one of each card is
-        /// taken (the client opens the collection's chest itself).
+        /// taken and the collection's chest stored (the client opens it itself).
         /// </summary>
         private WireWriter HarvestCollection(Player player, int number, WireMessage request)
         {
@@ -54,6 +54,7 @@ namespace Server
                 state.Cards[card]--;
             }
             state.Harvested++;
+            StoreChest(player);
             return Header(ResponseStatus, number);
         }
 

@@ -470,6 +470,7 @@ namespace Sh.Tests
             if (!buttons.Any(b => b.type == button))
                 buttons.Add(new Sh.UnityUI.Screens.MainScreen.ContextButton { type = button, button = new GameObject(button.ToString()).AddComponent<UnityEngine.UI.Button>() });
             Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(Game.Instance.Location.Rooms.GetRoomByType(type).GetCenter());
+            Main.Instance.GuiManager.CloseActiveDialogs();
             Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
             Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
             mainScreen.GetContextButton(button).Value.button.onClick.Invoke();
