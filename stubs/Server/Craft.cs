@@ -43,6 +43,7 @@ namespace Server
         public const int SwordCraftGold = 100;
         public const int SwordCraftSeconds = 2;
         public const int CraftedSwordId = 101;
+        public const int CraftedSwordGemSlots = 1;
         // The sword is of the default weapon's tier (Equipment.cs): a settings section's entries
         // must stand together, so the tiers are written in one place.
         private const int CraftedSwordTierId = DefaultWeaponTierId;
@@ -168,7 +169,7 @@ namespace Server
                     }
                     state.Add(LocationDiamond, -price);
                     craft.Start = null;
-                    ItemState sword = new ItemState { EquipmentId = CraftedSwordId, TierId = CraftedSwordTierId, Type = SwordEquipmentType };
+                    ItemState sword = new ItemState { EquipmentId = CraftedSwordId, TierId = CraftedSwordTierId, Type = SwordEquipmentType, GemSlots = CraftedSwordGemSlots };
                     StoreEquipment(player, sword);
                     WireWriter equipment = sword.ToEntry();
                     return new List<WireWriter>

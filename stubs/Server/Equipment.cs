@@ -155,7 +155,7 @@ namespace Server
         private void StoreEquipment(Player player, ItemState item)
         {
             List<ItemState> stored = GetStoredEquipment(player);
-            ItemState same = stored.FirstOrDefault(other => other.EquipmentId == item.EquipmentId && other.TierId == item.TierId);
+            ItemState same = stored.FirstOrDefault(other => other.EquipmentId == item.EquipmentId && other.TierId == item.TierId && other.Gems.Count == 0 && item.Gems.Count == 0);
             if (same != null)
             {
                 same.Count += item.Count;
@@ -191,7 +191,7 @@ namespace Server
                     {
                         stored.Remove(item);
                     }
-                    unit.Equipment.Add(new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, Count = count });
+                    unit.Equipment.Add(new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, Count = count, GemSlots = item.GemSlots, Gems = item.Gems });
                     break;
                 }
                 case RequestUnequipUnit:
@@ -209,7 +209,7 @@ namespace Server
                     {
                         unit.Equipment.Remove(item);
                     }
-                    StoreEquipment(player, new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, Count = count });
+                    StoreEquipment(player, new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, Count = count, GemSlots = item.GemSlots, Gems = item.Gems });
                     break;
                 }
                 default:
@@ -231,7 +231,7 @@ namespace Server
 
         /// <summary>
         /// An item of equipment: its stack's index and count (in storage, or its slot on a unit), the
-        /// equipment, its tier and type.
+        /// equipment, its tier and type, its number of gem slots and the gems set in them by slot.
         /// </summary>
         private class ItemState
         {
@@ -240,13 +240,25 @@ namespace Server
             public int EquipmentId;
             public int TierId;
             public int Type;
+            public int GemSlots;
+            public SortedDictionary<int, GemState> Gems = new SortedDictionary<int, GemState>();
 
             /// <summary>
-            /// EquipmentEntry: equipment 1, tier 2.
+            /// EquipmentEntry: equipment 1, tier 2, the set gems 7 (EquipmentGemstoneSlot: slot 1,
+            /// gem 2) and the gem slots 8 (each of the gem type 0, which every gem of the settings has).
             /// </summary>
             public WireWriter ToEntry()
             {
-                return new WireWriter().Int(1, EquipmentId).Int(2, TierId);
+                WireWriter entry = new WireWriter().Int(1, EquipmentId).Int(2, TierId);
+                foreach (KeyValuePair<int, GemState> gem in Gems)
+                {
+                    entry.Message(7, new WireWriter().Int(1, gem.Key).Message(2, gem.Value.ToEntry()));
+                }
+                for (int slot = 0; slot < GemSlots; slot++)
+                {
+                    entry.Int(8, 0);
+                }
+                return entry;
             }
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real product): the gemstones in the settings package, a
 // new player's two gems in storage, and the gem requests (experience from gem dust, modification of
-// two full gems into one of the next rarity), answered from each player's gems and resources.
+// two full gems into one of the next rarity, a gem set into or taken out of an item in storage),
+// answered from each player's gems, items and resources.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,6 +20,10 @@ namespace Server
         private const int AddGemstoneExperienceRequestField = 985;
         private const int GemstoneModificationRequestField = 986;
         private const int GemstoneModificationResponseField = 981;
+        private const int RequestInsertGemstone = 299;
+        private const int RequestExtractGemstone = 300;
+        private const int InsertGemstoneRequestField = 327;
+        private const int ExtractGemstoneRequestField = 328;
         // ItemEntry type GEM_STONE_ITEM and its GemstoneItemEntry extension
         private const int GemstoneItem = 3;
         private const int GemstoneItemField = 104;
@@ -29,12 +34,16 @@ namespace Server
         public const int RubyExperienceLimit = 100;
         public const int RubyModifyPriceGold = 100;
         public const int GemDustExperience = 10;
+        // The stat a ruby adds to the item it is set in (the health stat of BattleSettings.cs).
+        private const int RubyStat = 5;
+        private const float RubyStatValue = 10f;
         private const int FirstGemstoneIndex = 1001;
 
         private readonly Dictionary<int, List<GemState>> _gemstones = new Dictionary<int, List<GemState>>();
 
         /// <summary>
-        /// Sh.Settings.Gemstone: id 1, name 2, icon 3, rarity 4, levels 5 (level 1, experience limit 3),
+        /// Sh.Settings.Gemstone: id 1, name 2, icon 3, rarity 4, levels 5 (level 1, the stat it adds 2
+        /// (UnitStatValue: stat 1, value 2), experience limit 3),
         /// modify price 7, experience price 8, base modify chance 9; and GemstoneSettings: gem dust
         /// experience 1 (dust type 1, experience 2).
         /// </summary>
@@ -53,7 +62,7 @@ namespace Server
                     .String(2, name)
                     .String(3, "gemRuby" + (rarity + 1))
                     .Int(4, rarity)
-                    .Message(5, new WireWriter().Int(1, 1).Int(3, RubyExperienceLimit))
+                    .Message(5, new WireWriter().Int(1, 1).Message(2, new WireWriter().Int(1, RubyStat).Float(2, RubyStatValue)).Int(3, RubyExperienceLimit))
                     .Message(7, ItemsResources(LocationGold, RubyModifyPriceGold))
                     .Message(8, ItemsResources(LocationGold, 1))
                     .Float(9, 1f);
@@ -135,9 +144,82 @@ namespace Server
                                 .Message(GemstoneModificationResponseField, new WireWriter().Message(1, first.ToEntry()))
                     };
                 }
+                case RequestInsertGemstone:
+                {
+                    // InsertGemstoneRequest: the item's placement 1 (EquipmentPlacement: storage index
+                    // 1) and the gems 2 (storage index 1, slot 2), each into a free slot of the item.
+                    WireMessage insert = request.GetMessage(InsertGemstoneRequestField);
+                    ItemState item = FindStoredItem(player, insert);
+                    List<WireMessage> inserts = insert == null ? new List<WireMessage>() : insert.GetMessages(2);
+                    if (item == null || inserts.Count == 0 || inserts.Any(g => gems.All(gem => gem.Index != g.GetInt(1))
+                        || g.GetInt(2) < 0 || g.GetInt(2) >= item.GemSlots || item.Gems.ContainsKey((int) g.GetInt(2))))
+                    {
+                        return Fail(number, "no such gemstone or free gem slot");
+                    }
+                    // As the client does: the gems leave storage, then one item leaves its stack and
+                    // comes back with them.
+                    ItemState upgraded = TakeOneItem(player, item);
+                    foreach (WireMessage g in inserts)
+                    {
+                        GemState gem = gems.First(other => other.Index == g.GetInt(1));
+                        gems.Remove(gem);
+                        upgraded.Gems[(int) g.GetInt(2)] = gem;
+                    }
+                    StoreEquipment(player, upgraded);
+                    return new List<WireWriter> { Header(ResponseStatus, number) };
+                }
+                case RequestExtractGemstone:
+                {
+                    // ExtractGemstoneRequest: the item's placement 1 and the slots 2 to empty.
+                    WireMessage extract = request.GetMessage(ExtractGemstoneRequestField);
+                    ItemState item = FindStoredItem(player, extract);
+                    List<long> slots = extract == null ? new List<long>() : extract.GetInts(2);
+                    if (item == null || slots.Count == 0 || slots.Any(slot => !item.Gems.ContainsKey((int) slot)))
+                    {
+                        return Fail(number, "no gemstone in these slots");
+                    }
+                    // As the client does: the gems go to storage first, then the item leaves its stack
+                    // and comes back without them.
+                    foreach (long slot in slots)
+                    {
+                        GemState gem = item.Gems[(int) slot];
+                        gem.Index = NextStoredIndex(player);
+                        gems.Add(gem);
+                    }
+                    ItemState extracted = TakeOneItem(player, item);
+                    foreach (long slot in slots)
+                    {
+                        extracted.Gems.Remove((int) slot);
+                    }
+                    StoreEquipment(player, extracted);
+                    return new List<WireWriter> { Header(ResponseStatus, number) };
+                }
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// The stored item that a request's placement (1: storage index 1) names, or null.
+        /// </summary>
+        private ItemState FindStoredItem(Player player, WireMessage request)
+        {
+            WireMessage placement = request == null ? null : request.GetMessage(1);
+            return placement == null ? null : GetStoredEquipment(player).FirstOrDefault(i => i.Index == placement.GetInt(1, -1));
+        }
+
+        /// <summary>
+        /// One item off its stack in storage, as a copy with its own gems.
+        /// </summary>
+        private ItemState TakeOneItem(Player player, ItemState item)
+        {
+            item.Count--;
+            if (item.Count == 0)
+            {
+                GetStoredEquipment(player).Remove(item);
+            }
+            return new ItemState { EquipmentId = item.EquipmentId, TierId = item.TierId, Type = item.Type, GemSlots = item.GemSlots,
+                    Gems = new SortedDictionary<int, GemState>(item.Gems) };
         }
 
         private static IEnumerable<WireMessage> Values(WireMessage resources)

@@ -164,6 +164,7 @@ namespace Sh.Tests
     {
         private static global::Server.GameServer _server;
         private static global::Server.GameServer _refundServer;
+        private static bool _swordCrafted;
 
         private static int Resource(ResourceType type) => Game.Instance.Location.OurResources.Current.Opt(type, 0);
 
@@ -313,15 +314,58 @@ namespace Sh.Tests
             Assert.Equal(Rarity.UNCOMMON, DataHelper.Gemstones.GetGemstone(result.Single().GemstoneId).Rarity);
             Main.Instance.GuiManager.CloseActiveDialogs();
 
+            // The crafted sword, which has a gem slot, taken off its unit into the inventory (the workshop's test crafts it
+            // and drops it on a unit; it runs here first when it hasn't run yet).
+            bool IsSword(EquipmentEntry entry) => entry.EquipmentId == global::Server.GameServer.CraftedSwordId;
+            if (!_swordCrafted)
+                TheWorkshopCraftsASwordFromItsPiecesIntoTheInventory();
+            var wearer = Game.Instance.Location.Units.FirstOrDefault(u => u.GetEquipmentContainer().Any(worn => IsSword(worn.EquipmentEntry)));
+            if (wearer != null)
+                Sh.Units.MoveEquipmentToStorageOperator.Perform(wearer, wearer.GetEquipmentContainer().First(worn => IsSword(worn.EquipmentEntry)), 1);
+            var storage = Game.Instance.Location.Storage;
+            Assert.Equal(global::Server.GameServer.CraftedSwordGemSlots, storage.Equipments.Single(e => IsSword(e.Entry)).Entry.GemstoneSlotsList.Count);
+
             // The gemstone room of the player's castle: a tap on it and its button show its dialog on the main panel (the
-            // dialog's panels are its prefab's content, made in the editor: the test gives the prefab its main panel).
+            // dialog's panels are its prefab's content, made in the editor: the test gives the prefab its main panel and
+            // its upgrade equipment panel).
             var prefab = ((GameObject) UnityEngine.Resources.Load("Prefabs/Gui/Dialogs/Gemstones/GemstoneRoomDialog")).GetComponent<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>();
+            var upgradePanel = new GameObject("UpgradeEquipmentPanel").AddComponent<Sh.UnityUI.Dialogs.Gemstones.UpgradeEquipment.UpgradeEquipmentPanel>();
+            upgradePanel.transform.SetParent(prefab.transform, false);
             typeof(Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog).GetField("_panels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(prefab, new[] { (Sh.UnityUI.Dialogs.Gemstones.BaseEnchantmentPanel) Field(prefab, "_mainPanel") });
-            TapRoomAndItsButton(Settings.Room.Types.Type.GEMSTONE_ROOM, ButtonType.GemstoneGemstoneActionWindow);
-            Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog gemstoneRoom = null;
-            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>(d => gemstoneRoom = d));
-            Assert.IsType<Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain.EnchantmentMainPanel>(Field(gemstoneRoom, "_currentPanel"));
+                .SetValue(prefab, new[] { (Sh.UnityUI.Dialogs.Gemstones.BaseEnchantmentPanel) Field(prefab, "_mainPanel"), upgradePanel });
+            Sh.UnityUI.Dialogs.Gemstones.UpgradeEquipment.UpgradeEquipmentPanel UpgradeEquipmentPanel()
+            {
+                TapRoomAndItsButton(Settings.Room.Types.Type.GEMSTONE_ROOM, ButtonType.GemstoneGemstoneActionWindow);
+                Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog gemstoneRoom = null;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>(d => gemstoneRoom = d));
+                Assert.IsType<Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain.EnchantmentMainPanel>(Field(gemstoneRoom, "_currentPanel"));
+                // The main panel's upgrade equipment button.
+                ((Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain.EnchantmentMainPanel) Field(gemstoneRoom, "_mainPanel")).ShowUpgradeEquipment();
+                return Assert.IsType<Sh.UnityUI.Dialogs.Gemstones.UpgradeEquipment.UpgradeEquipmentPanel>(Field(gemstoneRoom, "_currentPanel"));
+            }
+            List<Sh.UnityUI.Dialogs.Gemstones.GemstoneData> Gems(object panel) => (List<Sh.UnityUI.Dialogs.Gemstones.GemstoneData>) Field(panel, "Gemstones");
+            EquipmentGemstoneSlot SwordGem() => storage.Equipments.Single(e => IsSword(e.Entry)).Entry.GemstonesList.SingleOrDefault();
+
+            // A loose gem's Use button sets it into the sword's free slot; the server keeps it there over a reload.
+            var gem = Gems(UpgradeEquipmentPanel()).Single(g => !g.IsInEquipment());
+            typeof(Sh.UnityUI.Dialogs.Gemstones.GemDragItemDataWithEvents<Sh.UnityUI.Dialogs.Gemstones.GemstoneData>)
+                .GetMethod("OnUseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(gem, null);
+            Assert.Equal(gem.Gemstone.Entry.GemstoneId, SwordGem().Gemstone.GemstoneId);
+            Assert.Empty(storage.Gemstones);
+            Assert.True(Reload());
+            storage = Game.Instance.Location.Storage;
+            Assert.Equal(gem.Gemstone.Entry.GemstoneId, SwordGem().Gemstone.GemstoneId);
+            Assert.Empty(storage.Gemstones);
+
+            // The set gem, shown selected on the sword, offers Extract: it goes back to the inventory, and stays there.
+            var setGem = Gems(UpgradeEquipmentPanel()).Single(g => g.IsInEquipment());
+            typeof(Sh.UnityUI.Dialogs.Gemstones.GemstoneData).GetMethod("OnExtractClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(setGem, null);
+            Assert.Null(SwordGem());
+            Assert.True(Reload());
+            storage = Game.Instance.Location.Storage;
+            Assert.Null(SwordGem());
+            Assert.Equal(gem.Gemstone.Entry.GemstoneId, storage.Gemstones.Single().Entry.GemstoneId);
+            Assert.Equal(gem.Gemstone.Entry.Experience, storage.Gemstones.Single().Entry.Experience);
             Main.Instance.GuiManager.CloseActiveDialogs();
             Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
@@ -413,6 +457,10 @@ namespace Sh.Tests
         [Fact]
         public void TheWorkshopCraftsASwordFromItsPiecesIntoTheInventory()
         {
+            // The player's pieces make one sword: when the gemstone test has run this already, it is done.
+            if (_swordCrafted)
+                return;
+            _swordCrafted = true;
             Assert.True(StartGame());
             var room = Game.Instance.Location.Rooms.Single(r => r.Room.Type == Settings.Room.Types.Type.WORKSHOP);
             var workshop = room.GetWorkshop();

@@ -4010,8 +4010,16 @@ namespace Sh.ServerInteraction {
   public sealed class EquipmentPlacement : pb::GeneratedMessageLite<EquipmentPlacement> {
     private static readonly EquipmentPlacement defaultInstance;
 
+    private readonly bool hasStorageIndex;
+    private readonly int storageIndex_;
 
-    public EquipmentPlacement() {
+    private EquipmentPlacement() { }
+
+    public EquipmentPlacement(int? _storageIndex) {
+      if (_storageIndex != null) {
+        storageIndex_ = _storageIndex.Value;
+        hasStorageIndex = true;
+      }
     }
 
     public EquipmentPlacement(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4029,13 +4037,18 @@ namespace Sh.ServerInteraction {
             ParseUnknownField(input, extensionRegistry, tag);
             break;
           }
+          case 8:
+          {
+            hasStorageIndex = input.ReadInt32(out storageIndex_);
+            break;
+          }
         }
       }
       input.CheckLastTagZero();
     }
 
     static EquipmentPlacement() {
-      defaultInstance = new EquipmentPlacement();
+      defaultInstance = new EquipmentPlacement((int?) null);
     }
 
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -4050,8 +4063,18 @@ namespace Sh.ServerInteraction {
       get { return DefaultInstance; }
     }
 
+    public bool HasStorageIndex {
+      get { return hasStorageIndex; }
+    }
+    public int StorageIndex {
+      get { return storageIndex_; }
+    }
+
     public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
+      if (hasStorageIndex) {
+        output.WriteInt32(1, storageIndex_);
+      }
     }
 
     public override int SerializedSize {
@@ -4060,6 +4083,9 @@ namespace Sh.ServerInteraction {
 
     private int CalcSerializedSize() {
       int size = 0;
+      if (hasStorageIndex) {
+        size += pb::CodedOutputStream.ComputeInt32Size(1, storageIndex_);
+      }
       return size;
     }
 
@@ -4070,10 +4096,12 @@ namespace Sh.ServerInteraction {
     public override bool Equals(object obj) {
       EquipmentPlacement other = obj as EquipmentPlacement;
       if (other == null) return false;
+      if (hasStorageIndex != other.hasStorageIndex || (hasStorageIndex && !storageIndex_.Equals(other.storageIndex_))) return false;
       return true;
     }
 
     public override void PrintTo(global::System.Text.StringBuilder writer) {
+      PrintField("storageIndex", hasStorageIndex, storageIndex_, writer);
     }
   }
 

@@ -1,13 +1,15 @@
 using System.Collections.Generic;
 using Sh.Settings;
+using Sh.Storage;
 using Sh.UnityUI.Dialogs.Gemstones;
 using Sh.UnityUI.Dialogs.Gemstones.ModificationGemstone;
 
 namespace Sh.ServerInteraction
 {
     /// <summary>
-    /// Gemstone requests (experience, modification, craft piece diffusion) and the modification's
-    /// result, which goes to the open modification result dialog.
+    /// Gemstone requests (experience, modification, craft piece diffusion, a gem into or out of an
+    /// item in storage) and the modification's result, which goes to the open modification result
+    /// dialog.
     /// </summary>
     public static class GemstonesCommands
     {
@@ -39,6 +41,19 @@ namespace Sh.ServerInteraction
         {
             Send(BaseRequest.Types.Type.COMPLETE_CRAFT_PIECE_DIFFUSE, CompleteCraftPieceDiffuseRequest.Cmd,
                 new CompleteCraftPieceDiffuseRequest(roomId, forcePrice));
+        }
+
+        public static void SendInsertGemstoneRequest(StoredEquipment equipment, GemstoneData gemstone)
+        {
+            Send(BaseRequest.Types.Type.INSERT_GEMSTONE, InsertGemstoneRequest.Cmd,
+                new InsertGemstoneRequest(new EquipmentPlacement((int) equipment.Index),
+                    new[] { new InsertGemstoneRequest.Types.InsertGemstone((int) gemstone.Gemstone.Index, gemstone.GetEquipmentSlotId()) }));
+        }
+
+        public static void SendExtractGemstoneRequest(GemstoneData gemstone)
+        {
+            Send(BaseRequest.Types.Type.EXTRACT_GEMSTONE, ExtractGemstoneRequest.Cmd,
+                new ExtractGemstoneRequest(new EquipmentPlacement((int) gemstone.Equipment.Index), new[] { gemstone.GetEquipmentSlotIndex() }));
         }
 
         private static void Send<T>(BaseRequest.Types.Type type, Google.ProtocolBuffers.GeneratedExtensionLite<BaseRequest, T> cmd, T request)
