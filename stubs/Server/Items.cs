@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not the real product): the shop's goods (an ads chest among them)
 // and chests in the settings package, and the shop and chest requests, answered from each player's
-// location state.
+// location state; the chests bought are kept in each player's storage.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -12,6 +13,7 @@ namespace Server
         private const int DiamondsSection = 37;
         private const int RewardPacksSection = 38;
         private const int ChestsSection = 137;
+        private const int ChestRewardInfoSection = 138;
         private const int PremiumAccountsSection = 66;
         // BaseRequest.Types.Type
         private const int RequestOpenChest = 27;
@@ -49,6 +51,11 @@ namespace Server
         public const int LivingRoomGoodId = 4;
         public const int LivingRoomPriceGold = 200;
         public const int AdsChestGoodId = 5;
+        // ItemEntry type CHEST_ITEM and its ChestEntry extension (chest 1)
+        private const int ChestItem = 1;
+        private const int ChestItemField = 102;
+
+        private readonly Dictionary<int, ChestState> _chests = new Dictionary<int, ChestState>();
 
         /// <summary>
         /// The shop (goods and categories), the chest with its reward pack, and the diamond pack.
@@ -116,6 +123,14 @@ namespace Server
                                     .Message(1, new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationDiamond, WoodenChestMaybeDiamonds))))
                                     .Int(6, 1))));
             package.Message(RewardPacksSection, RandomUnitRewardPack());
+            // ChestRewardInfo: chest 1, its drop chances 2 (VisualReward: reward 1, chance 2 in percent): the gold
+            // always, the diamonds by their weight's share.
+            package.Message(ChestRewardInfoSection, new WireWriter()
+                    .Int(1, WoodenChestId)
+                    .Message(2, new WireWriter().Message(1, GoldReward(WoodenChestRewardGold)).Float(2, 100f))
+                    .Message(2, new WireWriter()
+                            .Message(1, new WireWriter().Int(1, RewardResources).Message(100, new WireWriter().Message(1, ItemsResources(LocationDiamond, WoodenChestMaybeDiamonds))))
+                            .Float(2, 50f)));
             // Sh.Settings.PremiumAccount: id 1 (no location features).
             package.Message(PremiumAccountsSection, new WireWriter().Int(1, PremiumId));
             // Sh.Settings.Diamond: id 1, name 2, icon 3, value 6, skus 7 (price 1, android 2, ios 3, steam 4).
@@ -148,13 +163,15 @@ namespace Server
                         return Fail(number, "not enough resources");
                     }
                     state.Add(LocationGold, -WoodenChestPriceGold);
+                    StoreChest(player);
                     return new List<WireWriter> { Header(ResponseStatus, number) };
                 case RequestOpenChest:
                     WireMessage chest = request.GetMessage(OpenChestRequestField);
-                    if (chest == null || chest.GetInt(1) != WoodenChestId)
+                    if (chest == null || chest.GetInt(1) != WoodenChestId || GetChests(player).Count == 0)
                     {
                         return Fail(number, "no such chest");
                     }
+                    GetChests(player).Count--;
                     state.Add(LocationGold, WoodenChestRewardGold);
                     return new List<WireWriter>
                     {
@@ -165,6 +182,78 @@ namespace Server
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// The player's chests as a stored item of the location (field 4: id 1, index 2, count 3, item 4:
+        /// id 1, type 2, ChestEntry 102), written beside the other stored items.
+        /// </summary>
+        private void AddChests(Player player, WireWriter location)
+        {
+            ChestState chests = GetChests(player);
+            if (chests.Count > 0)
+            {
+                location.Message(4, new WireWriter()
+                        .Int(1, chests.Index)
+                        .Int(2, chests.Index)
+                        .Int(3, chests.Count)
+                        .Message(4, new WireWriter()
+                                .Int(1, WoodenChestId)
+                                .Int(2, ChestItem)
+                                .Message(ChestItemField, new WireWriter().Int(1, WoodenChestId))));
+            }
+        }
+
+        /// <summary>
+        /// The index of a new stack in the player's storage, as the client gives it: one past the
+        /// highest index of the stored items (gems, craft pieces, runes, chests, equipment).
+        /// </summary>
+        private int NextStoredIndex(Player player)
+        {
+            List<int> indexes = GetGemstones(player).Select(gem => gem.Index).Concat(GetStoredEquipment(player).Select(item => item.Index)).ToList();
+            if (GetCraft(player).Pieces > 0)
+            {
+                indexes.Add(IronPiecesIndex);
+            }
+            if (GetStoredRunes(player) > 0)
+            {
+                indexes.Add(FireRuneIndex);
+            }
+            if (GetChests(player).Count > 0)
+            {
+                indexes.Add(GetChests(player).Index);
+            }
+            return indexes.DefaultIfEmpty(0).Max() + 1;
+        }
+
+        /// <summary>
+        /// A wooden chest into the player's storage: on its stack, else a new stack.
+        /// </summary>
+        private void StoreChest(Player player)
+        {
+            ChestState chests = GetChests(player);
+            if (chests.Count == 0)
+            {
+                chests.Index = NextStoredIndex(player);
+            }
+            chests.Count++;
+        }
+
+        private ChestState GetChests(Player player)
+        {
+            ChestState chests;
+            if (!_chests.TryGetValue(player.GameId, out chests))
+            {
+                chests = new ChestState();
+                _chests[player.GameId] = chests;
+            }
+            return chests;
+        }
+
+        private class ChestState
+        {
+            public int Index;
+            public int Count;
         }
 
         /// <summary>

@@ -353,6 +353,8 @@ namespace Server
                 location.Rooms.Add(new RoomState(7, SettingsFile.ArsenalId, 1, -3, 0, time));
                 location.Rooms.Add(new RoomState(14, ClanHallId, 1, -3, 1, time));
                 location.Rooms.Add(new RoomState(15, SpellUpgradeRoomId, 1, -3, 4, time));
+                location.Rooms.Add(new RoomState(16, SettingsFile.GemstoneRoomId, 1, 4, 1, time));
+                location.Rooms.Add(new RoomState(17, SettingsFile.TrophyRoomId, 1, 4, 2, time));
                 // A staircase beside each floor's room.
                 for (int floor = 0; floor <= 5; floor++)
                 {
@@ -374,9 +376,9 @@ namespace Server
                 location.EventId = 1;
                 location.EventRooms.Add(7);
                 // Two fighters in the barracks, the castle's squad.
-                location.Rooms.Add(new RoomState(16, SettingsFile.BarracksId, 1, -6, 0, time));
-                location.Units.Add(new UnitState { Id = 7, Sex = 1, Name = "Gar", RoomId = 16, Stats = { { HealthStat, 100 }, { FighterStat, 1 } } });
-                location.Units.Add(new UnitState { Id = 8, Sex = 1, Name = "Rolf", RoomId = 16, Stats = { { HealthStat, 100 }, { FighterStat, 1 } } });
+                location.Rooms.Add(new RoomState(18, SettingsFile.BarracksId, 1, -6, 0, time));
+                location.Units.Add(new UnitState { Id = 7, Sex = 1, Name = "Gar", RoomId = 18, Stats = { { HealthStat, 100 }, { FighterStat, 1 } } });
+                location.Units.Add(new UnitState { Id = 8, Sex = 1, Name = "Rolf", RoomId = 18, Stats = { { HealthStat, 100 }, { FighterStat, 1 } } });
                 location.Resources[LocationFood] = 1000;
                 location.Resources[LocationGold] = 1000;
                 location.Resources[LocationDiamond] = 100;
@@ -468,6 +470,8 @@ namespace Server
             public int TrainDuration;
             // The rune in its weapon (0: none).
             public int WeaponRune;
+            // The equipment it wears.
+            public readonly List<ItemState> Equipment = new List<ItemState>();
 
             /// <summary>
             /// UnitEntry (Location field 2): id 1, base stats 2 (UnitStatValue: stat 1, value 2), sex 3
@@ -502,6 +506,11 @@ namespace Server
                     // The weapon with its rune, worn (a slot: equipment 1 with rune 9 and its
                     // ApplyRuneResult 10, index 2, count 3).
                     entry.Message(10, new WireWriter().Message(1, DefaultWeapon().Int(9, WeaponRune).Message(10, FireRuneResult())).Int(2, 0).Int(3, 1));
+                }
+                // Its equipment slots 10 (UnitEquipmentSlot: equipment 1, index 2, count 3).
+                foreach (ItemState item in Equipment)
+                {
+                    entry.Message(10, new WireWriter().Message(1, item.ToEntry()).Int(2, item.Index).Int(3, item.Count));
                 }
                 entry.Message(11, DefaultWeapon());
                 if (Health != null)

@@ -42,15 +42,17 @@ namespace Server
             "Der Turnierkampf konnte nicht gestartet werden.", "Das Spiel wird gewartet. Bitte komm später wieder." };
         // Asset bundles the client ships blank (empty files; the engine stand-in reads any bytes as a blank bundle).
         private static readonly string[] BlankBundles = { "assets/effects/battleeffects_standalone.unity3d", "assets/battlefields/battle_background_01_high_standalone.unity3d",
-            "assets/battlefields/battle_background_11_high_standalone.unity3d" };
+            "assets/battlefields/battle_background_11_high_standalone.unity3d", "assets/chests/standalone/chest_common_standalone.unity3d",
+            "assets/chests/standalone/chest_wooden_01_standalone.unity3d" };
 
         /// <summary>
-        /// CLIENT_VERSION_CONTROL, sent with the authorization: the resources are at this server.
+        /// CLIENT_VERSION_CONTROL, sent with the authorization: the resources are at this server; the
+        /// dynamic settings 2 show the chests' drop chances.
         /// </summary>
         private WireWriter ClientVersion()
         {
             return Header(ResponseClientVersionControl, 0).Message(ClientVersionInfoResponseField, new WireWriter()
-                    .Message(1, new WireWriter().String(1, Url + ResourcesPath)));
+                    .Message(1, new WireWriter().String(1, Url + ResourcesPath).String(2, "{\"SHOW_DROP_CHANCES\": true}")));
         }
 
         /// <summary>

@@ -164,25 +164,73 @@ namespace Sh.Tests
     {
         private static global::Server.GameServer _server;
         private static global::Server.GameServer _refundServer;
+        private static bool _swordCrafted;
 
         private static int Resource(ResourceType type) => Game.Instance.Location.OurResources.Current.Opt(type, 0);
 
         [Fact]
-        public void ChestBoughtForGoldOpensThroughTheServer()
+        public void ChestsBoughtForGoldAreKeptAndOpenedThroughTheServer()
         {
             Assert.True(StartGame());
-            int gold = Resource(ResourceType.GOLD);
+            var storage = Game.Instance.Location.Storage;
+            int chests = storage.Chests.Sum(c => c.Count);
             var chestGood = (ChestGoodEntity) DataHelper.Shop.GetShopGood(global::Server.GameServer.ChestGoodId);
 
-            Assert.True(chestGood.TryCompletePurchaseWithSimpleStrategy());
-            Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold, Resource(ResourceType.GOLD));
-            var chest = Game.Instance.Location.Storage.Chests.Single(c => c.GetItemId() == global::Server.GameServer.WoodenChestId);
+            // The chest card bought until the gold runs out: each chest goes to the storage.
+            int bought = 0;
+            while (Resource(ResourceType.GOLD) >= global::Server.GameServer.WoodenChestPriceGold)
+            {
+                int gold = Resource(ResourceType.GOLD);
+                Assert.True(chestGood.TryCompletePurchaseWithSimpleStrategy());
+                Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold, Resource(ResourceType.GOLD));
+                bought++;
+            }
+            Assert.Equal(chests + bought, storage.Chests.Where(c => c.GetItemId() == global::Server.GameServer.WoodenChestId).Sum(c => c.Count));
+
+            // One buy too many: the buy-more dialog asks the diamonds reckoned from the missing gold (below 100 gold, 1).
+            Assert.False(chestGood.TryCompletePurchaseWithSimpleStrategy());
+            Sh.UI.BuyForResourceDialog buyMore = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UI.BuyForResourceDialog>(d => buyMore = d));
+            Assert.Equal(1, (int) Field(buyMore, "_priceAmount"));
+            Main.Instance.GuiManager.CloseActiveDialogs();
 
             // What the chest's content dialog does on open: the server's answer gives the rewards and shows them.
-            OpenChestCommand.Send(chest, null);
+            int before = Resource(ResourceType.GOLD);
+            OpenChestCommand.Send(storage.Chests.First(), null);
             Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<OpenChestDialog>()));
-            Assert.Equal(gold - global::Server.GameServer.WoodenChestPriceGold + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
-            Assert.Empty(Game.Instance.Location.Storage.Chests);
+            Assert.Equal(before + global::Server.GameServer.WoodenChestRewardGold, Resource(ResourceType.GOLD));
+            // The chest's graphics load from their bundles in the resources manifest (the chest's prefab in them is the
+            // bundle's own content, blank here).
+            Assert.True(RunUntil(() => Main.Instance.ChestResourcesManager.LoadChest(DataHelper.Chests.GetChest(global::Server.GameServer.WoodenChestId).Prefab).IsLoaded));
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The server keeps the chests left in the player's storage.
+            Assert.True(Reload());
+            storage = Game.Instance.Location.Storage;
+            Assert.Equal(chests + bought - 1, storage.Chests.Sum(c => c.Count));
+
+            // The rest opened: more gold back than they cost, for the tests after.
+            while (storage.Chests.Any())
+            {
+                before = Resource(ResourceType.GOLD);
+                OpenChestCommand.Send(storage.Chests.First(), null);
+                Assert.True(RunUntil(() => Resource(ResourceType.GOLD) > before));
+            }
+            Main.Instance.GuiManager.CloseActiveDialogs();
+        }
+
+        [Fact]
+        public void TheShopsEconomyTabShowsEachGoodOnItsCard()
+        {
+            Assert.True(StartGame());
+            // What the shop's button does for a player short of room: the shop on its economy tab.
+            Game.Instance.Location.SetState(new Sh.LocationState.MainStateShop(CategoryType.ECONOMY_CATEGORY));
+            ShopDialog shop = null;
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<ShopDialog>(d => shop = d));
+            var cards = shop.GetComponentsInChildren<ShopGoodCommon>(true).Where(card => card.Data != null).ToList();
+            var randomUnit = cards.First(card => card.Data.ShopGood is RandomRewardGoodEntity);
+            Assert.Equal(Localization.Get("LID.Shop.RandomUnit"), ((UnityEngine.UI.Text) Field(randomUnit, "_nameLabel")).text);
+            ((Sh.LocationState.MainStateShop) Game.Instance.Location.GetState()).Exit();
         }
 
         [Fact]
@@ -239,6 +287,12 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => !trophies.HasNewTrophies()));
             Assert.True(RunUntil(() => trophies.Pedestals[global::Server.GameServer.OpenPedestalId].TrophyId == global::Server.GameServer.FirstTrophyId));
             Assert.False(trophies.Pedestals[global::Server.GameServer.ClosedPedestalId].IsOpen);
+
+            // The trophy room of the player's castle: a tap on it and its button show the trophies.
+            TapRoomAndItsButton(Settings.Room.Types.Type.TROPHY_ROOM, ButtonType.TrophyShopInfo);
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Trophy.TrophiesDialog>());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 
         [Fact]
@@ -258,6 +312,62 @@ namespace Sh.Tests
                 .Init(rubies[0], rubies[1], (first, second, gems) => result = gems);
             Assert.True(RunUntil(() => result != null));
             Assert.Equal(Rarity.UNCOMMON, DataHelper.Gemstones.GetGemstone(result.Single().GemstoneId).Rarity);
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The crafted sword, which has a gem slot, taken off its unit into the inventory (the workshop's test crafts it
+            // and drops it on a unit; it runs here first when it hasn't run yet).
+            bool IsSword(EquipmentEntry entry) => entry.EquipmentId == global::Server.GameServer.CraftedSwordId;
+            if (!_swordCrafted)
+                TheWorkshopCraftsASwordFromItsPiecesIntoTheInventory();
+            var wearer = Game.Instance.Location.Units.FirstOrDefault(u => u.GetEquipmentContainer().Any(worn => IsSword(worn.EquipmentEntry)));
+            if (wearer != null)
+                Sh.Units.MoveEquipmentToStorageOperator.Perform(wearer, wearer.GetEquipmentContainer().First(worn => IsSword(worn.EquipmentEntry)), 1);
+            var storage = Game.Instance.Location.Storage;
+            Assert.Equal(global::Server.GameServer.CraftedSwordGemSlots, storage.Equipments.Single(e => IsSword(e.Entry)).Entry.GemstoneSlotsList.Count);
+
+            // The gemstone room of the player's castle: a tap on it and its button show its dialog on the main panel (the
+            // dialog's panels are its prefab's content, made in the editor: the test gives the prefab its main panel and
+            // its upgrade equipment panel).
+            var prefab = ((GameObject) UnityEngine.Resources.Load("Prefabs/Gui/Dialogs/Gemstones/GemstoneRoomDialog")).GetComponent<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>();
+            var upgradePanel = new GameObject("UpgradeEquipmentPanel").AddComponent<Sh.UnityUI.Dialogs.Gemstones.UpgradeEquipment.UpgradeEquipmentPanel>();
+            upgradePanel.transform.SetParent(prefab.transform, false);
+            typeof(Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog).GetField("_panels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(prefab, new[] { (Sh.UnityUI.Dialogs.Gemstones.BaseEnchantmentPanel) Field(prefab, "_mainPanel"), upgradePanel });
+            Sh.UnityUI.Dialogs.Gemstones.UpgradeEquipment.UpgradeEquipmentPanel UpgradeEquipmentPanel()
+            {
+                TapRoomAndItsButton(Settings.Room.Types.Type.GEMSTONE_ROOM, ButtonType.GemstoneGemstoneActionWindow);
+                Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog gemstoneRoom = null;
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Gemstones.GemstoneRoomDialog>(d => gemstoneRoom = d));
+                Assert.IsType<Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain.EnchantmentMainPanel>(Field(gemstoneRoom, "_currentPanel"));
+                // The main panel's upgrade equipment button.
+                ((Sh.UnityUI.Dialogs.Gemstones.GemstonesRoomMain.EnchantmentMainPanel) Field(gemstoneRoom, "_mainPanel")).ShowUpgradeEquipment();
+                return Assert.IsType<Sh.UnityUI.Dialogs.Gemstones.UpgradeEquipment.UpgradeEquipmentPanel>(Field(gemstoneRoom, "_currentPanel"));
+            }
+            List<Sh.UnityUI.Dialogs.Gemstones.GemstoneData> Gems(object panel) => (List<Sh.UnityUI.Dialogs.Gemstones.GemstoneData>) Field(panel, "Gemstones");
+            EquipmentGemstoneSlot SwordGem() => storage.Equipments.Single(e => IsSword(e.Entry)).Entry.GemstonesList.SingleOrDefault();
+
+            // A loose gem's Use button sets it into the sword's free slot; the server keeps it there over a reload.
+            var gem = Gems(UpgradeEquipmentPanel()).Single(g => !g.IsInEquipment());
+            typeof(Sh.UnityUI.Dialogs.Gemstones.GemDragItemDataWithEvents<Sh.UnityUI.Dialogs.Gemstones.GemstoneData>)
+                .GetMethod("OnUseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(gem, null);
+            Assert.Equal(gem.Gemstone.Entry.GemstoneId, SwordGem().Gemstone.GemstoneId);
+            Assert.Empty(storage.Gemstones);
+            Assert.True(Reload());
+            storage = Game.Instance.Location.Storage;
+            Assert.Equal(gem.Gemstone.Entry.GemstoneId, SwordGem().Gemstone.GemstoneId);
+            Assert.Empty(storage.Gemstones);
+
+            // The set gem, shown selected on the sword, offers Extract: it goes back to the inventory, and stays there.
+            var setGem = Gems(UpgradeEquipmentPanel()).Single(g => g.IsInEquipment());
+            typeof(Sh.UnityUI.Dialogs.Gemstones.GemstoneData).GetMethod("OnExtractClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(setGem, null);
+            Assert.Null(SwordGem());
+            Assert.True(Reload());
+            storage = Game.Instance.Location.Storage;
+            Assert.Null(SwordGem());
+            Assert.Equal(gem.Gemstone.Entry.GemstoneId, storage.Gemstones.Single().Entry.GemstoneId);
+            Assert.Equal(gem.Gemstone.Entry.Experience, storage.Gemstones.Single().Entry.Experience);
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 
         [Fact]
@@ -281,6 +391,15 @@ namespace Sh.Tests
             Assert.StartsWith(global::Server.GameServer.WoodenChestRewardGold + " ", Assert.Single(Lines("_definitelyRewardsLayout", "_definitelyResourcesGrid")));
             Assert.StartsWith(global::Server.GameServer.WoodenChestMaybeDiamonds + " ", Assert.Single(Lines("_probablyRewardsLayout", "_probablyResourcesGrid")));
             Assert.NotNull(dialog.GetPurchaseButton());
+            // The server's settings show the drop chances: the chances button, and the chances dialog as the gemstone chests' one opens it.
+            Assert.True(((GameObject) Field(content, "_chancesButton")).activeSelf);
+            // (The reward slot prefab by reward kind is editor content too: the test gives the resources slot.)
+            var slots = Main.Instance.SpriteStorages.RewardSlotCollection;
+            typeof(RewardSlotCollection).GetField("_slotPrefabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(slots, new[] { new RewardSlotCollection.RewardTypeToSlot { _type = Reward.Types.Type.RESOURCES_REWARD, _slot = (BaseRewardSlot) Field(slots, "_resourcesMultiplierSlot") } });
+            var chances = Main.Instance.GuiManager.ShowDialog<Sh.ClientCore.Scripts.UnityUI.Dialogs.Chests.ChestRewardChancesDialog>();
+            chances.Init(global::Server.GameServer.WoodenChestId);
+            Assert.Equal(2, ((RectTransform) Field(chances, "_rewardsContainer")).GetComponentsInChildren<Sh.UnityUI.Screens.BattleMap.VisualRewardView>(true).Length);
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
@@ -338,6 +457,10 @@ namespace Sh.Tests
         [Fact]
         public void TheWorkshopCraftsASwordFromItsPiecesIntoTheInventory()
         {
+            // The player's pieces make one sword: when the gemstone test has run this already, it is done.
+            if (_swordCrafted)
+                return;
+            _swordCrafted = true;
             Assert.True(StartGame());
             var room = Game.Instance.Location.Rooms.Single(r => r.Room.Type == Settings.Room.Types.Type.WORKSHOP);
             var workshop = room.GetWorkshop();
@@ -365,6 +488,13 @@ namespace Sh.Tests
             dialog.OnStartCraftClicked();
             Assert.False(workshop.HasActiveCraftElement());
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // What the inventory does with the sword dropped on a unit; the server keeps it on the unit.
+            var unit = Game.Instance.Location.Units.First();
+            Sh.Units.MoveEquipmentToUnitOperator.Perform(unit, storage.Equipments.First(e => e.Entry.EquipmentId == global::Server.GameServer.CraftedSwordId));
+            Assert.True(Reload());
+            unit = Game.Instance.Location.Units.Single(u => u.Id == unit.Id);
+            Assert.Contains(unit.GetEquipmentContainer(), worn => worn.EquipmentEntry.EquipmentId == global::Server.GameServer.CraftedSwordId);
         }
 
         [Fact]
@@ -374,6 +504,24 @@ namespace Sh.Tests
             Assert.Equal(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(1, false).Caption);
             Assert.Equal(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(7, false).Caption);
             Assert.NotEqual(global::Server.GameServer.FirstRefundCaption, DataHelper.Refunds.GetWarningLevel(1, true).Caption);
+        }
+
+        /// <summary>
+        /// A player's tap on the room of the type, then on the room's button on the main screen (the screen prefab's
+        /// buttons are editor content: the test gives the one it presses).
+        /// </summary>
+        private static void TapRoomAndItsButton(Settings.Room.Types.Type type, ButtonType button)
+        {
+            var mainScreen = Game.Instance.GetMainScreen();
+            var buttons = (List<Sh.UnityUI.Screens.MainScreen.ContextButton>) typeof(Sh.UnityUI.Screens.MainScreen)
+                .GetField("contextButtons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mainScreen);
+            if (!buttons.Any(b => b.type == button))
+                buttons.Add(new Sh.UnityUI.Screens.MainScreen.ContextButton { type = button, button = new GameObject(button.ToString()).AddComponent<UnityEngine.UI.Button>() });
+            Vector3 screen = Game.Instance.MainCamera.WorldToScreenPoint(Game.Instance.Location.Rooms.GetRoomByType(type).GetCenter());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
+            Game.Instance.Location.GetState().OnLocationClick(new Vector2(screen.x, screen.y));
+            mainScreen.GetContextButton(button).Value.button.onClick.Invoke();
         }
 
         private static object Field(object owner, string name)
