@@ -372,10 +372,13 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => unlocked && !shop.LockedForSale()));
             Assert.True(path.IsShopAvailable());
 
-            // Bought as its shop button does: the server takes the gold and its reward list brings the diamonds.
+            // Bought as its shop button does: its gold is taken at once, as the server takes it, and the server's reward
+            // list brings the diamonds.
             int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
             Assert.Equal(global::Server.GameServer.CommanderPathShopGoodId, good.GetId().AsInt());
             good.TryPurchase();
+            Assert.Equal(gold - global::Server.GameServer.CommanderPathShopGoodGold, Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0));
             Assert.True(RunUntil(() => Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0)
                                        == diamonds + global::Server.GameServer.CommanderPathShopGoodDiamonds));
         }

@@ -252,6 +252,7 @@ namespace Sh.Shop.ShopGoods
 
             public override void ApplyChangesAfterPurchase()
             {
+                Game.Instance.Location.OurResources.DeltaResources(_shopGood.GetPrice().Invert());
             }
         }
     }
