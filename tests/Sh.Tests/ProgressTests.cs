@@ -98,7 +98,6 @@ namespace Sh.Tests
 
             var complete = new AchievementData(achievement, new AchievementEntry(5, 2, 20, 1), true);
             Assert.Equal(2, complete.GetCompletedLevelCount());
-            Assert.True(complete.IsAchievementComplete());
             Assert.True(complete.CanClaimReward());
             Assert.Equal(2, complete.GetRewardedLevelInfo().Level);
             Assert.True(complete.IsRewardClaimed(1));
@@ -302,6 +301,10 @@ namespace Sh.Tests
             panel.OnGoToClick();
             Assert.True(RunUntil(() => achievements.GetAchievement(1).CanClaimReward()));
             Assert.Same(achievements.GetAchievement(1), panel.Data);
+            // Reached but not yet taken: the panel shows its collect button.
+            Assert.True(((UnityEngine.UI.Button) typeof(Sh.UnityUI.Dialogs.Achievements.AchievementPanel)
+                .GetField("_buttonCollectReward", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(panel)).gameObject.activeSelf);
 
             int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             panel.OnCollectRewardClick();
@@ -313,6 +316,7 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => !ReferenceEquals(achievements.GetAchievement(1).Entry, claimed), 40f));
             Assert.Equal(1, achievements.GetAchievement(1).Entry.RewardedLevel);
             Assert.False(achievements.GetAchievement(1).CanClaimReward());
+            Assert.True(achievements.GetAchievement(1).IsAchievementComplete());
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 

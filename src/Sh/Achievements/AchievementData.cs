@@ -65,7 +65,7 @@ namespace Sh
 
 		public bool IsAchievementComplete()
 		{
-			return GetCompletedLevelCount() >= GetMaxLevel();
+			return Entry.RewardedLevel >= GetMaxLevel();
 		}
 
 		public bool IsRewardClaimed(int level)
