@@ -354,8 +354,10 @@ namespace Sh.Tests
             Assert.False(second.IsAvailableForPurchase);
             Assert.False(path.IsShopAvailable());
 
-            // The slot's gold is taken at once (its purchase content's button); the server's answer buys the slot.
+            // The slot's gold is taken at once (its purchase content's button); the server's answer buys the slot and
+            // brings its diamonds.
             int gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             bool unlocked = false;
             Assert.True(path.UnlockPrize(1, () => unlocked = true));
             Assert.Equal(gold - 100, Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0));
@@ -364,6 +366,7 @@ namespace Sh.Tests
 
             Assert.True(first.IsPurchased);
             Assert.Equal(5, first.GetReward().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single().Value);
+            Assert.Equal(diamonds + 5, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
             Assert.True(second.IsAvailableForPurchase);
 
             // The path's shop (from the festival's state) shows its good, not yet for sale. With the last slot
@@ -378,7 +381,7 @@ namespace Sh.Tests
 
             // Bought as its shop button does: its gold is taken at once, as the server takes it, and the server's reward
             // list brings the diamonds.
-            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
             Assert.Equal(global::Server.GameServer.CommanderPathShopGoodId, good.GetId().AsInt());
             good.TryPurchase();

@@ -4,7 +4,7 @@ namespace Sh.ServerInteraction.Commands
 {
     /// <summary>
     /// Commander path prizes: a slot is unlocked on the server, and the reward it gave is set on
-    /// the path's node.
+    /// the path's node and given.
     /// </summary>
     public static class CommanderPathCommands
     {
@@ -19,6 +19,7 @@ namespace Sh.ServerInteraction.Commands
             }
 
             commanderPath.GetNode(response.SlotId).SetPurchasedReward(response.Reward);
+            RewardsManager.GiveWithoutCheck(response.Reward);
         }
 
         /// <summary>
