@@ -156,6 +156,8 @@ namespace Sh.Tests
         [Fact]
         public void NotificationBecomesNewsOnceAndUnknownTypesWaitForTheirProcessor()
         {
+            // News reach the session's notices as they arrive.
+            Assert.True(StartGame());
             var news = new CustomNewsAggregator();
             var manager = new NotificationsManager(news);
 
@@ -205,6 +207,9 @@ namespace Sh.Tests
             // The server's welcome mail (unread) and its top award notice, which becomes session news.
             Assert.True(RunUntil(() => news.GetNonReadNewsCount() >= 1
                                        && Main.Instance.Session.NewsAggregator.Messages.OfType<TopAwardsNewsMessage>().Any()));
+            // The notice popped up as it arrived (it is marked viewed as its pop-up shows).
+            TopAwardsNewsMessage award = Main.Instance.Session.NewsAggregator.Messages.OfType<TopAwardsNewsMessage>().First();
+            Assert.True(Sh.UnityUI.NotificationMessageStorage.WasViewed(award.GetNotificationMessageTrigger()));
 
             news.ShowNews();
             Assert.True(Main.Instance.GuiManager.HasDialog<NewsDialog>());

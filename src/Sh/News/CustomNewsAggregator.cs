@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using Sh.UnityUI;
 
 namespace Sh.News
 {
 	/// <summary>
 	/// The news the player has received this session (from notifications, offers, votes), newest
-	/// last; the news dialog lists them.
+	/// last; the news dialog lists them, and each one's notice pops up as it arrives.
 	/// </summary>
 	public class CustomNewsAggregator
 	{
@@ -22,6 +23,7 @@ namespace Sh.News
 		{
 			_messages.Add(message);
 			ChangedEvent.Call();
+			Main.Instance.Session.NotificationMessages.Show(new List<INotificationMessageTrigger> { message.GetNotificationMessageTrigger() });
 		}
 
 		public void RemoveMessage(INewsMessage message)
