@@ -122,10 +122,14 @@ namespace Server
                     }
                     return new List<WireWriter> { QuestState(state, number) };
                 case RequestClaimQuestPointsReward:
-                    // The points chest's points are taken; the next chest asks for as many again.
+                    // The points chest's points are taken and its chest (the wooden chest) is opened at
+                    // once, giving its gold; the next chest asks for as many points again.
                     if (state.QuestPoints >= EnterQuestPoints)
                     {
                         state.QuestPoints -= EnterQuestPoints;
+                        GetLocation(player).Add(LocationGold, WoodenChestRewardGold);
+                        return new List<WireWriter> { QuestState(state, number), Header(ResponseOpenChest, number).Message(OpenChestResponseField,
+                                new WireWriter().Message(1, GoldReward(WoodenChestRewardGold)).Int(2, WoodenChestId)) };
                     }
                     return new List<WireWriter> { QuestState(state, number) };
                 case RequestGetAchievementState:
@@ -138,7 +142,7 @@ namespace Server
                     return new List<WireWriter> { AdminMessages(state, number) };
                 case RequestSetAdminMessageRead:
                 case RequestGetAdminMessageReward:
-                    MarkAdminMessage(state, type, request.GetMessage(AdminMessageIdRequestField));
+                    MarkAdminMessage(player, state, type, request.GetMessage(AdminMessageIdRequestField));
                     return new List<WireWriter> { Header(ResponseStatus, number) };
                 case RequestApplyNotification:
                     WireMessage apply = request.GetMessage(ApplyNotificationRequestField);
@@ -434,7 +438,10 @@ namespace Server
                     settings.Bool(2, state.IosPushPermissionGranted));
         }
 
-        private static void MarkAdminMessage(ProgressState state, int type, WireMessage request)
+        /// <summary>
+        /// A message is marked read, or its reward claimed: its diamonds are given once.
+        /// </summary>
+        private void MarkAdminMessage(Player player, ProgressState state, int type, WireMessage request)
         {
             int id = request != null ? (int) request.GetInt(1) : 0;
             AdminMessageState message = state.AdminMessages.Find(m => m.Id == id);
@@ -447,9 +454,10 @@ namespace Server
             {
                 message.Read = true;
             }
-            else
+            else if (!message.Claimed)
             {
                 message.Claimed = true;
+                GetLocation(player).Add(ResourceDiamond, WelcomeDiamonds);
             }
         }
 

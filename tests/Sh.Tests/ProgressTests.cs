@@ -228,6 +228,13 @@ namespace Sh.Tests
             Assert.True(mailRow.GetState().RewardWasClaimed);
             Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The server gave them too: they come back with the location.
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            Assert.True(RunUntil(() => reloaded, 30f));
+            Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
         }
 
         [Fact]
@@ -277,12 +284,15 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => daily.QuestEntryList.Count == 1 && !ReferenceEquals(daily.QuestEntryList[0], battles)));
             Assert.Equal(battles.Id, daily.QuestEntryList.Single().Id);
 
-            // Its points fill the points chest (a wooden chest), which the dialog's button claims; the server's state empties it.
+            // Its points fill the points chest (a wooden chest), which the dialog's button claims; the server's state empties it
+            // and the chest, opened by the server, brings its gold.
             Assert.Equal(daily.GetMaxPoints(), daily.GetCurrentPoints());
             Assert.Equal(global::Server.GameServer.WoodenChestId, daily.GetCurrentChestReward().Id);
             Assert.Equal(1, daily.GetCountQuestsWithAvailableReward());
+            int gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
             dialog.OnClickClaimDailyQuestRewards();
-            Assert.True(RunUntil(() => daily.GetCurrentPoints() == 0));
+            Assert.True(RunUntil(() => daily.GetCurrentPoints() == 0
+                                       && Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0) == gold + global::Server.GameServer.WoodenChestRewardGold));
             Assert.Equal(0, daily.GetCountQuestsWithAvailableReward());
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
