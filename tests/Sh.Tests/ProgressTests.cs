@@ -98,7 +98,6 @@ namespace Sh.Tests
 
             var complete = new AchievementData(achievement, new AchievementEntry(5, 2, 20, 1), true);
             Assert.Equal(2, complete.GetCompletedLevelCount());
-            Assert.True(complete.IsAchievementComplete());
             Assert.True(complete.CanClaimReward());
             Assert.Equal(2, complete.GetRewardedLevelInfo().Level);
             Assert.True(complete.IsRewardClaimed(1));
@@ -157,6 +156,8 @@ namespace Sh.Tests
         [Fact]
         public void NotificationBecomesNewsOnceAndUnknownTypesWaitForTheirProcessor()
         {
+            // News reach the session's notices as they arrive.
+            Assert.True(StartGame());
             var news = new CustomNewsAggregator();
             var manager = new NotificationsManager(news);
 
@@ -206,6 +207,9 @@ namespace Sh.Tests
             // The server's welcome mail (unread) and its top award notice, which becomes session news.
             Assert.True(RunUntil(() => news.GetNonReadNewsCount() >= 1
                                        && Main.Instance.Session.NewsAggregator.Messages.OfType<TopAwardsNewsMessage>().Any()));
+            // The notice popped up as it arrived (it is marked viewed as its pop-up shows).
+            TopAwardsNewsMessage award = Main.Instance.Session.NewsAggregator.Messages.OfType<TopAwardsNewsMessage>().First();
+            Assert.True(Sh.UnityUI.NotificationMessageStorage.WasViewed(award.GetNotificationMessageTrigger()));
 
             news.ShowNews();
             Assert.True(Main.Instance.GuiManager.HasDialog<NewsDialog>());
@@ -224,6 +228,13 @@ namespace Sh.Tests
             Assert.True(mailRow.GetState().RewardWasClaimed);
             Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // The server gave them too: they come back with the location.
+            bool reloaded = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+            Main.Instance.SceneController.Reload(ReloadReason.Debug);
+            Assert.True(RunUntil(() => reloaded, 30f));
+            Assert.Equal(diamonds + 50, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
         }
 
         [Fact]
@@ -273,12 +284,15 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => daily.QuestEntryList.Count == 1 && !ReferenceEquals(daily.QuestEntryList[0], battles)));
             Assert.Equal(battles.Id, daily.QuestEntryList.Single().Id);
 
-            // Its points fill the points chest (a wooden chest), which the dialog's button claims; the server's state empties it.
+            // Its points fill the points chest (a wooden chest), which the dialog's button claims; the server's state empties it
+            // and the chest, opened by the server, brings its gold.
             Assert.Equal(daily.GetMaxPoints(), daily.GetCurrentPoints());
             Assert.Equal(global::Server.GameServer.WoodenChestId, daily.GetCurrentChestReward().Id);
             Assert.Equal(1, daily.GetCountQuestsWithAvailableReward());
+            int gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
             dialog.OnClickClaimDailyQuestRewards();
-            Assert.True(RunUntil(() => daily.GetCurrentPoints() == 0));
+            Assert.True(RunUntil(() => daily.GetCurrentPoints() == 0
+                                       && Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0) == gold + global::Server.GameServer.WoodenChestRewardGold));
             Assert.Equal(0, daily.GetCountQuestsWithAvailableReward());
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
@@ -302,6 +316,10 @@ namespace Sh.Tests
             panel.OnGoToClick();
             Assert.True(RunUntil(() => achievements.GetAchievement(1).CanClaimReward()));
             Assert.Same(achievements.GetAchievement(1), panel.Data);
+            // Reached but not yet taken: the panel shows its collect button.
+            Assert.True(((UnityEngine.UI.Button) typeof(Sh.UnityUI.Dialogs.Achievements.AchievementPanel)
+                .GetField("_buttonCollectReward", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(panel)).gameObject.activeSelf);
 
             int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             panel.OnCollectRewardClick();
@@ -313,6 +331,7 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => !ReferenceEquals(achievements.GetAchievement(1).Entry, claimed), 40f));
             Assert.Equal(1, achievements.GetAchievement(1).Entry.RewardedLevel);
             Assert.False(achievements.GetAchievement(1).CanClaimReward());
+            Assert.True(achievements.GetAchievement(1).IsAchievementComplete());
             Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
@@ -350,8 +369,10 @@ namespace Sh.Tests
             Assert.False(second.IsAvailableForPurchase);
             Assert.False(path.IsShopAvailable());
 
-            // The slot's gold is taken at once (its purchase content's button); the server's answer buys the slot.
+            // The slot's gold is taken at once (its purchase content's button); the server's answer buys the slot and
+            // brings its diamonds.
             int gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
+            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
             bool unlocked = false;
             Assert.True(path.UnlockPrize(1, () => unlocked = true));
             Assert.Equal(gold - 100, Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0));
@@ -360,6 +381,7 @@ namespace Sh.Tests
 
             Assert.True(first.IsPurchased);
             Assert.Equal(5, first.GetReward().GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single().Value);
+            Assert.Equal(diamonds + 5, Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0));
             Assert.True(second.IsAvailableForPurchase);
 
             // The path's shop (from the festival's state) shows its good, not yet for sale. With the last slot
@@ -372,10 +394,13 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => unlocked && !shop.LockedForSale()));
             Assert.True(path.IsShopAvailable());
 
-            // Bought as its shop button does: the server takes the gold and its reward list brings the diamonds.
-            int diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            // Bought as its shop button does: its gold is taken at once, as the server takes it, and the server's reward
+            // list brings the diamonds.
+            diamonds = Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0);
+            gold = Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0);
             Assert.Equal(global::Server.GameServer.CommanderPathShopGoodId, good.GetId().AsInt());
             good.TryPurchase();
+            Assert.Equal(gold - global::Server.GameServer.CommanderPathShopGoodGold, Game.Instance.Location.OurResources.Current.Opt(ResourceType.GOLD, 0));
             Assert.True(RunUntil(() => Game.Instance.Location.OurResources.Current.Opt(ResourceType.DIAMOND, 0)
                                        == diamonds + global::Server.GameServer.CommanderPathShopGoodDiamonds));
         }
