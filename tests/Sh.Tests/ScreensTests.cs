@@ -342,7 +342,9 @@ namespace Sh.Tests
 
         private static bool StartGame()
         {
-            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation())
+            // On this class's own server: a server of another class holds another player's state.
+            if (Main.Instance != null && Game.Instance != null && Game.Instance.IsAliveWithLocation()
+                && GameSettings.GameUrls.ServerUrl == StartServer())
             {
                 return true;
             }
