@@ -214,9 +214,10 @@ namespace Sh.Tests
             Assert.Equal(3, crusade.Active.Units.GetActiveCrusadeUnitCount());
 
             // Each rival's fight, won by the squad: each fight before the last goes on under the
-            // management dialog with the win, the last one opens the crusade's win dialog.
+            // management dialog with the win, the last one opens the crusade's win dialog (the
+            // game's own offer may show between them).
             Sh.UnityUI.BaseDialog shown = null;
-            Action<Sh.UnityUI.BaseDialog> onShow = dialog => shown = dialog;
+            Action<Sh.UnityUI.BaseDialog> onShow = dialog => shown = dialog is Sh.UnityUI.CrusadeManagementDialog || dialog is Sh.UnityUI.CrusadeWinDialog ? dialog : shown;
             Main.Instance.GuiManager.OnShowDialog += onShow;
             for (int rival = 1; rival <= global::Server.GameServer.CrusadeRivals; rival++)
             {
