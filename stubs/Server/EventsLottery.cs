@@ -42,7 +42,7 @@ namespace Server
         private const int FestivalGoodsSection = 107;
 
         // The festival this server runs: one lottery, open to throne grades 1 to 10, spun for food
-        // or diamonds; it lasts a week from the player's first location.
+        // or diamonds; it lasts a week from the player's registration.
         public const int EventsFestivalId = 1;
         public const int EventsLotteryId = 1;
         public const int LotteryResource = 2;
@@ -230,7 +230,10 @@ namespace Server
             LotteryState state;
             if (!_lotteries.TryGetValue(player.GameId, out state))
             {
-                state = new LotteryState(Now());
+                // From the registration: a start taken while the location is written would lie
+                // after the times of the answers written before it and sent after it, so the
+                // client would end the festival (and drop its lottery) on reading them.
+                state = new LotteryState(player.RegistrationTime);
                 _lotteries[player.GameId] = state;
             }
             return state;
