@@ -85,7 +85,8 @@ namespace Server
 
         /// <summary>
         /// The location, followed (once it is loaded on the client) by the festivals running for the
-        /// player, the portal and the tourney, when the served settings hold them.
+        /// player, the portal, the tourney, the crusade's short state and the running invasion, when
+        /// the served settings hold them.
         /// </summary>
         private byte[] LocationWithFestivals(Player player, int number)
         {
@@ -101,6 +102,14 @@ namespace Server
             if (WireMessage.Parse(_settings).GetBytes(TourneySection) != null)
             {
                 answers.Message(1, NewTourneyInfo(player));
+            }
+            if (WireMessage.Parse(_settings).GetBytes(CrusadeSection) != null)
+            {
+                answers.Message(1, CrusadeShortState(player, 0));
+            }
+            if (WireMessage.Parse(_settings).GetBytes(InvasionsSection) != null)
+            {
+                answers.Message(1, Header(ResponseUpdateRegionalState, 0).Message(InvasionResponseField, Invasion(player)));
             }
             return answers.ToArray();
         }

@@ -183,13 +183,9 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
-            bool updated = false;
-            crusade.ShortStateUpdated += () => updated = true;
-            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
             float deadline = Time.realtimeSinceStartup + 10f;
-            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
-            // The server's short state: enabled, its price and the running period.
-            Assert.True(updated);
+            PlayerLoop.Run(() => crusade.IsEnabled || Time.realtimeSinceStartup > deadline);
+            // The server's short state, sent after the location: enabled, its price and the running period.
             Assert.True(crusade.IsEnabled);
             Assert.Equal(global::Server.GameServer.CrusadeFoodPrice, crusade.Price.Value);
             Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
@@ -248,10 +244,8 @@ namespace Sh.Tests
             PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
             Assert.True(back);
             crusade = Main.Instance.Session.CrusadeManager;
-            updated = false;
-            crusade.ShortStateUpdated += () => updated = true;
-            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
-            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline + 10f);
+            PlayerLoop.Run(() => crusade.IsEnabled || Time.realtimeSinceStartup > deadline + 10f);
+            Assert.True(crusade.IsEnabled);
             Assert.False(crusade.HasActive);
         }
 
@@ -372,8 +366,10 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             Sh.UI.BattleMap.InvasionController location = Game.Instance.Location.Invasions;
+            InvasionResponse running = location.GetCurrentInvasion();
             var invasions = new InvasionProgressManager();
-            Assert.False(invasions.NeedShowPveIcon());
+            // The invasion running from the start (told after the location) shows its progress.
+            Assert.True(invasions.NeedShowPveIcon());
 
             location.SetInvasion(Invasion(1, GameTime.ServerTime - 10));
             Assert.True(invasions.NeedShowPveIcon());
@@ -386,6 +382,7 @@ namespace Sh.Tests
             Assert.False(invasions.NeedShowPveIcon());
             Assert.Empty(invasions.ExtractRewards(true));
             invasions.Destroy();
+            location.SetInvasion(running);
         }
 
         [Fact]
@@ -393,18 +390,16 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             Sh.UI.BattleMap.InvasionController invasions = Game.Instance.Location.Invasions;
-            // Once the invasion it was told of starts, the location asks for the travel map and the invasion.
-            invasions.SetInvasion(Invasion(global::Server.GameServer.InvasionId, GameTime.ServerTime - 10));
+            // The running invasion is told after the location; once it starts, the location asks for the travel map and the invasion.
             float deadline = Time.realtimeSinceStartup + 10f;
             PlayerLoop.Run(() => invasions.GetAvailableInvasionList().Count > 0 && invasions.GetCurrentInvasion().HasLastGenerationTime
                                  || Time.realtimeSinceStartup > deadline);
 
+            Assert.Equal(global::Server.GameServer.InvasionId, invasions.GetCurrentInvasion().InvasionId);
             Assert.Equal(new[] { 1, 2, 3 }, invasions.GetAvailableInvasionList());
             Assert.Single(invasions.GetMobsForPoint(2));
             Assert.Equal(GameTime.ServerTime - GameTime.ServerTime % 3600, invasions.GetCurrentInvasion().StartTime);
             Assert.True(invasions.HasActive());
-            invasions.SetInvasion(Invasion(0, 0));
-            PlayerLoop.RunFrames(1);
         }
 
         // ---- rules ----
