@@ -157,7 +157,7 @@ namespace Server
 
         /// <summary>
         /// CrusadeUnit: id 1, the battle unit 2 (a plain fighter: stats 1 and 2, sex 5, name 6, id 13,
-        /// unit type 15, a mob's level 16), mercenary 3.
+        /// unit type 15, a mob's level 16), mercenary 3, abilities 4.
         /// </summary>
         private static WireWriter CrusadeUnit(int id, string name, int health)
         {
@@ -181,7 +181,9 @@ namespace Server
             {
                 unit.Int(13, id).Int(15, UnitTypeUnit);
             }
-            return new WireWriter().Int(1, id).Message(2, unit).Bool(3, id == CrusadeMercenaryUnitId);
+            WireWriter crusadeUnit = new WireWriter().Int(1, id).Message(2, unit).Bool(3, id == CrusadeMercenaryUnitId);
+            // The mercenary fights with the fighters' attack.
+            return id == CrusadeMercenaryUnitId ? crusadeUnit.Message(4, AbilityEntry(FighterAttackAbilityId)) : crusadeUnit;
         }
 
         /// <summary>

@@ -200,14 +200,31 @@ namespace Sh.Tests
             Assert.Equal(global::Server.GameServer.CrusadeRivals, crusade.Active.Enemies.Count);
             Assert.Equal(0, crusade.Active.GetWinCount());
 
-            // The battle shop's mercenary joins the squad.
+            // The battle shop's mercenary, tapped in the management dialog's mercenary shop, shows its
+            // parameters and is hired for the crusade's diamonds; it joins the squad.
             CrusadeMercenaryShopItem mercenary = crusade.Active.Shop.Mercenaries[global::Server.GameServer.CrusadeMercenarySlotId];
             Assert.False(mercenary.IsBought);
-            bool bought = false;
-            crusade.Active.Shop.BuyMercenary(mercenary, () => bought = true);
-            PlayerLoop.Run(() => bought || Time.realtimeSinceStartup > deadline + 30f);
+            int diamonds = crusade.Active.GetResource(ResourceType.DIAMOND);
+            var exceptionLogged = false;
+            UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
+            UnityEngine.Application.logMessageReceived += onLog;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeManagementDialog>().ShowMercenaryShop();
+            var shop = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeShopDialog>();
+            Action tapMercenary = () => ((UnityEngine.UI.Button) typeof(Sh.UnityUI.CrusadeShopItem).GetField("_button", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(shop.GetComponentsInChildren<Sh.UnityUI.CrusadeShopItem>().Single())).onClick.Invoke();
+            tapMercenary();
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeMercenaryInfoDialog>().Buy();
+            PlayerLoop.Run(() => mercenary.IsBought || Time.realtimeSinceStartup > deadline + 30f);
             Assert.True(mercenary.IsBought);
+            Assert.Equal(diamonds - global::Server.GameServer.CrusadeMercenaryDiamonds, crusade.Active.GetResource(ResourceType.DIAMOND));
             Assert.Equal(3, crusade.Active.Units.GetActiveCrusadeUnitCount());
+            // The hired mercenary tapped again shows its parameters (its attack among them).
+            tapMercenary();
+            PlayerLoop.RunFrames(2);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeMercenaryInfoDialog>().Hide(true);
+            shop.Hide(true);
 
             // Each rival's fight, won by the squad: each fight before the last goes on under the
             // management dialog with the win, the last one opens the crusade's win dialog (the

@@ -142,30 +142,37 @@ namespace Sh.Crusade
 
         public void BuyMercenary(CrusadeMercenaryShopItem item, Action onComplete)
         {
-            Send(BaseRequest.Types.Type.BUY_CRUSADE_MERCENARY, item.SlotId, () =>
+            Send(BaseRequest.Types.Type.BUY_CRUSADE_MERCENARY, item.SlotId, item.GetPriceInDiamonds(), () =>
             {
                 item.IsBought = true;
                 if (MercenaryBought != null)
                 {
                     MercenaryBought();
                 }
-                onComplete();
-            });
+            }, onComplete);
         }
 
         public void BuySpell(CrusadeSpellShopItem item, Action onComplete)
         {
-            Send(BaseRequest.Types.Type.BUY_CRUSADE_SPELL, item.Id, () =>
-            {
-                item.IsBought = true;
-                onComplete();
-            });
+            Send(BaseRequest.Types.Type.BUY_CRUSADE_SPELL, item.Id, item.GetPriceInDiamonds(), () => item.IsBought = true, onComplete);
         }
 
-        private static void Send(BaseRequest.Types.Type type, int id, Action onDone)
+        /// <summary>
+        /// The price is taken from the crusade's diamonds and the good marked bought only when the
+        /// server sold it; onDone runs after any answer.
+        /// </summary>
+        private static void Send(BaseRequest.Types.Type type, int id, int diamonds, Action onBought, Action onDone)
         {
             var request = new ExtendedGameRequest<ShopGoodIdRequest>(type, ShopGoodIdRequest.Cmd, new ShopGoodIdRequest(id));
-            request.SetAnyResponseCompleteDelegate(response => onDone(), error => onDone());
+            request.SetAnyResponseCompleteDelegate(response =>
+            {
+                if (response.Type != BaseResponse.Types.Type.ERROR)
+                {
+                    Main.Instance.Session.CrusadeManager.Active.DeltaResources(ResourceType.DIAMOND, -diamonds);
+                    onBought();
+                }
+                onDone();
+            }, error => onDone());
             ServerConnector.Instance.Send(request);
         }
     }
