@@ -154,7 +154,7 @@ namespace Server
                 case RequestGetCrusadeShortState:
                     return new List<WireWriter> { CrusadeShortState(player, number) };
                 case RequestGetCrusadePeriodTop:
-                    return new List<WireWriter> { CrusadePeriodTop(number, request.GetMessage(CrusadePeriodTopRequestField)) };
+                    return new List<WireWriter> { CrusadePeriodTop(player, number, request.GetMessage(CrusadePeriodTopRequestField)) };
                 default:
                     return AnswerLottery(player, type, number, request);
             }
@@ -463,18 +463,6 @@ namespace Server
                             .Int(12, ThroneGrade(player))
                             .Message(10, new WireWriter().Int(1, periodStart).Int(2, periodStart + CrusadePeriodSeconds))
                             .Int(11, periodStart - CrusadePeriodSeconds)));
-        }
-
-        /// <summary>
-        /// The top of the asked crusade period: with no crusades run here it has no entries and the
-        /// player has no score.
-        /// </summary>
-        private static WireWriter CrusadePeriodTop(int number, WireMessage request)
-        {
-            int startTime = request != null ? (int) request.GetInt(1) : 0;
-            return Header(ResponseCrusadeTop, number).Message(CrusadePeriodTopResponseField, new WireWriter()
-                    .Int(1, startTime)
-                    .Int(3, 0));
         }
     }
 }

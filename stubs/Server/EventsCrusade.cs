@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real product): the crusade a player starts with a squad
 // of the location's units, against three rivals, each guarded by one fighter; its settings.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Server
 {
@@ -32,6 +33,11 @@ namespace Server
         public const int CrusadeMaxUnits = 5;
         public const int CrusadeRivals = 3;
         public const int CrusadeWinFood = 50;
+        // Each rival's win scores this many times its number in the period's top, whose first
+        // place gets the food below.
+        public const int CrusadeRivalScores = 10;
+        private const int CrusadeTopSize = 100;
+        private const int CrusadeTopFirstFood = 500;
         private const int CrusadeRivalUnitFirstId = 800001;
         // The battle shop's one mercenary: its slot, its unit and its price in diamonds.
         public const int CrusadeMercenarySlotId = 1;
@@ -44,6 +50,8 @@ namespace Server
 
         // Per player: the crusade running (its squad's unit ids; the next battle's number).
         private readonly Dictionary<int, CrusadeRun> _crusades = new Dictionary<int, CrusadeRun>();
+        // Per player: the crusade top period (its start) of the last win and the period's scores.
+        private readonly Dictionary<int, int[]> _crusadeScores = new Dictionary<int, int[]>();
 
         /// <summary>
         /// The answers to a crusade request, or null when the request is none of them.
@@ -206,6 +214,7 @@ namespace Server
                     .String(9, "CRUSADE");
             // After the last rival the crusade stays at its battle, the rival's guard dead (current
             // opponent's units 6: unit id 1, health 3).
+            _crusadeScores[player.GameId] = new[] { CrusadePeriodStart(), CrusadeScores(player, CrusadePeriodStart()) + CrusadeRivalScores * run.BattleNum };
             run.Wins++;
             run.BattleNum = System.Math.Min(run.Wins + 1, CrusadeRivals);
             WireWriter changes = new WireWriter().Int(1, run.BattleNum);
@@ -236,10 +245,13 @@ namespace Server
                                 .Message(2, new WireWriter().Int(1, TourneyFoodResource).Int(2, CrusadeFoodPrice))));
                 for (int rival = 1; rival <= CrusadeRivals; rival++)
                 {
-                    byThrone.Message(3, new WireWriter().Int(1, rival).Int(2, WoodenChestRewardPackId).Int(5, 10 * rival));
+                    byThrone.Message(3, new WireWriter().Int(1, rival).Int(2, WoodenChestRewardPackId).Int(5, CrusadeRivalScores * rival));
                 }
                 crusade.Message(5, byThrone);
             }
+            // The period top (6): its size 1 and the first place's reward 2 (place 1, rewards 2).
+            crusade.Message(6, new WireWriter().Int(1, CrusadeTopSize)
+                    .Message(2, new WireWriter().Int(1, 1).Message(2, new LotteryPrize(0, 0, TourneyFoodResource, CrusadeTopFirstFood).Reward())));
             package.Message(CrusadeSection, crusade);
             // CrusadeBattleShopSettings: the mercenaries for any average fighter stat 1 (stats 1:
             // from, to; a category 2 of one slot: id 1, diamonds 2, free in a promo 4), the spells by
@@ -254,6 +266,33 @@ namespace Server
             package.Message(CrusadeBattleShopSection, battleShop);
             // MobSettings of the mercenary: id 1, power by level 15.
             package.Message(MobsSection, new WireWriter().Int(1, CrusadeMercenaryMobId).Int(15, CrusadeMercenaryPower));
+        }
+
+        /// <summary>
+        /// The top of the asked crusade period: the players who scored in it, highest first (top
+        /// entries 2: player 1, scores 2), and the asking player's scores 3.
+        /// </summary>
+        private WireWriter CrusadePeriodTop(Player player, int number, WireMessage request)
+        {
+            int startTime = request != null ? (int) request.GetInt(1) : 0;
+            WireWriter top = new WireWriter().Int(1, startTime);
+            foreach (Player scorer in _playersByDevice.Values.Where(other => CrusadeScores(other, startTime) > 0)
+                         .OrderByDescending(other => CrusadeScores(other, startTime)))
+            {
+                top.Message(2, new WireWriter().Message(1, new WireWriter().Message(1, Character(scorer, null))).Int(2, CrusadeScores(scorer, startTime)));
+            }
+            return Header(ResponseCrusadeTop, number).Message(CrusadePeriodTopResponseField, top.Int(3, CrusadeScores(player, startTime)));
+        }
+
+        private int CrusadeScores(Player player, int periodStart)
+        {
+            int[] scores;
+            return _crusadeScores.TryGetValue(player.GameId, out scores) && scores[0] == periodStart ? scores[1] : 0;
+        }
+
+        private static int CrusadePeriodStart()
+        {
+            return Now() - Now() % CrusadePeriodSeconds;
         }
 
         private class CrusadeRun

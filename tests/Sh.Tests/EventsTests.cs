@@ -264,6 +264,23 @@ namespace Sh.Tests
             PlayerLoop.Run(() => crusade.IsEnabled || Time.realtimeSinceStartup > deadline + 10f);
             Assert.True(crusade.IsEnabled);
             Assert.False(crusade.HasActive);
+
+            // The period top, opened from the crusade dialog's leaders, shows the player first with
+            // the wins' scores, and the top's rewards.
+            UnityEngine.Application.logMessageReceived += onLog;
+            crusade.TryOpenUi();
+            var crusadeDialog = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeDialog>();
+            Func<string, object> field = name => typeof(Sh.UnityUI.CrusadeDialog).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(crusadeDialog);
+            ((Sh.UnityUI.Dialogs.Tourney.CrusadeDialogLeadersBlock) field("_leadersBlock")).OnOpenLeadersClick();
+            // The pages' slide animation ends (the engine calls its event).
+            ((Sh.UnityUI.SlidingDialogPageContainer) field("_pageContainer")).OnPageHidden();
+            PlayerLoop.Run(() => crusadeDialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Crusade.Components.CrusadePeriodTopCarousel>(true).Any(top => top.gameObject.activeSelf)
+                                 || exceptionLogged || Time.realtimeSinceStartup > deadline + 20f);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
+            Assert.Equal(6 * global::Server.GameServer.CrusadeRivalScores, crusade.PeriodsInfo.MyScore.Score);
+            Assert.Equal(1, crusade.PeriodsInfo.MyScore.Place);
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
