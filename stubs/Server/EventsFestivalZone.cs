@@ -21,7 +21,7 @@ namespace Server
         private const int FestivalAdCooldownSeconds = 600;
         // The festival's one travel zone: its map is renewed every hour (a forced renewal costs
         // diamonds, not before five minutes after the last), with three points.
-        public const int FestivalTravelZoneId = 1;
+        public const int FestivalTravelZoneId = 2;
         public const int FestivalZoneResetSeconds = 3600;
         public const int FestivalZoneFirstPointId = 101;
         public const int FestivalZonePointsCount = 3;
@@ -68,6 +68,21 @@ namespace Server
                 reset.Message(4, new WireWriter().Int(1, grade).Int(2, LotteryDiamondsSpinPrice));
             }
             package.Message(FestivalTravelZonesSection, new WireWriter().Int(1, FestivalTravelZoneId).Message(2, reset));
+        }
+
+        /// <summary>
+        /// Its travel zone (a festival zone, type 3) with its points (festival points, type 4), among
+        /// the travel zones of the settings (WriteTravelZoneSettings).
+        /// </summary>
+        private static void WriteFestivalTravelZone(WireWriter package)
+        {
+            WireWriter zone = new WireWriter().Int(1, FestivalTravelZoneId).String(2, "LID.TravelZone." + FestivalTravelZoneId);
+            for (int point = FestivalZoneFirstPointId; point < FestivalZoneFirstPointId + FestivalZonePointsCount; point++)
+            {
+                zone.Message(5, new WireWriter().Int(1, point).String(6, "LID.TravelPoint." + point).Int(8, 4)
+                        .Float(9, point - FestivalZoneFirstPointId).Float(10, 0f).Float(11, 0f).Int(12, BackgroundForest));
+            }
+            package.Message(TravelZonesSection, zone.Int(6, 3));
         }
 
         /// <summary>

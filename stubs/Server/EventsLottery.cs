@@ -34,6 +34,8 @@ namespace Server
         private const int FestivalContentShop = 5;
         private const int FestivalShopGoodRewardList = 16;
         private const int FestivalShopGoodCategory = 7;
+        // FestivalShopVisual.Types.Type: the shop shows as an offer's page.
+        private const int FestivalShopVisualLikeOffer = 1;
         // Settings sections (field numbers of the package) and the festival content extension
         private const int FestivalsSection = 102;
         private const int LotteriesSection = 103;
@@ -138,7 +140,7 @@ namespace Server
 
         /// <summary>
         /// The festival shop's good is paid in food from the player's resources and brings its
-        /// diamonds.
+        /// diamonds, told as the reward list of the festival content (FESTIVAL_CONTENT_REWARD).
         /// </summary>
         private WireWriter BuyFestivalGood(Player player, int number, WireMessage request)
         {
@@ -152,7 +154,8 @@ namespace Server
             }
             GetLocation(player).Add(LotteryResource, -FestivalShopGoodFood);
             GetLocation(player).Add(LotteryDiamond, FestivalShopGoodDiamonds);
-            return Header(ResponseStatus, number);
+            return Header(ResponseFestivalContentReward, number).Message(RewardListResponseField, new WireWriter()
+                    .Message(1, DiamondsReward(FestivalShopGoodDiamonds)));
         }
 
         private WireWriter LotteryStateAnswer(Player player, int number)
@@ -272,7 +275,7 @@ namespace Server
             WriteCrusadeSettings(package);
             package.Message(FestivalShopsSection, new WireWriter()
                     .Int(1, FestivalShopId)
-                    .Message(2, new WireWriter())
+                    .Message(2, new WireWriter().Int(1, FestivalShopVisualLikeOffer))
                     .Message(3, new WireWriter()
                             .Int(1, 1)
                             .Message(5, new WireWriter()

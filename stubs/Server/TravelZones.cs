@@ -44,6 +44,7 @@ namespace Server
             }
             AddPvpSettingsPoint(zone);
             package.Message(TravelZonesSection, zone.Int(6, ZoneTypeDefault));
+            WriteFestivalTravelZone(package);
         }
 
         /// <summary>

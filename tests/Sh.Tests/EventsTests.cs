@@ -294,13 +294,25 @@ namespace Sh.Tests
             Assert.True(Main.Instance.Session.Lotteries.HasLottery(1));
             Assert.False(Main.Instance.Session.Festival.HasActiveFestival(2));
 
+            // The shop shows as an offer's page, with its good and the buy button, which buys it: the
+            // food paid and the diamonds given as the server took and gave them.
             IShopGoodEntity good = Main.Instance.Session.ShopManager.GetOrCreateFestivalShop(1).GetFirstShopGood(g => g.GetId().AsInt() == 9101);
+            int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+            int diamonds = Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND];
             IShopGoodEntity bought = null;
             Action<IShopGoodEntity> onBought = g => bought = g;
             ShopManager.OnShopGoodPurchaseComplete += onBought;
-            good.TryPurchase();
+            var offers = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Offer.OfferDialog>();
+            offers.ShowOffer(Main.Instance.Session.Offers.GetOffersForDialog().OfType<FestivalShopLikeOffer>().Single());
+            var page = typeof(Sh.UnityUI.Offer.OfferDialog).GetField("_currentPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(offers);
+            ((UnityEngine.UI.Button) typeof(Sh.UnityUI.Offer.OfferDescriptionPage).GetField("_buyButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(page)).onClick.Invoke();
+            PlayerLoop.Run(() => Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND] != diamonds || Time.realtimeSinceStartup > deadline + 10f);
             ShopManager.OnShopGoodPurchaseComplete -= onBought;
             Assert.Same(good, bought);
+            Assert.Equal(food - global::Server.GameServer.FestivalShopGoodFood, Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+            Assert.Equal(diamonds + 5, Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND]);
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -313,6 +325,9 @@ namespace Sh.Tests
 
             FestivalContentTravelZoneProvider zone = Assert.Single(zones.GetFestivalZones());
             Assert.Equal(global::Server.GameServer.FestivalTravelZoneId, zone.ZoneId);
+            // Its own zone (not the plain zone's) holds its points.
+            Assert.Equal(Enumerable.Range(global::Server.GameServer.FestivalZoneFirstPointId, global::Server.GameServer.FestivalZonePointsCount),
+                DataHelper.TravelMap.GetZoneById(zone.ZoneId).TravelPointsList.Select(point => point.Id));
             Assert.True(zone.IsAvailable());
             Assert.True(zone.GetZoneClickedResult().Result);
             // Its map is renewed on the full hours (the server's next one, then every interval).

@@ -1,4 +1,7 @@
+using System.Linq;
 using Sh.Offers;
+using Sh.Settings;
+using Sh.Shop.ShopGoods;
 using Sh.UnityUI.Offer;
 
 namespace Sh.Festivals
@@ -47,11 +50,22 @@ namespace Sh.Festivals
         {
         }
 
+        /// <summary>
+        /// The page shows the shop's first good still for sale: its rewards, one small cell each in
+        /// a row, and the buy button at its price.
+        /// </summary>
         public void ShowInDialog(OfferDescriptionPage currentPage, bool autoShow)
         {
             currentPage.Clear();
             currentPage.SetTitle(Localization.Get("LID.FestivalShop." + _shop.Id + ".Title"));
             currentPage.SetExpiredTime(false, _endTime);
+            RewardListGoodEntity good = _shop.GetFirstShopGood(shopGood => shopGood is RewardListGoodEntity && !shopGood.PurchaseExpired()) as RewardListGoodEntity;
+            if (good != null)
+            {
+                currentPage.SetRewards(good.Rewards, good.Rewards.Select((reward, column) => new OfferWindowScheme.Types.Cell(OfferWindowScheme.Types.CellSize.CELL_SIZE_SMALL,
+                    new OfferWindowScheme.Types.CellPosition(0, column), false)).ToList());
+                currentPage.SetBuyButton(Localization.Get("LID.Offer.Buy"), string.Join(" ", good.GetPrice().Select(price => price.Value)), good.TryPurchase);
+            }
         }
 
         public bool Equals(IOfferPageContent offer)
