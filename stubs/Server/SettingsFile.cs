@@ -145,16 +145,16 @@ namespace Server
                     .Int(25, 200)
                     .Int(26, 300)
                     .Message(GameServer.RateMeDialogSettingsField, GameServer.RateMeDialogSettings()));
-            // Sh.Settings.ResourceDescription: type 1, name 2, description 3, icon 4, unlimited 5
-            // (a storage-free resource: diamonds).
-            foreach (int type in new[] { Food, Gold, Diamond })
+            // Sh.Settings.ResourceDescription of every resource type (1 to 26): type 1, name 2,
+            // description 3, icon 4, unlimited 5 (a storage-free resource: all but food and gold).
+            foreach (int type in System.Linq.Enumerable.Range(1, 26))
             {
                 package.Message(ResourcesSection, new WireWriter()
                         .Int(1, type)
                         .String(2, "LID.Resource." + type)
                         .String(3, "LID.Resource." + type + ".Description")
                         .String(4, "icon_resource_" + type)
-                        .Bool(5, type == Diamond));
+                        .Bool(5, type != Food && type != Gold));
             }
             // Sh.Settings.LocationBounds: the castle's cells (top min x 1, bottom min x 2, min y 3)
             // and how far it may grow at each throne grade 4 (grade 1, max x 2, max y 3).

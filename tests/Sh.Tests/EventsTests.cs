@@ -399,6 +399,18 @@ namespace Sh.Tests
             Assert.True(portal.GetLevels().Last().IsLastWave);
             Assert.True(portal.IsShopAvailable());
 
+            // The portal opens with the player's souls (every resource the game uses has its description).
+            var exceptionLogged = false;
+            UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
+            UnityEngine.Application.logMessageReceived += onLog;
+            portal.TryOpenUi();
+            PlayerLoop.RunFrames(2);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Portal.PortalDialog>());
+            Assert.False(exceptionLogged);
+            Assert.Equal(0, portal.GetLocationPortalResourceValue());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
             PortalRatingTopContainer top = null;
             portal.GetTop(container => top = container);
             PlayerLoop.Run(() => top != null || Time.realtimeSinceStartup > deadline + 10f);
