@@ -191,12 +191,23 @@ namespace Sh.Tests
             Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
             Assert.False(crusade.HasActive);
 
-            // The squad dialog's start, with two of the location's units.
-            var squad = new Sh.UnityUI.Dialogs.Crusade.CreateSquad.CreateCrusadeSquadBuilder { Units = Game.Instance.Location.Units.Take(2).Select(unit => unit.Id).ToList() };
-            crusade.StartCrusade(squad);
+            // The crusade dialog's start opens the squad dialog with the barracks' units, which start the crusade.
+            crusade.TryOpenUi();
+            var crusadeDialog = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeDialog>();
+            Func<string, object> field = name => typeof(Sh.UnityUI.CrusadeDialog).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(crusadeDialog);
+            ((Sh.UnityUI.Dialogs.Crusade.Pages.CrusadePageDefault) ((Sh.UnityUI.SlidingDialogPageContainer) field("_pageContainer")).CurrentPage).StartCrusade();
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Dialogs.Crusade.CreateSquad.CreateCrusadeSquadDialog>().OnStartClicked();
+            // The squad (and its spells) not full: the warnings' yes starts it as it is.
+            for (var warning = 0; warning < 2; warning++)
+            {
+                var incomplete = UnityEngine.Object.FindObjectsOfType<Sh.UnityUI.IncompleteSquadDialog>().FirstOrDefault(dialog => dialog.OnYesNo != null);
+                Action<bool> yes = incomplete?.OnYesNo;
+                if (incomplete != null) incomplete.OnYesNo = null;
+                yes?.Invoke(true);
+            }
             PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<Sh.UnityUI.CrusadeManagementDialog>() || Time.realtimeSinceStartup > deadline + 20f);
             Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.CrusadeManagementDialog>());
-            Assert.Equal(2, crusade.Active.Units.GetActiveCrusadeUnitCount());
+            Assert.Equal(Game.Instance.Location.Rooms.GetRoomByType(Room.Types.Type.BARRACKS).GetWorkers().Count(), crusade.Active.Units.GetActiveCrusadeUnitCount());
             Assert.Equal(global::Server.GameServer.CrusadeRivals, crusade.Active.Enemies.Count);
             Assert.Equal(0, crusade.Active.GetWinCount());
 
@@ -269,8 +280,7 @@ namespace Sh.Tests
             // the wins' scores, and the top's rewards.
             UnityEngine.Application.logMessageReceived += onLog;
             crusade.TryOpenUi();
-            var crusadeDialog = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeDialog>();
-            Func<string, object> field = name => typeof(Sh.UnityUI.CrusadeDialog).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(crusadeDialog);
+            crusadeDialog = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeDialog>();
             ((Sh.UnityUI.Dialogs.Tourney.CrusadeDialogLeadersBlock) field("_leadersBlock")).OnOpenLeadersClick();
             // The pages' slide animation ends (the engine calls its event).
             ((Sh.UnityUI.SlidingDialogPageContainer) field("_pageContainer")).OnPageHidden();
