@@ -11,6 +11,7 @@ namespace Server
         private const int RequestGetFirstPortalLevelWins = 139;
         private const int RequestGetPortalFarmersTop = 142;
         private const int RequestBuyPortalShopGood = 140;
+        private const int RequestAttackPortalLevel = 141;
         // BaseResponse.Types.Type
         private const int ResponsePortalLevelWins = 230;
         private const int ResponsePortalState = 232;
@@ -20,6 +21,7 @@ namespace Server
         private const int FirstPortalLevelWinsResponseField = 942;
         private const int PortalFarmersTopResponseField = 943;
         private const int PortalShopGoodIdRequestField = 706;
+        private const int PortalLevelRequestField = 952;
         private const int PortalRewardListGoodField = 116;
         // ShopGood.Types.Type, CategoryType, ResourceType
         private const int PortalShopGoodRewardList = 16;
@@ -40,6 +42,12 @@ namespace Server
         public const int PortalShopGoodId = 9001;
         public const int PortalShopGoodSouls = 50;
         private const int PortalShopGoodFood = 300;
+        // A level's win: its rating (times the level) and souls.
+        public const int PortalLevelRating = 10;
+        public const int PortalLevelSouls = 20;
+
+        // Per player: the wins of each portal level (by level).
+        private readonly Dictionary<int, Dictionary<int, int>> _portalWins = new Dictionary<int, Dictionary<int, int>>();
 
         /// <summary>
         /// The answers to a portal request, or null when the request is none of them.
@@ -57,29 +65,73 @@ namespace Server
                     return new List<WireWriter> { PortalFarmersTop(number) };
                 case RequestBuyPortalShopGood:
                     return new List<WireWriter> { BuyPortalShopGood(player, number, request.GetMessage(PortalShopGoodIdRequestField)) };
+                case RequestAttackPortalLevel:
+                    return new List<WireWriter> { AttackPortalLevel(player, number, request.GetMessage(PortalLevelRequestField)) };
                 default:
                     return AnswerInvasions(player, type, number, request);
             }
         }
 
         /// <summary>
-        /// The portal as the player sees it: open since the festival start, the first level open
-        /// and each next one once the one before is done (no level is done on this server).
+        /// The portal as the player sees it: open since the festival start, its rating (rating 4)
+        /// from the levels won, the first level open and each next one once the one before is
+        /// done (levels 7: level 1, wins 2, open 3, done 4).
         /// </summary>
         private WireWriter PortalState(Player player, int number)
         {
             int open = GetLottery(player).FestivalStart - 60;
+            int rating = 0;
+            for (int level = 1; level <= PortalLevelsCount; level++)
+            {
+                rating += PortalLevelRating * level * PortalLevelWins(player, level);
+            }
             WireWriter portal = new WireWriter()
                     .Int(1, open)
                     .Message(2, new WireWriter().Int(1, 0).Int(2, PortalResourceLimit))
                     .Int(3, open + PortalBattleSeconds)
-                    .Int(4, 0);
+                    .Int(4, rating);
             for (int level = 1; level <= PortalLevelsCount; level++)
             {
-                portal.Message(7, new WireWriter().Int(1, level).Int(2, 0).Bool(3, level == 1).Bool(4, false));
+                portal.Message(7, new WireWriter().Int(1, level).Int(2, PortalLevelWins(player, level))
+                        .Bool(3, level == 1 || PortalLevelWins(player, level - 1) > 0).Bool(4, PortalLevelWins(player, level) > 0));
             }
             portal.Int(10, ThroneGrade(player)).Message(11, new WireWriter());
             return Header(ResponsePortalState, number).Message(PortalResponseField, portal);
+        }
+
+        private int PortalLevelWins(Player player, int level)
+        {
+            Dictionary<int, int> wins;
+            int count;
+            return _portalWins.TryGetValue(player.GameId, out wins) && wins.TryGetValue(level, out count) ? count : 0;
+        }
+
+        /// <summary>
+        /// An open level's battle: the player's fighter against the level's guard (as a travel
+        /// point's battle), won, which counts the level's win, its rating and its souls.
+        /// </summary>
+        private WireWriter AttackPortalLevel(Player player, int number, WireMessage request)
+        {
+            int level = request != null ? (int) request.GetInt(1) : 0;
+            if (level < 1 || level > PortalLevelsCount || (level > 1 && PortalLevelWins(player, level - 1) == 0))
+            {
+                return Error(number, "portal level " + level + " can not be attacked");
+            }
+            if (!_portalWins.ContainsKey(player.GameId))
+            {
+                _portalWins[player.GameId] = new Dictionary<int, int>();
+            }
+            _portalWins[player.GameId][level] = PortalLevelWins(player, level) + 1;
+            GetLocation(player).Add(PortalSoul, PortalLevelSouls);
+            WireWriter battle = new WireWriter()
+                    .Int(1, PveBattleType)
+                    .Message(2, new WireWriter().Int(1, player.GameId).String(2, player.Name))
+                    .Message(3, new WireWriter().Int(1, 0).String(2, "Portal " + level))
+                    .Message(5, BattleObject(1, SideAttacker, WireMessage.Parse(PlainFighter("fighter", 100).ToArray())))
+                    .Message(5, BattleObject(2, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray())))
+                    .Int(7, CustomBattleSeed)
+                    .String(9, "FOREST");
+            return Header(ResponseAttackResult, number).Message(AttackResultResponseField, new WireWriter().Message(1, battle));
         }
 
         /// <summary>

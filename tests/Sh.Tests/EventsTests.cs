@@ -430,6 +430,25 @@ namespace Sh.Tests
             good.TryPurchase();
             Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Portal.PortalNotEnoughResourcesDialog>());
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // Level 1's battle, played and won: back home the level counts its win, the next level
+            // opens, and the rating and the souls come with it.
+            Sh.Portal.PortalLevel first = portal.GetLevels().First();
+            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToPortalLevelTask(first.Level, first.Price));
+            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                PlayerLoop.RunFrames(1);
+            Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            deadline = Time.realtimeSinceStartup + 60f;
+            PlayerLoop.Run(() => back && Main.Instance.Session.TravelMap.Portal.GetLevels().Count > 0 && Main.Instance.Session.TravelMap.Portal.GetLevels()[1].IsOpened
+                                 || Time.realtimeSinceStartup > deadline);
+            portal = Main.Instance.Session.TravelMap.Portal;
+            Assert.Equal(new[] { 1, 0, 0 }, portal.GetLevels().Select(level => level.CompletedCount));
+            Assert.Equal(new[] { true, true, false }, portal.GetLevels().Select(level => level.IsOpened));
+            Assert.Equal(global::Server.GameServer.PortalLevelRating, portal.GetSessionOwnerPortalRaing());
+            Assert.Equal(global::Server.GameServer.PortalLevelSouls, portal.GetLocationPortalResourceValue());
         }
 
         [Fact]
