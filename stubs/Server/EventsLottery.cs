@@ -34,6 +34,8 @@ namespace Server
         private const int FestivalContentShop = 5;
         private const int FestivalShopGoodRewardList = 16;
         private const int FestivalShopGoodCategory = 7;
+        // FestivalShopVisual.Types.Type: the shop shows as an offer's page.
+        private const int FestivalShopVisualLikeOffer = 1;
         // Settings sections (field numbers of the package) and the festival content extension
         private const int FestivalsSection = 102;
         private const int LotteriesSection = 103;
@@ -42,7 +44,7 @@ namespace Server
         private const int FestivalGoodsSection = 107;
 
         // The festival this server runs: one lottery, open to throne grades 1 to 10, spun for food
-        // or diamonds; it lasts a week from the player's first location.
+        // or diamonds; it lasts a week from the player's registration.
         public const int EventsFestivalId = 1;
         public const int EventsLotteryId = 1;
         public const int LotteryResource = 2;
@@ -85,7 +87,8 @@ namespace Server
 
         /// <summary>
         /// The location, followed (once it is loaded on the client) by the festivals running for the
-        /// player, the portal and the tourney, when the served settings hold them.
+        /// player, the portal, the tourney, the crusade's short state and the running invasion, when
+        /// the served settings hold them.
         /// </summary>
         private byte[] LocationWithFestivals(Player player, int number)
         {
@@ -101,6 +104,14 @@ namespace Server
             if (WireMessage.Parse(_settings).GetBytes(TourneySection) != null)
             {
                 answers.Message(1, NewTourneyInfo(player));
+            }
+            if (WireMessage.Parse(_settings).GetBytes(CrusadeSection) != null)
+            {
+                answers.Message(1, CrusadeShortState(player, 0));
+            }
+            if (WireMessage.Parse(_settings).GetBytes(InvasionsSection) != null)
+            {
+                answers.Message(1, Header(ResponseUpdateRegionalState, 0).Message(InvasionResponseField, Invasion(player)));
             }
             return answers.ToArray();
         }
@@ -129,7 +140,7 @@ namespace Server
 
         /// <summary>
         /// The festival shop's good is paid in food from the player's resources and brings its
-        /// diamonds.
+        /// diamonds, told as the reward list of the festival content (FESTIVAL_CONTENT_REWARD).
         /// </summary>
         private WireWriter BuyFestivalGood(Player player, int number, WireMessage request)
         {
@@ -143,7 +154,8 @@ namespace Server
             }
             GetLocation(player).Add(LotteryResource, -FestivalShopGoodFood);
             GetLocation(player).Add(LotteryDiamond, FestivalShopGoodDiamonds);
-            return Header(ResponseStatus, number);
+            return Header(ResponseFestivalContentReward, number).Message(RewardListResponseField, new WireWriter()
+                    .Message(1, DiamondsReward(FestivalShopGoodDiamonds)));
         }
 
         private WireWriter LotteryStateAnswer(Player player, int number)
@@ -230,7 +242,10 @@ namespace Server
             LotteryState state;
             if (!_lotteries.TryGetValue(player.GameId, out state))
             {
-                state = new LotteryState(Now());
+                // From the registration: a start taken while the location is written would lie
+                // after the times of the answers written before it and sent after it, so the
+                // client would end the festival (and drop its lottery) on reading them.
+                state = new LotteryState(player.RegistrationTime);
                 _lotteries[player.GameId] = state;
             }
             return state;
@@ -260,7 +275,7 @@ namespace Server
             WriteCrusadeSettings(package);
             package.Message(FestivalShopsSection, new WireWriter()
                     .Int(1, FestivalShopId)
-                    .Message(2, new WireWriter())
+                    .Message(2, new WireWriter().Int(1, FestivalShopVisualLikeOffer))
                     .Message(3, new WireWriter()
                             .Int(1, 1)
                             .Message(5, new WireWriter()

@@ -183,40 +183,65 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
-            bool updated = false;
-            crusade.ShortStateUpdated += () => updated = true;
-            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
             float deadline = Time.realtimeSinceStartup + 10f;
-            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline);
-            // The server's short state: enabled, its price and the running period.
-            Assert.True(updated);
+            PlayerLoop.Run(() => crusade.IsEnabled || Time.realtimeSinceStartup > deadline);
+            // The server's short state, sent after the location: enabled, its price and the running period.
             Assert.True(crusade.IsEnabled);
             Assert.Equal(global::Server.GameServer.CrusadeFoodPrice, crusade.Price.Value);
             Assert.InRange(GameTime.ServerTime, crusade.PeriodsInfo.CurrentPeriodStartTime, crusade.PeriodsInfo.CurrentPeriodEndTime);
             Assert.False(crusade.HasActive);
 
-            // The squad dialog's start, with two of the location's units.
-            var squad = new Sh.UnityUI.Dialogs.Crusade.CreateSquad.CreateCrusadeSquadBuilder { Units = Game.Instance.Location.Units.Take(2).Select(unit => unit.Id).ToList() };
-            crusade.StartCrusade(squad);
+            // The crusade dialog's start opens the squad dialog with the barracks' units, which start the crusade.
+            crusade.TryOpenUi();
+            var crusadeDialog = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeDialog>();
+            Func<string, object> field = name => typeof(Sh.UnityUI.CrusadeDialog).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(crusadeDialog);
+            ((Sh.UnityUI.Dialogs.Crusade.Pages.CrusadePageDefault) ((Sh.UnityUI.SlidingDialogPageContainer) field("_pageContainer")).CurrentPage).StartCrusade();
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Dialogs.Crusade.CreateSquad.CreateCrusadeSquadDialog>().OnStartClicked();
+            // The squad (and its spells) not full: the warnings' yes starts it as it is.
+            for (var warning = 0; warning < 2; warning++)
+            {
+                var incomplete = UnityEngine.Object.FindObjectsOfType<Sh.UnityUI.IncompleteSquadDialog>().FirstOrDefault(dialog => dialog.OnYesNo != null);
+                Action<bool> yes = incomplete?.OnYesNo;
+                if (incomplete != null) incomplete.OnYesNo = null;
+                yes?.Invoke(true);
+            }
             PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<Sh.UnityUI.CrusadeManagementDialog>() || Time.realtimeSinceStartup > deadline + 20f);
             Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.CrusadeManagementDialog>());
-            Assert.Equal(2, crusade.Active.Units.GetActiveCrusadeUnitCount());
+            Assert.Equal(Game.Instance.Location.Rooms.GetRoomByType(Room.Types.Type.BARRACKS).GetWorkers().Count(), crusade.Active.Units.GetActiveCrusadeUnitCount());
             Assert.Equal(global::Server.GameServer.CrusadeRivals, crusade.Active.Enemies.Count);
             Assert.Equal(0, crusade.Active.GetWinCount());
 
-            // The battle shop's mercenary joins the squad.
+            // The battle shop's mercenary, tapped in the management dialog's mercenary shop, shows its
+            // parameters and is hired for the crusade's diamonds; it joins the squad.
             CrusadeMercenaryShopItem mercenary = crusade.Active.Shop.Mercenaries[global::Server.GameServer.CrusadeMercenarySlotId];
             Assert.False(mercenary.IsBought);
-            bool bought = false;
-            crusade.Active.Shop.BuyMercenary(mercenary, () => bought = true);
-            PlayerLoop.Run(() => bought || Time.realtimeSinceStartup > deadline + 30f);
+            int diamonds = crusade.Active.GetResource(ResourceType.DIAMOND);
+            var exceptionLogged = false;
+            UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
+            UnityEngine.Application.logMessageReceived += onLog;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeManagementDialog>().ShowMercenaryShop();
+            var shop = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeShopDialog>();
+            Action tapMercenary = () => ((UnityEngine.UI.Button) typeof(Sh.UnityUI.CrusadeShopItem).GetField("_button", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(shop.GetComponentsInChildren<Sh.UnityUI.CrusadeShopItem>().Single())).onClick.Invoke();
+            tapMercenary();
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeMercenaryInfoDialog>().Buy();
+            PlayerLoop.Run(() => mercenary.IsBought || Time.realtimeSinceStartup > deadline + 30f);
             Assert.True(mercenary.IsBought);
+            Assert.Equal(diamonds - global::Server.GameServer.CrusadeMercenaryDiamonds, crusade.Active.GetResource(ResourceType.DIAMOND));
             Assert.Equal(3, crusade.Active.Units.GetActiveCrusadeUnitCount());
+            // The hired mercenary tapped again shows its parameters (its attack among them).
+            tapMercenary();
+            PlayerLoop.RunFrames(2);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeMercenaryInfoDialog>().Hide(true);
+            shop.Hide(true);
 
             // Each rival's fight, won by the squad: each fight before the last goes on under the
-            // management dialog with the win, the last one opens the crusade's win dialog.
+            // management dialog with the win, the last one opens the crusade's win dialog (the
+            // game's own offer may show between them).
             Sh.UnityUI.BaseDialog shown = null;
-            Action<Sh.UnityUI.BaseDialog> onShow = dialog => shown = dialog;
+            Action<Sh.UnityUI.BaseDialog> onShow = dialog => shown = dialog is Sh.UnityUI.CrusadeManagementDialog || dialog is Sh.UnityUI.CrusadeWinDialog ? dialog : shown;
             Main.Instance.GuiManager.OnShowDialog += onShow;
             for (int rival = 1; rival <= global::Server.GameServer.CrusadeRivals; rival++)
             {
@@ -247,11 +272,25 @@ namespace Sh.Tests
             PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline);
             Assert.True(back);
             crusade = Main.Instance.Session.CrusadeManager;
-            updated = false;
-            crusade.ShortStateUpdated += () => updated = true;
-            Sh.ServerInteraction.Commands.CrusadeCommands.RequestShortState();
-            PlayerLoop.Run(() => updated || Time.realtimeSinceStartup > deadline + 10f);
+            PlayerLoop.Run(() => crusade.IsEnabled || Time.realtimeSinceStartup > deadline + 10f);
+            Assert.True(crusade.IsEnabled);
             Assert.False(crusade.HasActive);
+
+            // The period top, opened from the crusade dialog's leaders, shows the player first with
+            // the wins' scores, and the top's rewards.
+            UnityEngine.Application.logMessageReceived += onLog;
+            crusade.TryOpenUi();
+            crusadeDialog = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.CrusadeDialog>();
+            ((Sh.UnityUI.Dialogs.Tourney.CrusadeDialogLeadersBlock) field("_leadersBlock")).OnOpenLeadersClick();
+            // The pages' slide animation ends (the engine calls its event).
+            ((Sh.UnityUI.SlidingDialogPageContainer) field("_pageContainer")).OnPageHidden();
+            PlayerLoop.Run(() => crusadeDialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Crusade.Components.CrusadePeriodTopCarousel>(true).Any(top => top.gameObject.activeSelf)
+                                 || exceptionLogged || Time.realtimeSinceStartup > deadline + 20f);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.False(exceptionLogged);
+            Assert.Equal(6 * global::Server.GameServer.CrusadeRivalScores, crusade.PeriodsInfo.MyScore.Score);
+            Assert.Equal(1, crusade.PeriodsInfo.MyScore.Place);
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -265,13 +304,25 @@ namespace Sh.Tests
             Assert.True(Main.Instance.Session.Lotteries.HasLottery(1));
             Assert.False(Main.Instance.Session.Festival.HasActiveFestival(2));
 
+            // The shop shows as an offer's page, with its good and the buy button, which buys it: the
+            // food paid and the diamonds given as the server took and gave them.
             IShopGoodEntity good = Main.Instance.Session.ShopManager.GetOrCreateFestivalShop(1).GetFirstShopGood(g => g.GetId().AsInt() == 9101);
+            int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+            int diamonds = Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND];
             IShopGoodEntity bought = null;
             Action<IShopGoodEntity> onBought = g => bought = g;
             ShopManager.OnShopGoodPurchaseComplete += onBought;
-            good.TryPurchase();
+            var offers = Main.Instance.GuiManager.ShowDialog<Sh.UnityUI.Offer.OfferDialog>();
+            offers.ShowOffer(Main.Instance.Session.Offers.GetOffersForDialog().OfType<FestivalShopLikeOffer>().Single());
+            var page = typeof(Sh.UnityUI.Offer.OfferDialog).GetField("_currentPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(offers);
+            ((UnityEngine.UI.Button) typeof(Sh.UnityUI.Offer.OfferDescriptionPage).GetField("_buyButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(page)).onClick.Invoke();
+            PlayerLoop.Run(() => Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND] != diamonds || Time.realtimeSinceStartup > deadline + 10f);
             ShopManager.OnShopGoodPurchaseComplete -= onBought;
             Assert.Same(good, bought);
+            Assert.Equal(food - global::Server.GameServer.FestivalShopGoodFood, Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+            Assert.Equal(diamonds + 5, Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND]);
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]
@@ -284,6 +335,9 @@ namespace Sh.Tests
 
             FestivalContentTravelZoneProvider zone = Assert.Single(zones.GetFestivalZones());
             Assert.Equal(global::Server.GameServer.FestivalTravelZoneId, zone.ZoneId);
+            // Its own zone (not the plain zone's) holds its points.
+            Assert.Equal(Enumerable.Range(global::Server.GameServer.FestivalZoneFirstPointId, global::Server.GameServer.FestivalZonePointsCount),
+                DataHelper.TravelMap.GetZoneById(zone.ZoneId).TravelPointsList.Select(point => point.Id));
             Assert.True(zone.IsAvailable());
             Assert.True(zone.GetZoneClickedResult().Result);
             // Its map is renewed on the full hours (the server's next one, then every interval).
@@ -355,6 +409,18 @@ namespace Sh.Tests
             Assert.True(portal.GetLevels().Last().IsLastWave);
             Assert.True(portal.IsShopAvailable());
 
+            // The portal opens with the player's souls (every resource the game uses has its description).
+            var exceptionLogged = false;
+            UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
+            UnityEngine.Application.logMessageReceived += onLog;
+            portal.TryOpenUi();
+            PlayerLoop.RunFrames(2);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Portal.PortalDialog>());
+            Assert.False(exceptionLogged);
+            Assert.Equal(0, portal.GetLocationPortalResourceValue());
+            Main.Instance.GuiManager.CloseActiveDialogs();
+
             PortalRatingTopContainer top = null;
             portal.GetTop(container => top = container);
             PlayerLoop.Run(() => top != null || Time.realtimeSinceStartup > deadline + 10f);
@@ -364,6 +430,25 @@ namespace Sh.Tests
             good.TryPurchase();
             Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Portal.PortalNotEnoughResourcesDialog>());
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // Level 1's battle, played and won: back home the level counts its win, the next level
+            // opens, and the rating and the souls come with it.
+            Sh.Portal.PortalLevel first = portal.GetLevels().First();
+            Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToPortalLevelTask(first.Level, first.Price));
+            for (var frame = 0; frame < 20000 && !Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>(); frame++)
+                PlayerLoop.RunFrames(1);
+            Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            deadline = Time.realtimeSinceStartup + 60f;
+            PlayerLoop.Run(() => back && Main.Instance.Session.TravelMap.Portal.GetLevels().Count > 0 && Main.Instance.Session.TravelMap.Portal.GetLevels()[1].IsOpened
+                                 || Time.realtimeSinceStartup > deadline);
+            portal = Main.Instance.Session.TravelMap.Portal;
+            Assert.Equal(new[] { 1, 0, 0 }, portal.GetLevels().Select(level => level.CompletedCount));
+            Assert.Equal(new[] { true, true, false }, portal.GetLevels().Select(level => level.IsOpened));
+            Assert.Equal(global::Server.GameServer.PortalLevelRating, portal.GetSessionOwnerPortalRaing());
+            Assert.Equal(global::Server.GameServer.PortalLevelSouls, portal.GetLocationPortalResourceValue());
         }
 
         [Fact]
@@ -371,8 +456,10 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             Sh.UI.BattleMap.InvasionController location = Game.Instance.Location.Invasions;
+            InvasionResponse running = location.GetCurrentInvasion();
             var invasions = new InvasionProgressManager();
-            Assert.False(invasions.NeedShowPveIcon());
+            // The invasion running from the start (told after the location) shows its progress.
+            Assert.True(invasions.NeedShowPveIcon());
 
             location.SetInvasion(Invasion(1, GameTime.ServerTime - 10));
             Assert.True(invasions.NeedShowPveIcon());
@@ -385,6 +472,7 @@ namespace Sh.Tests
             Assert.False(invasions.NeedShowPveIcon());
             Assert.Empty(invasions.ExtractRewards(true));
             invasions.Destroy();
+            location.SetInvasion(running);
         }
 
         [Fact]
@@ -392,18 +480,16 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             Sh.UI.BattleMap.InvasionController invasions = Game.Instance.Location.Invasions;
-            // Once the invasion it was told of starts, the location asks for the travel map and the invasion.
-            invasions.SetInvasion(Invasion(global::Server.GameServer.InvasionId, GameTime.ServerTime - 10));
+            // The running invasion is told after the location; once it starts, the location asks for the travel map and the invasion.
             float deadline = Time.realtimeSinceStartup + 10f;
             PlayerLoop.Run(() => invasions.GetAvailableInvasionList().Count > 0 && invasions.GetCurrentInvasion().HasLastGenerationTime
                                  || Time.realtimeSinceStartup > deadline);
 
+            Assert.Equal(global::Server.GameServer.InvasionId, invasions.GetCurrentInvasion().InvasionId);
             Assert.Equal(new[] { 1, 2, 3 }, invasions.GetAvailableInvasionList());
             Assert.Single(invasions.GetMobsForPoint(2));
             Assert.Equal(GameTime.ServerTime - GameTime.ServerTime % 3600, invasions.GetCurrentInvasion().StartTime);
             Assert.True(invasions.HasActive());
-            invasions.SetInvasion(Invasion(0, 0));
-            PlayerLoop.RunFrames(1);
         }
 
         // ---- rules ----
