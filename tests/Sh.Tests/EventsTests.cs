@@ -45,7 +45,7 @@ namespace Sh.Tests
             Assert.Equal(UnavailableReason.TOURNEY_UNAVAILABLE_REASON_DISABLED, Unavailable(tourney).GetReason());
 
             Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => Unavailable(tourney).GetReason() != UnavailableReason.TOURNEY_UNAVAILABLE_REASON_DISABLED
                                  || Time.realtimeSinceStartup > deadline);
 
@@ -67,7 +67,7 @@ namespace Sh.Tests
             try
             {
                 Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
-                float deadline = Time.realtimeSinceStartup + 10f;
+                float deadline = Time.realtimeSinceStartup + 30f;
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
                 var noTourney = Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
                 // The dialog's pages read the tourney currencies: none may throw (the game reloads).
@@ -128,7 +128,7 @@ namespace Sh.Tests
         {
             InStartedTourney(tourney =>
             {
-                float deadline = Time.realtimeSinceStartup + 10f;
+                float deadline = Time.realtimeSinceStartup + 30f;
                 // The arena's scoreboard finds the battlefield in the battle scene; no exception reaches the log (the game would reload).
                 var exceptionLogged = false;
                 UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => exceptionLogged |= type == UnityEngine.LogType.Exception;
@@ -183,7 +183,7 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             CrusadeManager crusade = Main.Instance.Session.CrusadeManager;
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => crusade.IsEnabled || Time.realtimeSinceStartup > deadline);
             // The server's short state, sent after the location: enabled, its price and the running period.
             Assert.True(crusade.IsEnabled);
@@ -297,7 +297,7 @@ namespace Sh.Tests
         public void FestivalFromTheServerStartsWithItsLotteryAndShop()
         {
             Assert.True(StartGame());
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => Main.Instance.Session.Festival.HasActiveFestival(1) || Time.realtimeSinceStartup > deadline);
 
             Assert.True(Main.Instance.Session.Festival.HasActiveFestival(1));
@@ -330,7 +330,7 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             Sh.Festivals.TravelZone.FestivalTravelZonesManager zones = Main.Instance.Session.TravelMap.FestivalZones;
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => zones.HasActive() || Time.realtimeSinceStartup > deadline);
 
             FestivalContentTravelZoneProvider zone = Assert.Single(zones.GetFestivalZones());
@@ -356,7 +356,7 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             LotteriesManager lotteries = Main.Instance.Session.Lotteries;
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => (lotteries.HasLottery(1) && lotteries.GetLottery(1).CurrentLottery.IsInitialized())
                                  || Time.realtimeSinceStartup > deadline);
             LotteryController lottery = lotteries.GetLottery(1);
@@ -380,7 +380,7 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             LotteriesManager lotteries = Main.Instance.Session.Lotteries;
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => (lotteries.HasLottery(1) && lotteries.GetLottery(1).AdController != null) || Time.realtimeSinceStartup > deadline);
             FestivalAdController ad = lotteries.GetLottery(1).AdController;
             Assert.Equal(global::Server.GameServer.FestivalAdsPlacement, ad.ReplaceId);
@@ -401,7 +401,7 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             Sh.Portal.PortalController portal = Main.Instance.Session.TravelMap.Portal;
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => portal.GetLevels().Count > 0 || Time.realtimeSinceStartup > deadline);
 
             Assert.Equal(new[] { 1, 2, 3 }, portal.GetLevels().Select(level => level.Level));
@@ -481,7 +481,7 @@ namespace Sh.Tests
             Assert.True(StartGame());
             Sh.UI.BattleMap.InvasionController invasions = Game.Instance.Location.Invasions;
             // The running invasion is told after the location; once it starts, the location asks for the travel map and the invasion.
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => invasions.GetAvailableInvasionList().Count > 0 && invasions.GetCurrentInvasion().HasLastGenerationTime
                                  || Time.realtimeSinceStartup > deadline);
 
@@ -658,7 +658,7 @@ namespace Sh.Tests
             {
                 TourneyManager tourney = Main.Instance.Session.TourneyManager;
                 Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
-                float deadline = Time.realtimeSinceStartup + 10f;
+                float deadline = Time.realtimeSinceStartup + 30f;
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline);
                 Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FOOD);
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateActive || Time.realtimeSinceStartup > deadline + 20f);

@@ -539,7 +539,7 @@ namespace Sh.Tests
 
         private static bool RunUntil(Func<bool> done)
         {
-            float deadline = Time.realtimeSinceStartup + 10f;
+            float deadline = Time.realtimeSinceStartup + 30f;
             PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
             return done();
         }

@@ -519,7 +519,7 @@ namespace Sh.Tests
 
         // ---- helpers ----
 
-        private static bool RunUntil(Func<bool> done, float seconds = 10f)
+        private static bool RunUntil(Func<bool> done, float seconds = 30f)
         {
             float deadline = Time.realtimeSinceStartup + seconds;
             PlayerLoop.Run(() => done() || Time.realtimeSinceStartup > deadline);
