@@ -109,32 +109,29 @@ namespace Server
             BinaryWriter writer = new BinaryWriter(stream, Encoding.ASCII);
             int count = 0;
             writer.Write(0);
-            for (int id = 1; id <= SettingsFile.ElevatorId; id++)
+            foreach (SettingsFile.RoomSettings room in SettingsFile.Rooms)
             {
-                for (int grade = 1; SettingsFile.FindRoom(id, grade) != null; grade++)
+                int grade = room.Grade;
+                string[] animations = room.Name == "LivingRoom" ? new[] { "idle", "flirt", "kiss" } : new[] { "idle" };
+                int paths = Math.Max(2, room.MaxWorkers);
+                WriteAscii(writer, room.Name + "_Room_" + grade);
+                writer.Write((byte) paths);
+                for (int path = 0; path < paths; path++)
                 {
-                    SettingsFile.RoomSettings room = SettingsFile.FindRoom(id, grade);
-                    string[] animations = room.Name == "LivingRoom" ? new[] { "idle", "flirt", "kiss" } : new[] { "idle" };
-                    int paths = Math.Max(2, room.MaxWorkers);
-                    WriteAscii(writer, room.Name + "_Room_" + grade);
-                    writer.Write((byte) paths);
-                    for (int path = 0; path < paths; path++)
+                    writer.Write((byte) 2);
+                    writer.Write((byte) 0);
+                    writer.Write(3f); writer.Write(0.2f); writer.Write(1f);
+                    writer.Write((byte) 4);
+                    writer.Write(1f + 4f * path / (paths - 1)); writer.Write(0.2f); writer.Write(0.5f);
+                    writer.Write((byte) animations.Length);
+                    foreach (string animation in animations)
                     {
-                        writer.Write((byte) 2);
-                        writer.Write((byte) 0);
-                        writer.Write(3f); writer.Write(0.2f); writer.Write(1f);
-                        writer.Write((byte) 4);
-                        writer.Write(1f + 4f * path / (paths - 1)); writer.Write(0.2f); writer.Write(0.5f);
-                        writer.Write((byte) animations.Length);
-                        foreach (string animation in animations)
-                        {
-                            WriteAscii(writer, animation);
-                        }
-                        writer.Write((byte) (path % 2));
-                        writer.Write((byte) 0);
+                        WriteAscii(writer, animation);
                     }
-                    count++;
+                    writer.Write((byte) (path % 2));
+                    writer.Write((byte) 0);
                 }
+                count++;
             }
             writer.Flush();
             stream.Position = 0;

@@ -68,7 +68,7 @@ namespace Server
         private const int TourneyBadge = 10;
         private const int CrusadeCoin = 23;
 
-        private static readonly List<RoomSettings> Rooms = CreateRooms();
+        internal static readonly List<RoomSettings> Rooms = CreateRooms();
 
         public static byte[] Build()
         {
