@@ -270,20 +270,31 @@ namespace Server
         }
 
         /// <summary>
+        /// The player's clan's war, while its management runs; else the refusal to answer with.
+        /// </summary>
+        private WireWriter RunningClanWar(Player player, int number, out ClanWar war)
+        {
+            Clan clan;
+            war = null;
+            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            {
+                return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoClan));
+            }
+            war = GetClanWar(clan);
+            return Now() >= war.FinishTime ? ClanWarChangesResponse(number, ClanWarManagementFinished, war, new int[0]) : null;
+        }
+
+        /// <summary>
         /// A member places their squad (the units they chose) in a free slot of a point of the
         /// running war; a squad already on the map moves there.
         /// </summary>
         private WireWriter PlaceClanWarSquad(Player player, int number, WireMessage placeRequest)
         {
-            Clan clan;
-            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            ClanWar war;
+            WireWriter refusal = RunningClanWar(player, number, out war);
+            if (refusal != null)
             {
-                return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoClan));
-            }
-            ClanWar war = GetClanWar(clan);
-            if (Now() >= war.FinishTime)
-            {
-                return ClanWarChangesResponse(number, ClanWarManagementFinished, war, new int[0]);
+                return refusal;
             }
             int point = (int) placeRequest.GetInt(2);
             int slot = (int) placeRequest.GetInt(3);
@@ -311,15 +322,11 @@ namespace Server
         /// </summary>
         private WireWriter EditClanWarMap(Player player, int type, int number, WireMessage request)
         {
-            Clan clan;
-            if (!_clansByMember.TryGetValue(player.GameId, out clan))
+            ClanWar war;
+            WireWriter refusal = RunningClanWar(player, number, out war);
+            if (refusal != null)
             {
-                return Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoClan));
-            }
-            ClanWar war = GetClanWar(clan);
-            if (Now() >= war.FinishTime)
-            {
-                return ClanWarChangesResponse(number, ClanWarManagementFinished, war, new int[0]);
+                return refusal;
             }
             if (war.Locker != 0 && war.Locker != player.GameId)
             {
@@ -347,7 +354,7 @@ namespace Server
                     removed.Add(player.GameId);
                     break;
                 case RequestLockClanWarMap:
-                    result = clan.Roles[player.GameId] != ClanRoleHead ? ClanWarNotEnoughRights : result;
+                    result = _clansByMember[player.GameId].Roles[player.GameId] != ClanRoleHead ? ClanWarNotEnoughRights : result;
                     break;
                 case RequestCompleteEditingClanWarMap:
                     WireMessage edit = request.GetMessage(CompleteEditingRequestField);
