@@ -83,6 +83,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         public UnityWebRequest webRequest { get; internal set; }
+        public override bool isDone { get { return webRequest.isDone; } }
         public override float progress { get { return webRequest.downloadProgress; } }
     }
 
@@ -129,6 +130,7 @@ namespace UnityEngine.Networking
         Dictionary<string, string> responseHeaders;
         CancellationTokenSource cancel;
         volatile bool done;
+        int sentFrame;
         UnityWebRequestAsyncOperation operation;
 
         public UnityWebRequest() { }
@@ -147,7 +149,8 @@ namespace UnityEngine.Networking
         public int timeout { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
-        public bool isDone { get { return done; } }
+        /// <summary>As in the engine, an answer is seen at the earliest in the frame after the one it was sent in.</summary>
+        public bool isDone { get { return done && Time.frameCount > sentFrame; } }
         public Result result { get; private set; }
         public bool isNetworkError { get { return result == Result.ConnectionError; } }
         public string error { get; private set; }
@@ -169,6 +172,7 @@ namespace UnityEngine.Networking
             if (operation != null) throw new InvalidOperationException("UnityWebRequest has already been sent.");
             operation = new UnityWebRequestAsyncOperation { webRequest = this };
             cancel = new CancellationTokenSource();
+            sentFrame = Time.frameCount;
             if (timeout > 0) cancel.CancelAfter(TimeSpan.FromSeconds(timeout));
             Task.Run(() => Send(cancel.Token));
             return operation;
