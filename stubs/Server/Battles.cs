@@ -1,8 +1,8 @@
 // Stand-in for the game's server (not the real product): the battles it sets up. A custom battle
 // (the battle test cases' START_CUSTOM_BATTLE) is built from the request alone: the units as sent,
 // numbered from 1 in request order (attackers first), each with the default weapon's reach and
-// attack and the abilities and items named. A travel point's battle takes the point's price; the
-// result the client reports of it (BATTLE_RESULT) gives its reward.
+// attack and the abilities and items named. A travel point's (or a festival point's) battle takes the
+// point's price; the result the client reports of it (BATTLE_RESULT) gives its reward.
 using System;
 using System.Collections.Generic;
 
@@ -13,6 +13,7 @@ namespace Server
         // BaseRequest.Types.Type / BaseResponse.Types.Type
         private const int RequestStartCustomBattle = 121;
         private const int RequestAttackPvePoint = 36;
+        private const int RequestAttackSpecificPvePoint = 101;
         private const int RequestBattleResult = 69;
         private const int ResponseAttackResult = 36;
         private const int ResponseBattleResult = 11;
@@ -45,20 +46,21 @@ namespace Server
             {
                 return BattleResult(player, number, request.GetMessage(BattleResultRequestField));
             }
-            if (type != RequestStartCustomBattle && type != RequestAttackPvePoint)
+            bool point = type == RequestAttackPvePoint || type == RequestAttackSpecificPvePoint;
+            if (type != RequestStartCustomBattle && !point)
             {
                 return null;
             }
 
             // A travel point's battle: the player's fighter against the point's guard (no stand-in keeps
             // the map's mobs, so both are plain fighters).
-            WireMessage custom = type == RequestAttackPvePoint
+            WireMessage custom = point
                     ? WireMessage.Parse(new WireWriter()
                             .Message(1, PlainFighter("fighter", 100))
                             .Message(2, PlainFighter("guard", 50)).ToArray())
                     : request.GetMessage(StartCustomBattleRequestField) ?? new WireMessage();
             // A travel point's defender is the point: its id and title.
-            int pointId = type == RequestAttackPvePoint ? (int) request.GetMessage(TravelPointRequestField).GetInt(1) : 0;
+            int pointId = point ? (int) request.GetMessage(TravelPointRequestField).GetInt(1) : 0;
             WireWriter battle = new WireWriter()
                     .Int(1, PveBattleType)
                     .Message(2, new WireWriter().Int(1, player.GameId).String(2, "attacker"))
@@ -66,7 +68,7 @@ namespace Server
 
             // The player's spells: always in a travel point's battle, in a custom one when it asks
             // for them (its add-spells flag 3).
-            if (type == RequestAttackPvePoint || custom.GetInt(3) != 0)
+            if (point || custom.GetInt(3) != 0)
             {
                 battle.Message(5, BattlePlayer(player));
             }
@@ -83,13 +85,13 @@ namespace Server
             // The battleground the client shows it on (a TravelPoint.Types.Background name).
             battle.String(9, "FOREST");
             // A travel point's battle names its point (TravelPointRequest: point id 1); a plain point
-            // takes its food price.
-            if (type == RequestAttackPvePoint)
+            // takes its food price, a festival point the festival zone's.
+            if (point)
             {
                 battle.Int(4, pointId);
-                if (pointId >= 1 && pointId <= TravelPointsCount)
+                if (pointId >= 1 && pointId <= TravelPointsCount || type == RequestAttackSpecificPvePoint)
                 {
-                    GetLocation(player).Add(LocationFood, -TravelPointFoodPrice);
+                    GetLocation(player).Add(LocationFood, type == RequestAttackPvePoint ? -TravelPointFoodPrice : -FestivalZonePointPrice);
                     _pointsInBattle[player.GameId] = pointId;
                 }
             }
@@ -103,8 +105,9 @@ namespace Server
 
         /// <summary>
         /// The client's result of its battle (BattleResultRequest: ClientBattleResult 1, its result 1):
-        /// a won plain point gives its reward and is passed, and the win counts in the progress; the
-        /// answer is BattleResultResponse (attacker changes 1: OpponentChanges, rewards 10).
+        /// a won point gives the reward its travel info shows (an invaded point's while the invasion runs,
+        /// always here) and is passed, and the win counts in the progress; the answer is
+        /// BattleResultResponse (attacker changes 1: OpponentChanges, rewards 10).
         /// </summary>
         private List<WireWriter> BattleResult(Player player, int number, WireMessage request)
         {
@@ -116,8 +119,10 @@ namespace Server
             WireWriter changes = new WireWriter();
             if (pointWon)
             {
-                changes.Message(10, TravelPointReward());
-                GetLocation(player).Add(LocationGold, TravelPointRewardGold);
+                LotteryPrize prize = pointId >= FestivalZoneFirstPointId ? FestivalPointPrize
+                        : pointId <= InvasionPointsCount ? InvasionPointPrize : new LotteryPrize(0, 0, TravelRewardGold, TravelPointRewardGold);
+                changes.Message(10, prize.Reward());
+                GiveLotteryPrize(player, prize);
                 if (!PassedPoints(player).Contains(pointId))
                 {
                     PassedPoints(player).Add(pointId);

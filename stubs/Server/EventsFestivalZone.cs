@@ -26,6 +26,8 @@ namespace Server
         public const int FestivalZoneFirstPointId = 101;
         public const int FestivalZonePointsCount = 3;
         public const int FestivalZonePointFood = 150;
+        public const int FestivalZonePointPrice = 20;
+        private static readonly LotteryPrize FestivalPointPrize = new LotteryPrize(0, 0, LotteryResource, FestivalZonePointFood);
 
         /// <summary>
         /// The festival's content of the travel zone (its third content).
@@ -58,16 +60,18 @@ namespace Server
 
         /// <summary>
         /// FestivalTravelZone: zone id 1, reset settings 2 (interval 1, forced reset locked for 2,
-        /// warning 3, prices by throne 4).
+        /// warning 3, prices by throne 4), a point's attack prices by throne 3 (ValueByThrone: throne 1, value 2).
         /// </summary>
         private static void WriteFestivalTravelZoneSettings(WireWriter package)
         {
             WireWriter reset = new WireWriter().Int(1, FestivalZoneResetSeconds).Int(2, 300).Int(3, 600);
+            WireWriter zone = new WireWriter().Int(1, FestivalTravelZoneId);
             for (int grade = 1; grade <= 10; grade++)
             {
                 reset.Message(4, new WireWriter().Int(1, grade).Int(2, LotteryDiamondsSpinPrice));
+                zone.Message(3, new WireWriter().Int(1, grade).Int(2, FestivalZonePointPrice));
             }
-            package.Message(FestivalTravelZonesSection, new WireWriter().Int(1, FestivalTravelZoneId).Message(2, reset));
+            package.Message(FestivalTravelZonesSection, zone.Message(2, reset));
         }
 
         /// <summary>
@@ -108,7 +112,7 @@ namespace Server
             {
                 travelMap.Message(5, new WireWriter()
                         .Int(1, point)
-                        .Message(2, new LotteryPrize(0, 0, LotteryResource, FestivalZonePointFood).Reward())
+                        .Message(2, FestivalPointPrize.Reward())
                         .Message(3, BattleObject(1, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray())))
                         .Bool(7, true));
             }

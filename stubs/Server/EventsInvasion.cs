@@ -20,6 +20,7 @@ namespace Server
         private const int InvasionSeconds = 3600;
         private const int InvasionWaveSeconds = 600;
         public const int InvasionPointsCount = 3;
+        private static readonly LotteryPrize InvasionPointPrize = new LotteryPrize(0, 0, LotteryResource, 100);
 
         /// <summary>
         /// The answers to an invasion request, or null when the request is none of them.
@@ -72,7 +73,7 @@ namespace Server
             {
                 travelMap.Message(6, new WireWriter()
                         .Int(1, point)
-                        .Message(2, new LotteryPrize(0, 0, LotteryResource, 100).Reward())
+                        .Message(2, InvasionPointPrize.Reward())
                         .Message(3, BattleObject(1, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray()))));
             }
         }

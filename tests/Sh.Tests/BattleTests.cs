@@ -277,10 +277,10 @@ namespace Sh.Tests
             factory.PlaceSpellToSlot(global::Server.GameServer.FireballSpellId, 0);
             var resources = Game.Instance.Location.OurResources.Current;
             int gold = resources.Opt(ResourceType.GOLD), food = resources.Opt(ResourceType.FOOD);
-            // Zone 1 of the battle map, its point 2: its travel info, Go.
+            // Zone 1 of the battle map, its point 4 (under no invasion): its travel info, Go.
             Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
             Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
-                .Single(view => view.name == "TravelPoint2").HandleClick();
+                .Single(view => view.name == "TravelPoint4").HandleClick();
             Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.TravelInfoDialog>(dialog => dialog.OnGoButtonClick()));
 
             // The server's fighter beats the point's weaker guard with its weapon's attack, doing its
@@ -316,7 +316,7 @@ namespace Sh.Tests
             // Its statistics from the end screen: both sides, the point's title on the defender's.
             Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleEndScreen>().StatisticClick();
             Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.BattleStatistic.BattleStatisticDialog>(dialog => Assert.Contains(
-                dialog.GetComponentsInChildren<UnityEngine.UI.Text>(true), text => text.name == "_pvePointName" && text.text == Localization.Get("LID.TravelPoint.2"))));
+                dialog.GetComponentsInChildren<UnityEngine.UI.Text>(true), text => text.name == "_pvePointName" && text.text == Localization.Get("LID.TravelPoint.4"))));
             Main.Instance.GuiManager.CloseActiveDialogs();
 
             // The server kept it: after the location's reload, the same resources, the point passed and
@@ -324,7 +324,7 @@ namespace Sh.Tests
             GoBackFromTheEndScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
             AssertWonPointKept(gold, food);
-            Assert.True(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(2));
+            Assert.True(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(4));
             Assert.False(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(1));
             Assert.Equal(1, Game.Instance.Location.Quests.DailyQuests.QuestEntryList.Single(quest => quest.Id == 2).Progress);
             Assert.Equal(1, Main.Instance.Session.Achievements.GetAchievement(2).Progress);

@@ -349,6 +349,15 @@ namespace Sh.Tests
             Sh.Festivals.TravelZone.FestivalPointWrapper point = zones.GetPoint(global::Server.GameServer.FestivalZoneFirstPointId);
             Assert.Single(point.GeneratedEnemiesList);
             Assert.Equal(Reward.Types.Type.RESOURCES_REWARD, Assert.Single(point.RewardsList).Type);
+
+            // The zone opened from the global map, its point's battle won: its price (the throne grade's)
+            // taken, the reward its travel info shows given, the point passed, as the server kept them.
+            int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+            Game.Instance.Location.BattleMapViews.OnFestivalZoneClicked();
+            Assert.Equal(point.RewardsList.Single().ToByteArray(), WinAtPoint(point.PointId, global::Server.GameServer.FestivalZonePointPrice).ToByteArray());
+            Assert.Equal(food - global::Server.GameServer.FestivalZonePointPrice + global::Server.GameServer.FestivalZonePointFood,
+                Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+            Assert.True(Main.Instance.Session.TravelMap.PvE.IsTravelPointPassed(point.PointId));
         }
 
         [Fact]
@@ -490,6 +499,14 @@ namespace Sh.Tests
             Assert.Single(invasions.GetMobsForPoint(2));
             Assert.Equal(GameTime.ServerTime - GameTime.ServerTime % 3600, invasions.GetCurrentInvasion().StartTime);
             Assert.True(invasions.HasActive());
+
+            // An invaded point's battle won from its dialog gives the food the dialog shows.
+            Reward shown = invasions.GetRewardsForPoint(2).Single();
+            int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+            Assert.Equal(shown.ToByteArray(), WinAtPoint(2, global::Server.GameServer.TravelPointFoodPrice).ToByteArray());
+            Assert.Equal(food - global::Server.GameServer.TravelPointFoodPrice + shown.GetExtension(ResourcesReward.Ext).Resources.ValuesList.Single().Value,
+                Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
         }
 
         // ---- rules ----
@@ -689,6 +706,35 @@ namespace Sh.Tests
         {
             return new InvasionResponse(id, 0, startTime, null, Main.Instance.Session.Owner.ThroneRoomGrade, 0, null,
                 new List<InvasionResponse.Types.BonusReward>(), new List<Reward>(), null, null);
+        }
+
+        /// <summary>
+        /// The point tapped on the zone map shown and Go pressed on its travel info (showing the price):
+        /// its battle fought to the end screen, then home, the server keeping the food the client
+        /// counted; the reward the server gave.
+        /// </summary>
+        private static Reward WinAtPoint(int pointId, int price)
+        {
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint" + pointId).HandleClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.TravelInfoDialog>(dialog =>
+            {
+                Assert.Equal(price.ToString(), dialog.GetComponentsInChildren<UnityEngine.UI.Text>(true).First(text => text.name == "_price").text);
+                dialog.OnGoButtonClick();
+            }));
+            float deadline = Time.realtimeSinceStartup + 60f;
+            while (!Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>() && Time.realtimeSinceStartup < deadline)
+                PlayerLoop.RunFrames(1);
+            BattleResult result = Main.Instance.Session.LastBattleResult.Get();
+            Assert.Equal(BattleResultType.WIN, result.Result);
+            int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+            bool back = false;
+            Main.Instance.SceneController.OnGameInitComplete += () => back = true;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 30f);
+            Assert.True(back);
+            Assert.Equal(food, Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+            return result.AttackerChanges.RewardsList.Single();
         }
 
         private static TourneyState WaitingForStart(int found)
