@@ -30,6 +30,7 @@ namespace Sh
         public LocationData CreateLocationData(BaseResponse locationResponse)
         {
             var extension = locationResponse.GetExtension<LocationResponse>(LocationResponse.Cmd);
+            Main.Instance.Session.Offers.ProcessAllLocationOffers(extension.OffersList);
             // The third argument is always null for the home town; ads-enabled train room ids come
             // along for OnInitComplete.
             return new OurNormalLocationData(extension.Location, extension.Character, null, 

@@ -1,5 +1,5 @@
 // Stand-in for the game's server (not the real product): the offers in the settings package and
-// the offer each player is given after the location.
+// the offer each player is given in the location.
 using System.Collections.Generic;
 
 namespace Server
@@ -8,9 +8,7 @@ namespace Server
     {
         // Settings section (field number of the package)
         private const int OfferSettingsSection = 72;
-        // BaseResponse.Types.Type and extension fields
-        private const int ResponseSpecialOfferStateChanges = 243;
-        private const int OfferChangesResponseField = 119;
+        // Extension fields
         private const int RewardsOfferField = 100;
         private const int RewardsOfferStateField = 110;
         // Offer.Types.Type
@@ -56,17 +54,16 @@ namespace Server
         }
 
         /// <summary>
-        /// SPECIAL_OFFER_STATE_CHANGES (OfferChangesResponse 119): new offers 1 (offer id 1,
-        /// activate time 2, complete time 3; RewardsOfferState extension 110: rewards 1).
+        /// The location's offer (LocationResponse offers 5): offer id 1, activate time 2, complete
+        /// time 3; RewardsOfferState extension 110: rewards 1.
         /// </summary>
-        private WireWriter OfferChanges(Player player, int number)
+        private WireWriter GoldOfferState(Player player)
         {
-            return Header(ResponseSpecialOfferStateChanges, number).Message(OfferChangesResponseField, new WireWriter()
-                    .Message(1, new WireWriter()
-                            .Int(1, GoldOfferId)
-                            .Int(2, player.RegistrationTime)
-                            .Int(3, player.RegistrationTime + OfferSeconds)
-                            .Message(RewardsOfferStateField, new WireWriter().Message(1, GoldReward(GoldOfferGold)))));
+            return new WireWriter()
+                    .Int(1, GoldOfferId)
+                    .Int(2, player.RegistrationTime)
+                    .Int(3, player.RegistrationTime + OfferSeconds)
+                    .Message(RewardsOfferStateField, new WireWriter().Message(1, GoldReward(GoldOfferGold)));
         }
     }
 }

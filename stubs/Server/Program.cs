@@ -205,7 +205,6 @@ namespace Server
                         pack.Message(1, answer);
                     }
                     pack.Message(1, TrophyState(player, ResponseTrophyState, 0));
-                    pack.Message(1, OfferChanges(player, 0));
                     pack.Message(1, TravelMapAfterLocation(player));
                     pack.Message(1, RateMeStateAfterLocation(player));
                     AddScreensAfterLocation(player, pack);
@@ -320,7 +319,8 @@ namespace Server
                     .Message(1, location)
                     .Int(2, Now())
                     .Message(3, character)
-                    .Message(4, extendedInfo));
+                    .Message(4, extendedInfo)
+                    .Message(5, GoldOfferState(player)));
         }
 
         private WireWriter Error(int number, string text)

@@ -272,6 +272,23 @@ namespace Sh.Tests
             offers.GetOffersForDialog().OfType<Sh.Offers.IOffer>().Single(o => o.GetId() == global::Server.GameServer.GoldOfferId).Purchase();
             Assert.False(ShopManager.DiamondPurchaseInProgress);
             Assert.Equal(gold, Resource(ResourceType.GOLD));
+
+            // Home from a won battle of the session: the offers are the location's list, and the offer shows itself again.
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Main.Instance.Session.TravelMap.ShowZoneMap(global::Server.GameServer.TravelZoneId);
+            Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleMapScreen>().GetComponentsInChildren<Sh.UI.BattleMap.TravelPointView>(true)
+                .Single(view => view.name == "TravelPoint2").HandleClick();
+            Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.TravelInfoDialog>(dialog => dialog.OnGoButtonClick()));
+            Assert.True(RunUntil(() => Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.BattleEndScreen>()));
+            Assert.Equal(BattleResultType.WIN, Main.Instance.Session.LastBattleResult.Get().Result);
+            var errors = new List<string>();
+            Application.LogCallback onLog = (message, stackTrace, type) => errors.Add(message);
+            Application.logMessageReceived += onLog;
+            UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Screens.BattleEndScreen>().BackClicked();
+            Assert.True(RunUntil(() => Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Offer.OfferDialog>()));
+            Application.logMessageReceived -= onLog;
+            Assert.DoesNotContain(errors, message => message.Contains("already contains offer"));
+            Assert.Equal(new[] { global::Server.GameServer.GoldOfferId }, offers.GetOffersForDialog().OfType<Sh.Offers.IOffer>().Select(o => o.GetId()));
         }
 
         [Fact]
