@@ -29,17 +29,18 @@ namespace Server
         private static readonly string[] Lids = { "LID.Ok", "LID.Common.Reload", "LID.Common.NotImplemented", "LID.Errors.Game",
             "LID.Errors.DefaultDescription", "LID.Errors.ConnectionError", "LID.Errors.ServerError", "LID.Errors.DataError",
             "LID.Errors.ContentError", "LID.Errors.FileSystemError", "LID.Errors.NoNetwork.Caption", "LID.Errors.NoNetwork.Description",
-            "LID.Errors.OfferApplyFailed", "LID.Errors.TourneyBattleError", "LID.Maintenance.Description" };
+            "LID.Errors.OfferApplyFailed", "LID.Errors.TourneyBattleError", "LID.Maintenance.Description", "LID.Ability.Fireball" };
         private static readonly string[] English = { "OK", "Reload", "Not available yet", "Something went wrong",
             "The game ran into an error and has to reload.", "Cannot reach the game server.", "The game server could not carry out the request.",
             "The game data is damaged.", "The game content could not be loaded.", "The game could not read or write its files.", "No connection",
             "Check your internet connection and try again.", "The offer could not be applied.", "The tourney battle could not be started.",
-            "The game is under maintenance. Please come back later." };
+            "The game is under maintenance. Please come back later.", "Hurls a fireball that deals {damage} damage." };
         private static readonly string[] German = { "OK", "Neu laden", "Noch nicht verfügbar", "Etwas ist schiefgelaufen",
             "Das Spiel hatte einen Fehler und muss neu laden.", "Der Spielserver ist nicht erreichbar.", "Der Spielserver konnte die Anfrage nicht ausführen.",
             "Die Spieldaten sind beschädigt.", "Der Spielinhalt konnte nicht geladen werden.", "Das Spiel konnte seine Dateien nicht lesen oder schreiben.",
             "Keine Verbindung", "Prüfe deine Internetverbindung und versuche es erneut.", "Das Angebot konnte nicht angewendet werden.",
-            "Der Turnierkampf konnte nicht gestartet werden.", "Das Spiel wird gewartet. Bitte komm später wieder." };
+            "Der Turnierkampf konnte nicht gestartet werden.", "Das Spiel wird gewartet. Bitte komm später wieder.",
+            "Schleudert einen Feuerball, der {damage} Schaden zufügt." };
         // Asset bundles the client ships blank (empty files; the engine stand-in reads any bytes as a blank bundle).
         private static readonly string[] BlankBundles = { "assets/effects/battleeffects_standalone.unity3d", "assets/battlefields/battle_background_01_high_standalone.unity3d",
             "assets/battlefields/battle_background_11_high_standalone.unity3d", "assets/chests/standalone/chest_common_standalone.unity3d",

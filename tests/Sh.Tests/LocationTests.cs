@@ -251,8 +251,8 @@ namespace Sh.Tests
             dialog.GetComponentsInChildren<SpellUpgradeFactoryUISlot>().ToList().ForEach(slot => slot.OnClick());
             Assert.Single(UnityEngine.Object.FindObjectsOfType<SpellFactoryInfoTooltip>());
             SpellFactoryInfoTooltip tooltip = UnityEngine.Object.FindObjectOfType<SpellFactoryInfoTooltip>();
-            // It describes the spell's ability, as the settings name its description.
-            Assert.Contains(tooltip.GetComponentsInChildren<UnityEngine.UI.Text>(true), text => text.name == "_description" && text.text == Localization.Get("LID.Ability.Fireball"));
+            // It describes the spell's ability, its damage now and at the next grade filled in.
+            Assert.Contains(tooltip.GetComponentsInChildren<UnityEngine.UI.Text>(true), text => text.name == "_description" && text.text == "Hurls a fireball that deals <color=#ffd200><color=#ffd200>20</color></color> > <color=#ffd200><color=#ffd200>30</color></color> damage.");
             tooltip.OnBuildClick();
             Assert.True(room.IsUpgradingNow());
             // One upgrade at a time: a second press takes nothing more.

@@ -131,6 +131,7 @@ namespace Sh.Tests
             };
             chooseLanguage("German");
             Assert.Equal("Neu laden", Localization.Get("LID.Common.Reload"));
+            Assert.Equal("Schleudert einen Feuerball, der {damage} Schaden zufügt.", Localization.Get("LID.Ability.Fireball"));
             chooseLanguage("English");
             Assert.Equal("Reload", Localization.Get("LID.Common.Reload"));
         }
