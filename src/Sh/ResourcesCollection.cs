@@ -6,8 +6,7 @@ using Sh.Settings;
 namespace Sh
 {
     /// <summary>
-    /// Amounts of resources by type, looked up like a dictionary (Contains/Opt before reading an
-    /// absent type).
+    /// Amounts of resources by type, looked up like a dictionary (an absent type reads as 0).
     /// </summary>
     public class ResourcesCollection : IEnumerable<KeyValuePair<ResourceType, int>>
     {
@@ -71,7 +70,7 @@ namespace Sh
 
         public int this[ResourceType type]
         {
-            get { return _values[type]; }
+            get { return Opt(type); }
             set { _values[type] = value; }
         }
 

@@ -22,6 +22,7 @@ namespace Server
         private const int RequestRemovingObstacleComplete = 32;
         private const int RequestApplyEditorChanges = 28;
         private const int RequestRoomConstructed = 35;
+        private const int RequestBuyResources = 44;
         private const int RequestBuyWorker = 79;
         private const int RequestCancelBuildRoom = 124;
         // Extension fields of the requests (BaseRequest)
@@ -31,6 +32,7 @@ namespace Server
         private const int RoomConstructedRequestField = 225;
         private const int ProcessObstacleRequestField = 215;
         private const int ApplyEditorChangesRequestField = 219;
+        private const int BuyResourcesRequestField = 233;
         private const int BuyWorkerRequestField = 727;
         private const int SetUnitNameRequestField = 728;
         // The settings' worker prices: the sixth worker, the last, for 50 diamonds.
@@ -236,6 +238,21 @@ namespace Server
                     }
                     state.Add(LocationDiamond, -WorkerPriceDiamonds);
                     player.WorkersCount++;
+                    break;
+                case RequestBuyResources:
+                    // BuyResourcesRequest: the resources 1 (values 1: type 1, value 2) and their price in diamonds 2.
+                    WireMessage purchase = request.GetMessage(BuyResourcesRequestField);
+                    int diamonds;
+                    state.Resources.TryGetValue(LocationDiamond, out diamonds);
+                    if (diamonds < (int) purchase.GetInt(2))
+                    {
+                        return Fail(number, "not enough resources");
+                    }
+                    state.Add(LocationDiamond, -(int) purchase.GetInt(2));
+                    foreach (WireMessage value in purchase.GetMessage(1).GetMessages(1))
+                    {
+                        state.Add((int) value.GetInt(1), (int) value.GetInt(2));
+                    }
                     break;
                 case RequestRemoveObstacle:
                     ObstacleState removing = FindObstacle(state, request.GetMessage(ProcessObstacleRequestField));

@@ -81,11 +81,6 @@ namespace Sh.Tests
                 Assert.False(exceptionLogged);
                 Main.Instance.GuiManager.CloseActiveDialogs();
 
-                // No tickets: joining for tickets opens their purchase instead.
-                noTourney.StartTourney(TourneyParticipationType.TOURNEY_TICKET);
-                Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Dialogs.Tourney.BuyTourneyTicketsDialog>());
-                Main.Instance.GuiManager.CloseActiveDialogs();
-
                 int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
                 noTourney.StartTourney(TourneyParticipationType.FOOD);
                 Assert.True(noTourney.IsWaitingForStart());
@@ -97,6 +92,27 @@ namespace Sh.Tests
                 waiting.LeaveTourney();
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 20f);
                 Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState());
+
+                // No tickets: joining for tickets opens their purchase, whose diamonds buy the ticket that joins.
+                int diamonds = Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND]
+                        - MoneyUtils.GetDiamondsToBuyResources(ResourceType.TOURNEY_TICKET, 1, Main.Instance.Session.Owner.ThroneRoomGrade);
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.TOURNEY_TICKET);
+                Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Tourney.BuyTourneyTicketsDialog>(dialog => dialog.OnBuyClick()));
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateWaitingForStart || Time.realtimeSinceStartup > deadline + 30f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState());
+                Assert.Equal(diamonds, Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND]);
+                // The server kept the purchase: the same amounts come back with the location.
+                bool reloaded = false;
+                Main.Instance.SceneController.OnGameInitComplete += () => reloaded = true;
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+                PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline + 60f);
+                Assert.Equal(diamonds, Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND]);
+                Assert.Equal(0, Game.Instance.Location.OurResources.Current[ResourceType.TOURNEY_TICKET]);
+                tourney = Main.Instance.Session.TourneyManager;
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateWaitingForStart || Time.realtimeSinceStartup > deadline + 70f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState()).LeaveTourney();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 80f);
             }
             finally
             {
