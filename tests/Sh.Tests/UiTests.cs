@@ -193,7 +193,14 @@ namespace Sh.Tests
             Main.Instance.SceneController.StartGoToBattle(LoadingTasksFactory.CreateGoToTravelPointTask(global::Server.GameServer.TravelPointsCount, ResourcesCollection.CreateEmpty()));
             FightAndGoBack();
 
-            // The server's state after the location: never shown, so the win brings the prompt.
+            // The server's state after the location: never shown, so the win brings the prompt (queued
+            // behind the location's offer when that shows first).
+            float shown = Time.realtimeSinceStartup + 30f;
+            PlayerLoop.Run(() =>
+            {
+                gui.TryPerformActionOnActiveDialog<Sh.UnityUI.Offer.OfferDialog>(offer => offer.Hide(true));
+                return gui.HasDialog<Scripts.UnityUI.Dialogs.RateMe.RateMeDialog>() || Time.realtimeSinceStartup > shown;
+            });
             Scripts.UnityUI.Dialogs.RateMe.RateMeDialog rateMe = null;
             Assert.True(gui.TryPerformActionOnActiveDialog<Scripts.UnityUI.Dialogs.RateMe.RateMeDialog>(dialog => rateMe = dialog));
             rateMe.OnRateStarClicked(5);
@@ -498,7 +505,9 @@ namespace Sh.Tests
         private static IGuiManager Gui()
         {
             Assert.True(StartGame());
-            Main.Instance.GuiManager.CloseActiveDialogs();
+            // A closed dialog gives a queued one (the rating prompt behind the offer) its turn.
+            while (Main.Instance.GuiManager.HasActiveDialogs())
+                Main.Instance.GuiManager.CloseActiveDialogs();
             return Main.Instance.GuiManager;
         }
 
