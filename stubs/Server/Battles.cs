@@ -120,7 +120,7 @@ namespace Server
             if (pointWon)
             {
                 LotteryPrize prize = pointId >= FestivalZoneFirstPointId ? FestivalPointPrize
-                        : pointId <= InvasionPointsCount ? InvasionPointPrize : new LotteryPrize(0, 0, TravelRewardGold, TravelPointRewardGold);
+                        : pointId <= InvasionPointsCount ? InvasionPointPrize : TravelPointPrize;
                 changes.Message(10, prize.Reward());
                 GiveLotteryPrize(player, prize);
                 if (!PassedPoints(player).Contains(pointId))

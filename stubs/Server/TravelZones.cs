@@ -16,10 +16,9 @@ namespace Server
         private const int ZoneTypeDefault = 1;
         private const int PointTypePve = 1;
         private const int BackgroundForest = 1;
-        // Reward.Types.Type RESOURCES and its ResourcesReward extension; ResourceType GOLD
-        private const int TravelRewardResources = 1;
-        private const int TravelResourcesRewardField = 100;
+        // ResourceType GOLD; a point's reward, its gold (a Reward of resources)
         private const int TravelRewardGold = 3;
+        private static readonly LotteryPrize TravelPointPrize = new LotteryPrize(0, 0, TravelRewardGold, TravelPointRewardGold);
 
         // The plain points each player has passed (by game id).
         private readonly Dictionary<int, List<int>> _passedPoints = new Dictionary<int, List<int>>();
@@ -65,22 +64,9 @@ namespace Server
             {
                 travelMap.Message(1, new WireWriter()
                         .Int(1, point)
-                        .Message(2, TravelPointReward())
+                        .Message(2, TravelPointPrize.Reward())
                         .Message(3, BattleObject(1, SideDefender, WireMessage.Parse(PlainFighter("guard", 50).ToArray()))));
             }
-        }
-
-        /// <summary>
-        /// A point's reward: Sh.Settings.Reward of resources (ResourcesReward: resources 1, Resources:
-        /// values 1 of type 1 and value 2), its gold.
-        /// </summary>
-        private static WireWriter TravelPointReward()
-        {
-            return new WireWriter()
-                    .Int(1, TravelRewardResources)
-                    .Message(TravelResourcesRewardField, new WireWriter()
-                            .Message(1, new WireWriter()
-                                    .Message(1, new WireWriter().Int(1, TravelRewardGold).Int(2, TravelPointRewardGold))));
         }
 
         private List<int> PassedPoints(Player player)
