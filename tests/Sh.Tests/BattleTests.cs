@@ -23,7 +23,7 @@ namespace Sh.Tests
     public class BattleTests
     {
         // Ability ids of the test settings.
-        private const int Walk = 1, Hit = 2, Mend = 3, Blink = 4, Call = 5, Rage = 6, Pick = 7;
+        private const int Walk = 1, Hit = 2, Mend = 3, Blink = 4, Call = 5, Rage = 6, Pick = 7, Splash = 8;
         private const int MobId = 900;
         // The units' weapon: the default weapon item and its tier (as the game's settings hold them).
         private const int WeaponId = 5, WeaponTierId = 2;
@@ -76,6 +76,7 @@ namespace Sh.Tests
                          Ability(Call, AbilityType.SUMMON, 30f, 100f, Target(TargetType.AOE_CASTER), a => a.SetExtension(SummonAbility.Ext, new SummonAbility(3f, null, null))),
                          Ability(Rage, AbilityType.BUFF, 30f, 100f, Target(TargetType.AOE_CASTER), a => a.SetExtension(BuffAbility.Ext, new BuffAbility(false, 100f, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null))),
                          Ability(Pick, AbilityType.DEFAULT_ATTACK, 3f, 1f, Target(TargetType.HEALTHY), a => a.SetExtension(DefaultAttackAbility.Ext, new DefaultAttackAbility(null, null, null, null, null))),
+                         Ability(Splash, AbilityType.DEFAULT_ATTACK, 8f, 1f, Target(TargetType.DISTANCE), a => a.SetExtension(DefaultAttackAbility.Ext, new DefaultAttackAbility(null, null, "stone", 20f, false)), 2f),
                      })
             {
                 Write(stream, 258, ability);
@@ -140,9 +141,9 @@ namespace Sh.Tests
             return new TargetSettings(self, type, team, grade, null, null);
         }
 
-        private static Ability Ability(int id, AbilityType type, float distance, float? cooldown, TargetSettings target, System.Action<Ability> extension = null)
+        private static Ability Ability(int id, AbilityType type, float distance, float? cooldown, TargetSettings target, System.Action<Ability> extension = null, float? area = null)
         {
-            var ability = new Ability(id, type, 0, 1f, new[] { target }, distance, null, cooldown, 0.5f, null, null, null, null, null, null, null, null,
+            var ability = new Ability(id, type, 0, 1f, new[] { target }, distance, area, cooldown, 0.5f, null, null, null, null, null, null, null, null,
                 null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
             if (extension != null)
                 extension(ability);
@@ -483,6 +484,20 @@ namespace Sh.Tests
             Assert.All(hits.Where(h => h.UnitId == 2), h => Assert.Equal(10, h.Damage.Value));
             // The wounded defender heals itself by the entry's 7.
             Assert.Contains(events, e => e is BattleEventAbilityResult r && r.Result == AbilityResultAction.Types.Result.HEAL && r.UnitId == 2 && r.Heal == 7);
+        }
+
+        [Fact]
+        public void AreaProjectile_HitsTheTargetAndTheUnitsAroundIt()
+        {
+            var events = Run(State(BattleType.PVP_BATTLE_TYPE, 3, new[]
+            {
+                Unit(1, Side.ATTACKER, 6, 0, 300, 1, 0, Use(19, Damage(Splash, 9))),
+                Unit(2, Side.DEFENDER, 12, 0, 100, 1), Unit(3, Side.DEFENDER, 12, 1, 100, 1),
+            }));
+
+            var splashes = events.OfType<BattleEventAbilityResult>().Where(r => r.UnitId == 1 && r.Damage != null && r.Damage.Value == 9).ToList();
+            Assert.Contains(splashes, r => r.TargetId == 2);
+            Assert.Contains(splashes, r => r.TargetId == 3);
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace Battle.BattleEmulation {
                 }
 
                 foreach (var unit in units)
-                    unit.IsAlive();
+                    if (unit.IsAlive()) sourceUnit.ApplyAttackAbility(unit, AbilityData, _cachedSourceBuffs);
             }
             else {
                 sourceUnit.ApplyAttackAbility(targetUnit, AbilityData, _cachedSourceBuffs);
