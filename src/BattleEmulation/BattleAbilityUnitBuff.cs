@@ -105,7 +105,7 @@ namespace BattleEmulation
                 var unitValue = _unit.GetCurStat(statValue.Type);
                 var unitHiddenValue = _unit.GetHiddenStat(statValue.Type);
                 double deltavalue = 0;
-                double hiddendeltavalue = 0;
+                double hiddendeltavalue = unitHiddenValue;
 
                 if (statValue.StatModifier.HasAbsolute)
                 {
@@ -113,11 +113,11 @@ namespace BattleEmulation
                     // 100.
                     deltavalue = unitValue - statValue.StatModifier.Absolute - _absoluteMagicBonus;
                 }
-                if (statValue.StatModifier.HasRelative)
+                else if (statValue.StatModifier.HasRelative)
                 {
                     var coef = statValue.StatModifier.Relative;
                     // Undoes the relative buff by dividing by the coefficient, so 150 / 1.5 gives
-                    // 100. When both flags are set, this result replaces the absolute one.
+                    // 100. When both flags are set, only the absolute change is undone, as in Process.
                     deltavalue = unitValue / coef;
                     hiddendeltavalue = unitHiddenValue / coef;
                 }
