@@ -166,8 +166,8 @@ namespace BattleEmulation
 
         /// <summary>
         /// Stops the active effects flagged for zone changes but leaves them in the list, so
-        /// StopCompletedAbilities removes them on the next step. Every pending effect is dropped
-        /// from the queue, and only the flagged ones are aborted.
+        /// StopCompletedAbilities removes them on the next step. Flagged pending effects are
+        /// aborted and dropped from the queue; the others stay pending.
         /// </summary>
         public void StopAbilitiesOnZoneChange()
         {
@@ -179,9 +179,11 @@ namespace BattleEmulation
             for (var i = _effectAbilitiesToAdd.Count - 1; i >= 0; i--)
             {
                 if (_effectAbilitiesToAdd[i].BattleAbility.ShouldStopOnZoneChange())
+                {
                     _effectAbilitiesToAdd[i].BattleAbility.Abort();
 
-                _effectAbilitiesToAdd.RemoveAt(i);
+                    _effectAbilitiesToAdd.RemoveAt(i);
+                }
             }
         }
 
@@ -704,7 +706,7 @@ namespace BattleEmulation
             {
                 if (summonToDrop.MobCount < targets.Count)
                 {
-                    targets.RemoveRange(summonToDrop.MobCount - 1, targets.Count - summonToDrop.MobCount);
+                    targets.RemoveRange(summonToDrop.MobCount, targets.Count - summonToDrop.MobCount);
                 }
 
                 if (target.TargetSettings.Type == TargetType.PLAIN && target.TargetSettings.HasPos)
