@@ -743,7 +743,7 @@ namespace BattleEmulation
 
             int correctDamageValue = damageValue;
 
-            if (antiStatArmor <= unitArmor)
+            if (antiStatArmor < unitArmor)
             {
                 // Armor scales damage by the attacker's anti-stat over the defender's armor, so
                 // equal values give full damage and a lower anti-stat reduces it. Example: anti 20
