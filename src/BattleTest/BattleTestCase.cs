@@ -41,6 +41,7 @@ namespace BattleTest
         private const double _floatingPointTolerance = 0.001;
 
         private bool _isTestDataSet;
+        private bool _hasFailed;
         private BattleCalculator _battleCalculator;
         private FieldInfo _defencesListField;
         private FieldInfo _snailsListField;
@@ -261,7 +262,8 @@ namespace BattleTest
         /// Override method from correspond class instead.
         protected void Finish(bool isPassed)
         {
-            IsPassed = isPassed;
+            IsPassed = isPassed && !_hasFailed;
+            _hasFailed |= !isPassed;
 
             // Unsubscribing stops further events from reaching Execute after the result is
             // decided. The calculator is null when unit setup failed before the battle started.
@@ -271,7 +273,7 @@ namespace BattleTest
             }
 
             // The completion callback fires at most once. Any later Finish call only updates
-            // IsPassed and logs a warning.
+            // IsPassed, which never returns to passed after a failure, and logs a warning.
             if (_onCaseCompleted != null)
             {
                 _onCaseCompleted.Invoke();
@@ -844,7 +846,7 @@ namespace BattleTest
                     }
                 }
 
-                return true;
+                return checkTargetId == -1 || currentAbilityTargetId == checkTargetId;
             }
 
             // если нам нужно возвращать ID цели, то возвращаем её
@@ -860,12 +862,13 @@ namespace BattleTest
             //юниты всегда атакуют одной и той же способностью
             if (unit != null)
             {
-                // A default attack is decided here alone. A match on the attack Id returns without
+                // A default attack is decided here alone. A match on the attack Id returns after
                 // applying the target filter.
                 var neededAbility = unit.GetDefaultAttackAbility();
                 if (neededAbility.ObjectAbilityId == currentAbilityId)
                 {
-                    return checkAbility == neededAbility.Ability.Id;
+                    return checkAbility == neededAbility.Ability.Id &&
+                           (checkTargetId == -1 || currentAbilityTargetId == checkTargetId);
                 }
             }
 
