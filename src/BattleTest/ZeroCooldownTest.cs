@@ -2,7 +2,7 @@ namespace BattleTest
 {
     /// <summary>
     /// Checks that abilities configured with zero cooldown are not applied again within one second
-    /// of their first recorded use.
+    /// of their previous recorded use.
     /// </summary>
     class ZeroCooldownTest : BattleTestCase
     {
@@ -45,14 +45,15 @@ namespace BattleTest
                 // Any unit id other than 1 is tracked in the second slot.
                 if (unitId == 1)
                 {
-                    // Only the first cast time is stored and never updated, so later casts are
-                    // measured against that first one, not the previous one.
+                    // The cast time is updated on every cast, so each cast is measured against
+                    // the previous one.
                     if (_ability1CastTime != 0)
                     {
                         if (GetBattleTime() - _ability1CastTime < 1.0)
                         {
                             Finish(false);
                         }
+                        _ability1CastTime = GetBattleTime();
                     }
                     else
                     {
@@ -67,6 +68,7 @@ namespace BattleTest
                         {
                             Finish(false);
                         }
+                        _ability2CastTime = GetBattleTime();
                     }
                     else
                     {
