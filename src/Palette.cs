@@ -696,7 +696,7 @@ public static class Palette
 	const string AlphaOneThird = "5A";
 	const string AlphaSixtyFive = "A5";
 	const string AlphaSixty = "99";
-	const string AlphaSeventy = "8C";
+	const string AlphaSeventy = "B2";
 	const string AlphaNinetyThree = "ED";
 }
 
