@@ -60,9 +60,11 @@ namespace Sh
                 _firstPerformAndClear = false;
             }
 
-            // A command that calls Do or Add during this loop changes the list and makes the
-            // foreach throw.
-            foreach (Action command in _commands)
+            // A command that calls Do or Add during this loop is queued for the next call.
+            List<Action> commands = new List<Action>(_commands);
+            _commands.Clear();
+
+            foreach (Action command in commands)
             {
                 try
                 {
@@ -73,8 +75,6 @@ namespace Sh
                     ErrorHandler.SilentReportException("Exception in AfterLocationLoadedCommands", exs);
                 }
             }
-
-            _commands.Clear();
 
             AfterOurLocationLoaded?.Invoke();
         }
