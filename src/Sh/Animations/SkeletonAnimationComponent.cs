@@ -44,7 +44,10 @@ namespace Sh.Animations {
 			transform.localScale = NormalScale;
 			// Reuses an existing SkeletonAnimation when one is attached, so the component is never
 			// duplicated on the object.
-			_spineAnimation = gameObject.GetComponent<SkeletonAnimation>() ?? gameObject.AddComponent<SkeletonAnimation>();
+			_spineAnimation = gameObject.GetComponent<SkeletonAnimation>();
+			if (_spineAnimation == null) {
+				_spineAnimation = gameObject.AddComponent<SkeletonAnimation>();
+			}
 			_meshRenderer = gameObject.GetComponent<MeshRenderer>();
 			_meshRenderer.receiveShadows = false;
 			_meshRenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
