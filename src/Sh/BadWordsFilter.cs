@@ -62,8 +62,7 @@ namespace Sh
 		}
 
 		/// <summary>
-		/// Words shielded by a good word that starts at or before the match and is at least as long
-		/// are left alone.
+		/// Words shielded by a good word that covers the whole match are left alone.
 		/// </summary>
 		private static string RemoveAtherBadWords(string lang, string wtmp, string newText)
 		{
@@ -83,7 +82,7 @@ namespace Sh
 					{
 						var indexOf = wtmp.IndexOf(l, StringComparison.InvariantCultureIgnoreCase);
 						if (indexOf == -1) continue;
-						if (indexOf <= i && l.Length >= badWord.Length) flag = true;
+						if (indexOf <= i && indexOf + l.Length >= i + badWord.Length) flag = true;
 					}
 					if (!flag)
 					{
@@ -92,7 +91,8 @@ namespace Sh
 					}
 					// Search resumes after the current match; it ends when the match reaches the
 					// end of the text.
-					i = i + badWord.Length < wtmp.Length ? wtmp.IndexOf(badWord, i + badWord.Length, StringComparison.InvariantCultureIgnoreCase) : -1;
+					var step = flag ? badWord.Length : "***".Length;
+					i = i + step < wtmp.Length ? wtmp.IndexOf(badWord, i + step, StringComparison.InvariantCultureIgnoreCase) : -1;
 				}
 			}
 

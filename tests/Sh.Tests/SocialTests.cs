@@ -61,6 +61,26 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void BadWordsRunTogetherAfterAGoodWordAreEachMaskedInTheChat()
+        {
+            Assert.True(StartGame());
+            string text = "hello " + Guid.NewGuid().ToString("N");
+            Main.Instance.GuiManager.ShowChat();
+            Sh.UnityUI.ChatPanelContent chat = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.ChatPanelContent>();
+            chat.SetChatType(ChatType.GLOBAL);
+
+            chat.OnOpenKeyboardClicked();
+            UnityEngine.Object.FindObjectsOfType<Sh.UnityUI.ChatInputPanel>().Single().SetText(text + " scunthorpe bullshit shitshit");
+            chat.OnEndEditMessage();
+
+            Func<ISimpleChatMessage> sent = () => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
+                .OfType<ISimpleChatMessage>().FirstOrDefault(m => m.GetText().StartsWith(text));
+            Assert.True(RunUntil(() => sent() != null));
+            Assert.Equal(text + " scunthorpe bull*** ******", sent().GetText());
+            Main.Instance.GuiManager.HideChat();
+        }
+
+        [Fact]
         public void ResourcesSharedThroughTheShareDialogReachTheGlobalChat()
         {
             Assert.True(StartGame());
