@@ -161,8 +161,9 @@ namespace Sh
                 profile.Dispose();
             }
 
-            // Main.Instance is used here before the null check below.
-            Main.Instance.Session.Tutorial.TryStopTutorial(StopTutorialReason.DestroyLocation);
+            // Main.Instance may already be gone here, for example during application shutdown.
+            if (Main.Instance != null)
+                Main.Instance.Session.Tutorial.TryStopTutorial(StopTutorialReason.DestroyLocation);
 
             if (Main.Instance != null && _onRoomChangedCoroutine != null)
             {
