@@ -41,7 +41,7 @@ namespace Sh.Battle.LoadingTasks {
                 for (int j = 0; j < obj.AbilitiesList.Count; j++)
                 {
                     BattleObject.Types.ObjectAbility ability = obj.AbilitiesList[j];
-                    requiredAbilities.Add(ability.Id);
+                    requiredAbilities.Add(ability.Ability.AbilityId);
                 }
             }
 
@@ -51,7 +51,7 @@ namespace Sh.Battle.LoadingTasks {
                 for (int j = 0; j < summon.Object.AbilitiesList.Count; j++)
                 {
                     BattleObject.Types.ObjectAbility ability = summon.Object.AbilitiesList[j];
-                    requiredAbilities.Add(ability.Id);
+                    requiredAbilities.Add(ability.Ability.AbilityId);
                 }    
             }
 
