@@ -240,9 +240,10 @@ namespace Sh.Battle.View {
                     0, 0);
             }
 
-            // The sky moves with the camera fully, so it looks fixed; this needs a Sky object once
-            // initialised.
-            _sky.transform.localPosition = new Vector3(camDiff.x, 0, 0);
+            // The sky moves with the camera fully, so it looks fixed; the Sky object is optional.
+            if (_sky != null) {
+                _sky.transform.localPosition = new Vector3(camDiff.x, 0, 0);
+            }
         }
 
         private float GetBgShift() {
