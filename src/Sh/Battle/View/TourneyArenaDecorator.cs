@@ -13,6 +13,7 @@ namespace Sh.Battle.View
     public class TourneyArenaDecorator
     {
         private BattleTourneyScoreUI _scoreDisplay;
+        private GameObject _battleBackground;
 
         public TourneyArenaDecorator(GameObject battleBackground)
         {
@@ -29,6 +30,7 @@ namespace Sh.Battle.View
                 return;
             }
 
+            _battleBackground = battleBackground;
             ShowTourneyScoreDisplay();
         }
 
@@ -37,7 +39,7 @@ namespace Sh.Battle.View
             var attachmentObjectForContent = new GameObject("Tourney_Score_Display");
             // World position and the rotation below fix where the board sits in the arena scene.
             attachmentObjectForContent.transform.position = new Vector3(8.98f, 5.77f, 4.37f);
-            attachmentObjectForContent.transform.SetParent(attachmentObjectForContent.transform, false);
+            attachmentObjectForContent.transform.SetParent(_battleBackground.transform, false);
             var anchoredUiObject = Main.Instance.GuiFactory.CreateAnchoredUiObject<BattleTourneyScoreUI>();
 
             var scoreDisplayObject = anchoredUiObject.GetAnchoredUiObject().gameObject;
