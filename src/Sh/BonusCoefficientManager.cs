@@ -225,6 +225,9 @@ namespace Sh {
 				if (upperValues == null) {
 					upperValues = lowerValues;
 					lowerValues = GetLowerCost(upperValues.StatValue);
+					if (lowerValues == null) {
+						return upperValues.Coefficient;
+					}
 				}
 				// E.g. points (10, 0.1) and (20, 0.3) with value 15 give 5 * 0.2 / 10 + 0.1 = 0.2.
 				// When value equals a point's StatValue, the result is exactly that point's
