@@ -435,6 +435,12 @@ namespace Sh.Clans.ClanWars.MapInfo
                 }
                 else
                 {
+                    var oldPointId = _squads[squadInfo.CharacterId].PointId;
+                    if (_points.ContainsKey(oldPointId))
+                    {
+                        _points[oldPointId].MarkSquadsDirty();
+                    }
+
                     _squads[squadInfo.CharacterId] = new ClanWarSquadInfo(squadInfo);
                 }
 
@@ -495,7 +501,7 @@ namespace Sh.Clans.ClanWars.MapInfo
         }
 
         /// <summary>
-        /// Clans, the war result, the loaded flag and the squad counts are left as they are.
+        /// The loaded flag and the squad counts are left as they are.
         /// </summary>
         public void Reset()
         {
@@ -505,6 +511,9 @@ namespace Sh.Clans.ClanWars.MapInfo
             _battles.Clear();
             _squads.Clear();
             _participants.Clear();
+            _clans.Clear();
+            _clanWarResult = null;
+            _mySquadPointId = null;
         }
 
         public void StartEditing()
