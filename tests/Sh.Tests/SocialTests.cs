@@ -486,6 +486,33 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void SquadPlacedOnASlotAMateHoldsIsRefusedAndThePlayerCanPlaceItElsewhere()
+        {
+            Assert.True(StartGame());
+            Assert.True(InANewClan("Stoats"));
+            ClanMate mate = AnotherPlayer(Main.Instance.Session.ClanManager.GetPlayerClan().Id);
+            mate.Send(BaseRequest.Types.Type.PLACE_CLAN_WAR_SQUAD, 604, new global::Server.WireWriter().Int(2, 1).Int(3, 0));
+            var wars = (Sh.Clans.ClanWars.ClanWarsManager) Main.Instance.Session.ClanManager.ClanWars;
+            long clanWarId = wars.ShortInfo.ClanWarId;
+
+            Game.Instance.Location.SetState(new Sh.LocationState.MainStateClanWarMap(clanWarId));
+            Sh.Clans.ClanWars.MapInfo.ClanWarMapInfo map = wars.Maps.GetOrCreate(clanWarId);
+            Assert.True(RunUntil(() => map.IsLoaded()));
+            var manager = new Sh.Clans.ClanWars.MapInfo.ClanWarMapManager(map);
+            manager.PlaceUnits(map.Points[1], 0, new List<int> { 1, 2 });
+            Assert.True(RunUntil(() => !manager.IsLockedByUserRequest()));
+            Assert.Equal(-1, map.GetPointIdForOurSquad());
+
+            bool placed = false;
+            manager.OnPlaceUnits += () => placed = true;
+            manager.PlaceUnits(map.Points[2], 1, new List<int> { 1, 2 });
+            Assert.True(RunUntil(() => placed));
+            manager.Destroy();
+            Main.Instance.GuiManager.CloseActiveDialogs();
+            Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
+        }
+
+        [Fact]
         public void AFoughtWarIsInTheClansHistoryAndItsMapShowsTheResult()
         {
             Assert.True(StartGame(true));

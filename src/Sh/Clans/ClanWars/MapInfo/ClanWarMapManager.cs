@@ -124,8 +124,7 @@ namespace Sh.Clans.ClanWars.MapInfo
 
 		private void OnPlaceResponse(ClanWarStateChangesResponse result)
 		{
-			// On failure the method returns before Unlock, so the lock stays set after the error
-			// window is shown.
+			// On failure the lock is released after the error window is shown.
 			if (result.Result != ClanWarsOperationResult.SUCCESS)
 			{
 				var lid = result.Result == ClanWarsOperationResult.MANAGEMENT_FINISHED
@@ -136,6 +135,7 @@ namespace Sh.Clans.ClanWars.MapInfo
 					Localization.Get("LID.ClanWars.PlaceSquad.ErrorWindow.Title")
 					, description
 				);
+				Unlock();
 				return;
 			}
 			// Short info is updated only when someone listens to OnPlaceUnits; with no subscriber
@@ -264,7 +264,7 @@ namespace Sh.Clans.ClanWars.MapInfo
 		private void OnRemoveSquadResponse(ClanWarStateChangesResponse result)
 		{
 			// Any failure is reported as the map being edited by someone else, and the lock is
-			// left set as in OnPlaceResponse.
+			// released as in OnPlaceResponse.
 			if (result.Result != ClanWarsOperationResult.SUCCESS)
 			{
 				var description = Localization.Get("LID.ClanWar.MapUi.IsEditedByDesc");
@@ -272,6 +272,7 @@ namespace Sh.Clans.ClanWars.MapInfo
 					Localization.Get("LID.ClanWars.PlaceSquad.ErrorWindow.Title")
 					, description
 				);
+				Unlock();
 				return;
 			}
 			if (result.Result == ClanWarsOperationResult.SUCCESS && OnRemoveUnits != null)
