@@ -27,7 +27,7 @@ namespace Sh.Clans {
             return new ClanInfo(
                 asProto.Id, asProto.Name, asProto.Rating, InvitePolicy, Emblem,
                 Description, RatingToEnter, asProto.HasMembersCount ? ( int? )asProto.MembersCount : null, LocaleId, asProto.HasClanWarRating ? ( int? )asProto.ClanWarRating : null,
-                asProto.RoleAliasesNullOrEmpty ? asProto.RoleAliasesList : null);
+                !asProto.RoleAliasesNullOrEmpty ? asProto.RoleAliasesList : null);
         }
     }
 }
