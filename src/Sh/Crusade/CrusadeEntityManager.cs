@@ -188,8 +188,8 @@ namespace Sh.Crusade {
         }
 
         public IList<BattleUnit> GetNextEnemyUnits() {
-            // The next enemy is BattleNum + 1; with none left an empty list is returned.
-            CrusadeOpponentWrapper crusadeOpponentWrapper = Enemies.FirstOrDefault(e => e.BattleNum == BattleNum + 1);
+            // The next enemy is the one at BattleNum; with none left an empty list is returned.
+            CrusadeOpponentWrapper crusadeOpponentWrapper = Enemies.FirstOrDefault(e => e.BattleNum == BattleNum);
             return crusadeOpponentWrapper == null
                 ? new List<BattleUnit>()
                 : crusadeOpponentWrapper.Units.Select(u => u.Unit).ToList();
