@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Sh.Utils.Log;
 
@@ -72,9 +73,9 @@ namespace Sh
 			}
 			
 			var priceString = ConvertNativeDigits(digitsAndSeparators, _decimalSeparator);
-			// Parsing uses the current culture, but the string always carries '.' as its decimal
+			// Parsing uses the invariant culture, since the string always carries '.' as its decimal
 			// mark.
-			if (float.TryParse(priceString, out var parseResult))
+			if (float.TryParse(priceString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var parseResult))
 			{
 				_price = parseResult * multiplier;
 				success = true;
