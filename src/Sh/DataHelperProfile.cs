@@ -49,6 +49,7 @@ namespace Sh
             // Each range runs from the previous entry's ToRatio to this entry's, so the list must
             // be sorted by ratio. With entries at 0.5, 1 and 2, the ranges are (0, 0.5], (0.5, 1]
             // and (1, 2].
+            _aggressions.Clear();
             var aggressionCount = profileSettings.AggressionSettingsList.Count;
             if (aggressionCount > 0)
             {
