@@ -49,6 +49,7 @@ namespace Sh
             // A file without actions keeps the empty list made above, so later Add, Clear and
             // loops never see null.
             _actions = state.Actions ?? _actions;
+            _lastOrder = _actions.Select(item => item.Order).DefaultIfEmpty(_lastOrder).Max();
             Location = state.Location;
         }
 
@@ -167,8 +168,9 @@ namespace Sh
 
             foreach (var room in _rooms)
             {
-                // FirstOrDefault gives null when a room has no entry in Location, and the next
-                // line then reads through that null.
+                // A room with no entry in Location is left where it is.
+                if (!Location.Any(item => item.Id == room.Id))
+                    continue;
                 EditorState.Room state = Location.FirstOrDefault(item => item.Id == room.Id);
                 Vector3 pos = room.transform.position;
                 // Positions are compared after truncating to int, so a room within the same whole
