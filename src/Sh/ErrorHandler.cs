@@ -154,7 +154,9 @@ namespace Sh {
 			// enqueue and the coroutine picks the message up on a later frame.
 			if (!OnUnityThread()) {
 				message.SetOnOtherThread();
-				_messagesFromOtherThreads.Enqueue(message);
+				lock (_messagesFromOtherThreads) {
+					_messagesFromOtherThreads.Enqueue(message);
+				}
 				return;
 			}
 			ProcessOnMainThread(message);
@@ -201,8 +203,15 @@ namespace Sh {
 
 		private IEnumerator CoroutinedProcess() {
 			while (true) {
-				while (_messagesFromOtherThreads.Count > 0) {
-					ProcessOnMainThread(_messagesFromOtherThreads.Dequeue());
+				while (true) {
+					LogMessage pending;
+					lock (_messagesFromOtherThreads) {
+						if (_messagesFromOtherThreads.Count == 0) {
+							break;
+						}
+						pending = _messagesFromOtherThreads.Dequeue();
+					}
+					ProcessOnMainThread(pending);
 				}
 				yield return null;
 			}
