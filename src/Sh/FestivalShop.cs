@@ -226,16 +226,21 @@ namespace Sh
                 Logger.Error("Wrong shopId, skip FestivalShopContentState");
                 return;
             }
+            FestivalShopAndGroupKey newKey = new FestivalShopAndGroupKey(state.ShopId, state.GroupId);
+            if (!_allExclusiveGoods.ContainsKey(newKey))
+            {
+                Logger.Error("Unknown groupId, skip FestivalShopContentState");
+                return;
+            }
             // Locking batches the changes below so listeners get a single notification after
             // Unlock.
             OnChanged.Lock();
-            _currentKey = new FestivalShopAndGroupKey(state.ShopId, state.GroupId);
+            _currentKey = newKey;
             _endTime = endTime;
             _lockedForSale = !state.IsSaleAvailable;
 
             LimitedGoods.Init(state.CountedGoodsList, new List<ShopGoodCountEntry>());
-            // Throws if the server sends a group id that the settings do not define, since the map
-            // is read directly.
+            // The group id was checked against the settings above, so the map can be read directly.
             FestivalGoods.SetCurrentGoods(state, _allExclusiveGoods[_currentKey]);
 
             SetAdsChests(state.AdsChestsList);
