@@ -113,19 +113,23 @@ namespace Sh
 
         public string GetCurrentIcon()
         {
-            // When the value falls inside no grade range, this is null and reading Icon throws.
+            // When the value falls inside no grade range, this is null and no icon is returned.
             HappinessScaleGrade grade = GetHappinessScaleGrade();
-            return grade.Icon;
+            return grade == null ? null : grade.Icon;
         }
 
         public IList<HappinessScaleGrade.Types.EquipmentInfo> GetCurrentDefaultEquipments()
         {
-            return GetHappinessScaleGrade().DefaultEquipmentsList;
+            // With no grade the default grade's empty list is given, the same instance every time.
+            HappinessScaleGrade grade = GetHappinessScaleGrade();
+            return (grade ?? HappinessScaleGrade.DefaultInstance).DefaultEquipmentsList;
         }
 
         private void UpdateDecreasing(bool changeHappiness)
         {
             IntervalValue interval = GetHappinessSettings().OnlineDecrease;
+            if (interval.Time == 0)
+                return;
 
             // Integer division counts only whole intervals. For example, 250 s since the last
             // decrease with a 100 s interval gives 2.
@@ -225,6 +229,8 @@ namespace Sh
         public float GetBonusCoefficient(BonusEffectType type)
         {
             HappinessScaleGrade grade = GetHappinessScaleGrade();
+            if (grade == null)
+                return 0;
             // A bonus type absent from the grade yields 0.
             return grade.BonusesList.Where(item => item.Type == type).Select(item => item.Coefficient).FirstOrDefault();
         }
