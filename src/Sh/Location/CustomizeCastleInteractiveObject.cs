@@ -46,11 +46,21 @@ namespace Sh.Location
             }
 
             Camera mainCamera = Game.Instance != null ? Game.Instance.MainCamera : Camera.main;
-            var v1 = mainCamera.WorldToScreenPoint(new Vector3(totalBounds.min.x, totalBounds.min.y, totalBounds.center.z));
-            var v2 = mainCamera.WorldToScreenPoint(new Vector3(totalBounds.max.x, totalBounds.max.y, totalBounds.center.z));
-            // Screen rectangle of the box at its centre depth, used as a cheap check before the
+            float xMin = float.MaxValue, yMin = float.MaxValue, xMax = float.MinValue, yMax = float.MinValue;
+            for (var c = 0; c < 8; c++)
+            {
+                var v = mainCamera.WorldToScreenPoint(new Vector3(
+                    (c & 1) == 0 ? totalBounds.min.x : totalBounds.max.x,
+                    (c & 2) == 0 ? totalBounds.min.y : totalBounds.max.y,
+                    (c & 4) == 0 ? totalBounds.min.z : totalBounds.max.z));
+                xMin = Mathf.Min(xMin, v.x);
+                yMin = Mathf.Min(yMin, v.y);
+                xMax = Mathf.Max(xMax, v.x);
+                yMax = Mathf.Max(yMax, v.y);
+            }
+            // Screen rectangle enclosing all corners of the box, used as a cheap check before the
             // raycast.
-            var boundsRect = new Rect(Mathf.Min(v1.x, v2.x), Mathf.Min(v1.y, v2.y), Mathf.Abs(v2.x - v1.x), Mathf.Abs(v1.y - v2.y));
+            var boundsRect = new Rect(xMin, yMin, xMax - xMin, yMax - yMin);
             if (!boundsRect.Contains(screenPosition))
             {
                 return false;
