@@ -753,11 +753,13 @@ namespace Sh
                     foreach (var rooms in action.ResultList) {
                         RemoveActionsReccursively(rooms.Id, actions);
                     }
+                    actionIdx = -1;
                 } else if (action.ResultList.Any(item => item.Id == key)) {
                     actions.Remove(action);
                     foreach (var rooms in action.SourceRooms) {
                         RemoveActionsReccursively(rooms.Id, actions);
                     }
+                    actionIdx = -1;
                 }
             }
         }
