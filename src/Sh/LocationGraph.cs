@@ -304,7 +304,7 @@ namespace Sh {
 			entrancePath.points = new Point[0];
 			// A start point outside any room begins at the entrance path, then continues from the
 			// first room of floor 0 (the leftmost one).
-			if (from == null && floors[floorShift] != null) {
+			if (from == null && floorShift < floors.Length && floors[floorShift] != null && floors[floorShift].Count > 0) {
 				//From is outside:
 				var paths = Main.Instance.PathsContainer.GetForRoom("Entrance");
 				if (paths != null && paths.Count > 0) {
@@ -327,7 +327,7 @@ namespace Sh {
 			//This path is needed to get the player out of the building.
 			Path exitPath = new Path();
 			exitPath.points = new Point[0];
-			if (to == null && floors[floorShift] != null) {
+			if (to == null && floorShift < floors.Length && floors[floorShift] != null && floors[floorShift].Count > 0) {
 				//To is outside:
 				var findPaths = Main.Instance.PathsContainer.GetForRoom("Entrance");
 				if (findPaths != null && findPaths.Count > 0) {
