@@ -135,7 +135,7 @@ namespace Sh
 
                 if (addValue == 0)
                 {
-                    break;
+                    continue;
                 }
             }
 
@@ -146,6 +146,11 @@ namespace Sh
                     .GetTreasureStorage();
                 
                 ts.SetCurrentValue(type, addValue);
+            }
+            else
+            {
+                Game.Instance.Location.Rooms.Find(room => room.Room.Type == Room.Types.Type.THRONE)
+                    .GetTreasureStorage().SetCurrentValue(type, 0);
             }
         }
 
