@@ -19,6 +19,8 @@ namespace Sh.LocationState
     {
         private RoomBase _room;
         private readonly IList<GameObject> _selectors = new List<GameObject>();
+        // Where the room goes for a tap on a stack placeholder: beside the room it stacks onto.
+        private readonly Dictionary<GameObject, Vector3> _stackPositions = new Dictionary<GameObject, Vector3>();
         /// <summary>
         /// Height used in the click hit test; width comes from the room itself.
         /// </summary>
@@ -81,6 +83,10 @@ namespace Sh.LocationState
 
                 stackedSelector.GetComponent().InitAsStackable(solid, shift);
                 _selectors.Add(stackedSelector.GetComponent().gameObject);
+                // On the right when free, else on the left, as a purchase places it.
+                _stackPositions[stackedSelector.GetComponent().gameObject] = solid
+                    ? new Vector3(position.x + room.GetWidthInMeters(), position.y, 0)
+                    : new Vector3(position.x - _room.GetWidthInMeters(), position.y, 0);
             }
 
             // The extracted-room list is hidden while placing; OnExit shows it again.
@@ -99,6 +105,7 @@ namespace Sh.LocationState
             }
 
             _selectors.Clear();
+            _stackPositions.Clear();
 
             var locationEditorScreen = Game.Instance.Location.Editor.Screen;
             locationEditorScreen.SetExtractedRoomsVisible(true);
@@ -107,13 +114,14 @@ namespace Sh.LocationState
         }
 
         /// <summary>
-        /// Selecting an existing room wins over placing. After a placement, the next extracted room
+        /// A placeholder under the click wins over selecting an existing room. After a placement, the next extracted room
         /// with the same proto is placed if one remains; otherwise, and on a miss, the editor
         /// returns to default.
         /// </summary>
         public override void OnLocationClick(Vector2 screenPosition)
         {
-            if (TryToSelectRoom(screenPosition))
+            if (FindSelectorForPosition(Game.Instance.ScreenToRoomCoordinate(screenPosition)) == null &&
+                TryToSelectRoom(screenPosition))
             {
                 return;
             }
@@ -172,6 +180,10 @@ namespace Sh.LocationState
             var position = GetSelectorPosition(selector);
             // Inserts on the room plane instead of at the placeholder's offset depth.
             position.z = 0;
+            if (_stackPositions.ContainsKey(selector))
+            {
+                position = _stackPositions[selector];
+            }
             Game.Instance.Location.Editor.InsertRoom(_room, position, true, true, true);
             Main.Instance.Audio.PlaySound(SoundIds.Click, 1f);
             return true;
