@@ -36,9 +36,9 @@ namespace Sh.LocationState {
 			foreach (GameObject selector in _selectors) {
 				Vector3 px = GetSelectorPosition(selector);
 				// A tap hits a selector whose box, measured from the selector's lower left corner,
-				// is CellSize*2 wide and 4 high.
+				// is CellSize*StackSize*2 wide and 4 high.
 				if (px.x <= position.x && px.y <= position.y
-				                       && px.x + RoomProto.CellSize * 2 >= position.x && px.y + 4 >= position.y
+				                       && px.x + RoomProto.CellSize * RoomProto.StackSize * 2 >= position.x && px.y + 4 >= position.y
 				                       && Game.Instance.TouchHandler.IsInputAllowed(selector))
 					return selector;
 			}
@@ -55,10 +55,10 @@ namespace Sh.LocationState {
 
 		public override void OnLocationClick(Vector2 screenPosition) {
 			RoomBase underlyingRoom = Game.Instance.Location.Rooms.GetInScreenPosition(screenPosition);
-			// Taps on an existing room never start a build.
-			if (underlyingRoom != null)
-				return;
 			_currentSelector = FindSelectorForPosition(Game.Instance.ScreenToRoomCoordinate(screenPosition));
+			// Taps on an existing room start a build only through a placeholder over it.
+			if (underlyingRoom != null && _currentSelector == null)
+				return;
 			if (_currentSelector == null)
 				return;
 			StartBuildRoom();
