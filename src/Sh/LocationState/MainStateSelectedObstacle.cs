@@ -14,6 +14,8 @@ namespace Sh.LocationState {
 	/// </summary>
 	internal class MainStateSelectedObstacle : MainStateBase {
 		private readonly GameObject _selectedObstacle;
+		// The force cost the buttons were last built for: -1 while no removal runs, -2 before the first build.
+		private int _lastForceValue = -2;
 
 		private MainStateSelectedObstacle(GameObject selectedObstacle) {
 			_selectedObstacle = selectedObstacle;
@@ -34,6 +36,12 @@ namespace Sh.LocationState {
 		private void RefreshContextButtons() {
 			ObstacleBase obstacleBase = _selectedObstacle.GetComponent<ObstacleBase>();
 			RemoveStateHolder removeStateHolder = _selectedObstacle.GetComponent<RemoveStateHolder>();
+			// EnableButton adds listeners, so the buttons are rebuilt only when what they offer
+			// changes, although Update calls this every frame.
+			int forceValue = removeStateHolder == null ? -1 : MoneyUtils.GetDiamondsToForce(removeStateHolder.SecondsLeft, ProcessTimeCost.Types.ProcessType.REMOVE_OBSTACLE_PROCESS);
+			if (forceValue == _lastForceValue)
+				return;
+			_lastForceValue = forceValue;
 			if (removeStateHolder == null) {
 				Game.Instance.GetMainScreen().EnableButton(ButtonType.RemoveObstacle, new List<Action>
 					{RemoveObstacle});
@@ -43,8 +51,9 @@ namespace Sh.LocationState {
 					removePrice.Type, removePrice.Value);
 			}
 			else {
-				int moneyForForce = MoneyUtils.GetDiamondsToForce(removeStateHolder.SecondsLeft, ProcessTimeCost.Types.ProcessType.REMOVE_OBSTACLE_PROCESS);
+				int moneyForForce = forceValue;
 				MainScreen mainScreen = Game.Instance.GetMainScreen();
+				mainScreen.DisableButton(ButtonType.RemoveObstacle);
 				// When finishing early costs nothing, the free button replaces the paid one; only
 				// one of the two is ever enabled.
 				if (moneyForForce == 0) {
@@ -54,6 +63,7 @@ namespace Sh.LocationState {
 				}
 				else {
 					mainScreen.DisableButton(ButtonType.ForceBuildFree);
+					mainScreen.DisableButton(ButtonType.ForceBuild);
 					mainScreen.EnableButton(ButtonType.ForceBuild, new List<Action> {
                         ForceRemoveObstacle
 					});
@@ -75,6 +85,7 @@ namespace Sh.LocationState {
 				Game.Instance.Location.SetState(MainStateDefault.Instance);
 				return;
 			}
+			RefreshContextButtons();
 		}
 
 		public override void OnEnter() {
