@@ -110,6 +110,12 @@ namespace Sh
         /// </summary>
         public void Perform(BattleData battleData, BattleResult result)
         {
+            if (_isAdsStarted)
+            {
+                Logger.Error("LossRecoveryController.Perform: ad already started");
+                return;
+            }
+
             if (!IsAvailable(battleData, result))
             {
                 Logger.Error("LossRecoveryController.Perform: IsAvailable == false");
