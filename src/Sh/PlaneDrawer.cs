@@ -221,6 +221,23 @@ namespace Sh
                     result.offset.x = textureCellWidth - result.offset.x;
                 }
             }
+
+            if(result.offset.y == 0)
+            {
+                if(right)
+                {
+                    result.squarePosition.y -= textureCellHeight;
+                    result.offset.y = textureCellHeight;
+                }
+            }
+            else
+            {
+                if(position.y < 0)
+                {
+                    result.squarePosition.y -= textureCellHeight;
+                    result.offset.y = textureCellHeight - result.offset.y;
+                }
+            }
             return result;
         }
     }
