@@ -40,6 +40,7 @@ namespace Sh.Portal
             _activeState = false;
             SetPortalAnimation(_closedPortalAnimName);
             _dragonsAnimation.gameObject.SetActive(false);
+            _curAnimState = AnimationState.None;
         }
 
         public override void SetActiveStateBattles()
@@ -54,6 +55,7 @@ namespace Sh.Portal
             _activeState = false;
             SetPortalAnimation(_openPortalAnimName);
             _dragonsAnimation.gameObject.SetActive(false);
+            _curAnimState = AnimationState.None;
         }
         
         private void SetPortalAnimation(string animName)
