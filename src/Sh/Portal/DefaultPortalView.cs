@@ -50,6 +50,7 @@ namespace Sh.Portal
         public override void SetInactiveState()
         {
             _activeState = false;
+            _curAnimState = AnimationState.None;
             SetPortalAnimation(_closedPortalAnimName);
             _handsAnimation.gameObject.SetActive(false);
             _goblinAnimation.gameObject.SetActive(false);
@@ -65,6 +66,7 @@ namespace Sh.Portal
         public override void SetActiveStateShop()
         {
             _activeState = false;
+            _curAnimState = AnimationState.None;
             SetPortalAnimation(_openPortalAnimName);
             _handsAnimation.gameObject.SetActive(false);
             _goblinAnimation.gameObject.SetActive(false);
