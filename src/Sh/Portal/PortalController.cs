@@ -365,12 +365,12 @@ namespace Sh.Portal
         /// </summary>
         private void TryPerformEventEnded()
         {
-            if (!_init || _eventEndedFlag)
+            if (!_init || _eventEndedFlag || !_eventStartedFlag)
             {
                 return;
             }
 
-            // If the event was never available, this fires on the first tick after init.
+            // This fires only after the event has started, on the first tick it is unavailable.
             _eventEndedFlag = !IsAvailable();
             if (_eventEndedFlag && OnEventEnded != null)
             {
