@@ -45,6 +45,7 @@ namespace Sh {
         }
 
         public void PrepareDescriptionView(IPresentDescriptionView view) {
+            _descriptionView = view;
             view.SetName(Localization.Get(Data.GetNameLid()));
             view.SetDescription(Data.GetDescription());
             view.SetIcon(Data.GetIconName());
