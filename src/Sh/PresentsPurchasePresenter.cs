@@ -133,9 +133,9 @@ namespace Sh
             // Ресурсы
             {
                 List<IPresentData> presentsForResources = DataHelper.Presents.GetPresentsForResources(_data.GetAvailableGroups());
-                // Reserved presents missing from the catalogue go at index 2. InsertRange throws
-                // if the list has fewer than two entries, even when there is nothing to insert.
-                presentsForResources.InsertRange(2, GetHiddenReservedPresents());
+                // Reserved presents missing from the catalogue go at index 2, or at the end if
+                // the list has fewer than two entries.
+                presentsForResources.InsertRange(Math.Min(2, presentsForResources.Count), GetHiddenReservedPresents());
 
                 _dialog.SetPresentsForResources(presentsForResources);
                 // All tabs start hidden. The resources tab appears only when a real-money or
