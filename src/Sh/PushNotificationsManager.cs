@@ -698,7 +698,6 @@ namespace Sh
         notification.action,
         pushNotificationData.AndroidPushNotificationChannel);
 #elif UNITY_IOS && !UNITY_EDITOR && !TEST_IOS
-      NotificationServices.CancelAllLocalNotifications();
       var notif = new LocalNotification();
       notif.textBody = Localization.Get(pushNotificationData.Text, notification.substitution);
       notif.fireDate = System.DateTime.Now.AddSeconds(notification.delaySeconds);
