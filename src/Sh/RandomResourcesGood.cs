@@ -138,9 +138,15 @@ namespace Sh
 
                 if (reward.HasPackRef)
                 {
-                    // A referenced pack id that does not resolve is not null-checked here, unlike
+                    // A referenced pack id that does not resolve is logged and skipped, like
                     // the top-level lookup.
-                    allResources.AddRange(GetResourcesFromRewardpack(DataHelper.RewardPacks.GetRewardPack(reward.PackRef.PackId).RewardPack));
+                    var refPack = DataHelper.RewardPacks.GetRewardPack(reward.PackRef.PackId);
+                    if (refPack == null)
+                    {
+                        Logger.ErrorFormat("Bad reward pack reference for random resources: {0}", reward.PackRef.PackId);
+                        continue;
+                    }
+                    allResources.AddRange(GetResourcesFromRewardpack(refPack.RewardPack));
                     continue;
                 }
 
