@@ -30,7 +30,8 @@ namespace Sh
             _numerator = newNumerator;
             _denominator = newDenominator;
 
-            int tmp = Math.Sign(_denominator) * Gcd(_numerator, _denominator);
+            int gcd = Gcd(_numerator, _denominator);
+            int tmp = Math.Sign(_denominator) * (gcd < 0 ? -gcd : gcd);
             // Only a zero numerator with zero denominator gives zero here, which the check above
             // already rejects.
             if(tmp == 0)
