@@ -178,7 +178,14 @@ namespace UnityEngine
         public virtual bool isDone { get { return done; } }
         public virtual float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
-        internal void Complete() { done = true; }
+        Action<AsyncOperation> onCompleted;
+        /// <summary>Raised when the operation completes; a handler added after that is called at once.</summary>
+        public event Action<AsyncOperation> completed
+        {
+            add { if (done) value(this); else onCompleted += value; }
+            remove { onCompleted -= value; }
+        }
+        internal void Complete() { done = true; var handlers = onCompleted; onCompleted = null; if (handlers != null) handlers(this); }
     }
 
     public static class Time

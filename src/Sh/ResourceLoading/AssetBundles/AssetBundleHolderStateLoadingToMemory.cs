@@ -68,7 +68,18 @@ namespace Sh.ResourceLoading.AssetBundles
                 LogError("AssetBundleHolderStateLoadingToMemory.StartLoadingIfNeeded immediateLoadFromBytes conflict");
                 ImmediatelyLoadFromBytes(_bytes);
                 
+                var pendingRequest = _bundleRequest;
                 Clear();
+                if (pendingRequest != null)
+                {
+                    pendingRequest.completed += _ =>
+                    {
+                        if (pendingRequest.assetBundle != null)
+                        {
+                            pendingRequest.assetBundle.Unload(true);
+                        }
+                    };
+                }
             }
         }
 
