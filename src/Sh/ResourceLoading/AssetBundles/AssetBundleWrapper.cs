@@ -49,9 +49,8 @@ namespace Sh.ResourceLoading.AssetBundles
                 return _holder.LoadAllAssets<T>().Cast<Object>().ToArray();
             }
 
-            // The format has two placeholders but receives one argument, so the second placeholder
-            // gets no value.
-            Logger.ErrorFormat("AssetBundleWrapper.LoadAllAssets {0} from {1} not ready", _name);
+            // The format has two placeholders: the asset type and the bundle name.
+            Logger.ErrorFormat("AssetBundleWrapper.LoadAllAssets {0} from {1} not ready", typeof(T).Name, _name);
             return new Object[0];
         }
         
