@@ -110,8 +110,8 @@ namespace Sh.ResourceLoading.AssetBundles
                 yield break;
             }
 
-            // Loading finished without Alive, which means a failure. onError runs only here, and
-            // not on cancel or extraction errors.
+            // Loading finished without Alive, which means a failure. onError runs here and on
+            // extraction errors, not on cancel.
             if (!_bundleWrapper.IsReady())
             {
                 _state = ResourcesRequestState.Finished;
@@ -123,8 +123,8 @@ namespace Sh.ResourceLoading.AssetBundles
                 yield break;
             }
 
-            // For cancel and extraction failures _state is never set to Finished, so IsFinished
-            // depends on what those states report.
+            // For cancel _state is never set to Finished, so IsFinished
+            // depends on what that state reports.
             Object[] assets;
             
             if (_loadAssetsImmediately)
@@ -136,7 +136,12 @@ namespace Sh.ResourceLoading.AssetBundles
                 catch (Exception e)
                 {
                     ErrorHandler.SilentReportException("GetAssetsFromWrapperAsyncRequest cannot extract assets", e);
+                    _state = ResourcesRequestState.Finished;
                     Clear(ResourcesRequestResult.Failed);
+                    if (_onError != null)
+                    {
+                        _onError();
+                    }
                     yield break;
                 }
             }
