@@ -127,7 +127,10 @@ namespace Sh.ResourceLoading.Requests
             {
                 // Passes on the preload result state, such as a broken-resource result.
                 _resultState = _loadRequest != null ? _loadRequest.GetResultState() : ResourcesRequestResult.Failed;
-                _state = ResourcesRequestState.Finished;
+                if (afterBrokenBundle)
+                {
+                    _state = ResourcesRequestState.Finished;
+                }
                 yield break;
             }
 
