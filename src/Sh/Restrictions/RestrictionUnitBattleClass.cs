@@ -30,8 +30,11 @@ namespace Sh.Restrictions
 		/// </summary>
 		protected override bool InternalCheck (RestrictionContext context)
 		{
-			// Unlike the sex and stat checks, a context of another type is not guarded here.
+			// Like the sex and stat checks, a context of another type fails the check.
 			var unitContext = context as BaseUnitRestrictionContext;
+			if (unitContext == null) {
+				return false;
+			}
 
 			foreach (var equipmentEntry in unitContext.GetEquipments ()) {
 				var equipment = DataHelper.EquipmentData.GetEquipment (equipmentEntry.EquipmentId);
