@@ -306,6 +306,11 @@ namespace Sh.Rooms
 
                 unstackedRoom.GetWorkers().Remove(pair.Male);
                 pair.Male.GetWorker().SwitchWorkAfterStack(Workers);
+                if (Workers.Full())
+                {
+                    RemoveBreedersPair(pair);
+                    break;
+                }
 
                 unstackedRoom.GetWorkers().Remove(pair.Female);
                 pair.Female.GetWorker().SwitchWorkAfterStack(Workers);
@@ -340,9 +345,8 @@ namespace Sh.Rooms
         public void ReplaceBreeders(Unit donor, Unit restDonorUnit, Unit recipient, Unit restRecipientUnit, out BreedersPair replacedPair, out BreedersPair restPair)
         {
             var recipientBreedersPair = GetBreedersByUnit(recipient);
-            // Removed straight from the list, so listeners get no OnRemoveBreedersPair for the
-            // recipient's old pair.
-            _breeders.Remove(recipientBreedersPair);
+            // Listeners get OnRemoveBreedersPair for the recipient's old pair.
+            RemoveBreedersPair(recipientBreedersPair);
             var donorBreedersPair = GetBreedersByUnit(donor);
             
             IList<BreedersPair> newPairs = new List<BreedersPair>();
