@@ -157,9 +157,9 @@ namespace Sh.Rooms
 				eventHandler.OnRandomEventStarted();
 			}
 
-			// The polling coroutine starts only for the first worker and only if that worker is
-			// still outside the room; a worker already inside is left to the manager.
-			if (WorkersContainer.Count() == 1 && _checkUnitInRoomCoroutine == null && !_room.ContainsPoint(unit.transform.position))
+			// The polling coroutine starts once, for the first worker that is still outside the
+			// room; a worker already inside is left to the manager.
+			if (_checkUnitInRoomCoroutine == null && !_room.ContainsPoint(unit.transform.position))
 			{
 				_checkUnitInRoomCoroutine = CheckUnitInRoom();
 				StartCoroutine(_checkUnitInRoomCoroutine);
