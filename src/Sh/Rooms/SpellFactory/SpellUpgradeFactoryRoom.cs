@@ -149,8 +149,8 @@ namespace Sh.Rooms.SpellFactory
         }
         
         /// <summary>
-        /// Grades are replaced wholesale; the current upgrade is only set when present, so a prior
-        /// record survives a load without one.
+        /// Grades are replaced wholesale; the current upgrade is replaced too, and cleared when the
+        /// entry has none.
         /// </summary>
         public void Load(ServerInteraction.RoomEntry roomEntry)
         {
@@ -166,6 +166,10 @@ namespace Sh.Rooms.SpellFactory
             {
                 _currentUpgrade = new SpellUpgradeRecord(
                     ext.CurrentUpgrade.SpellId, RoomPortionedProcess.CreateFromServer(new PortionedProcessDataSupplier(this), ext.CurrentUpgrade.UpgradePortion));
+            }
+            else
+            {
+                _currentUpgrade = null;
             }
             
             OnChanged.Call();
