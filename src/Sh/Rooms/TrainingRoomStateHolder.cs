@@ -508,8 +508,8 @@ namespace Sh.Rooms {
         }
 
         /// <summary>
-        /// Seconds until a video may be watched again. The period reset takes precedence over the
-        /// per-watch cooldown. It returns 0 when already allowed, or when both have expired but the
+        /// Seconds until a video may be watched again. The period reset is reported when the count
+        /// limit is reached, else the per-watch cooldown. It returns 0 when already allowed, or when both have expired but the
         /// count limit still blocks.
         /// </summary>
         public int TimeToNextVideo {
@@ -521,7 +521,7 @@ namespace Sh.Rooms {
                     return 0;
                 }
                 else {
-                    if (!CooldownPeriodIsExpired) {
+                    if (!CooldownPeriodIsExpired && _watchingVideoAmount >= DecreaseTimeByAdsSettings.MaxAmountInPeriod) {
                         return DecreaseTimeByAdsSettings.Period - (GameTime.ServerTime - _lastResetAdsTime);
                     }
                     else {
