@@ -182,6 +182,7 @@ namespace Sh
             get
             {
                 _matcher.Refresh(shopGood, 0);
+                _sortedData.Sort(_comparer);
                 int result = _sortedData.BinarySearch(_matcher, _comparer);
                 // An unknown good reads as finish time 0, which callers treat as already expired.
                 return result < 0 ? 0 : _sortedData[result].CooldownFinishTime;
@@ -189,6 +190,7 @@ namespace Sh
             set
             {
                 _matcher.Refresh(shopGood, 0);
+                _sortedData.Sort(_comparer);
                 int find = _sortedData.BinarySearch(_matcher, _comparer);
                 if (find < 0)
                 {
@@ -212,6 +214,7 @@ namespace Sh
         public bool TryGetValue(IShopGoodEntity shopGood, out int result)
         {
             _matcher.Refresh(shopGood, 0);
+            _sortedData.Sort(_comparer);
             int find = _sortedData.BinarySearch(_matcher, _comparer);
             result = find < 0 ? 0 : _sortedData[find].CooldownFinishTime;
             return find >= 0;
@@ -229,9 +232,9 @@ namespace Sh
         {
             _shopGoodMatcher.SetId(shopGoodId);
             _matcher.Refresh(_shopGoodMatcher, 0);
-            // Only -1 counts as absent, while BinarySearch can return other negative values when
-            // an item is missing.
-            return !(_sortedData.BinarySearch(_matcher, _comparer) == -1);
+            // Any negative BinarySearch result means the item is missing.
+            _sortedData.Sort(_comparer);
+            return _sortedData.BinarySearch(_matcher, _comparer) >= 0;
         }
 
         public void Clear()
