@@ -47,9 +47,9 @@ namespace Sh.ServerInteraction {
     }
     
     static AdsChestShowNotification() {
-      // Passing 0 for the nullable argument makes the default instance report HasShopId as true
+      // Passing null for the nullable argument makes the default instance report HasShopId as false
       // with ShopId 0.
-      defaultInstance = new AdsChestShowNotification(0, 0);
+      defaultInstance = new AdsChestShowNotification(0, null);
       // Get a reference to the initialized protocol buffer type to make sure
       // its static constructor is invoked before any types that extend it.
       object.ReferenceEquals(Notifications.Descriptor, null);
