@@ -282,7 +282,7 @@ namespace Sh.ServerInteraction {
     private static readonly ClientBattleResult defaultInstance;
 
     static ClientBattleResult() {
-      defaultInstance = new ClientBattleResult(global::Sh.Settings.BattleResultType.WIN, null, 0, 0, null, null);
+      defaultInstance = new ClientBattleResult(global::Sh.Settings.BattleResultType.WIN, null, null, null, null, null);
       object.ReferenceEquals(Battle.Descriptor, null);
     }
 
