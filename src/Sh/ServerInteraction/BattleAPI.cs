@@ -252,9 +252,11 @@ namespace Sh.ServerInteraction {
         if (hasUnitId) {
           output.WriteInt32(2, unitId_);
         }
-        // unitName is written on every call, even when null, with no has-flag guard.
+        // unitName is written whenever it is non-null, with no has-flag guard.
         // CalcSerializedSize counts it the same way, so size and output stay in step.
-        output.WriteString(3, unitName_);
+        if (unitName_ != null) {
+          output.WriteString(3, unitName_);
+        }
         if (equipmentIds_ != null && equipmentIds_.Count > 0) {
           output.WriteInt32Array(4, equipmentIds_);
         }
@@ -281,8 +283,10 @@ namespace Sh.ServerInteraction {
         if (hasUnitId) {
           size += pb::CodedOutputStream.ComputeInt32Size(2, unitId_);
         }
-        // Counted every time, matching WriteTo, which writes field 3 on every call.
-        size += pb::CodedOutputStream.ComputeStringSize(3, unitName_);
+        // Counted whenever non-null, matching WriteTo, which writes field 3 under the same condition.
+        if (unitName_ != null) {
+          size += pb::CodedOutputStream.ComputeStringSize(3, unitName_);
+        }
         {
           int dataSize = 0;
           foreach (int element in EquipmentIdsList) {
