@@ -10,7 +10,7 @@ namespace Sh.ServerInteraction {
     /// leave their has-flags false, and references stay null. Its result is WIN and its battle type
     /// value is UNKNOWN_BATTLE_TYPE, but HasBattleType is false.
     /// </summary>
-    private static readonly BattleEntry defaultInstance = new BattleEntry(0, null, null, global::Sh.Settings.BattleResultType.WIN, 0L, 0, null, null, 0, global::Sh.Settings.BattleType.UNKNOWN_BATTLE_TYPE, 0, 0);
+    private static readonly BattleEntry defaultInstance = new BattleEntry(0, null, null, global::Sh.Settings.BattleResultType.WIN, null, null, null, null, null, null, null, null);
 
     #region Properties
 
@@ -429,7 +429,7 @@ namespace Sh.ServerInteraction {
       /// The default character entry has no character, clan or unit powers. Its three lists become
       /// the shared cached empty collections.
       /// </summary>
-      private static readonly CharacterEntry defaultInstance = new CharacterEntry(null, null, null, null, null, 0);
+      private static readonly CharacterEntry defaultInstance = new CharacterEntry(null, null, null, null, null, null);
 
       #endregion
 
