@@ -220,7 +220,7 @@ namespace Sh.ServerInteraction {
                 /// The default instance has no character and no clan id. A null int? leaves
                 /// hasClanId false.
                 /// </summary>
-                private static readonly CharactersWithClansInfo.Types.CharacterWithClan defaultInstance = new CharacterWithClan(null, 0);
+                private static readonly CharactersWithClansInfo.Types.CharacterWithClan defaultInstance = new CharacterWithClan(null, (int?)null);
 
                 #region Construction
                 private readonly Character character_;
