@@ -12,7 +12,7 @@ namespace Sh.ServerInteraction {
     /// All fields are absent here. HasServerPropertiesState is false, and both bool presence flags
     /// are false.
     /// </summary>
-    private static readonly ClientVersionInfo defaultInstance = new ClientVersionInfo(null, null, false, false, null);
+    private static readonly ClientVersionInfo defaultInstance = new ClientVersionInfo(null, null, null, null, null);
     private readonly string resourcesUrl_;
     private readonly string dynamicSettings_;
     private readonly bool hasUnsupported;
