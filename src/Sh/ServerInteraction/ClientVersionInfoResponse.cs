@@ -4,9 +4,9 @@ namespace Sh.ServerInteraction {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public sealed class ClientVersionInfoResponse : global::Google.ProtocolBuffers.GeneratedMessageLite<ClientVersionInfoResponse> {
     /// <summary>
-    /// Passing false, not null, makes the default carry ReloadImmediately as present and false.
+    /// Passing null, not false, leaves ReloadImmediately absent in the default.
     /// </summary>
-    private static readonly ClientVersionInfoResponse defaultInstance = new ClientVersionInfoResponse((global::Sh.ServerInteraction.ClientVersionInfo) null, false);
+    private static readonly ClientVersionInfoResponse defaultInstance = new ClientVersionInfoResponse((global::Sh.ServerInteraction.ClientVersionInfo) null, (global::System.Nullable<bool>) null);
     /// <summary>
     /// Extension number 117 inside BaseResponse; it must stay unique among the responses.
     /// </summary>
