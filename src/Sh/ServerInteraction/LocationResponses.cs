@@ -559,10 +559,9 @@ namespace Sh.ServerInteraction {
   public sealed class QuestStateResponse : pb::GeneratedMessageLite<QuestStateResponse> {
     /// <summary>
     /// The default instance has no chapter id, no refresh time, no chest progress and empty lists.
-    /// The 0 values passed for the nullable ints are not null, though, so both has flags are set to
-    /// true here.
+    /// Null is passed for the nullable ints, so both has flags stay false here.
     /// </summary>
-    private static readonly QuestStateResponse defaultInstance = new QuestStateResponse(0, null, null, null, 0);
+    private static readonly QuestStateResponse defaultInstance = new QuestStateResponse(null, null, null, null, null);
 
     /// <summary>
     /// Null for either nullable int leaves its has flag false and the value 0. The two lists are
