@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using BattleEmulation;
 using Sh.ServerInteraction;
+using Sh.ServerInteraction.OfflineMode.Generators;
 using Sh.Settings;
 using Xunit;
 using AbilityType = Sh.Settings.Ability.Types.Type;
@@ -27,6 +28,8 @@ namespace Sh.Tests
         private const int MobId = 900;
         // The units' weapon: the default weapon item and its tier (as the game's settings hold them).
         private const int WeaponId = 5, WeaponTierId = 2;
+        // A default item whose template sets its health bonus outright.
+        private const int ArmourId = 6;
 
         static BattleTests()
         {
@@ -67,6 +70,9 @@ namespace Sh.Tests
                 }));
                 Write(stream, 1194, new EquipmentTier(WeaponTierId, null, null, "weapon", null, null, null, WeaponRole.MELEE_ROLE, null, null, null, null));
             }
+            var armourHealth = new ParameterEntry(ParameterEntry.Types.Type.STAT_PARAMETER, null);
+            armourHealth.SetExtension(StatParameterEntry.Ext, new StatParameterEntry(new StatValueModifier(UnitStat.HEALTH, new ValueModifier(25, null, null, null, null))));
+            Write(stream, 1226, new Equipment(ArmourId, EquipmentType.UNKNOWN_EQUIPMENT, Rarity.COMMON, "weapon", null, null, new EquipmentParameters(new[] { armourHealth }, null, null), null, null, null, null, null, null));
             foreach (var ability in new[]
                      {
                          Ability(Walk, AbilityType.EMPTY, 1.5f, null, Target(TargetType.DISTANCE)),
@@ -484,6 +490,13 @@ namespace Sh.Tests
             Assert.All(hits.Where(h => h.UnitId == 2), h => Assert.Equal(10, h.Damage.Value));
             // The wounded defender heals itself by the entry's 7.
             Assert.Contains(events, e => e is BattleEventAbilityResult r && r.Result == AbilityResultAction.Types.Result.HEAL && r.UnitId == 2 && r.Heal == 7);
+        }
+
+        [Fact]
+        public void DefaultItem_KeepsTheStatItsTemplateSets()
+        {
+            var health = OfflineDataGenerator.CreateDefaultEquipmentEntry(ArmourId, WeaponTierId).ParametersList[0].GetExtension(StatParameterEntry.Ext);
+            Assert.Equal(25, health.StatsModifier.StatModifier.Absolute);
         }
 
         [Fact]

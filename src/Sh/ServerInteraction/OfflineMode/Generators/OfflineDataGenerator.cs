@@ -146,6 +146,7 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
 					if (parameterEntry.Type == ParameterEntry.Types.Type.STAT_PARAMETER) {
 						genParameterEntry = new ParameterEntry(ParameterEntry.Types.Type.STAT_PARAMETER, parameterEntry.Id);
 						StatParameterEntry statParameterEntry = parameterEntry.GetExtension<StatParameterEntry>(StatParameterEntry.Ext);
+						genParameterEntry.SetExtension(StatParameterEntry.Ext, statParameterEntry);
 
 						// Replacing values
 						
