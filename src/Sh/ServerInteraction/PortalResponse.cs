@@ -10,7 +10,7 @@ namespace Sh.ServerInteraction {
     /// Null lists become the cached empty collections. This instance is used as the prototype when
     /// nested messages are read.
     /// </summary>
-    private static readonly PortalResponse defaultInstance = new PortalResponse(0, (global::Sh.ServerInteraction.PortalResponse.Types.Progress) null, 0, 0, 1F, (scg::IList<global::Sh.ServerInteraction.CharacterWithClanInfo>) null, (scg::IList<global::Sh.ServerInteraction.PortalResponse.Types.PortalLevelEntry>) null, (scg::IList<global::Sh.ServerInteraction.PortalResponse.Types.PortalSpell>) null, (scg::IList<int>) null, 0, (global::Sh.ServerInteraction.PortalShopEntry) null);
+    private static readonly PortalResponse defaultInstance = new PortalResponse(0, (global::Sh.ServerInteraction.PortalResponse.Types.Progress) null, (int?) null, (int?) null, (float?) null, (scg::IList<global::Sh.ServerInteraction.CharacterWithClanInfo>) null, (scg::IList<global::Sh.ServerInteraction.PortalResponse.Types.PortalLevelEntry>) null, (scg::IList<global::Sh.ServerInteraction.PortalResponse.Types.PortalSpell>) null, (scg::IList<int>) null, (int?) null, (global::Sh.ServerInteraction.PortalShopEntry) null);
     
     static PortalResponse() {
       // Reading LocationResponses.Descriptor forces that type's static initializer to run before
