@@ -12,7 +12,7 @@ namespace Sh.ServerInteraction {
     /// The default has no disabled types and no iOS permission value, because a null flag leaves
     /// hasIosPermissionGranted false.
     /// </summary>
-    private static readonly PushNotificationSettingsResponse defaultInstance = new PushNotificationSettingsResponse(null, false);
+    private static readonly PushNotificationSettingsResponse defaultInstance = new PushNotificationSettingsResponse(null, (bool?) null);
 
     public const int CmdFieldNumber = 121;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.PushNotificationSettingsResponse> Cmd;
