@@ -11,7 +11,7 @@ namespace Sh.ServerInteraction {
     /// <summary>
     /// The default has success and unAvailableGroup unset, and an empty unavailable-presents list.
     /// </summary>
-    private static readonly SendPresentResultResponse defaultInstance = new SendPresentResultResponse(false, null, false);
+    private static readonly SendPresentResultResponse defaultInstance = new SendPresentResultResponse(null, null, null);
 
     public const int CmdFieldNumber = 124;
     public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.SendPresentResultResponse> Cmd;
