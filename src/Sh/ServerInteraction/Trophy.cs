@@ -42,7 +42,7 @@ namespace Sh.ServerInteraction {
     /// <summary>
     /// Shared empty trophy: id 0, grade 0, and only the type flagged as set.
     /// </summary>
-    private static readonly TrophyEntry defaultInstance = new TrophyEntry(0, 0, 0, 0, false, global::Sh.Settings.Trophy.Types.TrophyType.DEFAULT_TROPHY);
+    private static readonly TrophyEntry defaultInstance = new TrophyEntry(0, 0, null, null, null, global::Sh.Settings.Trophy.Types.TrophyType.DEFAULT_TROPHY);
     
     static TrophyEntry() {
       object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Trophy.Descriptor, null);
@@ -408,7 +408,7 @@ namespace Sh.ServerInteraction {
     /// <summary>
     /// pedestalId 0 with no trophy flagged as set describes an empty pedestal.
     /// </summary>
-    private static readonly PedestalEntry defaultInstance = new PedestalEntry(0, 0);
+    private static readonly PedestalEntry defaultInstance = new PedestalEntry(0, null);
     
     static PedestalEntry() {
       object.ReferenceEquals(global::Sh.ServerInteraction.Proto.Trophy.Descriptor, null);
