@@ -47,9 +47,15 @@ namespace Sh.Settings {
                     // Both are accepted.
                     case 8:
                     case 10: {
-                        // Each occurrence replaces the list, so only the last one in the input
-                        // remains.
-                        abilities_ = input.ReadInt32Array(tag);
+                        // Each occurrence is appended to the ids read so far.
+                        var read = input.ReadInt32Array(tag);
+                        if (abilities_ == null) {
+                            abilities_ = read;
+                        } else {
+                            var merged = new scg::List<int>(abilities_);
+                            merged.AddRange(read);
+                            abilities_ = new ReadOnlyCollection<int>(merged);
+                        }
                         break;
                     }
                     default: {
