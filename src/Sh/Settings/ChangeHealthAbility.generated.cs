@@ -12,7 +12,7 @@ namespace Sh.Settings {
     /// The default instance has every list empty, every message and string null and every optional
     /// scalar unset; its zero floats are never read as values because their has-flags stay false.
     /// </summary>
-    private static readonly ChangeHealthAbility defaultInstance = new ChangeHealthAbility(null, null, null, 0F, 0F, null, false, false, null, null, null);
+    private static readonly ChangeHealthAbility defaultInstance = new ChangeHealthAbility(null, null, null, null, null, null, null, null, null, null, null);
     static ChangeHealthAbility() {
       // Touching the descriptor forces the Abilities file's static setup to run before this type
       // is used, which is where the Ext extension is expected to be set.
@@ -458,7 +458,7 @@ namespace Sh.Settings {
     /// <summary>
     /// Default entry: empty damage list, no heal, unset health restriction and no bonus range.
     /// </summary>
-    private static readonly ChangeHealthAbilityEntry defaultInstance = new ChangeHealthAbilityEntry(null, null, 0F, null);
+    private static readonly ChangeHealthAbilityEntry defaultInstance = new ChangeHealthAbilityEntry(null, null, null, null);
     static ChangeHealthAbilityEntry() {
       object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
