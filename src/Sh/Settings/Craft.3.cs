@@ -290,7 +290,7 @@ namespace Sh.Settings {
     /// The default has no ability id, rarity or dialog flag. Its Has* properties are therefore
     /// false, and its strings are null.
     /// </summary>
-    private static readonly CraftPiece defaultInstance = new CraftPiece(0, null, null, 0, null, Rarity.COMMON, false, null, null);
+    private static readonly CraftPiece defaultInstance = new CraftPiece(0, null, null, null, null, null, null, null, null);
 
     private readonly int id_;
     private readonly bool hasAdditionalAbilityId;
