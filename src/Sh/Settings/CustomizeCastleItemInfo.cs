@@ -9,10 +9,9 @@ namespace Sh.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class CustomizeCastleItemInfo : Google.ProtocolBuffers.GeneratedMessageLite<CustomizeCastleItemInfo> {
     /// <summary>
-    /// Shared empty instance with every optional field absent, and FlagType holding DEFAULT_FLAG
-    /// only as a placeholder.
+    /// Shared empty instance with every optional field absent.
     /// </summary>
-    private static readonly CustomizeCastleItemInfo defaultInstance = new CustomizeCastleItemInfo(0, null, 0, global::Sh.Settings.CustomizeFlagType.DEFAULT_FLAG, null, null, null, null, null, null, null, null, null, null, null);
+    private static readonly CustomizeCastleItemInfo defaultInstance = new CustomizeCastleItemInfo(0, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
 
     private readonly int id_;
     private readonly global::Sh.Settings.CustomizeCastleItemObtainRules obtainRules_;
