@@ -292,7 +292,7 @@ namespace Sh.Settings {
   }
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class ShopButtonAnimalIcon : pb::GeneratedMessageLite<ShopButtonAnimalIcon> {
-    private static readonly ShopButtonAnimalIcon defaultInstance = new ShopButtonAnimalIcon(0, 0, 0, 0);
+    private static readonly ShopButtonAnimalIcon defaultInstance = new ShopButtonAnimalIcon(0, 0, 0, null);
     private readonly int fullDisplayPeriod_;
     private readonly int showIconPeriod_;
     private readonly int doNotShowIconPeriod_;
