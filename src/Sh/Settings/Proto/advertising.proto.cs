@@ -168,9 +168,9 @@ namespace Sh.Settings {
     }
 
     static AdvertisingSettings() {
-      // The default instance passes 0, not null, for each optional id, so it reports every Has
-      // flag true with value 0.
-      defaultInstance = new AdvertisingSettings(null, null, 0, 0, 0, 0, 0, null);
+      // The default instance passes null for each optional id, so it reports every Has
+      // flag false with value 0.
+      defaultInstance = new AdvertisingSettings(null, null, null, null, null, null, null, null);
       object.ReferenceEquals(global::Sh.Settings.Proto.AdvertisingSettings.Descriptor, null);
     }
 
@@ -455,8 +455,8 @@ namespace Sh.Settings {
     }
 
     static AdvertisingOnClient() {
-      // The default has IRON_SOURCE (enum 0), disabled, and period 0 with its Has flag true.
-      defaultInstance = new AdvertisingOnClient(global::Sh.Settings.AdvertisingOnClient.Types.AdType.IRON_SOURCE, false, 0, null);
+      // The default has IRON_SOURCE (enum 0), disabled, and period 0 with its Has flag false.
+      defaultInstance = new AdvertisingOnClient(global::Sh.Settings.AdvertisingOnClient.Types.AdType.IRON_SOURCE, false, null, null);
       object.ReferenceEquals(global::Sh.Settings.Proto.AdvertisingSettings.Descriptor, null);
     }
 
