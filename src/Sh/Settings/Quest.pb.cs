@@ -11,7 +11,7 @@ namespace Sh.Settings {
     /// The default instance has id 0, no task, empty lists, no sort order and no glow flag;
     /// DefaultInstance returns this one shared object.
     /// </summary>
-    private static readonly Quest defaultInstance = new Quest(0, null, null, null, null, null, 0, null, false);
+    private static readonly Quest defaultInstance = new Quest(0, null, null, null, null, null, null, null, null);
     private readonly int id_;
     private readonly global::Sh.Settings.CounterInfo task_;
     private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
