@@ -358,10 +358,9 @@ namespace Sh.Settings {
         }
         
         static MercenarySlot() {
-          // The default instance sets isFreeInPromo to true explicitly, which also sets
-          // hasIsFreeInPromo. A parsed slot without field 4 is therefore not equal to
-          // DefaultInstance.
-          defaultInstance = new MercenarySlot(0, 0, true);
+          // The default instance leaves isFreeInPromo unset, so hasIsFreeInPromo stays false.
+          // A parsed slot without field 4 is therefore equal to DefaultInstance.
+          defaultInstance = new MercenarySlot(0, 0, (bool?) null);
           object.ReferenceEquals(CrusadeBattleShop.Descriptor, null);
         }
         
