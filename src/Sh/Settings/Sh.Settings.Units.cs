@@ -15,7 +15,7 @@ namespace Sh.Settings {
     /// <summary>
     /// Shared empty instance: strings null, optional fields absent.
     /// </summary>
-    private static readonly UnitStatDescription defaultInstance = new UnitStatDescription(UnitStat.UNKNOWN_UNIT_STAT, null, 0F, false, 0F, null, 0, null);
+    private static readonly UnitStatDescription defaultInstance = new UnitStatDescription(UnitStat.UNKNOWN_UNIT_STAT, null, 0F, null, null, null, null, null);
 
     static UnitStatDescription() {
       // Reads Unit.Descriptor only so that type's static initialization runs before this message
