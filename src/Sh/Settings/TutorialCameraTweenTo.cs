@@ -8,11 +8,11 @@ namespace Sh.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class TutorialCameraTweenTo : pb::GeneratedMessageLite<TutorialCameraTweenTo> {
     /// <summary>
-    /// The default instance has no field set, because every nullable argument except the coordinate
-    /// is non-null only through the literal, which is then marked as set. Passing 0 and false still
-    /// sets hasRoomId, hasUnitId, hasScale and hasAlwaysShow.
+    /// The default instance has no field set, because every argument passed to it is null.
+    /// Passing 0 and false instead would still
+    /// set hasRoomId, hasUnitId, hasScale and hasAlwaysShow.
     /// </summary>
-    private static readonly TutorialCameraTweenTo defaultInstance = new TutorialCameraTweenTo(0, 0, null, 0f, false);
+    private static readonly TutorialCameraTweenTo defaultInstance = new TutorialCameraTweenTo(null, null, null, null, null);
     static TutorialCameraTweenTo() {
       // Touching the descriptor forces the Tutorial file's static setup to run before this type is
       // used.
