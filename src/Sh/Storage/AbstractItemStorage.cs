@@ -73,13 +73,13 @@ namespace Sh.Storage
 			while (countToRemove > 0 && itemsByIndexes.Count > 0)
 			{
 				TItem itemToChange = itemsByIndexes[itemsByIndexes.Count - 1];
-				// This compares against the requested count, not the remaining one: with count 5
-				// and stacks of 3 then 4 (last first), the 4-stack is removed and 1 is left, yet 3
-				// is not greater than 5 so the 3-stack is removed too.
-				if (itemToChange.Count > count)
+				// This compares against the remaining count: with count 5 and stacks of 3 then 4
+				// (last first), the 4-stack is removed and 1 is left, which is then taken from the
+				// 3-stack.
+				if (itemToChange.Count > countToRemove)
 				{
-					itemToChange.Count -= count;
-					countToRemove -= count;
+					itemToChange.Count -= countToRemove;
+					countToRemove = 0;
 				}
 				else
 				{
