@@ -27,8 +27,8 @@ namespace Sh.Storage
 		private readonly LockableVoidEvent _onItemsChanged = new LockableVoidEvent();
 		private readonly List<IItemStorage> _allStorages;
 		/// <summary>
-		/// A single shared enumerator instance: GetEnumerator resets and returns it, so two
-		/// enumerations running at once interfere with each other.
+		/// A single enumerator instance created at construction; GetEnumerator builds a separate
+		/// enumerator for each call, so enumerations running at once do not interfere.
 		/// </summary>
 		private readonly IEnumerator<StoredItem> _allStoragesEnumerator;
 		private const string SharedDataReviewedStateName = "IsStorageReviewed";
@@ -167,8 +167,9 @@ namespace Sh.Storage
 
 		public IEnumerator<StoredItem> GetEnumerator()
 		{
-			_allStoragesEnumerator.Reset();
-			return _allStoragesEnumerator;
+			IEnumerator<StoredItem> enumerator = new ItemStorageEnumerator(_allStorages);
+			enumerator.Reset();
+			return enumerator;
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
