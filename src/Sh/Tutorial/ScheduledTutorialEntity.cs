@@ -78,6 +78,7 @@ namespace Sh.Tutorial {
             // queue is dropped.
             _root._next = null;
             ClearRoot();
+            _root = null;
         }
         
         /// <summary>
