@@ -244,12 +244,12 @@ namespace Sh.Tutorial
         }
 
         /// <summary>
-        /// Only taps on the upgrade, force build or repair buttons are allowed. The free force
-        /// build button and any other tap fail the action.
+        /// Only taps on the upgrade, force build, free force build or repair buttons are allowed.
+        /// Any other tap fails the action.
         /// </summary>
         public override void OnInput(GameObject ui)
         {
-            if (ui == null || (ui.name != "RoomUpgrade" && ui.name != "UpgradeButton" && ui.name != "ForceBuild" && ui.name != "Repair"))
+            if (ui == null || (ui.name != "RoomUpgrade" && ui.name != "UpgradeButton" && ui.name != "ForceBuild" && ui.name != "ForceBuildFree" && ui.name != "Repair"))
             {
                 _isFailed = true;
             }
