@@ -91,7 +91,7 @@ namespace Sh.Tweens
 
         public void Update()
         {
-            Vector3 deltaToGo = _delta * (Time.deltaTime / _originalDuration);
+            Vector3 deltaToGo = Time.deltaTime >= _duration ? _delta - _curDelta : _delta * (Time.deltaTime / _originalDuration);
             _curDelta += deltaToGo;
             transform.Translate(deltaToGo);
             _duration -= Time.deltaTime;
