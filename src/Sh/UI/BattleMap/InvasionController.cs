@@ -247,9 +247,9 @@ namespace Sh.UI.BattleMap
         public Invasion.Types.CompletedZonesPointCount GetInvasionSettings(int invasionId)
         {
             var completedZones = _currentInvasion.CompletedZonesCount;
-            // The invasionId argument is not used here. The lookup takes the current invasion's
-            // id, and First throws if no entry matches CompletedZonesCount.
-            var result = GetThroneSettings(_currentInvasion.InvasionId).CompletedZonesPointCountsList.First(item => item.CompletedZonesCount == completedZones);
+            // The lookup takes the given invasion id, and First throws if no entry matches
+            // CompletedZonesCount.
+            var result = GetThroneSettings(invasionId).CompletedZonesPointCountsList.First(item => item.CompletedZonesCount == completedZones);
             return result;
         }
 
