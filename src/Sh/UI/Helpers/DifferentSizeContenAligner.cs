@@ -52,7 +52,7 @@ namespace Sh.UI.Helpers
                 children.RemoveAt(0);
 
                 //корректируем позицию
-                if (Math.Abs(currentX) < 0.001f)
+                if (Math.Abs(currentRowWitdth) < 0.001f)
                 {
                     currentX = -currentRowMaxWidth / 2;
                 }
