@@ -37,6 +37,10 @@ namespace Sh.UI.Helpers
             {
                 options.CustomThrobber.SetActive(false);
             }
+            if (options.Callback != null)
+            {
+                options.Callback();
+            }
         }
     }
 
