@@ -40,7 +40,7 @@ namespace Sh.UI
         {
             get
             {
-                return _mainCanvas ?? (_mainCanvas = GameObject.Find("MainCanvas").GetComponent<Canvas>());
+                return _mainCanvas != null ? _mainCanvas : (_mainCanvas = GameObject.Find("MainCanvas").GetComponent<Canvas>());
             }
         }
 
@@ -49,7 +49,7 @@ namespace Sh.UI
         {
             get
             {
-                return _mainCanvasCamera ?? (_mainCanvasCamera = GameObject.Find("MainCanvasCamera").GetComponent<Camera>());
+                return _mainCanvasCamera != null ? _mainCanvasCamera : (_mainCanvasCamera = GameObject.Find("MainCanvasCamera").GetComponent<Camera>());
             }
         }
 
@@ -58,7 +58,7 @@ namespace Sh.UI
         {
             get
             {
-                return _guiHolder ?? (_guiHolder = GameObject.Find("GuiHolder").transform);
+                return _guiHolder != null ? _guiHolder : (_guiHolder = GameObject.Find("GuiHolder").transform);
             }
         }
         
@@ -67,7 +67,7 @@ namespace Sh.UI
         {
             get
             {
-                return _locationUiCanvas ?? (_locationUiCanvas = GameObject.Find("LocationUICanvas").GetComponent<Canvas>());
+                return _locationUiCanvas != null ? _locationUiCanvas : (_locationUiCanvas = GameObject.Find("LocationUICanvas").GetComponent<Canvas>());
             }
         }
         
@@ -76,7 +76,7 @@ namespace Sh.UI
         {
             get
             {
-                return _tutorialUiCanvas ?? (_tutorialUiCanvas = GameObject.Find("TutorialLocationUICanvas").GetComponent<Canvas>());
+                return _tutorialUiCanvas != null ? _tutorialUiCanvas : (_tutorialUiCanvas = GameObject.Find("TutorialLocationUICanvas").GetComponent<Canvas>());
             }
         }
 
@@ -85,7 +85,7 @@ namespace Sh.UI
         {
             get
             {
-                return _locationEditorUiCanvas ?? (_locationEditorUiCanvas = GameObject.Find("LocationEditorUICanvas").GetComponent<Canvas>());
+                return _locationEditorUiCanvas != null ? _locationEditorUiCanvas : (_locationEditorUiCanvas = GameObject.Find("LocationEditorUICanvas").GetComponent<Canvas>());
             }
         }
         #endregion
