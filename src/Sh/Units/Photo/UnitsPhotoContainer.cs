@@ -85,7 +85,7 @@ namespace Sh.Units.Photo
                 0,
                 unit.GetData(),
                 new List<BattleObject.Types.ObjectAbility>(),
-                unit.Side, false,
+                unit.Side, settings.ShowWeapon,
                 false, false, false).gameObject;
             
             // The unit is built only for the photo, so it must be destroyed afterwards; the visual
