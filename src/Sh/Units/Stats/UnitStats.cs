@@ -243,8 +243,8 @@ namespace Sh.Units.Stats
 
         public IEnumerable<Sh.Settings.UnitStatValue> GetCurrentStatValues ()
         {
-            // This reads _current without recalculating, so it can be stale until a recalculating
-            // getter has been called.
+            // Recalculates first so static stats and clamped current values are up to date.
+            RecalculateIfDirty ();
             return _current.ConvertToStatValue();
         }
 
