@@ -90,6 +90,13 @@ namespace Sh.Units
         /// </summary>
         public void Load(UnitEntry entry)
         {
+            foreach(var oldItem in _equipments)
+            {
+                if(EquipmentCanBecameUseless(oldItem) && RestrictionsComplete(oldItem))
+                {
+                    _unit.GetStats().OnChanged.Remove(OnStatsChanged);
+                }
+            }
             RemoveAllModifiers();
 
             _equipments.Clear();
@@ -540,9 +547,9 @@ namespace Sh.Units
         [NotNull]
         public bool IsWeaponUseless()
         {
-            // Relies on GetCurrentWeapon finding a weapon; a null result is passed straight to
-            // IsItemUseless.
-            return IsItemUseless(GetCurrentWeapon());
+            // A unit without any weapon has no useless weapon.
+            var weapon = GetCurrentWeapon();
+            return weapon != null && IsItemUseless(weapon);
         }
 
         #endregion
