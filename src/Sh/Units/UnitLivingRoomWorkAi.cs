@@ -49,10 +49,12 @@ namespace Sh.Units {
             }
 
             if (fromLoad) {
-                // Requires a non-null path, since the last point is read next;
+                // The last point is read only when a path exists;
                 // GetPathToNextIdlePoint returns null when every point is taken.
                 _path = _breeders == null ? GetPathToNextIdlePoint() : GetBreederPath();
-                transform.position = GetPathPointPosition(_path.points.Length - 1);
+                if (_path != null) {
+                    transform.position = GetPathPointPosition(_path.points.Length - 1);
+                }
 
                 if (IsOwnerUnitBreeder()) {
                     SetFlirtAnimation();
