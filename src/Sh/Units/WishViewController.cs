@@ -33,7 +33,8 @@ namespace Sh.Units
 
         private void ShowWish(WishEntry wishEntry)
         {
-            var unit = Game.Instance.Location.Units.GetUnitById(wishEntry.UnitId);
+            var location = Game.Instance.Location;
+            var unit = location != null ? location.Units.GetUnitById(wishEntry.UnitId) : null;
             
             if (unit == null)
             {
@@ -70,7 +71,8 @@ namespace Sh.Units
 
         private void OnUnitDeparted(int unitId)
         {
-            var unit = Game.Instance.Location.Units.GetUnitById(unitId);
+            var location = Game.Instance.Location;
+            var unit = location != null ? location.Units.GetUnitById(unitId) : null;
             if (unit != null)
                 Object.Destroy(unit.GetComponent<WishComponent>());
         }
