@@ -48,6 +48,8 @@ namespace Sh.UnityUI
         private AttackLogDialog.ReplayErrorDelegate _onReplayError;
         private AttackLogDialog.IsResponseWaitingDelegate _checkWaitingForReplayResponse;
         private ClanEmblemView _clanEmblem;
+        private ClanEmblemView _opponentClanEmblem;
+        private readonly Dictionary<Text, Color> _clanNameColors = new Dictionary<Text, Color>();
         private CheckerCase _revengeCheckerCase;
         private Action _clickShareReplayHandler;
         private bool _notAvailable;
@@ -152,25 +154,42 @@ namespace Sh.UnityUI
                 }
             });
 
-            // The emblem is instantiated once, on the first InitWarriors call, into that side's
-            // container and then reused on later calls.
-            if (_clanEmblem == null)
+            // Each side's emblem is instantiated once, on the first InitWarriors call for that
+            // side, into that side's container and then reused on later calls.
+            var isYou = gui._clanEmblemContainer == _you._clanEmblemContainer;
+            var emblem = isYou ? _clanEmblem : _opponentClanEmblem;
+            if (emblem == null)
             {
-                _clanEmblem = Instantiate(gui._emblemPrefab, gui._clanEmblemContainer, false);
+                emblem = Instantiate(gui._emblemPrefab, gui._clanEmblemContainer, false);
+                if (isYou)
+                {
+                    _clanEmblem = emblem;
+                }
+                else
+                {
+                    _opponentClanEmblem = emblem;
+                }
+            }
+
+            if (!_clanNameColors.ContainsKey(gui._clanName))
+            {
+                _clanNameColors[gui._clanName] = gui._clanName.color;
             }
 
             var hasClanInfo = characterEntry.HasClanInfo;
             if (hasClanInfo)
             {
-                _clanEmblem.Init(characterEntry.ClanInfo.Standard);
+                emblem.Init(characterEntry.ClanInfo.Standard);
                 gui._clanName.text = characterEntry.ClanInfo.Name;
+                gui._clanName.color = _clanNameColors[gui._clanName];
             }
             else
             {
-                // Clan name color is set only for the empty-clan case.
+                // The empty-clan colour is replaced by the original one when a later entry with a
+                // clan reuses this panel.
                 gui._clanName.text = Localization.Get("LID.Clans.EmptyClan");
                 gui._clanName.color = Palette.EmptyClanName;
-                _clanEmblem.InitEmpty();
+                emblem.InitEmpty();
             }
         }
 
