@@ -60,7 +60,8 @@ namespace Sh.UnityUI
         {
             // Starts fully transparent; RefreshAlign sets alpha to 1 only after alignment, so the
             // tooltip never shows at its unaligned position.
-            _canvasGroup = GetComponent<CanvasGroup>() ?? gameObject.AddComponent<CanvasGroup>();
+            _canvasGroup = GetComponent<CanvasGroup>();
+            if (_canvasGroup == null) _canvasGroup = gameObject.AddComponent<CanvasGroup>();
             if (_canvasGroup != null)
             {
                 _canvasGroup.alpha = 0.0f;
@@ -339,12 +340,12 @@ namespace Sh.UnityUI
             // Negating the parent scale mirrors the whole tooltip (for example a pointer arrow) to
             // the other side; each child of the content is negated too, so text and icons are not
             // shown upside down.
-            Content.parent.localScale = new Vector3(Content.parent.transform.localScale.x, Content.parent.transform.localScale.y * -1.0f);
+            Content.parent.localScale = new Vector3(Content.parent.transform.localScale.x, Content.parent.transform.localScale.y * -1.0f, Content.parent.transform.localScale.z);
 
             for (int i = 0; i < _content.childCount; i++)
             {
                 var child = _content.GetChild(i);
-                child.localScale = new Vector3(child.localScale.x, child.localScale.y * -1.0f);
+                child.localScale = new Vector3(child.localScale.x, child.localScale.y * -1.0f, child.localScale.z);
             }
         }
 
@@ -353,12 +354,12 @@ namespace Sh.UnityUI
         /// </summary>
         protected void FlipHorizontal()
         {
-            Content.parent.localScale = new Vector3(Content.parent.transform.localScale.x * -1.0f, Content.parent.transform.localScale.y);
+            Content.parent.localScale = new Vector3(Content.parent.transform.localScale.x * -1.0f, Content.parent.transform.localScale.y, Content.parent.transform.localScale.z);
 
             for (int i = 0; i < _content.childCount; i++)
             {
                 var child = _content.GetChild(i);
-                child.localScale = new Vector3(child.localScale.x * -1.0f, child.localScale.y);
+                child.localScale = new Vector3(child.localScale.x * -1.0f, child.localScale.y, child.localScale.z);
             }
         }
 
