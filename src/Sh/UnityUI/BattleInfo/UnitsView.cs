@@ -24,6 +24,7 @@ namespace Sh.UnityUI.BattleInfo
             {
                 if(Equals(child, _text.rectTransform))
                     continue;
+                child.gameObject.SetActive(false);
                 Destroy(child.gameObject);
             }
 
