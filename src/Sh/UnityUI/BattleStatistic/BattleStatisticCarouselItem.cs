@@ -243,9 +243,11 @@ namespace Sh.UnityUI.BattleStatistic
 
         public void PlayProgressAnimation()
         {
-            // The animation always passes physical then magic damage, regardless of the order used
-            // in InitWithUnit.
-            _damage.SetProgressAnimated(Data.Damage, Data.MagicDamage, Data.DamagePercent, Data.DamageTotal, 1.5f);
+            // The animation passes damage in the same order used in InitWithUnit.
+            var showMagicFirst = Data.Damage <= Data.MagicDamage &&
+                Data.Damage + Data.MagicDamage != 0;
+            _damage.SetProgressAnimated(showMagicFirst ? Data.MagicDamage : Data.Damage,
+                showMagicFirst ? Data.Damage : Data.MagicDamage, Data.DamagePercent, Data.DamageTotal, 1.5f);
             _blockedDamage.SetProgressAnimated(Data.Armor, Data.MagicArmor, Data.ArmorPercent, Data.ArmorTotal, 1.5f);
             _healing.SetProgressAnimated(Data.Healing, 0, Data.HealingPercent, Data.HealingTotal, 1.5f);
         }
