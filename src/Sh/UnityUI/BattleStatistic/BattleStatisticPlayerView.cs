@@ -158,8 +158,9 @@ namespace Sh.UnityUI.BattleStatistic
                         // grouping changes the order.
                         int index = characterEntry.UnitsList.IndexOf(unit);
                         BattleStatisticData unitData = CreateUnitDataItem(unit, stats[index], initialState, unit.IsSummon ? false : showPower, out unitPower);
-                        // Unlike the flat branch, this one always reads Game.Instance.
-                        unitData.IsEnemy = (isAttacker ? initialState.Attacker : initialState.Defender).Id != Game.Instance.Location.Owner.Id;
+                        // As in the flat branch, without a running Game enemy status falls back to
+                        // being the non-attacker side.
+                        unitData.IsEnemy = Game.Instance == null ? !isAttacker : (isAttacker ? initialState.Attacker : initialState.Defender).Id != Game.Instance.Location.Owner.Id;
                         unitData.IsGroupMember = true;
 
                         dataItems.Add(unitData);
