@@ -95,6 +95,9 @@ namespace Sh.UnityUI.BattleStatistic
                 return;
             }
 
+            _firstCurrentValue = firstValue;
+            _secondCurrentValue = secondValue;
+            _currentPercentValue = percentValue;
             if(_progressCoroutine != null)
                 StopCoroutine(_progressCoroutine);
             _progressCoroutine = ProgressCoroutine(animationDuration);
