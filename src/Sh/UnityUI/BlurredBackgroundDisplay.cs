@@ -41,6 +41,17 @@ namespace Sh.UnityUI
         protected void OnDestroy()
         {
             ClearTexture();
+
+            if (_textures != null)
+            {
+                foreach (var texture in _textures.Values)
+                {
+                    if (texture != null)
+                    {
+                        Destroy(texture);
+                    }
+                }
+            }
         }
 
         /// <summary>
