@@ -164,8 +164,8 @@ namespace Sh.UnityUI
 
         public void ValidateCaptcha(List<int> slotIds)
         {
-            // Ignores repeated answers until the server replies. The flag is only cleared when a
-            // reply has the extension, so a reply without it blocks any further answers.
+            // Ignores repeated answers until the server replies. The flag is cleared on every
+            // reply, with or without the extension.
             if (_isWaitingResponse)
                 return;
             _isWaitingResponse = true;
@@ -181,6 +181,8 @@ namespace Sh.UnityUI
             if (responseType == null)
             {
                 Logger.Error("Captchacontroller.OnCaptchaValidationResponse: data is null");
+                _isWaitingResponse = false;
+                OnValidateCaptchaEvent?.Invoke(false);
                 return;
             }
 
