@@ -57,7 +57,9 @@ namespace Sh.UnityUI
 
             // This reuses a loader already on the object, so running Init again does not add a
             // second one.
-            var iconLoader = GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+            var iconLoader = GetComponent<RawIconLoader>();
+            if (iconLoader == null)
+                iconLoader = gameObject.AddComponent<RawIconLoader>();
 
             _equipmentImage.gameObject.SetActive(false);            
             iconLoader.Load(_equipmentImage, () =>
