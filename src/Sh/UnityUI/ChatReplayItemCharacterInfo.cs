@@ -14,6 +14,7 @@ namespace Sh.UnityUI
 		[SerializeField] private Transform _emblemContainer;
 
 		private ClanEmblemView _clanEmblem;
+		private Color? _clanNameColor;
 
 		/// <summary>
 		/// The emblem is created once and reused when this item is initialised again.
@@ -27,17 +28,23 @@ namespace Sh.UnityUI
 				_clanEmblem = Instantiate(_emblemPrefab, _emblemContainer, false);
 			}
 
+			if (_clanNameColor == null)
+			{
+				_clanNameColor = _clanName.color;
+			}
+
 			if (character.HasClanInfo)
 			{
 				var clanInfo = character.ClanInfo;
 				_clanName.text = clanInfo.Name;
+				_clanName.color = _clanNameColor.Value;
 				_clanEmblem.Init(clanInfo.Standard);
 			}
 			else
 			{
 				_clanName.text = Localization.Get("LID.Clans.EmptyClan");
-				// The grey colour is never reset, so a reused item keeps it after a later guild
-				// entry.
+				// The grey colour is replaced by the original colour when a later guild
+				// entry reuses this item.
 				_clanName.color = _notInClanColor;
 				_clanEmblem.InitEmpty();
 			}
