@@ -492,6 +492,8 @@ namespace Sh.Tests
             Assert.True(Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Craft.CraftDialog>(d => dialog = d));
             dialog.OnStartCraftClicked();
             Assert.True(workshop.IsCraftPerformed());
+            // The required resources are hidden while it crafts.
+            Assert.False(((Component) Field(dialog, "_resourcesView")).gameObject.activeSelf);
             Assert.Equal(pieces - global::Server.GameServer.SwordCraftPieces, storage.CraftPieces.Sum(p => p.Count));
             Assert.Equal(gold - global::Server.GameServer.SwordCraftGold, Resource(ResourceType.GOLD));
 

@@ -266,7 +266,7 @@ namespace Sh.UnityUI.Craft
 
 		private void SetCompleteCraftState(bool craftComplete)
 		{
-			_resourcesView.gameObject.SetActive(!craftComplete);
+			_resourcesView.gameObject.SetActive(!craftComplete && !_workshop.HasActiveCraftElement() && !_waitingResponseForceCraft);
 			_progressView.gameObject.SetActive(!craftComplete);
 			_createTimeView.gameObject.SetActive(!craftComplete);
 			_craftElementView.SetCompleteCraftState(craftComplete);
