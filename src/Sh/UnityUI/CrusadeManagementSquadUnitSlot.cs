@@ -89,12 +89,8 @@ namespace Sh.UnityUI
 			
 			this._back.GetComponent<Image>().color = this.IsEnemy ? _enemyColor : this.Unit.IsMercenary ? _mercColor : _defaultColor;
 
-			// Desaturation is only switched on here, never off, so a reused slot that once showed
-			// a dead unit stays grey.
-			if (this.Unit.IsDead)
-			{
-				Desaturation.SetDesaturated(this._photo.transform.parent.gameObject, true);
-			}
+			// Desaturation follows the unit's state, so a reused slot never keeps a previous grey.
+			Desaturation.SetDesaturated(this._photo.transform.parent.gameObject, this.Unit.IsDead);
 
 			this._health.gameObject.SetActive(true);
 			this._health.SetProgress(this.Unit.MaxHealth, this.Unit.Health);
@@ -106,6 +102,7 @@ namespace Sh.UnityUI
 			this._placeholderImage.gameObject.SetActive(true);
 			this._back.GetComponent<Image>().color = _defaultColor;
 			this._photo.gameObject.SetActive(false);
+			Desaturation.SetDesaturated(this._photo.transform.parent.gameObject, false);
 			this._health.gameObject.SetActive(false);
 		}
 
