@@ -249,6 +249,8 @@ namespace Sh.UnityUI
 
 				if (y.IsMercenary)
 					return -1;
+
+				return this.CompareById(x, y);
 			}
 
 			if (x.IsDead)
