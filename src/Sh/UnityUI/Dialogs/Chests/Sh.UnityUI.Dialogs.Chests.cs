@@ -306,9 +306,8 @@ namespace Sh.UnityUI.Dialogs.Chests {
 				CreateRewardSlot(slotBuilder);
 			}
 
-			// Content height covers at least two rows. It uses integer division, so 12 cards give
-			// 2 rows, not 3.
-			var horizontalRowsCount = _allRewardSlots.Count / MaxInRow;
+			// Content height covers at least two rows. It rounds up, so 12 cards give 3 rows.
+			var horizontalRowsCount = (_allRewardSlots.Count + MaxInRow - 1) / MaxInRow;
 			if (horizontalRowsCount < 2) {
 				horizontalRowsCount = 2;
 			}
