@@ -68,6 +68,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.ClanRewards
 			// The index cast relies on the button array order matching the ButtonsTypes enum
 			// values.
 			SetButtonsPressedState((int)SortRatingButton.ButtonsTypes.Rating);
+			_sortDelegate = ClanMember.SortByRating;
 			RefreshClanData(Main.Instance.Session.ClanManager.GetPlayerClan());
 		}
 		
