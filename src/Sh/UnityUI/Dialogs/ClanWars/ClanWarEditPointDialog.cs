@@ -305,8 +305,8 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 		
 		/// <summary>
 		/// Writes the sorted order back as slot indexes. For example, a squad shown third gets slot
-		/// 2. Every filled slot is then added to _changedSquads, so duplicate ids are possible and
-		/// each becomes its own entry.
+		/// 2. Every filled slot is then added to _changedSquads once; ids already there are not
+		/// added again.
 		/// </summary>
 		private void SaveSortedChanges()
 		{
@@ -320,7 +320,8 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 				if (_items[i].SquadOwner != null)
 				{
 					_items[i].SetSlotIndex(i);
-					_changedSquads.Add(_items[i].SquadOwner.Id);
+					if (!_changedSquads.Contains(_items[i].SquadOwner.Id))
+						_changedSquads.Add(_items[i].SquadOwner.Id);
 				}
 			}
 		
@@ -332,6 +333,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 				squads.Add(new ClanWarSquadInfo(squadId, _pointId, item.SlotIndex, squad.SuitablePoints));
 			}
 			_editManager.ReplaceSquads(squads);
+			_changedSquads.Clear();
 		}
 
 		/// <summary>
@@ -348,7 +350,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 
 		/// <summary>
 		/// Dropping on the slot the squad came from changes nothing. Otherwise a pending sort is
-		/// saved first, so the swap is applied on top of the sorted layout.
+		/// saved together with the swap in a single call.
 		/// </summary>
 		private void OnReplaceSquadsConfirm(int slotIndex)
 		{
@@ -360,6 +362,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 				SaveSortedChanges();
 				_sortType = SortType.NONE;
 				RefreshSortButton();
+				return;
 			}
 			var squads = new List<ClanWarSquadInfo>();
 			foreach (var squadId in _changedSquads)
@@ -369,6 +372,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 				squads.Add(new ClanWarSquadInfo(squadId, _pointId, replaceItem.SlotIndex, squad.SuitablePoints));
 			}
 			_editManager.ReplaceSquads(squads);
+			_changedSquads.Clear();
 		}
 
 		/// <summary>
