@@ -125,11 +125,11 @@ namespace Sh.UnityUI.Dialogs.ClanWars
         /// </summary>
         public override void Refresh()
         {
-            // The index is only re-picked when the list was empty before, so a refresh keeps
-            // whichever clan the user is browsing.
+            // The index is only re-picked when the list was empty before or has shrunk below it,
+            // so a refresh otherwise keeps whichever clan the user is browsing.
             var clansWasEmpty = _clans.Count == 0;
             _clans = _currentPoint.GetClans();
-            if (clansWasEmpty)
+            if (clansWasEmpty || _currentClan >= _clans.Count)
             {
                 FindOurClan();
             }
