@@ -34,6 +34,9 @@ namespace Sh.UnityUI.Dialogs
         [SerializeField]
         private GameObject _testPrefab;
 
+        [SerializeField]
+        private bool _showCharacterMarkers;
+
         private ResourceProgressBar _progressBar;
 
         private const ResourceType PurchaseResourceType = ResourceType.DIAMOND;
@@ -69,6 +72,8 @@ namespace Sh.UnityUI.Dialogs
         {
             // The text generator's characters are read in Start rather than Awake, after the
             // label's layout has been generated.
+            if (!_showCharacterMarkers)
+                return;
             var s = _descriptionLabel.cachedTextGeneratorForLayout.characters;
             foreach (var pr in s)
             {
