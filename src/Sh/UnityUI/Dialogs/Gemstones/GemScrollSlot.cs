@@ -27,6 +27,7 @@ namespace Sh.UnityUI.Dialogs.Gemstones
 
         internal void SetGemScroll(GemScrollData data)
         {
+            if (_data != null) _data.OnRemove -= OnRemoveGemSlot;
             _data = data;
             // A null argument clears the slot and hides the item view.
             _item.gameObject.SetActive(Data != null);
@@ -34,8 +35,8 @@ namespace Sh.UnityUI.Dialogs.Gemstones
             if (Data == null) return;
 
             Data.State = GemScrollData.StateType.Selected;
-            // Every set adds another handler; OnRemoveGemSlot detaches it from _data, which by
-            // then holds the latest data.
+            // Each set moves the handler to the latest data; OnRemoveGemSlot detaches it from the
+            // data that raised the event.
             Data.OnRemove += OnRemoveGemSlot;
 
             _item.gameObject.SetActive(true);
@@ -66,7 +67,7 @@ namespace Sh.UnityUI.Dialogs.Gemstones
         {
             var gemScrollData = (GemScrollData)data;
 
-            _data.OnRemove -= OnRemoveGemSlot;
+            gemScrollData.OnRemove -= OnRemoveGemSlot;
             OnRemoveGemScroll?.Invoke(gemScrollData);
         }
 
