@@ -86,8 +86,8 @@ namespace Sh.UnityUI.Dialogs.Gemstones.ModificationGemstone
             _statIcon.sprite = Main.Instance.SpriteStorages.StatIcons.GetSprite(_newGemstone.Gemstone.GetStatIcon());
             _statName.text = string.Format("{0}:", Localization.Get(_newGemstone.Gemstone.GetStatName()));
             // The old and new values are shown only when the gem kept its id and its level went
-            // down; otherwise only the new value is shown.
-            var shouldShowDifference = !isDifferentGemstone && _newGemstone.Gemstone.Level.Level < _oldGemstone.Gemstone.Level.Level;
+            // up; otherwise only the new value is shown.
+            var shouldShowDifference = !isDifferentGemstone && _newGemstone.Gemstone.Level.Level > _oldGemstone.Gemstone.Level.Level;
 
             _statValue.text = StringUtils.FormatInt(shouldShowDifference ? _oldGemstone.Gemstone.GetStatParametrValue() : _newGemstone.Gemstone.GetStatParametrValue());
             _statArrow.gameObject.SetActive(shouldShowDifference);
