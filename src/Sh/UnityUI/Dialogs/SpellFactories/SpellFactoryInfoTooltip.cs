@@ -412,6 +412,11 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 		public void InitAsInfo(ISpellProvider spell, int grade, bool usedInBattle)
 		{
 			_slot.InitAsReadySpell(spell, null, spell.GetTotalSpellsCount(), usedInBattle, null);
+			_spellGrade.gameObject.SetActive(true);
+			_descriptionLabel.gameObject.SetActive(true);
+			buyCountLabel.gameObject.SetActive(false);
+			_buyCountDescriptionLabel.gameObject.SetActive(false);
+			_buyPanel.SetActive(false);
 			_spellName.text = Localization.Get(spell.GetNameLid());
 			_spellGrade.text = Localization.Get("LID.SpellFactoryDialog.Level", grade);
 			AbilityEntry entry = OfflineDataGenerator.GenerateAbilityEntry(DataHelper.AbilityData.GetAbilityById(spell.GetAbilityId()), grade);
@@ -455,6 +460,11 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 		{
 			// Portal spells show a fixed count of 1 in the slot.
 			_slot.InitAsPortalSpell(crusadeSpell.Icon, 1);
+			_spellGrade.gameObject.SetActive(true);
+			_descriptionLabel.gameObject.SetActive(true);
+			buyCountLabel.gameObject.SetActive(false);
+			_buyCountDescriptionLabel.gameObject.SetActive(false);
+			_buyPanel.SetActive(false);
 			_spellName.text = Localization.Get(crusadeSpell.Name);
 			_spellGrade.text = Localization.Get("LID.SpellFactoryDialog.Level", grade);
 			AbilityEntry entry = OfflineDataGenerator.GenerateAbilityEntry(DataHelper.AbilityData.GetAbilityById(crusadeSpell.AbilityId), grade);
