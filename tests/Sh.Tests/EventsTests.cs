@@ -113,6 +113,33 @@ namespace Sh.Tests
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateWaitingForStart || Time.realtimeSinceStartup > deadline + 70f);
                 Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState()).LeaveTourney();
                 PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 80f);
+
+                // The free entry used up and the ticket given back with the location: the dialog's page opens on the
+                // ticket side and its join button pays the ticket, not food.
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).StartTourney(TourneyParticipationType.FREE);
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateWaitingForStart || Time.realtimeSinceStartup > deadline + 85f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState()).LeaveTourney();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 88f);
+                reloaded = false;
+                Main.Instance.SceneController.Reload(ReloadReason.Debug);
+                PlayerLoop.Run(() => reloaded || Time.realtimeSinceStartup > deadline + 90f);
+                Assert.Equal(1, Game.Instance.Location.OurResources.Current[ResourceType.TOURNEY_TICKET]);
+                tourney = Main.Instance.Session.TourneyManager;
+                Sh.ServerInteraction.Commands.TourneyCommands.RequestState();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 95f);
+                food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
+                Assert.IsType<Sh.Tourney.States.TourneyStateNoTourney>(tourney.GetState()).GetUiHelper().TryOpenUi();
+                Sh.UnityUI.Dialogs.Tourney.Pages.TourneyPageNoTourney page = null;
+                PlayerLoop.Run(() => (page = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.Dialogs.Tourney.Pages.TourneyPageNoTourney>()) != null || Time.realtimeSinceStartup > deadline + 100f);
+                Assert.NotNull(page);
+                page.OnJoinButtonClick();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateWaitingForStart || Time.realtimeSinceStartup > deadline + 110f);
+                Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState());
+                Assert.Equal(0, Game.Instance.Location.OurResources.Current[ResourceType.TOURNEY_TICKET]);
+                Assert.Equal(food, Game.Instance.Location.OurResources.Current[ResourceType.FOOD]);
+                Main.Instance.GuiManager.CloseActiveDialogs();
+                Assert.IsType<Sh.Tourney.States.TourneyStateWaitingForStart>(tourney.GetState()).LeaveTourney();
+                PlayerLoop.Run(() => tourney.GetState() is Sh.Tourney.States.TourneyStateNoTourney || Time.realtimeSinceStartup > deadline + 120f);
             }
             finally
             {

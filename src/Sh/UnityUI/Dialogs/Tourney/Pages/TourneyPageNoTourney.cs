@@ -367,9 +367,9 @@ namespace Sh.UnityUI.Dialogs.Tourney.Pages
             public bool IsNewPositionLeft()
             {
                 int currentTickets = Game.Instance.Location.OurResources.Current[ResourceType.TOURNEY_TICKET];
-                // Moves the slider to the right when tickets went from 0 to some; for example 0
-                // seen before and 3 now gives right. Otherwise the remembered side is kept.
-                return currentTickets > 0 && _lastSeenTickets == 0 ? false : _left;
+                // Moves the slider to the left when tickets went from 0 to some; for example 0
+                // seen before and 3 now gives left. Otherwise the remembered side is kept.
+                return currentTickets > 0 && _lastSeenTickets == 0 ? true : _left;
             }
         }
     }
