@@ -79,9 +79,9 @@ namespace Sh.UnityUI
             var content = tooltip
                 .Init(SimpleTooltip.ArrowPointing.Down);
 
-            // Only a null slot gets the empty text; a slot with no gem still goes to the custom
-            // content.
-            if (_gemstoneSlot == null)
+            // A null slot and a slot with no gem both get the empty text; only a filled slot goes
+            // to the custom content.
+            if ((_gemstoneSlot == null) || (_gemstoneSlot.Gemstone == null))
             {
                 var gemstone = DataHelper.Gemstones.GetGemstoneByType(_gemstoneType);
                 if (gemstone != null)
