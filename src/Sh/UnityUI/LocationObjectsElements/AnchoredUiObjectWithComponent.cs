@@ -30,9 +30,10 @@ namespace Sh.UnityUI.LocationObjectsElements
 				throw new Exception("GameObject without RectTransform can't be AnchoredUiObject");
 			}
 
-			// The ?? is applied to a UnityEngine.Object; a destroyed-but-not-null component would
-			// bypass it.
-			return go.GetComponent<AnchoredUiObject>() ?? go.AddComponent<AnchoredUiObject>();
+			// The check uses UnityEngine.Object's == operator, so a destroyed-but-not-null component
+			// counts as missing.
+			AnchoredUiObject existing = go.GetComponent<AnchoredUiObject>();
+			return existing != null ? existing : go.AddComponent<AnchoredUiObject>();
 		}
 
 		public T GetComponent()
