@@ -68,7 +68,7 @@ namespace Sh.UnityUI.LocationObjectsElements
 				curVal = MathUtils.RoundToInt(_settings.Scores.Delta() * (passed - _settings.DescentDelay) / _settings.DescentPeriod);
 			}
 
-			return _settings.Scores.Max - curVal;
+			return Math.Max(_settings.Scores.Max - curVal, _finalResult);
 		}
 	}
 }
