@@ -117,6 +117,12 @@ namespace Sh.UnityUI.Offer
 		{
 			if(_updateTimeLeftRoutined != null)
 				StartCoroutine(_updateTimeLeftRoutined);
+			if(_setLayoutCompleteFlagRoutined != null)
+			{
+				StopCoroutine(_setLayoutCompleteFlagRoutined);
+				_setLayoutCompleteFlagRoutined = null;
+				EnsureRebuildLayout();
+			}
 		}
 		
 		/// <summary>
