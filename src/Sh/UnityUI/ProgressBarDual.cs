@@ -46,7 +46,7 @@ namespace Sh.UnityUI {
             }
             // When second is below the drawn first value it is scaled by the same stretch. With
             // minimum 10, first 5 and second 3, second draws as 6.
-            if (secondValue < first) {
+            if (firstValue < minValue && secondValue < first) {
                 second = minValue / Mathf.Max(1, firstValue) * secondValue;
             }
             progressFirst.SetProgress(maxValue, Mathf.RoundToInt(first));
@@ -56,6 +56,9 @@ namespace Sh.UnityUI {
                 progressSecond.SetProgress(maxValue, Mathf.RoundToInt(second));
                 this.text.text = StringUtils.FormatInt(firstValue);
             } else {
+                if (progressSecond != null) {
+                    progressSecond.SetProgress(maxValue, Mathf.RoundToInt(first));
+                }
                 this.text.text = string.Format("{0}/{1}", StringUtils.FormatInt(firstValue), maxValue);
             }
 
