@@ -101,8 +101,8 @@ namespace Sh.UnityUI.ProgressBars {
         }
 
         private IEnumerator ProgressCoroutine(int currentValue, float animationDuration) {
-            // Animates from the value currently held; _currentValue is never updated here, so the
-            // end value is only drawn.
+            // Animates from the value currently held; _currentValue takes the end value once the
+            // animation finishes.
             var fromProgress = GetProgress(_maxValue, _currentValue);
             var toProgress = GetProgress(_maxValue, currentValue);
             float playTime = 0;
@@ -113,6 +113,7 @@ namespace Sh.UnityUI.ProgressBars {
                 yield return null;
             }
 
+            _currentValue = currentValue;
             UpdateProgress(toProgress);
             _progressCoroutine = null;
         }
