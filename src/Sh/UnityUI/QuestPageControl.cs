@@ -142,8 +142,8 @@ namespace Sh.UnityUI
 			var questsManager = Game.Instance.Location.Quests;
 			this._tabCounters[QuestPageType.ChapterQuestPage].SetCount(questsManager.ChapterQuests.GetCountQuestsWithAvailableReward());
 			// Daily availability is read again here; if it became available after Start, the daily
-			// counter key was never added and this indexer throws.
-			if (questsManager.DailyQuests.IsAvailable())
+			// counter key was never added, so the key is checked before indexing.
+			if (questsManager.DailyQuests.IsAvailable() && this._tabCounters.ContainsKey(QuestPageType.DailyQuestPage))
 			{
 				this._tabCounters[QuestPageType.DailyQuestPage].SetCount(Game.Instance.Location.Quests.DailyQuests.GetCountQuestsWithAvailableReward());
 			}
