@@ -171,10 +171,9 @@ namespace Sh.UnityUI.Screens
          ShowTourneyContent();
          ShowClanWarContent();
 
-         // With boss rewards outside a replay, the buttons are shown only after the win animation
-         // ends and the boss chest dialog opens in ShowBossAnimation; otherwise they appear after
-         // a one second delay.
-         if (!HasBossRewards() || _isReplay)
+         // With boss rewards on a win outside a replay, the buttons are shown only after the win
+         // animation ends, in ShowBossAnimation; otherwise they appear after a one second delay.
+         if (!HasBossRewards() || _isReplay || !IsWin())
          {
             StartCoroutine(ShowButtonsContainer());
          }
@@ -383,8 +382,8 @@ namespace Sh.UnityUI.Screens
                var bossRewards = bonusRewards.RewardsList;
                OpenChestDialog dlg = Main.Instance.GuiManager.ShowDialog<OpenChestDialog>();
                dlg.InitAsBossRewards(bossRewards);
-               _buttonsContainer.gameObject.SetActive(true);
             }
+            _buttonsContainer.gameObject.SetActive(true);
          }
       }
 
