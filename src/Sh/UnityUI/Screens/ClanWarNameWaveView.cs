@@ -35,6 +35,9 @@ namespace Sh.UnityUI.Screens
 
 		public void Init(OpponentInfo attacker, OpponentInfo defender, int lastAttackerWaveNum, int lastDefenderWaveNum, int maxWaveCount)
 		{
+			_zoneNum = 0;
+			_attackerWaveNum = -1;
+			_defenderWaveNum = -1;
 			foreach (var waveInfo in attacker.WaveInfosList)
 			{
 				_attackerWaveNames[waveInfo.WaveNum] = waveInfo.Name;
