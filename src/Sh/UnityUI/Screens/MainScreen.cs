@@ -239,6 +239,7 @@ namespace Sh.UnityUI.Screens
 			if (Game.Instance != null)
 			{
 				Game.Instance.Location.Quests.ChangedEvent.Remove(OnQuestsCountChanged);
+				Game.Instance.Location.News.ChangedEvent.Remove(OnNewsCountChanged);
 				Game.Instance.Location.Storage.OnItemsChanged.Remove(OnStorageCountChanged);
 				Game.Instance.Location.StateManager.OnStateChanged -= OnStateChanged;
 			}
