@@ -45,13 +45,13 @@ namespace Sh.UnityUI.Screens.MainScreenComponents
             }
 
             float currTime = Time.time;
-            if (_lastTickTime + _tickInterval > currTime)
+            if (_lastTickTime + _tickInterval <= currTime)
             {
                 _text.transform.position -= new Vector3(_tickMove, 0);
                 _lastTickTime = currTime;
                 Rect containerRect = RectTransformToScreenSpace(_container);
                 Vector3 textPosition = _text.transform.position;
-                if (textPosition.x + containerRect.width < _container.transform.position.x)
+                if (textPosition.x + _text.preferredWidth * _text.transform.lossyScale.x < _container.transform.position.x)
                 {
                     _moving = false;
                     gameObject.SetActive(false);
