@@ -17,6 +17,7 @@ namespace Sh.UnityUI.Screens
         [SerializeField] private ClanEmblemView _emblemPrefab;
         
         private Sh.Offers.IOfferPageContent _currentOffer;
+        private ClanEmblemView _emblemView;
         
         /// <summary>
         /// Runs again on every enable, so the shown offer, timer and icon are refreshed each time
@@ -51,7 +52,8 @@ namespace Sh.UnityUI.Screens
 
             _throbber.SetActive(true);
             // Reuses a loader already on the object, or adds one.
-            RawIconLoader rawIconLoader = GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+            RawIconLoader rawIconLoader = GetComponent<RawIconLoader>();
+            if (rawIconLoader == null) rawIconLoader = gameObject.AddComponent<RawIconLoader>();
             _icon.gameObject.SetActive(false);
             rawIconLoader.Load(_icon, () =>
             {
@@ -62,8 +64,7 @@ namespace Sh.UnityUI.Screens
             
             if (_currentOffer.NeedShowClanEmblem())
             {
-                // These handlers are subscribed on every enable but only removed in OnDestroy,
-                // once each.
+                // These handlers are subscribed on every enable and removed again on disable.
                 Main.Instance.Session.ClanManager.EventDispatcher.PlayerClanChanged += RefreshEmblem;
                 Main.Instance.Session.ClanManager.EventDispatcher.PlayerEntersOrLeavesClan += RefreshEmblem;
                 _clanEmblemContainer.gameObject.SetActive(true);
@@ -73,13 +74,21 @@ namespace Sh.UnityUI.Screens
 
         private void RefreshEmblem()
         {
-            // Each refresh instantiates a new emblem into the container and does not remove
-            // earlier ones.
+            // Each refresh replaces the previously instantiated emblem in the container.
+            if (_emblemView != null)
+                Destroy(_emblemView.gameObject);
             var emblemView = Instantiate(_emblemPrefab, _clanEmblemContainer);
+            _emblemView = emblemView;
             if (Main.Instance.Session.ClanManager.IsPlayerInClan())
                 emblemView.Init(Main.Instance.Session.ClanManager.GetPlayerClan().Emblem);
             else
                 emblemView.Init(new ClanEmblem(_backId:1, _frameId:3, _iconId:11, _iconColorId:102));
+        }
+
+        private void OnDisable()
+        {
+            Main.Instance.Session.ClanManager.EventDispatcher.PlayerClanChanged -= RefreshEmblem;
+            Main.Instance.Session.ClanManager.EventDispatcher.PlayerEntersOrLeavesClan -= RefreshEmblem;
         }
 
         private void OnDestroy()
