@@ -98,6 +98,8 @@ namespace Sh.UnityUI
         /// </summary>
         protected override void PrepareData(AdsChestGoodEntity shopGood)
         {
+            if (_good != null)
+                _good.OnRefresh -= RefreshContent;
             _good = shopGood;
             _good.OnRefresh += RefreshContent;
             _chest = shopGood.Chest;
