@@ -31,8 +31,8 @@ namespace Sh
 			RoomBase throneRoom = Game.Instance.Location.Rooms.GetThroneRoom();
 
 			// The cap of 100 passes bounds the loop even if a pass changes nothing, for example
-			// when a storehouse step succeeds without freeing room. The loop also stops when no
-			// storehouse can be built or upgraded, even if the throne could still be upgraded.
+			// when a storehouse step succeeds without freeing room. The loop also stops when the
+			// throne's shortfall does not fit storage and no storehouse can be built or upgraded.
 			for (int i = 0; CanContinue(throneRoom) && i < 100; i++)
 			{
 				// Only the shortfall against the upgrade price is checked for storage room, since
@@ -226,8 +226,8 @@ namespace Sh
 		}
 
 		/// <summary>
-		/// Keeps going only while the throne has a next grade and at least one storehouse can be
-		/// upgraded or built; the throne's own affordability is not checked here.
+		/// Keeps going only while the throne has a next grade and either its shortfall fits storage
+		/// or at least one storehouse can be upgraded or built; diamond affordability is not checked here.
 		/// </summary>
 		private static bool CanContinue(RoomBase throne)
 		{
@@ -236,7 +236,10 @@ namespace Sh
 				return false;
 			}
 
-			if (!CanUpgradeAtLeastOneStorage() && !CanBuildAtLeastOneStorage())
+			ResourcesCollection throneNeedCollection = Game.Instance.Location.OurResources
+				.GetInsufficientResources(ResourcesCollection.CreateFromData(throne.Room.UpgradePrice));
+			if (!Game.Instance.Location.OurResources.HasEnoughPlaceForAllResources(throneNeedCollection) &&
+				!CanUpgradeAtLeastOneStorage() && !CanBuildAtLeastOneStorage())
 			{
 				return false;
 			}
