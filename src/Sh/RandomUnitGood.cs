@@ -103,7 +103,7 @@ namespace Sh
 
         /// <summary>
         /// Same flattening rules as the resources variant: hidden and restricted elements are
-        /// skipped together with their sub-packs, and referenced packs are not null-checked.
+        /// skipped together with their sub-packs, and referenced packs that do not resolve are skipped.
         /// </summary>
         private static List<GeneratedUnit> GetUnitsFromRewardPack(RewardPack rewardPack)
         {
@@ -130,7 +130,13 @@ namespace Sh
 
                 if (reward.HasPackRef)
                 {
-                    allUnits.AddRange(GetUnitsFromRewardPack(DataHelper.RewardPacks.GetRewardPack(reward.PackRef.PackId).RewardPack));
+                    var refPack = DataHelper.RewardPacks.GetRewardPack(reward.PackRef.PackId);
+                    if (refPack == null)
+                    {
+                        Logger.ErrorFormat("Bad reward pack reference for random units: {0}", reward.PackRef.PackId);
+                        continue;
+                    }
+                    allUnits.AddRange(GetUnitsFromRewardPack(refPack.RewardPack));
                     continue;
                 }
 
