@@ -130,7 +130,13 @@ namespace Sh
 
                 if (element.HasPackRef)
                 {
-                    AddEquipments(DataHelper.RewardPacks.GetRewardPack(element.PackRef.PackId).RewardPack, equipments);
+                    var refPack = DataHelper.RewardPacks.GetRewardPack(element.PackRef.PackId);
+                    if (refPack == null)
+                    {
+                        Logger.WarningFormat("Bad reward pack reference for random equipment: {0}", element.PackRef.PackId);
+                        continue;
+                    }
+                    AddEquipments(refPack.RewardPack, equipments);
                 }
                 else if (element.HasPack)
                 {
