@@ -72,6 +72,7 @@ namespace Sh
 #pragma warning restore 0649
 
 		private BattleMapScreen _parentScreen;
+		private Color? _clanNameColor;
 		private PvpPointInfo _info;
 		private CheckerCase _checkerCase;
 		private ClanEmblemView _clanEmblem;
@@ -150,17 +151,23 @@ namespace Sh
 				_clanEmblem.transform.SetParent(_clanEmblemContainer, false);
 			}
 
+			if (_clanNameColor == null)
+			{
+				_clanNameColor = _clanName.color;
+			}
+
 			if (isClanInfo)
 			{
 				_clanEmblem.Init(_info.CharacterWithClanInfo.ClanInfo.Standard);
 				_clanName.text = _info.CharacterWithClanInfo.ClanInfo.Name;
+				_clanName.color = _clanNameColor.Value;
 			}
 			else // empty clan
 			{
 				_clanEmblem.InitEmpty();
 				_clanName.text = Localization.Get("LID.Clans.EmptyClan");
-				// The empty-clan colour is set here and never reset in the clan branch. A rival
-				// with a clan shown after one without keeps this colour.
+				// The clan branch puts the original colour back, so a rival with a clan shown
+				// after one without does not keep this colour.
 				_clanName.color = Palette.EmptyClanName;
 			}
 		}
