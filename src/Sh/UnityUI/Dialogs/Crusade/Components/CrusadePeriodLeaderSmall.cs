@@ -23,6 +23,7 @@ namespace Sh.UnityUI.Dialogs.Crusade.Components
         private const string EmptyClanIconColor = "#C1C1C1";
 
         private Character _character;
+        private Color? _clanNameColor;
 
         public void Init(CrusadeTopPlayer leader)
         {
@@ -45,12 +46,12 @@ namespace Sh.UnityUI.Dialogs.Crusade.Components
             // A null standard is passed when the player has no clan, so the emblem view gets no
             // clan data.
             emblem.Init(clanInfo?.Standard);
-            // The empty-clan color is set here but never reset when a clan is present, so a reused
-            // row keeps it.
-            if (clanInfo == null)
+            // The empty-clan color is replaced by the original one when a reused row gets a clan.
+            if (_clanNameColor == null)
             {
-                _clanName.color = Palette.EmptyClanName;
+                _clanNameColor = _clanName.color;
             }
+            _clanName.color = clanInfo == null ? Palette.EmptyClanName : _clanNameColor.Value;
         }
 
         public void OnClick()
