@@ -25,6 +25,7 @@ namespace Sh.UnityUI.Dialogs.Tourney
         private const string EmptyClanIconColor = "#C1C1C1";
 
         private Character _character;
+        private Color? _clanNameColor;
 
         public void Init(SeasonLeadersRecord.Leader leader)
         {
@@ -55,12 +56,13 @@ namespace Sh.UnityUI.Dialogs.Tourney
             // its own empty state.
             clanEmblem.Init(clanInfo == null ? null:clanInfo.Standard);
 
-            // The empty-clan colour is only set, never reset, so a reused row that later gets a
-            // clan keeps the grey name.
-            if (clanInfo == null)
+            // The empty-clan colour is replaced by the original one when a reused row later gets a
+            // clan.
+            if (_clanNameColor == null)
             {
-                _clanName.color = Palette.EmptyClanName;
+                _clanNameColor = _clanName.color;
             }
+            _clanName.color = clanInfo == null ? Palette.EmptyClanName : _clanNameColor.Value;
         }
 
         private void ColorText(int place)
