@@ -26,6 +26,7 @@ public class CrusadePeriodTopPlayerPanel : MonoBehaviour
     private const string EmptyClanIconColor = "#C1C1C1";
 
     private CrusadeTopPlayer _data;
+    private Color? _clanNameColor;
 
     public void Show(CrusadeTopPlayer data)
     {
@@ -49,10 +50,11 @@ public class CrusadePeriodTopPlayerPanel : MonoBehaviour
         UIUtils.DestroyChildren(_clanIconParent);
         ClanEmblemView emblem = Instantiate(_clanEmblemPrefab, _clanIconParent, false);
         emblem.Init(data.Player.ClanInfo?.Standard);
-        if (data.Player.ClanInfo == null)
+        if (_clanNameColor == null)
         {
-            _clanName.color = Palette.EmptyClanName;
+            _clanNameColor = _clanName.color;
         }
+        _clanName.color = data.Player.ClanInfo == null ? Palette.EmptyClanName : _clanNameColor.Value;
 
         _score.text = StringUtils.FormatInt(data.Score);
         // The info icon is visible only when the tooltip would have buttons, matching OnClick.
