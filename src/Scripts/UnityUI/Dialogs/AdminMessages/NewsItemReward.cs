@@ -57,9 +57,9 @@ namespace Scripts.UnityUI.Dialogs.AdminMessages
 
 			if (_gemstoneView != null)
 			{
-				// The ?? works because GetComponent's missing result here is a true null, so
 				// AddComponent runs only when no CanvasGroup exists yet.
-				var canvasGroup = _gemstoneView.GetComponent<CanvasGroup>() ?? _gemstoneView.gameObject.AddComponent<CanvasGroup>();
+				var canvasGroup = _gemstoneView.GetComponent<CanvasGroup>();
+				if (canvasGroup == null) canvasGroup = _gemstoneView.gameObject.AddComponent<CanvasGroup>();
 
 				canvasGroup.alpha = claimed ? DisabledAlpha : 1f;
 			}
