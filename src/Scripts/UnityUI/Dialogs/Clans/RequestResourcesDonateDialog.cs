@@ -26,7 +26,8 @@ namespace Scripts.UnityUI.Dialogs.Clans
                 var resourceType = setting.ResourceType;
                 var item = Instantiate(_itemPrefab, _itemsHolder, false);
                 item.Init(resourceType, setting.DonatePieceSize * setting.DonatePiecesCount, false);
-                var button = item.GetComponent<Button>() ?? item.gameObject.AddComponent<Button>();
+                var button = item.GetComponent<Button>();
+                if (button == null) button = item.gameObject.AddComponent<Button>();
                 button.onClick.AddListener(() => OnResourceClick(resourceType));
             }
         }
