@@ -63,10 +63,14 @@ namespace Sh
             BattleState = new BattleControllerHolder();
             ScreenManager = new ScreenManager();
             // The components that the scene's root object carries.
-            Audio = GetComponent<AudioSystem>() ?? gameObject.AddComponent<AudioSystem>();
-            MaterialsCollection = GetComponent<MaterialsCollection>() ?? gameObject.AddComponent<MaterialsCollection>();
-            SpriteStorages = GetComponent<SpriteStoragesCollection>() ?? gameObject.AddComponent<SpriteStoragesCollection>();
-            AbilityDescriptionFactories = GetComponent<AbilityDescriptionFactoryContainer>() ?? gameObject.AddComponent<AbilityDescriptionFactoryContainer>();
+            Audio = GetComponent<AudioSystem>();
+            if (Audio == null) Audio = gameObject.AddComponent<AudioSystem>();
+            MaterialsCollection = GetComponent<MaterialsCollection>();
+            if (MaterialsCollection == null) MaterialsCollection = gameObject.AddComponent<MaterialsCollection>();
+            SpriteStorages = GetComponent<SpriteStoragesCollection>();
+            if (SpriteStorages == null) SpriteStorages = gameObject.AddComponent<SpriteStoragesCollection>();
+            AbilityDescriptionFactories = GetComponent<AbilityDescriptionFactoryContainer>();
+            if (AbilityDescriptionFactories == null) AbilityDescriptionFactories = gameObject.AddComponent<AbilityDescriptionFactoryContainer>();
             NativeEditBoxHandler = gameObject.AddComponent<NativeEditBoxHandler>();
             GuiManager = gameObject.AddComponent<GuiManager>();
             SceneController = new SceneController();
