@@ -17,7 +17,8 @@ namespace Sh.ResourceLoading.Icons
 
         public static RawIconLoader GetOrCreate(GameObject owner)
         {
-            return owner.GetComponent<RawIconLoader>() ?? owner.AddComponent<RawIconLoader>();
+            RawIconLoader existing = owner.GetComponent<RawIconLoader>();
+            return existing != null ? existing : owner.AddComponent<RawIconLoader>();
         }
 
         public static void Load(Image image, string iconName, Action callback)
