@@ -257,7 +257,8 @@ namespace Sh.Units
                 return;
             }
 
-            UnitPhrase phrase = GetComponent<UnitPhrase>() ?? gameObject.AddComponent<UnitPhrase>();
+            UnitPhrase phrase = GetComponent<UnitPhrase>();
+            if (phrase == null) phrase = gameObject.AddComponent<UnitPhrase>();
             phrase.ShowText(Localization.Get("LID.UnitPhrase." + Random.Range(1, count + 1)), PhraseDuration);
         }
 
