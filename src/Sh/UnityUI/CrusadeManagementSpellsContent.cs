@@ -73,7 +73,9 @@ namespace Sh.UnityUI
             {
                 slot.InitAsPortalSpell(spell.Icon, spell.Count);
             }
-            (slot.GetComponent<Button>() ?? slot.gameObject.AddComponent<Button>()).onClick.AddListener(() =>
+            Button button = slot.GetComponent<Button>();
+            if (button == null) button = slot.gameObject.AddComponent<Button>();
+            button.onClick.AddListener(() =>
             {
                 if (_enabled && spell != null)
                 {
