@@ -15,7 +15,9 @@ namespace Sh.UnityUI
 
         public static void SetDesaturated(GameObject target, bool value)
         {
-            (target.GetComponent<Desaturation>() ?? target.AddComponent<Desaturation>()).SetDesaturate(value);
+            Desaturation desaturation = target.GetComponent<Desaturation>();
+            if (desaturation == null) desaturation = target.AddComponent<Desaturation>();
+            desaturation.SetDesaturate(value);
         }
 
         public static void SetEnabled(GameObject target, bool value)
