@@ -184,7 +184,8 @@ namespace Sh.UnityUI.Dialogs
             _description.text = Localization.Get(animalSettings.PurchaseDescriptionLid);
             _buttonText.text = Localization.Get(animalSettings.PurchaseButtonLid);
             // Reuses a loader already on the object instead of adding another one each time.
-            RawIconLoader rawIconLoader = GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+            RawIconLoader rawIconLoader = GetComponent<RawIconLoader>();
+            if (rawIconLoader == null) rawIconLoader = gameObject.AddComponent<RawIconLoader>();
             // The throbber stays up until the icon has loaded.
             _icon.gameObject.SetActive(false);
             _throbber.SetActive(true);
