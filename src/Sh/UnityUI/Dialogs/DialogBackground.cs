@@ -16,8 +16,10 @@ namespace Sh.UnityUI.Dialogs
 
         protected void Awake()
         {
-            _image = GetComponent<Image>() ?? gameObject.AddComponent<Image>();
-            _button = GetComponent<Button>() ?? gameObject.AddComponent<Button>();
+            _image = GetComponent<Image>();
+            if (_image == null) _image = gameObject.AddComponent<Image>();
+            _button = GetComponent<Button>();
+            if (_button == null) _button = gameObject.AddComponent<Button>();
             _button.onClick.AddListener(OnClick);
         }
 
