@@ -32,7 +32,8 @@ namespace Sh.UnityUI
 
         private void Animate(float from, float to, Action onComplete)
         {
-            CanvasGroup canvasGroup = GetComponent<CanvasGroup>() ?? gameObject.AddComponent<CanvasGroup>();
+            CanvasGroup canvasGroup = GetComponent<CanvasGroup>();
+            if (canvasGroup == null) canvasGroup = gameObject.AddComponent<CanvasGroup>();
             if (_current != null)
             {
                 StopCoroutine(_current);
