@@ -41,7 +41,9 @@ namespace Sh.UnityUI
         protected override void Awake()
         {
             base.Awake();
-            (GetComponent<Button>() ?? gameObject.AddComponent<Button>()).onClick.AddListener(OnClicked);
+            Button button = GetComponent<Button>();
+            if (button == null) button = gameObject.AddComponent<Button>();
+            button.onClick.AddListener(OnClicked);
         }
 
         /// <summary>
