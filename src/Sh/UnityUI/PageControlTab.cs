@@ -38,7 +38,8 @@ namespace Sh.UnityUI
                 icon.sprite = iconSprite;
             }
 
-            Button button = GetComponent<Button>() ?? gameObject.AddComponent<Button>();
+            Button button = GetComponent<Button>();
+            if (button == null) button = gameObject.AddComponent<Button>();
             button.onClick.AddListener(OnClick);
         }
 
