@@ -26,7 +26,8 @@ public class RandomUnitInfoDialog : BaseDialog, IPurchaseInfoDialog, IDialogWith
 		_unitNameLabel.text = shopGoodEntity.GetName();
 
 		// Reuses a loader already on the object so repeat Init calls add no extra component.
-		var icon = gameObject.GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+		var icon = gameObject.GetComponent<RawIconLoader>();
+		if (icon == null) icon = gameObject.AddComponent<RawIconLoader>();
 		// The image stays hidden until the icon finishes loading, so no stale or empty sprite
 		// shows.
 		_unitImage.gameObject.SetActive(false);
