@@ -27,7 +27,8 @@ namespace Sh.UnityUI
 
         public override void RefreshContent()
         {
-            var loader = GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+            var loader = GetComponent<RawIconLoader>();
+            if (loader == null) loader = gameObject.AddComponent<RawIconLoader>();
             _icon.gameObject.SetActive(false);
             _throbber.SetActive(true);
             loader.Load(_icon, () =>
