@@ -33,7 +33,9 @@ namespace Sh.UnityUI
         protected override void Awake()
         {
             base.Awake();
-            (GetComponent<Button>() ?? gameObject.AddComponent<Button>()).onClick.AddListener(SlotClicked);
+            Button button = GetComponent<Button>();
+            if (button == null) button = gameObject.AddComponent<Button>();
+            button.onClick.AddListener(SlotClicked);
         }
 
         public virtual void Init(Sh.Units.Unit unit, UnitSlotType unitSlotType, bool forProduction = false)
