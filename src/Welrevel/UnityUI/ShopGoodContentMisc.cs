@@ -81,7 +81,8 @@ public class ShopGoodContentMisc : ShopGoodContent<IMiscGoodEntity>
         _newIcon.gameObject.SetActive(_isNewShopGood);
 
         // The loader is reused when present, so repeated refreshes do not stack components.
-        var loader = GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+        var loader = GetComponent<RawIconLoader>();
+        if (loader == null) loader = gameObject.AddComponent<RawIconLoader>();
         // The icon stays hidden behind the throbber until the load callback fires. If the load
         // never calls back, the throbber stays up.
         _icon.gameObject.SetActive(false);
