@@ -44,7 +44,8 @@ public class ShopGoodContentPremium : ShopGoodContent<PremiumGoodEntity>
                                                  ? "LID.ShopDialog.Premium.RenewButton"
                                                  : "LID.ShopDialog.Premium.InfoButton");
         _nameText.text = GetLocalLocalizedName();
-        var loader = GetComponent<RawIconLoader>() ?? gameObject.AddComponent<RawIconLoader>();
+        var loader = GetComponent<RawIconLoader>();
+        if (loader == null) loader = gameObject.AddComponent<RawIconLoader>();
         _icon.gameObject.SetActive(false);
         _throbber.SetActive(true);
         loader.Load(_icon, () =>
