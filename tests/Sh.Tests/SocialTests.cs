@@ -57,24 +57,12 @@ namespace Sh.Tests
             Assert.True(RunUntil(() => sent() != null));
             Assert.Equal(text + " ***", sent().GetText());
             Assert.True(sent().GetAuthor().IsSessionOwner());
-            Main.Instance.GuiManager.HideChat();
-        }
 
-        [Fact]
-        public void BadWordsRunTogetherAfterAGoodWordAreEachMaskedInTheChat()
-        {
-            Assert.True(StartGame());
-            string text = "hello " + Guid.NewGuid().ToString("N");
-            Main.Instance.GuiManager.ShowChat();
-            Sh.UnityUI.ChatPanelContent chat = UnityEngine.Object.FindObjectOfType<Sh.UnityUI.ChatPanelContent>();
-            chat.SetChatType(ChatType.GLOBAL);
-
+            // A good word early on shields no later bad word, and a bad word run twice is masked twice.
+            text = "hello " + Guid.NewGuid().ToString("N");
             chat.OnOpenKeyboardClicked();
             UnityEngine.Object.FindObjectsOfType<Sh.UnityUI.ChatInputPanel>().Single().SetText(text + " scunthorpe bullshit shitshit");
             chat.OnEndEditMessage();
-
-            Func<ISimpleChatMessage> sent = () => Main.Instance.Session.Chat.GetMessages(ChatType.GLOBAL).AsList()
-                .OfType<ISimpleChatMessage>().FirstOrDefault(m => m.GetText().StartsWith(text));
             Assert.True(RunUntil(() => sent() != null));
             Assert.Equal(text + " scunthorpe bull*** ******", sent().GetText());
             Main.Instance.GuiManager.HideChat();
