@@ -388,6 +388,22 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void AGemSlotsReceivedBorderIsReusedWhenTheSlotIsRefreshedAndFramedAgain()
+        {
+            Assert.True(StartGame());
+            // What a gem info view does on each refresh: the plain gemstone slot, then the received (bordered) one.
+            var background = new GameObject("Background").AddComponent<UnityEngine.UI.Image>();
+            var received = Sh.UnityUI.Dialogs.Components.SlotVisualOptions.GemstoneFactory.SetFlag(Sh.UnityUI.Dialogs.Components.SlotFlags.WITH_EMBOSS, true);
+            for (int i = 0; i < 2; i++)
+            {
+                Sh.Utils.SlotBackgroundDecorator.Decorate(background, Sh.UnityUI.Dialogs.Components.SlotVisualOptions.GemstoneFactory, Rarity.COMMON);
+                Sh.Utils.SlotBackgroundDecorator.Decorate(background, received, Rarity.COMMON);
+            }
+            Assert.Single(background.GetComponentsInChildren<ReceivedSlotBackgroundBorder>(true));
+            UnityEngine.Object.Destroy(background.gameObject);
+        }
+
+        [Fact]
         public void ChestContentDialogShowsTheSureAndThePossibleRewardsOfItsPack()
         {
             Assert.True(StartGame());

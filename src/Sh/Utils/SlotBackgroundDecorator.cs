@@ -76,7 +76,7 @@ namespace Sh.Utils
         /// </summary>
         private static void SetEmboss(Image background, SlotVisualOptions options)
         {
-            var emboss = background.GetComponentInChildren<ReceivedSlotBackgroundBorder>();
+            var emboss = background.GetComponentInChildren<ReceivedSlotBackgroundBorder>(true);
             if (options.WithEmboss)
             {
                 var embossPrefab = Main.Instance.SpriteStorages.RewardSlotCollection.GetReceivedSlotBackgroundBorder();
