@@ -100,7 +100,10 @@ namespace Sh.VisualEffects
 	        GameObject emptyTestObject = new GameObject();
 	        try
 	        {
-	            Deserialize(emptyTestObject, bytes);
+	            if (!Deserialize(emptyTestObject, bytes))
+	            {
+	                throw new Exception("deserialization failed");
+	            }
 	        }
 	        catch (Exception e)
 	        {
