@@ -62,6 +62,10 @@ namespace Tutorial {
         }
         
         public void Update() {
+            if (DisplayIsComplete()) {
+                return;
+            }
+            
             // Reaching the end sets _curText to the full text wrapped in an empty colour tag, so
             // it never equals _targetText again and this check does not end typing.
             if (_curText.Equals(_targetText)) {
