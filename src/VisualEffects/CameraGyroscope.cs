@@ -25,6 +25,7 @@ namespace VisualEffects
                 enabled = false;
                 return;
             }
+            Input.gyro.enabled = true;
             _cameraTransform = transform;
             _cameraStartAngles = _cameraTransform.eulerAngles;
         }
