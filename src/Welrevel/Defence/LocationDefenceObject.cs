@@ -240,6 +240,10 @@ namespace Sh.Defence
 
 			if (record.GradeData.HasUnit)
 			{
+				if (_unitSkeletonAnimation != null)
+				{
+					Destroy(_unitSkeletonAnimation.gameObject);
+				}
 				GameObject unit = new GameObject
 				{
 					name = "DefenceUnit"
