@@ -345,7 +345,7 @@ namespace Sh.ServerInteraction {
     static ScoutPlayerResponse() {
       // Arguments are location, current time, points, units, revenge time, attacker info, defender
       // trophies and customization.
-      defaultInstance = new ScoutPlayerResponse(null, 0, null, null, 0, null, null, null);
+      defaultInstance = new ScoutPlayerResponse(null, 0, null, null, null, null, null, null);
       object.ReferenceEquals(global::Sh.ServerInteraction.BattleResponses.Descriptor, null);
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
