@@ -17,7 +17,7 @@ namespace Sh.Tests
             Ability ability = new Ability(5, Ability.Types.Type.DEFAULT_ATTACK, 0, 0.5F, null, 0F, 0F, 0F, 0F, 0F, null, null, null, 0F, null, null, null, ActivateType.DEFAULT_ACTIVATE, null, 0F, false, false, null, null, VibroPattern.LIGHT_SHORT, false, 0, null, false, null, null, null, false, null, null, null);
             ability.SetExtension(DefaultAttackAbility.Ext, new DefaultAttackAbility(new[] { new VariableDamageGroup(new[] { damage }) }, null, null, null, null));
 
-            // Grade 3 of a one-grade table falls back to its last grade; Max takes the upper range.
+            // Grade 3 of a one-grade table falls back to its last grade; Max takes the upper bound of each end.
             AbilityEntry strongest = OfflineDataGenerator.GenerateAbilityEntry(ability, 3, GeneratorStrategy.Max);
             AbilityEntry weakest = OfflineDataGenerator.GenerateAbilityEntry(ability, 3, GeneratorStrategy.Min);
 
@@ -25,7 +25,9 @@ namespace Sh.Tests
             Assert.Equal(0.5F, strongest.UseChance);
             IntRange top = strongest.GetExtension(DefaultAttackAbilityEntry.Ext).DamageList[0].ValueRange;
             IntRange bottom = weakest.GetExtension(DefaultAttackAbilityEntry.Ext).DamageList[0].ValueRange;
-            Assert.Equal(new[] { 30, 40, 10, 20 }, new[] { top.Min, top.Max, bottom.Min, bottom.Max });
+            Assert.Equal(new[] { 20, 40, 10, 30 }, new[] { top.Min, top.Max, bottom.Min, bottom.Max });
+            // A roll snapped to the step stays within the range: steps count from its minimum.
+            Assert.Equal(0.3F, OfflineRangeGenerator.FloatRandomToFloat(new FloatRandom(null, new FloatRange(0.3F, 0.45F), 0.25F)));
         }
     }
 }

@@ -103,10 +103,10 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
             // is returned.
             if (step <= float.Epsilon)
                 return random;
-            // Snaps down to a whole multiple of the step, measured from zero rather than from min.
-            // With min 0.3, max 1.0 and step 0.25, a roll of 0.4 gives 0.25, which is below min.
-            int stepsCount = UnityEngine.Mathf.FloorToInt(random / step);
-            return stepsCount * step;
+            // Snaps down to a whole multiple of the step, measured from min, so the result never
+            // falls below min.
+            int stepsCount = UnityEngine.Mathf.FloorToInt((random - min) / step);
+            return min + stepsCount * step;
         }
 
         public static IntRange IntRangeRandomToIntRange(IntRangeRandom randomRange, GeneratorStrategy strategy) {
@@ -118,8 +118,8 @@ namespace Sh.ServerInteraction.OfflineMode.Generators {
                     goto case GeneratorStrategy.Random;
                 case GeneratorStrategy.Random: return IntRangeRandomToIntRange(randomRange);
                 // The Min and Max strategies return the bounds of the ranges without rolling.
-                case GeneratorStrategy.Min: return randomRange.Min;
-                case GeneratorStrategy.Max: return randomRange.Max;
+                case GeneratorStrategy.Min: return new IntRange(randomRange.Min.Min, randomRange.Max.Min);
+                case GeneratorStrategy.Max: return new IntRange(randomRange.Min.Max, randomRange.Max.Max);
             }
         }
 
