@@ -12,10 +12,9 @@ namespace Sh.Settings {
     public const int ExtFieldNumber = 104;
     public static pb::GeneratedExtensionLite<global::Sh.Settings.AbilityEntry, global::Sh.Settings.DisableAbilityEntry> Ext;
     /// <summary>
-    /// The default has a duration of 0 that counts as present, so it writes field 1 and differs in
-    /// Equals from an entry built with null.
+    /// The default has no duration set, so it writes no field and equals an entry built with null.
     /// </summary>
-    private static readonly DisableAbilityEntry defaultInstance = new DisableAbilityEntry(0f);
+    private static readonly DisableAbilityEntry defaultInstance = new DisableAbilityEntry(null);
     static DisableAbilityEntry() {
       object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
     }
