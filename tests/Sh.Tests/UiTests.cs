@@ -571,6 +571,21 @@ namespace Sh.Tests
         }
 
         [Fact]
+        public void TheStoragesCarouselPulledPastItsEdgeSpringsBack()
+        {
+            IGuiManager gui = Gui();
+            var storage = gui.ShowDialog<StorageDialog>();
+            PlayerLoop.RunFrames(1);
+            RectTransform content = storage.GetComponentInChildren<CarouselScrollRect>(true).content;
+            Vector2 rest = content.anchoredPosition;
+            // Let go past its edge with no velocity: the elastic movement pulls it back.
+            content.anchoredPosition = rest + new Vector2(200f, 0f);
+            PlayerLoop.RunFrames(60);
+            Assert.True(Vector2.Distance(rest, content.anchoredPosition) < 1f);
+            gui.CloseActiveDialogs();
+        }
+
+        [Fact]
         public void TweenPositionEasesToItsTargetThenRunsItsCallbacksOnce()
         {
             var go = new GameObject("Panel");

@@ -1387,7 +1387,7 @@ namespace Sh.UnityUI
 
                     for (var axis = 0; axis < 2; axis++)
                     {
-                        if (m_Velocity[axis] == 0.0f)
+                        if (m_Velocity[axis] == 0.0f && offset[axis] == 0.0f)
                             continue;
 
                         var isInertiaPosition = true;
