@@ -563,6 +563,13 @@ namespace Sh.Tests
             manager.OnPlaceUnits += () => placed = true;
             manager.PlaceUnits(map.Points[1], 0, new List<int> { 1, 2 });
             Assert.True(RunUntil(() => placed));
+            // A member who may not take part yet sees the countdown to it only while squads are placed.
+            var panel = UnityEngine.Object.FindObjectOfType<ClanWarStatusPanel>();
+            GameObject cantParticipate = ((Timer) typeof(ClanWarStatusPanel).GetField("_cantParticipateTimer",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel)).gameObject;
+            map.Participants.Remove(Game.Id);
+            panel.InitManagement(manager, 100, -1);
+            Assert.True(cantParticipate.activeSelf);
             manager.Destroy();
             Func<string[]> labels = () => UnityEngine.Object.FindObjectsOfType<ClanWarMapPointView>()
                 .Select(view => view.TitleTransform.GetComponent<UnityEngine.UI.Text>().text).OrderBy(text => text).ToArray();
@@ -586,6 +593,7 @@ namespace Sh.Tests
             Assert.NotEqual(clan.Id, map.Points[2].BattleState.Winner);
             string rivals = map.Clans[map.Points[2].BattleState.Winner].Name;
             Assert.True(RunUntil(() => labels().SequenceEqual(new[] { clan.Name, rivals, rivals }.OrderBy(text => text))));
+            Assert.False(cantParticipate.activeSelf);
             Game.Instance.Location.SetState(Sh.LocationState.MainStateDefault.Instance);
         }
 

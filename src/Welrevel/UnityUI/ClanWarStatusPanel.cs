@@ -48,6 +48,7 @@ namespace Sh.UnityUI
 			_showResultsButton.SetActive(false);
 			_enterEditModeButton.SetActive(false);
 			_saveChangesButton.SetActive(false);
+			_cantParticipateTimer.gameObject.SetActive(false);
 		}
 		#endregion
 
@@ -106,8 +107,8 @@ namespace Sh.UnityUI
 				{
 					// if player cant participate ...
 					_cantParticipateTimer.gameObject.SetActive(true);
-					// The cant-participate timer is never hidden in ResetUi, so after being
-					// activated it stays on in later phases.
+					// ResetUi hides the cant-participate timer again on the next phase
+					// change.
 					_cantParticipateTimer.Init(GetLeftTimeToParticipate(), ConvertLeftParticipateTime);
 				}
 
