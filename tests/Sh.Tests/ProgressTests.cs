@@ -333,6 +333,16 @@ namespace Sh.Tests
             Assert.False(achievements.GetAchievement(1).CanClaimReward());
             Assert.True(achievements.GetAchievement(1).IsAchievementComplete());
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // Another player's won-battles achievement at its first level's limit: only that level's crown is shown done.
+            new Sh.UnityUI.ProfileAchievementsData(new[] { new AchievementEntry(2, 1, 5, 0) }, false).OpenAchievementsDialog();
+            frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 3));
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Achievements.AchievementDialog>(d => dialog = d);
+            var crowns = dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementPanel>(true).Single(p => p.Data != null && p.Data.Id == 2)
+                .GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementCrown>(true);
+            Assert.Equal(new[] { true, false }, crowns.Select(c => c.IsCompleted()));
+            Main.Instance.GuiManager.CloseActiveDialogs();
         }
 
         [Fact]

@@ -135,7 +135,7 @@ namespace Sh.UnityUI.Dialogs.Achievements
             {
                 if (!Data.IsOurAchievement)
                 {
-                    bool isLevelCompleted = Data.Entry.Progress > 0
+                    bool isLevelCompleted = level == Data.Entry.Level && Data.Entry.Progress > 0
                                             && Data.Achievement.LevelsList[Data.Entry.Level - 1].Limit == Data.Entry.Progress;
                     return level <= (Data.Entry.Level - 1) || isLevelCompleted;
                 }
