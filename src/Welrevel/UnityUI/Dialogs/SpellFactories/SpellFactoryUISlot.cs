@@ -119,6 +119,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
             SetDropAction(dragDropFunction);
 
             Type = SlotType.Battle;
+            SetDesaturation(false);
             // Drag stays off after init; the owning block turns it on only for filled battle
             // slots.
             DisableDrag();
@@ -148,6 +149,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
             SetDropAction(dragDropFunction);
 
             Type = SlotType.Battle;
+            SetDesaturation(false);
             DisableDrag();
 
             _frame.color = Palette.GetColor(_selectedFrameColor);
@@ -201,6 +203,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
             _spell = spell;
 
             Type = SlotType.Ready;
+            SetDesaturation(false);
             DisableDrag();
             // Ready spells accept drops but cannot be dragged from here unless EnableDrag is
             // called later.
@@ -227,6 +230,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
         public void InitAsPortalSpell(string spellIcon, int count)
         {
             Type = SlotType.Ready;
+            SetDesaturation(false);
             DisableDrag();
             SetDropAction(null);
 
@@ -271,6 +275,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
             _spell = DataHelper.Spells.GetSpellProvider(spell.Id);
 
             Type = SlotType.Queue;
+            SetDesaturation(false);
             DisableDrag();
 
             _frame.color = Palette.GetColor(_deselectedFrameColor);
@@ -292,6 +297,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
             _spell = DataHelper.Spells.GetSpellProvider(spell.Id);
 
             Type = SlotType.Use;
+            SetDesaturation(false);
             DisableDrag();
 
             // Enlarges the scale for the use slot; no other init method resets it, so a reused
