@@ -81,6 +81,10 @@ namespace Sh.UnityUI.Dialogs.Trophy
 				_glowTarget.color = _glowColors[glowType];
 				_glowTarget.gameObject.SetActive(true);
 			}
+			else
+			{
+				_glowTarget.gameObject.SetActive(false);
+			}
 
 			//Create RenderToUI camera
 			CreateCamera();
