@@ -69,8 +69,15 @@ namespace Sh.UnityUI
 				return TryDropToStore(draggedSlot);
 			}
 
+			Unit unit = draggedSlot.Unit;
+			var interactedSlot = interactedItem as InventoryItem;
+			if (unit == null && interactedSlot != null)
+			{
+				unit = interactedSlot.Unit; // eg: dragging from inventory to grinder
+			}
+
 			// Unequipped items are only equipped when the drop target is a slot.
-			if (slotRecipient && TryDropItemOnUnit(draggedSlot))
+			if (slotRecipient && TryDropItemOnUnit(draggedSlot, unit))
 			{
 				return true;
 			}
@@ -78,7 +85,7 @@ namespace Sh.UnityUI
 			return false;
 		}
 
-		private static bool TryDropItemOnUnit(InventoryItem draggedSlot)
+		private static bool TryDropItemOnUnit(InventoryItem draggedSlot, Unit unit)
 		{
 			var equipment = draggedSlot.StoredItem as StoredEquipment;
 			if (equipment == null)
@@ -86,7 +93,6 @@ namespace Sh.UnityUI
 				return false;
 			}
 
-			Unit unit = draggedSlot.Unit;
 			UnitEquipmentContainer unitEquipment = unit.GetEquipmentContainer();
 
 			// Never moves more than the unit stack limit, e.g. 7 in storage with a limit of 5
