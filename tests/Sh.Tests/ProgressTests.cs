@@ -509,6 +509,12 @@ namespace Sh.Tests
             dialog.OnClickQuest(ChapterQuestInfo.CreateWithQuestEntry(last));
             dialog.OnClickClaimReward();
             Assert.Empty(chapter.QuestEntryList);
+            // Its chest flies onto the chapter-complete page, hidden there meanwhile: a tab switch in flight leaves it shown.
+            var chest = ((Sh.UnityUI.QuestDialog.ChapterCompletePage) typeof(Sh.UnityUI.QuestDialog).GetField("_chapterCompletePage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog)).ChestImage;
+            Assert.True(RunUntil(() => !chest.enabled));
+            dialog.OnSelectDailyQuests();
+            dialog.OnSelectChapterQuests();
+            Assert.True(chest.enabled);
             // Each server's quest state brings new entries for the daily quests.
             Assert.True(RunUntil(() => !ReferenceEquals(daily.Last(), stateEntry)));
             // The server's state: the chapter, with its reward and no quest left.

@@ -48,6 +48,9 @@ namespace Sh.UnityUI
 			{
 				StopCoroutine(_animation);
 				_animation = null;
+				if (_to != null) {
+					_to.enabled = true;
+				}
 			}
 			if (_from != null) {
 				Destroy(_from.gameObject);
@@ -74,8 +77,8 @@ namespace Sh.UnityUI
 			var firstImageScale = _from.localScale;
 			var secondImageScale = _to.rectTransform.localScale;
 
-			// The target stays hidden while the copy travels and is shown again only when the copy
-			// arrives.
+			// The target stays hidden while the copy travels and is shown again when the copy
+			// arrives or the animation stops.
 			_to.enabled = false;
 
 			float currentDuration = _duration;
