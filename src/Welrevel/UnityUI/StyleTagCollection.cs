@@ -44,7 +44,9 @@ namespace Sh.UnityUI
 
         public IEnumerator<StyleTag> GetEnumerator()
         {
-            return GetEnumeratorImpl();
+            var shared = GetEnumeratorImpl();
+            for (int i = 0; i < shared.Count; i++)
+                yield return shared[i];
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -91,8 +93,7 @@ namespace Sh.UnityUI
 
             public void Dispose()
             {
-                // Dispose rewinds the position, which lets the cached shared enumerator be used
-                // again by the next foreach.
+                // Dispose rewinds the position, so the enumerator can be used again.
                 _current = -1;
             }
 
