@@ -218,9 +218,9 @@ namespace Sh.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class SilenceAbilityEntry : pb::GeneratedMessageLite<SilenceAbilityEntry> {
     /// <summary>
-    /// The default passes 0f explicitly, so HasSilenceDuration is true on the default instance.
+    /// The default has no duration set, so it writes no field and equals an entry built with null.
     /// </summary>
-    private static readonly SilenceAbilityEntry defaultInstance = new SilenceAbilityEntry(0f);
+    private static readonly SilenceAbilityEntry defaultInstance = new SilenceAbilityEntry(null);
 
     public SilenceAbilityEntry(float? _silenceDuration) {
       // A null duration leaves hasSilenceDuration false and the value at 0. This lets "not set" be
