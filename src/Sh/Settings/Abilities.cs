@@ -144,9 +144,9 @@ namespace Sh.Settings {
     }
     
     static BuffAbilityEntry() {
-      // The default passes 0f rather than null for every float, so its has-flags are set. A value
-      // with a float left unset therefore does not equal the default.
-      defaultInstance = new BuffAbilityEntry(null, 0f, 0f, 0f, null, null, 0f, 0f, null);
+      // The default passes null for every float, so its has-flags stay unset and it equals an
+      // entry parsed from empty input.
+      defaultInstance = new BuffAbilityEntry(null, null, null, null, null, null, null, null, null);
       // Reading Abilities.Descriptor forces the Abilities class's static initializer to run before
       // this type is used. The result of the comparison itself is discarded.
       object.ReferenceEquals(global::Sh.Settings.Abilities.Descriptor, null);
