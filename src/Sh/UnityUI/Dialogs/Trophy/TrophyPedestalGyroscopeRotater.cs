@@ -20,7 +20,9 @@ namespace Sh.UnityUI.Dialogs.Trophy
             if (!SystemInfo.supportsGyroscope)
             {
                 enabled = false;
+                return;
             }
+            Input.gyro.enabled = true;
         }
 
         private void Update()
