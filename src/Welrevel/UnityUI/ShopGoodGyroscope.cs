@@ -15,7 +15,9 @@ namespace Sh.UnityUI {
                 // Disabling the component stops Update from running, so the node keeps its current
                 // rotation on devices without a gyroscope.
                 enabled = false;
+                return;
             }
+            Input.gyro.enabled = true;
         }
 
         private void Update()
