@@ -32,6 +32,11 @@ namespace Sh.UnityUI
 				return false;
 			}
 
+			return GetUnit(draggedSlot, interactedItem) != null;
+		}
+
+		private static Unit GetUnit(InventoryItem draggedSlot, DragItemBase interactedItem)
+		{
 			var interactedSlot = interactedItem as InventoryItem;
 
 			Unit unit = draggedSlot.Unit;
@@ -40,7 +45,7 @@ namespace Sh.UnityUI
 				unit = interactedSlot.Unit; // eg: dragging from inventory to grinder
 			}
 
-			return unit != null;
+			return unit;
 		}
 
 		private static bool TryDrop(DragItemBase draggedItem, DragItemBase interactedItem, bool slotRecipient)
@@ -69,15 +74,8 @@ namespace Sh.UnityUI
 				return TryDropToStore(draggedSlot);
 			}
 
-			Unit unit = draggedSlot.Unit;
-			var interactedSlot = interactedItem as InventoryItem;
-			if (unit == null && interactedSlot != null)
-			{
-				unit = interactedSlot.Unit; // eg: dragging from inventory to grinder
-			}
-
 			// Unequipped items are only equipped when the drop target is a slot.
-			if (slotRecipient && TryDropItemOnUnit(draggedSlot, unit))
+			if (slotRecipient && TryDropItemOnUnit(draggedSlot, GetUnit(draggedSlot, interactedItem)))
 			{
 				return true;
 			}
