@@ -1,7 +1,7 @@
 //! \file AutoClicker.cs
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 
 namespace Sh.Settings {
@@ -25,7 +25,7 @@ namespace Sh.Settings {
         /// Starts as the shared empty collection so FunAnimationsList is never null, even when the
         /// private constructor is used.
         /// </summary>
-        private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Animal.Types.AnimationWithSound> funAnimations_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Animal.Types.AnimationWithSound>();
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Animal.Types.AnimationWithSound> funAnimations_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Animal.Types.AnimationWithSound>();
         private readonly bool hasCanRun;
         /// <summary>
         /// Defaults to true, so a message with no field 10 reads CanRun as true while HasCanRun
@@ -66,7 +66,7 @@ namespace Sh.Settings {
             speed_ = _speed;
             // A null list becomes the shared empty collection, which keeps the Count checks in
             // Equals, WriteTo and FunAnimationsNullOrEmpty free of null checks.
-            funAnimations_ = _funAnimations != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Animal.Types.AnimationWithSound>(_funAnimations) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Animal.Types.AnimationWithSound>();
+            funAnimations_ = _funAnimations != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Animal.Types.AnimationWithSound>(_funAnimations) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Animal.Types.AnimationWithSound>();
             // A null nullable leaves both the presence flag and the true default untouched, so
             // passing null differs from passing false.
             if (_canRun != null) {hasCanRun = true;}
@@ -217,7 +217,7 @@ namespace Sh.Settings {
         public bool FunAnimationsNullOrEmpty {
             get { return funAnimations_.Count == 0; }
         }
-        public pbc::ReadOnlyCollection<global::Sh.Settings.Animal.Types.AnimationWithSound> FunAnimationsList {
+        public sco::ReadOnlyCollection<global::Sh.Settings.Animal.Types.AnimationWithSound> FunAnimationsList {
             get { return funAnimations_; }
         }
         
@@ -389,7 +389,7 @@ namespace Sh.Settings {
                 private static readonly AnimationWithSound defaultInstance = new AnimationWithSound(null, null, 0);
 
                 private readonly string animation_;
-                private readonly pbc::ReadOnlyCollection<string> soundIds_ = pb::ReadOnlyCollectionsCache.Get<string>();
+                private readonly sco::ReadOnlyCollection<string> soundIds_ = pb::ReadOnlyCollectionsCache.Get<string>();
                 private readonly bool hasWeight;
                 /// <summary>
                 /// An absent weight reads as 0 with HasWeight false, which lets callers tell it
@@ -404,7 +404,7 @@ namespace Sh.Settings {
                     animation_ = _animation;
                     // As in Animal, a null list becomes the shared empty collection so
                     // SoundIdsList is never null.
-                    soundIds_ = _soundIds != null ? new pbc::ReadOnlyCollection<string>(_soundIds) : pb::ReadOnlyCollectionsCache.Get<string>();
+                    soundIds_ = _soundIds != null ? new sco::ReadOnlyCollection<string>(_soundIds) : pb::ReadOnlyCollectionsCache.Get<string>();
                     if (_weight != null) {hasWeight = true;}
                     if (_weight != null) {weight_ = _weight.Value;}
                 }
@@ -470,7 +470,7 @@ namespace Sh.Settings {
                 public bool SoundIdsNullOrEmpty {
                     get { return soundIds_.Count == 0; }
                 }
-                public pbc::ReadOnlyCollection<string> SoundIdsList {
+                public sco::ReadOnlyCollection<string> SoundIdsList {
                     get { return soundIds_; }
                 }
 

@@ -2,7 +2,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace Sh.Settings {
     /// a null check. A non-null list is wrapped in a ReadOnlyCollection rather than copied.
     /// </summary>
     public MobWave(scg::IList<global::Sh.Settings.MobWave.Types.SpecificMob> _specificMobs) {
-      specificMobs_ = _specificMobs == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.MobWave.Types.SpecificMob>() : new pbc::ReadOnlyCollection<global::Sh.Settings.MobWave.Types.SpecificMob>(_specificMobs);
+      specificMobs_ = _specificMobs == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.MobWave.Types.SpecificMob>() : new sco::ReadOnlyCollection<global::Sh.Settings.MobWave.Types.SpecificMob>(_specificMobs);
     }
 
     public MobWave(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -207,8 +207,8 @@ namespace Sh.Settings {
     #endregion
 
     public bool SpecificMobsNullOrEmpty { get { return specificMobs_.Count == 0; } }
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.MobWave.Types.SpecificMob> specificMobs_;
-    public pbc::ReadOnlyCollection<global::Sh.Settings.MobWave.Types.SpecificMob> SpecificMobsList {
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.MobWave.Types.SpecificMob> specificMobs_;
+    public sco::ReadOnlyCollection<global::Sh.Settings.MobWave.Types.SpecificMob> SpecificMobsList {
       get { return specificMobs_; }
     }
 
@@ -283,7 +283,7 @@ namespace Sh.Settings {
     /// </summary>
     public BattleSettings(float _defaultBattleDuration, scg::IList<global::Sh.Settings.BattleDuration> _battleDurations) {
       defaultBattleDuration_ = _defaultBattleDuration;
-      battleDurations_ = _battleDurations == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BattleDuration>() : new pbc::ReadOnlyCollection<global::Sh.Settings.BattleDuration>(_battleDurations);
+      battleDurations_ = _battleDurations == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BattleDuration>() : new sco::ReadOnlyCollection<global::Sh.Settings.BattleDuration>(_battleDurations);
     }
 
     public BattleSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -339,8 +339,8 @@ namespace Sh.Settings {
     }
 
     public bool BattleDurationsNullOrEmpty { get { return battleDurations_.Count == 0; } }
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.BattleDuration> battleDurations_;
-    public pbc::ReadOnlyCollection<global::Sh.Settings.BattleDuration> BattleDurationsList {
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.BattleDuration> battleDurations_;
+    public sco::ReadOnlyCollection<global::Sh.Settings.BattleDuration> BattleDurationsList {
       get { return battleDurations_; }
     }
 
@@ -509,7 +509,7 @@ namespace Sh.Settings {
     /// A null list becomes the cached empty collection, so units_ is never null after construction.
     /// </summary>
     public TutorialBattleOpponent(scg::IList<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit> _units) {
-      units_ = _units == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit>() : new pbc::ReadOnlyCollection<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit>(_units);
+      units_ = _units == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit>() : new sco::ReadOnlyCollection<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit>(_units);
     }
 
     public TutorialBattleOpponent(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -577,9 +577,9 @@ namespace Sh.Settings {
         public TutorialUnit(string _name, global::Sh.Settings.Sex _sex, scg::IList<global::Sh.Settings.UnitStatValue> _stats, scg::IList<int> _defaultEquipmentIds, scg::IList<int> _equipmentIds) {
           name_ = _name;
           sex_ = _sex;
-          stats_ = _stats == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>() : new pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_stats);
-          defaultEquipmentIds_ = _defaultEquipmentIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new pbc::ReadOnlyCollection<int>(_defaultEquipmentIds);
-          equipmentIds_ = _equipmentIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new pbc::ReadOnlyCollection<int>(_equipmentIds);
+          stats_ = _stats == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>() : new sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_stats);
+          defaultEquipmentIds_ = _defaultEquipmentIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new sco::ReadOnlyCollection<int>(_defaultEquipmentIds);
+          equipmentIds_ = _equipmentIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new sco::ReadOnlyCollection<int>(_equipmentIds);
         }
 
         public TutorialUnit(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -672,20 +672,20 @@ namespace Sh.Settings {
         }
 
         public bool StatsNullOrEmpty { get { return stats_.Count == 0; } }
-        private readonly pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> stats_;
-        public pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> StatsList {
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> stats_;
+        public sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> StatsList {
           get { return stats_; }
         }
 
         public bool DefaultEquipmentIdsNullOrEmpty { get { return defaultEquipmentIds_.Count == 0; } }
-        private readonly pbc::ReadOnlyCollection<int> defaultEquipmentIds_;
-        public pbc::ReadOnlyCollection<int> DefaultEquipmentIdsList {
+        private readonly sco::ReadOnlyCollection<int> defaultEquipmentIds_;
+        public sco::ReadOnlyCollection<int> DefaultEquipmentIdsList {
           get { return defaultEquipmentIds_; }
         }
 
         public bool EquipmentIdsNullOrEmpty { get { return equipmentIds_.Count == 0; } }
-        private readonly pbc::ReadOnlyCollection<int> equipmentIds_;
-        public pbc::ReadOnlyCollection<int> EquipmentIdsList {
+        private readonly sco::ReadOnlyCollection<int> equipmentIds_;
+        public sco::ReadOnlyCollection<int> EquipmentIdsList {
           get { return equipmentIds_; }
         }
 
@@ -796,8 +796,8 @@ namespace Sh.Settings {
     #endregion
 
     public bool UnitsNullOrEmpty { get { return units_.Count == 0; } }
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit> units_;
-    public pbc::ReadOnlyCollection<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit> UnitsList {
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit> units_;
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialBattleOpponent.Types.TutorialUnit> UnitsList {
       get { return units_; }
     }
 

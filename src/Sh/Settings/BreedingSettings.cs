@@ -1,7 +1,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 namespace Sh.Settings {
 
@@ -20,7 +20,7 @@ namespace Sh.Settings {
     /// Starts as the shared empty collection, so the list is never null even when field 4 is
     /// absent.
     /// </summary>
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade> settingsByThroneGrade_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade>();
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade> settingsByThroneGrade_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade>();
 
     private BreedingSettings() { }
     public BreedingSettings(int _standTime, int _talkTime, int _breedingTime, scg::IList<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade> _settingsByThroneGrade) {
@@ -28,7 +28,7 @@ namespace Sh.Settings {
       talkTime_ = _talkTime;
       breedingTime_ = _breedingTime;
       // A null list becomes the shared empty collection. A non-null list is wrapped, not copied.
-      settingsByThroneGrade_ = _settingsByThroneGrade != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade>(_settingsByThroneGrade) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade>();
+      settingsByThroneGrade_ = _settingsByThroneGrade != null ? new sco::ReadOnlyCollection<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade>(_settingsByThroneGrade) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade>();
     }
 
     public BreedingSettings(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry)
@@ -103,7 +103,7 @@ namespace Sh.Settings {
     public bool SettingsByThroneGradeNullOrEmpty {
       get { return settingsByThroneGrade_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade> SettingsByThroneGradeList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.BreedingSettings.Types.SettingsForThroneGrade> SettingsByThroneGradeList {
       get { return settingsByThroneGrade_; }
     }
 

@@ -1,7 +1,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 namespace Sh.Settings {
 
@@ -17,7 +17,7 @@ namespace Sh.Settings {
     /// <summary>
     /// Initialized to the shared empty collection so QuestionsList is never null.
     /// </summary>
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Questions> questions_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Questions>();
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Questions> questions_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Questions>();
     private readonly int solveCaptchaCooldown_;
 
     private CaptchaSettings() { }
@@ -28,7 +28,7 @@ namespace Sh.Settings {
     public CaptchaSettings(int _attempts, int _solveCaptchaCooldown, scg::IList<global::Sh.Settings.Questions> _questions) {
       attempts_ = _attempts;
       // A null list becomes the shared empty collection. A non-null list is wrapped, not copied.
-      questions_ = _questions != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Questions>(_questions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Questions>();
+      questions_ = _questions != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Questions>(_questions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Questions>();
       solveCaptchaCooldown_ = _solveCaptchaCooldown;
     }
 
@@ -88,7 +88,7 @@ namespace Sh.Settings {
     public bool QuestionsNullOrEmpty {
       get { return questions_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Questions> QuestionsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Questions> QuestionsList {
       get { return questions_; }
     }
 

@@ -1,7 +1,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using System.Collections.Generic;
 namespace Sh.Settings {
   
@@ -36,8 +36,8 @@ namespace Sh.Settings {
     public const int ExtFieldNumber = 101;
     public static pb::GeneratedExtensionLite<global::Sh.Settings.Ability, ChangeHealthAbility> Ext;
     #endregion
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.DamageValueModifierGroup> damageGrades_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.ValueModifier> healGrades_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.DamageValueModifierGroup> damageGrades_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier> healGrades_;
     private readonly global::Sh.Settings.FloatRandom healthRestriction_;
     private readonly bool hasChangeHealthDuration;
     private readonly float changeHealthDuration_;
@@ -49,8 +49,8 @@ namespace Sh.Settings {
     private readonly bool hasRelativeCurStat;
     private readonly bool relativeCurStat_;
     private readonly string extraEffectPrefab_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.ChangeHealthAbility.Types.Feature> features_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange> targetHealthDependedDamageBonusGrades_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ChangeHealthAbility.Types.Feature> features_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange> targetHealthDependedDamageBonusGrades_;
     
     /// <summary>
     /// Null lists become the shared empty collection and non-null lists are wrapped read-only, not
@@ -69,8 +69,8 @@ namespace Sh.Settings {
         string _extraEffectPrefab,
         IList<global::Sh.Settings.ChangeHealthAbility.Types.Feature> _features,
         IList<global::Sh.Settings.ValueModifierRange> _targetHealthDependedDamageBonusGrades) {
-       damageGrades_ = _damageGrades != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.DamageValueModifierGroup>(_damageGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.DamageValueModifierGroup>();
-       healGrades_ = _healGrades != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.ValueModifier>(_healGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
+       damageGrades_ = _damageGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.DamageValueModifierGroup>(_damageGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.DamageValueModifierGroup>();
+       healGrades_ = _healGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier>(_healGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
        healthRestriction_ = _healthRestriction;
        if (_changeHealthDuration != null) {changeHealthDuration_=_changeHealthDuration.Value;
         hasChangeHealthDuration=true;}
@@ -82,8 +82,8 @@ namespace Sh.Settings {
        if (_relativeCurStat != null) {relativeCurStat_=_relativeCurStat.Value;
         hasRelativeCurStat=true;}
        extraEffectPrefab_ = _extraEffectPrefab;
-       features_ = _features != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.ChangeHealthAbility.Types.Feature>(_features) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ChangeHealthAbility.Types.Feature>();
-       targetHealthDependedDamageBonusGrades_ = _targetHealthDependedDamageBonusGrades != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange>(_targetHealthDependedDamageBonusGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
+       features_ = _features != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ChangeHealthAbility.Types.Feature>(_features) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ChangeHealthAbility.Types.Feature>();
+       targetHealthDependedDamageBonusGrades_ = _targetHealthDependedDamageBonusGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange>(_targetHealthDependedDamageBonusGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
       }
     
     /// <summary>
@@ -201,14 +201,14 @@ namespace Sh.Settings {
     public bool DamageGradesNullOrEmpty {
       get { return damageGrades_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.DamageValueModifierGroup> DamageGradesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.DamageValueModifierGroup> DamageGradesList {
       get { return damageGrades_; }
     }
     
     public bool HealGradesNullOrEmpty {
       get { return healGrades_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.ValueModifier> HealGradesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier> HealGradesList {
       get { return healGrades_; }
     }
     
@@ -261,14 +261,14 @@ namespace Sh.Settings {
     public bool FeaturesNullOrEmpty {
       get { return features_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.ChangeHealthAbility.Types.Feature> FeaturesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.ChangeHealthAbility.Types.Feature> FeaturesList {
       get { return features_; }
     }
     
     public bool TargetHealthDependedDamageBonusGradesNullOrEmpty {
       get { return targetHealthDependedDamageBonusGrades_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange> TargetHealthDependedDamageBonusGradesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange> TargetHealthDependedDamageBonusGradesList {
       get { return targetHealthDependedDamageBonusGrades_; }
     }
     
@@ -468,7 +468,7 @@ namespace Sh.Settings {
     public const int ExtFieldNumber = 101;
     public static pb::GeneratedExtensionLite<global::Sh.Settings.AbilityEntry, ChangeHealthAbilityEntry> Ext;
     #endregion
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.DamageValueModifier> damage_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.DamageValueModifier> damage_;
     private readonly global::Sh.Settings.ValueModifier heal_;
     private readonly bool hasHealthRestriction;
     private readonly float healthRestriction_;
@@ -483,7 +483,7 @@ namespace Sh.Settings {
         global::Sh.Settings.ValueModifier _heal,
         float? _healthRestriction,
         global::Sh.Settings.ValueModifierRange _targetHealthDependedDamageBonus) {
-       damage_ = _damage != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.DamageValueModifier>(_damage) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.DamageValueModifier>();
+       damage_ = _damage != null ? new sco::ReadOnlyCollection<global::Sh.Settings.DamageValueModifier>(_damage) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.DamageValueModifier>();
        heal_ = _heal;
        if (_healthRestriction != null) {healthRestriction_=_healthRestriction.Value;
         hasHealthRestriction=true;}
@@ -552,7 +552,7 @@ namespace Sh.Settings {
     public bool DamageNullOrEmpty {
       get { return damage_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.DamageValueModifier> DamageList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.DamageValueModifier> DamageList {
       get { return damage_; }
     }
     

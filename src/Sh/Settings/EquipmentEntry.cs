@@ -2,7 +2,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace Sh.Settings {
@@ -44,9 +44,9 @@ namespace Sh.Settings {
       this.equipmentId_ = _equipmentId;
       this.tierId_ = _tierId;
       this.restrictions_ = _restrictions != null ?
-        new pbc::ReadOnlyCollection<global::Sh.Settings.Restriction>(_restrictions) : (pbc::ReadOnlyCollection<global::Sh.Settings.Restriction>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
+        new sco::ReadOnlyCollection<global::Sh.Settings.Restriction>(_restrictions) : (sco::ReadOnlyCollection<global::Sh.Settings.Restriction>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
       this.parameters_ = _parameters != null ?
-        new pbc::ReadOnlyCollection<global::Sh.Settings.ParameterEntry>(_parameters) : (pbc::ReadOnlyCollection<global::Sh.Settings.ParameterEntry>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ParameterEntry>();
+        new sco::ReadOnlyCollection<global::Sh.Settings.ParameterEntry>(_parameters) : (sco::ReadOnlyCollection<global::Sh.Settings.ParameterEntry>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ParameterEntry>();
       // A null view id or rune id leaves the field unset, which keeps it out of WriteTo, the size
       // and Equals.
       if (_viewId != null) {
@@ -54,15 +54,15 @@ namespace Sh.Settings {
         this.hasViewId = true;
       }
       this.gemstones_ = _gemstones != null ?
-        new pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot>(_gemstones) : (pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentGemstoneSlot>();
+        new sco::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot>(_gemstones) : (sco::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentGemstoneSlot>();
       this.gemstoneSlots_ = _gemstoneSlots != null ?
-        new pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType>(_gemstoneSlots) : (pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Gemstone.Types.GemstoneType>();
+        new sco::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType>(_gemstoneSlots) : (sco::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Gemstone.Types.GemstoneType>();
       if (_runeId != null) {
         this.runeId_ = _runeId.Value;
         this.hasRuneId = true;
       }
       this.applyRuneResults_ = _applyRuneResults != null ?
-        new pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>(_applyRuneResults) : (pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>();    }
+        new sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>(_applyRuneResults) : (sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult>();    }
 
     public EquipmentEntry(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
@@ -188,9 +188,9 @@ namespace Sh.Settings {
         ) {
           this.groupId_ = _groupId;
           this.disabledAbilities_ = _disabledAbilities != null ?
-            new pbc::ReadOnlyCollection<int>(_disabledAbilities) : (pbc::ReadOnlyCollection<int>) pb::ReadOnlyCollectionsCache.Get<int>();
+            new sco::ReadOnlyCollection<int>(_disabledAbilities) : (sco::ReadOnlyCollection<int>) pb::ReadOnlyCollectionsCache.Get<int>();
           this.addedAbilities_ = _addedAbilities != null ?
-            new pbc::ReadOnlyCollection<global::Sh.Settings.AbilityEntry>(_addedAbilities) : (pbc::ReadOnlyCollection<global::Sh.Settings.AbilityEntry>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();    }
+            new sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry>(_addedAbilities) : (sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry>) pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();    }
 
         public ApplyRuneResult(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
           uint tag;
@@ -240,8 +240,8 @@ namespace Sh.Settings {
         #endregion
 
         private readonly int groupId_;
-        private readonly pbc::ReadOnlyCollection<int> disabledAbilities_;
-        private readonly pbc::ReadOnlyCollection<global::Sh.Settings.AbilityEntry> addedAbilities_;
+        private readonly sco::ReadOnlyCollection<int> disabledAbilities_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry> addedAbilities_;
 
         public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
           return new global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult(input, extensionRegistry);
@@ -263,14 +263,14 @@ namespace Sh.Settings {
         public bool DisabledAbilitiesNullOrEmpty {
           get { return disabledAbilities_.Count == 0; }
         }
-        public pbc::ReadOnlyCollection<int> DisabledAbilitiesList {
+        public sco::ReadOnlyCollection<int> DisabledAbilitiesList {
           get { return disabledAbilities_; }
         }
         
         public bool AddedAbilitiesNullOrEmpty {
           get { return addedAbilities_.Count == 0; }
         }
-        public pbc::ReadOnlyCollection<global::Sh.Settings.AbilityEntry> AddedAbilitiesList {
+        public sco::ReadOnlyCollection<global::Sh.Settings.AbilityEntry> AddedAbilitiesList {
           get { return addedAbilities_; }
         }
         
@@ -358,15 +358,15 @@ namespace Sh.Settings {
     
     private readonly int equipmentId_;
     private readonly int tierId_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Restriction> restrictions_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.ParameterEntry> parameters_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Restriction> restrictions_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ParameterEntry> parameters_;
     private readonly bool hasViewId;
     private readonly int viewId_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot> gemstones_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType> gemstoneSlots_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot> gemstones_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType> gemstoneSlots_;
     private readonly bool hasRuneId;
     private readonly int runeId_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult> applyRuneResults_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult> applyRuneResults_;
     #endregion
     
     #region Properties
@@ -393,14 +393,14 @@ namespace Sh.Settings {
     public bool RestrictionsNullOrEmpty {
       get { return restrictions_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Restriction> RestrictionsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Restriction> RestrictionsList {
       get { return restrictions_; }
     }
     
     public bool ParametersNullOrEmpty {
       get { return parameters_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.ParameterEntry> ParametersList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.ParameterEntry> ParametersList {
       get { return parameters_; }
     }
     
@@ -414,14 +414,14 @@ namespace Sh.Settings {
     public bool GemstonesNullOrEmpty {
       get { return gemstones_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot> GemstonesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.EquipmentGemstoneSlot> GemstonesList {
       get { return gemstones_; }
     }
     
     public bool GemstoneSlotsNullOrEmpty {
       get { return gemstoneSlots_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType> GemstoneSlotsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Gemstone.Types.GemstoneType> GemstoneSlotsList {
       get { return gemstoneSlots_; }
     }
     
@@ -435,7 +435,7 @@ namespace Sh.Settings {
     public bool ApplyRuneResultsNullOrEmpty {
       get { return applyRuneResults_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult> ApplyRuneResultsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry.Types.ApplyRuneResult> ApplyRuneResultsList {
       get { return applyRuneResults_; }
     }
     

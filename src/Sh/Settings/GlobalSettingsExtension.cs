@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text;
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 namespace Sh.Settings {
   namespace Proto {
     /// <summary>
@@ -37,7 +37,7 @@ namespace Sh.Settings {
     private static readonly RoomTimeByStatModify defaultInstance = new RoomTimeByStatModify(global::Sh.Settings.UnitStat.UNKNOWN_UNIT_STAT, null);
 
     private readonly global::Sh.Settings.UnitStat statType_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient> coefficients_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient> coefficients_;
 
     static RoomTimeByStatModify() {
       // Reading GlobalSettings.Descriptor forces that class's type initializer to run before this
@@ -57,7 +57,7 @@ namespace Sh.Settings {
       statType_ = _statType;
       // The incoming list is wrapped, not copied, in a ReadOnlyCollection. Later changes the
       // caller makes to the source list show through this record.
-      coefficients_ = _coefficients != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient>(_coefficients) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient>();
+      coefficients_ = _coefficients != null ? new sco::ReadOnlyCollection<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient>(_coefficients) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient>();
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ namespace Sh.Settings {
       get { return coefficients_.Count == 0; }
     }
 
-    public pbc::ReadOnlyCollection<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient> CoefficientsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient> CoefficientsList {
       get { return coefficients_; }
     }
 
@@ -541,7 +541,7 @@ namespace Sh.Settings {
     /// GLOBAL is the fallback when field 1 is missing from the input.
     /// </summary>
     private readonly global::Sh.ServerInteraction.ChatType chatType_ = global::Sh.ServerInteraction.ChatType.GLOBAL;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Rarity> rarities_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Rarity> rarities_;
     private readonly int cooldown_;
 
     static SharingItemsInfoToChat() {
@@ -556,7 +556,7 @@ namespace Sh.Settings {
       chatType_ = _chatType;
       // Wraps without copying, like the coefficients list. A null argument gives the shared empty
       // collection.
-      rarities_ = _rarities != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Rarity>(_rarities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Rarity>();
+      rarities_ = _rarities != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Rarity>(_rarities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Rarity>();
       cooldown_ = _cooldown;
     }
 
@@ -619,7 +619,7 @@ namespace Sh.Settings {
       get { return rarities_.Count == 0; }
     }
 
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Rarity> RaritiesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Rarity> RaritiesList {
       get { return rarities_; }
     }
 

@@ -1,13 +1,13 @@
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-using scm = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 namespace Sh.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class Group : pb::GeneratedMessageLite<Group> {
     private static readonly Group defaultInstance;
     
     private readonly int id_;
-    private readonly scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.Category> categories_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.Category> categories_;
     private readonly global::Sh.Settings.ChestBannerView chestBannerView_;
     
     private Group() {
@@ -19,7 +19,7 @@ namespace Sh.Settings {
       // A null list becomes a shared empty collection, so CategoriesList and CategoriesNullOrEmpty
       // never see null on this path. A non-null list is wrapped rather than copied, so later
       // changes to the caller's list show through.
-      categories_ = _categories != null ? new scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.Category>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.Category>();
+      categories_ = _categories != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.Category>(_categories) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.Category>();
       chestBannerView_ = _chestBannerView;
     }
     
@@ -92,7 +92,7 @@ namespace Sh.Settings {
     public bool CategoriesNullOrEmpty {
       get { return categories_.Count == 0; }
     }
-    public scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.Category> CategoriesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.Category> CategoriesList {
       get { return categories_; }
     }
     
@@ -174,19 +174,19 @@ namespace Sh.Settings {
         private static readonly Category defaultInstance;
         
         private readonly string categoryName_;
-        private readonly scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.SimpleGood> simpleGoods_;
-        private readonly scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.RotatedGood> rotatedGoods_;
-        private readonly scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.RandomGood> randomGoods_;
-        private readonly scm::ReadOnlyCollection<int> exclusiveGoods_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.SimpleGood> simpleGoods_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.RotatedGood> rotatedGoods_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.RandomGood> randomGoods_;
+        private readonly sco::ReadOnlyCollection<int> exclusiveGoods_;
         
         public Category(string _categoryName, scg::IList<global::Sh.Settings.Group.Types.SimpleGood> _simpleGoods, scg::IList<global::Sh.Settings.Group.Types.RotatedGood> _rotatedGoods, scg::IList<global::Sh.Settings.Group.Types.RandomGood> _randomGoods, scg::IList<int> _exclusiveGoods) {
           categoryName_ = _categoryName;
           // Null arguments become shared empty collections; non-null lists are wrapped without
           // copying.
-          simpleGoods_ = _simpleGoods != null ? new scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.SimpleGood>(_simpleGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.SimpleGood>();
-          rotatedGoods_ = _rotatedGoods != null ? new scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.RotatedGood>(_rotatedGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.RotatedGood>();
-          randomGoods_ = _randomGoods != null ? new scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.RandomGood>(_randomGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.RandomGood>();
-          exclusiveGoods_ = _exclusiveGoods != null ? new scm::ReadOnlyCollection<int>(_exclusiveGoods) : pb::ReadOnlyCollectionsCache.Get<int>();
+          simpleGoods_ = _simpleGoods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.SimpleGood>(_simpleGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.SimpleGood>();
+          rotatedGoods_ = _rotatedGoods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.RotatedGood>(_rotatedGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.RotatedGood>();
+          randomGoods_ = _randomGoods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.RandomGood>(_randomGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.RandomGood>();
+          exclusiveGoods_ = _exclusiveGoods != null ? new sco::ReadOnlyCollection<int>(_exclusiveGoods) : pb::ReadOnlyCollectionsCache.Get<int>();
         }
         
         public Category(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -264,28 +264,28 @@ namespace Sh.Settings {
         public bool SimpleGoodsNullOrEmpty {
           get { return simpleGoods_.Count == 0; }
         }
-        public scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.SimpleGood> SimpleGoodsList {
+        public sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.SimpleGood> SimpleGoodsList {
           get { return simpleGoods_; }
         }
         
         public bool RotatedGoodsNullOrEmpty {
           get { return rotatedGoods_.Count == 0; }
         }
-        public scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.RotatedGood> RotatedGoodsList {
+        public sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.RotatedGood> RotatedGoodsList {
           get { return rotatedGoods_; }
         }
         
         public bool RandomGoodsNullOrEmpty {
           get { return randomGoods_.Count == 0; }
         }
-        public scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.RandomGood> RandomGoodsList {
+        public sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.RandomGood> RandomGoodsList {
           get { return randomGoods_; }
         }
         
         public bool ExclusiveGoodsNullOrEmpty {
           get { return exclusiveGoods_.Count == 0; }
         }
-        public scm::ReadOnlyCollection<int> ExclusiveGoodsList {
+        public sco::ReadOnlyCollection<int> ExclusiveGoodsList {
           get { return exclusiveGoods_; }
         }
         
@@ -485,10 +485,10 @@ namespace Sh.Settings {
       public sealed class RotatedGood : pb::GeneratedMessageLite<RotatedGood> {
         private static readonly RotatedGood defaultInstance;
         
-        private readonly scm::ReadOnlyCollection<int> goodIds_;
+        private readonly sco::ReadOnlyCollection<int> goodIds_;
         
         public RotatedGood(scg::IList<int> _goodIds) {
-          goodIds_ = _goodIds != null ? new scm::ReadOnlyCollection<int>(_goodIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+          goodIds_ = _goodIds != null ? new sco::ReadOnlyCollection<int>(_goodIds) : pb::ReadOnlyCollectionsCache.Get<int>();
         }
         
         public RotatedGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -538,7 +538,7 @@ namespace Sh.Settings {
         public bool GoodIdsNullOrEmpty {
           get { return goodIds_.Count == 0; }
         }
-        public scm::ReadOnlyCollection<int> GoodIdsList {
+        public sco::ReadOnlyCollection<int> GoodIdsList {
           get { return goodIds_; }
         }
         
@@ -596,10 +596,10 @@ namespace Sh.Settings {
       public sealed class RandomGood : pb::GeneratedMessageLite<RandomGood> {
         private static readonly RandomGood defaultInstance;
         
-        private readonly scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.WeightedGood> goods_;
+        private readonly sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.WeightedGood> goods_;
         
         public RandomGood(scg::IList<global::Sh.Settings.Group.Types.WeightedGood> _goods) {
-          goods_ = _goods != null ? new scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.WeightedGood>(_goods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.WeightedGood>();
+          goods_ = _goods != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.WeightedGood>(_goods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Group.Types.WeightedGood>();
         }
         
         public RandomGood(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -648,7 +648,7 @@ namespace Sh.Settings {
         public bool GoodsNullOrEmpty {
           get { return goods_.Count == 0; }
         }
-        public scm::ReadOnlyCollection<global::Sh.Settings.Group.Types.WeightedGood> GoodsList {
+        public sco::ReadOnlyCollection<global::Sh.Settings.Group.Types.WeightedGood> GoodsList {
           get { return goods_; }
         }
         

@@ -2,7 +2,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace Sh.Settings {
@@ -22,7 +22,7 @@ namespace Sh.Settings {
     /// </summary>
     private static readonly Happiness defaultInstance = new Happiness(0, 100, null, null, null);
     
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.HappinessScaleGrade> scaleGrades_ ;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.HappinessScaleGrade> scaleGrades_ ;
     public Happiness(
         int _minHappinessValue, 
         int _maxHappinessValue, 
@@ -31,11 +31,11 @@ namespace Sh.Settings {
         scg::IList<global::Sh.Settings.BonusEffectDescription> _effectDescriptions) {
       // Lists passed in are wrapped, not copied. Later changes to the caller's list show through
       // this message. A null list maps to the shared empty collection.
-      scaleGrades_ = _scaleGrades != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.HappinessScaleGrade>(_scaleGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HappinessScaleGrade>();
-      settingsByThroneLevel_ = _settingsByThroneLevel != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel>(_settingsByThroneLevel) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HappinessByThroneLevel>();
+      scaleGrades_ = _scaleGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.HappinessScaleGrade>(_scaleGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HappinessScaleGrade>();
+      settingsByThroneLevel_ = _settingsByThroneLevel != null ? new sco::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel>(_settingsByThroneLevel) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HappinessByThroneLevel>();
       minHappinessValue_ = _minHappinessValue;
       maxHappinessValue_ = _maxHappinessValue;
-      effectDescriptions_ = _effectDescriptions != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.BonusEffectDescription>(_effectDescriptions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BonusEffectDescription>();
+      effectDescriptions_ = _effectDescriptions != null ? new sco::ReadOnlyCollection<global::Sh.Settings.BonusEffectDescription>(_effectDescriptions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.BonusEffectDescription>();
     }
     public Happiness(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
@@ -120,14 +120,14 @@ namespace Sh.Settings {
     public bool ScaleGradesNullOrEmpty {
       get { return scaleGrades_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.HappinessScaleGrade> ScaleGradesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.HappinessScaleGrade> ScaleGradesList {
       get { return scaleGrades_; }
     }
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel> settingsByThroneLevel_ ;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel> settingsByThroneLevel_ ;
     public bool SettingsByThroneLevelNullOrEmpty {
       get { return settingsByThroneLevel_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel> SettingsByThroneLevelList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.HappinessByThroneLevel> SettingsByThroneLevelList {
       get { return settingsByThroneLevel_; }
     }
     
@@ -145,11 +145,11 @@ namespace Sh.Settings {
       get { return maxHappinessValue_; }
     }
     
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.BonusEffectDescription> effectDescriptions_ ;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.BonusEffectDescription> effectDescriptions_ ;
     public bool EffectDescriptionsNullOrEmpty {
       get { return effectDescriptions_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.BonusEffectDescription> EffectDescriptionsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.BonusEffectDescription> EffectDescriptionsList {
       get { return effectDescriptions_; }
     }
     

@@ -1,5 +1,5 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 
 namespace Sh.Settings {
@@ -14,10 +14,10 @@ namespace Sh.Settings {
     private static readonly Quest defaultInstance = new Quest(0, null, null, null, null, null, null, null, null);
     private readonly int id_;
     private readonly global::Sh.Settings.CounterInfo task_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> navigationSteps_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> startSteps_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> stopSteps_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> navigationSteps_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> startSteps_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> stopSteps_;
     private readonly bool hasSortOrder;
     private readonly int sortOrder_;
     private readonly string icon_;
@@ -39,10 +39,10 @@ namespace Sh.Settings {
     public Quest(int _id, global::Sh.Settings.CounterInfo _task, scg::IList<global::Sh.Settings.Reward> _rewards, scg::IList<global::Sh.Settings.TutorialActionsContainer> _navigationSteps, scg::IList<global::Sh.Settings.TutorialActionsContainer> _startSteps, scg::IList<global::Sh.Settings.TutorialActionsContainer> _stopSteps, int? _sortOrder, string _icon, bool? _showGlowEffect) {
       id_ = _id;
       task_ = _task;
-      rewards_ = _rewards != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
-      navigationSteps_ = _navigationSteps != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_navigationSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
-      startSteps_ = _startSteps != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_startSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
-      stopSteps_ = _stopSteps != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_stopSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
+      rewards_ = _rewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      navigationSteps_ = _navigationSteps != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_navigationSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
+      startSteps_ = _startSteps != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_startSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
+      stopSteps_ = _stopSteps != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_stopSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
       if (_sortOrder.HasValue) {
         sortOrder_ = _sortOrder.Value;
         hasSortOrder = true;
@@ -145,22 +145,22 @@ namespace Sh.Settings {
     }
 
     public bool RewardsNullOrEmpty { get { return rewards_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
       get { return rewards_; }
     }
 
     public bool NavigationStepsNullOrEmpty { get { return navigationSteps_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> NavigationStepsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> NavigationStepsList {
       get { return navigationSteps_; }
     }
 
     public bool StartStepsNullOrEmpty { get { return startSteps_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> StartStepsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> StartStepsList {
       get { return startSteps_; }
     }
 
     public bool StopStepsNullOrEmpty { get { return stopSteps_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> StopStepsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> StopStepsList {
       get { return stopSteps_; }
     }
 
@@ -329,8 +329,8 @@ namespace Sh.Settings {
     /// </summary>
     private static readonly Chapter defaultInstance = new Chapter(0, null, null);
     private readonly int id_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Chapter.Types.QuestList> questLists_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> stopSteps_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Chapter.Types.QuestList> questLists_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> stopSteps_;
 
     private Chapter() {
       questLists_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Chapter.Types.QuestList>();
@@ -342,8 +342,8 @@ namespace Sh.Settings {
     /// </summary>
     public Chapter(int _id, scg::IList<global::Sh.Settings.Chapter.Types.QuestList> _questLists, scg::IList<global::Sh.Settings.TutorialActionsContainer> _stopSteps) {
       id_ = _id;
-      questLists_ = _questLists != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Chapter.Types.QuestList>(_questLists) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Chapter.Types.QuestList>();
-      stopSteps_ = _stopSteps != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_stopSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
+      questLists_ = _questLists != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Chapter.Types.QuestList>(_questLists) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Chapter.Types.QuestList>();
+      stopSteps_ = _stopSteps != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer>(_stopSteps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialActionsContainer>();
     }
 
     public Chapter(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -397,12 +397,12 @@ namespace Sh.Settings {
     }
 
     public bool QuestListsNullOrEmpty { get { return questLists_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Chapter.Types.QuestList> QuestListsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Chapter.Types.QuestList> QuestListsList {
       get { return questLists_; }
     }
 
     public bool StopStepsNullOrEmpty { get { return stopSteps_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> StopStepsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialActionsContainer> StopStepsList {
       get { return stopSteps_; }
     }
 
@@ -470,13 +470,13 @@ namespace Sh.Settings {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       public sealed class QuestList : pb::GeneratedMessageLite<QuestList> {
         private static readonly QuestList defaultInstance = new QuestList(null);
-        private readonly pbc::ReadOnlyCollection<int> quests_;
+        private readonly sco::ReadOnlyCollection<int> quests_;
 
         /// <summary>
         /// A null list becomes the shared empty one; otherwise the list is wrapped, not copied.
         /// </summary>
         public QuestList(scg::IList<int> _quests) {
-          quests_ = _quests != null ? new pbc::ReadOnlyCollection<int>(_quests) : pb::ReadOnlyCollectionsCache.Get<int>();
+          quests_ = _quests != null ? new sco::ReadOnlyCollection<int>(_quests) : pb::ReadOnlyCollectionsCache.Get<int>();
         }
 
         public QuestList(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -519,7 +519,7 @@ namespace Sh.Settings {
         public override QuestList DefaultInstanceForType { get { return DefaultInstance; } }
 
         public bool QuestsNullOrEmpty { get { return quests_.Count == 0; } }
-        public pbc::ReadOnlyCollection<int> QuestsList {
+        public sco::ReadOnlyCollection<int> QuestsList {
           get { return quests_; }
         }
 

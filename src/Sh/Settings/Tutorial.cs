@@ -1,5 +1,5 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 
 namespace Sh.Settings {
   /// <summary>
@@ -18,17 +18,17 @@ namespace Sh.Settings {
       id_ = _id;
       // This wraps the caller's list rather than copying it. Later changes by the caller to that
       // list show through this message.
-      triggers_ = _triggers != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Trigger>(_triggers) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Trigger>();
-      steps_ = _steps != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.TutorialStep>(_steps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialStep>();
+      triggers_ = _triggers != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Trigger>(_triggers) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Trigger>();
+      steps_ = _steps != null ? new sco::ReadOnlyCollection<global::Sh.Settings.TutorialStep>(_steps) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.TutorialStep>();
       // A null nullable leaves the has-flag false, so the field is omitted when written. Passing a
       // value sets the flag even if it equals the default.
       if (_skipOnReload != null) { skipOnReload_ = _skipOnReload.Value; hasSkipOnReload = true; }
       if (_resetToMainScreen != null) { resetToMainScreen_ = _resetToMainScreen.Value; hasResetToMainScreen = true; }
-      restrictions_ = _restrictions != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Restriction>(_restrictions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
+      restrictions_ = _restrictions != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Restriction>(_restrictions) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Restriction>();
     }
     private readonly int id_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Trigger> triggers_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.TutorialStep> steps_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Trigger> triggers_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.TutorialStep> steps_;
     private readonly bool hasSkipOnReload;
     private readonly bool skipOnReload_;
     private readonly bool hasResetToMainScreen;
@@ -37,7 +37,7 @@ namespace Sh.Settings {
     /// Callers must check the flag to tell an explicit true from the default.
     /// </summary>
     private readonly bool resetToMainScreen_ = true;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Restriction> restrictions_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Restriction> restrictions_;
     public Tutorial(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
@@ -111,13 +111,13 @@ namespace Sh.Settings {
     public bool TriggersNullOrEmpty {
       get { return triggers_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Trigger> TriggersList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Trigger> TriggersList {
       get { return triggers_; }
     }
     public bool StepsNullOrEmpty {
       get { return steps_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.TutorialStep> StepsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.TutorialStep> StepsList {
       get { return steps_; }
     }
     public bool HasSkipOnReload {
@@ -135,7 +135,7 @@ namespace Sh.Settings {
     public bool RestrictionsNullOrEmpty {
       get { return restrictions_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Restriction> RestrictionsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Restriction> RestrictionsList {
       get { return restrictions_; }
     }
     public override void WriteTo(pb::ICodedOutputStream output) {
