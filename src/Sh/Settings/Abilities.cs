@@ -1,7 +1,6 @@
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-using scti = global::System.Text;
-using scco = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 #pragma warning disable 1591, 0612, 3021
 namespace Sh.Settings {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -13,7 +12,7 @@ namespace Sh.Settings {
       // wrapped read-only, not copied.
       statsModifiers_ = _statsModifiers == null ?
           pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifier>() :
-          new scco::ReadOnlyCollection<global::Sh.Settings.StatValueModifier>(_statsModifiers);
+          new sco::ReadOnlyCollection<global::Sh.Settings.StatValueModifier>(_statsModifiers);
       // A null argument means the field is absent. The stored 0 is only a placeholder and is
       // neither written nor compared.
       if (_damageMultiplier == null) {
@@ -171,13 +170,13 @@ namespace Sh.Settings {
     /// </summary>
     public const int ExtFieldNumber = 102;
 
-    private readonly scco::ReadOnlyCollection<global::Sh.Settings.StatValueModifier> statsModifiers_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.StatValueModifier> statsModifiers_;
     
     // repeated .Sh.Settings.StatValueModifier statsModifiers = 1;
     public bool StatsModifiersNullOrEmpty {
       get { return statsModifiers_.Count == 0; }
     }
-    public scco::ReadOnlyCollection<global::Sh.Settings.StatValueModifier> StatsModifiersList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.StatValueModifier> StatsModifiersList {
       get { return statsModifiers_; }
     }
 
@@ -379,7 +378,7 @@ namespace Sh.Settings {
       return true;
     }
     
-    public override void PrintTo(scti::StringBuilder writer) {
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("statsModifiers", statsModifiers_, writer);
       // The has-flag decides whether the float is printed, so absent fields are left out of the
       // text.
@@ -509,7 +508,7 @@ namespace Sh.Settings {
       return true;
     }
     
-    public override void PrintTo(scti::StringBuilder writer) {
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
       // The presence argument is always true here, so whether a null modifier prints is left to
       // PrintField.
       PrintField("source", true, source_, writer);
@@ -631,7 +630,7 @@ namespace Sh.Settings {
       return true;
     }
     
-    public override void PrintTo(scti::StringBuilder writer) {
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("min", true, min_, writer);
       PrintField("max", true, max_, writer);
     }
@@ -656,7 +655,7 @@ namespace Sh.Settings {
     public ReviveAbility(float _reviveDuration, scg::IList<global::Sh.Settings.ValueModifier> _reviveHealthGrades, string _targetEffectPrefab) {
       reviveHealthGrades_ = _reviveHealthGrades == null ?
           pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>() :
-          new scco::ReadOnlyCollection<global::Sh.Settings.ValueModifier>(_reviveHealthGrades);
+          new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier>(_reviveHealthGrades);
       reviveDuration_ = _reviveDuration;
       targetEffectPrefab_ = _targetEffectPrefab;
     }
@@ -724,13 +723,13 @@ namespace Sh.Settings {
 
     public const int ExtFieldNumber = 103;
 
-    private readonly scco::ReadOnlyCollection<global::Sh.Settings.ValueModifier> reviveHealthGrades_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier> reviveHealthGrades_;
 
     // repeated .Sh.Settings.ValueModifier reviveHealthGrades = 1;
     public bool ReviveHealthGradesNullOrEmpty {
       get { return reviveHealthGrades_.Count == 0; }
     }
-    public scco::ReadOnlyCollection<global::Sh.Settings.ValueModifier> ReviveHealthGradesList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier> ReviveHealthGradesList {
       get { return reviveHealthGrades_; }
     }
     
@@ -799,7 +798,7 @@ namespace Sh.Settings {
       return true;
     }
     
-    public override void PrintTo(scti::StringBuilder writer) {
+    public override void PrintTo(global::System.Text.StringBuilder writer) {
       PrintField("reviveHealthGrades", reviveHealthGrades_, writer);
       PrintField("reviveDuration", true, reviveDuration_, writer);
       PrintField("targetEffectPrefab", true, targetEffectPrefab_, writer);
