@@ -1,5 +1,4 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::Google.ProtocolBuffers;
 
 namespace Sh.Settings
 {
@@ -8,7 +7,7 @@ namespace Sh.Settings
   public sealed class AbilityEntry : pb::ExtendableMessageLite<AbilityEntry> {
     private static readonly AbilityEntry defaultInstance;
     private AbilityEntry() {
-      subAbilities_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
+      subAbilities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
     }
     private readonly int abilityId_;
     private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.AbilityEntry> subAbilities_;
@@ -21,7 +20,7 @@ namespace Sh.Settings
     /// </summary>
     public AbilityEntry(int _abilityId, global::System.Collections.Generic.IList<global::Sh.Settings.AbilityEntry> _subAbilities, float? _useChance) {
       abilityId_ = _abilityId;
-      subAbilities_ = _subAbilities != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.AbilityEntry>(_subAbilities) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
+      subAbilities_ = _subAbilities != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.AbilityEntry>(_subAbilities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
       if (_useChance != null) {
         useChance_ = _useChance.Value;
         hasUseChance = true;
@@ -69,7 +68,7 @@ namespace Sh.Settings
       // If field 2 never appeared, the list is still null here. It is swapped for the shared empty
       // collection so that Count and the enumerators never meet null.
       if (subAbilities_ == null) {
-        subAbilities_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
+        subAbilities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityEntry>();
       }
       input.CheckLastTagZero();
     }
@@ -195,7 +194,7 @@ namespace Sh.Settings
     private readonly bool multiProjectile_;
 
     public DefaultAttackAbility(global::System.Collections.Generic.IList<global::Sh.Settings.VariableDamageGroup> _damageGrades, global::Sh.Settings.FloatRandom _criticalMultiplier, string _projectile, float? _projectileSpeed, bool? _multiProjectile) {
-      damageGrades_ = _damageGrades != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.VariableDamageGroup>(_damageGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamageGroup>();
+      damageGrades_ = _damageGrades != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.VariableDamageGroup>(_damageGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamageGroup>();
       criticalMultiplier_ = _criticalMultiplier;
       projectile_ = _projectile;
       if (_projectileSpeed != null) {
@@ -255,7 +254,7 @@ namespace Sh.Settings
         }
       }
       if (damageGrades_ == null) {
-        damageGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamageGroup>();
+        damageGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamageGroup>();
       }
       input.CheckLastTagZero();
     }
@@ -413,7 +412,7 @@ namespace Sh.Settings
     private readonly float criticalMultiplier_ = 1.25f;
 
     public DefaultAttackAbilityEntry(global::System.Collections.Generic.IList<global::Sh.Settings.VariableDamage> _damage, float? _criticalMultiplier) {
-      damage_ = _damage != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.VariableDamage>(_damage) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamage>();
+      damage_ = _damage != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.VariableDamage>(_damage) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamage>();
       if (_criticalMultiplier != null) {
         criticalMultiplier_ = _criticalMultiplier.Value;
         hasCriticalMultiplier = true;
@@ -449,7 +448,7 @@ namespace Sh.Settings
       // Without any field 1 entries the list would be null. It is set to the shared empty
       // collection so DamageNullOrEmpty and DamageList are usable.
       if (damage_ == null) {
-        damage_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamage>();
+        damage_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.VariableDamage>();
       }
       input.CheckLastTagZero();
     }

@@ -2,7 +2,6 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::Google.ProtocolBuffers;
 using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 namespace Sh.Settings {
@@ -50,15 +49,15 @@ namespace Sh.Settings {
     /// all has* flags false.
     /// </summary>
     private BuffAbility() {
-      statsModifierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifierGroup>();
-      damageMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      cooldownMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      changeHealthMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      huntersMarkGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HuntersMarkDamageModifiers>();
-      targetHealthDependedDamageBonusGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
-      attackCooldownMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      critMultiplierBonusGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      damageModifierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
+      statsModifierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifierGroup>();
+      damageMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      cooldownMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      changeHealthMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      huntersMarkGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HuntersMarkDamageModifiers>();
+      targetHealthDependedDamageBonusGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
+      attackCooldownMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      critMultiplierBonusGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      damageModifierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
     }
     
     /// <summary>
@@ -67,8 +66,8 @@ namespace Sh.Settings {
     /// and the value at its default.
     /// </summary>
     public BuffAbility(bool _debuff, float _buffDuration, scg::IList<global::Sh.Settings.StatValueModifierGroup> _statsModifierGrades, scg::IList<global::Sh.Settings.FloatRandom> _damageMultiplierGrades, int? _multipleAmount, string _targetEffectPrefab, bool? _mortal, scg::IList<global::Sh.Settings.FloatRandom> _cooldownMultiplierGrades, scg::IList<global::Sh.Settings.FloatRandom> _changeHealthMultiplierGrades, global::Sh.Settings.BuffAbility.Types.ChangeHealthDirection? _changeHealthDirection, global::Sh.Settings.BuffAbility.Types.ChangeHealthType? _changeHealthType, bool? _resetOnTargetChange, scg::IList<global::Sh.Settings.HuntersMarkDamageModifiers> _huntersMarkGrades, scg::IList<global::Sh.Settings.ValueModifierRange> _targetHealthDependedDamageBonusGrades, int? _buffGroupId, scg::IList<global::Sh.Settings.FloatRandom> _attackCooldownMultiplierGrades, scg::IList<global::Sh.Settings.FloatRandom> _critMultiplierBonusGrades, scg::IList<global::Sh.Settings.ValueModifier> _damageModifierGrades, bool? _chargeAttack) {
-      statsModifierGrades_ = _statsModifierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.StatValueModifierGroup>(_statsModifierGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifierGroup>();
-      damageMultiplierGrades_ = _damageMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_damageMultiplierGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      statsModifierGrades_ = _statsModifierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.StatValueModifierGroup>(_statsModifierGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifierGroup>();
+      damageMultiplierGrades_ = _damageMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_damageMultiplierGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       // debuff, buffDuration and targetEffectPrefab have no has flag. They are always stored,
       // written and printed.
       debuff_ = _debuff;
@@ -84,8 +83,8 @@ namespace Sh.Settings {
         mortal_ = _mortal.Value;
         hasMortal = true;
       }
-      cooldownMultiplierGrades_ = _cooldownMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_cooldownMultiplierGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      changeHealthMultiplierGrades_ = _changeHealthMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_changeHealthMultiplierGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      cooldownMultiplierGrades_ = _cooldownMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_cooldownMultiplierGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      changeHealthMultiplierGrades_ = _changeHealthMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_changeHealthMultiplierGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       if (_changeHealthDirection != null) {
         changeHealthDirection_ = _changeHealthDirection.Value;
         hasChangeHealthDirection = true;
@@ -98,15 +97,15 @@ namespace Sh.Settings {
         resetOnTargetChange_ = _resetOnTargetChange.Value;
         hasResetOnTargetChange = true;
       }
-      huntersMarkGrades_ = _huntersMarkGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.HuntersMarkDamageModifiers>(_huntersMarkGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HuntersMarkDamageModifiers>();
-      targetHealthDependedDamageBonusGrades_ = _targetHealthDependedDamageBonusGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange>(_targetHealthDependedDamageBonusGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
+      huntersMarkGrades_ = _huntersMarkGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.HuntersMarkDamageModifiers>(_huntersMarkGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HuntersMarkDamageModifiers>();
+      targetHealthDependedDamageBonusGrades_ = _targetHealthDependedDamageBonusGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifierRange>(_targetHealthDependedDamageBonusGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
       if (_buffGroupId != null) {
         buffGroupId_ = _buffGroupId.Value;
         hasBuffGroupId = true;
       }
-      attackCooldownMultiplierGrades_ = _attackCooldownMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_attackCooldownMultiplierGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      critMultiplierBonusGrades_ = _critMultiplierBonusGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_critMultiplierBonusGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
-      damageModifierGrades_ = _damageModifierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier>(_damageModifierGrades) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
+      attackCooldownMultiplierGrades_ = _attackCooldownMultiplierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_attackCooldownMultiplierGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      critMultiplierBonusGrades_ = _critMultiplierBonusGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.FloatRandom>(_critMultiplierBonusGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+      damageModifierGrades_ = _damageModifierGrades != null ? new sco::ReadOnlyCollection<global::Sh.Settings.ValueModifier>(_damageModifierGrades) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
       if (_chargeAttack != null) {
         chargeAttack_ = _chargeAttack.Value;
         hasChargeAttack = true;
@@ -236,31 +235,31 @@ namespace Sh.Settings {
       // Lists whose tag never appeared are still null here. They are swapped for the shared empty
       // collection, so the Count-based properties and Equals never see null.
       if (statsModifierGrades_ == null) {
-        statsModifierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifierGroup>();
+        statsModifierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.StatValueModifierGroup>();
       }
       if (damageMultiplierGrades_ == null) {
-        damageMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+        damageMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       }
       if (cooldownMultiplierGrades_ == null) {
-        cooldownMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+        cooldownMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       }
       if (changeHealthMultiplierGrades_ == null) {
-        changeHealthMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+        changeHealthMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       }
       if (huntersMarkGrades_ == null) {
-        huntersMarkGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HuntersMarkDamageModifiers>();
+        huntersMarkGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.HuntersMarkDamageModifiers>();
       }
       if (targetHealthDependedDamageBonusGrades_ == null) {
-        targetHealthDependedDamageBonusGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
+        targetHealthDependedDamageBonusGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifierRange>();
       }
       if (attackCooldownMultiplierGrades_ == null) {
-        attackCooldownMultiplierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+        attackCooldownMultiplierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       }
       if (critMultiplierBonusGrades_ == null) {
-        critMultiplierBonusGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
+        critMultiplierBonusGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.FloatRandom>();
       }
       if (damageModifierGrades_ == null) {
-        damageModifierGrades_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
+        damageModifierGrades_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.ValueModifier>();
       }
       // Confirms the stream ended on a clean tag boundary rather than in the middle of a group.
       input.CheckLastTagZero();
