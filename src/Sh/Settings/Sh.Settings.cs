@@ -1,6 +1,4 @@
-using scg = global::Google.ProtocolBuffers;
-using sc = global::Google.ProtocolBuffers;
-using sexp = global::Google.ProtocolBuffers;
+using pb = global::Google.ProtocolBuffers;
 
 namespace Sh.Settings {
   /// <summary>
@@ -30,7 +28,7 @@ namespace Sh.Settings {
     /// Reads fields until the input ends or an end-group tag appears. Fields absent from the input
     /// keep zero, and a field seen twice keeps its last value.
     /// </summary>
-    public TimeInterval(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public TimeInterval(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         // A tag packs (field << 3) | wireType, so 8 is field 1 as a varint and 16 is field 2 as a
@@ -38,12 +36,12 @@ namespace Sh.Settings {
         switch(tag) {
           case 0: {
             // Field number 0 never occurs in valid input, so a zero tag is rejected.
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
             // An end-group tag closes this record when it is embedded as a group, so reading stops
             // here.
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -68,7 +66,7 @@ namespace Sh.Settings {
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new TimeInterval(input, extensionRegistry);
     }
     
@@ -93,7 +91,7 @@ namespace Sh.Settings {
     /// <summary>
     /// Both fields are written even when zero.
     /// </summary>
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteInt32(1, interval_);
       output.WriteInt32(2, value_);
@@ -107,8 +105,8 @@ namespace Sh.Settings {
     /// </summary>
     private int CalcSerializedSize() {
       int size = 0;
-      size += scg::CodedOutputStream.ComputeInt32Size(1, interval_);
-      size += scg::CodedOutputStream.ComputeInt32Size(2, value_);
+      size += pb::CodedOutputStream.ComputeInt32Size(1, interval_);
+      size += pb::CodedOutputStream.ComputeInt32Size(2, value_);
       return size;
     }
     
@@ -156,26 +154,26 @@ namespace Sh.Settings {
     }
     
     private CounterInfo() {
-      tags_ = sc::ReadOnlyCollectionsCache.Get<string>();
+      tags_ = pb::ReadOnlyCollectionsCache.Get<string>();
     }
     
     public CounterInfo(int _limit, string _description, global::System.Collections.Generic.IList<string> _tags) {
       // A given list is wrapped, not copied, so later changes to the caller's list show through
       // TagsList. Null maps to a shared empty collection.
-      tags_ = _tags == null ? sc::ReadOnlyCollectionsCache.Get<string>() : new global::System.Collections.ObjectModel.ReadOnlyCollection<string>(_tags);
+      tags_ = _tags == null ? pb::ReadOnlyCollectionsCache.Get<string>() : new global::System.Collections.ObjectModel.ReadOnlyCollection<string>(_tags);
       limit_ = _limit;
       description_ = _description;
     }
     
-    public CounterInfo(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public CounterInfo(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch(tag) {
           case 0: {
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -206,13 +204,13 @@ namespace Sh.Settings {
       // Input without tags leaves tags_ unset; the shared empty list keeps TagsList and
       // TagsNullOrEmpty from seeing null.
       if (tags_ == null) {
-        tags_ = sc::ReadOnlyCollectionsCache.Get<string>();
+        tags_ = pb::ReadOnlyCollectionsCache.Get<string>();
       }
       
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new CounterInfo(input, extensionRegistry);
     }
     
@@ -243,7 +241,7 @@ namespace Sh.Settings {
       get { return description_; }
     }
     
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       // An empty list writes nothing for field 2, so empty tags read back as empty.
       if (tags_ != null && tags_.Count > 0) {
@@ -265,14 +263,14 @@ namespace Sh.Settings {
       {
         int dataSize = 0;
         foreach (string element in TagsList) {
-          dataSize += scg::CodedOutputStream.ComputeStringSizeNoTag(element);
+          dataSize += pb::CodedOutputStream.ComputeStringSizeNoTag(element);
         }
         size += dataSize;
         // One byte per element is enough because tag 18 fits in a single varint byte.
         size += 1 * tags_.Count;
       }
-      size += scg::CodedOutputStream.ComputeInt32Size(3, limit_);
-      size += scg::CodedOutputStream.ComputeStringSize(4, description_);
+      size += pb::CodedOutputStream.ComputeInt32Size(3, limit_);
+      size += pb::CodedOutputStream.ComputeStringSize(4, description_);
       return size;
     }
     
@@ -325,15 +323,15 @@ namespace Sh.Settings {
       steamSku_ = _steamSku;
     }
     
-    public RealPurchase(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public RealPurchase(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch(tag) {
           case 0: {
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -366,7 +364,7 @@ namespace Sh.Settings {
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new RealPurchase(input, extensionRegistry);
     }
     
@@ -398,7 +396,7 @@ namespace Sh.Settings {
       get { return steamSku_; }
     }
     
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteFloat(1, priceUSD_);
       output.WriteString(2, androidSku_);
@@ -412,10 +410,10 @@ namespace Sh.Settings {
     private int CalcSerializedSize() {
       int size = 0;
       // Always 5 bytes: one tag byte plus four bytes of float.
-      size += scg::CodedOutputStream.ComputeFloatSize(1, priceUSD_);
-      size += scg::CodedOutputStream.ComputeStringSize(2, androidSku_);
-      size += scg::CodedOutputStream.ComputeStringSize(3, iosSku_);
-      size += scg::CodedOutputStream.ComputeStringSize(4, steamSku_);
+      size += pb::CodedOutputStream.ComputeFloatSize(1, priceUSD_);
+      size += pb::CodedOutputStream.ComputeStringSize(2, androidSku_);
+      size += pb::CodedOutputStream.ComputeStringSize(3, iosSku_);
+      size += pb::CodedOutputStream.ComputeStringSize(4, steamSku_);
       return size;
     }
     
@@ -459,12 +457,12 @@ namespace Sh.Settings {
     }
     
     private MobSkeletonVisual() {
-      equipmentIds_ = sc::ReadOnlyCollectionsCache.Get<int>();
+      equipmentIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
     }
     
     public MobSkeletonVisual(string _skeleton, global::System.Collections.Generic.IList<int> _equipmentIds, float? _skeletonScale) {
       skeleton_ = _skeleton;
-      equipmentIds_ = _equipmentIds == null ? sc::ReadOnlyCollectionsCache.Get<int>() : new global::System.Collections.ObjectModel.ReadOnlyCollection<int>(_equipmentIds);
+      equipmentIds_ = _equipmentIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new global::System.Collections.ObjectModel.ReadOnlyCollection<int>(_equipmentIds);
       // Without a value the scale stays at the 0.6 initializer and HasSkeletonScale stays false.
       if (_skeletonScale.HasValue) {
         skeletonScale_ = _skeletonScale.Value;
@@ -472,15 +470,15 @@ namespace Sh.Settings {
       }
     }
     
-    public MobSkeletonVisual(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public MobSkeletonVisual(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch(tag) {
           case 0: {
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -509,13 +507,13 @@ namespace Sh.Settings {
       }
       
       if (equipmentIds_ == null) {
-        equipmentIds_ = sc::ReadOnlyCollectionsCache.Get<int>();
+        equipmentIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new MobSkeletonVisual(input, extensionRegistry);
     }
     
@@ -551,7 +549,7 @@ namespace Sh.Settings {
       get { return skeletonScale_; }
     }
     
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteString(1, skeleton_);
       if (equipmentIds_ != null && equipmentIds_.Count > 0) {
@@ -569,11 +567,11 @@ namespace Sh.Settings {
     }
     private int CalcSerializedSize() {
       int size = 0;
-      size += scg::CodedOutputStream.ComputeStringSize(1, skeleton_);
+      size += pb::CodedOutputStream.ComputeStringSize(1, skeleton_);
       {
         int dataSize = 0;
         foreach (int element in EquipmentIdsList) {
-          dataSize += scg::CodedOutputStream.ComputeInt32SizeNoTag(element);
+          dataSize += pb::CodedOutputStream.ComputeInt32SizeNoTag(element);
         }
         size += dataSize;
         // Size assumes one tag byte per id. Example: ids {1, 300} cost 1 + 2 data bytes plus 2 tag
@@ -581,7 +579,7 @@ namespace Sh.Settings {
         size += 1 * equipmentIds_.Count;
       }
       if (hasSkeletonScale) {
-        size += scg::CodedOutputStream.ComputeFloatSize(3, skeletonScale_);
+        size += pb::CodedOutputStream.ComputeFloatSize(3, skeletonScale_);
       }
       return size;
     }
@@ -630,18 +628,18 @@ namespace Sh.Settings {
     }
     
     public IntSet(global::System.Collections.Generic.IList<int> _values) {
-      values_ = _values == null ? sc::ReadOnlyCollectionsCache.Get<int>() : new global::System.Collections.ObjectModel.ReadOnlyCollection<int>(_values);
+      values_ = _values == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new global::System.Collections.ObjectModel.ReadOnlyCollection<int>(_values);
     }
     
-    public IntSet(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public IntSet(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch(tag) {
           case 0: {
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -660,13 +658,13 @@ namespace Sh.Settings {
       }
       
       if (values_ == null) {
-        values_ = sc::ReadOnlyCollectionsCache.Get<int>();
+        values_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new IntSet(input, extensionRegistry);
     }
     
@@ -684,7 +682,7 @@ namespace Sh.Settings {
       get { return values_; }
     }
     
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       // An empty list writes nothing, so it reads back as the shared empty list.
       if (values_ != null && values_.Count > 0) {
@@ -700,7 +698,7 @@ namespace Sh.Settings {
       {
         int dataSize = 0;
         foreach (int element in ValuesList) {
-          dataSize += scg::CodedOutputStream.ComputeInt32SizeNoTag(element);
+          dataSize += pb::CodedOutputStream.ComputeInt32SizeNoTag(element);
         }
         size += dataSize;
         // Example: values {5, -1} cost 1 + 10 data bytes plus 2 tag bytes = 13.
@@ -751,15 +749,15 @@ namespace Sh.Settings {
       image_ = _image;
     }
     
-    public NewsMessage(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public NewsMessage(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch(tag) {
           case 0: {
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -788,7 +786,7 @@ namespace Sh.Settings {
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new NewsMessage(input, extensionRegistry);
     }
     
@@ -815,7 +813,7 @@ namespace Sh.Settings {
       get { return image_; }
     }
     
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       output.WriteString(1, title_);
       output.WriteString(2, description_);
@@ -827,9 +825,9 @@ namespace Sh.Settings {
     }
     private int CalcSerializedSize() {
       int size = 0;
-      size += scg::CodedOutputStream.ComputeStringSize(1, title_);
-      size += scg::CodedOutputStream.ComputeStringSize(2, description_);
-      size += scg::CodedOutputStream.ComputeStringSize(3, image_);
+      size += pb::CodedOutputStream.ComputeStringSize(1, title_);
+      size += pb::CodedOutputStream.ComputeStringSize(2, description_);
+      size += pb::CodedOutputStream.ComputeStringSize(3, image_);
       return size;
     }
     
@@ -877,15 +875,15 @@ namespace Sh.Settings {
       valueRangeRandom_ = _valueRangeRandom;
     }
     
-    public VariableDamage(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public VariableDamage(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
       while (input.ReadTag(out tag)) {
         switch(tag) {
           case 0: {
-            throw sexp::InvalidProtocolBufferException.InvalidTag();
+            throw pb::InvalidProtocolBufferException.InvalidTag();
           }
           default: {
-            if (sexp::WireFormat.IsEndGroupTag(tag)) {
+            if (pb::WireFormat.IsEndGroupTag(tag)) {
               input.CheckLastTagZero();
               
               return;
@@ -915,7 +913,7 @@ namespace Sh.Settings {
       input.CheckLastTagZero();
     }
     
-    public override scg::IMessageLite Create(scg::ICodedInputStream input, scg::ExtensionRegistry extensionRegistry) {
+    public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new VariableDamage(input, extensionRegistry);
     }
     
@@ -945,7 +943,7 @@ namespace Sh.Settings {
       get { return valueRangeRandom_; }
     }
     
-    public override void WriteTo(scg::ICodedOutputStream output) {
+    public override void WriteTo(pb::ICodedOutputStream output) {
       CalcSerializedSize();
       // The type is written every time, even when it is UNKNOWN_DAMAGE.
       output.WriteEnum(1, (int)type_, type_);
@@ -963,12 +961,12 @@ namespace Sh.Settings {
     }
     private int CalcSerializedSize() {
       int size = 0;
-      size += scg::CodedOutputStream.ComputeEnumSize(1, (int)Type);
+      size += pb::CodedOutputStream.ComputeEnumSize(1, (int)Type);
       if (valueRange_ != null) {
-        size += scg::CodedOutputStream.ComputeMessageSize(2, valueRange_);
+        size += pb::CodedOutputStream.ComputeMessageSize(2, valueRange_);
       }
       if (valueRangeRandom_ != null) {
-        size += scg::CodedOutputStream.ComputeMessageSize(3, valueRangeRandom_);
+        size += pb::CodedOutputStream.ComputeMessageSize(3, valueRangeRandom_);
       }
       return size;
     }

@@ -1,11 +1,11 @@
-using scg = global::Google.ProtocolBuffers;
+using pb = global::Google.ProtocolBuffers;
 
 namespace Sh.Settings.Proto {
   
   [global::System.Diagnostics.DebuggerNonUserCode()]
   public static class ConvertPrices {
     #region Extension registration
-    public static void RegisterAllExtensions(scg::ExtensionRegistry registry) {
+    public static void RegisterAllExtensions(pb::ExtensionRegistry registry) {
     }
     #endregion
     #region Static variables
