@@ -1,4 +1,4 @@
-//! \file AutoClicker.cs
+//! \file Animal.cs
 
 using pb = global::Google.ProtocolBuffers;
 using sco = global::System.Collections.ObjectModel;
