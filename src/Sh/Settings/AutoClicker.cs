@@ -217,11 +217,11 @@ namespace Sh.Settings {
       /// </summary>
       public override void WriteTo(pb::ICodedOutputStream output) {
         CalcSerializedSize();
-        output.WriteInt32(1, (int) Id);
+        output.WriteInt32(1, Id);
         if (visual_ != null) {
           output.WriteMessage(2, Visual);
         }
-        output.WriteFloat(3, (float) Speed);
+        output.WriteFloat(3, Speed);
         // An empty list writes nothing, so an empty list and a missing list both parse back as the
         // empty collection.
         if (null != targets_ && targets_.Count > 0) {
@@ -246,11 +246,11 @@ namespace Sh.Settings {
       /// </summary>
       private int CalcSerializedSize() {
         int size = 0;
-        size += pb::CodedOutputStream.ComputeInt32Size(1, (int) Id);
+        size += pb::CodedOutputStream.ComputeInt32Size(1, Id);
         if (visual_ != null) {
           size += pb::CodedOutputStream.ComputeMessageSize(2, Visual);
         }
-        size += pb::CodedOutputStream.ComputeFloatSize(3, (float) Speed);
+        size += pb::CodedOutputStream.ComputeFloatSize(3, Speed);
         if (targets_ != null) {
           foreach (global::Sh.Settings.AutoClicker.Types.Target element in targets_) {
             size += pb::CodedOutputStream.ComputeMessageSize(4, element);
@@ -415,7 +415,7 @@ namespace Sh.Settings {
           public override void WriteTo(pb::ICodedOutputStream output) {
             CalcSerializedSize();
             output.WriteEnum(1, (int) Type, Type);
-            output.WriteInt32(2, (int) Priority);
+            output.WriteInt32(2, Priority);
             output.WriteString(3, Animation);
           }
           
@@ -426,7 +426,7 @@ namespace Sh.Settings {
           private int CalcSerializedSize() {
             int size = 0;
             size += pb::CodedOutputStream.ComputeEnumSize(1, (int) Type);
-            size += pb::CodedOutputStream.ComputeInt32Size(2, (int) Priority);
+            size += pb::CodedOutputStream.ComputeInt32Size(2, Priority);
             size += pb::CodedOutputStream.ComputeStringSize(3, Animation);
             return size;
           }

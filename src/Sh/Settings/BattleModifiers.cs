@@ -385,7 +385,7 @@ namespace Sh.Settings {
       /// </summary>
       public override void WriteTo(pb::ICodedOutputStream output) {
         CalcSerializedSize();
-        output.WriteFloat(1, (float) BattleTime);
+        output.WriteFloat(1, BattleTime);
       }
       
       public override int SerializedSize {
@@ -394,7 +394,7 @@ namespace Sh.Settings {
       
       private int CalcSerializedSize() {
         int size = 0;
-        size += pb::CodedOutputStream.ComputeFloatSize(1, (float) BattleTime);
+        size += pb::CodedOutputStream.ComputeFloatSize(1, BattleTime);
         return size;
       }
       
