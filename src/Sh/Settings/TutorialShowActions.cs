@@ -1,4 +1,4 @@
-// Generated-style messages (written for the build): the tutorial action extensions that
+// Generated-style messages: the tutorial action extensions that
 // Sh/Tutorial/TutorialStepBuilder.cs builds (arrow on a UI element, a unit or a room, click on a
 // room, an NPC with a text). Fields are the builder's constructor arguments.
 #pragma warning disable 1591, 0612, 3021
