@@ -989,8 +989,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>

@@ -145,8 +145,7 @@ namespace Sh.Settings
     }
 
   public override int GetHashCode() {
-    int hash = 0;
-    return hash;
+    return 0;
   }
 
   public override bool Equals(object obj) {
@@ -350,8 +349,7 @@ namespace Sh.Settings
     }
 
   public override int GetHashCode() {
-    int hash = 0;
-    return hash;
+    return 0;
   }
 
   public override bool Equals(object obj) {
@@ -514,8 +512,7 @@ namespace Sh.Settings
     }
 
   public override int GetHashCode() {
-    int hash = 0;
-    return hash;
+    return 0;
   }
 
   public override bool Equals(object obj) {

@@ -314,8 +314,7 @@ namespace Sh.Settings {
         }
 
         public override int GetHashCode() {
-            int hash = 0;
-            return hash;
+            return 0;
         }
 
         /// <summary>
@@ -520,8 +519,7 @@ namespace Sh.Settings {
                 }
 
                 public override int GetHashCode() {
-                    int hash = 0;
-                    return hash;
+                    return 0;
                 }
 
                 public override bool Equals(object obj) {

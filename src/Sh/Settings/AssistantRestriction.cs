@@ -100,8 +100,7 @@ namespace Sh.Settings {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       AssistantRestriction other = obj as AssistantRestriction;

@@ -75,8 +75,7 @@ namespace Sh.Settings {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       AssistantRestrictionTriggeredTime other = obj as AssistantRestrictionTriggeredTime;

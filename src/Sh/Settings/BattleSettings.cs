@@ -180,8 +180,7 @@ namespace Sh.Settings {
         }
 
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
 
         public override bool Equals(object obj) {
@@ -243,8 +242,7 @@ namespace Sh.Settings {
     /// hash bucket, so hash-based lookups degrade to linear scans.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -369,8 +367,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -484,8 +481,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -747,8 +743,7 @@ namespace Sh.Settings {
         }
 
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
 
         public override bool Equals(object obj) {
@@ -826,8 +821,7 @@ namespace Sh.Settings {
     /// This always returns 0, matching the other messages here.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

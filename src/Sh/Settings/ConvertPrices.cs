@@ -202,8 +202,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>
@@ -371,8 +370,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>
@@ -509,8 +507,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -708,8 +705,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>
@@ -889,8 +885,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>

@@ -125,8 +125,7 @@ namespace Sh.Settings {
     /// same bucket.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

@@ -367,8 +367,7 @@ namespace Sh.Settings {
     /// Always 0, which stays consistent with Equals because equal items get equal hashes.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

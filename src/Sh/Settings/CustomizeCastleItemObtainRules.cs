@@ -134,8 +134,7 @@ namespace Sh.Settings {
     /// Always 0, so it agrees with Equals.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

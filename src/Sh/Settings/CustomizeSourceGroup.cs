@@ -142,8 +142,7 @@ namespace Sh.Settings {
     /// Always 0, which is consistent with Equals.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

@@ -171,8 +171,7 @@ public sealed class EquipmentView : pb::GeneratedMessageLite<EquipmentView> {
   }
   
   public override int GetHashCode() {
-    int hash = 0;
-    return hash;
+    return 0;
   }
   
   public override bool Equals(object obj) {
@@ -309,8 +308,7 @@ public sealed class EquipmentView : pb::GeneratedMessageLite<EquipmentView> {
       }
       
       public override int GetHashCode() {
-        int hash = 0;
-        return hash;
+        return 0;
       }
       
       public override bool Equals(object obj) {
@@ -720,8 +718,7 @@ public sealed class Equipment : pb::GeneratedMessageLite<Equipment> {
   }
   
   public override int GetHashCode() {
-    int hash = 0;
-    return hash;
+    return 0;
   }
   
   public override bool Equals(object obj) {

@@ -155,8 +155,7 @@ namespace Sh.Settings {
       return serialized_size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       global::Sh.Settings.RoomTimeByStatModify other = obj as global::Sh.Settings.RoomTimeByStatModify;
@@ -268,8 +267,7 @@ namespace Sh.Settings {
           return serialized_size;
         }
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         public override bool Equals(object obj) {
           global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient other = obj as global::Sh.Settings.RoomTimeByStatModify.Types.ModifyCoefficient;
@@ -416,8 +414,7 @@ namespace Sh.Settings {
       return serialized_size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       global::Sh.Settings.ShopButtonAnimalIcon other = obj as global::Sh.Settings.ShopButtonAnimalIcon;
@@ -517,8 +514,7 @@ namespace Sh.Settings {
       return serialized_size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       global::Sh.Settings.PremiumSettings other = obj as global::Sh.Settings.PremiumSettings;
@@ -655,8 +651,7 @@ namespace Sh.Settings {
       return serialized_size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       global::Sh.Settings.SharingItemsInfoToChat other = obj as global::Sh.Settings.SharingItemsInfoToChat;
@@ -776,8 +771,7 @@ namespace Sh.Settings {
       return serialized_size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       global::Sh.Settings.IncreaseSettings other = obj as global::Sh.Settings.IncreaseSettings;
@@ -880,8 +874,7 @@ namespace Sh.Settings {
       return serialized_size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       global::Sh.Settings.BonusCoefficient other = obj as global::Sh.Settings.BonusCoefficient;

@@ -207,8 +207,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>

@@ -4439,8 +4439,7 @@ namespace Sh.Settings {
         }
 
         private int CalcSerializedSize() {
-          int size = 0;
-          return size;
+          return 0;
         }
 
         public override int GetHashCode() {

@@ -274,8 +274,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {

@@ -730,8 +730,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -5334,8 +5333,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {

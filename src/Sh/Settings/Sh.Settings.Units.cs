@@ -245,10 +245,9 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
       // Always 0, so equal instances always share a hash code; in hashed collections every entry
       // collides and Equals alone tells them apart.
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -382,8 +381,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -496,8 +494,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -642,8 +639,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

@@ -187,8 +187,7 @@ namespace Sh.Settings {
     /// zones in one bucket of a hashed collection.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

@@ -148,8 +148,7 @@ namespace Sh.Settings {
     /// The hash is always 0, so the hash agrees with Equals but every instance lands in one bucket.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override void PrintTo(global::System.Text.StringBuilder writer) {

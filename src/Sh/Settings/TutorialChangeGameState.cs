@@ -69,8 +69,7 @@ namespace Sh.Settings {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     public override bool Equals(object obj) {
       TutorialChangeGameState other = obj as TutorialChangeGameState;

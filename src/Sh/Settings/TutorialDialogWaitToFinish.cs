@@ -75,8 +75,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override void PrintTo(global::System.Text.StringBuilder writer) {

@@ -67,8 +67,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override void PrintTo(global::System.Text.StringBuilder writer) {
@@ -170,8 +169,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override void PrintTo(global::System.Text.StringBuilder writer) {

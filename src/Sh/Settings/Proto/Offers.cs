@@ -63,8 +63,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -137,8 +136,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -211,8 +209,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -376,8 +373,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -450,8 +446,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -524,8 +519,7 @@ namespace Sh.Settings {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {

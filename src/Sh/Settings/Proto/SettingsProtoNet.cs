@@ -143,8 +143,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -405,8 +404,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -611,8 +609,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -742,8 +739,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
