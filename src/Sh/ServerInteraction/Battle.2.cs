@@ -3,7 +3,7 @@
 
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-using scmo = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 namespace Sh.ServerInteraction {
   
   #region Messages
@@ -16,7 +16,7 @@ namespace Sh.ServerInteraction {
     private static readonly PlayableBattleState defaultInstance = new PlayableBattleState((BattleInitialState) null, null);
 
     private readonly global::Sh.ServerInteraction.BattleInitialState initialState_;
-    private readonly scmo::ReadOnlyCollection<AbilityUsage> abilityUsages_;
+    private readonly sco::ReadOnlyCollection<AbilityUsage> abilityUsages_;
 
     private PlayableBattleState() {
       // Repeated fields are never null after construction. Empty lists share the cached read-only
@@ -30,7 +30,7 @@ namespace Sh.ServerInteraction {
     public PlayableBattleState(BattleInitialState _initialState, scg::IList<AbilityUsage> _abilityUsages) {
       initialState_ = _initialState;
       if (_abilityUsages != null) {
-        abilityUsages_ = new scmo::ReadOnlyCollection<AbilityUsage>(_abilityUsages);
+        abilityUsages_ = new sco::ReadOnlyCollection<AbilityUsage>(_abilityUsages);
       } else {
         abilityUsages_ = pb::ReadOnlyCollectionsCache.Get<AbilityUsage>();
       }
@@ -110,7 +110,7 @@ namespace Sh.ServerInteraction {
     public bool AbilityUsagesNullOrEmpty {
       get {return (abilityUsages_.Count == 0);}
     }
-    public scmo::ReadOnlyCollection<global::Sh.ServerInteraction.AbilityUsage> AbilityUsagesList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.AbilityUsage> AbilityUsagesList {
       get {return abilityUsages_;}
     }
     
@@ -333,8 +333,8 @@ namespace Sh.ServerInteraction {
     private readonly int ratingDelta_;
     private readonly bool hasSoulModifier;
     private readonly float soulModifier_;
-    private readonly scmo::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
-    private readonly scmo::ReadOnlyCollection<BonusBattleRewards> bonusRewards_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+    private readonly sco::ReadOnlyCollection<BonusBattleRewards> bonusRewards_;
     private readonly bool hasTourneyScore;
     private readonly int tourneyScore_;
     private readonly bool hasClanResourceChanges;
@@ -354,12 +354,12 @@ namespace Sh.ServerInteraction {
         hasSoulModifier = true;
       }
       if (_rewards != null) {
-        rewards_ = new scmo::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards);
+        rewards_ = new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards);
       } else {
         rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       }
       if (_bonusRewards != null) {
-        bonusRewards_ = new scmo::ReadOnlyCollection<BonusBattleRewards>(_bonusRewards);
+        bonusRewards_ = new sco::ReadOnlyCollection<BonusBattleRewards>(_bonusRewards);
       } else {
         bonusRewards_ = pb::ReadOnlyCollectionsCache.Get<BonusBattleRewards>();
       }
@@ -467,14 +467,14 @@ namespace Sh.ServerInteraction {
     public bool RewardsNullOrEmpty {
       get {return (rewards_.Count == 0);}
     }
-    public scmo::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
       get {return rewards_;}
     }
 
     public bool BonusRewardsNullOrEmpty {
       get {return (bonusRewards_.Count == 0);}
     }
-    public scmo::ReadOnlyCollection<BonusBattleRewards> BonusRewardsList {
+    public sco::ReadOnlyCollection<BonusBattleRewards> BonusRewardsList {
       get {return bonusRewards_;}
     }
 
@@ -600,7 +600,7 @@ namespace Sh.ServerInteraction {
     /// </summary>
     private static readonly BonusBattleRewards defaultInstance = new BonusBattleRewards(BonusBattleRewards.Types.SourceType.PREMIUM, null);
 
-    private readonly scmo::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> rewards_;
     private readonly BonusBattleRewards.Types.SourceType type_ = BonusBattleRewards.Types.SourceType.PREMIUM;
 
     private BonusBattleRewards() {
@@ -609,7 +609,7 @@ namespace Sh.ServerInteraction {
     public BonusBattleRewards(BonusBattleRewards.Types.SourceType _type, scg::IList<global::Sh.Settings.Reward> _rewards) {
       type_ = _type;
       if (_rewards != null) {
-        rewards_ = new scmo::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards);
+        rewards_ = new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards);
       } else {
         rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       }
@@ -684,7 +684,7 @@ namespace Sh.ServerInteraction {
     public bool RewardsNullOrEmpty {
       get {return (rewards_.Count == 0);}
     }
-    public scmo::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> RewardsList {
       get {return rewards_;}
     }
     

@@ -3,7 +3,7 @@
 
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-using scom = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 
 namespace Sh.ServerInteraction {
   #region Messages
@@ -45,11 +45,11 @@ namespace Sh.ServerInteraction {
       get { return result_; }
     }
 
-    private readonly scom::ReadOnlyCollection<ObjectTurn> turns_ = pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
+    private readonly sco::ReadOnlyCollection<ObjectTurn> turns_ = pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
     public bool TurnsNullOrEmpty {
       get { return turns_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ObjectTurn> TurnsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ObjectTurn> TurnsList {
       get { return turns_; }
     }
 
@@ -79,11 +79,11 @@ namespace Sh.ServerInteraction {
       get { return stats_; }
     }
 
-    private readonly scom::ReadOnlyCollection<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> unitsHealth_ = pb::ReadOnlyCollectionsCache.Get<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
+    private readonly sco::ReadOnlyCollection<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> unitsHealth_ = pb::ReadOnlyCollectionsCache.Get<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
     public bool UnitsHealthNullOrEmpty {
       get { return unitsHealth_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> UnitsHealthList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> UnitsHealthList {
       get { return unitsHealth_; }
     }
 
@@ -94,11 +94,11 @@ namespace Sh.ServerInteraction {
     public BattleResult(BattleInitialState _initialState, global::Sh.Settings.BattleResultType _result, scg::IList<ObjectTurn> _turns, OpponentChanges _attackerChanges, OpponentChanges _defenderChanges, ClientBattleStatistic _stats, scg::IList<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> _unitsHealth) {
       initialState_ = _initialState;
       result_ = _result;
-      turns_ = _turns != null ? new scom::ReadOnlyCollection<ObjectTurn>(_turns) : pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
+      turns_ = _turns != null ? new sco::ReadOnlyCollection<ObjectTurn>(_turns) : pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
       attackerChanges_ = _attackerChanges;
       defenderChanges_ = _defenderChanges;
       stats_ = _stats;
-      unitsHealth_ = _unitsHealth != null ? new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>(_unitsHealth) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
+      unitsHealth_ = _unitsHealth != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>(_unitsHealth) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
     }
     public BattleResult(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
@@ -429,11 +429,11 @@ namespace Sh.ServerInteraction {
       get { return result_; }
     }
 
-    private readonly scom::ReadOnlyCollection<ObjectTurn> turns_ = pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
+    private readonly sco::ReadOnlyCollection<ObjectTurn> turns_ = pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
     public bool TurnsNullOrEmpty {
       get { return turns_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ObjectTurn> TurnsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ObjectTurn> TurnsList {
       get { return turns_; }
     }
 
@@ -467,11 +467,11 @@ namespace Sh.ServerInteraction {
       get { return stats_; }
     }
 
-    private readonly scom::ReadOnlyCollection<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> unitsHealth_ = pb::ReadOnlyCollectionsCache.Get<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
+    private readonly sco::ReadOnlyCollection<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> unitsHealth_ = pb::ReadOnlyCollectionsCache.Get<Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
     public bool UnitsHealthNullOrEmpty {
       get { return unitsHealth_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> UnitsHealthList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> UnitsHealthList {
       get { return unitsHealth_; }
     }
 
@@ -481,7 +481,7 @@ namespace Sh.ServerInteraction {
     /// </summary>
     public ClientBattleResult(global::Sh.Settings.BattleResultType _result, scg::IList<ObjectTurn> _turns, int? _attackerPower, int? _defenderPower, ClientBattleStatistic _stats, scg::IList<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth> _unitsHealth) {
       result_ = _result;
-      turns_ = _turns != null ? new scom::ReadOnlyCollection<ObjectTurn>(_turns) : pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
+      turns_ = _turns != null ? new sco::ReadOnlyCollection<ObjectTurn>(_turns) : pb::ReadOnlyCollectionsCache.Get<ObjectTurn>();
       if (_attackerPower != null) {
         attackerPower_ = _attackerPower.Value;
         hasAttackerPower = true;
@@ -491,7 +491,7 @@ namespace Sh.ServerInteraction {
         hasDefenderPower = true;
       }
       stats_ = _stats;
-      unitsHealth_ = _unitsHealth != null ? new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>(_unitsHealth) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
+      unitsHealth_ = _unitsHealth != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>(_unitsHealth) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClientBattleResult.Types.UnitHealth>();
     }
     public ClientBattleResult(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;

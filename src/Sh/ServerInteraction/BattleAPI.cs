@@ -1,5 +1,5 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 
 namespace Sh.ServerInteraction {
   #region Messages
@@ -14,9 +14,9 @@ namespace Sh.ServerInteraction {
       private readonly bool hasUnitId;
       private readonly int unitId_;
       private readonly string unitName_;
-      private readonly pbc::ReadOnlyCollection<int> equipmentIds_;
-      private readonly pbc::ReadOnlyCollection<global::Sh.Settings.AbilityRef> abilities_;
-      private readonly pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> stats_;
+      private readonly sco::ReadOnlyCollection<int> equipmentIds_;
+      private readonly sco::ReadOnlyCollection<global::Sh.Settings.AbilityRef> abilities_;
+      private readonly sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> stats_;
       private readonly bool hasWaveNum;
       private readonly int waveNum_;
       /// <summary>
@@ -31,9 +31,9 @@ namespace Sh.ServerInteraction {
           hasUnitId = true;
         }
         unitName_ = _unitName;
-        equipmentIds_ = _equipmentIds != null ? new pbc::ReadOnlyCollection<int>(_equipmentIds) : pb::ReadOnlyCollectionsCache.Get<int>();
-        abilities_ = _abilities != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.AbilityRef>(_abilities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityRef>();
-        stats_ = _stats != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_stats) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>();
+        equipmentIds_ = _equipmentIds != null ? new sco::ReadOnlyCollection<int>(_equipmentIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+        abilities_ = _abilities != null ? new sco::ReadOnlyCollection<global::Sh.Settings.AbilityRef>(_abilities) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.AbilityRef>();
+        stats_ = _stats != null ? new sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_stats) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>();
         if (_waveNum != null) {
           waveNum_ = (int) _waveNum;
           hasWaveNum = true;
@@ -154,17 +154,17 @@ namespace Sh.ServerInteraction {
       }
       
       public bool EquipmentIdsNullOrEmpty { get { return equipmentIds_.Count == 0; } }
-      public pbc::ReadOnlyCollection<int> EquipmentIdsList {
+      public sco::ReadOnlyCollection<int> EquipmentIdsList {
         get { return equipmentIds_; }
       }
       
       public bool AbilitiesNullOrEmpty { get { return abilities_.Count == 0; } }
-      public pbc::ReadOnlyCollection<global::Sh.Settings.AbilityRef> AbilitiesList {
+      public sco::ReadOnlyCollection<global::Sh.Settings.AbilityRef> AbilitiesList {
         get { return abilities_; }
       }
       
       public bool StatsNullOrEmpty { get { return stats_.Count == 0; } }
-      public pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> StatsList {
+      public sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> StatsList {
         get { return stats_; }
       }
       
@@ -318,14 +318,14 @@ namespace Sh.ServerInteraction {
   #endregion
   
   public bool AttackersNullOrEmpty { get { return attackers_.Count == 0; } }
-  private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> attackers_;
-  public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> AttackersList {
+  private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> attackers_;
+  public sco::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> AttackersList {
     get { return attackers_; }
   }
   
   public bool DefendersNullOrEmpty { get { return defenders_.Count == 0; } }
-  private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> defenders_;
-  public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> DefendersList {
+  private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> defenders_;
+  public sco::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> DefendersList {
     get { return defenders_; }
   }
   
@@ -340,7 +340,7 @@ namespace Sh.ServerInteraction {
   private readonly bool addDefenceObjects_;
   private readonly bool hasBattleType;
   private readonly global::Sh.Settings.BattleType battleType_;
-  private readonly pbc::ReadOnlyCollection<int> modifiers_;
+  private readonly sco::ReadOnlyCollection<int> modifiers_;
   private readonly bool hasRandomSeed;
   private readonly int randomSeed_;
   /// <summary>
@@ -348,8 +348,8 @@ namespace Sh.ServerInteraction {
   /// Non-null lists are wrapped rather than copied, so changes to the caller's list remain visible.
   /// </summary>
   public StartCustomBattleRequest(global::System.Collections.Generic.IList<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> _attackers, global::System.Collections.Generic.IList<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit> _defenders, bool? _addSpells, bool? _addDefenceObjects, global::Sh.Settings.BattleType? _battleType, global::System.Collections.Generic.IList<int> _modifiers, int? _randomSeed) {
-    attackers_ = _attackers != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>(_attackers) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>();
-    defenders_ = _defenders != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>(_defenders) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>();
+    attackers_ = _attackers != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>(_attackers) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>();
+    defenders_ = _defenders != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>(_defenders) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit>();
     if (_addSpells != null) {
       addSpells_ = (bool) _addSpells;
       hasAddSpells = true;
@@ -362,7 +362,7 @@ namespace Sh.ServerInteraction {
       battleType_ = (global::Sh.Settings.BattleType) _battleType;
       hasBattleType = true;
     }
-    modifiers_ = _modifiers != null ? new pbc::ReadOnlyCollection<int>(_modifiers) : pb::ReadOnlyCollectionsCache.Get<int>();
+    modifiers_ = _modifiers != null ? new sco::ReadOnlyCollection<int>(_modifiers) : pb::ReadOnlyCollectionsCache.Get<int>();
     if (_randomSeed != null) {
       randomSeed_ = (int) _randomSeed;
       hasRandomSeed = true;
@@ -484,7 +484,7 @@ namespace Sh.ServerInteraction {
   }
   
   public bool ModifiersNullOrEmpty { get { return modifiers_.Count == 0; } }
-  public pbc::ReadOnlyCollection<int> ModifiersList {
+  public sco::ReadOnlyCollection<int> ModifiersList {
     get { return modifiers_; }
   }
   

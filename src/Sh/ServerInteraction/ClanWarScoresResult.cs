@@ -2,7 +2,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace Sh.ServerInteraction {
@@ -14,12 +14,12 @@ namespace Sh.ServerInteraction {
     /// list rather than a null one.
     /// </summary>
     private static readonly ClanWarScoresResult defaultInstance = new ClanWarScoresResult(null);
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore> scores_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore> scores_;
     
     public ClanWarScoresResult(scg::IList<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore> _scores) {
 		// Copies into a read-only wrapper over the caller's list, so later edits to that list show
 		// through; null becomes the shared cached empty collection.
-		scores_ = _scores != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore>(_scores) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore>();
+		scores_ = _scores != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore>(_scores) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore>();
     }
     
     public ClanWarScoresResult(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -83,7 +83,7 @@ namespace Sh.ServerInteraction {
     /// Never null after either constructor, so only the count needs checking.
     /// </summary>
     public bool ScoresNullOrEmpty { get { return scores_.Count == 0;} }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore> ScoresList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ClanScore> ScoresList {
       get { return scores_; }
     }
 
@@ -158,14 +158,14 @@ namespace Sh.ServerInteraction {
         private static readonly ClanScore defaultInstance = new ClanScore(0, null, null, null);
         private readonly int place_ = default(int);
         private readonly global::Sh.ServerInteraction.ClanInfo clan_;
-        private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> clanRatings_;
-        private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> clanResource_;
+        private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> clanRatings_;
+        private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> clanResource_;
         
         public ClanScore(int _place, global::Sh.ServerInteraction.ClanInfo _clan, scg::IList<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> _clanRatings, scg::IList<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> _clanResource) {
           place_ = _place;
           clan_ = _clan;
-		clanRatings_ = _clanRatings != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>(_clanRatings) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>();
-		clanResource_ = _clanResource != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>(_clanResource) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>();
+		clanRatings_ = _clanRatings != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>(_clanRatings) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>();
+		clanResource_ = _clanResource != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>(_clanResource) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue>();
         }
         
         public ClanScore(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -240,12 +240,12 @@ namespace Sh.ServerInteraction {
         }
         
         public bool ClanRatingsNullOrEmpty { get { return clanRatings_.Count == 0;} }
-        public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> ClanRatingsList {
+        public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> ClanRatingsList {
           get { return clanRatings_; }
         }
         
         public bool ClanResourceNullOrEmpty { get { return clanResource_.Count == 0;} }
-        public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> ClanResourceList {
+        public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarScoresResult.Types.ActivityScoreValue> ClanResourceList {
           get { return clanResource_; }
         }
         
@@ -494,14 +494,14 @@ namespace Sh.ServerInteraction {
     /// </summary>
     private static readonly ClanWarSquadUnits defaultInstance = new ClanWarSquadUnits(null, 0, null);
     private readonly global::Sh.ServerInteraction.Character player_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> units_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> units_;
     private readonly int slotIndex_ = default(int);
     
     public ClanWarSquadUnits(global::Sh.ServerInteraction.Character _player, int _slotIndex, scg::IList<global::Sh.ServerInteraction.UnitEntry> _units) {
       player_ = _player;
 		// Fields are set in a different order from the arguments; player, units, slot index is the
 		// order on the wire.
-		units_ = _units != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry>(_units) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
+		units_ = _units != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry>(_units) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry>();
       slotIndex_ = _slotIndex;
     }
     
@@ -563,7 +563,7 @@ namespace Sh.ServerInteraction {
     }
     
     public bool UnitsNullOrEmpty { get { return units_.Count == 0;} }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> UnitsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry> UnitsList {
       get { return units_; }
     }
     

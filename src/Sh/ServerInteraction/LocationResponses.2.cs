@@ -2,7 +2,7 @@ namespace Sh.ServerInteraction
 {
 #line hidden
   using pb = global::Google.ProtocolBuffers;
-  using pbc = global::System.Collections.ObjectModel;
+  using sco = global::System.Collections.ObjectModel;
   using scg = global::System.Collections.Generic;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class QuestChangesResponse : pb::GeneratedMessageLite<QuestChangesResponse> {
@@ -68,17 +68,17 @@ namespace Sh.ServerInteraction
       public const int CmdFieldNumber = 213;
       public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.QuestChangesResponse>
           Cmd;
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.QuestEntry> quests_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.QuestEntry> quests_;
 
-    private readonly pbc::ReadOnlyCollection<int> expiredQuestIds_;
+    private readonly sco::ReadOnlyCollection<int> expiredQuestIds_;
 
     /// <summary>
     /// ReadOnlyCollection wraps the caller's list without copying it. Later changes to that list
     /// are visible through this message. A null list becomes the shared empty list.
     /// </summary>
     public QuestChangesResponse(scg::IList<global::Sh.ServerInteraction.QuestEntry> _quests, scg::IList<int> _expiredQuestIds) {
-      quests_ = _quests != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.QuestEntry>(_quests) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.QuestEntry>();
-      expiredQuestIds_ = _expiredQuestIds != null ? new pbc::ReadOnlyCollection<int>(_expiredQuestIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+      quests_ = _quests != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.QuestEntry>(_quests) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.QuestEntry>();
+      expiredQuestIds_ = _expiredQuestIds != null ? new sco::ReadOnlyCollection<int>(_expiredQuestIds) : pb::ReadOnlyCollectionsCache.Get<int>();
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new QuestChangesResponse(input, extensionRegistry);
@@ -96,13 +96,13 @@ namespace Sh.ServerInteraction
     /// </summary>
     public bool QuestsNullOrEmpty { get { return quests_.Count == 0; } }
 
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.QuestEntry>
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.QuestEntry>
         QuestsList {
       get { return quests_; }
     }
     public bool ExpiredQuestIdsNullOrEmpty { get { return expiredQuestIds_.Count == 0; } }
 
-    public pbc::ReadOnlyCollection<int>
+    public sco::ReadOnlyCollection<int>
         ExpiredQuestIdsList {
       get { return expiredQuestIds_; }
     }
@@ -240,13 +240,13 @@ namespace Sh.ServerInteraction
       public const int CmdFieldNumber = 214;
       public static pb::GeneratedExtensionLite<global::Sh.ServerInteraction.BaseResponse, global::Sh.ServerInteraction.NewWishesResponse>
           Cmd;
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.WishEntry> wishEntries_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.WishEntry> wishEntries_;
 
     /// <summary>
     /// The caller's list is wrapped, not copied. A null list becomes the shared empty list.
     /// </summary>
     public NewWishesResponse(scg::IList<global::Sh.ServerInteraction.WishEntry> _wishEntries) {
-      wishEntries_ = _wishEntries != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.WishEntry>(_wishEntries) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.WishEntry>();
+      wishEntries_ = _wishEntries != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.WishEntry>(_wishEntries) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.WishEntry>();
     }
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       return new NewWishesResponse(input, extensionRegistry);
@@ -261,7 +261,7 @@ namespace Sh.ServerInteraction
 
     public bool WishEntriesNullOrEmpty { get { return wishEntries_.Count == 0; } }
 
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.WishEntry>
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.WishEntry>
         WishEntriesList {
       get { return wishEntries_; }
     }

@@ -3,7 +3,7 @@
 
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-using sch = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using Sh.Settings;
 namespace Sh.ServerInteraction {
   #region Messages
@@ -32,8 +32,8 @@ namespace Sh.ServerInteraction {
       this.battleData_ = _battleData;
       this.portalTopLevel_ = _portalTopLevel;
       this.tourneysData_ = _tourneysData;
-      achievements_ = _achievements != null ? new sch::ReadOnlyCollection<AchievementEntry>(_achievements) : pb::ReadOnlyCollectionsCache.Get<AchievementEntry>();
-      coolStuffQuantities_ = _coolStuffQuantities != null ? new sch::ReadOnlyCollection<Types.CoolStuffQuantity>(_coolStuffQuantities) : pb::ReadOnlyCollectionsCache.Get<Types.CoolStuffQuantity>();
+      achievements_ = _achievements != null ? new sco::ReadOnlyCollection<AchievementEntry>(_achievements) : pb::ReadOnlyCollectionsCache.Get<AchievementEntry>();
+      coolStuffQuantities_ = _coolStuffQuantities != null ? new sco::ReadOnlyCollection<Types.CoolStuffQuantity>(_coolStuffQuantities) : pb::ReadOnlyCollectionsCache.Get<Types.CoolStuffQuantity>();
       this.trophies_ = _trophies;
       this.settlersData_ = _settlersData;
       // HasTopPosition is the only presence flag for a scalar in this message. portalTopLevel has
@@ -177,7 +177,7 @@ namespace Sh.ServerInteraction {
       get { return tourneysData_; }
     }
     
-    private readonly sch::ReadOnlyCollection<AchievementEntry> achievements_;
+    private readonly sco::ReadOnlyCollection<AchievementEntry> achievements_;
     /// <summary>
     /// The field is never null (see the constructors), so only the count is tested despite the
     /// name.
@@ -185,15 +185,15 @@ namespace Sh.ServerInteraction {
     public bool AchievementsNullOrEmpty {
       get { return achievements_.Count == 0; }
     }
-    public sch::ReadOnlyCollection<AchievementEntry> AchievementsList {
+    public sco::ReadOnlyCollection<AchievementEntry> AchievementsList {
       get { return achievements_; }
     }
     
-    private readonly sch::ReadOnlyCollection<Types.CoolStuffQuantity> coolStuffQuantities_;
+    private readonly sco::ReadOnlyCollection<Types.CoolStuffQuantity> coolStuffQuantities_;
     public bool CoolStuffQuantitiesNullOrEmpty {
       get { return coolStuffQuantities_.Count == 0; }
     }
-    public sch::ReadOnlyCollection<Types.CoolStuffQuantity> CoolStuffQuantitiesList {
+    public sco::ReadOnlyCollection<Types.CoolStuffQuantity> CoolStuffQuantitiesList {
       get { return coolStuffQuantities_; }
     }
     
@@ -397,7 +397,7 @@ namespace Sh.ServerInteraction {
           this.lastBattlesKills_ = _lastBattlesKills;
           this.lastBattlesDeaths_ = _lastBattlesDeaths;
           this.favouriteFightersSetUp_ = _favouriteFightersSetUp;
-          topSpells_ = _topSpells != null ? new sch::ReadOnlyCollection<int>(_topSpells) : pb::ReadOnlyCollectionsCache.Get<int>();
+          topSpells_ = _topSpells != null ? new sco::ReadOnlyCollection<int>(_topSpells) : pb::ReadOnlyCollectionsCache.Get<int>();
           if (_lastKnownPower != null) {
             lastKnownPower_ = _lastKnownPower.Value;
             hasLastKnownPower = true;
@@ -527,11 +527,11 @@ namespace Sh.ServerInteraction {
           get { return favouriteFightersSetUp_; }
         }
         
-        private readonly sch::ReadOnlyCollection<int> topSpells_;
+        private readonly sco::ReadOnlyCollection<int> topSpells_;
         public bool TopSpellsNullOrEmpty {
           get { return topSpells_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<int> TopSpellsList {
+        public sco::ReadOnlyCollection<int> TopSpellsList {
           get { return topSpells_; }
         }
         
@@ -651,7 +651,7 @@ namespace Sh.ServerInteraction {
         /// field 2 is the float.
         /// </summary>
         public SettlersData(float _averageSettlersPotential, Resources _locationResourceCapacities, scg::IList<Settings.UnitStatValue> _maxSettlersStats) {
-          maxSettlersStats_ = _maxSettlersStats != null ? new sch::ReadOnlyCollection<Settings.UnitStatValue>(_maxSettlersStats) : pb::ReadOnlyCollectionsCache.Get<Settings.UnitStatValue>();
+          maxSettlersStats_ = _maxSettlersStats != null ? new sco::ReadOnlyCollection<Settings.UnitStatValue>(_maxSettlersStats) : pb::ReadOnlyCollectionsCache.Get<Settings.UnitStatValue>();
           this.averageSettlersPotential_ = _averageSettlersPotential;
           this.locationResourceCapacities_ = _locationResourceCapacities;
         }
@@ -712,11 +712,11 @@ namespace Sh.ServerInteraction {
           get { return DefaultInstance; }
         }
         
-        private readonly sch::ReadOnlyCollection<Settings.UnitStatValue> maxSettlersStats_;
+        private readonly sco::ReadOnlyCollection<Settings.UnitStatValue> maxSettlersStats_;
         public bool MaxSettlersStatsNullOrEmpty {
           get { return maxSettlersStats_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<Settings.UnitStatValue> MaxSettlersStatsList {
+        public sco::ReadOnlyCollection<Settings.UnitStatValue> MaxSettlersStatsList {
           get { return maxSettlersStats_; }
         }
         
@@ -791,8 +791,8 @@ namespace Sh.ServerInteraction {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       public sealed class TrophiesData : pb::GeneratedMessageLite<TrophiesData> {
         public TrophiesData(scg::IList<TrophyEntry> _demonstratedTrophies, scg::IList<TrophyEntry> _trophies) {
-          demonstratedTrophies_ = _demonstratedTrophies != null ? new sch::ReadOnlyCollection<TrophyEntry>(_demonstratedTrophies) : pb::ReadOnlyCollectionsCache.Get<TrophyEntry>();
-          trophies_ = _trophies != null ? new sch::ReadOnlyCollection<TrophyEntry>(_trophies) : pb::ReadOnlyCollectionsCache.Get<TrophyEntry>();
+          demonstratedTrophies_ = _demonstratedTrophies != null ? new sco::ReadOnlyCollection<TrophyEntry>(_demonstratedTrophies) : pb::ReadOnlyCollectionsCache.Get<TrophyEntry>();
+          trophies_ = _trophies != null ? new sco::ReadOnlyCollection<TrophyEntry>(_trophies) : pb::ReadOnlyCollectionsCache.Get<TrophyEntry>();
         }
         
         public TrophiesData(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -853,19 +853,19 @@ namespace Sh.ServerInteraction {
           get { return DefaultInstance; }
         }
         
-        private readonly sch::ReadOnlyCollection<TrophyEntry> demonstratedTrophies_;
+        private readonly sco::ReadOnlyCollection<TrophyEntry> demonstratedTrophies_;
         public bool DemonstratedTrophiesNullOrEmpty {
           get { return demonstratedTrophies_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<TrophyEntry> DemonstratedTrophiesList {
+        public sco::ReadOnlyCollection<TrophyEntry> DemonstratedTrophiesList {
           get { return demonstratedTrophies_; }
         }
         
-        private readonly sch::ReadOnlyCollection<TrophyEntry> trophies_;
+        private readonly sco::ReadOnlyCollection<TrophyEntry> trophies_;
         public bool TrophiesNullOrEmpty {
           get { return trophies_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<TrophyEntry> TrophiesList {
+        public sco::ReadOnlyCollection<TrophyEntry> TrophiesList {
           get { return trophies_; }
         }
         
@@ -1044,14 +1044,14 @@ namespace Sh.ServerInteraction {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       public sealed class TourneysData : pb::GeneratedMessageLite<TourneysData> {
         public TourneysData(scg::IList<TourneyCups> _tourneyCups, int? _tourneyParticipations, scg::IList<SeasonPlace> _seasonPlaces) {
-          tourneyCups_ = _tourneyCups != null ? new sch::ReadOnlyCollection<TourneyCups>(_tourneyCups) : pb::ReadOnlyCollectionsCache.Get<TourneyCups>();
+          tourneyCups_ = _tourneyCups != null ? new sco::ReadOnlyCollection<TourneyCups>(_tourneyCups) : pb::ReadOnlyCollectionsCache.Get<TourneyCups>();
           // Only tourneyParticipations carries presence. A null leaves HasTourneyParticipations
           // false.
           if (_tourneyParticipations != null) {
             tourneyParticipations_ = _tourneyParticipations.Value;
             hasTourneyParticipations = true;
           }
-          seasonPlaces_ = _seasonPlaces != null ? new sch::ReadOnlyCollection<SeasonPlace>(_seasonPlaces) : pb::ReadOnlyCollectionsCache.Get<SeasonPlace>();
+          seasonPlaces_ = _seasonPlaces != null ? new sco::ReadOnlyCollection<SeasonPlace>(_seasonPlaces) : pb::ReadOnlyCollectionsCache.Get<SeasonPlace>();
         }
         
         public TourneysData(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1117,11 +1117,11 @@ namespace Sh.ServerInteraction {
           get { return DefaultInstance; }
         }
         
-        private readonly sch::ReadOnlyCollection<TourneyCups> tourneyCups_;
+        private readonly sco::ReadOnlyCollection<TourneyCups> tourneyCups_;
         public bool TourneyCupsNullOrEmpty {
           get { return tourneyCups_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<TourneyCups> TourneyCupsList {
+        public sco::ReadOnlyCollection<TourneyCups> TourneyCupsList {
           get { return tourneyCups_; }
         }
         
@@ -1134,11 +1134,11 @@ namespace Sh.ServerInteraction {
           get { return tourneyParticipations_; }
         }
         
-        private readonly sch::ReadOnlyCollection<SeasonPlace> seasonPlaces_;
+        private readonly sco::ReadOnlyCollection<SeasonPlace> seasonPlaces_;
         public bool SeasonPlacesNullOrEmpty {
           get { return seasonPlaces_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<SeasonPlace> SeasonPlacesList {
+        public sco::ReadOnlyCollection<SeasonPlace> SeasonPlacesList {
           get { return seasonPlaces_; }
         }
         
@@ -1422,10 +1422,10 @@ namespace Sh.ServerInteraction {
       [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
       public sealed class PresentData : pb::GeneratedMessageLite<PresentData> {
         public PresentData(scg::IList<ReceievedPresentEntry> _receivedPresents, scg::IList<int> _purchasedPresents, scg::IList<int> _availableGroups, scg::IList<int> _unAvailablePresents) {
-          receivedPresents_ = _receivedPresents != null ? new sch::ReadOnlyCollection<ReceievedPresentEntry>(_receivedPresents) : pb::ReadOnlyCollectionsCache.Get<ReceievedPresentEntry>();
-          purchasedPresents_ = _purchasedPresents != null ? new sch::ReadOnlyCollection<int>(_purchasedPresents) : pb::ReadOnlyCollectionsCache.Get<int>();
-          availableGroups_ = _availableGroups != null ? new sch::ReadOnlyCollection<int>(_availableGroups) : pb::ReadOnlyCollectionsCache.Get<int>();
-          unAvailablePresents_ = _unAvailablePresents != null ? new sch::ReadOnlyCollection<int>(_unAvailablePresents) : pb::ReadOnlyCollectionsCache.Get<int>();
+          receivedPresents_ = _receivedPresents != null ? new sco::ReadOnlyCollection<ReceievedPresentEntry>(_receivedPresents) : pb::ReadOnlyCollectionsCache.Get<ReceievedPresentEntry>();
+          purchasedPresents_ = _purchasedPresents != null ? new sco::ReadOnlyCollection<int>(_purchasedPresents) : pb::ReadOnlyCollectionsCache.Get<int>();
+          availableGroups_ = _availableGroups != null ? new sco::ReadOnlyCollection<int>(_availableGroups) : pb::ReadOnlyCollectionsCache.Get<int>();
+          unAvailablePresents_ = _unAvailablePresents != null ? new sco::ReadOnlyCollection<int>(_unAvailablePresents) : pb::ReadOnlyCollectionsCache.Get<int>();
         }
         
         public PresentData(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -1502,35 +1502,35 @@ namespace Sh.ServerInteraction {
           get { return DefaultInstance; }
         }
         
-        private readonly sch::ReadOnlyCollection<ReceievedPresentEntry> receivedPresents_;
+        private readonly sco::ReadOnlyCollection<ReceievedPresentEntry> receivedPresents_;
         public bool ReceivedPresentsNullOrEmpty {
           get { return receivedPresents_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<ReceievedPresentEntry> ReceivedPresentsList {
+        public sco::ReadOnlyCollection<ReceievedPresentEntry> ReceivedPresentsList {
           get { return receivedPresents_; }
         }
         
-        private readonly sch::ReadOnlyCollection<int> purchasedPresents_;
+        private readonly sco::ReadOnlyCollection<int> purchasedPresents_;
         public bool PurchasedPresentsNullOrEmpty {
           get { return purchasedPresents_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<int> PurchasedPresentsList {
+        public sco::ReadOnlyCollection<int> PurchasedPresentsList {
           get { return purchasedPresents_; }
         }
         
-        private readonly sch::ReadOnlyCollection<int> availableGroups_;
+        private readonly sco::ReadOnlyCollection<int> availableGroups_;
         public bool AvailableGroupsNullOrEmpty {
           get { return availableGroups_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<int> AvailableGroupsList {
+        public sco::ReadOnlyCollection<int> AvailableGroupsList {
           get { return availableGroups_; }
         }
         
-        private readonly sch::ReadOnlyCollection<int> unAvailablePresents_;
+        private readonly sco::ReadOnlyCollection<int> unAvailablePresents_;
         public bool UnAvailablePresentsNullOrEmpty {
           get { return unAvailablePresents_.Count == 0; }
         }
-        public sch::ReadOnlyCollection<int> UnAvailablePresentsList {
+        public sco::ReadOnlyCollection<int> UnAvailablePresentsList {
           get { return unAvailablePresents_; }
         }
         

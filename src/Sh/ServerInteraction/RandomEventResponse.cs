@@ -1,5 +1,5 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 namespace Sh.ServerInteraction {
   #region Messages
@@ -21,8 +21,8 @@ namespace Sh.ServerInteraction {
       accepted_ = _accepted;
       // A null list becomes the shared empty collection. A non-null list is wrapped read-only, not
       // copied, so the caller must not change it afterwards.
-      roomIds_ = _roomIds != null ? new pbc::ReadOnlyCollection<int>(_roomIds) : pb::ReadOnlyCollectionsCache.Get<int>();
-      resolveRewards_ = _resolveRewards != null ? new pbc::ReadOnlyCollection<global::Sh.Settings.Reward>(_resolveRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      roomIds_ = _roomIds != null ? new sco::ReadOnlyCollection<int>(_roomIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+      resolveRewards_ = _resolveRewards != null ? new sco::ReadOnlyCollection<global::Sh.Settings.Reward>(_resolveRewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
 
     public RandomEventResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -127,13 +127,13 @@ namespace Sh.ServerInteraction {
     public bool RoomIdsNullOrEmpty {
       get { return roomIds_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<int> RoomIdsList {
+    public sco::ReadOnlyCollection<int> RoomIdsList {
       get { return roomIds_; }
     }
     public bool ResolveRewardsNullOrEmpty {
       get { return resolveRewards_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.Reward> ResolveRewardsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.Reward> ResolveRewardsList {
       get { return resolveRewards_; }
     }
     /// <summary>
@@ -222,8 +222,8 @@ namespace Sh.ServerInteraction {
     private readonly int id_;
     private readonly int randomEventId_;
     private readonly bool accepted_;
-    private readonly pbc::ReadOnlyCollection<int> roomIds_;
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.Reward> resolveRewards_;
+    private readonly sco::ReadOnlyCollection<int> roomIds_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.Reward> resolveRewards_;
   }
   
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -237,7 +237,7 @@ namespace Sh.ServerInteraction {
       scg::IList<int> _roomIds) {
       id_ = _id;
       // A null list becomes the shared empty collection. A non-null list is wrapped, not copied.
-      roomIds_ = _roomIds != null ? new pbc::ReadOnlyCollection<int>(_roomIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+      roomIds_ = _roomIds != null ? new sco::ReadOnlyCollection<int>(_roomIds) : pb::ReadOnlyCollectionsCache.Get<int>();
     }
 
     public RandomEventUpdateResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -309,7 +309,7 @@ namespace Sh.ServerInteraction {
     public bool RoomIdsNullOrEmpty {
       get { return roomIds_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<int> RoomIdsList {
+    public sco::ReadOnlyCollection<int> RoomIdsList {
       get { return roomIds_; }
     }
     public override void WriteTo(pb::ICodedOutputStream output) {
@@ -364,7 +364,7 @@ namespace Sh.ServerInteraction {
     #endregion
     
     private readonly int id_;
-    private readonly pbc::ReadOnlyCollection<int> roomIds_;
+    private readonly sco::ReadOnlyCollection<int> roomIds_;
     #region Nested types
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public static class Types {

@@ -1,5 +1,5 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 
 namespace Sh.ServerInteraction {
@@ -21,19 +21,19 @@ namespace Sh.ServerInteraction {
     /// </summary>
     public CrusadeState(int _battleNum, int _throne, int _avgFighterStat, CrusadeBattleShop _shopState, int _maxActivePreparedSpellsCount, int _maxActivePurchasedSpellsCount, int _maxActiveUnitsCount, scg::IList<global::Sh.ServerInteraction.CrusadeUnit> _units, scg::IList<global::Sh.ServerInteraction.CrusadeUnitState> _activeUnits, scg::IList<global::Sh.ServerInteraction.CrusadeUnitState> _reserveUnits, scg::IList<global::Sh.ServerInteraction.CrusadeSpell> _activeSpells, scg::IList<global::Sh.ServerInteraction.CrusadeSpell> _reserveSpells, scg::IList<global::Sh.ServerInteraction.CrusadeOpponent> _opponents, scg::IList<global::Sh.ServerInteraction.CrusadeBattleReplay> _battleReplays, bool? _isPromo) {
       this.battleNum_ = _battleNum;
-      this.units_ = _units != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit>(_units) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnit>();
-      this.activeUnits_ = _activeUnits != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState>(_activeUnits) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnitState>();
-      this.reserveUnits_ = _reserveUnits != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState>(_reserveUnits) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnitState>();
-      this.activeSpells_ = _activeSpells != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell>(_activeSpells) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeSpell>();
-      this.reserveSpells_ = _reserveSpells != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell>(_reserveSpells) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeSpell>();
-      this.opponents_ = _opponents != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeOpponent>(_opponents) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeOpponent>();
+      this.units_ = _units != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit>(_units) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnit>();
+      this.activeUnits_ = _activeUnits != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState>(_activeUnits) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnitState>();
+      this.reserveUnits_ = _reserveUnits != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState>(_reserveUnits) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeUnitState>();
+      this.activeSpells_ = _activeSpells != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell>(_activeSpells) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeSpell>();
+      this.reserveSpells_ = _reserveSpells != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell>(_reserveSpells) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeSpell>();
+      this.opponents_ = _opponents != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeOpponent>(_opponents) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeOpponent>();
       this.throne_ = _throne;
       this.avgFighterStat_ = _avgFighterStat;
       this.shopState_ = _shopState;
       this.maxActivePreparedSpellsCount_ = _maxActivePreparedSpellsCount;
       this.maxActivePurchasedSpellsCount_ = _maxActivePurchasedSpellsCount;
       this.maxActiveUnitsCount_ = _maxActiveUnitsCount;
-      this.battleReplays_ = _battleReplays != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleReplay>(_battleReplays) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeBattleReplay>();
+      this.battleReplays_ = _battleReplays != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleReplay>(_battleReplays) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.CrusadeBattleReplay>();
       // Only a non-null isPromo marks the flag as present. Passing null leaves HasIsPromo false,
       // and field 15 is then left out of WriteTo and the size.
       if (_isPromo != null)
@@ -198,43 +198,43 @@ namespace Sh.ServerInteraction {
       get { return battleNum_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit> units_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit> units_;
     /// <summary>
     /// The collection is never null after construction or parsing, so Count alone decides emptiness
     /// despite the name.
     /// </summary>
     public bool UnitsNullOrEmpty { get { return units_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit> UnitsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnit> UnitsList {
       get { return units_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> activeUnits_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> activeUnits_;
     public bool ActiveUnitsNullOrEmpty { get { return activeUnits_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> ActiveUnitsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> ActiveUnitsList {
       get { return activeUnits_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> reserveUnits_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> reserveUnits_;
     public bool ReserveUnitsNullOrEmpty { get { return reserveUnits_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> ReserveUnitsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeUnitState> ReserveUnitsList {
       get { return reserveUnits_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> activeSpells_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> activeSpells_;
     public bool ActiveSpellsNullOrEmpty { get { return activeSpells_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> ActiveSpellsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> ActiveSpellsList {
       get { return activeSpells_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> reserveSpells_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> reserveSpells_;
     public bool ReserveSpellsNullOrEmpty { get { return reserveSpells_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> ReserveSpellsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeSpell> ReserveSpellsList {
       get { return reserveSpells_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeOpponent> opponents_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeOpponent> opponents_;
     public bool OpponentsNullOrEmpty { get { return opponents_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeOpponent> OpponentsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeOpponent> OpponentsList {
       get { return opponents_; }
     }
     
@@ -268,9 +268,9 @@ namespace Sh.ServerInteraction {
       get { return maxActiveUnitsCount_; }
     }
     
-    private pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleReplay> battleReplays_;
+    private sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleReplay> battleReplays_;
     public bool BattleReplaysNullOrEmpty { get { return battleReplays_.Count == 0; } }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleReplay> BattleReplaysList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.CrusadeBattleReplay> BattleReplaysList {
       get { return battleReplays_; }
     }
     

@@ -2,7 +2,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using pbd = global::Google.ProtocolBuffers.Descriptors;
 using scg = global::System.Collections.Generic;
 namespace Sh.ServerInteraction {
@@ -469,7 +469,7 @@ namespace Sh.ServerInteraction {
     public UpdatePushNotificationSettingsRequest(scg::IList<int> _disabledTypes, bool? _iosPermissionGranted) {
       // ReadOnlyCollection wraps the caller's list without copying, so later changes to that list
       // show through this message. A null argument becomes the cached empty collection.
-      disabledTypes_ = _disabledTypes != null ? new pbc::ReadOnlyCollection<int>(_disabledTypes) : pb::ReadOnlyCollectionsCache.Get<int>();
+      disabledTypes_ = _disabledTypes != null ? new sco::ReadOnlyCollection<int>(_disabledTypes) : pb::ReadOnlyCollectionsCache.Get<int>();
       if (_iosPermissionGranted != null) {
         iosPermissionGranted_ = _iosPermissionGranted.Value;
         hasIosPermissionGranted = true;
@@ -540,12 +540,12 @@ namespace Sh.ServerInteraction {
 
     #region Fields
     
-    private readonly pbc::ReadOnlyCollection<int> disabledTypes_;
+    private readonly sco::ReadOnlyCollection<int> disabledTypes_;
     
     public bool DisabledTypesNullOrEmpty {
       get { return disabledTypes_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<int> DisabledTypesList {
+    public sco::ReadOnlyCollection<int> DisabledTypesList {
       get { return disabledTypes_; }
     }
     

@@ -2,7 +2,7 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 using scg = global::System.Collections.Generic;
 namespace Sh.ServerInteraction {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -25,7 +25,7 @@ namespace Sh.ServerInteraction {
     public UnitEntry(int _id, global::Sh.Settings.Sex _sex, bool _accepted, string _name, int _potentialId, scg::IList<global::Sh.Settings.UnitStatValue> _baseStats, global::Sh.ServerInteraction.UnitEntry.Types.ChildState _childState, int? _workingRoomId, global::Sh.ServerInteraction.UnitEntry.Types.PregnancyState _pregnancy, scg::IList<global::Sh.Settings.UnitStatValue> _currentStats, scg::IList<global::Sh.ServerInteraction.UnitEquipmentSlot> _slots, scg::IList<global::Sh.Settings.EquipmentEntry> _baseEquipments, int? _lastHealTimeStamp, global::Sh.ServerInteraction.UnitEntry.Types.QueueState _queueState, scg::IList<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot> _acceptedSlots, global::Sh.ServerInteraction.UnitEntry.Types.PregnancyCooldown _pregnancyCooldown) {
       id_ = _id;
       baseStats_ = _baseStats != null
-          ? new pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_baseStats)
+          ? new sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_baseStats)
           : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>();
       sex_ = _sex;childState_ = _childState;
       accepted_ = _accepted;
@@ -35,13 +35,13 @@ namespace Sh.ServerInteraction {
       }
       name_ = _name;pregnancy_ = _pregnancy;
       currentStats_ = _currentStats != null
-          ? new pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_currentStats)
+          ? new sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_currentStats)
           : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>();
       slots_ = _slots != null
-          ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEquipmentSlot>(_slots)
+          ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEquipmentSlot>(_slots)
           : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEquipmentSlot>();
       baseEquipments_ = _baseEquipments != null
-          ? new pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry>(_baseEquipments)
+          ? new sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry>(_baseEquipments)
           : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.EquipmentEntry>();
       if (_lastHealTimeStamp != null) {
         lastHealTimeStamp_ = _lastHealTimeStamp.Value;
@@ -50,7 +50,7 @@ namespace Sh.ServerInteraction {
       queueState_ = _queueState;
       potentialId_ = _potentialId;
       acceptedSlots_ = _acceptedSlots != null
-          ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot>(_acceptedSlots)
+          ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot>(_acceptedSlots)
           : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot>();
       pregnancyCooldown_ = _pregnancyCooldown;
     }
@@ -219,7 +219,7 @@ namespace Sh.ServerInteraction {
       public PregnancyState(int _startTime, global::Sh.Settings.Sex _sex, int _potentialId, int _duration, global::Sh.ServerInteraction.UnitEntry.Types.FatherInfo _fatherInfo, string _name, scg::IList<global::Sh.Settings.UnitStatValue> _stats) {
         startTime_ = _startTime;
         stats_ = _stats != null
-            ? new pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_stats)
+            ? new sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue>(_stats)
             : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.UnitStatValue>();
         sex_ = _sex;
         potentialId_ = _potentialId;
@@ -305,11 +305,11 @@ namespace Sh.ServerInteraction {
         get { return startTime_; }
       }
 
-      private readonly pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> stats_;
+      private readonly sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> stats_;
       public bool StatsNullOrEmpty {
         get { return stats_.Count == 0; }
       }
-      public pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> StatsList {
+      public sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> StatsList {
         get { return stats_; }
       }
       
@@ -434,7 +434,7 @@ namespace Sh.ServerInteraction {
         id_ = _id;
         name_ = _name;
         baseEquipmentIds_ = _baseEquipmentIds != null
-            ? new pbc::ReadOnlyCollection<int>(_baseEquipmentIds)
+            ? new sco::ReadOnlyCollection<int>(_baseEquipmentIds)
             : pb::ReadOnlyCollectionsCache.Get<int>();
       }
       /// <summary>
@@ -504,11 +504,11 @@ namespace Sh.ServerInteraction {
         get { return name_; }
       }
 
-      private readonly pbc::ReadOnlyCollection<int> baseEquipmentIds_;
+      private readonly sco::ReadOnlyCollection<int> baseEquipmentIds_;
       public bool BaseEquipmentIdsNullOrEmpty {
         get { return baseEquipmentIds_.Count == 0; }
       }
-      public pbc::ReadOnlyCollection<int> BaseEquipmentIdsList {
+      public sco::ReadOnlyCollection<int> BaseEquipmentIdsList {
         get { return baseEquipmentIds_; }
       }
       
@@ -1014,12 +1014,12 @@ namespace Sh.ServerInteraction {
     /// <summary>
     /// Never null after construction, so the NullOrEmpty getters only check Count.
     /// </summary>
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> baseStats_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> baseStats_;
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public bool BaseStatsNullOrEmpty {
       get { return baseStats_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> BaseStatsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> BaseStatsList {
       get { return baseStats_; }
     }
      
@@ -1066,30 +1066,30 @@ namespace Sh.ServerInteraction {
       get { return pregnancy_; }
     }
     
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> currentStats_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> currentStats_;
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public bool CurrentStatsNullOrEmpty {
       get { return currentStats_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> CurrentStatsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.UnitStatValue> CurrentStatsList {
       get { return currentStats_; }
     }
     
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEquipmentSlot> slots_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEquipmentSlot> slots_;
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public bool SlotsNullOrEmpty {
       get { return slots_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEquipmentSlot> SlotsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEquipmentSlot> SlotsList {
       get { return slots_; }
     }
     
-    private readonly pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> baseEquipments_;
+    private readonly sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> baseEquipments_;
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public bool BaseEquipmentsNullOrEmpty {
       get { return baseEquipments_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> BaseEquipmentsList {
+    public sco::ReadOnlyCollection<global::Sh.Settings.EquipmentEntry> BaseEquipmentsList {
       get { return baseEquipments_; }
     }
     
@@ -1115,12 +1115,12 @@ namespace Sh.ServerInteraction {
       get { return potentialId_; }
     }
     
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot> acceptedSlots_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot> acceptedSlots_;
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public bool AcceptedSlotsNullOrEmpty {
       get { return acceptedSlots_.Count == 0; }
     }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot> AcceptedSlotsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.UnitEntry.Types.EquipmentSlot> AcceptedSlotsList {
       get { return acceptedSlots_; }
     }
     
