@@ -1,5 +1,4 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
 
 namespace Sh.ServerInteraction {
@@ -27,7 +26,7 @@ namespace Sh.ServerInteraction {
     public AchievementStateResponse(scg::IList<global::Sh.ServerInteraction.AchievementEntry> _achievements) {
       // ReadOnlyCollection wraps the caller's list without copying it, so later changes to that
       // list show through this message. A null list becomes the shared empty collection.
-      achievements_ = _achievements != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.AchievementEntry>(_achievements) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AchievementEntry>();
+      achievements_ = _achievements != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.AchievementEntry>(_achievements) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AchievementEntry>();
     }
     
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -78,7 +77,7 @@ namespace Sh.ServerInteraction {
       // If field 1 was absent the list is still null here. Replacing it with the shared empty
       // collection keeps achievements_ non-null, which AchievementsNullOrEmpty and Equals rely on.
       if (achievements_ == null) {
-        achievements_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AchievementEntry>();
+        achievements_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AchievementEntry>();
       }
       input.CheckLastTagZero();
     }
@@ -157,7 +156,7 @@ namespace Sh.ServerInteraction {
     /// collection.
     /// </summary>
     private LevelRewardsResponse() {
-      rewards_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
     
     private static readonly LevelRewardsResponse defaultInstance = new LevelRewardsResponse();
@@ -174,7 +173,7 @@ namespace Sh.ServerInteraction {
         int _level,
         scg::IList<global::Sh.Settings.Reward> _rewards) {
       level_ = _level;
-      rewards_ = _rewards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      rewards_ = _rewards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
     
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -217,7 +216,7 @@ namespace Sh.ServerInteraction {
         }
       }
       if (rewards_ == null) {
-        rewards_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+        rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       }
       input.CheckLastTagZero();
     }
@@ -426,7 +425,7 @@ namespace Sh.ServerInteraction {
     
     private readonly global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState> states_;
     public TutorialStateResponse(scg::IList<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState> _states) {
-      states_ = _states != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState>(_states) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState>();
+      states_ = _states != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState>(_states) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState>();
     }
     
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -463,7 +462,7 @@ namespace Sh.ServerInteraction {
         }
       }
       if (states_ == null) {
-        states_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState>();
+        states_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.TutorialStateResponse.Types.TutorialState>();
       }
       input.CheckLastTagZero();
     }
@@ -528,7 +527,7 @@ namespace Sh.ServerInteraction {
     /// collection.
     /// </summary>
     private ChapterRewardsResponse() {
-      rewards_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
     
     private static readonly ChapterRewardsResponse defaultInstance = new ChapterRewardsResponse();
@@ -545,7 +544,7 @@ namespace Sh.ServerInteraction {
         int _chapterId,
         scg::IList<global::Sh.Settings.Reward> _rewards) {
       chapterId_ = _chapterId;
-      rewards_ = _rewards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+      rewards_ = _rewards != null ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.Settings.Reward>(_rewards) : pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
     }
     
     public override pb::IMessageLite Create(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -588,7 +587,7 @@ namespace Sh.ServerInteraction {
         }
       }
       if (rewards_ == null) {
-        rewards_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
+        rewards_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.Settings.Reward>();
       }
       input.CheckLastTagZero();
     }

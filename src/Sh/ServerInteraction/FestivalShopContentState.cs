@@ -1,7 +1,6 @@
 #region Designer generated code
 
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
 using sco = global::System.Collections.ObjectModel;
 
@@ -11,11 +10,11 @@ namespace Sh.ServerInteraction {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class FestivalShopContentState : pb::GeneratedMessageLite<FestivalShopContentState> {
     private FestivalShopContentState() {
-      periodicGoods_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>();
-      countedGoods_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
-      simpleShopGoodIds_ = pbc::ReadOnlyCollectionsCache.Get<int>();
-      exclusiveShopGoodIds_ = pbc::ReadOnlyCollectionsCache.Get<int>();
-      adsChests_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AdsChestGoodEntry>();
+      periodicGoods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>();
+      countedGoods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
+      simpleShopGoodIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
+      exclusiveShopGoodIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
+      adsChests_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AdsChestGoodEntry>();
     }
 
     /// <summary>
@@ -25,12 +24,12 @@ namespace Sh.ServerInteraction {
     public FestivalShopContentState(int _shopId, int _groupId, bool _isSaleAvailable, scg::IList<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry> _periodicGoods, scg::IList<global::Sh.ServerInteraction.ShopGoodCountEntry> _countedGoods, scg::IList<int> _simpleShopGoodIds, scg::IList<int> _exclusiveShopGoodIds, scg::IList<global::Sh.ServerInteraction.AdsChestGoodEntry> _adsChests) {
       shopId_ = _shopId;
       groupId_ = _groupId;
-      periodicGoods_ = _periodicGoods != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>(_periodicGoods) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>();
-      countedGoods_ = _countedGoods != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry>(_countedGoods) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
-      simpleShopGoodIds_ = _simpleShopGoodIds != null ? new sco::ReadOnlyCollection<int>(_simpleShopGoodIds) : pbc::ReadOnlyCollectionsCache.Get<int>();
-      exclusiveShopGoodIds_ = _exclusiveShopGoodIds != null ? new sco::ReadOnlyCollection<int>(_exclusiveShopGoodIds) : pbc::ReadOnlyCollectionsCache.Get<int>();
+      periodicGoods_ = _periodicGoods != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>(_periodicGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>();
+      countedGoods_ = _countedGoods != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ShopGoodCountEntry>(_countedGoods) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
+      simpleShopGoodIds_ = _simpleShopGoodIds != null ? new sco::ReadOnlyCollection<int>(_simpleShopGoodIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+      exclusiveShopGoodIds_ = _exclusiveShopGoodIds != null ? new sco::ReadOnlyCollection<int>(_exclusiveShopGoodIds) : pb::ReadOnlyCollectionsCache.Get<int>();
       isSaleAvailable_ = _isSaleAvailable;
-      adsChests_ = _adsChests != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.AdsChestGoodEntry>(_adsChests) : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AdsChestGoodEntry>();
+      adsChests_ = _adsChests != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.AdsChestGoodEntry>(_adsChests) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AdsChestGoodEntry>();
     }
 
     /// <summary>
@@ -100,19 +99,19 @@ namespace Sh.ServerInteraction {
       // Collections whose field never appeared are still null here. Swapping in the shared empty
       // collections keeps the Count-based getters and Equals from failing on null.
       if (periodicGoods_ == null) {
-        periodicGoods_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>();
+        periodicGoods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.PeriodicGoodCooldownEntry>();
       }
       if (countedGoods_ == null) {
-        countedGoods_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
+        countedGoods_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ShopGoodCountEntry>();
       }
       if (simpleShopGoodIds_ == null) {
-        simpleShopGoodIds_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+        simpleShopGoodIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       if (exclusiveShopGoodIds_ == null) {
-        exclusiveShopGoodIds_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+        exclusiveShopGoodIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
       }
       if (adsChests_ == null) {
-        adsChests_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AdsChestGoodEntry>();
+        adsChests_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.AdsChestGoodEntry>();
       }
       // Checks that the stream ended on a clean boundary rather than in the middle of a tag.
       input.CheckLastTagZero();

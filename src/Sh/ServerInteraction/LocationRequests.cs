@@ -1,5 +1,4 @@
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::Google.ProtocolBuffers;
 
 namespace   Sh.ServerInteraction {
 
@@ -26,7 +25,7 @@ namespace   Sh.ServerInteraction {
 
         private RoomToWorkers() : base() {
 		
-          workerIds_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+          workerIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
         }
 
         public RoomToWorkers(int _roomId, global::System.Collections.Generic.IList<int> _workerIds) {
@@ -36,7 +35,7 @@ namespace   Sh.ServerInteraction {
           // will show through this message.
           workerIds_ =  (_workerIds != null)
               ? new global::System.Collections.ObjectModel.ReadOnlyCollection<int>(_workerIds)
-              : pbc::ReadOnlyCollectionsCache.Get<int>();
+              : pb::ReadOnlyCollectionsCache.Get<int>();
         }
 
         public RoomToWorkers(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -82,7 +81,7 @@ namespace   Sh.ServerInteraction {
           }
 		  // If field 2 never appears, the list falls back to the shared empty collection. This
 		  // keeps workerIds_ non-null, and WorkerIdsNullOrEmpty and Equals rely on that.
-		  if (workerIds_ == null) workerIds_ = pbc::ReadOnlyCollectionsCache.Get<int>();
+		  if (workerIds_ == null) workerIds_ = pb::ReadOnlyCollectionsCache.Get<int>();
           input.CheckLastTagZero();
         }
 
@@ -394,7 +393,7 @@ namespace   Sh.ServerInteraction {
         private StackAction() : base() {
 		
           // Only the private constructor sets this, and it leaves resultRoom_ null.
-          sourceRooms_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
+          sourceRooms_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
         }
 
         /// <summary>
@@ -405,7 +404,7 @@ namespace   Sh.ServerInteraction {
           
           sourceRooms_ =  (_sourceRooms != null)
               ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>(_sourceRooms)
-              : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
+              : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
           resultRoom_ = _resultRoom;
         }
 
@@ -444,7 +443,7 @@ namespace   Sh.ServerInteraction {
           }
 		  // With no source rooms on the wire, the shared empty list is used so the list is never
 		  // null.
-		  if (sourceRooms_ == null) sourceRooms_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
+		  if (sourceRooms_ == null) sourceRooms_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
           input.CheckLastTagZero();
         }
 
@@ -561,7 +560,7 @@ namespace   Sh.ServerInteraction {
 
         private UnstackAction() : base() {
 		
-          resultRooms_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
+          resultRooms_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
         }
 
         /// <summary>
@@ -573,7 +572,7 @@ namespace   Sh.ServerInteraction {
           
           resultRooms_ =  (_resultRooms != null)
               ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>(_resultRooms)
-              : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
+              : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
         }
 
         public UnstackAction(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -611,7 +610,7 @@ namespace   Sh.ServerInteraction {
           }
 		  // With no result rooms on the wire, the shared empty list is used so the list is never
 		  // null.
-		  if (resultRooms_ == null) resultRooms_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
+		  if (resultRooms_ == null) resultRooms_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomInfo>();
           input.CheckLastTagZero();
         }
 
@@ -907,13 +906,13 @@ namespace   Sh.ServerInteraction {
       
       rooms_ =  (_rooms != null)
           ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.RoomEntry>(_rooms)
-          : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.RoomEntry>();
+          : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.RoomEntry>();
       roomsToWorkers_ =  (_roomsToWorkers != null)
           ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomToWorkers>(_roomsToWorkers)
-          : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomToWorkers>();
+          : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomToWorkers>();
       actionsTimeLine_ =  (_actionsTimeLine != null)
           ? new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.EditorAction>(_actionsTimeLine)
-          : pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.EditorAction>();
+          : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.EditorAction>();
     }
 
     public ApplyEditorChangesRequest(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
@@ -955,9 +954,9 @@ namespace   Sh.ServerInteraction {
       }
 	  // A field that was not present falls back to the shared empty list. Equals and the
 	  // NullOrEmpty properties rely on these lists never being null.
-	  if (rooms_ == null) rooms_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.RoomEntry>();
-	  if (roomsToWorkers_ == null) roomsToWorkers_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomToWorkers>();
-	  if (actionsTimeLine_ == null) actionsTimeLine_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.EditorAction>();
+	  if (rooms_ == null) rooms_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.RoomEntry>();
+	  if (roomsToWorkers_ == null) roomsToWorkers_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.RoomToWorkers>();
+	  if (actionsTimeLine_ == null) actionsTimeLine_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ApplyEditorChangesRequest.Types.EditorAction>();
       input.CheckLastTagZero();
     }
 

@@ -2,7 +2,6 @@
 namespace Sh.ServerInteraction {
 
   using pb = global::Google.ProtocolBuffers;
-  using pbc = global::Google.ProtocolBuffers;
 
   #region Messages
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -53,8 +52,8 @@ namespace Sh.ServerInteraction {
     public global::Sh.ServerInteraction.DefenceObject Defence { get { return defence_; } }
 
     private BattleObject() {
-      abilities_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
-      abilitiesDropSettings_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>();
+      abilities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
+      abilitiesDropSettings_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>();
     }
     /// <summary>
     /// Null lists become the shared cached empty collection. A non-null list is wrapped, not
@@ -67,7 +66,7 @@ namespace Sh.ServerInteraction {
       if (_abilities != null) {
         this.abilities_ = new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>(_abilities);
       } else {
-        this.abilities_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
+        this.abilities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
       }
       if (_waveNum != null) {
         this.waveNum_ = _waveNum.Value;
@@ -76,7 +75,7 @@ namespace Sh.ServerInteraction {
       if (_abilitiesDropSettings != null) {
         this.abilitiesDropSettings_ = new global::System.Collections.ObjectModel.ReadOnlyCollection<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>(_abilitiesDropSettings);
       } else {
-        this.abilitiesDropSettings_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>();
+        this.abilitiesDropSettings_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>();
       }
       if (_summonerId != null) {
         this.summonerId_ = _summonerId.Value;
@@ -152,10 +151,10 @@ namespace Sh.ServerInteraction {
       // in the cached empty collection keeps AbilitiesNullOrEmpty and the Count checks from
       // throwing.
       if (abilities_ == null) {
-        abilities_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
+        abilities_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.ObjectAbility>();
       }
       if (abilitiesDropSettings_ == null) {
-        abilitiesDropSettings_ = pbc::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>();
+        abilitiesDropSettings_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.BattleObject.Types.AbilityDropSettings>();
       }
       input.CheckLastTagZero();
     }
