@@ -14,7 +14,7 @@ namespace Sh.ServerInteraction
 		internal static readonly object Descriptor;
 		/// <summary>
 		/// Each response type's static constructor touches Descriptor, which triggers this
-		/// constructor, so all the Cmd fields get assigned together. Each number here must equal
+		/// constructor, so all the Cmd fields get assigned together. Each number here is
 		/// the matching CmdFieldNumber.
 		/// </summary>
 		static BattleResponses()
@@ -22,40 +22,40 @@ namespace Sh.ServerInteraction
 			Descriptor = null;
 			BattleResultResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, BattleResultResponse>(
 				"Sh.ServerInteraction.BattleResultResponse.cmd", BaseResponse.DefaultInstance, null,
-				BattleResultResponse.DefaultInstance, null, 401, FieldType.Message);
+				BattleResultResponse.DefaultInstance, null, BattleResultResponse.CmdFieldNumber, FieldType.Message);
 			BattleReplayResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, BattleReplayResponse>(
 				"Sh.ServerInteraction.BattleReplayResponse.cmd", BaseResponse.DefaultInstance, null,
-				BattleReplayResponse.DefaultInstance, null, 402, FieldType.Message);
+				BattleReplayResponse.DefaultInstance, null, BattleReplayResponse.CmdFieldNumber, FieldType.Message);
 			AttackResultResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, AttackResultResponse>(
 				"Sh.ServerInteraction.AttackResultResponse.cmd", BaseResponse.DefaultInstance, null,
-				AttackResultResponse.DefaultInstance, null, 403, FieldType.Message);
+				AttackResultResponse.DefaultInstance, null, AttackResultResponse.CmdFieldNumber, FieldType.Message);
 			AttackFailResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, AttackFailResponse>(
 				"Sh.ServerInteraction.AttackFailResponse.cmd", BaseResponse.DefaultInstance, null,
-				AttackFailResponse.DefaultInstance, null, 404, FieldType.Message);
+				AttackFailResponse.DefaultInstance, null, AttackFailResponse.CmdFieldNumber, FieldType.Message);
 			ScoutPlayerResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, ScoutPlayerResponse>(
 				"Sh.ServerInteraction.ScoutPlayerResponse.cmd", BaseResponse.DefaultInstance, null,
-				ScoutPlayerResponse.DefaultInstance, null, 405, FieldType.Message);
+				ScoutPlayerResponse.DefaultInstance, null, ScoutPlayerResponse.CmdFieldNumber, FieldType.Message);
 			BattleHistoryResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, BattleHistoryResponse>(
 				"Sh.ServerInteraction.BattleHistoryResponse.cmd", BaseResponse.DefaultInstance, null,
-				BattleHistoryResponse.DefaultInstance, null, 406, FieldType.Message);
+				BattleHistoryResponse.DefaultInstance, null, BattleHistoryResponse.CmdFieldNumber, FieldType.Message);
 			PvpPointInfoResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, PvpPointInfoResponse>(
 				"Sh.ServerInteraction.PvpPointInfoResponse.cmd", BaseResponse.DefaultInstance, null,
-				PvpPointInfoResponse.DefaultInstance, null, 407, FieldType.Message);
+				PvpPointInfoResponse.DefaultInstance, null, PvpPointInfoResponse.CmdFieldNumber, FieldType.Message);
 			NewDefendsResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, NewDefendsResponse>(
 				"Sh.ServerInteraction.NewDefendsResponse.cmd", BaseResponse.DefaultInstance, null,
-				NewDefendsResponse.DefaultInstance, null, 408, FieldType.Message);
+				NewDefendsResponse.DefaultInstance, null, NewDefendsResponse.CmdFieldNumber, FieldType.Message);
 			BattleStatisticResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, BattleStatisticResponse>(
 				"Sh.ServerInteraction.BattleStatisticResponse.cmd", BaseResponse.DefaultInstance, null,
-				BattleStatisticResponse.DefaultInstance, null, 409, FieldType.Message);
+				BattleStatisticResponse.DefaultInstance, null, BattleStatisticResponse.CmdFieldNumber, FieldType.Message);
 			GetValidationReplayIdsResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, GetValidationReplayIdsResponse>(
 				"Sh.ServerInteraction.GetValidationReplayIdsResponse.cmd", BaseResponse.DefaultInstance, null,
-				GetValidationReplayIdsResponse.DefaultInstance, null, 410, FieldType.Message);
+				GetValidationReplayIdsResponse.DefaultInstance, null, GetValidationReplayIdsResponse.CmdFieldNumber, FieldType.Message);
 			GetInitialStateFromReplayResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, GetInitialStateFromReplayResponse>(
 				"Sh.ServerInteraction.GetInitialStateFromReplayResponse.cmd", BaseResponse.DefaultInstance, null,
-				GetInitialStateFromReplayResponse.DefaultInstance, null, 411, FieldType.Message);
+				GetInitialStateFromReplayResponse.DefaultInstance, null, GetInitialStateFromReplayResponse.CmdFieldNumber, FieldType.Message);
 			ValidateBattleResultResponse.Cmd = new pb::GeneratedExtensionLite<BaseResponse, ValidateBattleResultResponse>(
 				"Sh.ServerInteraction.ValidateBattleResultResponse.cmd", BaseResponse.DefaultInstance, null,
-				ValidateBattleResultResponse.DefaultInstance, null, 412, FieldType.Message);
+				ValidateBattleResultResponse.DefaultInstance, null, ValidateBattleResultResponse.CmdFieldNumber, FieldType.Message);
 		}
 		
 		/// <summary>
