@@ -121,8 +121,7 @@ namespace Sh.ServerInteraction {
     /// equal.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -262,8 +261,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -402,8 +400,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -495,8 +492,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -626,8 +622,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

@@ -371,8 +371,7 @@ namespace Sh.ServerInteraction {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -661,8 +660,7 @@ namespace Sh.ServerInteraction {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

@@ -417,8 +417,7 @@ namespace Sh.ServerInteraction {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {

@@ -112,8 +112,7 @@ namespace Sh.ServerInteraction {
     /// always share a hash.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -208,8 +207,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -317,8 +315,7 @@ namespace Sh.ServerInteraction {
     /// Always 0, which matches Equals for any pair of instances.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -429,8 +426,7 @@ namespace Sh.ServerInteraction {
     /// Always 0, which stays consistent with Equals.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

@@ -148,8 +148,7 @@ namespace Sh.ServerInteraction {
     /// Always 0, so every instance hashes alike; Equals still decides equality.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

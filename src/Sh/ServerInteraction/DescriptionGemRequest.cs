@@ -154,8 +154,7 @@ namespace Sh.ServerInteraction {
     /// it, but every instance lands in the same hash bucket.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -281,8 +280,7 @@ namespace Sh.ServerInteraction {
         return size;
       }
       public override int GetHashCode() {
-        int hash = 0;
-        return hash;
+        return 0;
       }
       
       public override bool Equals(object obj) {
@@ -433,8 +431,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -569,8 +566,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -699,8 +695,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -825,8 +820,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

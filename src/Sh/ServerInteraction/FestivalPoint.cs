@@ -262,8 +262,7 @@ namespace Sh.ServerInteraction {
     /// linear search.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

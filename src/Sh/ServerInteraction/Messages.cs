@@ -5239,8 +5239,7 @@ namespace Sh.ServerInteraction {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -6392,8 +6391,7 @@ namespace Sh.ServerInteraction {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -6592,8 +6590,7 @@ namespace Sh.ServerInteraction {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {
@@ -6663,8 +6660,7 @@ namespace Sh.ServerInteraction {
     }
 
     private int CalcSerializedSize() {
-      int size = 0;
-      return size;
+      return 0;
     }
 
     public override int GetHashCode() {

@@ -319,8 +319,7 @@ namespace Sh.ServerInteraction {
     /// bucket in hashed collections.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     /// <summary>
@@ -602,8 +601,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -761,8 +759,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -903,8 +900,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -1023,8 +1019,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -1178,8 +1173,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -1296,8 +1290,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -1401,8 +1394,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {
@@ -1596,8 +1588,7 @@ namespace Sh.ServerInteraction {
         }
         
         public override int GetHashCode() {
-          int hash = 0;
-          return hash;
+          return 0;
         }
         
         public override bool Equals(object obj) {

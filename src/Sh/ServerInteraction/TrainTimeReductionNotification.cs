@@ -84,8 +84,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

@@ -235,8 +235,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -375,8 +374,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -503,8 +501,7 @@ namespace Sh.ServerInteraction {
       return size;
     }
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
