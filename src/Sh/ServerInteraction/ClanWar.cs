@@ -1,17 +1,17 @@
 using pb = global::Google.ProtocolBuffers;
 using scg = global::System.Collections.Generic;
-using scom = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 
 namespace Sh.ServerInteraction {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public sealed class ClanWarStateChanges : pb::GeneratedMessageLite<ClanWarStateChanges> {
     private static readonly ClanWarStateChanges defaultInstance;
     private readonly long clanWarId_;
-    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad> changedSquads_;
-    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle> battles_;
-    private readonly scom::ReadOnlyCollection<int> removedSquadIds_;
-    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> pointBattleStates_;
-    private readonly scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges> pointChanges_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad> changedSquads_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle> battles_;
+    private readonly sco::ReadOnlyCollection<int> removedSquadIds_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> pointBattleStates_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges> pointChanges_;
     private readonly global::Sh.ServerInteraction.ClanWarScoresResult clanWarResult_;
     private readonly global::Sh.ServerInteraction.ClanSquadsInfo clanSquadsInfo_;
     private ClanWarStateChanges() {
@@ -32,11 +32,11 @@ namespace Sh.ServerInteraction {
       global::Sh.ServerInteraction.ClanSquadsInfo _clanSquadsInfo
     ) {
       clanWarId_ = _clanWarId;
-      changedSquads_ = _changedSquads == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarSquad>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad>(_changedSquads);
-      battles_ = _battles == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle>(_battles);
-      removedSquadIds_ = _removedSquadIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new scom::ReadOnlyCollection<int>(_removedSquadIds);
-      pointBattleStates_ = _pointBattleStates == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>(_pointBattleStates);
-      pointChanges_ = _pointChanges == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointChanges>() : new scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges>(_pointChanges);
+      changedSquads_ = _changedSquads == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarSquad>() : new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad>(_changedSquads);
+      battles_ = _battles == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarBattle>() : new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle>(_battles);
+      removedSquadIds_ = _removedSquadIds == null ? pb::ReadOnlyCollectionsCache.Get<int>() : new sco::ReadOnlyCollection<int>(_removedSquadIds);
+      pointBattleStates_ = _pointBattleStates == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>() : new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange>(_pointBattleStates);
+      pointChanges_ = _pointChanges == null ? pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.ClanWarPointChanges>() : new sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges>(_pointChanges);
       clanWarResult_ = _clanWarResult;
       clanSquadsInfo_ = _clanSquadsInfo;
     }
@@ -135,31 +135,31 @@ namespace Sh.ServerInteraction {
     public bool ChangedSquadsNullOrEmpty {
       get { return changedSquads_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad> ChangedSquadsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarSquad> ChangedSquadsList {
       get { return changedSquads_; }
     }
     public bool BattlesNullOrEmpty {
       get { return battles_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle> BattlesList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarBattle> BattlesList {
       get { return battles_; }
     }
     public bool RemovedSquadIdsNullOrEmpty {
       get { return removedSquadIds_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<int> RemovedSquadIdsList {
+    public sco::ReadOnlyCollection<int> RemovedSquadIdsList {
       get { return removedSquadIds_; }
     }
     public bool PointBattleStatesNullOrEmpty {
       get { return pointBattleStates_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> PointBattleStatesList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointBattleStateChange> PointBattleStatesList {
       get { return pointBattleStates_; }
     }
     public bool PointChangesNullOrEmpty {
       get { return pointChanges_.Count == 0; }
     }
-    public scom::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges> PointChangesList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.ClanWarPointChanges> PointChangesList {
       get { return pointChanges_; }
     }
     public bool HasClanWarResult {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using Google.ProtocolBuffers;
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 
 namespace Sh {
 namespace ServerInteraction {
@@ -68,7 +68,7 @@ namespace ServerInteraction {
         IList<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> _inbound) {
       // A caller's list is wrapped, not copied, so later changes to that list show through this
       // message.
-      sentGiftsGameIds_ = _sentGiftsGameIds != null ? new pbc::ReadOnlyCollection<int>(_sentGiftsGameIds) : pb::ReadOnlyCollectionsCache.Get<int>();
+      sentGiftsGameIds_ = _sentGiftsGameIds != null ? new sco::ReadOnlyCollection<int>(_sentGiftsGameIds) : pb::ReadOnlyCollectionsCache.Get<int>();
       // A null throne level leaves the has-flag false, so it is left out of the output instead of
       // being written as 0.
       if (_sentRewardThroneLevel.HasValue) {
@@ -76,7 +76,7 @@ namespace ServerInteraction {
         hasSentRewardThroneLevel = true;
       }
       sentRewardBonusValue_ = _sentRewardBonusValue;
-      inbound_ = _inbound != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>(_inbound) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
+      inbound_ = _inbound != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>(_inbound) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift>();
       leastTakeAmount_ = _leastTakeAmount;
       intervalStartTime_ = _intervalStartTime;
       intervalFinishTime_ = _intervalFinishTime;
@@ -166,13 +166,13 @@ namespace ServerInteraction {
     }
 
     #region Fields
-    private readonly pbc::ReadOnlyCollection<int> sentGiftsGameIds_;
+    private readonly sco::ReadOnlyCollection<int> sentGiftsGameIds_;
     public bool SentGiftsGameIdsNullOrEmpty {
       get {
         return sentGiftsGameIds_.Count == 0;
       }
     }
-    public pbc::ReadOnlyCollection<int> SentGiftsGameIdsList {
+    public sco::ReadOnlyCollection<int> SentGiftsGameIdsList {
       get {
         return sentGiftsGameIds_;
       }
@@ -195,13 +195,13 @@ namespace ServerInteraction {
         return sentRewardBonusValue_;
       }
     }
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> inbound_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> inbound_;
     public bool InboundNullOrEmpty {
       get {
         return inbound_.Count == 0;
       }
     }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> InboundList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.GiftsStateResponse.Types.InboundGift> InboundList {
       get {
         return inbound_;
       }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using Google.ProtocolBuffers;
 using pb = global::Google.ProtocolBuffers;
-using pbc = global::System.Collections.ObjectModel;
+using sco = global::System.Collections.ObjectModel;
 
 namespace Sh {
 namespace ServerInteraction {
@@ -44,7 +44,7 @@ namespace ServerInteraction {
         IList<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> _pairs) {
       // The caller's list is wrapped without copying, so later changes to it show through; null
       // becomes the shared empty list.
-      pairs_ = _pairs != null ? new pbc::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>(_pairs) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>();
+      pairs_ = _pairs != null ? new sco::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>(_pairs) : pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair>();
     }
     public LivingRoomPairsResponse(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
       uint tag;
@@ -92,13 +92,13 @@ namespace ServerInteraction {
     }
 
     #region Fields
-    private readonly pbc::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> pairs_;
+    private readonly sco::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> pairs_;
     public bool PairsNullOrEmpty {
       get {
         return pairs_.Count == 0;
       }
     }
-    public pbc::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> PairsList {
+    public sco::ReadOnlyCollection<global::Sh.ServerInteraction.LivingRoomEntry.Types.Pair> PairsList {
       get {
         return pairs_;
       }
