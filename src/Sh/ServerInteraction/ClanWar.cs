@@ -180,7 +180,7 @@ namespace Sh.ServerInteraction {
       CalcSerializedSize();
       // Field 1 is always written, even when the id is 0, so the default message still produces a
       // few bytes.
-      output.WriteInt64(1, (long) ClanWarId);
+      output.WriteInt64(1, ClanWarId);
       if (changedSquads_ != null && changedSquads_.Count > 0) {
         output.WriteMessageArray<global::Sh.ServerInteraction.ClanWarSquad>(2, changedSquads_);
       }
