@@ -140,8 +140,7 @@ namespace Sh.ServerInteraction {
     /// Always 0, so equal instances always share a hash code, as Equals requires.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -242,8 +241,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -414,8 +412,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -551,8 +548,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -683,8 +679,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -851,8 +846,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {
@@ -958,8 +952,7 @@ namespace Sh.ServerInteraction {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
     
     public override bool Equals(object obj) {

@@ -173,8 +173,7 @@ namespace Sh.Settings {
     /// Every instance hashes to 0, which keeps value-equal instances hashing equal.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

@@ -141,8 +141,7 @@ namespace Sh.Settings {
     }
     
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -258,8 +257,7 @@ namespace Sh.Settings {
     /// Always 0, which stays consistent with Equals comparing only cardId_.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

@@ -91,8 +91,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

@@ -97,8 +97,7 @@ namespace Sh.Settings {
     /// linear scans.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {

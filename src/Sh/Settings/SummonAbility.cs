@@ -188,8 +188,7 @@ namespace Sh.Settings {
     /// Constant hash, consistent with the value-based Equals.
     /// </summary>
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -303,8 +302,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
@@ -447,8 +445,7 @@ namespace Sh.Settings {
     }
 
     public override int GetHashCode() {
-      int hash = 0;
-      return hash;
+      return 0;
     }
 
     public override bool Equals(object obj) {
