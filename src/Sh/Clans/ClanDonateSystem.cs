@@ -247,7 +247,7 @@ namespace Sh.Clans
       if (clanGrade < 1)
       {
         Logger.Error("GetCurrentDonateRequestCooldown no room");
-        return 24 * 60 * 60;
+        return GameScheduler.SecsInDay;
       }
 
       return DataHelper.Clans.GetDonateRequestCooldown(clanGrade);
