@@ -89,7 +89,7 @@ namespace Sh.UnityUI
 		/// Each finished flight restarts the bounce on the shared target, so several rewards
 		/// landing close together make overlapping bounce coroutines on the same transform.
 		/// </summary>
-		private void OnRewardMoveEnd(CurveMove curwa)
+		private void OnRewardMoveEnd(CurveMove move)
 		{
 			StartCoroutine(BubbleAnimationChest(_rewardFlightTarget));
 		}

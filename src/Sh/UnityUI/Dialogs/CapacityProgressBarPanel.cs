@@ -81,11 +81,11 @@ namespace Sh.UnityUI.Dialogs
             }
 
             var iconSize = _icon.rectTransform.sizeDelta;
-            var isz = _capacityLayout
+            var layoutGroup = _capacityLayout
                 .GetComponent<HorizontalLayoutGroup>();
             // A negative left padding of half the icon width pulls the layout left, so the icon
             // overlaps its start.
-            isz.padding = new RectOffset(-Mathf.RoundToInt(iconSize.x / 2), 0, 0, 0);
+            layoutGroup.padding = new RectOffset(-Mathf.RoundToInt(iconSize.x / 2), 0, 0, 0);
         }
 
         public void SetLabelLID(string text)

@@ -42,10 +42,10 @@ namespace Sh.UnityUI.Dialogs.Trophy
             var isLocked = _data.State == TrophyData.TrophyDataState.Locked;
             // Whether this trophy is already on a pedestal picks which of the remove and place
             // buttons shows.
-            var tne = Game.Instance.Location.TrophyManager.HasTrophyOnPedestal(_data.Id);
+            var isOnPedestal = Game.Instance.Location.TrophyManager.HasTrophyOnPedestal(_data.Id);
             // Other players' trophies and locked ones never get the place or remove buttons.
-            _removeTrophyButton.gameObject.SetActive(isMyTrophy && !isLocked && tne);
-            _placeTrophyButton.gameObject.SetActive(isMyTrophy && !isLocked && !tne);
+            _removeTrophyButton.gameObject.SetActive(isMyTrophy && !isLocked && isOnPedestal);
+            _placeTrophyButton.gameObject.SetActive(isMyTrophy && !isLocked && !isOnPedestal);
 
             int level = _data.Level;
             int levelCount = _data.LevelCount;
