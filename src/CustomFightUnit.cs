@@ -8,7 +8,7 @@ using Sh.Settings;
 using Sh.Units;
 using UnityEngine;
 using UnityEngine.UI;
-using Dclass = Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit;
+using CustomBattleUnit = Sh.ServerInteraction.StartCustomBattleRequest.Types.CustomBattleUnit;
 
 /// <summary>
 /// One editable unit row. The text fields use "id/level", "stat/value" and "wave/count" formats.
@@ -117,7 +117,7 @@ public class CustomFightUnit : MonoBehaviour
 		_selectedUnitId = _locationUnitsMap[_unitsDropdown.options[index].text];
 	}
 
-	private Dclass BuildUnitData(int waveNum)
+	private CustomBattleUnit BuildUnitData(int waveNum)
 	{
 		MobLevel mob = null;
 		string s = _mobField.text;
@@ -198,7 +198,7 @@ public class CustomFightUnit : MonoBehaviour
 			}
 		}
 
-        return new Dclass(mob, _selectedUnitId != -1 ? (int?)_selectedUnitId : null, 
+        return new CustomBattleUnit(mob, _selectedUnitId != -1 ? (int?)_selectedUnitId : null, 
             string.IsNullOrEmpty(_nameField.text) ? null : _nameField.text,
 			items, spells, stats, waveNum);
 	}
@@ -207,9 +207,9 @@ public class CustomFightUnit : MonoBehaviour
 	/// "1/2,3" gives two units in wave 1 and one in wave 3. An empty field gives one unit in wave
 	/// 0.
 	/// </summary>
-	public List<Dclass> GetUnitsData()
+	public List<CustomBattleUnit> GetUnitsData()
 	{
-        var data = new List<Dclass>();
+        var data = new List<CustomBattleUnit>();
 		string wavesStr = _wavesField.text;
 		if(!string.IsNullOrEmpty(wavesStr))
 		{
