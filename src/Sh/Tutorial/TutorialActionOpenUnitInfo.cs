@@ -29,7 +29,7 @@ namespace Sh.Tutorial
             
             // The unit from this lookup is passed straight to the dialog with no null check.
             Unit unit = Game.Instance.Location.Units.GetUnitById(_unitId);
-            ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<UnityUI.UnitInfoDialog>().Init(unit);
+            Main.Instance.GuiManager.ShowDialog<UnityUI.UnitInfoDialog>().Init(unit);
             _showed = true;
         }
 

@@ -441,7 +441,7 @@ namespace Sh.UnityUI
 			{
 				// Clamped to zero so a stale end time never shows a negative wait.
 				var cooldownEndTime = Math.Max(0, cooldownProvider.GetEndTime() - GameTime.ServerTime);
-				((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Chat.SendMessage.UnderCooldown", DateUtils.FormatSeconds(cooldownEndTime, 2)));
+				Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Chat.SendMessage.UnderCooldown", DateUtils.FormatSeconds(cooldownEndTime, 2)));
 				return;
 			}
 

@@ -138,7 +138,7 @@ namespace Sh.UnityUI
 				return;
 			}
 
-			var itemsInfoDialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<ItemsInfoDialog>();
+			var itemsInfoDialog = Main.Instance.GuiManager.ShowDialog<ItemsInfoDialog>();
 			itemsInfoDialog.Init(this._storedItem, true, false);
 		}
 

@@ -118,7 +118,7 @@ namespace Sh.UI.DebugPanels
 				default:
 					throw new ArgumentOutOfRangeException("type", type, null);
 			}
-			((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(message, hasId ? Color.white : ColorUtils.Warning);
+			Main.Instance.GuiManager.ShowMessage(message, hasId ? Color.white : ColorUtils.Warning);
 			return hasId;
 		}
 	}

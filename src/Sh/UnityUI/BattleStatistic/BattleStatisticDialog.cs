@@ -181,18 +181,18 @@ namespace Sh.UnityUI.BattleStatistic
 
         public void OnInfoButtonClick()
         {
-            ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<BattleStatisticTooltip>(this, _infoButtonTransform.position);
+            Main.Instance.GuiManager.ShowTooltip<BattleStatisticTooltip>(this, _infoButtonTransform.position);
         }
 
         public void OnAttackerPowerInfoClick()
         {
-            SimpleTooltip simpleTooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<SimpleTooltip>(GetComponentInParent<GuiBase>(), _attacker.PowerButtonPosition);
+            SimpleTooltip simpleTooltip = Main.Instance.GuiManager.ShowTooltip<SimpleTooltip>(GetComponentInParent<GuiBase>(), _attacker.PowerButtonPosition);
             simpleTooltip.Init(Localization.Get("LID.YourPowerHint"), SimpleTooltip.ArrowPointing.Down);
         }
 
         public void OnDefenderPowerInfoClick()
         {
-            SimpleTooltip simpleTooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<SimpleTooltip>(GetComponentInParent<GuiBase>(), _defender.PowerButtonPosition);
+            SimpleTooltip simpleTooltip = Main.Instance.GuiManager.ShowTooltip<SimpleTooltip>(GetComponentInParent<GuiBase>(), _defender.PowerButtonPosition);
             simpleTooltip.Init(Localization.Get("LID.EnemiesPowerHint"), SimpleTooltip.ArrowPointing.Down);
         }
     }

@@ -43,7 +43,7 @@ namespace Sh.UnityUI.Screens
 
 		public void OnClick()
 		{
-			var tooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<SimpleTooltip>(_tooltipOwner, GetTooltipPosition());
+			var tooltip = Main.Instance.GuiManager.ShowTooltip<SimpleTooltip>(_tooltipOwner, GetTooltipPosition());
 			tooltip.Init(_tooltipDesc, SimpleTooltip.ArrowPointing.Up);
 		}
 

@@ -45,7 +45,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 
         public void OnClick()
         {
-            ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(_manager.CantStartReasonLocalizedText);
+            Main.Instance.GuiManager.ShowMessage(_manager.CantStartReasonLocalizedText);
         }
     }
 }

@@ -266,7 +266,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			{
 				if (room.IsUnderConstruction())
 				{
-					((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.SpellFactory.CannotProduceWhileUpgrade"));
+					Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.SpellFactory.CannotProduceWhileUpgrade"));
 				}
 				else if (!room.HasFreeSpaceInSpells())
 				{
@@ -274,7 +274,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 				}
 				else if (!room.IsSpellUnlockedForProduction(spell))
 				{
-					((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.SpellFactory.NeedRoomGrade$", spell.FactoryRoomGrade));
+					Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.SpellFactory.NeedRoomGrade$", spell.FactoryRoomGrade));
 				}
 				else
 				{
@@ -365,20 +365,20 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			{
 				if (!room.SpellHasNextGrade(spell))
 				{
-					((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.SpellUpgradeFactoryDialog.MaximumLevel.Long"));
+					Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.SpellUpgradeFactoryDialog.MaximumLevel.Long"));
 				}
 				else if (!room.IsSpellUnlockedForUpgrade(spell))
 				{
 					string spellLockedReason = room.GetSpellLockedReason(spell);
-					((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(spellLockedReason);
+					Main.Instance.GuiManager.ShowMessage(spellLockedReason);
 				}
 				else if (room.IsUpgradingNow())
 				{
-					((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.SpellUpgradeFactoryDialog.OneUpgradeAtATime"));
+					Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.SpellUpgradeFactoryDialog.OneUpgradeAtATime"));
 				}
 				else if (room.IsUnderConstruction())
 				{
-					((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.SpellFactory.CannotUpgradeWhileUpgrade"));
+					Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.SpellFactory.CannotUpgradeWhileUpgrade"));
 				}
 				else
 				{

@@ -99,7 +99,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.ClanWarResult
             // values show nothing.
             if (_clanScores != null && GetTotalValue(_clanScores.ClanResourceList) > 0)
             {
-                var tooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<ClanWarResultTooltip>(this, _resourceButton.position);
+                var tooltip = Main.Instance.GuiManager.ShowTooltip<ClanWarResultTooltip>(this, _resourceButton.position);
                 tooltip.InitForClanResources(_clanScores.ClanResourceList);
             }
         }
@@ -108,7 +108,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.ClanWarResult
         {
             if (_clanScores != null && GetTotalValue(_clanScores.ClanRatingsList) > 0)
             {
-                var tooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<ClanWarResultTooltip>(this, _ratingButton.position);
+                var tooltip = Main.Instance.GuiManager.ShowTooltip<ClanWarResultTooltip>(this, _ratingButton.position);
                 tooltip.InitForClanRating(_clanScores.ClanRatingsList);
             }
         }

@@ -103,7 +103,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
         {
             if (_unitInfoDialog == null)
             {
-                _unitInfoDialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<UnitInfoDialog>();
+                _unitInfoDialog = Main.Instance.GuiManager.ShowDialog<UnitInfoDialog>();
             }
 
             // The whole squad is passed along with the clicked unit so the dialog can page through

@@ -97,7 +97,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
         {
             if (_unitInfoDialog == null)
             {
-                _unitInfoDialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<UnitInfoDialog>();
+                _unitInfoDialog = Main.Instance.GuiManager.ShowDialog<UnitInfoDialog>();
             }
 
             _unitInfoDialog.InitOnlyView(unit, false, CreateUnits());
@@ -109,7 +109,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
         /// </summary>
         public void OnMenuButtonClicked()
         {
-            var tooltip = ((ITooltipsManager)Main.Instance.GuiManager)
+            var tooltip = Main.Instance.GuiManager
                 .ShowTooltip<ClanWarSquadEditTooltip>(
                     GetComponentInParent<GuiBase>(), _tooltipButton.transform.position);
 

@@ -77,19 +77,19 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
         {
             if (_info.CanParticipateInClanWar == false)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.ClanWarPoint.CantParticipate"), Color.red);
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.ClanWarPoint.CantParticipate"), Color.red);
                 return;
             }
             if (_info.RestrictionsPassed == false)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(
+                Main.Instance.GuiManager.ShowMessage(
                     Localization.Get("LID.ClanWarPoint.PlaceSquad.RestrictionsNotPassed"), Color.red);
                 return;
             }
 
             if (_info.LockedByEditor)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(
+                Main.Instance.GuiManager.ShowMessage(
                     Localization.Get("LID.ClanWar.MapUi.IsEditedByDesc"), Color.red);
                 return;
             }
@@ -106,19 +106,19 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
         {
             if (!_info.CanParticipateInClanWar)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.ClanWarPoint.CantParticipate"), Color.red);
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.ClanWarPoint.CantParticipate"), Color.red);
                 return;
             }
             if (_info.RestrictionsPassed == false)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(
+                Main.Instance.GuiManager.ShowMessage(
                     Localization.Get("LID.ClanWarPoint.PlaceSquad.RestrictionsNotPassed"), Color.red);
                 return;
             }
 
             if (_info.LockedByEditor)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(
+                Main.Instance.GuiManager.ShowMessage(
                     Localization.Get("LID.ClanWar.MapUi.IsEditedByDesc"), Color.red);
                 return;
             }

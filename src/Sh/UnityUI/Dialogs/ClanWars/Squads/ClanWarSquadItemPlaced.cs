@@ -107,7 +107,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
         {
             if (_unitInfoDialog == null)
             {
-                _unitInfoDialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<UnitInfoDialog>();
+                _unitInfoDialog = Main.Instance.GuiManager.ShowDialog<UnitInfoDialog>();
             }
 
             var units = new List<Unit>();
@@ -122,7 +122,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
 
         public void OnTooltipButtonClicked()
         {
-            var tooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<ClanWarSquadPlacedTooltip>(GetComponentInParent<GuiBase>(), _tooltipButton.position);
+            var tooltip = Main.Instance.GuiManager.ShowTooltip<ClanWarSquadPlacedTooltip>(GetComponentInParent<GuiBase>(), _tooltipButton.position);
             tooltip.Init(_info.OnRemoveAction);
         }
     }
