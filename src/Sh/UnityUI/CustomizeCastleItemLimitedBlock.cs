@@ -106,7 +106,7 @@ namespace Sh.UnityUI
 
     private IEnumerator WaitForEndOfEvent(CustomizeCastleItemLimitedBlock.ILimitedCustomizeItemViewController controller, int eventEndsIn)
     {
-      yield return (object) new WaitForSeconds((float) eventEndsIn);
+      yield return new WaitForSeconds((float) eventEndsIn);
       this.InternalInit(controller);
     }
 

@@ -31,7 +31,7 @@ namespace Sh.UnityUI.Defence
 
     protected void Awake()
     {
-      FullScreenResources fullScreenResources = Main.Instance.AddResourceProgressBarsTo(this.transform, (IResourcesSource) Game.Instance.Location.OurResources, this.ShouldHaveHorizontalScreenSafeFields());
+      FullScreenResources fullScreenResources = Main.Instance.AddResourceProgressBarsTo(this.transform, Game.Instance.Location.OurResources, this.ShouldHaveHorizontalScreenSafeFields());
       fullScreenResources.MoveDiamondsToFirstGrid();
       fullScreenResources.SetGridAnchoredPositionX(-20f);
       fullScreenResources.DisableHints();
@@ -130,7 +130,7 @@ namespace Sh.UnityUI.Defence
 
     private void Clear()
     {
-      if ((UnityEngine.Object) this._room != (UnityEngine.Object) null)
+      if (this._room != (UnityEngine.Object) null)
       {
         this._room.OnRoomUpgraded -= new VoidDelegate(this.OnRoomUpgraded);
         this._room = (ArsenalRoom) null;

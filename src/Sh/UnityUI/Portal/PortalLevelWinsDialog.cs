@@ -75,7 +75,7 @@ namespace Sh.UnityUI.Portal {
       /// Seconds since the win by server time; with no recorded win WinTime is 0, giving the full
       /// server time.
       /// </summary>
-      public int SecondsAgo { get { return (int)(GameTime.ServerTime - WinTime); } }
+      public int SecondsAgo { get { return GameTime.ServerTime - WinTime; } }
     }
 
     public class RatingEntry : RatingTopCharacterEntry<Extension> {
