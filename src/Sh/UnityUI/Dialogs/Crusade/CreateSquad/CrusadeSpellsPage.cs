@@ -150,9 +150,9 @@ namespace Sh.UnityUI.Dialogs.Crusade.CreateSquad
 
 			// Pads the bottom list with empty items up to five entries, e.g. two stacks get three
 			// blanks.
-			if (_bottomItems.Count < 5)
+			if (_bottomItems.Count < MAX_ITEM_COUNT_IN_VIEW_PORT)
 			{
-				int n = 5 - _bottomItems.Count;
+				int n = MAX_ITEM_COUNT_IN_VIEW_PORT - _bottomItems.Count;
 
 				for (int i = 0; i < n; i++)
 				{
