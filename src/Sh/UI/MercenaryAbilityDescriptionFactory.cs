@@ -32,8 +32,7 @@ namespace Sh.UI
         /// </summary>
         public AbilityDescription CreateTimeReductionDescription(Transform container)
         {
-            var mercAbilityDesc = Instantiate<MercenaryAbilityDescription>(_defaultPrefab, container, false);
-            return mercAbilityDesc;
+            return Instantiate<MercenaryAbilityDescription>(_defaultPrefab, container, false);
         }
 
         /// <summary>

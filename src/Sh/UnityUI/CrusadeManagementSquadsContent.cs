@@ -384,9 +384,7 @@ namespace Sh.UnityUI
 			}
 
 			var isActiveSlotSwap = !from.IsSubstitution && !to.IsSubstitution;
-			var result = isActiveSlotSwap ? this.TrySwapActiveUnits(from, to) : this.TrySwapActiveAndReserveUnits(from, to);
-
-			return result;
+			return isActiveSlotSwap ? this.TrySwapActiveUnits(from, to) : this.TrySwapActiveAndReserveUnits(from, to);
 		}
 
 		private bool TrySwapActiveUnits(CrusadeManagementSquadUnitSlot draggedSlot, CrusadeManagementSquadUnitSlot interactedSlot)

@@ -16,8 +16,7 @@ namespace Sh.UnityUI
         private static string GetCustomPrefabPath(FestivalShopVisualMerchant merchantSettings)
         {
             var platform = DeviceUtils.Platform();
-            var prefabPath = "assets/donkeys/" + platform + "/" + GetAssetName(merchantSettings) + "_" + platform + ".unity3d";
-            return prefabPath;
+            return "assets/donkeys/" + platform + "/" + GetAssetName(merchantSettings) + "_" + platform + ".unity3d";
         }
 
         /// <summary>
@@ -37,8 +36,7 @@ namespace Sh.UnityUI
         public static IAssetBundleWrapper GetPrefabPath(FestivalShopVisualMerchant merchantSettings)
         {
             var path = GetCustomPrefabPath(merchantSettings);
-            var assetAssetBundleAsync = Main.Instance.ResourcesManager.AssetBundles.GetAssetBundleAsync(path, true);
-            return assetAssetBundleAsync;
+            return Main.Instance.ResourcesManager.AssetBundles.GetAssetBundleAsync(path, true);
         }
     }
 }

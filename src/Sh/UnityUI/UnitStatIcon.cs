@@ -35,8 +35,7 @@ namespace Sh.UnityUI
 		private static string ExtractUnitStatIcon(string iconName)
 		{
 			string[] icons = iconName.Split('_');
-		    string last = icons[icons.Length -1];
-			return last;
+			return icons[icons.Length -1];
 		}
 
 		public Sprite GetTrainSpriteByStat(UnitStat stat)

@@ -249,15 +249,13 @@ namespace Sh.UI.BattleMap
             var completedZones = _currentInvasion.CompletedZonesCount;
             // The lookup takes the given invasion id, and First throws if no entry matches
             // CompletedZonesCount.
-            var result = GetThroneSettings(invasionId).CompletedZonesPointCountsList.First(item => item.CompletedZonesCount == completedZones);
-            return result;
+            return GetThroneSettings(invasionId).CompletedZonesPointCountsList.First(item => item.CompletedZonesCount == completedZones);
         }
 
         public Invasion.Types.InvasionSettingsForThroneGrade GetThroneSettings(int invasionId)
         {
             var throneGrade = _currentInvasion.ThroneGrade;
-            var result = DataHelper.Invasions.GetInvasionThroneGradeSettings(invasionId, throneGrade);
-            return result;
+            return DataHelper.Invasions.GetInvasionThroneGradeSettings(invasionId, throneGrade);
         }
 
         public Sprite GetCompleteRewardIcon(IList<Reward> rewardsList)

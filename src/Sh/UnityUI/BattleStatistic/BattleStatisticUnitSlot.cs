@@ -112,8 +112,7 @@ namespace Sh.UnityUI.BattleStatistic
 
             BattleUnit unit = _battleObject.Unit;
             int unitId = unit.SourceId;
-            MobSettings mobSettings = DataHelper.GetMobSettings(unitId);
-            return mobSettings;
+            return DataHelper.GetMobSettings(unitId);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace Sh.UnityUI.Dialogs
         public override int CalculateEnemiesPower()
         {
             // A power value stored on the point overrides the sum of mob powers.
-            int power = _point.HasMobsPower ? _point.MobsPower : _mobs.Sum(PowerHelper.FromMob);
-            return power;
+            return _point.HasMobsPower ? _point.MobsPower : _mobs.Sum(PowerHelper.FromMob);
         }
 
         public override bool NeedShowEmptyRoomNavigations()
@@ -50,8 +49,7 @@ namespace Sh.UnityUI.Dialogs
         [CanBeNull]
         public override IList<RewardInfoFromDescription> GetBossRewardsList()
         {
-            IList<RewardInfoFromDescription> rewards = Main.Instance.Session.TravelMap.PvE.GetBossRewardsForPoint(_point.Id);
-            return rewards;
+            return Main.Instance.Session.TravelMap.PvE.GetBossRewardsForPoint(_point.Id);
         }
     }
 }

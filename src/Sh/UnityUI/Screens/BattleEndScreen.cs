@@ -258,8 +258,7 @@ namespace Sh.UnityUI.Screens
          // Throws if TurnsList is empty; the time of the last turn, rounded to whole seconds, is
          // taken as the battle time, e.g. 93.6 becomes 94.
          int listCount = _result.TurnsList.Count;
-         int battleTime = Mathf.RoundToInt(_result.TurnsList[listCount - 1].Time);
-         return battleTime;
+         return Mathf.RoundToInt(_result.TurnsList[listCount - 1].Time);
       }
 
       private void ShowBlurredBackground()

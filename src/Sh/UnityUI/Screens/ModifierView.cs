@@ -60,8 +60,7 @@ namespace Sh.UnityUI.Screens
 			itemOffset.Scale(_rect.rect.size);
 			itemOffset = itemOffset + new Vector3(0.0f, 10.0f);
 			itemOffset.Scale(UIUtils.MainCanvas.transform.localScale);
-			var tooltipPosition = _rect.position + itemOffset;
-			return tooltipPosition;
+			return _rect.position + itemOffset;
 		}
 	}
 }

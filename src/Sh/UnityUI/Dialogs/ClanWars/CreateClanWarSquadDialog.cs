@@ -273,8 +273,7 @@ namespace Sh.UnityUI.Dialogs.ClanWars
 
         private IList<Unit> GetUnits()
         {
-            IList<Unit> result = _slots.FindAll(item => !item.IsEmpty()).ToList().Select(item => item.GetUnit()).ToList();
-            return result;
+            return _slots.FindAll(item => !item.IsEmpty()).ToList().Select(item => item.GetUnit()).ToList();
         }
 
         /// <summary>

@@ -87,8 +87,7 @@ namespace Sh.UnityUI.Dialogs.TravelInfo
 
         public IList<BaseRewardSlot> GenerateRewardSlots()
         {
-            var rewards = RewardSlotGenerator.CreateRewards(GetRewardsList());
-            return rewards;
+            return RewardSlotGenerator.CreateRewards(GetRewardsList());
         }
 
         public IList<GameObject> GenerateEnemiesSlots(EnemySlot mobPrefab, UnitWarriorSlot unitWarriorSlotPrefab)

@@ -178,9 +178,7 @@ namespace Sh.UnityUI.Dialogs.Trophy
                 if (_data.DiscontinuousCounter && _data.GradesList.Count > 1 && _gradeId != _data.GradesList.Min(g => g.Grade))
                 {
                     int countMinus = _data.GradesList.First(g => g.Grade == (_gradeId - 1)).CounterLimit;
-                    int limit = _currentGrade.CounterLimit - countMinus;
-
-                    return limit;
+                    return _currentGrade.CounterLimit - countMinus;
                 }
                 return _currentGrade.CounterLimit;
             }

@@ -121,8 +121,7 @@ namespace Sh.UnityUI.Screens.MainScreenComponents
             // Squares the sine so the offset stays between 0 and Amplitude and never goes
             // negative.
             offsetAmountX *= offsetAmountX * Amplitude;
-            Vector2 offset = direction.normalized * offsetAmountX;
-            return offset;
+            return direction.normalized * offsetAmountX;
         }
 
         private IEnumerator ShakeRoutined()

@@ -192,8 +192,7 @@ namespace Sh.UnityUI.Dialogs.Gemstones.ItemInfo
 		public DistributeClanRewardInfoContent CreateDistributeClanRewardContent()
 		{
 			_distributeClanRewardParent.gameObject.SetActive(true);
-			var content = Instantiate(_distributeClanRewardContentPrefab, _distributeClanRewardParent, false);
-			return content;
+			return Instantiate(_distributeClanRewardContentPrefab, _distributeClanRewardParent, false);
 		}
 
 		public void HideAfterDistribute()
