@@ -1,5 +1,4 @@
 using Sh.Settings;
-using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;
 using Sh.Units;
 

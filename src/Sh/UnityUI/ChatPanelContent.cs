@@ -5,7 +5,6 @@ using Sh.Tourney.States;
 using Sh.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.UnityUI
 {

@@ -2,7 +2,6 @@ namespace Sh.UnityUI
 {
 	using System.Linq;
 	using Sh.Storage;
-	using Sh.UnityUI.GuiSystem;
 	using Sh.Utils;
 	using UnityEngine;
 	using UnityEngine.UI;

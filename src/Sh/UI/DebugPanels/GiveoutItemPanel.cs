@@ -1,7 +1,6 @@
 using System;
 using Sh.ServerInteraction;
 using Sh.Settings;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

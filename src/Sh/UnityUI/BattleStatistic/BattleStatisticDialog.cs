@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Sh.ServerInteraction;
 using static Sh.ServerInteraction.AttackLogCommand;
 using Sh.Settings;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using EnemyGenerationSettings = Sh.Settings.EnemyGenerationSettings;

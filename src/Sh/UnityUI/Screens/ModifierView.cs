@@ -1,5 +1,4 @@
 using Sh.UI;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

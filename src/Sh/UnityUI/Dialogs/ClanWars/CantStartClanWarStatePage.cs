@@ -1,5 +1,4 @@
 using Sh.Clans.ClanWars;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

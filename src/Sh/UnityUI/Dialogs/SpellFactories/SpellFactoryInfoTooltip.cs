@@ -6,7 +6,6 @@ using Sh.ServerInteraction.OfflineMode.Generators;
 using Sh.Settings;
 using static Sh.Settings.LocationFeature.Types;
 using Sh.UI;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

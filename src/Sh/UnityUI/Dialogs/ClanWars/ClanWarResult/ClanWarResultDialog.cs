@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Sh.ServerInteraction;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

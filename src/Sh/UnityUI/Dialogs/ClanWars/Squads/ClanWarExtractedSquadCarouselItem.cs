@@ -1,6 +1,5 @@
 using Sh.Clans.ClanWars.MapInfo;
 using Sh.ServerInteraction;
-using Sh.UnityUI.GuiSystem;
 using Sh.Units;
 
 

@@ -1,4 +1,3 @@
-using Sh.UnityUI.GuiSystem;
 
 using UnityEngine;
 

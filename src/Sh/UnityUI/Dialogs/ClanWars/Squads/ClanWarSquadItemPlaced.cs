@@ -1,6 +1,5 @@
 using Sh.ServerInteraction;
 using Sh.UnityUI.Dialogs.ClanWars.Components;
-using Sh.UnityUI.GuiSystem;
 using Sh.Units;
 using Sh.Units.Power;
 
