@@ -40,35 +40,35 @@ namespace Sh.UnityUI
 
 		private void InitPage()
 		{
-			SpellFactoryArticle extension = room.Room.GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
+			SpellFactoryArticle article = room.Room.GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
 			// Assumes a next grade exists; the next-grade room article is read for its slot count.
-			SpellFactoryArticle extension2 = DataHelper.GetRoom(room.Room.Id, room.Room.Grade + 1, room.Room.StackSize).GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
-			SpellFactoryArticle extension3 = DataHelper.GetRoomMaxGrade(room.Room).GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
-			int battleSlotsCount = extension.BattleSlotsCount;
-			int battleSlotsCount2 = extension2.BattleSlotsCount;
-			int battleSlotsCount3 = extension3.BattleSlotsCount;
-			int num = battleSlotsCount2 - battleSlotsCount;
+			SpellFactoryArticle nextArticle = DataHelper.GetRoom(room.Room.Id, room.Room.Grade + 1, room.Room.StackSize).GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
+			SpellFactoryArticle maxArticle = DataHelper.GetRoomMaxGrade(room.Room).GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
+			int battleSlotsCount = article.BattleSlotsCount;
+			int nextBattleSlotsCount = nextArticle.BattleSlotsCount;
+			int maxBattleSlotsCount = maxArticle.BattleSlotsCount;
+			int slotsGained = nextBattleSlotsCount - battleSlotsCount;
 			// With no gain in slots the "+N" text is hidden, not shown as "+0".
-			if (num == 0)
+			if (slotsGained == 0)
 			{
 				_progressPanel.Panel.HideNextText();
 			}
 			else
 			{
-				_progressPanel.Panel.SetNextText("+" + StringUtils.FormatInt(battleSlotsCount2 - battleSlotsCount));
+				_progressPanel.Panel.SetNextText("+" + StringUtils.FormatInt(nextBattleSlotsCount - battleSlotsCount));
 			}
 			// Bar shows the current and next slot counts against the max-grade total.
-			_progressPanel.Panel.SetProgress(battleSlotsCount3, battleSlotsCount, battleSlotsCount2);
+			_progressPanel.Panel.SetProgress(maxBattleSlotsCount, battleSlotsCount, nextBattleSlotsCount);
 			InitSpells();
 		}
 
 		private void InitSpells()
 		{
 			var spellForRoomArticle = DataHelper.Spells.GetSpellForRoomArticle(room.Room);
-			var spellForRoomArticle2 = DataHelper.Spells.GetSpellForRoomArticle(DataHelper.GetRoom(room.Room.Id, room.Room.Grade + 1, room.Room.StackSize));
+			var nextGradeSpells = DataHelper.Spells.GetSpellForRoomArticle(DataHelper.GetRoom(room.Room.Id, room.Room.Grade + 1, room.Room.StackSize));
 			// Only spells the next grade adds are shown; spells already available at this grade
 			// are skipped.
-			foreach (Spell item in spellForRoomArticle2)
+			foreach (Spell item in nextGradeSpells)
 			{
 				if (!spellForRoomArticle.Contains(item))
 				{

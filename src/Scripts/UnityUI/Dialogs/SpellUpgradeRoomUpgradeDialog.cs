@@ -28,8 +28,8 @@ namespace Scripts.UnityUI.Dialogs
 		protected override void InitUpgradeRoom()
 		{
 			// A missing _upgradeRoom counts as not restricted, so the warning is disabled.
-			bool flag = _upgradeRoom != null && _upgradeRoom.UpgradeRestricted();
-			if (flag)
+			bool restricted = _upgradeRoom != null && _upgradeRoom.UpgradeRestricted();
+			if (restricted)
 			{
 				SetWarning();
 			}

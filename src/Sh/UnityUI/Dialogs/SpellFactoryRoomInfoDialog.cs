@@ -48,13 +48,13 @@ namespace Sh.UnityUI.Dialogs
 			_infoUnitsPanel.SetHintText("LID.SpellFactoryDialog.AddWorkersHint");
 			base.Init();
 			_unitsPanel.SetRoomDescription(Localization.Get(base.room.Room.LongDescription));
-			SpellFactoryArticle extension = base.room.Room.GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
-			SpellFactoryArticle extension2 = DataHelper.GetRoomMaxGrade(base.room.Room).GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
-			int battleSlotsCount = extension.BattleSlotsCount;
-			int battleSlotsCount2 = extension2.BattleSlotsCount;
+			SpellFactoryArticle article = base.room.Room.GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
+			SpellFactoryArticle maxArticle = DataHelper.GetRoomMaxGrade(base.room.Room).GetExtension<SpellFactoryArticle>(SpellFactoryArticle.Ext);
+			int battleSlotsCount = article.BattleSlotsCount;
+			int maxBattleSlotsCount = maxArticle.BattleSlotsCount;
 			// Capacity bar shows current battle slots out of the max-grade room's slots, e.g. 3 of
 			// 8.
-			_capacityProgress.SetProgress(battleSlotsCount2, battleSlotsCount);
+			_capacityProgress.SetProgress(maxBattleSlotsCount, battleSlotsCount);
 			_capacityProgress.SetValue(StringUtils.FormatInt(battleSlotsCount));
 			RecreateSlots();
 		}

@@ -213,12 +213,12 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			else
 			{
 				// A full room takes precedence over construction when choosing the warning text.
-				bool flag = !room.HasFreeSpaceInSpells();
-				bool flag2 = room.IsUnderConstruction();
-				if (flag || flag2)
+				bool noFreeSpace = !room.HasFreeSpaceInSpells();
+				bool underConstruction = room.IsUnderConstruction();
+				if (noFreeSpace || underConstruction)
 				{
 					_warningPanel.SetActive(true);
-					_warningText.text = (flag ? room.GetNoFreeSpaceMessage() : Localization.Get("LID.SpellFactory.CannotProduceWhileUpgrade"));
+					_warningText.text = (noFreeSpace ? room.GetNoFreeSpaceMessage() : Localization.Get("LID.SpellFactory.CannotProduceWhileUpgrade"));
 					_pricesLayout.gameObject.SetActive(false);
 					_buildButtonImage.color = Palette.GetColor(Palette.Button.Negative);
 					_cannotBuildLabel.gameObject.SetActive(true);
@@ -232,15 +232,15 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 					_buildTimeInfo.gameObject.SetActive(true);
 					_buildButtonImage.color = Palette.GetColor(Palette.Button.Common);
 					int baseSpellProductionTime = room.GetBaseSpellProductionTime(spell);
-					int num = 0;
+					int timeReduction = 0;
 					if (Main.Instance.Session.Features.HasFeature(FeatureType.SPELL_PRODUCTION_TIME_REDUCTION))
 					{
 						TimeReductionFeatureIntegrator feature = Main.Instance.Session.Features.GetFeature<TimeReductionFeatureIntegrator>(FeatureType.SPELL_PRODUCTION_TIME_REDUCTION);
 						// Reduction is the floored fraction of the base time. For example, 125 s
 						// with a 0.3 reduction gives floor(37.5) = 37, so 88 s is shown.
-						num = (int)Mathf.Floor((float)baseSpellProductionTime * feature.GetIntegratedTimeReduction());
+						timeReduction = (int)Mathf.Floor((float)baseSpellProductionTime * feature.GetIntegratedTimeReduction());
 					}
-					_buildTimeLabel.text = DateUtils.FormatSeconds(baseSpellProductionTime - num, 2);
+					_buildTimeLabel.text = DateUtils.FormatSeconds(baseSpellProductionTime - timeReduction, 2);
 					// Old price slots are cleared first, otherwise each re-init would append
 					// another full row.
 					UIUtils.DestroyChildren(_pricesLayout);
@@ -250,8 +250,8 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 						PriceSlotComponent priceSlotComponent = UnityEngine.Object.Instantiate(_priceSlotPrefab);
 						// With no Game instance every price is treated as affordable and drawn in
 						// the common colour.
-						bool flag3 = Game.Instance == null || Game.Instance.Location.OurResources.HasEnoughResource(item.Type, item.Value);
-						priceSlotComponent.Init(item.Type, item.Value, (!flag3) ? Palette.GetColor(Palette.Text.BattleBlood) : Palette.GetColor(Palette.Text.Common));
+						bool affordable = Game.Instance == null || Game.Instance.Location.OurResources.HasEnoughResource(item.Type, item.Value);
+						priceSlotComponent.Init(item.Type, item.Value, (!affordable) ? Palette.GetColor(Palette.Text.BattleBlood) : Palette.GetColor(Palette.Text.Common));
 						priceSlotComponent.transform.SetParent(_pricesLayout, false);
 					}
 				}
@@ -304,9 +304,9 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			_spellName.text = Localization.Get(spell.Name);
 			int spellGrade = room.GetSpellGrade(spell);
 			_spellGrade.text = Localization.Get("LID.SpellFactoryDialog.Level", spellGrade);
-			bool flag = room.SpellHasNextGrade(spell);
+			bool hasNextGrade = room.SpellHasNextGrade(spell);
 			AbilityEntry entry = OfflineDataGenerator.GenerateAbilityEntry(DataHelper.AbilityData.GetAbilityById(spell.AbilityId), spellGrade);
-			if (flag)
+			if (hasNextGrade)
 			{
 				_abilityDescription.InitForUpgrade(entry, spellGrade);
 			}
@@ -317,7 +317,7 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			_warningPanel.SetActive(false);
 			_upgradeRoomToUnlockSpellLabel.gameObject.SetActive(false);
 			_usedInBattleLabel.gameObject.SetActive(false);
-			if (!flag)
+			if (!hasNextGrade)
 			{
 				_buildButton.gameObject.SetActive(false);
 				_pricesLayout.gameObject.SetActive(false);
@@ -326,36 +326,36 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			{
 				_buildButton.gameObject.SetActive(true);
 				_pricesLayout.gameObject.SetActive(true);
-				bool flag2 = room.IsSpellUnlockedForUpgrade(spell);
-				bool flag3 = room.IsUpgradingNow();
+				bool unlockedForUpgrade = room.IsSpellUnlockedForUpgrade(spell);
+				bool upgradingNow = room.IsUpgradingNow();
 				// A button that is locked or blocked by a running upgrade stays visible but is
 				// drawn disabled. The click handler then explains why.
-				bool flag4 = !flag2 || flag3;
-				_buildButtonImage.color = ((!flag4) ? Palette.GetColor(Palette.Button.Common) : GetDisabledButtonColor());
+				bool cannotUpgrade = !unlockedForUpgrade || upgradingNow;
+				_buildButtonImage.color = ((!cannotUpgrade) ? Palette.GetColor(Palette.Button.Common) : GetDisabledButtonColor());
 				// Localizator components are removed so they cannot overwrite the upgrade texts
 				// set just below.
 				this.RemoveComponentIfExists<Localizator>(_cannotBuildLabel.gameObject);
 				this.RemoveComponentIfExists<Localizator>(_buildButtonText.gameObject);
 				_cannotBuildLabel.text = Localization.Get("LID.SpellUpgradeFactoryDialog.CannotUpgrade");
 				_buildButtonText.text = Localization.Get("LID.SpellUpgradeFactoryDialog.Upgrade");
-				_cannotBuildLabel.gameObject.SetActive(flag4);
-				_buildTimeInfo.gameObject.SetActive(!flag4);
+				_cannotBuildLabel.gameObject.SetActive(cannotUpgrade);
+				_buildTimeInfo.gameObject.SetActive(!cannotUpgrade);
 				// Uses the same production time-reduction feature as building.
 				int baseSpellUpgradeTime = room.GetBaseSpellUpgradeTime(spell);
-				int num = 0;
+				int timeReduction = 0;
 				if (Main.Instance.Session.Features.HasFeature(FeatureType.SPELL_PRODUCTION_TIME_REDUCTION))
 				{
 					TimeReductionFeatureIntegrator feature = Main.Instance.Session.Features.GetFeature<TimeReductionFeatureIntegrator>(FeatureType.SPELL_PRODUCTION_TIME_REDUCTION);
-					num = (int)Mathf.Floor((float)baseSpellUpgradeTime * feature.GetIntegratedTimeReduction());
+					timeReduction = (int)Mathf.Floor((float)baseSpellUpgradeTime * feature.GetIntegratedTimeReduction());
 				}
-				_buildTimeLabel.text = DateUtils.FormatSeconds(baseSpellUpgradeTime - num, 2);
+				_buildTimeLabel.text = DateUtils.FormatSeconds(baseSpellUpgradeTime - timeReduction, 2);
 				UIUtils.DestroyChildren(_pricesLayout);
 				Settings.Resources upgradePrice = spell.GetGrade(spellGrade + 1).UpgradePrice;
 				foreach (Settings.Resources.Types.ResourceValue item in upgradePrice.ValuesList)
 				{
 					PriceSlotComponent priceSlotComponent = Object.Instantiate(_priceSlotPrefab, _pricesLayout, worldPositionStays: false);
-					bool flag5 = Game.Instance == null || Game.Instance.Location.OurResources.HasEnoughResource(item.Type, item.Value);
-					priceSlotComponent.Init(item.Type, item.Value, (!flag5) ? Palette.GetColor(Palette.Text.BattleBlood) : Palette.GetColor(Palette.Text.Common));
+					bool affordable = Game.Instance == null || Game.Instance.Location.OurResources.HasEnoughResource(item.Type, item.Value);
+					priceSlotComponent.Init(item.Type, item.Value, (!affordable) ? Palette.GetColor(Palette.Text.BattleBlood) : Palette.GetColor(Palette.Text.Common));
 				}
 			}
 			// Check order here is max grade, locked, already upgrading, then construction. Only

@@ -48,9 +48,9 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			// cannot overflow for non-negative Ids.
 			spellsForProductionFactory.Sort(delegate(Spell a, Spell b)
 			{
-				bool flag = room.IsSpellUnlockedForProduction(a);
-				bool flag2 = room.IsSpellUnlockedForProduction(b);
-				return (flag != flag2) ? ((!flag) ? 1 : (-1)) : (a.Id - b.Id);
+				bool aUnlocked = room.IsSpellUnlockedForProduction(a);
+				bool bUnlocked = room.IsSpellUnlockedForProduction(b);
+				return (aUnlocked != bUnlocked) ? ((!aUnlocked) ? 1 : (-1)) : (a.Id - b.Id);
 			});
 			// Children are added or removed to match the count, so GetChild(i) below is valid for
 			// every index.

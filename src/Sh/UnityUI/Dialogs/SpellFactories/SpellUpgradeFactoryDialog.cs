@@ -82,11 +82,11 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 		/// </summary>
 		public static int SortSpells(Spell a, Spell b)
 		{
-			int num = a.FactoryRoomGrade;
-			int factoryRoomGrade = b.FactoryRoomGrade;
-			if (num != factoryRoomGrade)
+			int aGrade = a.FactoryRoomGrade;
+			int bGrade = b.FactoryRoomGrade;
+			if (aGrade != bGrade)
 			{
-				return (num >= factoryRoomGrade) ? 1 : (-1);
+				return (aGrade >= bGrade) ? 1 : (-1);
 			}
 			// Subtracting ids assumes they are small enough not to overflow int.
 			return a.Id - b.Id;
@@ -161,50 +161,51 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 			}
 			else
 			{
-				// flag marks any spell ready to upgrade, flag2 one with a next grade that is
-				// locked, flag3 one not yet unlocked in the production room; the hint shown
-				// follows that priority.
-				bool flag = false;
-				bool flag2 = false;
-				bool flag3 = false;
-				foreach (Spell item2 in spellsForUpgradeFactory)
+				// anyReadyToUpgrade marks any spell ready to upgrade, anyNeedsRoomUpgrade one with a
+				// next grade that is locked, anyLockedInProductionRoom one not yet unlocked in the
+				// production room; the hint shown follows that priority.
+				bool anyReadyToUpgrade = false;
+				bool anyNeedsRoomUpgrade = false;
+				bool anyLockedInProductionRoom = false;
+				foreach (Spell candidate in spellsForUpgradeFactory)
 				{
-					if (!_room.IsSpellUnlockedInProductionRoom(item2))
+					if (!_room.IsSpellUnlockedInProductionRoom(candidate))
 					{
-						flag3 = true;
+						anyLockedInProductionRoom = true;
 					}
-					else if (_room.SpellHasNextGrade(item2))
+					else if (_room.SpellHasNextGrade(candidate))
 					{
-						if (_room.IsSpellUnlockedForUpgrade(item2))
+						if (_room.IsSpellUnlockedForUpgrade(candidate))
 						{
-							flag = true;
+							anyReadyToUpgrade = true;
 						}
 						else
 						{
-							flag2 = true;
+							anyNeedsRoomUpgrade = true;
 						}
 					}
 				}
-				string text2;
-				if (flag)
+				string hintText;
+				if (anyReadyToUpgrade)
 				{
-					text2 = Localization.Get("LID.SpellUpgradeFactoryDialog.ChooseSpell");
+					hintText = Localization.Get("LID.SpellUpgradeFactoryDialog.ChooseSpell");
 				}
-				else if (flag2)
+				else if (anyNeedsRoomUpgrade)
 				{
-					text2 = Localization.Get("LID.SpellUpgradeFactoryDialog.UpgradeRoom");
+					hintText = Localization.Get("LID.SpellUpgradeFactoryDialog.UpgradeRoom");
 				}
-				else if (flag3)
+				else if (anyLockedInProductionRoom)
 				{
-					// Reached only when flag3 is set, so a spell matching the predicate exists.
+					// Reached only when anyLockedInProductionRoom is set, so a spell matching the
+					// predicate exists.
 					Spell inaccessibleSpell = DataHelper.Spells.GetSpellsForUpgradeFactory(_room.BaseArticle.Id).FirstOrDefault((Spell spell) => !_room.IsSpellUnlockedInProductionRoom(spell));
-					text2 = _room.GetSpellLockedReason(inaccessibleSpell);
+					hintText = _room.GetSpellLockedReason(inaccessibleSpell);
 				}
 				else
 				{
-					text2 = Localization.Get("LID.SpellUpgradeFactoryDialog.AllAtMaximum");
+					hintText = Localization.Get("LID.SpellUpgradeFactoryDialog.AllAtMaximum");
 				}
-				_noProductionText.text = text2;
+				_noProductionText.text = hintText;
 			}
 		}
 
@@ -219,20 +220,20 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 
 		private void OnSpellClick(Spell spell)
 		{
-			bool flag = false;
+			bool blocked = false;
 			string text = null;
 			// Locked or maxed spells only show a message; no tooltip is opened for them.
 			if (!_room.IsSpellUnlockedInProductionRoom(spell))
 			{
-				flag = true;
+				blocked = true;
 				text = _room.GetSpellLockedReason(spell);
 			}
 			else if (!_room.SpellHasNextGrade(spell))
 			{
-				flag = true;
+				blocked = true;
 				text = Localization.Get("LID.SpellUpgradeFactoryDialog.MaximumLevel.Long");
 			}
-			if (flag)
+			if (blocked)
 			{
 				Main.Instance.GuiManager.ShowMessage(text);
 				return;

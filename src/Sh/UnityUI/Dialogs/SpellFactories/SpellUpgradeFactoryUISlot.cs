@@ -82,28 +82,28 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 		private void SetViewType(ViewType value)
 		{
 			Material material;
-			Material material2;
+			Material iconMaterial;
 			Color color;
-			Color color2;
+			Color iconColor;
 			switch (value)
 			{
 			case ViewType.Desaturated:
 				material = Main.Instance.MaterialsCollection.DesaturateMaterial;
-				material2 = Main.Instance.MaterialsCollection.DesaturateMaterial;
+				iconMaterial = Main.Instance.MaterialsCollection.DesaturateMaterial;
 				color = Palette.GetColor(Palette.Background.Middle);
-				color2 = Color.white;
+				iconColor = Color.white;
 				break;
 			case ViewType.Normal:
 				material = Main.Instance.MaterialsCollection.DefaultUIMaterial;
-				material2 = Main.Instance.MaterialsCollection.DefaultUIMaterial;
+				iconMaterial = Main.Instance.MaterialsCollection.DefaultUIMaterial;
 				color = Palette.GetColor(Palette.Elements.Active);
-				color2 = Color.white;
+				iconColor = Color.white;
 				break;
 			case ViewType.Transparent:
 				material = Main.Instance.MaterialsCollection.DesaturateMaterial;
-				material2 = _transparentMaterial;
+				iconMaterial = _transparentMaterial;
 				color = Palette.GetColor(Palette.Background.Middle);
-				color2 = _transparentIconColor;
+				iconColor = _transparentIconColor;
 				break;
 			default:
 				// An unknown value is logged and leaves the previous look unchanged.
@@ -111,10 +111,10 @@ namespace Sh.UnityUI.Dialogs.SpellFactories
 				return;
 			}
 			_frame.material = material;
-			_icon.material = material2;
+			_icon.material = iconMaterial;
 			_counterImage.material = material;
 			_frame.color = color;
-			_icon.color = color2;
+			_icon.color = iconColor;
 			_counterImage.color = color;
 		}
 
