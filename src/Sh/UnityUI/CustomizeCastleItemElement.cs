@@ -110,19 +110,19 @@ namespace Sh.UnityUI
       {
         ClanInfo.Types.ClanEmblem clanEmblem = Main.Instance.Session.ClanManager.GetPlayerClan().Emblem;
         ClanEmblemBack back = DataHelper.Clans.GetClanEmblemBack(clanEmblem.BackId);
-        RawIconLoader orCreate1 = RawIconLoader.GetOrCreate(this._iconBack.gameObject);
-        orCreate1.Load(this._iconBack, (Action) (() =>
+        RawIconLoader backLoader = RawIconLoader.GetOrCreate(this._iconBack.gameObject);
+        backLoader.Load(this._iconBack, (Action) (() =>
         {
           this._iconBack.preserveAspect = true;
           this._iconBack.enabled = true;
           this._iconBack.color = UIUtils.HexToColor(DataHelper.Clans.GetClanColor(back.ClanColor).UiHexColor);
         }), "clanBack1", (string) null);
-        RawIconLoader orCreate2 = RawIconLoader.GetOrCreate(this._icon.gameObject);
+        RawIconLoader iconLoader = RawIconLoader.GetOrCreate(this._icon.gameObject);
         ClanEmblemIcon icon = DataHelper.Clans.GetEmblemIcon(clanEmblem.IconId);
         // Icons with clan colors use the "clanIcon" key; icons without them use "clanEmblemIcon"
         // and are laid out differently in the callback below.
         string key = !icon.ClanColorsNullOrEmpty ? "clanIcon" + (object) icon.Id : "clanEmblemIcon" + (object) icon.Id;
-        orCreate2.Load(this._icon, (Action) (() =>
+        iconLoader.Load(this._icon, (Action) (() =>
         {
           this._icon.preserveAspect = true;
           this._icon.enabled = true;
@@ -149,7 +149,7 @@ namespace Sh.UnityUI
       // An item with no icon name keeps the icon hidden.
       if (string.IsNullOrEmpty(this._item.IconName))
         return;
-      RawIconLoader orCreate = RawIconLoader.GetOrCreate(this._icon.gameObject);
+      RawIconLoader iconLoader = RawIconLoader.GetOrCreate(this._icon.gameObject);
       Image icon = this._icon;
       Action success = (Action) (() =>
       {
@@ -158,17 +158,17 @@ namespace Sh.UnityUI
       });
       string fileName = this._item.IconName;
       string stickerName = (string) null;
-      orCreate.Load(icon, success, fileName, stickerName);
+      iconLoader.Load(icon, success, fileName, stickerName);
     }
 
     public void UpdateView()
     {
       // The price shows only for a locked item whose obtain rules carry an unlock price; only the
       // first price value is displayed.
-      bool flag = false;
+      bool showPrice = false;
       if (Game.Instance.Location.CustomizeCastleManager.IsItemLocked(this._category, this.ItemId) && this._item.HasObtainRules && this._item.ObtainRules.HasUnlockPrice)
       {
-        flag = true;
+        showPrice = true;
         this._price.Init(this._item.ObtainRules.UnlockPrice.ValuesList[0].Type, this._item.ObtainRules.UnlockPrice.ValuesList[0].Value, true, false, false);
       }
       this._badgeIcon.gameObject.SetActive(this._item.BadgeIcon != null);
@@ -177,7 +177,7 @@ namespace Sh.UnityUI
         this._badgeIcon.sprite = Main.Instance.SpriteStorages.SlotStickerSprites.GetSprite(this._item.BadgeIcon);
         this._badgeIcon.SetNativeSize();
       }
-      this._price.gameObject.SetActive(flag);
+      this._price.gameObject.SetActive(showPrice);
       this._checkmarkIcon.SetActive(Game.Instance.Location.CustomizeCastleManager.IsItemCurrent(this._category, this._item.Id));
       this.UpdateFrameColor();
     }

@@ -26,9 +26,9 @@ namespace Sh.UnityUI.Defence
       // Count of types available at the room's current grade.
       int count = DataHelper.DefenceData.GetAvailableTypesForRoom(this.room.Room).Count;
       // Count at the room's highest grade, the upper bound of the progress.
-      int count2 = DataHelper.DefenceData.GetAvailableTypesForRoom(DataHelper.GetRoomMaxGrade(this.room.Room)).Count;
-      this._upgradePanel.Panel.SetProgress(count2, count);
-      this._upgradePanel.Panel.SetValue(count2, count);
+      int maxCount = DataHelper.DefenceData.GetAvailableTypesForRoom(DataHelper.GetRoomMaxGrade(this.room.Room)).Count;
+      this._upgradePanel.Panel.SetProgress(maxCount, count);
+      this._upgradePanel.Panel.SetValue(maxCount, count);
       this._upgradePanel.Panel.SetIcon(this._icon, this._limitIconSize);
       this._upgradePanel.Panel.SetLabelLID(this._labelId);
     }

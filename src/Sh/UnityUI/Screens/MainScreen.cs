@@ -206,13 +206,13 @@ namespace Sh.UnityUI.Screens
 
 		private void RefreshClanInfo()
 		{
-			bool flag = Main.Instance.Session.ClanManager.IsPlayerInClan();
+			bool isInClan = Main.Instance.Session.ClanManager.IsPlayerInClan();
 			if (_clanActionEmblem == null)
 			{
 				_clanActionEmblem = UnityEngine.Object.Instantiate(_clanEmblemPrefab);
 				_clanActionEmblem.transform.SetParent(_clanActionEmblemContainer, worldPositionStays: false);
 			}
-			if (flag)
+			if (isInClan)
 			{
 				_clanActionEmblem.Init(Main.Instance.Session.ClanManager.GetPlayerClan().Emblem);
 			}
@@ -499,7 +499,7 @@ namespace Sh.UnityUI.Screens
 
 		public void SetCost(ButtonType buttonType, ResourceType resourceType, int value)
 		{
-			if (GetContextButton(buttonType) is ContextButton value2 && value2.button.GetComponentInChildren<PriceView>() is PriceView priceView)
+			if (GetContextButton(buttonType) is ContextButton contextButton && contextButton.button.GetComponentInChildren<PriceView>() is PriceView priceView)
 			{
 				// The price is tinted for every resource except diamonds.
 				priceView.Init(resourceType, value, resourceType != ResourceType.DIAMOND);
@@ -722,46 +722,46 @@ namespace Sh.UnityUI.Screens
 
 		public void ShowSwitchToEditorButton(float fullTime, Vector2 position)
 		{
-			RectTransform rectTransform = UIUtils.MainCanvas.transform as RectTransform;
+			RectTransform canvasRect = UIUtils.MainCanvas.transform as RectTransform;
 			if (_switchToEditorButton == null)
 			{
 				_switchToEditorButton = UnityEngine.Object.Instantiate(_switchToEditorUIPrefab);
-				_switchToEditorButton.transform.SetParent(rectTransform, worldPositionStays: false);
+				_switchToEditorButton.transform.SetParent(canvasRect, worldPositionStays: false);
 			}
 			_switchToEditorButton.gameObject.SetActive(value: true);
-			RectTransform rectTransform2 = _switchToEditorButton.transform as RectTransform;
+			RectTransform buttonRect = _switchToEditorButton.transform as RectTransform;
 			_switchToEditorButton.Init(fullTime);
 			_switchToEditorButton.transform.position = position;
 			Vector2 a = _switchToEditorButton.transform.localPosition;
 			Vector2 b = new Vector2(0f, 300f);
-			Vector2 sizeDelta = rectTransform.sizeDelta;
+			Vector2 sizeDelta = canvasRect.sizeDelta;
 			// The button is kept on the main canvas. If it would stick out above the canvas's top
 			// half-height with the 300-unit upward offset, it is placed 300 below instead. For
 			// example, with a canvas 1000 high (top edge at 500), a button 100 high at local y 200
 			// gives 200 + 300 + 50 = 550 > 500, so it goes below.
-			if (sizeDelta.y / 2f < a.y + b.y + rectTransform2.sizeDelta.y / 2f)
+			if (sizeDelta.y / 2f < a.y + b.y + buttonRect.sizeDelta.y / 2f)
 			{
 				b = new Vector2(0f, -300f);
 			}
-			Vector2 sizeDelta2 = rectTransform.sizeDelta;
+			Vector2 sizeDelta2 = canvasRect.sizeDelta;
 			// Clamp the x position so the button's right edge stays inside the canvas. This uses
 			// the position before the vertical offset is added.
-			if (sizeDelta2.x / 2f < a.x + rectTransform2.sizeDelta.x / 2f)
+			if (sizeDelta2.x / 2f < a.x + buttonRect.sizeDelta.x / 2f)
 			{
-				Vector2 sizeDelta3 = rectTransform.sizeDelta;
-				a = new Vector2(sizeDelta3.x / 2f - rectTransform2.sizeDelta.x / 2f, a.y);
+				Vector2 sizeDelta3 = canvasRect.sizeDelta;
+				a = new Vector2(sizeDelta3.x / 2f - buttonRect.sizeDelta.x / 2f, a.y);
 			}
-			Vector2 sizeDelta4 = rectTransform.sizeDelta;
+			Vector2 sizeDelta4 = canvasRect.sizeDelta;
 			// This is the matching clamp for the left edge. Both clamps keep the current y.
-			if (0f - sizeDelta4.x / 2f > a.x - rectTransform2.sizeDelta.x / 2f)
+			if (0f - sizeDelta4.x / 2f > a.x - buttonRect.sizeDelta.x / 2f)
 			{
-				Vector2 sizeDelta5 = rectTransform.sizeDelta;
-				a = new Vector2(0f - sizeDelta5.x / 2f + rectTransform2.sizeDelta.x / 2f, a.y);
+				Vector2 sizeDelta5 = canvasRect.sizeDelta;
+				a = new Vector2(0f - sizeDelta5.x / 2f + buttonRect.sizeDelta.x / 2f, a.y);
 			}
 			// The vertical offset is applied only after the horizontal clamping, so it never
 			// changes x.
 			Vector2 vector = a + b;
-			rectTransform2.localPosition = vector;
+			buttonRect.localPosition = vector;
 		}
 
 		public void HideSwitchToEditorButton()

@@ -240,9 +240,9 @@ namespace Sh.UnityUI.Dialogs.Crusade.CreateSquad
 					return false;
 				}
 
-				var unit1 = managmentDietDraggedSlot.Data.Unit;
+				var draggedUnit = managmentDietDraggedSlot.Data.Unit;
 				// The same unit may never occupy two slots.
-				if (AlreadyInSquad(unit1))
+				if (AlreadyInSquad(draggedUnit))
 				{
 					return false;
 				}
@@ -257,7 +257,7 @@ namespace Sh.UnityUI.Dialogs.Crusade.CreateSquad
 					return false;
 				}
 
-				squadFoodInteractedSlot.Data.SetUnit(unit1);
+				squadFoodInteractedSlot.Data.SetUnit(draggedUnit);
 
 				Refresh();
 				return true;
