@@ -58,7 +58,7 @@ namespace Sh.UnityUI
       CastleCustomizeReward extension = reward.GetExtension<CastleCustomizeReward>(CastleCustomizeReward.Ext);
       // Both entry points expect the prize reward to carry a castle customize extension.
       this.InternalInit(extension.Item.CategoryType, extension.Item.ItemId, prize.GetUniqueCustomizeView());
-      LotteryPrizeUniqueCustomizeItemContent.Decorate((IDialogWithBottomContent) this, extension.Item.CategoryType, extension.Item.ItemId);
+      LotteryPrizeUniqueCustomizeItemContent.Decorate(this, extension.Item.CategoryType, extension.Item.ItemId);
       this._closeButtonHolder.gameObject.SetActive(true);
     }
 
@@ -67,7 +67,7 @@ namespace Sh.UnityUI
       Reward reward = context.LotteryPrize.GetReward();
       CastleCustomizeReward extension = reward.GetExtension<CastleCustomizeReward>(CastleCustomizeReward.Ext);
       this.InternalInit(extension.Item.CategoryType, extension.Item.ItemId, context.LotteryPrize.GetUniqueCustomizeView());
-      LotteryPrizeApplyContent.Decorate((IDialogWithBottomContent) this, context);
+      LotteryPrizeApplyContent.Decorate(this, context);
     }
 
     private void InternalInit(CustomizeCastleType itemType, int itemId, UniqueCustomizeView uniqueView)

@@ -245,7 +245,7 @@ namespace Sh.UnityUI.Screens
                 return;
             }
 
-            var dropAbilityButn = (DropAbilityButton) Instantiate(_dropAbilityButtonPrefab,
+            var dropAbilityButn = Instantiate(_dropAbilityButtonPrefab,
                 _dropAbilityButtonPrefab.transform.parent, true);
 
             // SingleOrDefault throws if two abilities share the id; when none match, null is
@@ -290,7 +290,7 @@ namespace Sh.UnityUI.Screens
             var abilityButton = GetAbilityButton(abilityData);
             if (abilityButton == null)
             {
-                abilityButton = (AbilityButton) Instantiate(_abilityButtonPrefab, _abilityButtonPrefab.transform.parent,
+                abilityButton = Instantiate(_abilityButtonPrefab, _abilityButtonPrefab.transform.parent,
                     true);
                 string iconId;
                 switch (abilityData.SourceType)
