@@ -372,7 +372,7 @@ namespace Sh.UnityUI
             return !_notAvailable &&
                    Data.ReplaySupported &&
                    Data.BattleEntry.HasReplayId &&
-                   Data.BattleEntry.ReplayId > 0 && GameTime.ServerTime < Data.BattleEntry.BattleTime + 7 * 86400;
+                   Data.BattleEntry.ReplayId > 0 && GameTime.ServerTime < Data.BattleEntry.BattleTime + 7 * GameScheduler.SecsInDay;
         }
 
         private void DisableButtons()
