@@ -58,7 +58,7 @@ namespace Sh.UnityUI
     /// </summary>
     public static string GetTutorialName(int id)
     {
-      return "customize_element_" + (object) id;
+      return "customize_element_" + id;
     }
 
     public void Init(CustomizeCastleType category, CustomizeCastleItemInfo item, Action<int> onClicked)
@@ -121,7 +121,7 @@ namespace Sh.UnityUI
         ClanEmblemIcon icon = DataHelper.Clans.GetEmblemIcon(clanEmblem.IconId);
         // Icons with clan colors use the "clanIcon" key; icons without them use "clanEmblemIcon"
         // and are laid out differently in the callback below.
-        string key = !icon.ClanColorsNullOrEmpty ? "clanIcon" + (object) icon.Id : "clanEmblemIcon" + (object) icon.Id;
+        string key = !icon.ClanColorsNullOrEmpty ? "clanIcon" + icon.Id : "clanEmblemIcon" + icon.Id;
         iconLoader.Load(this._icon, (Action) (() =>
         {
           this._icon.preserveAspect = true;
@@ -157,7 +157,7 @@ namespace Sh.UnityUI
         this._icon.enabled = true;
       });
       string fileName = this._item.IconName;
-      string stickerName = (string) null;
+      string stickerName = null;
       iconLoader.Load(icon, success, fileName, stickerName);
     }
 

@@ -43,7 +43,7 @@ namespace Sh.UnityUI
         case CustomizeSourceType.CUSTOMIZE_SOURCE_FESTIVAL_ZONE:
           return (CustomizeCastleItemLimitedBlock.ILimitedCustomizeItemViewController) new CustomizeCastleItemLimitedBlock.FestivalZoneItemController(sourceGroup);
         default:
-          throw new NotImplementedException("Implement customize source type: " + (object) sourceGroup.SourceType);
+          throw new NotImplementedException("Implement customize source type: " + sourceGroup.SourceType);
       }
     }
 
@@ -56,7 +56,7 @@ namespace Sh.UnityUI
       // previous texts.
       if (item.ObtainRules == null || !item.ObtainRules.HasSourceGroupId)
       {
-        Log.Logger.Error("No obtain rules for customizeItem " + (object) item.Id);
+        Log.Logger.Error("No obtain rules for customizeItem " + item.Id);
       }
       else
       {
@@ -101,7 +101,7 @@ namespace Sh.UnityUI
       if (this._waitCoroutine == null)
         return;
       this.StopCoroutine(this._waitCoroutine);
-      this._waitCoroutine = (Coroutine) null;
+      this._waitCoroutine = null;
     }
 
     private IEnumerator WaitForEndOfEvent(CustomizeCastleItemLimitedBlock.ILimitedCustomizeItemViewController controller, int eventEndsIn)

@@ -43,7 +43,7 @@ namespace Sh.UnityUI
 
     private System.Collections.IEnumerator FadeIn()
     {
-      yield return (object) null;
+      yield return null;
       this._canvasGroup.alpha = 1f;
     }
 

@@ -74,7 +74,7 @@ namespace Sh.UnityUI.Defence
       if (availableRecord == null)
       {
         this._subtypes.SetUnavailable(string.Empty, (IDefenceSubtypeRecord) null);
-        Log.Logger.Error("SelectDefenceSubtype no subtype " + (object) subtypeId + " in selected type");
+        Log.Logger.Error("SelectDefenceSubtype no subtype " + subtypeId + " in selected type");
       }
       else
       {
@@ -118,7 +118,7 @@ namespace Sh.UnityUI.Defence
 
     private string GetLastSelectedClassKey()
     {
-      return string.Format("last_selected_defence_type_{0}", (object) this._room.BaseArticle.Id);
+      return string.Format("last_selected_defence_type_{0}", this._room.BaseArticle.Id);
     }
 
     protected void OnDestroy()
@@ -133,7 +133,7 @@ namespace Sh.UnityUI.Defence
       if (this._room != (UnityEngine.Object) null)
       {
         this._room.OnRoomUpgraded -= new VoidDelegate(this.OnRoomUpgraded);
-        this._room = (ArsenalRoom) null;
+        this._room = null;
       }
       this._defenceTypeInfo.Clear();
       this._subtypes.Clear();
