@@ -324,10 +324,8 @@ namespace Sh.UnityUI.Screens
 		{
 			GameObject obj = new GameObject("Ghost protraits Camera");
 			Transform transform = obj.transform;
-			Vector3 position = _ghostUnit.transform.position;
-			float x = position.x + 0.2f;
-			Vector3 position2 = _ghostUnit.transform.position;
-			transform.position = new Vector3(x, position2.y + 3.98f, -10f);
+			float x = _ghostUnit.transform.position.x + 0.2f;
+			transform.position = new Vector3(x, _ghostUnit.transform.position.y + 3.98f, -10f);
 			obj.layer = GetPortraitLayerMask();
 			Camera camera = obj.AddComponent<Camera>();
 			camera.orthographic = true;
@@ -734,34 +732,28 @@ namespace Sh.UnityUI.Screens
 			_switchToEditorButton.transform.position = position;
 			Vector2 a = _switchToEditorButton.transform.localPosition;
 			Vector2 b = new Vector2(0f, 300f);
-			Vector2 sizeDelta = canvasRect.sizeDelta;
 			// The button is kept on the main canvas. If it would stick out above the canvas's top
 			// half-height with the 300-unit upward offset, it is placed 300 below instead. For
 			// example, with a canvas 1000 high (top edge at 500), a button 100 high at local y 200
 			// gives 200 + 300 + 50 = 550 > 500, so it goes below.
-			if (sizeDelta.y / 2f < a.y + b.y + buttonRect.sizeDelta.y / 2f)
+			if (canvasRect.sizeDelta.y / 2f < a.y + b.y + buttonRect.sizeDelta.y / 2f)
 			{
 				b = new Vector2(0f, -300f);
 			}
-			Vector2 sizeDelta2 = canvasRect.sizeDelta;
 			// Clamp the x position so the button's right edge stays inside the canvas. This uses
 			// the position before the vertical offset is added.
-			if (sizeDelta2.x / 2f < a.x + buttonRect.sizeDelta.x / 2f)
+			if (canvasRect.sizeDelta.x / 2f < a.x + buttonRect.sizeDelta.x / 2f)
 			{
-				Vector2 sizeDelta3 = canvasRect.sizeDelta;
-				a = new Vector2(sizeDelta3.x / 2f - buttonRect.sizeDelta.x / 2f, a.y);
+				a = new Vector2(canvasRect.sizeDelta.x / 2f - buttonRect.sizeDelta.x / 2f, a.y);
 			}
-			Vector2 sizeDelta4 = canvasRect.sizeDelta;
 			// This is the matching clamp for the left edge. Both clamps keep the current y.
-			if (0f - sizeDelta4.x / 2f > a.x - buttonRect.sizeDelta.x / 2f)
+			if (0f - canvasRect.sizeDelta.x / 2f > a.x - buttonRect.sizeDelta.x / 2f)
 			{
-				Vector2 sizeDelta5 = canvasRect.sizeDelta;
-				a = new Vector2(0f - sizeDelta5.x / 2f + buttonRect.sizeDelta.x / 2f, a.y);
+				a = new Vector2(0f - canvasRect.sizeDelta.x / 2f + buttonRect.sizeDelta.x / 2f, a.y);
 			}
 			// The vertical offset is applied only after the horizontal clamping, so it never
 			// changes x.
-			Vector2 vector = a + b;
-			buttonRect.localPosition = vector;
+			buttonRect.localPosition = a + b;
 		}
 
 		public void HideSwitchToEditorButton()
