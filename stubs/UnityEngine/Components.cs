@@ -266,8 +266,7 @@ namespace UnityEngine
             {
                 if (orthographic) return Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane);
                 float f = 1f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-                var m = new Matrix4x4 { m00 = f / aspect, m11 = f, m22 = -(farClipPlane + nearClipPlane) / (farClipPlane - nearClipPlane), m23 = -2f * farClipPlane * nearClipPlane / (farClipPlane - nearClipPlane), m32 = -1f };
-                return m;
+                return new Matrix4x4 { m00 = f / aspect, m11 = f, m22 = -(farClipPlane + nearClipPlane) / (farClipPlane - nearClipPlane), m23 = -2f * farClipPlane * nearClipPlane / (farClipPlane - nearClipPlane), m32 = -1f };
             }
             set { }
         }
