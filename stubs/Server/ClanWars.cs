@@ -262,8 +262,7 @@ namespace Server
         /// </summary>
         private WireWriter ClanWarChanges(int number, long clanWarId)
         {
-            Clan clan;
-            ClanWar war = FindClanWar(clanWarId, out clan);
+            ClanWar war = FindClanWar(clanWarId, out _);
             return war == null
                     ? Header(ResponseClanWarStateChanges, number).Message(ClanWarStateChangesResponseField, new WireWriter().Int(1, ClanWarNoGroup))
                     : ClanWarChangesResponse(number, ClanWarSuccess, war, war.Squads.Keys, war.Removed);

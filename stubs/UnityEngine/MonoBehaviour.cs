@@ -96,7 +96,7 @@ namespace UnityEngine
             switch (waitingFor)
             {
                 case WaitForEndOfFrame _: return endOfFrame;
-                case WaitForSeconds w: return Time.time >= resumeAt;
+                case WaitForSeconds _: return Time.time >= resumeAt;
                 case CustomYieldInstruction c: return !c.keepWaiting;
                 case Coroutine c: return c.done;
                 case AsyncOperation a: return a.isDone;

@@ -205,8 +205,7 @@ namespace Sh.Tests
 
         private static List<BattleEvent> Run(BattleInitialState state)
         {
-            BattleCalculator calculator;
-            return Run(state, out calculator);
+            return Run(state, out _);
         }
 
         private static BattleResultType Result(List<BattleEvent> events)
