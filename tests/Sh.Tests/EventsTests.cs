@@ -341,15 +341,15 @@ namespace Sh.Tests
         {
             Assert.True(StartGame());
             float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => Main.Instance.Session.Festival.HasActiveFestival(1) || Time.realtimeSinceStartup > deadline);
+            PlayerLoop.Run(() => Main.Instance.Session.Festival.HasActiveFestival(global::Server.GameServer.EventsFestivalId) || Time.realtimeSinceStartup > deadline);
 
-            Assert.True(Main.Instance.Session.Festival.HasActiveFestival(1));
-            Assert.True(Main.Instance.Session.Lotteries.HasLottery(1));
+            Assert.True(Main.Instance.Session.Festival.HasActiveFestival(global::Server.GameServer.EventsFestivalId));
+            Assert.True(Main.Instance.Session.Lotteries.HasLottery(global::Server.GameServer.EventsLotteryId));
             Assert.False(Main.Instance.Session.Festival.HasActiveFestival(2));
 
             // The shop shows as an offer's page, with its good and the buy button, which buys it: the
             // food paid and the diamonds given as the server took and gave them.
-            IShopGoodEntity good = Main.Instance.Session.ShopManager.GetOrCreateFestivalShop(1).GetFirstShopGood(g => g.GetId().AsInt() == 9101);
+            IShopGoodEntity good = Main.Instance.Session.ShopManager.GetOrCreateFestivalShop(global::Server.GameServer.FestivalShopId).GetFirstShopGood(g => g.GetId().AsInt() == global::Server.GameServer.FestivalShopGoodId);
             int food = Game.Instance.Location.OurResources.Current[ResourceType.FOOD];
             int diamonds = Game.Instance.Location.OurResources.Current[ResourceType.DIAMOND];
             IShopGoodEntity bought = null;
@@ -409,9 +409,9 @@ namespace Sh.Tests
             Assert.True(StartGame());
             LotteriesManager lotteries = Main.Instance.Session.Lotteries;
             float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => (lotteries.HasLottery(1) && lotteries.GetLottery(1).CurrentLottery.IsInitialized())
+            PlayerLoop.Run(() => (lotteries.HasLottery(global::Server.GameServer.EventsLotteryId) && lotteries.GetLottery(global::Server.GameServer.EventsLotteryId).CurrentLottery.IsInitialized())
                                  || Time.realtimeSinceStartup > deadline);
-            LotteryController lottery = lotteries.GetLottery(1);
+            LotteryController lottery = lotteries.GetLottery(global::Server.GameServer.EventsLotteryId);
             Assert.True(lottery.CurrentLottery.IsInitialized());
 
             SpinLotteryRewardResponse won = null;
@@ -433,8 +433,8 @@ namespace Sh.Tests
             Assert.True(StartGame());
             LotteriesManager lotteries = Main.Instance.Session.Lotteries;
             float deadline = Time.realtimeSinceStartup + 30f;
-            PlayerLoop.Run(() => (lotteries.HasLottery(1) && lotteries.GetLottery(1).AdController != null) || Time.realtimeSinceStartup > deadline);
-            FestivalAdController ad = lotteries.GetLottery(1).AdController;
+            PlayerLoop.Run(() => (lotteries.HasLottery(global::Server.GameServer.EventsLotteryId) && lotteries.GetLottery(global::Server.GameServer.EventsLotteryId).AdController != null) || Time.realtimeSinceStartup > deadline);
+            FestivalAdController ad = lotteries.GetLottery(global::Server.GameServer.EventsLotteryId).AdController;
             Assert.Equal(global::Server.GameServer.FestivalAdsPlacement, ad.ReplaceId);
             Assert.Equal(global::Server.GameServer.FestivalAdFood, ad.RewardValue);
             Assert.True(ad.CanShow);
@@ -478,7 +478,7 @@ namespace Sh.Tests
             PlayerLoop.Run(() => top != null || Time.realtimeSinceStartup > deadline + 10f);
             Assert.Contains(top.GetRatingEntriesList(), entry => entry.Ext.Character.Id == Main.Instance.Session.Owner.Id);
 
-            IShopGoodEntity good = DataHelper.Portal.GetShop().GetAllShopGoods().Single(g => g.GetId().AsInt() == 9001);
+            IShopGoodEntity good = DataHelper.Portal.GetShop().GetAllShopGoods().Single(g => g.GetId().AsInt() == global::Server.GameServer.PortalShopGoodId);
             good.TryPurchase();
             Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.Portal.PortalNotEnoughResourcesDialog>());
             Main.Instance.GuiManager.CloseActiveDialogs();
