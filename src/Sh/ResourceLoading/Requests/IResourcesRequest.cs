@@ -1,18 +1,32 @@
 namespace Sh.ResourceLoading.Requests
 {
-    public static class ResourcesRequestStateExtensions
+    /// <summary>
+    /// An asynchronous resource load that can be polled, cancelled and read.
+    /// </summary>
+    public interface IResourcesRequest<T>
     {
-        public static bool Succeeded(this ResourcesRequestResult state)
-        {
-            return state == ResourcesRequestResult.Success;
-        }
-        
+        float GetProgress();
+
+        void Cancel();
+
         /// <summary>
-        /// A cancelled request also counts as finished, so polling loops end.
+        /// Check IsFinished before Succeeded and GetResult.
         /// </summary>
-        public static bool Finished(this ResourcesRequestState state)
-        {
-            return state == ResourcesRequestState.Finished || state == ResourcesRequestState.Cancelled;
-        }
+        bool IsFinished();
+
+        bool Succeeded();
+
+        /// <summary>
+        /// Метод GetResult() выполняет проверку на необходимость вызова метода Cancel(),
+        /// хоть это и не всегда нужно. Если мы закопируем данный метод, например, в
+        /// блок finally, который будет выполняться всегда, то результат выполнения данного
+        /// метода (кеширование ресурса) будет отменён.
+        /// </summary>
+        T GetResult();
+
+        /// <summary>
+        /// Tells apart the ways a finished load could fail.
+        /// </summary>
+        ResourcesRequestResult GetResultState();
     }
 }
