@@ -11,7 +11,7 @@ namespace Sh
             size = (size <= 3) ? size : 3;
 
             // Resources.Load returns null for a missing prefab, and Instantiate then throws.
-            GameObject particlePrefab = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Prefabs/Effects/RoomCompleteStack" + size));
+            GameObject particlePrefab = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Effects/RoomCompleteStack" + size));
 
             particlePrefab.transform.position = position;
             particlePrefab.transform.rotation = Quaternion.identity;

@@ -59,7 +59,7 @@ namespace Sh.Rooms
 			var pair = new BreedersPair(livingRoom, male, female);
 		
 			pair._startTime = startTime;
-			pair._duration = (int)DataHelper.Breeding.GetBreedingFullTime();
+			pair._duration = DataHelper.Breeding.GetBreedingFullTime();
 			
 			unit1.SetInactive(false);
 			unit2.SetInactive(false);

@@ -504,7 +504,7 @@ namespace Sh.Rooms
 		/// </summary>
 		public int GetCreateTime(CraftElement craftElement)
 		{
-			var time = (int) craftElement.Duration;
+			var time = craftElement.Duration;
 			var reductionTime = 0;
 
 			//Сокращение за счет фич

@@ -63,7 +63,7 @@ namespace Sh.Units
 
         private int GetLeftTime()
         {
-            return _wishEntry.StartTime + _wishEntry.Duration - (int) GameTime.ServerTime;
+            return _wishEntry.StartTime + _wishEntry.Duration - GameTime.ServerTime;
         }
 
         private void InitPhrase()
