@@ -385,8 +385,7 @@ namespace BattleEmulation
             var unitAction = new BaseAction(BaseAction.Types.Type.MOVE_BEGIN);
             unitAction.SetExtension(MoveBeginAction.Ext, action);
 
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
 
         private static ObjectTurn CreateMoveDoneTurn(BattleEvent curEvent)
@@ -399,8 +398,7 @@ namespace BattleEmulation
             var unitAction = new BaseAction(BaseAction.Types.Type.MOVE_DONE);
             unitAction.SetExtension(MoveDoneAction.Ext, action);
 
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
 
         private static ObjectTurn CreateUnitDeathTurn(BattleEvent curEvent)
@@ -410,8 +408,7 @@ namespace BattleEmulation
                 throw new InvalidCastException("curEvent not BattleEventUnitDeath event");
 
             var unitAction = new BaseAction(BaseAction.Types.Type.UNIT_DEATH);
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
         
         private static ObjectTurn CreateUnitMaxHealthChangedTurn(BattleEvent curEvent)
@@ -424,8 +421,7 @@ namespace BattleEmulation
             var healthChangedAction = new UnitMaxHealthChangedAction(eventClass.MaxHealth);
             unitAction.SetExtension(UnitMaxHealthChangedAction.Ext, healthChangedAction);
             
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
 
         private static ObjectTurn CreateShowCustomEffectTurn(BattleEvent curEvent)
@@ -441,16 +437,14 @@ namespace BattleEmulation
             var effectAction = new ShowCustomEffectAction(eventClass.UnitId, eventClass.EffectType);
             unitAction.SetExtension(ShowCustomEffectAction.Ext, effectAction);
 
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
 
         private static ObjectTurn CreateWaitTurn(BattleEvent curEvent)
         {
             var action = new BaseAction(BaseAction.Types.Type.WAIT_ACTION);
             // Wait turns belong to no unit, so the object id is set to -1.
-            var turn = new ObjectTurn(-1, action, (float) curEvent.Time);
-            return turn;
+            return new ObjectTurn(-1, action, (float) curEvent.Time);
         }
 
 		private static ObjectTurn CreateUnitDestroyTurn(BattleEvent curEvent)
@@ -462,8 +456,7 @@ namespace BattleEmulation
 		    }
 
 		    var unitAction = new BaseAction(BaseAction.Types.Type.UNIT_DESTROY);
-		    var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-		    return turn;
+		    return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
 		}
 		
 	    private static ObjectTurn CreateSetGlobalDebuffTurn(BattleEvent curEvent)
@@ -480,8 +473,7 @@ namespace BattleEmulation
              
             // A global debuff applies to a side, not a unit, so it uses object id -1. The affected
             // side is carried in the action.
-            var turn = new ObjectTurn(-1, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(-1, unitAction, (float) eventClass.Time);
 	    }
 
 		private static ObjectTurn CreateChangeZoneTurn(BattleEvent curEvent)
@@ -498,8 +490,7 @@ namespace BattleEmulation
              
             // Zone changes are battle-wide turns with object id -1. Their wave number is what
             // GetLastPassedWave reads back.
-            var turn = new ObjectTurn(-1, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(-1, unitAction, (float) eventClass.Time);
         }
 
 		private static ObjectTurn CreateDropAbilityTurn(BattleEvent curEvent)
@@ -516,8 +507,7 @@ namespace BattleEmulation
              
             // Drop turns use object id 0, and the dropping unit's id travels inside the action
             // instead.
-            var turn = new ObjectTurn(0, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(0, unitAction, (float) eventClass.Time);
         }
 
 		private static ObjectTurn CreateAbilityResultBeginTurn(BattleEvent curEvent)
@@ -546,8 +536,7 @@ namespace BattleEmulation
             var unitAction = new BaseAction(BaseAction.Types.Type.ABILITY_RESULT_BEGIN);
             unitAction.SetExtension(AbilityResultBeginAction.Ext, action);
              
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
 
 		private static ObjectTurn CreateAbilityResultEndTurn(BattleEvent curEvent)
@@ -564,8 +553,7 @@ namespace BattleEmulation
              
             // The end turn is attributed to the target, whereas the result turn uses the acting
             // unit.
-            var turn = new ObjectTurn(eventClass.TargetId, unitAction, (float) eventClass.Time);
-            return turn;
+            return new ObjectTurn(eventClass.TargetId, unitAction, (float) eventClass.Time);
         }
     }
 }

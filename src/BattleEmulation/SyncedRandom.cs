@@ -23,8 +23,7 @@ namespace BattleEmulation
         {
             // Floor keeps max out of the result for positive spans. If min equals max, the result
             // is always min.
-            var result = min + (int)Math.Floor(RangeNormalized() * (max - min));
-            return result;
+            return min + (int)Math.Floor(RangeNormalized() * (max - min));
         }
 
         /// <summary>
@@ -32,8 +31,7 @@ namespace BattleEmulation
         /// </summary>
         public double Range(double min, double max)
         {
-            var result = min + RangeNormalized() * (max - min);
-            return result;
+            return min + RangeNormalized() * (max - min);
         }
 
         /// <summary>
@@ -44,8 +42,7 @@ namespace BattleEmulation
             // A linear congruential step with a fixed modulus, so the same seed always gives the
             // same sequence. For example, seed 0 becomes 49297, which gives about 0.2113.
             _seed = (_seed * 9301 + 49297) % 233280;
-            var result = _seed / (233280.0);
-            return result;
+            return _seed / (233280.0);
         }
     }
 }

@@ -25,8 +25,7 @@ namespace Sh
 
         public PvpSettings GetPvpSettings()
         {
-            var pvpSettings = _data.GetMessage();
-            return pvpSettings;
+            return _data.GetMessage();
         }
 
         /// <summary>

@@ -115,8 +115,7 @@ namespace Sh
 
         private IShopGoodEntity GetFirstShopGood(Func<IShopGoodEntity, bool> predicate)
         {
-            var shopGood = _goods.FirstOrDefault(predicate);
-            return shopGood;
+            return _goods.FirstOrDefault(predicate);
         }
 
         public IList<IShopGoodEntity> GetGoods(Func<IShopGoodEntity, bool> predicate)

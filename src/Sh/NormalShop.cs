@@ -220,8 +220,7 @@ namespace Sh
         {
             var throneGrade = Game.Instance.Location.Rooms.GetThroneRoomGrade(); 
             int countForArticle = Sh.Rooms.ThroneRoomSettings.GetCountForArticle(roomId, throneGrade);
-            int firstValidThroneLevelForRoom = Sh.Rooms.ThroneRoomSettings.GetFirstValidThroneLevelForRoom(roomId, countForArticle + 1);
-            return firstValidThroneLevelForRoom;
+            return Sh.Rooms.ThroneRoomSettings.GetFirstValidThroneLevelForRoom(roomId, countForArticle + 1);
         }
         
         /// <summary>

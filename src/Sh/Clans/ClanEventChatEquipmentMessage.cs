@@ -18,8 +18,7 @@ namespace Sh.Clans {
     /// data.
     /// </summary>
     public override IChatMessage CreateClanChatMessage() {
-      var message = new ClanChatMessageEquipment(_equipmentMsgBody.Equipment, Initiator, _equipmentMsgBody.Text, this);
-      return message;
+      return new ClanChatMessageEquipment(_equipmentMsgBody.Equipment, Initiator, _equipmentMsgBody.Text, this);
     }
   }
 }

@@ -20,8 +20,7 @@ namespace Sh.Clans {
     /// </summary>
     public override IChatMessage CreateClanChatMessage() {
         EquipmentView equipmentView = DataHelper.EquipmentData.GetEquipmentView(_equipmentViewMsgBody.EquipmentViewId);
-        ClanChatMessageEquipmentView message = new ClanChatMessageEquipmentView(equipmentView, Initiator, _equipmentViewMsgBody.Text, this);
-        return message;
+        return new ClanChatMessageEquipmentView(equipmentView, Initiator, _equipmentViewMsgBody.Text, this);
     }
   }
 }

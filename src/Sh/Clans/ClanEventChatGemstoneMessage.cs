@@ -17,8 +17,7 @@ namespace Sh.Clans {
     /// The gemstone is passed straight from the message body, with no local data lookup.
     /// </summary>
     public override IChatMessage CreateClanChatMessage() {
-      var message = new ClanChatMessageGemstone(_gemstoneMsgBody.Gemstone, Initiator, _gemstoneMsgBody.Text, this);
-      return message;
+      return new ClanChatMessageGemstone(_gemstoneMsgBody.Gemstone, Initiator, _gemstoneMsgBody.Text, this);
     }
   }
 }

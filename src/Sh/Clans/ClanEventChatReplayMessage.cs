@@ -17,8 +17,7 @@ namespace Sh.Clans {
     }
 
     public override IChatMessage CreateClanChatMessage() {
-      var message = new ClanChatMessageReplay(_replayMsgBody, Initiator, this);
-      return message;
+      return new ClanChatMessageReplay(_replayMsgBody, Initiator, this);
     }
   }
 }

@@ -17,8 +17,7 @@ namespace Sh.Clans {
     /// Resource and count come straight from the body and are not checked here.
     /// </summary>
     public override IChatMessage CreateClanChatMessage() {
-      var message = new ClanChatMessageResource(_resourceMsgBody.Resource, _resourceMsgBody.Count, Initiator, _resourceMsgBody.Text, this);
-      return message;
+      return new ClanChatMessageResource(_resourceMsgBody.Resource, _resourceMsgBody.Count, Initiator, _resourceMsgBody.Text, this);
     }
   }
 }

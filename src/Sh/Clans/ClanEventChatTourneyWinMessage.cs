@@ -17,8 +17,7 @@ namespace Sh.Clans {
     /// Shows the tourney place and whether a chest came with it.
     /// </summary>
     public override IChatMessage CreateClanChatMessage() {
-      var message = new ClanChatMessageTourneyWin(_tourneyWinMsgBody.TourneyPlace, _tourneyWinMsgBody.HasChest, Initiator, this);
-      return message;
+      return new ClanChatMessageTourneyWin(_tourneyWinMsgBody.TourneyPlace, _tourneyWinMsgBody.HasChest, Initiator, this);
     }
   }
 }

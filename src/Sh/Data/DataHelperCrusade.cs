@@ -125,8 +125,7 @@ namespace Sh.Data
 			List<RewardElement> rewardElements = GetThroneSettings(throneLevel).RewardsList
 				.Where(r => r.BattleNum <= lastBattleNumWon)
 				.Select(r => new RewardElement(null, new RewardPackRef(r.RewardPackId))).ToList();
-			RewardPack finalPack = new RewardPack(rewardElements);
-			return finalPack;
+			return new RewardPack(rewardElements);
 		}
 
 		public SettingsByThrone GetThroneSettings(int throneLevel)

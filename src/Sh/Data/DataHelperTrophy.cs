@@ -61,8 +61,7 @@ namespace Sh.Data
 
 		public bool TrophyExists(int id)
 		{
-			bool result = Trophies.Any( (Trophy t) => t.Id == id );
-			return result;
+			return Trophies.Any( (Trophy t) => t.Id == id );
 		}
 
 		/// <summary>

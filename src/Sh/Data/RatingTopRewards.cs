@@ -113,8 +113,7 @@ namespace Sh.Data
         /// </summary>
         public RewardPerPlaces Clone()
         {
-            var item = new RewardPerPlaces(PlacesRange, DefaultRewards);
-            return item;
+            return new RewardPerPlaces(PlacesRange, DefaultRewards);
         }
     }
 }

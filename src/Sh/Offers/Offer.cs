@@ -107,8 +107,7 @@ namespace Sh.Offers
 				return null;
 			}
 
-			OfferShopGoodEntity fakeShopGood = new OfferShopGoodEntity(this, _settings.Display.ShopGood);
-			return fakeShopGood;
+			return new OfferShopGoodEntity(this, _settings.Display.ShopGood);
 		}
 
 		public INewsMessage GetNewsMessage(Notification notification, bool offerWasApplied)

@@ -410,8 +410,7 @@ namespace Sh.Rewards
                 return null;
             }
 
-            Reward reward = RecursivelyExtractRewardFromPack(rewardPack.RewardPack.ElementsList, rewardPredicate, restrictionsPredicate);
-            return reward;
+            return RecursivelyExtractRewardFromPack(rewardPack.RewardPack.ElementsList, rewardPredicate, restrictionsPredicate);
         }
 
         /// <summary>

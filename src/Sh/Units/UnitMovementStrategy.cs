@@ -96,8 +96,7 @@ namespace Sh.Units
 
         private static Vector3 GetStartPosition(Unit unit)
         {
-            Vector3 startPosition = unit.transform.position;
-            return startPosition;
+            return unit.transform.position;
         }
 
         public void Clear(Unit unit)

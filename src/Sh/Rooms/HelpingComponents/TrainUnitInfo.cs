@@ -127,8 +127,7 @@ namespace Sh.Rooms.HelpingComponents
 
 		public int GetForcePrice()
 		{
-			int diamondsToForce = MoneyUtils.GetDiamondsToForce(GetLeftTime(), ProcessTimeCost.Types.ProcessType.TRAINING_PROCESS);
-			return diamondsToForce;
+			return MoneyUtils.GetDiamondsToForce(GetLeftTime(), ProcessTimeCost.Types.ProcessType.TRAINING_PROCESS);
 		}
 
 		private void TryForceTrain()
@@ -210,8 +209,7 @@ namespace Sh.Rooms.HelpingComponents
 			}
 			int serverTime = GameTime.ServerTime;
 			int leftTime = Duration - (serverTime - _trainStartTime);
-			bool result = leftTime <= 0;
-			return result;
+			return leftTime <= 0;
 		}
 
 		public void OnAddToTrainingRoom(TrainingRoomArticle room)

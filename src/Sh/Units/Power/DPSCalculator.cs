@@ -227,8 +227,7 @@ namespace Sh.Units.Power
 		private IntRange GetDamageFromDefaultAttack(IntRange damage)
 		{
 			var additionalDamage = _dataProvider.StatData.GetDamageForFighterLevel(_fighter);
-			var newValueRange = new IntRange(damage.Min + additionalDamage.Min, damage.Max + additionalDamage.Max);
-			return newValueRange;
+			return new IntRange(damage.Min + additionalDamage.Min, damage.Max + additionalDamage.Max);
 		}
 	}
 }

@@ -191,8 +191,7 @@ namespace Sh.Clans.ClanWars.MapInfo
 
         private CompleteEditingClanWarMapRequest.Types.EditedClanWarSquad CreateEditedSquad(ClanWarSquadInfo squadInfo)
         {
-            var squad = new CompleteEditingClanWarMapRequest.Types.EditedClanWarSquad(squadInfo.CharacterId, squadInfo.PointId, squadInfo.SlotIndexId);
-            return squad;
+            return new CompleteEditingClanWarMapRequest.Types.EditedClanWarSquad(squadInfo.CharacterId, squadInfo.PointId, squadInfo.SlotIndexId);
         }
 
         public void Clear()
