@@ -21,7 +21,7 @@ namespace Sh
                 Math.Max(1, Math.Min(3, roomModel.CellSize / 3 * roomModel.StackSize))));
             roomEffect.transform.SetParent(gameObject.transform, false);
             roomEffect.transform.localPosition = new Vector3(
-                roomModel.StackSize * roomModel.CellSize * 2f / 2f,
+                roomModel.StackSize * roomModel.CellSize * GameSettings.CellWidth / 2f,
                 0.2f, 0.5f);
         }
 

@@ -38,7 +38,7 @@ namespace Sh.LocationState {
 				// A tap hits a selector whose box, measured from the selector's lower left corner,
 				// is CellSize*StackSize*2 wide and 4 high.
 				if (px.x <= position.x && px.y <= position.y
-				                       && px.x + RoomProto.CellSize * RoomProto.StackSize * 2 >= position.x && px.y + 4 >= position.y
+				                       && px.x + RoomProto.CellSize * RoomProto.StackSize * GameSettings.CellWidth >= position.x && px.y + GameSettings.RoomHeight >= position.y
 				                       && Game.Instance.TouchHandler.IsInputAllowed(selector))
 					return selector;
 			}

@@ -105,7 +105,7 @@ namespace Sh.Rooms
 					                           Math.Max(1, Math.Min(3, RoomProto.CellSize/3*RoomProto.StackSize))));
 			_smoke.transform.SetParent(gameObject.transform, false);
 			// Places the smoke at half the room width, since the doubled product is halved again.
-			_smoke.transform.localPosition = new Vector3(RoomProto.StackSize*RoomProto.CellSize*2/2f, 0.2f, 0.5f);
+			_smoke.transform.localPosition = new Vector3(RoomProto.StackSize*RoomProto.CellSize*GameSettings.CellWidth/2f, 0.2f, 0.5f);
 		}
 
 		public override void UpdateGameTime()

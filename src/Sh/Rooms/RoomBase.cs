@@ -85,7 +85,7 @@ namespace Sh.Rooms
 
         public float GetWidthInMeters()
         {
-            return GetWidthInCells() * 2f;
+            return GetWidthInCells() * GameSettings.CellWidth;
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace Sh.Rooms
         public Rect GetRectInMeters()
         {
             var point = transform.position;
-            return new Rect(point.x, transform.position.y, GetWidthInMeters(), 4f);
+            return new Rect(point.x, transform.position.y, GetWidthInMeters(), GameSettings.RoomHeight);
         }
         
         public Vector2 GetSizeInMeters()
