@@ -232,11 +232,10 @@ namespace Sh {
 				// E.g. points (10, 0.1) and (20, 0.3) with value 15 give 5 * 0.2 / 10 + 0.1 = 0.2.
 				// When value equals a point's StatValue, the result is exactly that point's
 				// coefficient.
-				var returnValue =
+				return
 					(value - lowerValues.StatValue) *
 					((double) upperValues.Coefficient - lowerValues.Coefficient) / (upperValues.StatValue - lowerValues.StatValue) +
 					lowerValues.Coefficient;
-				return returnValue;
 			}
 
 			/// <param name="value">значение стата юнита, влияющего на этот эффект</param>

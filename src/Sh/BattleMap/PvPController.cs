@@ -33,11 +33,10 @@ namespace Sh.BattleMap
 			TravelZone zone = DataHelper.TravelMap.GetZoneById(zoneId);
 			// Result follows the zone's point order; points without an opponent are dropped, so an
 			// empty list means no opponents in the zone.
-			List<TravelMapResponse.Types.PvpPoint> points = zone.TravelPointsList
+			return zone.TravelPointsList
 				.Where(point => HasPvpPointByTravelPointId(point.Id))
 				.Select(point => GetPvpPointByTravelPointId(point.Id))
 				.ToList();
-			return points;
 		}
 
 		public TravelMapResponse.Types.PvpPoint GetPvpPointByTravelPointId(int travelPointId)

@@ -481,9 +481,8 @@ namespace Sh.Rooms {
 
                 // Both limits must hold: fewer than MaxAmountInPeriod watches in this period, and
                 // ShowCooldown passed since the last watch.
-                var result =
+                return
                     (_watchingVideoAmount < DecreaseTimeByAdsSettings.MaxAmountInPeriod) && WatchingCooldownExpired;
-                return result;
             }
         }
 
