@@ -61,9 +61,9 @@ namespace Sh
             
             // Built from the field of view, so the camera must already have its final fieldOfView
             // when this runs.
-            this._minCameraZ = CameraZForRoomsCount(5.0f);
-            this._maxCameraZ = CameraZForRoomsCount(1.0f);
-            float cameraZ = CameraZForRoomsCount(3.0f);
+            this._minCameraZ = CameraZForRoomsCount(GameSettings.CameraSettings.MaxRoomsInScreen);
+            this._maxCameraZ = CameraZForRoomsCount(GameSettings.CameraSettings.MinRoomsInScreen);
+            float cameraZ = CameraZForRoomsCount(GameSettings.CameraSettings.DefaultRoomsInScreen);
             this._mainCamera.transform.position = new Vector3(this._mainCamera.transform.position.x, this._mainCamera.transform.position.y, cameraZ);
         }
 
@@ -115,7 +115,7 @@ namespace Sh
         /// </summary>
         private float CameraZForRoomsCount(float roomsCount)
         {
-            return (-roomsCount * 4 * 0.5f / Mathf.Tan(this._mainCamera.fieldOfView * 0.5f * Mathf.Deg2Rad));
+            return (-roomsCount * GameSettings.RoomHeight * 0.5f / Mathf.Tan(this._mainCamera.fieldOfView * 0.5f * Mathf.Deg2Rad));
         }
 
         /// <summary>
@@ -298,8 +298,8 @@ namespace Sh
 
             // Location bounds are in room units: scaled by 2 on X and 4 on Y to convert them to
             // world units.
-            var maxCamPos = new Vector3(locationBounds.maxX * 2.0f + GameSettings.CameraSettings.MaxViewOffset.x + camWidth,
-                locationBounds.maxY * 4.0f + GameSettings.CameraSettings.MaxViewOffset.y + camHeight, this._maxCameraZ);
+            var maxCamPos = new Vector3(locationBounds.maxX * GameSettings.CellWidth + GameSettings.CameraSettings.MaxViewOffset.x + camWidth,
+                locationBounds.maxY * GameSettings.RoomHeight + GameSettings.CameraSettings.MaxViewOffset.y + camHeight, this._maxCameraZ);
 
             var cameraPos = this._mainCamera.transform.position;
             var correctCamPos = Vector3.Min(maxCamPos, Vector3.Max(minCamPos, cameraPos));
