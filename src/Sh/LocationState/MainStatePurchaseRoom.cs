@@ -82,7 +82,7 @@ namespace Sh.LocationState {
 		}
 
 		private Vector3 GetRoomHalfSize() {
-			return new Vector3(RoomProto.CellSize * RoomProto.StackSize * 2, 4, 0) * 0.5f;
+			return new Vector3(RoomProto.CellSize * RoomProto.StackSize * GameSettings.CellWidth, GameSettings.RoomHeight, 0) * 0.5f;
 		}
 
 		/// <summary>
@@ -110,14 +110,14 @@ namespace Sh.LocationState {
 			AnchoredUiObjectWithComponent<RoomPlaceHolderGraphicsHolder> holder;
 			List<Vector3> availableRooms = Game.Instance.Location.Rooms.GetPositionsForNewRoom(RoomProto);
 			availableRooms.Sort(AvailableRoomPlaceholdersComparator);
-			Vector3  roomSize = new Vector3(RoomProto.CellSize * RoomProto.StackSize * 2, 4, 0);
+			Vector3  roomSize = new Vector3(RoomProto.CellSize * RoomProto.StackSize * GameSettings.CellWidth, GameSettings.RoomHeight, 0);
 			for (i = 0; i < availableRooms.Count; ++i) {
 				holder = Main.Instance.GuiFactory.CreateAnchoredUiObject<RoomPlaceHolderGraphicsHolder>();
 				holder.GetComponent().InitAsBuild();
 				holder.GetComponent().gameObject.name = $"RoomPlaceholder_{i}";
 				Vector3 position = availableRooms[i];
 				Vector3 worldPosition = new Vector3(position.x + roomSize.x / 2,
-					position.y + roomSize.y / 2, -0.01f);
+					position.y + roomSize.y / 2, GameSettings.RoomGuiZ);
 				holder.GetAnchoredUiObject().Init(Main.Instance.transform, worldPosition, roomSize);
 				_selectors.Add(holder.GetComponent().gameObject);
 			}
@@ -131,7 +131,7 @@ namespace Sh.LocationState {
 				Vector3 roomPosition = room.transform.position;
 				roomSize = room.GetSizeInMeters();
 				Vector3 worldPosition = new Vector3(roomPosition.x + roomSize.x / 2,
-					roomPosition.y + roomSize.y / 2, -0.01f);
+					roomPosition.y + roomSize.y / 2, GameSettings.RoomGuiZ);
 				stackedHolder.GetAnchoredUiObject().Init(Main.Instance.transform, worldPosition, roomSize);
 				// Flags whether a free slot touches the room's right side and its left side,
 				// compared after truncating to whole metres.

@@ -67,7 +67,7 @@ namespace Sh.Rooms
 
             // One cell is 2 m wide and a room is 4 m high. A room with CellSize 3 gets a collider
             // 6 x 4 x 0.1.
-            collider.size = new Vector3(roomProto.CellSize * 2, 4f, 0.1f);
+            collider.size = new Vector3(roomProto.CellSize * GameSettings.CellWidth, GameSettings.RoomHeight, 0.1f);
             // Unity centres a box collider on its center, so half the size is added to start it at
             // the room's lower-left corner.
             collider.center = new Vector3(collider.size.x / 2,
