@@ -28,7 +28,7 @@ namespace Sh.Units {
         protected override float GetUnitsSpeed(Rooms.RoomBase room) {
             // Speed 1 only when happiness is 40 or lower and the room does not hold exactly one
             // worker; otherwise 2.
-            return Game.Instance.Location.Happiness.GetCurrent() <= 40 && room.GetWorkers().Count() != 1 ? 1 : 2f;
+            return Game.Instance.Location.Happiness.GetCurrent() <= 40 && room.GetWorkers().Count() != 1 ? GameSettings.UnitWalkSpeedOnLocation : GameSettings.UnitRunSpeedOnLocation;
         }
     }
 }

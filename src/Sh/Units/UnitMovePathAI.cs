@@ -45,7 +45,7 @@ namespace Sh.Units {
         protected override AnimationData GetAnimation() {
             // Only a speed of 1 within Epsilon uses the walk animation; any other speed, such as
             // 2, runs.
-            return Math.Abs(_speed - 1f) < AbstractMoverByPath.Epsilon ? WalkAnimation() : AnimationData.RUN;
+            return Math.Abs(_speed - GameSettings.UnitWalkSpeedOnLocation) < AbstractMoverByPath.Epsilon ? WalkAnimation() : AnimationData.RUN;
         }
 
         protected override float GetSpeed() {

@@ -34,7 +34,7 @@ namespace Sh.Units {
         }
         
         protected override float GetSpeed() {
-            return 1f;
+            return GameSettings.UnitWalkSpeedOnLocation;
         }
 
         protected virtual AnimationData GetAnimation() {

@@ -112,9 +112,9 @@ namespace Sh.Units
         {
             if (room != null && room.gameObject.GetComponent<RoomEventController>() != null)
             {
-                return 2;
+                return GameSettings.UnitRunSpeedOnLocation;
             }
-            return Game.Instance.Location.Happiness.GetCurrent() <= 40 ? 1 : 2;
+            return Game.Instance.Location.Happiness.GetCurrent() <= 40 ? GameSettings.UnitWalkSpeedOnLocation : GameSettings.UnitRunSpeedOnLocation;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Sh.Units {
         }
 
         protected override float GetSpeed() {
-            return 2;
+            return GameSettings.UnitRunSpeedOnLocation;
         }
 
         protected override AnimationData WalkAnimation() {
