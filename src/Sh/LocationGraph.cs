@@ -248,7 +248,7 @@ namespace Sh {
 		private Path GetNearestInvertedWaypoints(Vector3 fromPos, RoomBase from) {
 			// A position already on the walking line (z between 0.9 and 1.72, and within 0.05 of
 			// floor height) needs no waypoints, so a single point is returned.
-			if (fromPos.z >= 0.9f && fromPos.z <= 1.72f && Mathf.Abs(fromPos.y - (from.transform.position.y + 0.2f)) <= 0.05f) {
+			if (fromPos.z >= GameSettings.DoorwayZMin && fromPos.z <= GameSettings.DoorwayZMax && Mathf.Abs(fromPos.y - (from.transform.position.y + 0.2f)) <= 0.05f) {
 				//Position is near the start line:
 				Path pw = new Path();
 				pw.points = new Point[1];

@@ -151,7 +151,7 @@ namespace Sh.Animations
 			// its equipped items are ignored.
 			if (unit.IsPregnant())
 			{
-				UnitEquipment preg = UnitDefaultEquipmentContainer.Create(4, -1);
+				UnitEquipment preg = UnitDefaultEquipmentContainer.Create(GameSettings.PregnancyItemId, -1);
 				items.Add(preg);
 			}
 			else

@@ -8,7 +8,7 @@ namespace Sh.Location.QueuedObjectsManagement
 	public class LocationObjectsQueue : ILocationObjectsQueue
 	{
 		public event Action ProvidersChanged;
-		public static readonly Vector3 HeadPosition = new Vector3(-7.5f, 0.22f, 4f);
+		public static readonly Vector3 HeadPosition = new Vector3(-7.5f, 0.22f, GameSettings.QueueDefaultZ);
 		private readonly List<IQueuedObjectsProvider> _providers;
 
 		public LocationObjectsQueue()
