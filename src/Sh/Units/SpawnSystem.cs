@@ -14,12 +14,12 @@ namespace Sh.Units
 
         public static Vector3 GetOutPoint()
         {
-            return new Vector3(OutX, GroundY, 1f);
+            return new Vector3(OutX, GroundY, GameSettings.UnitDefaultZ);
         }
 
         public static Vector3 GetQueuePoint(int index)
         {
-            return new Vector3(OutX + QueueStep * (index + 1), GroundY, 1f);
+            return new Vector3(OutX + QueueStep * (index + 1), GroundY, GameSettings.UnitDefaultZ);
         }
     }
 }
