@@ -48,9 +48,9 @@ namespace Sh.LocationState {
 
 		private Vector3 GetSelectorPosition(GameObject selector) {
 			// Moves from the selector's centre to the lower left corner, the room's origin;
-			// CellSize*StackSize*2/2 is half the room width.
+			// CellSize*StackSize*CellWidth/2 is half the room width.
 			return selector.transform.position -
-			       new Vector3(RoomProto.CellSize * RoomProto.StackSize * 2 / 2, 2, 0);
+			       new Vector3(RoomProto.CellSize * RoomProto.StackSize * GameSettings.CellWidth / 2, GameSettings.RoomHeight / 2, 0);
 		}
 
 		public override void OnLocationClick(Vector2 screenPosition) {

@@ -99,7 +99,7 @@ namespace Sh.Rooms
         
         public Vector2 GetSizeInMeters()
         {
-            return new Vector2(GetWidthInMeters(), 4f);
+            return new Vector2(GetWidthInMeters(), GameSettings.RoomHeight);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Sh.Rooms
                 return false;
             }
 
-            if (transform.position.y + 4f < position.y)
+            if (transform.position.y + GameSettings.RoomHeight < position.y)
             {
                 return false;
             }
@@ -139,7 +139,7 @@ namespace Sh.Rooms
             var pos = transform.position;
             return new Vector3(
                 pos.x + GetWidthInMeters() / 2,
-                transform.position.y + 4f / 2,
+                transform.position.y + GameSettings.RoomHeight / 2,
                 0f);
         }
 
