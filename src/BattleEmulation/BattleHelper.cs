@@ -368,9 +368,7 @@ namespace BattleEmulation
             var unitAction = new BaseAction(BaseAction.Types.Type.UNIT_CREATE);
             unitAction.SetExtension(UnitCreateAction.Ext, action);
 
-            var turn = new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
-
-            return turn;
+            return new ObjectTurn(eventClass.UnitId, unitAction, (float) eventClass.Time);
         }
 
         private static ObjectTurn CreateMoveBeginTurn(BattleEvent curEvent)
