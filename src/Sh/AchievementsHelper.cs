@@ -3,7 +3,6 @@ using System.Text;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 
 namespace Sh
@@ -66,7 +65,7 @@ namespace Sh
 
 		public static void ResetAchievements()
 		{
-			((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage("Reset only available in NOT_FOR_RELEASE on iOS/Android.");
+			Main.Instance.GuiManager.ShowMessage("Reset only available in NOT_FOR_RELEASE on iOS/Android.");
 		}
 
 		public static void OpenAchievements()

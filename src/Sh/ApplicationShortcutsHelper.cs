@@ -5,7 +5,6 @@ using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Tutorial;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh
 {
@@ -55,7 +54,7 @@ namespace Sh
 				Main.Instance.GuiManager.CloseActiveDialogs();
 			}
 			
-			QuestDialog questDialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<QuestDialog>();
+			QuestDialog questDialog = Main.Instance.GuiManager.ShowDialog<QuestDialog>();
 			// The dialog hosts the coroutine, so it stops if the dialog is destroyed.
 			questDialog.StartCoroutine(OpenDailyQuestsDelayed(questDialog));
 		}

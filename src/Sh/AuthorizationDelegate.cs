@@ -5,7 +5,6 @@ using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.UI;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh
 {
@@ -27,7 +26,7 @@ namespace Sh
 
 		public void OnGameCenterDisabled(string unused)
 		{
-			SimpleDialog dialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<SimpleDialog>();
+			SimpleDialog dialog = Main.Instance.GuiManager.ShowDialog<SimpleDialog>();
 			dialog.InitOkDialog(
 				Localization.Get("LID.GCAuthorization.GCDisabled.Title"),
 				Localization.Get("LID.GCAuthorization.GCDisabled.Description"),

@@ -10,7 +10,6 @@ using Sh.ServerInteraction.Commands;
 using Sh.Settings;
 using Sh.Shop.ShopGoods;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Offer;
 using static Sh.UnityUI.Screens.MainScreen;
 using Sh.Utils.Log;
@@ -269,7 +268,7 @@ namespace Sh
         {
             if (ShopManager.DiamondPrices.Empty)
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.CantBuy.PricesLoading"));
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.CantBuy.PricesLoading"));
                 Statistics.SendMetric(Statistics.Metric.Billing, 40);
                 return;
             }
@@ -327,7 +326,7 @@ namespace Sh
             else if (response.Type == BaseResponse.Types.Type.ERROR)
             {
                 Logger.Error("FestivalShop.HandleAnyResponseAfterReserveRealPurchase: error response");
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Merchant.Purchase.Forbidden.By.Server"));
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Merchant.Purchase.Forbidden.By.Server"));
             }
             else
             {

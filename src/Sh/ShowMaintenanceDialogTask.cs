@@ -1,5 +1,4 @@
 using Sh.Settings;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Maintenance;
 using Sh.Utils;
 
@@ -18,7 +17,7 @@ namespace Sh
             Main.Instance.SceneController.ShowLoadingScene();
             Main.Instance.SceneController.HideLoadingProgress();
 
-            ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<MaintenanceDialog>();
+            Main.Instance.GuiManager.ShowDialog<MaintenanceDialog>();
             Main.Instance.PauseAllActivity();
 
             ServerInteraction.ClientVersionCommand.SetShouldReload();

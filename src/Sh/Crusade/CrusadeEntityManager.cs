@@ -6,7 +6,6 @@ using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.Crusade {
     /// <summary>
@@ -101,12 +100,12 @@ namespace Sh.Crusade {
         }
 
         public void ShowManagementUi(BattleResultType? battleResult = null) {
-            ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<CrusadeManagementDialog>().Init(_battleScene, battleResult);
+            Main.Instance.GuiManager.ShowDialog<CrusadeManagementDialog>().Init(_battleScene, battleResult);
             Main.Instance.Session.Captcha.OnCrusadeBattleEndAndShowDialog();
         }
 
         public void ShowCrusadeWonUi(BattleResultType result) {
-            ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<CrusadeWinDialog>();
+            Main.Instance.GuiManager.ShowDialog<CrusadeWinDialog>();
         }
 
         public void SetBattleScene(Battle.LoadingTasks.IBattleSceneProvider battleScene) {

@@ -7,7 +7,6 @@ using Sh.Settings;
 using static Sh.Settings.Resources.Types;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Crusade.CreateSquad;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 
 namespace Sh.Crusade {
@@ -133,7 +132,7 @@ namespace Sh.Crusade {
             // player told.
             if (!_enabled && Main.Instance.GuiManager.HasDialog<CrusadeDialog>()) {
                 Main.Instance.GuiManager.CloseActiveDialogs();
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Crusade.Disabled", new object[0]));
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Crusade.Disabled", new object[0]));
             }
             if (ShortStateUpdated != null) {
                 ShortStateUpdated();
@@ -180,14 +179,14 @@ namespace Sh.Crusade {
         /// </summary>
         public void TryOpenUi() {
             if (IsRestrictedByThroneRoom()) {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Crusade.UnavailableByThroneRoom", new object[]
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Crusade.UnavailableByThroneRoom", new object[]
                 {
                     DataHelper.Crusade.MinThroneRoomGrade
                 }));
                 return;
             }
             if (!_enabled) {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Crusade.Disabled", new object[0]));
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Crusade.Disabled", new object[0]));
                 return;
             }
             if (_hasActive) {
@@ -195,7 +194,7 @@ namespace Sh.Crusade {
                 Main.Instance.SceneController.GoToCrusade(new RequestCrusadeStateTask());
                 return;
             }
-            ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<CrusadeDialog>();
+            Main.Instance.GuiManager.ShowDialog<CrusadeDialog>();
         }
 
         public void ReturnFromReplay() {

@@ -2,7 +2,6 @@ using Scripts.UnityUI.Dialogs.AdminMessages;
 using Sh.Festivals;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Components;
-using Sh.UnityUI.GuiSystem;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -78,13 +77,13 @@ namespace Sh.Lottery
 			// reported even when the cooldown has also started.
 			if (_adController.IsLocked)
 			{
-				((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Shop.AdsChest.WaitingServerAnswer"));
+				Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Shop.AdsChest.WaitingServerAnswer"));
 				return;
 			}
 
 			if (!_adController.CanShow)
 			{
-				((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Shop.AdsChest.CooldownNotification"));
+				Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Shop.AdsChest.CooldownNotification"));
 				return;
 			}
 
@@ -98,7 +97,7 @@ namespace Sh.Lottery
 			}
 			else
 			{
-				((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Shop.AdsChest.NotAvailable"));
+				Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Shop.AdsChest.NotAvailable"));
 			}
 		}
 

@@ -5,7 +5,6 @@ using Sh.Settings;
 using RoomTypes = Sh.Settings.Room.Types;
 using Sh.Tutorial;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.Quests
 {
@@ -53,7 +52,7 @@ namespace Sh.Quests
                 var roomGood = GetSuitableShopGood(RoomTypes.Type.CLAN_HALL);
                 if (roomGood == null)
                 {
-                    ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Rating.Wait.Server.Response"));
+                    Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Rating.Wait.Server.Response"));
                     return null;
                 }
                 // Buy the hall, then wait until it reaches grade 1, so the callback steps never

@@ -6,7 +6,6 @@ using Sh.Settings;
 using Sh.UI;
 using Sh.UnityUI;
 using Sh.UnityUI.Dialogs.Trophy;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.LocationObjectsElements;
 using Sh.Utils.Log;
 using UnityEngine;
@@ -268,12 +267,12 @@ namespace Sh.Rooms
             if (Game.Instance.Location.TrophyManager.HasNewTrophies())
             {
                 // New trophies open the opening dialog; otherwise the trophy list is shown.
-                OpenTrophyDialog dialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<OpenTrophyDialog>();
+                OpenTrophyDialog dialog = Main.Instance.GuiManager.ShowDialog<OpenTrophyDialog>();
                 dialog.Init(Game.Instance.Location.TrophyManager.GetTrophiesToOpen());
             }
             else
             {
-                ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<TrophiesDialog>().Init();
+                Main.Instance.GuiManager.ShowDialog<TrophiesDialog>().Init();
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using Sh.ServerInteraction;
 using Sh.Settings;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 
 namespace Sh.Storage
@@ -65,7 +64,7 @@ namespace Sh.Storage
             // otherwise the click does nothing.
             if (inventoryItem.StoredItem != null && Chest != null && !Opened)
             {
-                ChestContentInfoDialog dialog = ((IDialogsManager) Main.Instance.GuiManager).ShowDialog<ChestContentInfoDialog>();
+                ChestContentInfoDialog dialog = Main.Instance.GuiManager.ShowDialog<ChestContentInfoDialog>();
                 // Passes the slot index so the dialog knows which inventory cell this chest sits
                 // in.
                 dialog.InitStoredChest(this, inventoryItem.InventoryItemIndex);

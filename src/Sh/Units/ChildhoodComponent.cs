@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using Sh.Audio;
 using Sh.ServerInteraction.Commands;
 using Sh.Settings;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.LocationObjectsElements;
 using Sh.Utils;
 using UnityEngine;
@@ -134,7 +133,7 @@ namespace Sh.Units
 		private void GrowUp()
 		{
 			Unit unit = GetComponent<Unit>();
-			((IScreenMessagesManager) Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Units.Misc.Adult $name", unit.UnitName));
+			Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Units.Misc.Adult $name", unit.UnitName));
 			GrowUpChildCommand.Send(unit.Id);
 			Game.Instance.Location.Happiness.Increase(IncreaseEventType.CHILD_GROWING_UP);
 			// Turns the head's world position into screen space so the collect effect starts over

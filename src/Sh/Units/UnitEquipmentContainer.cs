@@ -10,7 +10,6 @@ using Sh.Settings;
 using Sh.Storage;
 using Sh.UnityUI;
 using Sh.Utils.Log;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.Units
 {
@@ -474,7 +473,7 @@ namespace Sh.Units
                 if (!result)
                 {
                     string description = string.Join("\n", result.NotCompletedData.ToArray());
-                    ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(description);
+                    Main.Instance.GuiManager.ShowMessage(description);
                 }
             }
             return false;

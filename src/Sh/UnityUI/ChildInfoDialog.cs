@@ -1,6 +1,5 @@
 using Sh.Animations;
 using Sh.ServerInteraction;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.ProgressBars;
 using Sh.Units;
 using UnityEngine;
@@ -162,7 +161,7 @@ namespace Sh.UnityUI
 			// name.
 			if (newName.Length < GameSettings.UnitNameMinCharactersCount)
 			{
-				((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.UnitName.CharactersLimit", GameSettings.UnitNameMinCharactersCount));
+				Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.UnitName.CharactersLimit", GameSettings.UnitNameMinCharactersCount));
 				_unitName.text = _unit.UnitName;
 				return;
 			}

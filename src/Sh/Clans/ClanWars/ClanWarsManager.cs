@@ -3,7 +3,6 @@ using Sh.Clans.ClanWars.MapInfo;
 using Sh.ServerInteraction;
 using Sh.ServerInteraction.Commands;
 using Sh.UnityUI.Dialogs.ClanWars;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.Clans.ClanWars
 {
@@ -114,7 +113,7 @@ namespace Sh.Clans.ClanWars
         {
             if (!_clanManager.IsPlayerInClan())
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.ClanWars.Warning.NoClan"));
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.ClanWars.Warning.NoClan"));
                 return;
             }
             Main.Instance.GuiManager.ShowDialog<ClanWarDialog>().Init(this, highlightChestButton);

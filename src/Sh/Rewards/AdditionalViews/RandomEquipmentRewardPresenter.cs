@@ -1,7 +1,6 @@
 using System.Linq;
 using Sh.Settings;
 using Sh.UnityUI.Dialogs;
-using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;
 
 namespace Sh.Rewards.AdditionalViews
@@ -90,7 +89,7 @@ namespace Sh.Rewards.AdditionalViews
         /// </summary>
         private void HandleOpenRandomItemDescriptionView()
         {
-            var dialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<RandomEquipmentRewardInfoDialog>();
+            var dialog = Main.Instance.GuiManager.ShowDialog<RandomEquipmentRewardInfoDialog>();
             PrepareDescriptionView(dialog);
         }
     }

@@ -3,7 +3,6 @@ using Sh;
 using Sh.Checkers;
 using Sh.Settings;
 using Sh.UI;
-using Sh.UnityUI.GuiSystem;
 using Sh.Units;
 using Sh.Utils.Log;
 using UnityEngine;
@@ -181,7 +180,7 @@ namespace Sh.Rooms.HelpingComponents
 
 		private void ShowCompleteMessage()
 		{
-			((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.Rooms.Training.Improved $unit $statName $delta", Unit.UnitName, Localization.Get(DataHelper.StatData.GetUnitStatDescription(Stat).Name), Unit.GetStats().GetBase(Stat).ExactInt() + GetUnitTrainDeltaInRoom()));
+			Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.Rooms.Training.Improved $unit $statName $delta", Unit.UnitName, Localization.Get(DataHelper.StatData.GetUnitStatDescription(Stat).Name), Unit.GetStats().GetBase(Stat).ExactInt() + GetUnitTrainDeltaInRoom()));
 		}
 
 		public int GetLeftTime()

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Sh.Defence;
 using Sh.UnityUI;
 using Sh.UnityUI.BattleStatistic;
-using Sh.UnityUI.GuiSystem;
 using Logger = Sh.Utils.Log.Logger;
 
 namespace Sh.ServerInteraction
@@ -23,7 +22,7 @@ namespace Sh.ServerInteraction
             public static void ProcessAttackLog(BaseResponse baseResponse)
             {
                 BattleHistoryResponse response = baseResponse.GetExtension(BattleHistoryResponse.Cmd);
-                ((IDialogsManager)Main.Instance.GuiManager).TryPerformActionOnActiveDialog<AttackLogDialog>(dialog => dialog.Init(response.HistoryEntriesList));
+                Main.Instance.GuiManager.TryPerformActionOnActiveDialog<AttackLogDialog>(dialog => dialog.Init(response.HistoryEntriesList));
             }
 
             public static void GetBattleStatistic(long replayId)
@@ -42,10 +41,10 @@ namespace Sh.ServerInteraction
                 var request = new ExtendedGameRequest<ReplayIdRequest>(BaseRequest.Types.Type.GET_INITIAL_STATE_FROM_REPLAY,
                     ReplayIdRequest.Cmd, new ReplayIdRequest(_statisticReplayId));
                 request.SetCustomCompleteDelegate(GetInitialStateFromReplayResponse.Cmd,
-                    response => ((IDialogsManager)Main.Instance.GuiManager).TryPerformActionOnActiveDialog<BattleStatisticDialog>(
+                    response => Main.Instance.GuiManager.TryPerformActionOnActiveDialog<BattleStatisticDialog>(
                         dialog => dialog.Init(response.InitialState, statistic)),
                     error => Logger.Warning("AttackLogCommand.ProcessBattleStatistic: " + error),
-                    response => ((IDialogsManager)Main.Instance.GuiManager).TryPerformActionOnActiveDialog<BattleStatisticDialog>(
+                    response => Main.Instance.GuiManager.TryPerformActionOnActiveDialog<BattleStatisticDialog>(
                         dialog => dialog.Init(null, null)));
                 ServerConnector.Instance.Send(request);
             }

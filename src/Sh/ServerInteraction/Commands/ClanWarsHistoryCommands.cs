@@ -1,6 +1,5 @@
 using Sh.ServerInteraction;
 using Sh.UnityUI.Dialogs.ClanWars.ClanWarHistory;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.ServerInteraction.Commands
 {
@@ -13,7 +12,7 @@ namespace Sh.ServerInteraction.Commands
         public static void ProcessClanWarsHistory(BaseResponse baseResponse)
         {
             ClanWarsHistoryResponse response = baseResponse.GetExtension(ClanWarsHistoryResponse.Cmd);
-            ((IDialogsManager)Main.Instance.GuiManager).TryPerformActionOnActiveDialog<ClanWarsHistoryDialog>(dialog => dialog.Init(response.EntriesList));
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<ClanWarsHistoryDialog>(dialog => dialog.Init(response.EntriesList));
         }
 
         public static void RequestGetClanWarsHistory()

@@ -1,6 +1,5 @@
 using Sh.UnityUI.Dialogs.Tourney;
 using Sh.UnityUI.Dialogs.Tourney.ActiveOrFinishedScreen;
-using Sh.UnityUI.GuiSystem;
 
 namespace Sh.Tourney.States
 {
@@ -91,7 +90,7 @@ namespace Sh.Tourney.States
             string message = GetUiUnavailableMessage();
             if (!string.IsNullOrEmpty(message))
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(message);
+                Main.Instance.GuiManager.ShowMessage(message);
             }
         }
 

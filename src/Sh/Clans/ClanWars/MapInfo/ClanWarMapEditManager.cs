@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Sh.ServerInteraction;
-using Sh.UnityUI.GuiSystem;
 using Sh.Utils.Log;
 
 namespace Sh.Clans.ClanWars.MapInfo
@@ -121,7 +120,7 @@ namespace Sh.Clans.ClanWars.MapInfo
             // check squad points
             if (!suitablePoints.Contains(pointId))
             {
-                ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.ClanWarPointRestrictions.NotPassed"));
+                Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.ClanWarPointRestrictions.NotPassed"));
                 return;
             }
 
@@ -321,7 +320,7 @@ namespace Sh.Clans.ClanWars.MapInfo
                 return true;
             }
 
-            ((IScreenMessagesManager)Main.Instance.GuiManager).ShowMessage(Localization.Get("LID.ClanWars.Warning.NotEnoughRights"));
+            Main.Instance.GuiManager.ShowMessage(Localization.Get("LID.ClanWars.Warning.NotEnoughRights"));
             if (_onStopEditing != null)
             {
                 _onStopEditing();

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.Screens;
 using UnityEngine;
 using UnityEngine.UI;
@@ -173,7 +172,7 @@ namespace Sh.UnityUI.Dialogs.Achievements
             SetAchievementButtonVisibility(1.0f);
 
             var ourAchievementsContainer = AchievementsContainer.CreateForOurLocation();
-            var dialog = ((IDialogsManager)Main.Instance.GuiManager).ShowDialog<AchievementDialog>();
+            var dialog = Main.Instance.GuiManager.ShowDialog<AchievementDialog>();
             dialog.Init(ourAchievementsContainer);
         }
     }

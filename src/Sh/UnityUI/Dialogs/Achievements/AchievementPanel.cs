@@ -5,7 +5,6 @@ using Sh.ServerInteraction;
 using Sh.Settings;
 using static Sh.Settings.Achievement.Types;
 using Sh.UI;
-using Sh.UnityUI.GuiSystem;
 using Sh.UnityUI.ProgressBars;
 using Sh.Utils.Log;
 using UnityEngine;
@@ -200,7 +199,7 @@ namespace Sh.UnityUI.Dialogs.Achievements
         {
             // Crown levels are 1-based, while GetLevelInfo takes a 0-based index.
             var info = Data.GetLevelInfo(level - 1);
-            var tooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<AchievementCrownTooltip>(transform.GetComponentInParent<GuiBase>(), crown.transform.position);
+            var tooltip = Main.Instance.GuiManager.ShowTooltip<AchievementCrownTooltip>(transform.GetComponentInParent<GuiBase>(), crown.transform.position);
             tooltip.Init(info);
 
             var carouselPosition = transform.GetComponentInParent<AchievementCarousel>().transform.position;

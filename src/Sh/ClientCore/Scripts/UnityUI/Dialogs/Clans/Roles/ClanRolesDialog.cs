@@ -2,7 +2,6 @@ using System.Linq;
 using Sh.Clans;
 using Sh.UI;
 using Sh.UnityUI;
-using Sh.UnityUI.GuiSystem;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -59,7 +58,7 @@ namespace Sh.ClientCore.Scripts.UnityUI.Dialogs.Clans.Roles
 
         private void OnRoleClick(IClanRole role, Vector3 position)
         {
-            var tooltip = ((ITooltipsManager)Main.Instance.GuiManager).ShowTooltip<ClanRoleTooltip>(this, position);
+            var tooltip = Main.Instance.GuiManager.ShowTooltip<ClanRoleTooltip>(this, position);
             tooltip.Init(role);
         }
 
