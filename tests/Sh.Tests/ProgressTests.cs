@@ -313,8 +313,28 @@ namespace Sh.Tests
             var crown = panel.GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementCrown>(true).Single();
             Assert.False(crown.IsCompleted());
 
+            // The main screen's popup, behind the dialog: the reached level is announced once the dialogs are gone,
+            // even after a later change (a second tap), and a tap on it opens the achievements again.
+            SharedData.AccountDependent.Delete("ACHIEVEMENT_1_1_WAS_SHOWN");
+            var popup = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<Sh.UnityUI.Dialogs.Achievements.AchievementCompleteAnimation>("AchievementCompleteAnimation"));
             panel.OnGoToClick();
             Assert.True(RunUntil(() => achievements.GetAchievement(1).CanClaimReward()));
+            AchievementEntry reached = achievements.GetAchievement(1).Entry;
+            panel.OnGoToClick();
+            Assert.True(RunUntil(() => !ReferenceEquals(achievements.GetAchievement(1).Entry, reached)));
+            var label = popup.GetComponentsInChildren<UnityEngine.UI.Text>(true).Single(text => text.name == "_achievementDescriptionLabel");
+            Assert.True(RunUntil(() =>
+            {
+                Main.Instance.GuiManager.CloseActiveDialogs();
+                return label.text == Localization.Get(achievements.GetAchievement(1).Achievement.ShortDescription);
+            }));
+            popup.OnClicked();
+            UnityEngine.Object.Destroy(popup.gameObject);
+            frames = 0;
+            Assert.True(RunUntil(() => ++frames >= 3));
+            Main.Instance.GuiManager.TryPerformActionOnActiveDialog<Sh.UnityUI.Dialogs.Achievements.AchievementDialog>(d => dialog = d);
+            panel = dialog.GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementPanel>(true).Single(p => p.Data != null && p.Data.Id == 1);
+            crown = panel.GetComponentsInChildren<Sh.UnityUI.Dialogs.Achievements.AchievementCrown>(true).Single();
             Assert.Same(achievements.GetAchievement(1), panel.Data);
             // Reached but not yet taken: the panel shows its collect button.
             Assert.True(((UnityEngine.UI.Button) typeof(Sh.UnityUI.Dialogs.Achievements.AchievementPanel)

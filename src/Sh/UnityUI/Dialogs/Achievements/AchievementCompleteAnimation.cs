@@ -88,8 +88,8 @@ namespace Sh.UnityUI.Dialogs.Achievements
 
         private void OnAchievementsChanged()
         {
-            // The queue is rebuilt on every change, so an entry queued but not yet shown is
-            // dropped here. It is already marked as shown and will not be queued again.
+            // The queue is rebuilt on every change. An entry queued but not yet shown is not yet
+            // marked as shown, so it is queued again here.
             _achievementsToShow.Clear();
 
             foreach (AchievementData achievement in Main.Instance.Session.Achievements)
@@ -97,8 +97,6 @@ namespace Sh.UnityUI.Dialogs.Achievements
                 if (achievement.CanClaimReward() && !IsAchievementShown(achievement))
                 {
                     _achievementsToShow.Enqueue(achievement);
-                    // Marked as shown when queued, not when displayed.
-                    SetAchievementShown(achievement);
                 }
             }
         }
@@ -118,6 +116,8 @@ namespace Sh.UnityUI.Dialogs.Achievements
                 }
 
                 AchievementData achievement = _achievementsToShow.Dequeue();
+                // Marked as shown when displayed, not when queued.
+                SetAchievementShown(achievement);
                 var levelInfo = achievement.GetRewardedLevelInfo();
                 int currentLevel = levelInfo.Level;
                 int maxLevel = achievement.GetMaxLevel();
