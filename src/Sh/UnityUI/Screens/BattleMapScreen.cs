@@ -447,9 +447,9 @@ namespace Sh.UnityUI.Screens {
         }
 
         private void InitTravelZoneView(GlobalMapView globalMapView, TravelZone zone) {
-            // Zone ids up to 10 get a leading "0", so zone 7 looks for "Collider_07" and zone 12
+            // Zone ids below 10 get a leading "0", so zone 7 looks for "Collider_07" and zone 12
             // for "Collider_12"; a zone with no matching collider is logged and gets no view.
-            var colliderName = "Collider_" + ((zone.ZoneId <= 10) ? "0" + zone.ZoneId : string.Empty + zone.ZoneId);
+            var colliderName = "Collider_" + ((zone.ZoneId < 10) ? "0" + zone.ZoneId : string.Empty + zone.ZoneId);
             TravelZoneCollider col =
                 globalMapView.zoneColliders.FirstOrDefault(item => item.name == colliderName);
             if (col == null) {
