@@ -369,6 +369,26 @@ namespace Sh.Tests
             Scripts.ServerInteraction.Commands.ClansTopRatingCommand.onClanWarTopProcess -= onWarTop;
             Assert.True(answered);
             Assert.Contains(new RatingTopClanContainer(warTop.Locale, warTop.TopEntriesList).GetRatingEntriesList(), entry => entry.GetId() == clanId);
+
+            // The top's page: the player's clan row (its war fought with a mate's squad), filled by the clan wars answer and
+            // again by the local one, holds one emblem.
+            AnotherPlayer(clanId).Send(BaseRequest.Types.Type.PLACE_CLAN_WAR_SQUAD, 604, new global::Server.WireWriter().Int(2, 1).Int(3, 0));
+            FightOutTheWar();
+            var page = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<ClansRatingPage>("ClansRatingPage"));
+            foreach (UnityEngine.UI.Button button in page.GetComponentsInChildren<UnityEngine.UI.Button>(true))
+                button.image = button.gameObject.AddComponent<UnityEngine.UI.Image>();
+            foreach (RatingPlace place in UnityEngine.Resources.FindObjectsOfTypeAll<RatingPlace>())
+                typeof(RatingPlace).GetField("_placesColors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(place, new Palette.Elements[4]);
+            GameObject ownRow = page.GetComponentsInChildren<Transform>(true).First(item => item.name == "_characterRatingItemContainer").gameObject;
+            GameObject waiting = page.GetComponentsInChildren<Transform>(true).First(item => item.name == "_waitingForResponseLabel").gameObject;
+            Assert.True(RunUntil(() => !waiting.activeSelf));
+            page.OnClickByClanWars();
+            Assert.True(RunUntil(() => ownRow.activeSelf));
+            page.OnClickLocalTopRating();
+            Assert.True(RunUntil(() => ownRow.activeSelf));
+            Assert.Single(page.GetComponentsInChildren<ClanRatingCarouselItem>(true).First(item => item.name == "_characterRatingItem")
+                .GetComponentsInChildren<Scripts.UnityUI.Dialogs.Clans.ClanEmblemView>(true));
+            UnityEngine.Object.Destroy(page.gameObject);
         }
 
         [Fact]

@@ -172,6 +172,7 @@ namespace Sh.UnityUI
 
                 if (element.GetRating() > 0)
                 {
+                    _characterRatingItem.Clear();
                     _characterRatingItem.Init(element);
                     SetOwnClanVisible(true);
                 }
