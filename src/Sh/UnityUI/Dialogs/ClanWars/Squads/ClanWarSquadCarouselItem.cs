@@ -114,11 +114,11 @@ namespace Sh.UnityUI.Dialogs.ClanWars.Squads
                 {
                     _replaceContent = Instantiate(_replaceContentPrafab);
                     _replaceContent.transform.SetParent(_currentContent.transform, false);
-                    _currentContent.SetReplaceContentVisible(true);
                 }
 
                 _replaceContent.Init(Data);
                 _replaceContent.gameObject.SetActive(true);
+                _currentContent.SetReplaceContentVisible(true);
             }
             else
             {
