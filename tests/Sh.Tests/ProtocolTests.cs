@@ -41,6 +41,9 @@ namespace Sh.Tests
             BaseRequest bare = Parse(request.ToByteArray(), ExtensionRegistry.CreateInstance());
             Assert.Null(bare.GetExtension(GetClientVersionInfoRequest.Cmd));
             Assert.Equal(BaseRequest.Types.Type.GET_CLIENT_VERSION_INFO, bare.Type);
+
+            // A message carrying no fields reads back as its default instance.
+            Assert.Equal(AbilityResultBeginAction.DefaultInstance, new AbilityResultBeginAction(CodedInputStream.CreateInstance(new byte[0]), registry));
         }
 
         [Fact]

@@ -623,11 +623,11 @@ namespace Sh.ServerInteraction {
     private AbilityResultBeginAction() {}
     /// <summary>
     /// The third argument is the default for Pair, so the default instance has no target position.
-    /// The 0 for targetId marks that field as present.
+    /// The null for targetId leaves that field absent.
     /// </summary>
     private static readonly AbilityResultBeginAction defaultInstance = new AbilityResultBeginAction(
         default(int),
-        0,
+        null,
         default(global::Sh.Settings.Pair));
     /// <summary>
     /// This is the extension field number on BaseAction for this message.
