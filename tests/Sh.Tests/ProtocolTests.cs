@@ -44,6 +44,7 @@ namespace Sh.Tests
 
             // A message carrying no fields reads back as its default instance.
             Assert.Equal(AbilityResultBeginAction.DefaultInstance, new AbilityResultBeginAction(CodedInputStream.CreateInstance(new byte[0]), registry));
+            Assert.Equal(AbilityResultAction.DefaultInstance, new AbilityResultAction(CodedInputStream.CreateInstance(new byte[0]), registry));
         }
 
         [Fact]

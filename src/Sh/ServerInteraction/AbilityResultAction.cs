@@ -16,17 +16,17 @@ namespace Sh.ServerInteraction {
     /// </summary>
     private AbilityResultAction() { damages_ = pb::ReadOnlyCollectionsCache.Get<global::Sh.ServerInteraction.Damage>(); }
     /// <summary>
-    /// The default instance has no optional fields set, because the three 0 arguments convert to
-    /// int? values that carry a value. It also holds the shared empty damage list.
+    /// The default instance has no optional fields set, because the three optional arguments are
+    /// null. It also holds the shared empty damage list.
     /// </summary>
     private static readonly AbilityResultAction defaultInstance = new AbilityResultAction(
         default(int),
         default(int),
         default(global::Sh.ServerInteraction.AbilityResultAction.Types.Result),
         default(scg::IList<global::Sh.ServerInteraction.Damage>),
-        0,
-        0,
-        0);
+        null,
+        null,
+        null);
     /// <summary>
     /// This is the field number under which the message travels as an extension of BaseAction. It
     /// must stay unique among BaseAction extensions and match the peer's schema.
