@@ -334,6 +334,21 @@ namespace Sh.Tests
             Assert.Equal(6 * global::Server.GameServer.CrusadeRivalScores, crusade.PeriodsInfo.MyScore.Score);
             Assert.Equal(1, crusade.PeriodsInfo.MyScore.Place);
             Main.Instance.GuiManager.CloseActiveDialogs();
+
+            // A start the server refuses (a squad of no unit) keeps the squad the last crusade
+            // started with; the next request's answer comes after the refusal's.
+            string squad = SharedData.AccountDependent.LoadString("Crusade.PreviousSquad", string.Empty);
+            Assert.NotEqual(string.Empty, squad);
+            bool answered = false;
+            crusade.StartCrusade(new Sh.UnityUI.Dialogs.Crusade.CreateSquad.CreateCrusadeSquadBuilder());
+            Sh.ServerInteraction.Commands.CrusadeCommands.RequestState(r => answered = true, e => answered = true);
+            PlayerLoop.Run(() => answered || Time.realtimeSinceStartup > deadline + 40f);
+            Assert.True(answered);
+            Assert.Equal(squad, SharedData.AccountDependent.LoadString("Crusade.PreviousSquad", string.Empty));
+            back = false;
+            Main.Instance.SceneController.Reload(ReloadReason.FromError);
+            PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 70f);
+            Assert.True(back);
         }
 
         [Fact]

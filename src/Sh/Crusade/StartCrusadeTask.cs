@@ -21,10 +21,13 @@ namespace Sh.Crusade
         protected override void Perform()
         {
             // The squad is saved as the previous squad only after the server accepts the start, so
-            // a failed start does not replace it. Failure leaves the task unfinished.
+            // a failed or refused start (an ERROR reply) does not replace it. Either leaves the
+            // task unfinished, under the error's dialog, whose button reloads the game.
             CrusadeCommands.StartCrusade(_squad, 
                 r =>
                 {
+                    if (r.Type == BaseResponse.Types.Type.ERROR)
+                        return;
                     Main.Instance.Session.CrusadeManager.PreviousSquad.SaveSquads(_squad.Units);
                     Finished();
                 }, 
