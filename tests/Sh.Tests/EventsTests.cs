@@ -349,6 +349,17 @@ namespace Sh.Tests
             Main.Instance.SceneController.Reload(ReloadReason.FromError);
             PlayerLoop.Run(() => back || Time.realtimeSinceStartup > deadline + 70f);
             Assert.True(back);
+
+            // A state request that the server refuses (no crusade is under way) opens no crusade
+            // management either: it waits under the refusal's dialog.
+            UnityEngine.Application.logMessageReceived += onLog;
+            Main.Instance.Session.CrusadeManager.ReturnFromReplay();
+            PlayerLoop.Run(() => Main.Instance.GuiManager.HasDialog<Sh.UnityUI.SimpleDialog>() || Time.realtimeSinceStartup > deadline + 100f);
+            // The steps after the request, had it finished, run within these frames.
+            PlayerLoop.RunFrames(30);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.True(Main.Instance.GuiManager.HasDialog<Sh.UnityUI.SimpleDialog>());
+            Assert.False(exceptionLogged);
         }
 
         [Fact]

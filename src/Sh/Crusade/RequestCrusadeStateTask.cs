@@ -9,10 +9,12 @@ namespace Sh.Crusade
     {
         protected override void Perform()
         {
-            // Finished is called only on success. The error callback does nothing, so on failure
-            // the task never finishes.
+            // Finished is called only on success. A refusal (an ERROR reply) and the error callback
+            // leave the task unfinished, under the error's dialog, whose button reloads the game.
             CrusadeCommands.RequestState(r =>
             {
+                if (r.Type == BaseResponse.Types.Type.ERROR)
+                    return;
                 Finished();
             },
             e => { });
