@@ -18,6 +18,12 @@ namespace BattleEmulation
         /// </summary>
         private double _absoluteMagicBonus;
 
+        /// <summary>
+        /// What Process changed each stat by, as the unit took it (after health was kept at 1 or a
+        /// stat at 0); Stop undoes an absolute change by this amount.
+        /// </summary>
+        private Dictionary<UnitStat, double> _appliedValues;
+
         #endregion
 
         #region BaseClass
@@ -34,7 +40,7 @@ namespace BattleEmulation
             var caster = _battleEffectAbility.Caster as BattleUnit;
             _absoluteMagicBonus = caster == null ? 0 : BattleHelper.GetCalculatedMagicBonus(_battleEffectAbility.AbilityData.Ability, caster.GetCurStat(UnitStat.MAGIC));
 
-            var statModValues = new Dictionary<UnitStat, double>();
+            var statModValues = _appliedValues = new Dictionary<UnitStat, double>();
             foreach (var statValue in buffAbilityEntry.StatsModifiersList)
             {
                 double addvalue = 0;
@@ -109,9 +115,9 @@ namespace BattleEmulation
 
                 if (statValue.StatModifier.HasAbsolute)
                 {
-                    // Undoes the absolute buff by subtracting the same amount: 125 - 20 - 5 gives
-                    // 100.
-                    deltavalue = unitValue - statValue.StatModifier.Absolute - _absoluteMagicBonus;
+                    // Undoes the absolute buff by subtracting what it added: 125 - 25 gives 100. A
+                    // debuff of 50 that left 30 health at 1 gives back 29, not 50.
+                    deltavalue = unitValue - _appliedValues[statValue.Type];
                 }
                 else if (statValue.StatModifier.HasRelative)
                 {

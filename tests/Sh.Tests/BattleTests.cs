@@ -489,6 +489,14 @@ namespace Sh.Tests
             Assert.All(hits.Where(h => h.UnitId == 2), h => Assert.Equal(10, h.Damage.Value));
             // The wounded defender heals itself by the entry's 7.
             Assert.Contains(events, e => e is BattleEventAbilityResult r && r.Result == AbilityResultAction.Types.Result.HEAL && r.UnitId == 2 && r.Heal == 7);
+
+            // A health debuff of 50 leaves the unit (29 after the first hit on it) at 1; its end gives back
+            // the 28 it took, not 50.
+            var drainEntry = new AbilityEntry(Rage, null, null);
+            drainEntry.SetExtension(BuffAbilityEntry.Ext, new BuffAbilityEntry(new[] { new StatValueModifier(UnitStat.HEALTH, new ValueModifier(-50, null, null, null, null)) },
+                null, null, null, null, null, null, null, null));
+            var drained = Run(State(BattleType.PVP_BATTLE_TYPE, 3, new[] { Unit(1, Side.ATTACKER, 6, 0, 30, 10, 0, Use(18, drainEntry)), Unit(2, Side.DEFENDER, 12, 0, 100, 0) }));
+            Assert.Equal(new[] { -28.0, 28.0 }, drained.OfType<BattleEventAbilityBuff>().Where(b => b.TargetId == 1).Select(b => b.Modifiers[UnitStat.HEALTH]));
         }
 
         [Fact]
