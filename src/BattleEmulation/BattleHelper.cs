@@ -156,14 +156,14 @@ namespace BattleEmulation
                 _clanWarBattleSlots: battleResult.InitialState.HasClanWarBattleSlots ? battleResult.InitialState.ClanWarBattleSlots : default(int?),
                 _customizeItems: battleResult.InitialState.CustomizeItems);
 
-            // Turns, stats, health and the attacker/defender change records are reused unchanged.
-            // Only the initial state and the outcome are mirrored.
+            // Turns, stats and health are reused unchanged. The initial state, the outcome and the
+            // attacker/defender change records are mirrored.
             var result = new BattleResult(
                 _initialState: initialState,
                 _result: FlipBattleResult(battleResult.Result),
                 _turns: battleResult.TurnsList,
-                _defenderChanges: battleResult.DefenderChanges,
-                _attackerChanges: battleResult.AttackerChanges,
+                _defenderChanges: battleResult.AttackerChanges,
+                _attackerChanges: battleResult.DefenderChanges,
                 _stats: battleResult.Stats,
                 _unitsHealth: battleResult.UnitsHealthList);
 

@@ -267,6 +267,18 @@ namespace Sh.Tests
             GoBackFromTheEndScreen();
             Assert.True(Main.Instance.ScreenManager.IsCurrentScreen<Sh.UnityUI.Screens.MainScreen>());
             Assert.False(Main.Instance.BattleState.IsInBattle());
+
+            // The replay of a battle the player defended and lost shows the player's own rating change.
+            var defended = new BattleInitialState(BattleType.PVP_BATTLE_TYPE, new OpponentInfo(2, "attacker", null, 1), new OpponentInfo(Game.Id, "defender", null, 1),
+                null, TwoSides(15, 5).ToList(), null, 7, null, "FOREST", null, null, null, null);
+            Run(defended, out var calculator);
+            var replay = new BattleResult(defended, BattleResultType.WIN, calculator.GetBattleResult().TurnsList,
+                new OpponentChanges(12, null, null, null, null, null), new OpponentChanges(-7, null, null, null, null, null), null, null);
+            Main.Instance.SceneController.GoToBattle(Sh.Battle.BattleData.CreateForReplay(replay), ResourcesCollection.CreateEmpty());
+            Assert.False(FightToTheEnd());
+            Assert.Equal("-7", Main.Instance.ScreenManager.GetScreen<Sh.UnityUI.Screens.BattleEndScreen>().GetComponentsInChildren<UnityEngine.UI.Text>(true)
+                .Single(text => text.name == "_ratingText").text);
+            GoBackFromTheEndScreen();
         }
 
         [Fact]
