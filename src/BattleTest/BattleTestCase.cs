@@ -649,8 +649,13 @@ namespace BattleTest
             bool aboi = false; //аbilityIsOnUnit
             ValidateParameters(-1, abilityid, -1);
 
-            // The effect list is rebuilt on each loop pass. If the unit is missing, validation has
-            // already failed the case and the null list throws here.
+            // The effect list is rebuilt on each loop pass. A missing unit fails the case in
+            // validation, and the ability is then reported as not on it.
+            if (!ValidateParameters(unitId, -1, -1))
+            {
+                return false;
+            }
+
             for (int i = 0; i <= GetAbilitiesOnUnit(unitId).Count - 1; i++)
             {
                 // смотрим есть ли все способности юнита, а не только постоянные 

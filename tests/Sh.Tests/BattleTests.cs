@@ -377,6 +377,30 @@ namespace Sh.Tests
                 "Абилки используются только в соответствии с прописанным Weapon role: passed",
                 "Абилки с настроенным кд 0 должны кастоваться не чаще чем раз в 1 сек.: passed",
             }, lines);
+
+            // A case that asks after a unit not in its battle fails with that reason, with no error.
+            var errorShown = false;
+            UnityEngine.Application.LogCallback onLog = (message, stackTrace, type) => errorShown |= type == UnityEngine.LogType.Exception;
+            UnityEngine.Application.logMessageReceived += onLog;
+            var missing = new AbilityOnMissingUnit();
+            done = false;
+            missing.Init(() => done = true);
+            deadline = UnityEngine.Time.realtimeSinceStartup + 30f;
+            UnityEngine.PlayerLoop.Run(() => done || UnityEngine.Time.realtimeSinceStartup > deadline);
+            UnityEngine.Application.logMessageReceived -= onLog;
+            Assert.Equal("Unit with id 3 not found;", missing.FailReason);
+            Assert.False(errorShown);
+        }
+
+        private class AbilityOnMissingUnit : BattleTest.BattleTestCase
+        {
+            protected override void SetTestDescription() => TestDescription = "";
+            protected override void SetBattleUnits()
+            {
+                AddUnit(Side.ATTACKER, "FIGHTER/100", string.Empty, "7770071");
+                AddUnit(Side.DEFENDER, "FIGHTER/100", string.Empty, "7770072");
+            }
+            protected override void ExecuteTest() => IsAbilityOnUnit(3, 7770071);
         }
 
         /// <summary>
